@@ -1,0 +1,11 @@
+using UnityEngine;
+using SRDebugger;
+using SRF;
+
+/// <summary>
+/// This adds no members to ChromeIconsMenu; it gives the base behaviour its own type.
+/// </summary>
+public class EventMenu : ChromeIconsMenu
+{
+
+}

@@ -1,0 +1,17 @@
+/// <summary>
+/// Values are explicit, so reordering lines keeps each save point's number.
+/// </summary>
+public enum FTEStepSavePoint
+{
+    NONE = 0,
+    CHOOSECAMP = 1,
+    FIRSTSIEGE = 2,
+    SHOWZOMBIEINCITY = 3,
+    PUSHFIRSTLEVEL = 4,
+    ClaimedQuest = 5,
+    GETGENERALQUEST = 6,
+    FORMATIONGENERAL = 7,
+    BUILDFRAM = 8,
+    TRAINSOLDIER = 9,
+    PUSHSECONDLEVEL = 10,
+}

@@ -1,0 +1,92 @@
+/// <summary>
+/// Values are implicit and follow declaration order; inserting an entry shifts every later view id.
+/// </summary>
+public enum GUIViewId
+{
+    /// <summary>
+    /// None is implicitly 0, the default for an unset view id.
+    /// </summary>
+    None,
+    MapCityInfoView,
+    BaseBuildingInfoView,
+    TroopTrainingView,
+    GeneralView,
+    FragmentManageView,
+    GeneralManageView,
+    MailboxView,
+    ReportboxView,
+    MapOpenSpaceInfoView,
+    MapPVESpaceInfoView,
+    MapBossPVESpaceInfoView,
+    MapSuperPVESpaceInfoView,
+    MapResourceInfoView,
+    CityWarBuildingInfoView,
+    QuestView,
+    RankListView,
+    IllustrationView,
+    ArtilleryAttackReportView,
+    BattleReportView,
+    SpyReportView,
+    SpiedReportView,
+    ResourceReportView,
+    TransportReportView,
+    ReinforceReportView,
+    GameSettingView,
+    ItemShopView,
+    AllianceView,
+    AllianceInfoView,
+    AllianceManagementView,
+    AllianceMembersView,
+    AllianceBattleReportView,
+    AllianceContributionView,
+    AllianceCityWarView,
+    AllianceStoreView,
+    AllianceResearchView,
+    AllianceRecommendView,
+    AllianceBoardView,
+    AllianceSearchView,
+    AllianceCreateView,
+    AllianceBannerView,
+    ActivitySevenDayView,
+    ActivityLoginRewardView,
+    ResearchView,
+    BlackMarketShopView,
+    ArenaShopView,
+    ActivityPaymentView,
+    ActivityFirstPayView,
+    ActivityContinuousChargeView,
+    FortressInfoView,
+    CapitalFortressInfoView,
+    CapitalInfoView,
+    ActivityLeveGiftView,
+    ActivityPlainTextView,
+    ActivitySumRechargeView,
+    
+    /// <summary>
+    /// The blank line above takes no value, so this is 55, right after ActivitySumRechargeView at
+    /// 54.
+    /// </summary>
+    ActivityGrowthFundView,
+    AllianceBossView,
+    AllianceBossMapView,
+    MapTreasureView,
+    TreasureReportView,
+    AllianceTerritoryView,    
+    MapTerritoryView,
+    ActivitySevenGoalView,
+    MapSuperResource,
+    ActivitySumExpenseView,
+    TransportArmyView,
+    ActivityBindPhoneView,
+    ActivityPlayerLevelRankView,
+    ActivityPlayerPowerRankView,
+    ActivityAlliancePowerRankView,
+    ActivityGameLevelRankView,
+    CampLeadershipView,
+    CampLeadershipSkillView,
+    CampLeaderInformationView,
+    /// <summary>
+    /// Last entry, value 74.
+    /// </summary>
+    CampLeadershipLogView,
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Used for a route built with CreateLineMesh, covering the whole path.
+/// </summary>
+public class MarchLineMeshLong : MarchLineMeshBase
+{
+}

@@ -1,0 +1,4 @@
+using UnityEngine;
+using Debug = UnityEngine.Debug;
+using proto_structs;
+using GDSKit;

@@ -1,0 +1,158 @@
+using UnityEngine;
+using System.Collections.Generic;
+using common;
+using proto_structs;
+using NGUI.Animation;
+using EventKit;
+using GDSKit;
+
+
+/// <summary>
+/// Caches the server's per-level super PVE allowances (attack times left and times bought) and
+/// refetches the attack times on a new day.
+/// </summary>
+public class PveProxy : Proxy, IEventListener {
+
+    private RpLeftSuperPveAttackTimes superPveLeftAttackTimes;
+    private RpBoughtSuperPveTimes boughtSuperPveTimes;
+
+	public PveProxy() {}
+
+    public override void DoInit() {
+        App.SocketMgr.AddListener(ResponseId.SUPER_PVE_LEFT_ATK_TIMES, OnSuperPveLeftAttackTimes);
+        App.SocketMgr.AddListener(ResponseId.SUPER_PVE_BOUGHT_ATK_TIMES, OnSuperPveBoughtAttackTimes);
+        App.EventMgr.Register(EventId.OnEnterNewDay, this);
+    }
+
+    public override void DoDestroy() {
+        App.SocketMgr.RmListener(ResponseId.SUPER_PVE_LEFT_ATK_TIMES, OnSuperPveLeftAttackTimes);
+        App.SocketMgr.RmListener(ResponseId.SUPER_PVE_BOUGHT_ATK_TIMES, OnSuperPveBoughtAttackTimes);
+        App.EventMgr.Remove(EventId.OnEnterNewDay, this);
+    }
+
+    public RpLeftSuperPveAttackTimes SuperPveLeftAttackTimes {
+        get {
+            return superPveLeftAttackTimes;
+        }
+    }
+
+    public RpBoughtSuperPveTimes BoughtSuperPveTimes {
+        get {
+            return boughtSuperPveTimes;
+        }
+    }
+
+
+    /// <summary>
+    /// Returns 0 both before the first server reply and when the level has no entry, so callers
+    /// cannot tell the two apart.
+    /// </summary>
+    public int GetSuperPveLeftAttackTimesByLv(int level) {
+        if (superPveLeftAttackTimes == null) {
+            return 0;
+        }
+
+        for (int i = 0; i < superPveLeftAttackTimes.list.Count; ++i) {
+            if (superPveLeftAttackTimes.list[i].lv == level) {
+                return superPveLeftAttackTimes.list[i].times;
+            }
+        }
+        return 0;
+    }
+    
+    public int GetBoughtSuperPveTimesByLv(int level) {
+        if (boughtSuperPveTimes == null) {
+            return 0;
+        }
+
+        for (int i = 0; i < boughtSuperPveTimes.list.Count; ++i) {
+            if (boughtSuperPveTimes.list[i].lv == level) {
+                return boughtSuperPveTimes.list[i].times;
+            }
+        }
+        return 0;
+    }
+
+    public void OnEvent(EventId eventId, object param) {
+        if (eventId == EventId.OnEnterNewDay) {
+            int dayOfWeek = (int)param;
+            // Only a posted day value of 4 triggers a refetch; every other new day keeps the
+            // cached counts.
+            if (dayOfWeek == 4) {
+                GetSuperPveLeftAttackTimes();
+            }
+        }
+    }
+
+    private void GetSuperPveLeftAttackTimes() {
+        RqData msg = RequestVO.CreateEmpty();
+        App.SocketMgr.SendProto(RequestId.H_GET_SUPER_PVE_LEFT_ATK_TIMES, msg.seqNum, msg, true);
+    }
+
+    public void BuySuperPveAttackTimes(int level, int buyTimes, SocketMgr.SuccessCallback sc) {
+        RqBuySuperPveTimes msg = RequestVO.Create<RqBuySuperPveTimes>();
+        msg.lv = level;
+        msg.qty = buyTimes;
+        App.SocketMgr.SendProto(RequestId.H_BUY_SUPER_PVE_TIMES, msg.rqData.seqNum, msg, true, sc);
+    }
+
+    private void OnSuperPveLeftAttackTimes(object vo) {
+        RpLeftSuperPveAttackTimes rp = vo as RpLeftSuperPveAttackTimes;
+        // The first reply is kept whole. Later replies only overwrite levels already cached, so a
+        // level missing from the first reply is never added.
+        if (superPveLeftAttackTimes == null) {
+            superPveLeftAttackTimes = rp;
+        }
+        else {
+            // dayLeft is taken from every reply, even when no level entry matches.
+            superPveLeftAttackTimes.dayLeft = (vo as RpLeftSuperPveAttackTimes).dayLeft;
+            for (int i = 0; i < rp.list.Count; ++i) {
+                SuperPveTime serverTime = rp.list[i];
+                for (int j = 0; j < superPveLeftAttackTimes.list.Count; ++j) {
+                    if (superPveLeftAttackTimes.list[j].lv == serverTime.lv) {
+                        superPveLeftAttackTimes.list[j] = serverTime;
+                        break;
+                    }
+                }
+            }
+        }
+
+        App.EventMgr.Post(EventId.SuperPveLeftAttackTImesUpdated, null);
+    }
+
+    private void OnSuperPveBoughtAttackTimes(object vo) {
+        RpBoughtSuperPveTimes rp = vo as RpBoughtSuperPveTimes;
+        if (boughtSuperPveTimes == null) {
+            boughtSuperPveTimes = rp;
+        }
+        else {
+            // Same merge as the attack times, but this reply carries no dayLeft.
+            for (int i = 0; i < rp.list.Count; ++i) {
+                SuperPveTime serverTime = rp.list[i];
+                for (int j = 0; j < boughtSuperPveTimes.list.Count; ++j) {
+                    if (boughtSuperPveTimes.list[j].lv == serverTime.lv) {
+                        boughtSuperPveTimes.list[j] = serverTime;
+                        break;
+                    }
+                }
+            }
+        }
+        App.EventMgr.Post(EventId.SuperPveBoughtTImesUpdated, null);
+    }
+
+    /// <summary>
+    /// The config key is the prefix plus the level, e.g. level 3 gives "pvetile3" or
+    /// "super_pvetile3". Any other tile type costs 0.
+    /// </summary>
+    public static uint GetEnergyCostPVE(MapTileType type, int level) {
+        if (type == MapTileType.PVE) {
+			GDSKit.pve_configuration pveConf = GDSKit.pve_configuration.GetInstance("pvetile" + level);
+			return (uint)pveConf.stamina_cost;
+        } else if (type == MapTileType.SuperPVE) {
+			GDSKit.super_pve_configuration pveConf = GDSKit.super_pve_configuration.GetInstance("super_pvetile" + level);
+			return (uint)pveConf.stamina_cost;
+        }
+        return 0;
+    }
+
+}
