@@ -1,0 +1,49 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using ProtoBuf;
+
+namespace proto_structs
+{
+    [Serializable, ProtoContract(Name = @"CampPositionSuitableRole")]
+    public class CampPositionSuitableRole : IExtensible
+    {
+        private string _icon;
+        private uint _level = default(uint);
+        private string _name;
+        private string _playerId;
+        private IExtension extensionObject;
+
+        [ProtoMember(1, IsRequired = false, Name = @"icon", DataFormat = DataFormat.Default)]
+        public string icon
+        {
+            get { return _icon; }
+            set { _icon = value; }
+        }
+
+        [ProtoMember(2, IsRequired = false, Name = @"level", DataFormat = DataFormat.TwosComplement)]
+        [DefaultValue(default(uint))]
+        public uint level
+        {
+            get { return _level; }
+            set { _level = value; }
+        }
+
+        [ProtoMember(3, IsRequired = false, Name = @"name", DataFormat = DataFormat.Default)]
+        public string name
+        {
+            get { return _name; }
+            set { _name = value; }
+        }
+
+        [ProtoMember(4, IsRequired = false, Name = @"playerId", DataFormat = DataFormat.Default)]
+        public string playerId
+        {
+            get { return _playerId; }
+            set { _playerId = value; }
+        }
+
+        IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+        { return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+    }
+}

@@ -1,0 +1,74 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using ProtoBuf;
+
+namespace proto_structs
+{
+    [Serializable, ProtoContract(Name = @"CampPositions")]
+    public class CampPositions : IExtensible
+    {
+        private string _allianceTag;
+        private int _cd = default(int);
+        private string _icon;
+        private uint _level = default(uint);
+        private string _name;
+        private string _playerId;
+        private CampPosition _position;
+        private IExtension extensionObject;
+
+        [ProtoMember(1, IsRequired = false, Name = @"allianceTag", DataFormat = DataFormat.Default)]
+        public string allianceTag
+        {
+            get { return _allianceTag; }
+            set { _allianceTag = value; }
+        }
+
+        [ProtoMember(2, IsRequired = false, Name = @"cd", DataFormat = DataFormat.TwosComplement)]
+        [DefaultValue(default(int))]
+        public int cd
+        {
+            get { return _cd; }
+            set { _cd = value; }
+        }
+
+        [ProtoMember(3, IsRequired = false, Name = @"icon", DataFormat = DataFormat.Default)]
+        public string icon
+        {
+            get { return _icon; }
+            set { _icon = value; }
+        }
+
+        [ProtoMember(4, IsRequired = false, Name = @"level", DataFormat = DataFormat.TwosComplement)]
+        [DefaultValue(default(uint))]
+        public uint level
+        {
+            get { return _level; }
+            set { _level = value; }
+        }
+
+        [ProtoMember(5, IsRequired = false, Name = @"name", DataFormat = DataFormat.Default)]
+        public string name
+        {
+            get { return _name; }
+            set { _name = value; }
+        }
+
+        [ProtoMember(6, IsRequired = false, Name = @"playerId", DataFormat = DataFormat.Default)]
+        public string playerId
+        {
+            get { return _playerId; }
+            set { _playerId = value; }
+        }
+
+        [ProtoMember(7, IsRequired = false, Name = @"position", DataFormat = DataFormat.Default)]
+        public CampPosition position
+        {
+            get { return _position; }
+            set { _position = value; }
+        }
+
+        IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+        { return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+    }
+}

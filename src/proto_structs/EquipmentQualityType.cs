@@ -1,0 +1,19 @@
+using ProtoBuf;
+
+namespace proto_structs
+{
+    [ProtoContract(Name = @"EquipmentQualityType")]
+    public enum EquipmentQualityType
+    {
+        [ProtoEnum(Name = @"EQUIP_WHITE", Value = 0)]
+        EQUIP_WHITE = 0,
+        [ProtoEnum(Name = @"EQUIP_GREEN", Value = 1)]
+        EQUIP_GREEN = 1,
+        [ProtoEnum(Name = @"EQUIP_BLUE", Value = 2)]
+        EQUIP_BLUE = 2,
+        [ProtoEnum(Name = @"EQUIP_PURPLE", Value = 3)]
+        EQUIP_PURPLE = 3,
+        [ProtoEnum(Name = @"EQUIP_ORANGE", Value = 4)]
+        EQUIP_ORANGE = 4,
+    }
+}

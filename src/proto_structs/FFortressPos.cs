@@ -1,0 +1,43 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using ProtoBuf;
+
+namespace proto_structs
+{
+    [Serializable, ProtoContract(Name = @"FFortressPos")]
+    public class FFortressPos : IExtensible
+    {
+        private long _blockid = default(long);
+        private int _x = default(int);
+        private int _y = default(int);
+        private IExtension extensionObject;
+
+        [ProtoMember(1, IsRequired = false, Name = @"blockid", DataFormat = DataFormat.TwosComplement)]
+        [DefaultValue(default(long))]
+        public long blockid
+        {
+            get { return _blockid; }
+            set { _blockid = value; }
+        }
+
+        [ProtoMember(2, IsRequired = false, Name = @"x", DataFormat = DataFormat.TwosComplement)]
+        [DefaultValue(default(int))]
+        public int x
+        {
+            get { return _x; }
+            set { _x = value; }
+        }
+
+        [ProtoMember(3, IsRequired = false, Name = @"y", DataFormat = DataFormat.TwosComplement)]
+        [DefaultValue(default(int))]
+        public int y
+        {
+            get { return _y; }
+            set { _y = value; }
+        }
+
+        IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+        { return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+    }
+}

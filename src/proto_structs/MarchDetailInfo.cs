@@ -1,0 +1,24 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using ProtoBuf;
+
+namespace proto_structs
+{
+    [Serializable, ProtoContract(Name = @"MarchDetailInfo")]
+    public class MarchDetailInfo : IExtensible
+    {
+        private string _id;
+        private IExtension extensionObject;
+
+        [ProtoMember(1, IsRequired = false, Name = @"id", DataFormat = DataFormat.Default)]
+        public string id
+        {
+            get { return _id; }
+            set { _id = value; }
+        }
+
+        IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+        { return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+    }
+}

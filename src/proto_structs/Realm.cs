@@ -1,0 +1,49 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using ProtoBuf;
+
+namespace proto_structs
+{
+    [Serializable, ProtoContract(Name = @"Realm")]
+    public class Realm : IExtensible
+    {
+        private bool _hasPlayer = default(bool);
+        private uint _id = default(uint);
+        private readonly List<RealmPlayer> _playerList = new List<RealmPlayer>();
+        private RealmStatus _status;
+        private IExtension extensionObject;
+
+        [ProtoMember(1, IsRequired = false, Name = @"hasPlayer", DataFormat = DataFormat.Default)]
+        [DefaultValue(default(bool))]
+        public bool hasPlayer
+        {
+            get { return _hasPlayer; }
+            set { _hasPlayer = value; }
+        }
+
+        [ProtoMember(2, IsRequired = false, Name = @"id", DataFormat = DataFormat.TwosComplement)]
+        [DefaultValue(default(uint))]
+        public uint id
+        {
+            get { return _id; }
+            set { _id = value; }
+        }
+
+        [ProtoMember(3, Name = @"playerList", DataFormat = DataFormat.Default)]
+        public List<RealmPlayer> playerList
+        {
+            get { return _playerList; }
+        }
+
+        [ProtoMember(4, IsRequired = false, Name = @"status", DataFormat = DataFormat.Default)]
+        public RealmStatus status
+        {
+            get { return _status; }
+            set { _status = value; }
+        }
+
+        IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+        { return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+    }
+}

@@ -1,0 +1,58 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using ProtoBuf;
+
+namespace proto_structs
+{
+    [Serializable, ProtoContract(Name = @"RqBattle")]
+    public class RqBattle : IExtensible
+    {
+        private RqData _rqData;
+        private string _battleId;
+        private string _teamId;
+        private uint _x = default(uint);
+        private uint _y = default(uint);
+        private IExtension extensionObject;
+
+        [ProtoMember(1, IsRequired = true, Name = @"rqData", DataFormat = DataFormat.Default)]
+        public RqData rqData
+        {
+            get { return _rqData; }
+            set { _rqData = value; }
+        }
+
+        [ProtoMember(2, IsRequired = false, Name = @"battleId", DataFormat = DataFormat.Default)]
+        public string battleId
+        {
+            get { return _battleId; }
+            set { _battleId = value; }
+        }
+
+        [ProtoMember(3, IsRequired = false, Name = @"teamId", DataFormat = DataFormat.Default)]
+        public string teamId
+        {
+            get { return _teamId; }
+            set { _teamId = value; }
+        }
+
+        [ProtoMember(4, IsRequired = false, Name = @"x", DataFormat = DataFormat.TwosComplement)]
+        [DefaultValue(default(uint))]
+        public uint x
+        {
+            get { return _x; }
+            set { _x = value; }
+        }
+
+        [ProtoMember(5, IsRequired = false, Name = @"y", DataFormat = DataFormat.TwosComplement)]
+        [DefaultValue(default(uint))]
+        public uint y
+        {
+            get { return _y; }
+            set { _y = value; }
+        }
+
+        IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+        { return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+    }
+}

@@ -1,0 +1,32 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using ProtoBuf;
+
+namespace proto_structs
+{
+    [Serializable, ProtoContract(Name = @"RqCampLeaderSetDownPosition")]
+    public class RqCampLeaderSetDownPosition : IExtensible
+    {
+        private RqData _rqData;
+        private CampPosition _position;
+        private IExtension extensionObject;
+
+        [ProtoMember(1, IsRequired = true, Name = @"rqData", DataFormat = DataFormat.Default)]
+        public RqData rqData
+        {
+            get { return _rqData; }
+            set { _rqData = value; }
+        }
+
+        [ProtoMember(2, IsRequired = false, Name = @"position", DataFormat = DataFormat.Default)]
+        public CampPosition position
+        {
+            get { return _position; }
+            set { _position = value; }
+        }
+
+        IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+        { return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+    }
+}
