@@ -1,0 +1,72 @@
+// Stand-in for the Unity engine: the host's side of the engine, used by the player and the tests
+// (nothing in the game calls it). It sets the folders, runs frames and raises what a tap and the
+// application's pause, focus and quit messages raise.
+using System;
+using System.IO;
+using System.Threading;
+
+namespace UnityEngine
+{
+    public static class EngineHost
+    {
+        static int s_MainThread = Thread.CurrentThread.ManagedThreadId;
+
+        public static float TimeScale { get; set; } = 1f;
+        public static bool QuitRequested { get; internal set; }
+
+        internal static bool IsMainThread { get { return Thread.CurrentThread.ManagedThreadId == s_MainThread; } }
+
+        // Sets the folders and starts afresh: no objects, time at zero, the statics at their defaults.
+        public static void Configure(string dataFolder, string persistentFolder)
+        {
+            s_MainThread = Thread.CurrentThread.ManagedThreadId;
+            Application.s_DataFolder = Path.GetFullPath(dataFolder);
+            Application.s_PersistentFolder = Path.GetFullPath(persistentFolder);
+            Directory.CreateDirectory(Application.s_PersistentFolder);
+            EngineLoop.Reset();
+            Application.Reset();
+            Time.Reset();
+            Input.Reset();
+            Resources.Reset();
+            PlayerPrefs.Load();
+            QuitRequested = false;
+            TimeScale = 1f;
+        }
+
+        public static void RunFrame()
+        {
+            int rate = Application.targetFrameRate > 0 ? Application.targetFrameRate : 60;
+            Time.Advance(TimeScale / rate);
+            Input.BeginFrame();
+            EngineLoop.Frame();
+        }
+
+        public static void RunFor(float seconds)
+        {
+            float end = Time.unscaledTime + seconds;
+            while (Time.unscaledTime < end) RunFrame();
+        }
+
+        public static bool RunUntil(Func<bool> done, float maxSeconds)
+        {
+            float end = Time.unscaledTime + maxSeconds;
+            while (!done())
+            {
+                if (Time.unscaledTime >= end) return done();
+                RunFrame();
+            }
+            return true;
+        }
+
+        // What NGUI's UICamera sends to the object under a tap.
+        public static void Tap(GameObject go)
+        {
+            go.SendMessage("OnClick", null, SendMessageOptions.DontRequireReceiver);
+        }
+
+        public static void SendApplicationMessage(string name, object arg)
+        {
+            EngineLoop.SendToAll(name, arg);
+        }
+    }
+}
