@@ -14,7 +14,7 @@ namespace UnityEngine
         const BindingFlags Fields = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
         const int MaxDepth = 7;
 
-        internal static Object Clone(Object original, Transform parent, bool worldPositionStays, Vector3? position = null, Quaternion? rotation = null)
+        internal static Object Clone(Object original, Transform parent)
         {
             if ((object)original == null || original.m_Destroyed)
                 throw new ArgumentException("The Object you want to instantiate is null.");
@@ -31,29 +31,21 @@ namespace UnityEngine
                 if (kv.Key is Component c && !(c is Transform)) CopyFields(c, (Component)kv.Value, map);
             copy.m_Name = src.m_Name + "(Clone)";
 
+            // Without a parent the copy takes the original's place in the world; under a parent it
+            // keeps the original's local place.
             Transform t = copy.transform;
-            if (parent == null || worldPositionStays)
+            if (parent == null)
             {
                 t.localPosition = src.transform.position;
                 t.localRotation = src.transform.rotation;
-            }
-            if (parent != null)
-            {
-                t.m_Parent = parent;
-                parent.m_Children.Add(t);
-                if (worldPositionStays)
-                {
-                    t.position = src.transform.position;
-                    t.rotation = src.transform.rotation;
-                }
-            }
-            else
-            {
                 copy.m_InScene = true;
                 EngineLoop.Roots.Add(copy);
             }
-            if (position.HasValue) t.position = position.Value;
-            if (rotation.HasValue) t.rotation = rotation.Value;
+            else
+            {
+                t.m_Parent = parent;
+                parent.m_Children.Add(t);
+            }
             EngineLoop.ActiveChanged(copy, false);
             return map[original];
         }

@@ -49,15 +49,10 @@ namespace UnityEngine
         internal Object CloneShallow() { var o = (Object)MemberwiseClone(); o.SetNewId(); return o; }
         void SetNewId() { m_InstanceId = System.Threading.Interlocked.Increment(ref s_NextId); m_Destroyed = false; }
 
-        public static Object Instantiate(Object original) { return Cloner.Clone(original, null, false); }
-        public static Object Instantiate(Object original, Transform parent) { return Cloner.Clone(original, parent, false); }
-        public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace) { return Cloner.Clone(original, parent, instantiateInWorldSpace); }
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Cloner.Clone(original, null, false, position, rotation); }
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent) { return Cloner.Clone(original, parent, false, position, rotation); }
-        public static T Instantiate<T>(T original) where T : Object { return (T)Cloner.Clone(original, null, false); }
-        public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Cloner.Clone(original, parent, false); }
-        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object { return (T)Cloner.Clone(original, parent, worldPositionStays); }
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Cloner.Clone(original, null, false, position, rotation); }
+        public static Object Instantiate(Object original) { return Cloner.Clone(original, null); }
+        public static Object Instantiate(Object original, Transform parent) { return Cloner.Clone(original, parent); }
+        public static T Instantiate<T>(T original) where T : Object { return (T)Cloner.Clone(original, null); }
+        public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Cloner.Clone(original, parent); }
 
         public static void Destroy(Object obj) { Destroy(obj, 0f); }
 

@@ -145,6 +145,12 @@ namespace UnityEngine
             return m_Parent == null ? local : m_Parent.TransformPoint(local);
         }
 
+        public Vector3 TransformVector(Vector3 v)
+        {
+            Vector3 local = m_LocalRotation * Vector3.Scale(m_LocalScale, v);
+            return m_Parent == null ? local : m_Parent.TransformVector(local);
+        }
+
         public Vector3 InverseTransformPoint(Vector3 p)
         {
             if (m_Parent != null) p = m_Parent.InverseTransformPoint(p);
