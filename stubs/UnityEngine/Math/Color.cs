@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine: Color (float RGBA, 0..1) and Color32 (byte RGBA) with Unity's
-// named colours, blending, products, conversions between the two and "RGBA(r, g, b, a)" printing.
+// named colours, blending, the product of two colours, conversions between the two and "RGBA(r, g, b, a)" printing.
 using System;
 using System.Globalization;
 
@@ -32,7 +32,6 @@ namespace UnityEngine
         }
 
         public static Color operator *(Color a, Color b) { return new Color(a.r * b.r, a.g * b.g, a.b * b.b, a.a * b.a); }
-        public static Color operator *(Color a, float f) { return new Color(a.r * f, a.g * f, a.b * f, a.a * f); }
 
         // Unity compares colours as 4-vectors: equal when closer than 1e-5.
         public static bool operator ==(Color x, Color y)

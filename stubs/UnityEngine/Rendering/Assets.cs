@@ -1,14 +1,10 @@
 // Stand-in for the Unity engine: the rendering assets. Art is missing, so these are blank: a
 // material keeps its colour and named properties, a texture keeps its size and the pixels set on it, a mesh its
-// arrays, a sprite its texture; shaders and shader variant collections keep their names.
+// arrays, a sprite its texture.
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public class Shader : Object
-    {
-    }
-
     public class Material : Object
     {
         readonly Dictionary<string, object> m_Properties = new Dictionary<string, object>();
@@ -18,12 +14,9 @@ namespace UnityEngine
 
         internal Material(Material source)
         {
-            shader = source.shader;
             name = source.name;
             m_Properties = new Dictionary<string, object>(source.m_Properties);
         }
-
-        public Shader shader { get; set; }
 
         // The main colour, the "_Color" property.
         public Color color
@@ -37,7 +30,7 @@ namespace UnityEngine
         public void SetColor(string propertyName, Color value) { m_Properties[propertyName] = value; }
         public void SetFloat(string propertyName, float value) { m_Properties[propertyName] = value; }
 
-        public Color GetColor(string propertyName)
+        Color GetColor(string propertyName)
         {
             object v;
             return m_Properties.TryGetValue(propertyName, out v) && v is Color ? (Color)v : Color.white;

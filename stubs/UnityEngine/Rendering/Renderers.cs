@@ -74,11 +74,9 @@ namespace UnityEngine
         public Color color { get; set; } = Color.white;
     }
 
-    // A particle system that counts as playing once Play is called; no particles are made.
     public class ParticleSystem : Component
     {
-        public bool isPlaying { get; private set; }
-
-        public void Play() { isPlaying = true; }
+        // Emits particles in Unity; nothing is drawn here.
+        public void Play() { }
     }
 }
