@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using PureMVC.Interfaces;
 
 /// <summary>
 /// Connects GuideDialog to game state. Opening builds the menu, and a click checks the unlock

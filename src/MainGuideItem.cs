@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using PureMVC.Interfaces;
 using System.Collections.Generic;
 
 

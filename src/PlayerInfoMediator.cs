@@ -1,8 +1,5 @@
 using System;
 
-using PureMVC.Patterns;
-using PureMVC.Interfaces;
-using PureMVC.Core;
 using UnityEngine;
 
 

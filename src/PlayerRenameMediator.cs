@@ -1,9 +1,6 @@
 using System;
 using System.Collections.Generic;
 
-using PureMVC.Patterns;
-using PureMVC.Interfaces;
-using PureMVC.Core;
 using UnityEngine;
 
 
