@@ -1,5 +1,4 @@
 using UnityEngine;
-using DarkTonic.MasterAudio;
 
 public class ActivityPlainTextMediator : Mediator<ActivityPlainTextView>
 {

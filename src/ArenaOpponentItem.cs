@@ -1,5 +1,4 @@
 using UnityEngine;
-using SimpleJson;
 using proto_structs;
 
 public class ArenaOpponentItem : MonoBehaviour

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System;
 using UnityEngine;
-using UniRx;
 using proto_structs;
 using GDSKit;
 /// <summary>

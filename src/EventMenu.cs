@@ -1,6 +1,4 @@
 using UnityEngine;
-using SRDebugger;
-using SRF;
 
 /// <summary>
 /// This adds no members to ChromeIconsMenu; it gives the base behaviour its own type.

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using DarkTonic.MasterAudio;
 
 /// <summary>
 /// One job slot showing a count label, a progress fill and a free speed-up hint. A click reports

@@ -1,5 +1,4 @@
 using UnityEngine;
-using DarkTonic.MasterAudio;
 public class LoginRewardMenuMediator : Mediator<LoginRewardMenu>
 {
 	#region Overrides from Mediator

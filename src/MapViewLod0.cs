@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using Client;
-using DG.Tweening;
 using UnityEngine;
 using proto_structs;
 using KXSGCodec;

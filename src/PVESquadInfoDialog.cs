@@ -1,4 +1,3 @@
-using DG.Tweening;
 using GDSKit;
 using proto_structs;
 using System;
