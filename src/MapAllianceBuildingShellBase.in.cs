@@ -1,4 +1,3 @@
-using SprotoType;
 using proto_structs;
 using UnityEngine;
 using GDSKit;

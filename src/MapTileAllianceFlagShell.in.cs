@@ -1,5 +1,4 @@
 using System;
-using SprotoType;
 using proto_structs;
 using GDSKit;
 using UnityEngine;
