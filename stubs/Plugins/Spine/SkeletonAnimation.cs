@@ -34,5 +34,6 @@ namespace Spine
         public float R = 1;
         public float G = 1;
         public float B = 1;
+        public float A = 1;
     }
 }
