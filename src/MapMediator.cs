@@ -4,7 +4,6 @@ using System.Linq;
 using proto_structs;
 using UnityEngine;
 using GDSKit;
-using NGUI.Animation;
 using EventKit;
 
 /// <summary>

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using common;
 using proto_structs;
-using NGUI.Animation;
 using EventKit;
 using GDSKit;
 
