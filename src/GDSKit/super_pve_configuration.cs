@@ -1,0 +1,101 @@
+using System;
+using System.Collections.Generic;
+using System.Text;
+using UnityEngine;
+
+namespace GDSKit
+{
+	public sealed class super_pve_configuration
+	{
+		private static Dictionary<string, super_pve_configuration> _dict_ = new Dictionary<string, super_pve_configuration>();
+
+		private static bool _isInited_ = false;
+
+		public delegate bool super_pve_configurationFilter(super_pve_configuration obj);
+
+		public string tile_name;
+		public int refresh_time;
+		public int stamina_cost;
+		public string display_icon1;
+		public string display_icon2;
+		public string display_icon3;
+		public string display_icon4;
+
+		public static void Initialize(List<string[]> data)
+		{
+			if (_isInited_)
+			{
+				return;
+			}
+			foreach (string[] objArr in data)
+			{
+				super_pve_configuration obj = CreateInstance(objArr);
+				_dict_.Add(obj.GetKeyInDict(), obj);
+			}
+			_isInited_ = true;
+		}
+
+		private static super_pve_configuration CreateInstance(string[] objArr)
+		{
+			super_pve_configuration obj = new super_pve_configuration();
+			obj.tile_name = string.Intern(CSVParser.GetAsString(objArr[0]));
+			obj.refresh_time = CSVParser.GetAsInt(objArr[1]);
+			obj.stamina_cost = CSVParser.GetAsInt(objArr[2]);
+			obj.display_icon1 = string.Intern(CSVParser.GetAsString(objArr[3]));
+			obj.display_icon2 = string.Intern(CSVParser.GetAsString(objArr[4]));
+			obj.display_icon3 = string.Intern(CSVParser.GetAsString(objArr[5]));
+			obj.display_icon4 = string.Intern(CSVParser.GetAsString(objArr[6]));
+			return obj;
+		}
+
+		private string GetKeyInDict()
+		{
+			return MakeKey(tile_name);
+		}
+
+		private static string MakeKey(string tile_name)
+		{
+			StringBuilder keyBuilder = new StringBuilder();
+			keyBuilder.Append(tile_name);
+			return keyBuilder.ToString();
+		}
+
+		public static List<super_pve_configuration> Find(super_pve_configurationFilter filter)
+		{
+			List<super_pve_configuration> tmpList = new List<super_pve_configuration>();
+			foreach (KeyValuePair<string, super_pve_configuration> pair in _dict_)
+			{
+				if (filter(pair.Value))
+				{
+					tmpList.Add(pair.Value);
+				}
+			}
+			return tmpList;
+		}
+
+		public static bool HasInstance(string tile_name)
+		{
+			return _dict_.ContainsKey(MakeKey(tile_name));
+		}
+
+		public static super_pve_configuration GetInstance(string tile_name)
+		{
+			if (_isInited_ == false)
+			{
+				return null;
+			}
+			string searchKey = MakeKey(tile_name);
+			super_pve_configuration instance = null;
+			if (!_dict_.TryGetValue(searchKey, out instance))
+			{
+				throw new Exception("GDS file super_pve_configuration has no key: " + searchKey);
+			}
+			return instance;
+		}
+
+		public static int GetCount()
+		{
+			return _dict_.Count;
+		}
+	}
+}
