@@ -198,11 +198,17 @@ namespace GamePlatform
 
         public override string GetAppVersion()
 		{
-			// The version is cached after the first non-empty answer. A null or empty reply is
-			// requested again on the next call.
+			// The local version.txt override is checked before the client version name. The
+			// version is cached after the first non-empty answer; an empty one is asked again on
+			// the next call.
 			if (string.IsNullOrEmpty(mAppVersion))
 			{
-				mAppVersion = ActivityInstanceCaller.Call<string>("GetClientVersionName");
+				mAppVersion = GetLocalOverrideVersion();
+
+				if (string.IsNullOrEmpty(mAppVersion))
+				{
+					mAppVersion = ActivityInstanceCaller.Call<string>("GetClientVersionName");
+				}
 			}
 
 			return mAppVersion;

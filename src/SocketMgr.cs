@@ -1,0 +1,542 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net.Sockets;
+using System.Threading;
+using UnityEngine;
+using ProtoBuf.Meta;
+using common;
+using proto_structs;
+using NetKit;
+
+/// <summary>
+/// One message as it came off the socket: the response id, the protobuf bytes and, once the
+/// router has read them, the decoded message (null for an id with no registered type).
+/// </summary>
+public class SocketData
+{
+    public int handleId;
+    public byte[] data;
+    public object deserialized_data;
+}
+
+/// <summary>
+/// A received message waiting in the queue for the main thread.
+/// </summary>
+public class ReceiveMsg
+{
+    public SocketData data;
+}
+
+/// <summary>
+/// Builds requests: every request carries an RqData whose seqNum is new, so the RC or RE that
+/// answers it finds its callbacks.
+/// </summary>
+public static class RequestVO
+{
+    private static uint mSeqNum = 0;
+
+    public static RqData CreateEmpty()
+    {
+        RqData rqData = new RqData();
+        rqData.seqNum = ++mSeqNum;
+        return rqData;
+    }
+
+    /// <summary>
+    /// A new T whose rqData property holds a new RqData.
+    /// </summary>
+    public static T Create<T>() where T : new()
+    {
+        T request = new T();
+        typeof(T).GetProperty("rqData").SetValue(request, CreateEmpty(), null);
+        return request;
+    }
+}
+
+/// <summary>
+/// The game's TCP connection. Each frame on the wire, both ways, is a 4-byte big-endian length of
+/// what follows, a 4-byte big-endian message id (a RequestId going out, a ResponseId coming in)
+/// and the protobuf bytes of the message. Connecting and reading run on worker threads; whatever
+/// they produce is queued and handled on the main thread in Update: the connection events
+/// (ConnectSuccess, ConnectFailed, ConnectionLost) and the received messages, which go through the
+/// SocketRouter to the listeners. RC and RE answer a request by its seqNum and run its success or
+/// fail callback; a masked request with no answer in time fails and posts Timeout.
+/// </summary>
+public class SocketMgr : MonoBehaviour
+{
+    public delegate void SuccessCallback();
+    public delegate void FailCallbak();
+    public delegate void ReceiveDelegate(ResponseId responseId, object data);
+
+    private const int CONNECT_TIMEOUT_MS = 10000;
+    private const float REQUEST_TIMEOUT = 15f;
+    private const int HEAD_SIZE = 4;
+    private const int MAX_FRAME_SIZE = 16 * 1024 * 1024;
+
+    /// <summary>
+    /// Callbacks of a request that RC or RE has not answered yet.
+    /// </summary>
+    private class PendingRequest
+    {
+        public RequestId requestId;
+        public bool showMask;
+        public float sentAt;
+        public SuccessCallback successCallback;
+        public FailCallbak failCallback;
+    }
+
+    private SocketRouter mRouter;
+    private TcpClient mClient;
+    private NetworkStream mStream;
+    private SocketConnectionState mState = SocketConnectionState.UnInit;
+    /// <summary>
+    /// Bumped by every Connect and Close, so the threads of an older connection drop what they
+    /// find instead of reporting it for the current one.
+    /// </summary>
+    private int mConnectionId;
+    private readonly object mQueueLock = new object();
+    private List<Action> mMainThreadQueue = new List<Action>();
+    private List<Action> mRunningQueue = new List<Action>();
+    private Dictionary<uint, PendingRequest> mPendingRequests = new Dictionary<uint, PendingRequest>();
+
+    public SocketConnectionState State
+    {
+        get { return mState; }
+    }
+
+    public void Init()
+    {
+        Close();
+        mRouter = new SocketRouter();
+        mPendingRequests.Clear();
+        lock (mQueueLock)
+        {
+            mMainThreadQueue.Clear();
+        }
+    }
+
+    public void Connect(string ip, int port)
+    {
+        Close();
+        int connectionId = ++mConnectionId;
+        mState = SocketConnectionState.Connecting;
+        DebugLogger.Log("Socket connect " + ip + ":" + port, DebuggerType.Socket);
+
+        Thread connectThread = new Thread(() => ConnectThread(connectionId, ip, port));
+        connectThread.IsBackground = true;
+        connectThread.Start();
+    }
+
+    /// <summary>
+    /// Closes the connection from this side. No ConnectionLost follows, and the requests still
+    /// waiting are dropped without their callbacks.
+    /// </summary>
+    public void Close()
+    {
+        ++mConnectionId;
+        if (mClient != null)
+        {
+            mState = SocketConnectionState.Closing;
+            mClient.Close();
+            mClient = null;
+            mStream = null;
+            mState = SocketConnectionState.Closed;
+        }
+        else if (mState == SocketConnectionState.Connecting)
+        {
+            mState = SocketConnectionState.Closed;
+        }
+        mPendingRequests.Clear();
+    }
+
+    public void SendProto(RequestId requestId, uint seqNum, object proto, bool showMask = false,
+        SuccessCallback successCallback = null, FailCallbak failCallback = null)
+    {
+        if (mState != SocketConnectionState.Connected)
+        {
+            DebugLogger.LogError("Socket not connected, drop " + requestId, DebuggerType.Socket);
+            return;
+        }
+
+        MemoryStream body = new MemoryStream();
+        RuntimeTypeModel.Default.Serialize(body, proto);
+        byte[] frame = WriteFrame((int)requestId, body.ToArray());
+
+        PendingRequest pending = new PendingRequest();
+        pending.requestId = requestId;
+        pending.showMask = showMask;
+        pending.sentAt = Time.realtimeSinceStartup;
+        pending.successCallback = successCallback;
+        pending.failCallback = failCallback;
+        mPendingRequests[seqNum] = pending;
+        if (showMask && App.GUIMgr != null)
+        {
+            App.GUIMgr.ShowScreenLoading(true);
+        }
+
+        try
+        {
+            mStream.Write(frame, 0, frame.Length);
+        }
+        catch (Exception e)
+        {
+            LoseConnection(mConnectionId, e is IOException || e is SocketException ? SocketReason.RunSocketException : SocketReason.RunException, e.Message);
+            return;
+        }
+        App.EventMgr.Post(EventId.SocketRequest, requestId);
+    }
+
+    public void AddListener(ResponseId responseId, Action<object> callback)
+    {
+        mRouter.AddListener(responseId, callback);
+    }
+
+    public void RmListener(ResponseId responseId, Action<object> callback)
+    {
+        mRouter.RmListener(responseId, callback);
+    }
+
+    /// <summary>
+    /// Hands an object made on this side to the listeners as if the server had sent it.
+    /// </summary>
+    public void FakeDispatch(ResponseId responseId, object protoVo)
+    {
+        mRouter.FakeDispatch(responseId, protoVo);
+    }
+
+    /// <summary>
+    /// Answers every waiting request as if its RC had come.
+    /// </summary>
+    public void FakeReceivedAllRCs()
+    {
+        List<PendingRequest> pendings = new List<PendingRequest>(mPendingRequests.Values);
+        mPendingRequests.Clear();
+        UpdateMask();
+        foreach (var pending in pendings)
+        {
+            if (pending.successCallback != null)
+            {
+                pending.successCallback();
+            }
+        }
+    }
+
+    /// <summary>
+    /// The downloaded tables are in: the router reads which responses the scripts handle.
+    /// </summary>
+    public void OnGdsLoaded()
+    {
+        mRouter.OnNewDownLoadFinish();
+    }
+
+    void Update()
+    {
+        lock (mQueueLock)
+        {
+            List<Action> swap = mRunningQueue;
+            mRunningQueue = mMainThreadQueue;
+            mMainThreadQueue = swap;
+        }
+        foreach (var action in mRunningQueue)
+        {
+            action();
+        }
+        mRunningQueue.Clear();
+
+        CheckTimeout();
+    }
+
+    void OnDestroy()
+    {
+        Close();
+    }
+
+    private void CheckTimeout()
+    {
+        List<uint> timedOut = null;
+        float now = Time.realtimeSinceStartup;
+        foreach (var pair in mPendingRequests)
+        {
+            if (pair.Value.showMask && now - pair.Value.sentAt > REQUEST_TIMEOUT)
+            {
+                if (timedOut == null)
+                {
+                    timedOut = new List<uint>();
+                }
+                timedOut.Add(pair.Key);
+            }
+        }
+        if (timedOut == null)
+        {
+            return;
+        }
+        foreach (var seqNum in timedOut)
+        {
+            PendingRequest pending = mPendingRequests[seqNum];
+            mPendingRequests.Remove(seqNum);
+            DebugLogger.LogError("Request timeout " + pending.requestId + " seq " + seqNum, DebuggerType.Socket);
+            UpdateMask();
+            if (pending.failCallback != null)
+            {
+                pending.failCallback();
+            }
+        }
+        App.EventMgr.Post(EventId.Timeout);
+    }
+
+    /// <summary>
+    /// Hides the loading mask once no masked request is waiting.
+    /// </summary>
+    private void UpdateMask()
+    {
+        foreach (var pending in mPendingRequests.Values)
+        {
+            if (pending.showMask)
+            {
+                return;
+            }
+        }
+        if (App.GUIMgr != null)
+        {
+            App.GUIMgr.ShowScreenLoading(false);
+        }
+    }
+
+    private void RunOnMainThread(Action action)
+    {
+        lock (mQueueLock)
+        {
+            mMainThreadQueue.Add(action);
+        }
+    }
+
+    private void ConnectThread(int connectionId, string ip, int port)
+    {
+        TcpClient client = new TcpClient();
+        client.NoDelay = true;
+        SocketReason failReason = SocketReason.Null;
+        string failMessage = string.Empty;
+        try
+        {
+            if (!client.ConnectAsync(ip, port).Wait(CONNECT_TIMEOUT_MS))
+            {
+                failReason = SocketReason.ConnectFailed;
+                failMessage = "timeout";
+            }
+        }
+        catch (AggregateException e)
+        {
+            failReason = e.InnerException is SocketException ? SocketReason.ConnectSocketException : SocketReason.ConnectException;
+            failMessage = e.InnerException != null ? e.InnerException.Message : e.Message;
+        }
+        catch (Exception e)
+        {
+            failReason = e is SocketException ? SocketReason.ConnectSocketException : SocketReason.ConnectException;
+            failMessage = e.Message;
+        }
+
+        if (failReason != SocketReason.Null)
+        {
+            client.Close();
+            RunOnMainThread(() =>
+            {
+                if (connectionId != mConnectionId)
+                {
+                    return;
+                }
+                DebugLogger.LogError("Socket connect failed " + failReason + " " + failMessage, DebuggerType.Socket);
+                mState = SocketConnectionState.Closed;
+                App.EventMgr.Post(EventId.ConnectFailed);
+            });
+            return;
+        }
+
+        RunOnMainThread(() =>
+        {
+            if (connectionId != mConnectionId)
+            {
+                client.Close();
+                return;
+            }
+            mClient = client;
+            mStream = client.GetStream();
+            mState = SocketConnectionState.Connected;
+            Thread receiveThread = new Thread(() => ReceiveThread(connectionId, mStream));
+            receiveThread.IsBackground = true;
+            receiveThread.Start();
+            App.EventMgr.Post(EventId.ConnectSuccess);
+        });
+    }
+
+    private void ReceiveThread(int connectionId, NetworkStream stream)
+    {
+        try
+        {
+            while (true)
+            {
+                SocketData sockData = ReadFrame(stream);
+                if (sockData == null)
+                {
+                    LoseConnection(connectionId, SocketReason.ServerCloseSocket, "closed by server");
+                    return;
+                }
+                sockData.deserialized_data = mRouter.DeserializeProto(sockData);
+                ReceiveMsg msg = new ReceiveMsg();
+                msg.data = sockData;
+                RunOnMainThread(() =>
+                {
+                    if (connectionId == mConnectionId)
+                    {
+                        OnReceive(msg);
+                    }
+                });
+            }
+        }
+        catch (Exception e)
+        {
+            LoseConnection(connectionId, e is IOException || e is SocketException || e is ObjectDisposedException ? SocketReason.RunSocketException : SocketReason.RunException, e.Message);
+        }
+    }
+
+    /// <summary>
+    /// Reports the loss of the connection, unless this side has closed it or started another.
+    /// </summary>
+    private void LoseConnection(int connectionId, SocketReason reason, string message)
+    {
+        RunOnMainThread(() =>
+        {
+            if (connectionId != mConnectionId)
+            {
+                return;
+            }
+            DebugLogger.LogError("Socket connection lost " + reason + " " + message, DebuggerType.Socket);
+            Close();
+            mState = SocketConnectionState.Interrupt;
+            App.EventMgr.Post(EventId.ConnectionLost, new Tupple<SocketReason, string>(reason, message));
+        });
+    }
+
+    private void OnReceive(ReceiveMsg msg)
+    {
+        ResponseId responseId = (ResponseId)msg.data.handleId;
+        object data = msg.data.deserialized_data;
+        switch (responseId)
+        {
+            case ResponseId.RC:
+                {
+                    RpRC rc = (RpRC)data;
+                    if (App.ProxyMgr != null && App.ProxyMgr.ApplicationProxy != null && rc.serverTime > 0)
+                    {
+                        App.ProxyMgr.ApplicationProxy.SetServerTimeMS(rc.serverTime);
+                    }
+                    PendingRequest pending = TakePending(rc.seqNum);
+                    mRouter.DealWithSocketData(msg);
+                    if (pending != null && pending.successCallback != null)
+                    {
+                        pending.successCallback();
+                    }
+                    return;
+                }
+            case ResponseId.RE:
+                {
+                    RpRE re = (RpRE)data;
+                    PendingRequest pending = TakePending(re.seqNum);
+                    DebugLogger.LogError("Request error " + (pending != null ? pending.requestId.ToString() : string.Empty) + " " + (ErrorId)re.errorId, DebuggerType.Socket);
+                    mRouter.DealWithSocketData(msg);
+                    if (pending != null && pending.failCallback != null)
+                    {
+                        pending.failCallback();
+                    }
+                    return;
+                }
+            case ResponseId.ERROR:
+                {
+                    mRouter.DealWithSocketData(msg);
+                    App.EventMgr.Post(EventId.RpErrorReceived, data);
+                    return;
+                }
+            default:
+                mRouter.DealWithSocketData(msg);
+                return;
+        }
+    }
+
+    private PendingRequest TakePending(uint seqNum)
+    {
+        PendingRequest pending;
+        if (!mPendingRequests.TryGetValue(seqNum, out pending))
+        {
+            return null;
+        }
+        mPendingRequests.Remove(seqNum);
+        UpdateMask();
+        return pending;
+    }
+
+    private static byte[] WriteFrame(int id, byte[] body)
+    {
+        byte[] frame = new byte[HEAD_SIZE * 2 + body.Length];
+        WriteInt(frame, 0, HEAD_SIZE + body.Length);
+        WriteInt(frame, HEAD_SIZE, id);
+        Buffer.BlockCopy(body, 0, frame, HEAD_SIZE * 2, body.Length);
+        return frame;
+    }
+
+    /// <summary>
+    /// Reads one frame; null when the stream ends cleanly before it.
+    /// </summary>
+    private static SocketData ReadFrame(Stream stream)
+    {
+        byte[] head = new byte[HEAD_SIZE];
+        if (!ReadFully(stream, head, true))
+        {
+            return null;
+        }
+        int length = ReadInt(head, 0);
+        if (length < HEAD_SIZE || length > MAX_FRAME_SIZE)
+        {
+            throw new InvalidDataException("bad frame length " + length);
+        }
+        byte[] rest = new byte[length];
+        ReadFully(stream, rest, false);
+
+        SocketData sockData = new SocketData();
+        sockData.handleId = ReadInt(rest, 0);
+        sockData.data = new byte[length - HEAD_SIZE];
+        Buffer.BlockCopy(rest, HEAD_SIZE, sockData.data, 0, sockData.data.Length);
+        return sockData;
+    }
+
+    private static bool ReadFully(Stream stream, byte[] buffer, bool endAllowed)
+    {
+        int read = 0;
+        while (read < buffer.Length)
+        {
+            int n = stream.Read(buffer, read, buffer.Length - read);
+            if (n <= 0)
+            {
+                if (read == 0 && endAllowed)
+                {
+                    return false;
+                }
+                throw new EndOfStreamException("frame cut short");
+            }
+            read += n;
+        }
+        return true;
+    }
+
+    private static void WriteInt(byte[] buffer, int offset, int value)
+    {
+        buffer[offset] = (byte)(value >> 24);
+        buffer[offset + 1] = (byte)(value >> 16);
+        buffer[offset + 2] = (byte)(value >> 8);
+        buffer[offset + 3] = (byte)value;
+    }
+
+    private static int ReadInt(byte[] buffer, int offset)
+    {
+        return (buffer[offset] << 24) | (buffer[offset + 1] << 16) | (buffer[offset + 2] << 8) | buffer[offset + 3];
+    }
+}
