@@ -393,7 +393,7 @@ public static class App
         postDict.Add("DeviceInfo", PlatformManager.Instance.Utils.GetDeviceInfo());
         postDict.Add("Channel", PlatformManager.Instance.CurBIChannel);
         postDict.Add("Platform", PlatformManager.Instance.CurPlatform);
-        HttpWebUploadFormTask urlTask = new HttpWebUploadFormTask(LOG_URL_WELTEVEL, postDict);
+        HttpWebUploadFormTask urlTask = new HttpWebUploadFormTask(ApplicationProxy.PointAtServerSetting(LOG_URL_WELTEVEL), postDict);
         _taskMgr.Exec(urlTask.Exec());
         // The flag is written as soon as the upload is queued, so a failed upload is not retried
         // on a later launch.

@@ -430,7 +430,7 @@ public class SocketMgr : MonoBehaviour
                     {
                         App.ProxyMgr.ApplicationProxy.SetServerTimeMS(rc.serverTime);
                     }
-                    PendingRequest pending = TakePending(rc.seqNum);
+                    PendingRequest pending = TakePending(rc.rpData.seqNum);
                     mRouter.DealWithSocketData(msg);
                     if (pending != null && pending.successCallback != null)
                     {
@@ -441,8 +441,8 @@ public class SocketMgr : MonoBehaviour
             case ResponseId.RE:
                 {
                     RpRE re = (RpRE)data;
-                    PendingRequest pending = TakePending(re.seqNum);
-                    DebugLogger.LogError("Request error " + (pending != null ? pending.requestId.ToString() : string.Empty) + " " + (ErrorId)re.errorId, DebuggerType.Socket);
+                    PendingRequest pending = TakePending(re.rpData.seqNum);
+                    DebugLogger.LogError("Request error " + (pending != null ? pending.requestId.ToString() : string.Empty), DebuggerType.Socket);
                     mRouter.DealWithSocketData(msg);
                     if (pending != null && pending.failCallback != null)
                     {

@@ -1,0 +1,321 @@
+// Stand-in for the game server: listens on one loopback port and tells the protocol of each
+// connection by its first byte. An ASCII letter starts an HTTP request (the trampoline and
+// server list, the resource indices and files, the log posts); anything else is the game socket
+// with SocketMgr's framing, handled by a GameSession. The addresses it gives out are the one the
+// client reached it at.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Security.Cryptography;
+using System.Text;
+using System.Threading;
+using Newtonsoft.Json;
+
+namespace GameServer
+{
+    public class GameServer : IDisposable
+    {
+        /// <summary>
+        /// The trampoline port the client code names.
+        /// </summary>
+        public const int DEFAULT_PORT = 1901;
+
+        /// <summary>
+        /// The resource indices get_resource gives: key, folder under the resource folder, and the
+        /// index file in it.
+        /// </summary>
+        private static readonly string[][] RESOURCE_INDICES =
+        {
+            new[] { "0", "gds", "index.txt" },
+            new[] { "1", "locale", "index.txt" },
+            new[] { "3", "assets", "index.txt" },
+        };
+
+        private readonly string mResourceFolder;
+        private TcpListener mListener;
+        private Thread mAcceptThread;
+        private volatile bool mRunning;
+        private readonly List<TcpClient> mClients = new List<TcpClient>();
+
+        /// <summary>
+        /// The accounts and players, shared by all connections.
+        /// </summary>
+        public ServerState State { get; private set; }
+
+        /// <summary>
+        /// The log lines clients posted over HTTP and the socket, in arrival order.
+        /// </summary>
+        public List<string> Logs { get; private set; }
+
+        public int Port { get; private set; }
+
+        public ulong OpenTime { get; private set; }
+
+        public GameServer(string resourceFolder = null)
+        {
+            mResourceFolder = resourceFolder;
+            State = new ServerState();
+            Logs = new List<string>();
+            OpenTime = (ulong)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+        }
+
+        /// <summary>
+        /// Starts listening on 127.0.0.1:port; port 0 takes a free one (see Port).
+        /// </summary>
+        public void Start(int port)
+        {
+            mListener = new TcpListener(IPAddress.Loopback, port);
+            mListener.Start();
+            Port = ((IPEndPoint)mListener.LocalEndpoint).Port;
+            mRunning = true;
+            mAcceptThread = new Thread(AcceptLoop);
+            mAcceptThread.IsBackground = true;
+            mAcceptThread.Start();
+        }
+
+        public void Stop()
+        {
+            if (!mRunning)
+            {
+                return;
+            }
+            mRunning = false;
+            mListener.Stop();
+            lock (mClients)
+            {
+                foreach (var client in mClients)
+                {
+                    client.Close();
+                }
+                mClients.Clear();
+            }
+            mAcceptThread.Join();
+        }
+
+        public void Dispose()
+        {
+            Stop();
+        }
+
+        public void AddLog(string log)
+        {
+            lock (Logs)
+            {
+                Logs.Add(log);
+            }
+        }
+
+        private void AcceptLoop()
+        {
+            while (mRunning)
+            {
+                TcpClient client;
+                try
+                {
+                    client = mListener.AcceptTcpClient();
+                }
+                catch (SocketException)
+                {
+                    return;
+                }
+                catch (ObjectDisposedException)
+                {
+                    return;
+                }
+                lock (mClients)
+                {
+                    mClients.Add(client);
+                }
+                Thread thread = new Thread(() => Serve(client));
+                thread.IsBackground = true;
+                thread.Start();
+            }
+        }
+
+        private void Serve(TcpClient client)
+        {
+            try
+            {
+                NetworkStream stream = client.GetStream();
+                int first = stream.ReadByte();
+                if (first < 0)
+                {
+                    return;
+                }
+                string host = ((IPEndPoint)client.Client.LocalEndPoint).Address.ToString();
+                if (first >= 'A' && first <= 'Z')
+                {
+                    ServeHttp(stream, (char)first, host);
+                }
+                else
+                {
+                    new GameSession(this, stream, (byte)first).Run();
+                }
+            }
+            catch (IOException)
+            {
+            }
+            catch (ObjectDisposedException)
+            {
+            }
+            catch (Exception e)
+            {
+                Console.Error.WriteLine("game server: " + e);
+            }
+            finally
+            {
+                client.Close();
+                lock (mClients)
+                {
+                    mClients.Remove(client);
+                }
+            }
+        }
+
+        #region http
+
+        private void ServeHttp(Stream stream, char first, string host)
+        {
+            string requestLine = first + ReadLine(stream);
+            int contentLength = 0;
+            string line;
+            while ((line = ReadLine(stream)).Length > 0)
+            {
+                int split = line.IndexOf(':');
+                if (split > 0 && line.Substring(0, split).Trim().Equals("Content-Length", StringComparison.OrdinalIgnoreCase))
+                {
+                    contentLength = int.Parse(line.Substring(split + 1).Trim());
+                }
+            }
+            byte[] body = new byte[contentLength];
+            int read = 0;
+            while (read < contentLength)
+            {
+                int n = stream.Read(body, read, contentLength - read);
+                if (n <= 0)
+                {
+                    throw new EndOfStreamException();
+                }
+                read += n;
+            }
+
+            string[] parts = requestLine.Split(' ');
+            string method = parts[0];
+            string path = parts.Length > 1 ? parts[1] : "/";
+            int query = path.IndexOf('?');
+            if (query >= 0)
+            {
+                path = path.Substring(0, query);
+            }
+
+            int status = 200;
+            byte[] response;
+            string address = host + ":" + Port;
+            if (path == "/get_server")
+            {
+                response = Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(ServerList(address)));
+            }
+            else if (path == "/get_resource")
+            {
+                response = Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(ResourceIndices()));
+            }
+            else if (method == "GET")
+            {
+                response = ReadResource(path);
+                if (response == null)
+                {
+                    status = 404;
+                    response = Encoding.UTF8.GetBytes("not found");
+                }
+            }
+            else
+            {
+                AddLog(path + " " + Encoding.UTF8.GetString(body));
+                response = Encoding.UTF8.GetBytes("ok");
+            }
+
+            string head = "HTTP/1.1 " + status + (status == 200 ? " OK" : " Not Found") + "\r\n"
+                + "Content-Length: " + response.Length + "\r\n"
+                + "Connection: close\r\n\r\n";
+            byte[] headBytes = Encoding.ASCII.GetBytes(head);
+            stream.Write(headBytes, 0, headBytes.Length);
+            stream.Write(response, 0, response.Length);
+            stream.Flush();
+        }
+
+        private static string ReadLine(Stream stream)
+        {
+            StringBuilder builder = new StringBuilder();
+            int b;
+            while ((b = stream.ReadByte()) >= 0 && b != '\n')
+            {
+                if (b != '\r')
+                {
+                    builder.Append((char)b);
+                }
+            }
+            return builder.ToString();
+        }
+
+        /// <summary>
+        /// The trampoline's answer: open, one server, every address this one.
+        /// </summary>
+        private object ServerList(string address)
+        {
+            var server = new Dictionary<string, object>();
+            server["login_addr"] = address;
+            server["res_addr"] = address;
+            server["md5_addr"] = address;
+            server["log_addr"] = address;
+            server["chat_addr"] = address;
+            server["chat_file_addr"] = address;
+            server["open_time"] = OpenTime;
+
+            var response = new Dictionary<string, object>();
+            response["status"] = true;
+            response["blocked"] = false;
+            response["serverMaintenanced"] = false;
+            response["jump"] = false;
+            response["msg"] = string.Empty;
+            response["servers"] = new List<object> { server };
+            return response;
+        }
+
+        private object ResourceIndices()
+        {
+            var indices = new Dictionary<string, object>();
+            foreach (var entry in RESOURCE_INDICES)
+            {
+                byte[] index = ReadResource("/" + entry[1] + "/" + entry[2]);
+                var vo = new Dictionary<string, string>();
+                vo["index"] = entry[2];
+                vo["path"] = "/" + entry[1];
+                vo["md5"] = index == null ? string.Empty : Convert.ToHexString(MD5.HashData(index)).ToLowerInvariant();
+                indices[entry[0]] = vo;
+            }
+            return indices;
+        }
+
+        /// <summary>
+        /// A file under the resource folder, or null.
+        /// </summary>
+        private byte[] ReadResource(string path)
+        {
+            if (string.IsNullOrEmpty(mResourceFolder))
+            {
+                return null;
+            }
+            string root = Path.GetFullPath(mResourceFolder);
+            string file = Path.GetFullPath(Path.Combine(root, Uri.UnescapeDataString(path).TrimStart('/')));
+            if (!file.StartsWith(root, StringComparison.Ordinal) || !File.Exists(file))
+            {
+                return null;
+            }
+            return File.ReadAllBytes(file);
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,372 @@
+// Stand-in for the game server: one game socket connection. Frames as SocketMgr writes them: a
+// 4-byte big-endian length of what follows, a 4-byte big-endian message id, the protobuf bytes.
+// Each request is answered with the messages its client handlers listen for and then the RC
+// (or RE) that carries its seqNum back.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Security.Cryptography;
+using System.Text;
+using ProtoBuf.Meta;
+using common;
+using proto_structs;
+
+namespace GameServer
+{
+    public class GameSession
+    {
+        private readonly GameServer mServer;
+        private readonly Stream mStream;
+        private readonly byte mFirstByte;
+        private string mRandomKey;
+        private bool mDeviceRegistered;
+        private Account mAccount;
+        private PlayerState mPlayer;
+
+        public GameSession(GameServer server, Stream stream, byte firstByte)
+        {
+            mServer = server;
+            mStream = stream;
+            mFirstByte = firstByte;
+        }
+
+        public void Run()
+        {
+            bool first = true;
+            while (true)
+            {
+                int id;
+                byte[] body = ReadFrame(first, out id);
+                first = false;
+                if (body == null)
+                {
+                    return;
+                }
+                Handle((RequestId)id, body);
+            }
+        }
+
+        private void Handle(RequestId requestId, byte[] body)
+        {
+            uint seqNum = ReadSeqNum(body);
+            switch (requestId)
+            {
+                case RequestId.H_GET_CLIENT_RANDOM_KEY:
+                    OnRandomKey(Read<RqRandomKey>(body), seqNum);
+                    return;
+                case RequestId.H_DEVICE_REG:
+                    OnDeviceReg(Read<RqDeviceReg>(body), seqNum);
+                    return;
+            }
+
+            // Everything after the handshake needs a registered device.
+            if (!mDeviceRegistered)
+            {
+                SendError(seqNum, ErrorId.E_FALIED_AUTH_MIDDLEWARE, "device not registered");
+                return;
+            }
+            switch (requestId)
+            {
+                case RequestId.H_GET_ANNOUNCEMENT_LIST:
+                    {
+                        RpAnnouncementList rp = new RpAnnouncementList();
+                        Send(ResponseId.ANNOUNCEMENT_LIST, rp);
+                        SendRC(seqNum);
+                        return;
+                    }
+                case RequestId.H_GET_REALM_LIST:
+                    OnRealmList(seqNum);
+                    return;
+                case RequestId.H_CAMP_STATUS_LIST:
+                    OnCampStatusList(Read<RqCampStatusList>(body), seqNum);
+                    return;
+                case RequestId.H_CREATE_USER:
+                    OnCreateUser(Read<RqCreateUser>(body), seqNum);
+                    return;
+                case RequestId.H_USER_LOGIN:
+                    OnUserLogin(Read<RqUserLogin>(body), seqNum);
+                    return;
+                case RequestId.H_CREATE_LOADING_LOG:
+                case RequestId.H_CREATE_FTE_LOG:
+                    {
+                        RqLoadingLog log = Read<RqLoadingLog>(body);
+                        mServer.AddLog(requestId + " " + log.typ + " " + log.time);
+                        SendRC(seqNum);
+                        return;
+                    }
+                default:
+                    SendRC(seqNum);
+                    return;
+            }
+        }
+
+        private void OnRandomKey(RqRandomKey rq, uint seqNum)
+        {
+            mRandomKey = Convert.ToHexString(RandomNumberGenerator.GetBytes(16));
+            mDeviceRegistered = false;
+            using (RSA rsa = RSA.Create())
+            {
+                rsa.ImportSubjectPublicKeyInfo(rq.publicKey, out _);
+                RpRandomKey rp = new RpRandomKey();
+                rp.encryptedKey = rsa.Encrypt(Encoding.UTF8.GetBytes(mRandomKey), RSAEncryptionPadding.OaepSHA1);
+                Send(ResponseId.CLIENT_RANDOM_KEY, rp);
+            }
+            SendRC(seqNum);
+        }
+
+        private void OnDeviceReg(RqDeviceReg rq, uint seqNum)
+        {
+            if (mRandomKey == null || rq.randomKey != mRandomKey)
+            {
+                SendError(seqNum, ErrorId.E_FALIED_AUTH_MIDDLEWARE, "random key mismatch");
+                return;
+            }
+            string token;
+            mAccount = mServer.State.Register(rq.mobileId ?? string.Empty, out token);
+            mDeviceRegistered = true;
+
+            RpDeviceReg rp = new RpDeviceReg();
+            rp.rpData = new RpData { seqNum = seqNum };
+            rp.hasUser = mAccount.players.Count > 0;
+            rp.user = mAccount.user;
+            rp.token = token;
+            Send(ResponseId.DEVICE_REG, rp);
+            SendRC(seqNum);
+        }
+
+        private void OnRealmList(uint seqNum)
+        {
+            Realm realm = new Realm();
+            realm.id = ServerState.REALM_ID;
+            realm.name = "Realm " + ServerState.REALM_ID;
+            realm.status = RealmStatus.REALM_STATUS_NORMAL;
+            PlayerState player;
+            if (mAccount.players.TryGetValue(realm.id, out player))
+            {
+                realm.hasPlayer = true;
+                RealmPlayer realmPlayer = new RealmPlayer();
+                realmPlayer.playerId = player.player.id;
+                realm.playerList.Add(realmPlayer);
+            }
+
+            RpRealmList rp = new RpRealmList();
+            rp.realmList.Add(realm);
+            Send(ResponseId.REALM_LIST, rp);
+            SendRC(seqNum);
+        }
+
+        private void OnCampStatusList(RqCampStatusList rq, uint seqNum)
+        {
+            RpCampStatusList rp = new RpCampStatusList();
+            foreach (CampType camp in Enum.GetValues(typeof(CampType)))
+            {
+                CampStatus status = new CampStatus();
+                status.campType = camp;
+                status.enabled = true;
+                rp.campList.Add(status);
+            }
+            rp.recommended = rp.campList[(int)(rq.realmId % (uint)rp.campList.Count)].campType;
+            Send(ResponseId.CAMP_STATUS_LIST, rp);
+            SendRC(seqNum);
+        }
+
+        private void OnCreateUser(RqCreateUser rq, uint seqNum)
+        {
+            Account account = mServer.State.FindByToken(rq.token);
+            if (account == null || account != mAccount)
+            {
+                SendError(seqNum, ErrorId.E_FALIED_AUTH_MIDDLEWARE, "bad token");
+                return;
+            }
+            if (!account.players.TryGetValue(rq.realmId, out mPlayer))
+            {
+                mPlayer = mServer.State.CreatePlayer(account, rq.realmId, (CampType)rq.camp);
+            }
+            SendLoginData(seqNum);
+        }
+
+        private void OnUserLogin(RqUserLogin rq, uint seqNum)
+        {
+            Account account = mServer.State.FindByToken(rq.token);
+            PlayerState player;
+            if (account == null || account != mAccount || !account.players.TryGetValue(rq.realmId, out player)
+                || (rq.playerId != null && rq.playerId != player.player.id))
+            {
+                SendError(seqNum, ErrorId.E_USER_NOT_EXIST_FOR_ID, "no such player");
+                return;
+            }
+            mPlayer = player;
+            SendLoginData(seqNum);
+        }
+
+        /// <summary>
+        /// The player's data, then LOGIN_DATA (the client's login completes on it), LOGIN_COMPLETE
+        /// and the RC.
+        /// </summary>
+        private void SendLoginData(uint seqNum)
+        {
+            Send(ResponseId.PLAYER, mPlayer.player);
+            Send(ResponseId.LOGIN_DATA, new RpLoginData());
+            Send(ResponseId.LOGIN_COMPLETE, new RpLoginComplete());
+            SendRC(seqNum);
+        }
+
+        private void SendRC(uint seqNum)
+        {
+            RpRC rc = new RpRC();
+            rc.rpData = new RpData { seqNum = seqNum };
+            rc.serverTime = (ulong)DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+            Send(ResponseId.RC, rc);
+        }
+
+        /// <summary>
+        /// The error to show, then the RE that fails the request.
+        /// </summary>
+        private void SendError(uint seqNum, ErrorId errorId, string message)
+        {
+            RpError error = new RpError();
+            error.rpData = new RpData { seqNum = seqNum };
+            error.errorId = (int)errorId;
+            error.message = message;
+            Send(ResponseId.ERROR, error);
+            RpRE re = new RpRE();
+            re.rpData = new RpData { seqNum = seqNum };
+            Send(ResponseId.RE, re);
+        }
+
+        private static T Read<T>(byte[] body)
+        {
+            return (T)RuntimeTypeModel.Default.Deserialize(new MemoryStream(body), null, typeof(T));
+        }
+
+        /// <summary>
+        /// The seqNum of a request: field 1 of a bare RqData, or field 1 of the RqData nested as
+        /// field 1. 0 when there is none.
+        /// </summary>
+        private static uint ReadSeqNum(byte[] body)
+        {
+            int pos = 0;
+            while (pos < body.Length)
+            {
+                ulong tag = ReadVarint(body, ref pos);
+                int field = (int)(tag >> 3);
+                int wireType = (int)(tag & 7);
+                if (field == 1 && wireType == 0)
+                {
+                    return (uint)ReadVarint(body, ref pos);
+                }
+                if (field == 1 && wireType == 2)
+                {
+                    int length = (int)ReadVarint(body, ref pos);
+                    byte[] nested = new byte[length];
+                    Buffer.BlockCopy(body, pos, nested, 0, length);
+                    return ReadSeqNum(nested);
+                }
+                switch (wireType)
+                {
+                    case 0: ReadVarint(body, ref pos); break;
+                    case 1: pos += 8; break;
+                    case 2: pos += (int)ReadVarint(body, ref pos); break;
+                    case 5: pos += 4; break;
+                    default: return 0;
+                }
+            }
+            return 0;
+        }
+
+        private static ulong ReadVarint(byte[] buffer, ref int pos)
+        {
+            ulong value = 0;
+            int shift = 0;
+            while (pos < buffer.Length)
+            {
+                byte b = buffer[pos++];
+                value |= (ulong)(b & 0x7f) << shift;
+                if ((b & 0x80) == 0)
+                {
+                    break;
+                }
+                shift += 7;
+            }
+            return value;
+        }
+
+        public void Send(ResponseId responseId, object message)
+        {
+            MemoryStream body = new MemoryStream();
+            RuntimeTypeModel.Default.Serialize(body, message);
+            byte[] bytes = body.ToArray();
+            byte[] frame = new byte[8 + bytes.Length];
+            WriteInt(frame, 0, 4 + bytes.Length);
+            WriteInt(frame, 4, (int)responseId);
+            Buffer.BlockCopy(bytes, 0, frame, 8, bytes.Length);
+            lock (mStream)
+            {
+                mStream.Write(frame, 0, frame.Length);
+                mStream.Flush();
+            }
+        }
+
+        /// <summary>
+        /// The body of the next frame and its id; null when the client has closed.
+        /// </summary>
+        private byte[] ReadFrame(bool first, out int id)
+        {
+            id = 0;
+            byte[] head = new byte[4];
+            int read = 0;
+            if (first)
+            {
+                head[0] = mFirstByte;
+                read = 1;
+            }
+            if (!ReadFully(head, read, read == 0))
+            {
+                return null;
+            }
+            int length = ReadInt(head, 0);
+            if (length < 4)
+            {
+                throw new InvalidDataException("bad frame length " + length);
+            }
+            byte[] rest = new byte[length];
+            ReadFully(rest, 0, false);
+            id = ReadInt(rest, 0);
+            byte[] body = new byte[length - 4];
+            Buffer.BlockCopy(rest, 4, body, 0, body.Length);
+            return body;
+        }
+
+        private bool ReadFully(byte[] buffer, int offset, bool endAllowed)
+        {
+            int read = offset;
+            while (read < buffer.Length)
+            {
+                int n = mStream.Read(buffer, read, buffer.Length - read);
+                if (n <= 0)
+                {
+                    if (read == 0 && endAllowed)
+                    {
+                        return false;
+                    }
+                    throw new EndOfStreamException("frame cut short");
+                }
+                read += n;
+            }
+            return true;
+        }
+
+        private static void WriteInt(byte[] buffer, int offset, int value)
+        {
+            buffer[offset] = (byte)(value >> 24);
+            buffer[offset + 1] = (byte)(value >> 16);
+            buffer[offset + 2] = (byte)(value >> 8);
+            buffer[offset + 3] = (byte)value;
+        }
+
+        private static int ReadInt(byte[] buffer, int offset)
+        {
+            return (buffer[offset] << 24) | (buffer[offset + 1] << 16) | (buffer[offset + 2] << 8) | buffer[offset + 3];
+        }
+    }
+}
