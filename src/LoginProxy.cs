@@ -117,7 +117,7 @@ public class LoginProxy : Proxy
         rq.publicKey = RsaProvider.PublicKey;
         App.SocketMgr.SendProto(RequestId.H_GET_CLIENT_RANDOM_KEY, rq.rqData.seqNum, rq, true, null, () =>
         {
-            App.EventMgr.Post(EventId.OnRandomKeyTimeOut);
+            App.EventMgr.Post(EventId.OnRandomKeyTimeOut, null);
         });
     }
 
@@ -127,7 +127,7 @@ public class LoginProxy : Proxy
         RpRandomKey rpKey = rp as RpRandomKey;
         mRandomKey = Encoding.UTF8.GetString(RsaProvider.Decrypt(rpKey.encryptedKey));
         App.ProxyMgr.LoadingLogProxy.PostLoginLog(mRandomKeyOKStep);
-        App.EventMgr.Post(EventId.OnRandomKeyReceive);
+        App.EventMgr.Post(EventId.OnRandomKeyReceive, null);
     }
 
     public void SendDevice(Action timeoutCallback)
@@ -215,7 +215,7 @@ public class LoginProxy : Proxy
         mRelogin = false;
         mLoginRealmId = realmId;
         mLoginPlayerId = playerId;
-        SendLogin(() => App.EventMgr.Post(EventId.LoginFailed));
+        SendLogin(() => App.EventMgr.Post(EventId.LoginFailed, null));
     }
 
     /// <summary>
@@ -224,7 +224,7 @@ public class LoginProxy : Proxy
     public void SendReRequestLogin()
     {
         mRelogin = true;
-        SendLogin(() => App.EventMgr.Post(EventId.ReloginFailed));
+        SendLogin(() => App.EventMgr.Post(EventId.ReloginFailed, null));
     }
 
     private void SendLogin(Action failCallback)
@@ -248,7 +248,7 @@ public class LoginProxy : Proxy
         }
         if (mRelogin)
         {
-            App.EventMgr.Post(EventId.ReloginSuccess);
+            App.EventMgr.Post(EventId.ReloginSuccess, null);
         }
         else
         {

@@ -282,7 +282,7 @@ public class SocketMgr : MonoBehaviour
                 pending.failCallback();
             }
         }
-        App.EventMgr.Post(EventId.Timeout);
+        App.EventMgr.Post(EventId.Timeout, null);
     }
 
     /// <summary>
@@ -347,7 +347,7 @@ public class SocketMgr : MonoBehaviour
                 }
                 DebugLogger.LogError("Socket connect failed " + failReason + " " + failMessage, DebuggerType.Socket);
                 mState = SocketConnectionState.Closed;
-                App.EventMgr.Post(EventId.ConnectFailed);
+                App.EventMgr.Post(EventId.ConnectFailed, null);
             });
             return;
         }
@@ -365,7 +365,7 @@ public class SocketMgr : MonoBehaviour
             Thread receiveThread = new Thread(() => ReceiveThread(connectionId, mStream));
             receiveThread.IsBackground = true;
             receiveThread.Start();
-            App.EventMgr.Post(EventId.ConnectSuccess);
+            App.EventMgr.Post(EventId.ConnectSuccess, null);
         });
     }
 

@@ -95,8 +95,50 @@ namespace GameServer
                         return;
                     }
                 default:
-                    SendRC(seqNum);
+                    SendAnswer(requestId, seqNum);
                     return;
+            }
+        }
+
+        /// <summary>
+        /// A request the stand-in has no rule for gets the response of the same name (H_GET_X and
+        /// H_X answer X), as a message with no data but its seqNum, then the RC.
+        /// </summary>
+        private void SendAnswer(RequestId requestId, uint seqNum)
+        {
+            string name = requestId.ToString();
+            name = name.StartsWith("H_") ? name.Substring(2) : name;
+            ResponseId responseId;
+            if (!Enum.TryParse(name, out responseId) && !(name.StartsWith("GET_") && Enum.TryParse(name.Substring(4), out responseId)))
+            {
+                SendRC(seqNum);
+                return;
+            }
+            Type type;
+            if (ResponseTypes.TryGetValue(responseId, out type))
+            {
+                object message = Activator.CreateInstance(type);
+                var rpData = type.GetProperty("rpData");
+                if (rpData != null)
+                {
+                    rpData.SetValue(message, new RpData { seqNum = seqNum });
+                }
+                Send(responseId, message);
+            }
+            SendRC(seqNum);
+        }
+
+        private static Dictionary<ResponseId, Type> sResponseTypes;
+
+        private static Dictionary<ResponseId, Type> ResponseTypes
+        {
+            get
+            {
+                if (sResponseTypes == null)
+                {
+                    sResponseTypes = NetKit.ProtoConfig.GetAllRegisteredResponseProto();
+                }
+                return sResponseTypes;
             }
         }
 
