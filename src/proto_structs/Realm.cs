@@ -12,6 +12,7 @@ namespace proto_structs
         private uint _id = default(uint);
         private readonly List<RealmPlayer> _playerList = new List<RealmPlayer>();
         private RealmStatus _status;
+        private string _name = "";
         private IExtension extensionObject;
 
         [ProtoMember(1, IsRequired = false, Name = @"hasPlayer", DataFormat = DataFormat.Default)]
@@ -41,6 +42,14 @@ namespace proto_structs
         {
             get { return _status; }
             set { _status = value; }
+        }
+
+        [ProtoMember(5, IsRequired = false, Name = @"name", DataFormat = DataFormat.Default)]
+        [DefaultValue("")]
+        public string name
+        {
+            get { return _name; }
+            set { _name = value; }
         }
 
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)

@@ -9,6 +9,7 @@ namespace proto_structs
     public class RpRC : IExtensible
     {
         private RpData _rpData;
+        private ulong _serverTime;
         private IExtension extensionObject;
 
         [ProtoMember(1, IsRequired = false, Name = @"rpData", DataFormat = DataFormat.Default)]
@@ -16,6 +17,17 @@ namespace proto_structs
         {
             get { return _rpData; }
             set { _rpData = value; }
+        }
+
+        /// <summary>
+        /// The server's clock in Unix milliseconds when it answered; 0 when not sent.
+        /// </summary>
+        [ProtoMember(2, IsRequired = false, Name = @"serverTime", DataFormat = DataFormat.TwosComplement)]
+        [DefaultValue(0UL)]
+        public ulong serverTime
+        {
+            get { return _serverTime; }
+            set { _serverTime = value; }
         }
 
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)

@@ -9,6 +9,7 @@ namespace proto_structs
     public class RpRandomKey : IExtensible
     {
         private RpData _rpData;
+        private byte[] _encryptedKey;
         private IExtension extensionObject;
 
         [ProtoMember(1, IsRequired = false, Name = @"rpData", DataFormat = DataFormat.Default)]
@@ -16,6 +17,16 @@ namespace proto_structs
         {
             get { return _rpData; }
             set { _rpData = value; }
+        }
+
+        /// <summary>
+        /// The connection's random key, encrypted with the public key the client sent.
+        /// </summary>
+        [ProtoMember(2, IsRequired = false, Name = @"encryptedKey", DataFormat = DataFormat.Default)]
+        public byte[] encryptedKey
+        {
+            get { return _encryptedKey; }
+            set { _encryptedKey = value; }
         }
 
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)
