@@ -1,0 +1,1119 @@
+using UnityEngine;
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using EventKit;
+
+/// <summary>
+/// The interface manager on the GUIMgr prefab. It keeps the registered dialogs, templates and
+/// views, the dialog stack and its queue of open and close requests, the current chrome, the
+/// toasters, the scene switcher, the HUD and the drag controllers.
+/// </summary>
+public class GUIMgr : MonoBehaviour, IEventListener
+{
+    #region nested types
+
+    /// <summary>
+    /// How a dialog request waits for the others. Inherited takes the option the dialog was
+    /// registered with. WaitForAnimLockOnly waits only while another dialog is animating.
+    /// WaitUntilAllClosed also waits until every close asked for before it is done.
+    /// WaitForEndOfQueue waits until every request before it is done. IfFailIgnore acts like
+    /// WaitForAnimLockOnly, but a close of a dialog that is not open is dropped without an error.
+    /// </summary>
+    public enum GUIDialogWaitOption
+    {
+        Inherited = 0,
+        IfFailIgnore,
+        WaitForAnimLockOnly,
+        WaitUntilAllClosed,
+        WaitForEndOfQueue,
+    }
+
+    public enum SingleClickTriggerType
+    {
+        BuildingMenuClicked = 0,
+        SpendGold,
+    }
+
+    public class GUIDialogTemplateInfo
+    {
+        public GUIDialogTemplateId templateId;
+        public string prefabName;
+    }
+
+    public class GUIDialogInfo
+    {
+        public GUIDialogId dialogId;
+        public GUIDialogTemplateId templateId;
+        public Type mediatorType;
+        public string prefabName;
+        public Type paramType = typeof(object);
+        public GUIDialogWaitOption waitOption = GUIDialogWaitOption.WaitForAnimLockOnly;
+        public bool topOfAll = false;
+        public bool hasCloseButton = true;
+        public bool hasMask = true;
+        public bool closeWhenMaskClicked = true;
+        public bool closeOnAndroidEscape = true;
+        public bool upperToaster = false;
+    }
+
+    public class GUIViewInfo
+    {
+        public GUIViewId viewId;
+        public string prefabName;
+        public Type paramType;
+        public Type mediatorType;
+    }
+
+    /// <summary>
+    /// One open dialog on the stack: its template copy, its content and the close routine handed
+    /// to OpenDialog.
+    /// </summary>
+    public class GUIDialogItem
+    {
+        public GUIDialogId dialogId;
+        public GUIDialogInfo info;
+        public GUIDialogTemplate template;
+        public GUIDialog dialog;
+        public object param;
+        public IEnumerator afterClose;
+        public bool closing;
+    }
+
+    public class GUIDialogCloseRequest
+    {
+        public GUIDialogId dialogId;
+        public GUIDialogWaitOption waitOption = GUIDialogWaitOption.Inherited;
+        public Action afterClosed;
+        /// <summary>
+        /// Skips the afterClose routine handed to OpenDialog.
+        /// </summary>
+        public bool ignoreCloseCallback = false;
+        public bool playAnim = true;
+    }
+
+    /// <summary>
+    /// Posted with EventId.NGUIEvent: the object an NGUI message went to and the message name.
+    /// </summary>
+    public class NGUIEvent
+    {
+        public GameObject go;
+        public string funcName;
+
+        public NGUIEvent(GameObject go, string funcName)
+        {
+            this.go = go;
+            this.funcName = funcName;
+        }
+    }
+
+    class DialogRequest
+    {
+        public bool isOpen;
+        public GUIDialogId dialogId;
+        public GUIDialogWaitOption waitOption;
+        public object param;
+        public IEnumerator beforeOpen;
+        public IEnumerator afterClose;
+        public GUIDialogCloseRequest closeRequest;
+    }
+
+    #endregion
+
+    #region layers (filled on the prefab)
+
+    /// <summary>
+    /// The root anchor of the screen: views, chrome and scene UI go under it.
+    /// </summary>
+    public GUIAnchor uiRoot;
+    public GameObject chromeContainer;
+    public GameObject dialogContainer;
+    public GameObject hudContainer;
+    public GameObject toasterContainer;
+    public GameObject upperToasterContainer;
+    public GameObject switcherContainer;
+    public GameObject fteContainer;
+    public GameObject dragContainer;
+    public GameObject screenLoading;
+    public GameObject mouseBlocker;
+    public UICamera currentCamera;
+    public Camera viewCamera;
+    /// <summary>
+    /// The layout height the screens are drawn for; the width follows the screen's aspect.
+    /// </summary>
+    public float designHeight = 1334f;
+
+    public GameObject uiContainer
+    {
+        get { return uiRoot.gameObject; }
+    }
+
+    #endregion
+
+    Dictionary<GUIDialogTemplateId, GUIDialogTemplateInfo> _templateInfos = new Dictionary<GUIDialogTemplateId, GUIDialogTemplateInfo>();
+    Dictionary<GUIDialogId, GUIDialogInfo> _dialogInfos = new Dictionary<GUIDialogId, GUIDialogInfo>();
+    Dictionary<GUIViewId, GUIViewInfo> _viewInfos = new Dictionary<GUIViewId, GUIViewInfo>();
+    Dictionary<DragDropController.DragType, DragDropController> _dragControllers = new Dictionary<DragDropController.DragType, DragDropController>();
+
+    List<GUIDialogItem> _dialogStack = new List<GUIDialogItem>();
+    List<DialogRequest> _requests = new List<DialogRequest>();
+    bool _animLocked = false;
+
+    Chrome _chrome;
+    bool _chromeLoadContinued = false;
+    SceneSwitcher _switcher;
+    GameObject _hud;
+
+    List<Toaster.ToasterInfo> _toasterQueue = new List<Toaster.ToasterInfo>();
+    List<Toaster> _shownToasters = new List<Toaster>();
+    bool _blockedToasterShowing = false;
+    bool _playerLevelup = false;
+
+    float _clickInterval = 0f;
+    Dictionary<SingleClickTriggerType, float> _lastClickTimes = new Dictionary<SingleClickTriggerType, float>();
+
+    FTETriggerBaseTask _nowFte;
+    GameObject _fteRoot;
+
+    public Action CitySceneLoadedHandler;
+
+    void Awake()
+    {
+        App.EventMgr.Register(EventId.HideToaster, this);
+    }
+
+    public void OnEvent(EventId eventId, object param)
+    {
+        if (eventId == EventId.HideToaster)
+        {
+            HideToaster((Toaster.ToasterType)param);
+        }
+    }
+
+    #region registration
+
+    public void RegisterDialogTemplate(GUIDialogTemplateInfo info)
+    {
+        _templateInfos[info.templateId] = info;
+    }
+
+    public void RegisterDialog(GUIDialogInfo info)
+    {
+        if (_dialogInfos.ContainsKey(info.dialogId))
+        {
+            DebugLogger.LogError("dialog registered twice: " + info.dialogId, DebuggerType.Common);
+        }
+        _dialogInfos[info.dialogId] = info;
+    }
+
+    public void RegisterView(GUIViewInfo info)
+    {
+        _viewInfos[info.viewId] = info;
+    }
+
+    public GUIDialogInfo QueryDialogInfo(GUIDialogId dialogId)
+    {
+        GUIDialogInfo info = null;
+        _dialogInfos.TryGetValue(dialogId, out info);
+        return info;
+    }
+
+    #endregion
+
+    #region dialogs
+
+    public void OpenDialog(GUIDialogId dialogId, object param = null, IEnumerator beforeOpen = null, IEnumerator afterClose = null, GUIDialogWaitOption waitOption = GUIDialogWaitOption.Inherited)
+    {
+        DialogRequest request = new DialogRequest();
+        request.isOpen = true;
+        request.dialogId = dialogId;
+        request.param = param;
+        request.beforeOpen = beforeOpen;
+        request.afterClose = afterClose;
+        request.waitOption = waitOption;
+        Enqueue(request);
+    }
+
+    public void OpenDialog(GUIDialogId dialogId, object param, GUIDialogWaitOption options)
+    {
+        OpenDialog(dialogId, param, null, null, options);
+    }
+
+    public void CloseDialog(GUIDialogId dialogId, Action afterClosed = null, GUIDialogWaitOption ignoreOption = GUIDialogWaitOption.Inherited)
+    {
+        GUIDialogCloseRequest request = new GUIDialogCloseRequest();
+        request.dialogId = dialogId;
+        request.afterClosed = afterClosed;
+        request.waitOption = ignoreOption;
+        CloseDialog(request);
+    }
+
+    public void CloseDialog(GUIDialogCloseRequest closeRequest)
+    {
+        DialogRequest request = new DialogRequest();
+        request.isOpen = false;
+        request.dialogId = closeRequest.dialogId;
+        request.waitOption = closeRequest.waitOption;
+        request.closeRequest = closeRequest;
+        Enqueue(request);
+    }
+
+    /// <summary>
+    /// Drops every request still waiting and closes every open dialog, top first, without
+    /// animation. afterClosed runs once all are gone.
+    /// </summary>
+    public void CloseAllDialogs(Action afterClosed = null)
+    {
+        _requests.Clear();
+        for (int i = _dialogStack.Count - 1; i >= 0; --i)
+        {
+            GUIDialogItem item = _dialogStack[i];
+            GUIDialogCloseRequest request = new GUIDialogCloseRequest();
+            request.dialogId = item.dialogId;
+            request.playAnim = false;
+            DialogRequest closing = new DialogRequest();
+            closing.isOpen = false;
+            closing.dialogId = item.dialogId;
+            closing.waitOption = GUIDialogWaitOption.WaitForEndOfQueue;
+            closing.closeRequest = request;
+            _requests.Add(closing);
+        }
+        if (afterClosed != null)
+        {
+            StartCoroutine(WaitAllClosed(afterClosed));
+        }
+        ProcessRequests();
+    }
+
+    IEnumerator WaitAllClosed(Action afterClosed)
+    {
+        while (_dialogStack.Count > 0 || HasCloseRequest(_requests.Count))
+        {
+            yield return null;
+        }
+        afterClosed();
+    }
+
+    public GUIDialogItem GetCurrentDialog()
+    {
+        for (int i = _dialogStack.Count - 1; i >= 0; --i)
+        {
+            if (!_dialogStack[i].closing)
+            {
+                return _dialogStack[i];
+            }
+        }
+        return null;
+    }
+
+    public GUIDialogItem GetDialog(GUIDialogId dialogId)
+    {
+        return _dialogStack.Find(item => item.dialogId == dialogId);
+    }
+
+    public bool IsAnyDialogShowing()
+    {
+        return _dialogStack.Count > 0;
+    }
+
+    public void OpenConfirmation(string msg, Action onConfirm = null)
+    {
+        if (onConfirm == null)
+        {
+            OpenDialog(GUIDialogId.Confirmation, msg);
+        }
+        else
+        {
+            OpenDialog(GUIDialogId.Confirmation, new Tupple<string, Action>(msg, onConfirm));
+        }
+    }
+
+    /// <summary>
+    /// A confirmation queued behind every dialog request before it, so messages that arrive one
+    /// after another (server errors, reconnects) are shown one after another.
+    /// </summary>
+    public void OpenStreamConfirm(string msg, Action onConfirm)
+    {
+        OpenDialog(GUIDialogId.Confirmation, new Tupple<string, Action>(msg, onConfirm), null, null, GUIDialogWaitOption.WaitForEndOfQueue);
+    }
+
+    public void OpenGoldNotEnough()
+    {
+        OpenDialog(GUIDialogId.Confirmation, new Tupple<string, string, Action>(DI18n.T("popup.gold_not_enough"), DI18n.T("button.go_to"), () =>
+        {
+            CloseDialog(GUIDialogId.Confirmation);
+            OpenDialog(GUIDialogId.Payment, null, null, null, GUIDialogWaitOption.WaitUntilAllClosed);
+        }));
+    }
+
+    public void PopUpReBuildCityDialog()
+    {
+        if (GetDialog(GUIDialogId.ReBuildCity) == null)
+        {
+            OpenDialog(GUIDialogId.ReBuildCity);
+        }
+    }
+
+    const string CommentPoppedKey = "CommentDialogPopped";
+
+    /// <summary>
+    /// The rating dialog opens at the first milestone that asks for it and never again.
+    /// </summary>
+    public void IsShouldPopComment()
+    {
+        if (PlayerPrefs.GetInt(CommentPoppedKey, 0) == 0)
+        {
+            PlayerPrefs.SetInt(CommentPoppedKey, 1);
+            PlayerPrefs.Save();
+            OpenDialog(GUIDialogId.CommentDialog);
+        }
+    }
+
+    void Enqueue(DialogRequest request)
+    {
+        _requests.Add(request);
+        ProcessRequests();
+    }
+
+    bool HasCloseRequest(int before)
+    {
+        for (int i = 0; i < before && i < _requests.Count; ++i)
+        {
+            if (!_requests[i].isOpen)
+            {
+                return true;
+            }
+        }
+        return false;
+    }
+
+    GUIDialogWaitOption ResolveOption(DialogRequest request)
+    {
+        GUIDialogWaitOption option = request.waitOption;
+        if (option == GUIDialogWaitOption.Inherited)
+        {
+            GUIDialogInfo info = QueryDialogInfo(request.dialogId);
+            option = (info != null && request.isOpen) ? info.waitOption : GUIDialogWaitOption.WaitForAnimLockOnly;
+        }
+        if (option == GUIDialogWaitOption.Inherited)
+        {
+            option = GUIDialogWaitOption.WaitForAnimLockOnly;
+        }
+        return option;
+    }
+
+    bool CanRun(int index)
+    {
+        if (_animLocked)
+        {
+            return false;
+        }
+        switch (ResolveOption(_requests[index]))
+        {
+            case GUIDialogWaitOption.WaitForEndOfQueue:
+                return index == 0;
+            case GUIDialogWaitOption.WaitUntilAllClosed:
+                return !HasCloseRequest(index) && !_dialogStack.Exists(item => item.closing);
+            default:
+                return true;
+        }
+    }
+
+    /// <summary>
+    /// Runs the first request whose wait option lets it run now. Each run holds the animation
+    /// lock, and the next request is looked at when it ends.
+    /// </summary>
+    void ProcessRequests()
+    {
+        for (int i = 0; i < _requests.Count; ++i)
+        {
+            if (!CanRun(i))
+            {
+                continue;
+            }
+            DialogRequest request = _requests[i];
+            _requests.RemoveAt(i);
+            if (request.isOpen)
+            {
+                if (GetDialog(request.dialogId) != null)
+                {
+                    DebugLogger.LogError("dialog already open: " + request.dialogId, DebuggerType.Common);
+                    --i;
+                    continue;
+                }
+                StartCoroutine(OpenDialogCo(request));
+                return;
+            }
+            GUIDialogItem item = GetDialog(request.dialogId);
+            if (item == null || item.closing)
+            {
+                // A close asked for before the open it waits on ran is kept until that open is
+                // done.
+                if (_requests.Exists(r => r.isOpen && r.dialogId == request.dialogId) && item == null)
+                {
+                    _requests.Insert(_requests.FindIndex(r => r.isOpen && r.dialogId == request.dialogId) + 1, request);
+                    continue;
+                }
+                if (ResolveOption(request) != GUIDialogWaitOption.IfFailIgnore && request.waitOption != GUIDialogWaitOption.IfFailIgnore)
+                {
+                    DebugLogger.LogError("close of a dialog not open: " + request.dialogId, DebuggerType.Common);
+                }
+                --i;
+                continue;
+            }
+            StartCoroutine(CloseDialogCo(item, request.closeRequest));
+            return;
+        }
+    }
+
+    IEnumerator OpenDialogCo(DialogRequest request)
+    {
+        _animLocked = true;
+        GUIDialogInfo info = QueryDialogInfo(request.dialogId);
+        GUIDialogTemplateInfo templateInfo = info == null ? null : _templateInfos[info.templateId];
+        if (info == null)
+        {
+            DebugLogger.LogError("dialog not registered: " + request.dialogId, DebuggerType.Common);
+            _animLocked = false;
+            ProcessRequests();
+            yield break;
+        }
+
+        GameObject templateGo = AddChild(dialogContainer, App.ResMgr.LoadSync<GameObject>(templateInfo.prefabName));
+        GUIDialogTemplate template = templateGo.GetComponent<GUIDialogTemplate>();
+        if (template == null)
+        {
+            // A template prefab without a template class of its own is a plain template that
+            // holds its content at its root.
+            template = templateGo.AddComponent<GUIDialogTemplate>();
+            template.Content = templateGo.transform;
+        }
+        GameObject dialogGo = GameObject.Instantiate(App.ResMgr.LoadSync<GameObject>(info.prefabName)) as GameObject;
+        GUIDialog dialog = dialogGo.GetComponent<GUIDialog>();
+        dialog.dialogId = request.dialogId;
+
+        GUIDialogItem item = new GUIDialogItem();
+        item.dialogId = request.dialogId;
+        item.info = info;
+        item.template = template;
+        item.dialog = dialog;
+        item.param = request.param;
+        item.afterClose = request.afterClose;
+        _dialogStack.Add(item);
+
+        template.BeforeAttachToUITree();
+        template.AttachContent(dialogGo);
+        template.AfterAttachToUITree();
+        if (!info.hasCloseButton)
+        {
+            template.HideCloseButton();
+        }
+        template.UpdateStyle(dialog.style);
+        UpdateSortingOrders();
+
+        IMediator mediator = App.Game.AttachMediator(info.mediatorType, dialogGo, request.param);
+
+        if (request.beforeOpen != null)
+        {
+            yield return request.beforeOpen;
+        }
+        yield return template.OpeningAnimation();
+        mediator.OnOpened();
+
+        _animLocked = false;
+        App.EventMgr.Post(EventId.DialogOpened, request.dialogId);
+        ProcessRequests();
+    }
+
+    IEnumerator CloseDialogCo(GUIDialogItem item, GUIDialogCloseRequest request)
+    {
+        _animLocked = true;
+        item.closing = true;
+        GameObject dialogGo = item.dialog.gameObject;
+        App.Game.BeforeRemoveMediator(dialogGo);
+        if (request.playAnim)
+        {
+            yield return item.template.ClosingAnimation();
+        }
+        App.Game.RemoveMediator(dialogGo);
+        _dialogStack.Remove(item);
+        NGUITools.Destroy(item.template.gameObject);
+        UpdateSortingOrders();
+
+        _animLocked = false;
+        App.EventMgr.Post(EventId.DialogClosed, item.dialogId);
+        if (item.afterClose != null && !request.ignoreCloseCallback)
+        {
+            yield return item.afterClose;
+        }
+        if (request.afterClosed != null)
+        {
+            request.afterClosed();
+        }
+        ProcessRequests();
+    }
+
+    /// <summary>
+    /// Dialogs take the sorting bands in stack order; those kept on top of all start at the top
+    /// band, whatever opened after them.
+    /// </summary>
+    void UpdateSortingOrders()
+    {
+        int normal = 0;
+        int top = 0;
+        foreach (GUIDialogItem item in _dialogStack)
+        {
+            int order;
+            if (item.info.topOfAll)
+            {
+                order = GUIDepthDef.TopDialogOrder + (top++) * GUIDepthDef.DialogOrderStep;
+            }
+            else
+            {
+                order = GUIDepthDef.DialogStartOrder + (normal++) * GUIDepthDef.DialogOrderStep;
+            }
+            item.template.SortingOrder = order + GUIDepthDef.DialogTemplateOrderOffset;
+            item.dialog.SortingOrder = order + GUIDepthDef.DialogTemplateOrderOffset + 1;
+        }
+    }
+
+    /// <summary>
+    /// A click on the mask of the top dialog closes it when the dialog allows that.
+    /// </summary>
+    public void OnMaskClicked(GUIDialogTemplate template)
+    {
+        GUIDialogItem item = GetCurrentDialog();
+        if (item != null && item.template == template && item.info.hasMask && item.info.closeWhenMaskClicked)
+        {
+            CloseDialog(item.dialogId);
+        }
+    }
+
+    #endregion
+
+    #region views
+
+    public GUIViewInfo QueryViewInfo(GUIViewId viewId)
+    {
+        GUIViewInfo info = null;
+        _viewInfos.TryGetValue(viewId, out info);
+        return info;
+    }
+
+    /// <summary>
+    /// Loads the view registered for viewId under container, places it at localPos, adds it to
+    /// parent's children and attaches its mediator with args as the parameter.
+    /// </summary>
+    public IEnumerator AddSubviewCoroutine(GUIView parent, GameObject container, GUIViewId viewId, Vector3 localPos, Action<GUIView> onLoaded = null, params object[] args)
+    {
+        GUIViewInfo info = QueryViewInfo(viewId);
+        GUIView view = null;
+        bool loaded = false;
+        App.ResMgr.LoadAsync<GameObject>(this, info.prefabName, (GameObject prefab) =>
+        {
+            GameObject go = AddChild(container, prefab);
+            go.transform.localPosition = localPos;
+            view = go.GetComponent<GUIView>();
+            view.viewId = viewId;
+            parent.AddChildView(view);
+            App.Game.AttachMediator(info.mediatorType, go, args);
+            loaded = true;
+        });
+        while (!loaded)
+        {
+            yield return null;
+        }
+        if (onLoaded != null)
+        {
+            onLoaded(view);
+        }
+        IMediator mediator = view.GetComponent(typeof(IMediator)) as IMediator;
+        if (mediator != null)
+        {
+            mediator.OnOpened();
+        }
+    }
+
+    public void AddSubview(GUIView parent, GameObject container, GUIViewId viewId, Vector3 localPos, Action<GUIView> onLoaded = null, params object[] args)
+    {
+        StartCoroutine(AddSubviewCoroutine(parent, container, viewId, localPos, onLoaded, args));
+    }
+
+    public void RmvSubview(GUIView parent, GUIViewId viewId)
+    {
+        GUIView view = parent.ChildrenViews.Find(child => child.viewId == viewId);
+        if (view != null)
+        {
+            RemoveView(parent, view);
+        }
+    }
+
+    public void RmvAllSubviews(GUIView parent, bool destroy = true)
+    {
+        foreach (GUIView view in parent.ChildrenViews.ToArray())
+        {
+            if (destroy)
+            {
+                RemoveView(parent, view);
+            }
+            else
+            {
+                App.Game.BeforeRemoveMediator(view.gameObject);
+                App.Game.RemoveMediator(view.gameObject);
+                parent.RemoveChildView(view);
+            }
+        }
+    }
+
+    public IEnumerator RmvAllSubviewsCoroutine(GUIView parent)
+    {
+        RmvAllSubviews(parent);
+        yield break;
+    }
+
+    void RemoveView(GUIView parent, GUIView view)
+    {
+        App.Game.BeforeRemoveMediator(view.gameObject);
+        RmvAllSubviews(view);
+        parent.RemoveChildView(view);
+        App.Game.RemoveMediatorAndDestroy(view.gameObject);
+    }
+
+    /// <summary>
+    /// Removes the mediators of every dialog, view and chrome under the manager, so none of them
+    /// keeps listening once the manager goes.
+    /// </summary>
+    public void RmAllMediators()
+    {
+        StopAllCoroutines();
+        _requests.Clear();
+        foreach (Component c in GetComponentsInChildren(typeof(IMediator), true))
+        {
+            IMediator mediator = c as IMediator;
+            mediator.OnBeforeRemove();
+            mediator.OnRemove();
+        }
+        _dialogStack.Clear();
+        _animLocked = false;
+    }
+
+    #endregion
+
+    #region chrome
+
+    public Chrome Chrome
+    {
+        get { return _chrome; }
+    }
+
+    public MainChrome MainChrome
+    {
+        get { return _chrome as MainChrome; }
+    }
+
+    /// <summary>
+    /// Replaces the chrome with one of chromeType. A main chrome posts MainChromeLoaded once built
+    /// and opens only when ContinueLoadChrome is called (the loading module calls it once the
+    /// scene and the loading animation are done too); other chromes open at once. onSwitched runs
+    /// after the opening.
+    /// </summary>
+    public void SwitchChrome(Chrome.ChromeType chromeType, Action onSwitched = null, bool immediately = false)
+    {
+        StartCoroutine(SwitchChromeCo(chromeType, onSwitched, immediately));
+    }
+
+    IEnumerator SwitchChromeCo(Chrome.ChromeType chromeType, Action onSwitched, bool immediately)
+    {
+        if (_chrome != null)
+        {
+            if (!immediately)
+            {
+                yield return _chrome.ClosingAnimation();
+            }
+            App.Game.BeforeRemoveMediator(_chrome.gameObject);
+            App.Game.RemoveMediatorAndDestroy(_chrome.gameObject);
+            _chrome = null;
+        }
+        _chromeLoadContinued = false;
+        GameObject go = AddChild(chromeContainer, App.ResMgr.LoadSync<GameObject>(Chrome.GetPrefabName(chromeType)));
+        _chrome = go.GetComponent(Chrome.GetClassType(chromeType)) as Chrome;
+        _chrome.type = chromeType;
+        _chrome.SortingOrder = GUIDepthDef.ChromeOrder;
+        App.Game.AttachMediator(Chrome.GetMediatorType(chromeType), go);
+        _chrome.InitChrome();
+        if (chromeType == Chrome.ChromeType.MainChrome && !immediately)
+        {
+            App.EventMgr.Post(EventId.MainChromeLoaded);
+            while (!_chromeLoadContinued)
+            {
+                yield return null;
+            }
+        }
+        yield return _chrome.Open();
+        if (onSwitched != null)
+        {
+            onSwitched();
+        }
+    }
+
+    public void ContinueLoadChrome()
+    {
+        _chromeLoadContinued = true;
+    }
+
+    /// <summary>
+    /// Layouts the scripts open sit under the UI root by their name; closing one destroys it.
+    /// </summary>
+    public void CloseLuaLayout(string layoutName)
+    {
+        Transform layout = uiRoot.transform.Find(layoutName);
+        if (layout != null)
+        {
+            NGUITools.Destroy(layout.gameObject);
+        }
+    }
+
+    public bool IsCityInfoOpen()
+    {
+        return MainChrome != null && MainChrome.cityInfoMenu != null && MainChrome.cityInfoMenu.Opened;
+    }
+
+    #endregion
+
+    #region login view, switcher, loading, HUD
+
+    GameObject _loginView;
+
+    public void OpenLoginView()
+    {
+        _loginView = AddChild(uiContainer, App.ResMgr.LoadSync<GameObject>("LoginView"));
+        App.Game.AttachMediator(typeof(LoginMediator), _loginView);
+    }
+
+    public void DestoryLoginView()
+    {
+        if (_loginView != null)
+        {
+            App.Game.RemoveMediatorAndDestroy(_loginView);
+            _loginView = null;
+        }
+    }
+
+    /// <summary>
+    /// Shows the switcher of the given type over everything; it hides itself through HideSwitcher
+    /// when its SceneSwitchDone arrives. fadeAway asks the switcher to fade out at its end.
+    /// </summary>
+    public void ShowSceneSwitcher(SceneSwitcher.SceneSwitcherType type, bool fadeAway)
+    {
+        HideSwitcher();
+        GameObject go = AddChild(switcherContainer, App.ResMgr.LoadSync<GameObject>(SceneSwitcher.GetPrefabNameByType(type)));
+        Utils.MatchSortingOrder(GUIDepthDef.SceneSwitcherOrder, go);
+        _switcher = go.GetComponent<SceneSwitcher>();
+        _switcher.Init();
+        StartCoroutine(_switcher.Show(fadeAway ? FadeAwaySwitcher() : null));
+    }
+
+    IEnumerator FadeAwaySwitcher()
+    {
+        yield break;
+    }
+
+    public void HideSwitcher()
+    {
+        if (_switcher != null)
+        {
+            _switcher.Remove();
+            NGUITools.Destroy(_switcher.gameObject);
+            _switcher = null;
+        }
+    }
+
+    public void ShowScreenLoading(bool show)
+    {
+        screenLoading.SetActive(show);
+    }
+
+    public IEnumerator InitHUD()
+    {
+        bool loaded = false;
+        App.ResMgr.LoadAsync<GameObject>(this, "HUDView", (GameObject prefab) =>
+        {
+            _hud = AddChild(hudContainer, prefab);
+            Utils.MatchSortingOrder(GUIDepthDef.HUDOrder, _hud);
+            App.Game.AttachMediator<HUDMediator>(_hud);
+            loaded = true;
+        });
+        while (!loaded)
+        {
+            yield return null;
+        }
+    }
+
+    public bool MouseEnabled
+    {
+        get { return !mouseBlocker.activeSelf; }
+        set { mouseBlocker.SetActive(!value); }
+    }
+
+    public IEnumerator ExecMouseDisabledTask(IEnumerator task)
+    {
+        MouseEnabled = false;
+        yield return task;
+        MouseEnabled = true;
+    }
+
+    public void SetViewCameraActive(bool active)
+    {
+        viewCamera.gameObject.SetActive(active);
+    }
+
+    public bool Is3DTouchEnabled()
+    {
+        return Input.touchPressureSupported;
+    }
+
+    public Vector2 ScreenSize
+    {
+        get
+        {
+            float height = designHeight;
+            return new Vector2(height * Screen.width / Screen.height, height);
+        }
+    }
+
+    public Vector2 LogicPosToPixelPos(Vector2 logicPos)
+    {
+        return logicPos * (Screen.height / ScreenSize.y);
+    }
+
+    #endregion
+
+    #region clicks
+
+    public void SetClickFrequencyLimitation(float interval)
+    {
+        _clickInterval = interval;
+    }
+
+    /// <summary>
+    /// Runs action unless a click of the same kind ran less than the click limit ago, so a double
+    /// tap acts once.
+    /// </summary>
+    public void TriggerSingleClick(SingleClickTriggerType type, Action action)
+    {
+        float last;
+        if (_lastClickTimes.TryGetValue(type, out last) && Time.realtimeSinceStartup - last < _clickInterval)
+        {
+            return;
+        }
+        _lastClickTimes[type] = Time.realtimeSinceStartup;
+        action();
+    }
+
+    #endregion
+
+    #region toasters
+
+    public void ShowTextToaster(string text, float showDur = -1f, bool upper = false)
+    {
+        TextToaster.TextToasterInfo info = new TextToaster.TextToasterInfo();
+        info.desc = text;
+        info.showDur = showDur;
+        ShowToaster(info, upper);
+    }
+
+    /// <summary>
+    /// A toaster that is not blocked shows at once. Blocked ones show one at a time, in the order
+    /// they came. They go above the dialogs when asked, or when the top dialog wants its toasters
+    /// above it.
+    /// </summary>
+    public void ShowToaster(Toaster.ToasterInfo info, bool upper = false)
+    {
+        GUIDialogItem current = GetCurrentDialog();
+        info.upper = upper || (current != null && current.info.upperToaster);
+        if (info.blocked)
+        {
+            _toasterQueue.Add(info);
+            if (!_blockedToasterShowing)
+            {
+                StartCoroutine(ShowBlockedToasters());
+            }
+        }
+        else
+        {
+            StartCoroutine(ShowToasterCo(info));
+        }
+    }
+
+    IEnumerator ShowBlockedToasters()
+    {
+        _blockedToasterShowing = true;
+        while (_toasterQueue.Count > 0)
+        {
+            Toaster.ToasterInfo info = _toasterQueue[0];
+            _toasterQueue.RemoveAt(0);
+            yield return ShowToasterCo(info);
+        }
+        _blockedToasterShowing = false;
+    }
+
+    IEnumerator ShowToasterCo(Toaster.ToasterInfo info)
+    {
+        GameObject container = info.upper ? upperToasterContainer : toasterContainer;
+        GameObject go = AddChild(container, App.ResMgr.LoadSync<GameObject>(Toaster.GetPrefabName(info.toasterType)));
+        Utils.MatchSortingOrder(info.upper ? GUIDepthDef.UpperOfToasterOrder : GUIDepthDef.ToasterOrder, go);
+        Toaster toaster = go.GetComponent<Toaster>();
+        _shownToasters.Add(toaster);
+        toaster.Init(info);
+        App.EventMgr.Post(EventId.ToasterShown, info.toasterType);
+        yield return toaster.Show(null, null);
+        _shownToasters.Remove(toaster);
+        NGUITools.Destroy(go);
+        App.EventMgr.Post(EventId.ToasterHided, info.toasterType);
+        if (_playerLevelup && _shownToasters.Count == 0 && _toasterQueue.Count == 0)
+        {
+            _playerLevelup = false;
+            FTETriggerCondition.CheckForLevelUnlockFTE();
+        }
+    }
+
+    /// <summary>
+    /// Ends every shown toaster of the type and drops those of the type still waiting.
+    /// </summary>
+    public void HideToaster(Toaster.ToasterType type)
+    {
+        _toasterQueue.RemoveAll(info => info.toasterType == type);
+        foreach (Toaster toaster in _shownToasters.ToArray())
+        {
+            if (toaster.Info.toasterType == type)
+            {
+                toaster.Hide();
+            }
+        }
+    }
+
+    public bool IsShowQuestToaster()
+    {
+        return _shownToasters.Exists(t => t.Info.toasterType == Toaster.ToasterType.QuestReward)
+            || _toasterQueue.Exists(info => info.toasterType == Toaster.ToasterType.QuestReward);
+    }
+
+    /// <summary>
+    /// Marks a level-up; the unlocks it brings are looked for once the toasters are gone.
+    /// </summary>
+    public void SetPlayerLevelup(bool levelup)
+    {
+        _playerLevelup = levelup;
+    }
+
+    #endregion
+
+    #region drag and drop
+
+    public void RegisterDragController(DragDropController.DragType type, DragDropController controller)
+    {
+        _dragControllers[type] = controller;
+    }
+
+    DragDropController GetDragController(DragDropController.DragType type)
+    {
+        return _dragControllers[type];
+    }
+
+    public void AddDraggable(DragDropController.DragType type, IDraggable draggable)
+    {
+        GetDragController(type).AddDraggable(draggable);
+    }
+
+    public void AddDropable(DragDropController.DragType type, IDroppable dropable)
+    {
+        GetDragController(type).AddDropable(dropable);
+    }
+
+    public void AddDragListener(DragDropController.DragType type, DragDropController.DragHandler listener)
+    {
+        GetDragController(type).onDrag += listener;
+    }
+
+    public void RmvDragListener(DragDropController.DragType type, DragDropController.DragHandler listener)
+    {
+        GetDragController(type).onDrag -= listener;
+    }
+
+    public void AddDropListener(DragDropController.DragType type, DragDropController.DropHandler listener)
+    {
+        GetDragController(type).onDrop += listener;
+    }
+
+    public void RmvDropListener(DragDropController.DragType type, DragDropController.DropHandler listener)
+    {
+        GetDragController(type).onDrop -= listener;
+    }
+
+    public void AddLockListener(DragDropController.DragType type, Action listener)
+    {
+        GetDragController(type).onLockedDrag += listener;
+    }
+
+    public void RmvLockListener(DragDropController.DragType type, Action listener)
+    {
+        GetDragController(type).onLockedDrag -= listener;
+    }
+
+    public void LockDragController(DragDropController.DragType type)
+    {
+        GetDragController(type).Locked = true;
+    }
+
+    public void UnlockDragController(DragDropController.DragType type)
+    {
+        GetDragController(type).Locked = false;
+    }
+
+    public void ClearDragController(DragDropController.DragType type)
+    {
+        GetDragController(type).Clear();
+    }
+
+    #endregion
+
+    #region FTE
+
+    public void SetNowFte(FTETriggerBaseTask fte)
+    {
+        _nowFte = fte;
+    }
+
+    public void ClearNowFte()
+    {
+        _nowFte = null;
+    }
+
+    /// <summary>
+    /// Builds the tutorial overlay above the dialogs; with mask false it starts hidden.
+    /// </summary>
+    public void CreateFTE(bool mask = true)
+    {
+        DestroyFTE();
+        _fteRoot = AddChild(fteContainer, App.ResMgr.LoadSync<GameObject>("FTEMask"));
+        _fteRoot.SetActive(mask);
+    }
+
+    public void DestroyFTE()
+    {
+        if (_fteRoot != null)
+        {
+            NGUITools.Destroy(_fteRoot);
+            _fteRoot = null;
+        }
+    }
+
+    #endregion
+
+    GameObject AddChild(GameObject parent, GameObject prefab)
+    {
+        GameObject go = GameObject.Instantiate(prefab) as GameObject;
+        Utils.AddChildAndReset(parent, go);
+        return go;
+    }
+}
