@@ -165,11 +165,6 @@ namespace UnityEngine
                 if (i.Owner == (object)owner && (method == null || i.Method == method)) i.Cancelled = true;
         }
 
-        internal static bool IsInvoking(MonoBehaviour owner, string method)
-        {
-            return s_Invokes.Exists(i => !i.Cancelled && i.Owner == (object)owner && i.Method == method);
-        }
-
         static void Each(string message, Func<MonoBehaviour, bool> when)
         {
             foreach (MonoBehaviour mb in s_Behaviours.ToArray())

@@ -45,8 +45,6 @@ namespace UnityEngine
         public string tag { get; set; } = "Untagged";
         public int layer { get; set; }
 
-        public bool CompareTag(string tag) { return this.tag == tag; }
-
         public bool activeSelf { get { return m_ActiveSelf; } }
 
         public bool activeInHierarchy
@@ -183,23 +181,6 @@ namespace UnityEngine
                     received |= Messages.Send(mb, methodName, value);
             if (!received && options == SendMessageOptions.RequireReceiver)
                 Debug.LogError("SendMessage " + methodName + " has no receiver!");
-        }
-
-        public void BroadcastMessage(string methodName) { BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-        public void BroadcastMessage(string methodName, object parameter) { BroadcastMessage(methodName, parameter, SendMessageOptions.RequireReceiver); }
-
-        public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options)
-        {
-            bool received = false;
-            foreach (GameObject go in m_Transform.SelfAndDescendants())
-            {
-                if (!go.activeInHierarchy) continue;
-                foreach (Component c in go.m_Components.ToArray())
-                    if (c is MonoBehaviour mb && !mb.m_Destroyed)
-                        received |= Messages.Send(mb, methodName, parameter);
-            }
-            if (!received && options == SendMessageOptions.RequireReceiver)
-                Debug.LogError("BroadcastMessage " + methodName + " has no receiver!");
         }
     }
 }
