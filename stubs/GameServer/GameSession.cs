@@ -102,7 +102,8 @@ namespace GameServer
 
         /// <summary>
         /// A request the stand-in has no rule for gets the response of the same name (H_GET_X and
-        /// H_X answer X), as a message with no data but its seqNum, then the RC.
+        /// H_X answer X), then the RC: the player's own message where it keeps one (city,
+        /// buildings, troops, generals, items, mail, quests), else one with no data but the seqNum.
         /// </summary>
         private void SendAnswer(RequestId requestId, uint seqNum)
         {
@@ -114,8 +115,13 @@ namespace GameServer
                 SendRC(seqNum);
                 return;
             }
+            object kept = mPlayer != null ? mPlayer.Message(responseId) : null;
             Type type;
-            if (ResponseTypes.TryGetValue(responseId, out type))
+            if (kept != null)
+            {
+                Send(responseId, kept);
+            }
+            else if (ResponseTypes.TryGetValue(responseId, out type))
             {
                 object message = Activator.CreateInstance(type);
                 var rpData = type.GetProperty("rpData");
@@ -247,7 +253,10 @@ namespace GameServer
         /// </summary>
         private void SendLoginData(uint seqNum)
         {
-            Send(ResponseId.PLAYER, mPlayer.player);
+            foreach (var pair in mPlayer.LoginMessages())
+            {
+                Send(pair.Key, pair.Value);
+            }
             Send(ResponseId.LOGIN_DATA, new RpLoginData());
             Send(ResponseId.LOGIN_COMPLETE, new RpLoginComplete());
             SendRC(seqNum);

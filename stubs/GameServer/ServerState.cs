@@ -2,13 +2,55 @@
 // device id and at most one player per realm.
 using System;
 using System.Collections.Generic;
+using common;
 using proto_structs;
 
 namespace GameServer
 {
+    /// <summary>
+    /// A player: the city with its buildings, the troops, generals, items, mail and quests, each
+    /// kept as the message the client gets for it.
+    /// </summary>
     public class PlayerState
     {
         public RpPlayer player;
+        public RpCity city = new RpCity();
+        public RpBuildingList buildings = new RpBuildingList();
+        public RpUnitList units = new RpUnitList();
+        public RpGeneralList generals = new RpGeneralList();
+        public RpPlayerItemList items = new RpPlayerItemList();
+        public RpMailList mails = new RpMailList();
+        public RpQuests quests = new RpQuests();
+
+        /// <summary>
+        /// The player's data in the order the login sends it.
+        /// </summary>
+        public IEnumerable<KeyValuePair<ResponseId, object>> LoginMessages()
+        {
+            yield return new KeyValuePair<ResponseId, object>(ResponseId.PLAYER, player);
+            yield return new KeyValuePair<ResponseId, object>(ResponseId.CITY, city);
+            yield return new KeyValuePair<ResponseId, object>(ResponseId.BUILDING_LIST, buildings);
+            yield return new KeyValuePair<ResponseId, object>(ResponseId.UNIT_LIST, units);
+            yield return new KeyValuePair<ResponseId, object>(ResponseId.GENERAL_LIST, generals);
+            yield return new KeyValuePair<ResponseId, object>(ResponseId.PLAYER_ITEM_LIST, items);
+            yield return new KeyValuePair<ResponseId, object>(ResponseId.MAIL_LIST, mails);
+            yield return new KeyValuePair<ResponseId, object>(ResponseId.QUESTS, quests);
+        }
+
+        /// <summary>
+        /// The kept message for a response id, or null.
+        /// </summary>
+        public object Message(ResponseId responseId)
+        {
+            foreach (var pair in LoginMessages())
+            {
+                if (pair.Key == responseId)
+                {
+                    return pair.Value;
+                }
+            }
+            return null;
+        }
     }
 
     public class Account
@@ -73,6 +115,20 @@ namespace GameServer
                 state.player.realmId = realmId;
                 state.player.campType = camp;
                 state.player.createAt = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+
+                state.city.id = state.player.id + "_city";
+                state.city.playerId = state.player.id;
+                state.city.name = state.player.name;
+                state.city.x = (uint)(100 + mNextUserId * 3);
+                state.city.y = (uint)(100 + mNextUserId * 5);
+                state.city.food = state.city.silver = state.city.wood = 1000;
+                state.buildings.buildingList.Add(new Building { id = state.player.id + "_b1", name = "fortress", level = 1, slot = 1 });
+                state.buildings.buildingList.Add(new Building { id = state.player.id + "_b2", name = "farm", level = 1, slot = 2 });
+                state.generals.generalList.Add(new General { id = state.player.id + "_g1", name = "general_1", level = 1 });
+                state.items.itemList.Add(new PlayerItem { name = "item_1", quantity = 1 });
+                state.mails.category = MailCategory.MAIL_CATEGORY_MAILS;
+                state.mails.mailList.Add(new MailSummary { id = state.player.id + "_m1", senderId = "system", senderName = "system",
+                    subject = "welcome", summary = "welcome", recipientId = state.player.id, createdAt = (ulong)state.player.createAt });
                 account.players[realmId] = state;
                 account.user.currentRealmId = realmId;
                 return state;
