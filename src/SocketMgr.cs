@@ -212,7 +212,10 @@ public class SocketMgr : MonoBehaviour
     {
         List<PendingRequest> pendings = new List<PendingRequest>(mPendingRequests.Values);
         mPendingRequests.Clear();
-        UpdateMask();
+        if (pendings.Exists(pending => pending.showMask))
+        {
+            UpdateMask();
+        }
         foreach (var pending in pendings)
         {
             if (pending.successCallback != null)
@@ -286,7 +289,8 @@ public class SocketMgr : MonoBehaviour
     }
 
     /// <summary>
-    /// Hides the loading mask once no masked request is waiting.
+    /// Hides the loading mask once no masked request is waiting. Called when a masked request
+    /// ends, so the mask others show is left alone.
     /// </summary>
     private void UpdateMask()
     {
@@ -470,7 +474,10 @@ public class SocketMgr : MonoBehaviour
             return null;
         }
         mPendingRequests.Remove(seqNum);
-        UpdateMask();
+        if (pending.showMask)
+        {
+            UpdateMask();
+        }
         return pending;
     }
 
