@@ -10,7 +10,7 @@ using System.Collections;
 public abstract class BaseAnimation
 {
     public float duration;
-    public GoEaseType easeType = GoEaseType.QuadOut;
+    public GoEaseType easeType = GoEaseType.Linear;
     public Action completeHandler;
 
     bool _interrupted = false;
@@ -66,21 +66,16 @@ public abstract class BaseAnimation
         Apply(0f);
     }
 
-    /// <summary>
-    /// Linear keeps the progress; the others ease in, out or both with a quadratic curve.
-    /// </summary>
     float Ease(float t)
     {
         switch (easeType)
         {
-            case GoEaseType.Linear:
-                return t;
-            case GoEaseType.QuadIn:
-                return t * t;
-            case GoEaseType.QuadInOut:
-                return t < 0.5f ? 2f * t * t : 1f - 2f * (1f - t) * (1f - t);
+            case GoEaseType.CubicIn:
+                return t * t * t;
+            case GoEaseType.CubicInOut:
+                return t < 0.5f ? 4f * t * t * t : 1f - 4f * (1f - t) * (1f - t) * (1f - t);
             default:
-                return 1f - (1f - t) * (1f - t);
+                return t;
         }
     }
 }

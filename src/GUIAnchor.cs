@@ -30,7 +30,6 @@ public class GUIAnchor : MonoBehaviour
     public bool hScalable = false;
     public float hScalableFactor0;
     public float hScalableFactor1;
-    [SerializeField]
     private GUIAnchor parentAnchor;
 
     bool _dirty = true;

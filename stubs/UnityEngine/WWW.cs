@@ -43,6 +43,8 @@ namespace UnityEngine
 
         public string error { get { return m_Done ? m_Error : null; } }
         public byte[] bytes { get { return m_Done ? m_Bytes : new byte[0]; } }
+        // Pictures are not decoded here: the downloaded image is a blank placeholder texture.
+        public Texture2D texture { get { return m_Done ? new Texture2D() : null; } }
         public override bool keepWaiting { get { return !m_Done; } }
 
         public void Dispose() { }

@@ -1,5 +1,5 @@
 // Stand-in for NGUI's sprites: UIBasicSprite (flip and fill amount), UISprite (sprite name and atlas,
-// greyed or not), UITexture (a widget showing a texture). Values are kept; nothing is drawn.
+// greyed or not), UITexture (a widget showing a texture, kept in mainTexture). Values are kept; nothing is drawn.
 using UnityEngine;
 
 public abstract class UIBasicSprite : UIWidget
@@ -29,4 +29,5 @@ public class UISprite : UIBasicSprite
 
 public class UITexture : UIBasicSprite
 {
+    public Texture mainTexture;
 }

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// A list of sprites to pick from by index, such as one per camp.
+/// </summary>
+public class Sprite2DList : MonoBehaviour
+{
+    public Sprite[] sprites;
+}
