@@ -129,6 +129,7 @@ namespace UnityEngine
         public Vector3 localEulerAngles { get { return m_LocalRotation.eulerAngles; } set { m_LocalRotation = Quaternion.Euler(value); } }
 
         public Vector3 forward { get { return rotation * Vector3.forward; } }
+        public Vector3 up { get { return rotation * Vector3.up; } }
 
         public Vector3 TransformPoint(Vector3 p)
         {
@@ -170,6 +171,12 @@ namespace UnityEngine
                     * Matrix4x4.TRS(-m_LocalPosition, Quaternion.identity, Vector3.one);
                 return m_Parent == null ? inv : inv * m_Parent.worldToLocalMatrix;
             }
+        }
+
+        public void LookAt(Vector3 worldPosition, Vector3 worldUp)
+        {
+            Vector3 dir = worldPosition - position;
+            if (dir.sqrMagnitude > 0f) rotation = Quaternion.LookRotation(dir, worldUp);
         }
     }
 }
