@@ -26,8 +26,7 @@ public class EngineMathTests
 
         EngineHost.RunFrame();
 
-        Near(camera.transform.forward, billboard.transform.forward);
-        Near(camera.transform.up, billboard.transform.up);
+        Assert.True(camera.transform.rotation == billboard.transform.rotation, billboard.transform.rotation.ToString());
     }
 
     [Fact]
@@ -129,5 +128,18 @@ public class EngineMathTests
         }
         Assert.Equal(new[] { true, true, true }, seen);
         Assert.Equal(5, UnityEngine.Random.Range(5, 5));
+    }
+
+    [Fact]
+    public void HtmlColourReadsHexWithOrWithoutAlphaAndRefusesTheRest()
+    {
+        Color color;
+        // The quest menu's completed background.
+        Assert.True(ColorUtility.TryParseHtmlString("#0079297F", out color));
+        Assert.True(new Color32(0x00, 0x79, 0x29, 0x7F) == color);
+        Assert.True(ColorUtility.TryParseHtmlString("#F80", out color));
+        Assert.True(new Color32(0xFF, 0x88, 0x00, 0xFF) == color);
+        Assert.False(ColorUtility.TryParseHtmlString("0079297F", out color));
+        Assert.False(ColorUtility.TryParseHtmlString("#00792", out color));
     }
 }
