@@ -7,11 +7,8 @@ public class EventDelegate
     public delegate void Callback();
 
     Callback mCallback;
-    public bool oneShot;
 
     public EventDelegate(Callback call) { mCallback = call; }
-
-    public bool isValid { get { return mCallback != null; } }
 
     public bool Execute()
     {
@@ -29,32 +26,21 @@ public class EventDelegate
 
     public override int GetHashCode() { return mCallback == null ? 0 : mCallback.GetHashCode(); }
 
-    // Runs every delegate of the list in order; one-shot delegates are removed once run.
+    // Runs the delegates of the list in order (a copy, so a handler may change the list).
     public static void Execute(List<EventDelegate> list)
     {
         if (list == null) return;
-        for (int i = 0; i < list.Count; )
-        {
-            EventDelegate del = list[i];
-            if (del == null) { list.RemoveAt(i); continue; }
-            del.Execute();
-            if (i >= list.Count) break;
-            if (list[i] != del) continue;
-            if (del.oneShot) { list.RemoveAt(i); continue; }
-            ++i;
-        }
+        foreach (EventDelegate del in list.ToArray())
+            if (del != null) del.Execute();
     }
 
-    public static EventDelegate Add(List<EventDelegate> list, Callback callback) { return Add(list, callback, false); }
-
     // Adds the callback unless the list holds it already.
-    public static EventDelegate Add(List<EventDelegate> list, Callback callback, bool oneShot)
+    public static EventDelegate Add(List<EventDelegate> list, Callback callback)
     {
         if (list == null) return null;
         foreach (EventDelegate del in list)
             if (del != null && del.Equals(callback)) return del;
         EventDelegate added = new EventDelegate(callback);
-        added.oneShot = oneShot;
         list.Add(added);
         return added;
     }

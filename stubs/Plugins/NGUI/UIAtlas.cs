@@ -3,6 +3,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 
+[System.Serializable]
 public class UISpriteData
 {
     public string name;
@@ -21,6 +22,7 @@ public class UIAtlas : MonoBehaviour
     }
 }
 
+[System.Serializable]
 public class BMSymbol
 {
     public string sequence;

@@ -12,4 +12,7 @@ public class UICamera : MonoBehaviour
     public static MouseOrTouch currentTouch = new MouseOrTouch();
 
     public static Vector3 lastWorldPosition = Vector3.zero;
+
+    // The camera this event system sits on.
+    public Camera cachedCamera { get { return GetComponent<Camera>(); } }
 }

@@ -54,13 +54,10 @@ public class UICenterOnChild : MonoBehaviour
     public delegate void OnCenterCallback(GameObject centeredObject);
     public delegate bool CenterFilter(GameObject obj);
 
-    public float springStrength = 8f;
+    const float springStrength = 8f;
+
     public OnCenterCallback onCenter;
     public CenterFilter centerFilter;
-
-    GameObject mCenteredObject;
-
-    public GameObject centeredObject { get { return mCenteredObject; } }
 
     // Springs the scroll view's panel so that the target sits at the panel's centre.
     public void CenterOn(Transform target)
@@ -68,7 +65,6 @@ public class UICenterOnChild : MonoBehaviour
         if (target == null) return;
         UIScrollView sv = NGUITools.FindInParents<UIScrollView>(gameObject);
         UIPanel p = sv != null ? sv.panel : null;
-        mCenteredObject = target.gameObject;
         if (p != null)
         {
             Transform pt = p.cachedTransform;
@@ -81,17 +77,14 @@ public class UICenterOnChild : MonoBehaviour
             delta.z = 0f;
             SpringPanel.Begin(p.cachedGameObject, pt.localPosition - delta, springStrength);
         }
-        if (onCenter != null) onCenter(mCenteredObject);
+        if (onCenter != null) onCenter(target.gameObject);
     }
 }
 
 public class SpringPanel : MonoBehaviour
 {
-    public delegate void OnFinished();
-
-    public Vector3 target = Vector3.zero;
-    public float strength = 10f;
-    public OnFinished onFinished;
+    Vector3 target = Vector3.zero;
+    float strength = 10f;
 
     // Moves the panel towards the target each frame, closing the gap by 1 - e^(-strength * dt),
     // keeping the clip region where it was; it stops on the target.
@@ -110,11 +103,7 @@ public class SpringPanel : MonoBehaviour
             Vector3 moved = after - before;
             p.clipOffset = new Vector2(p.clipOffset.x - moved.x, p.clipOffset.y - moved.y);
         }
-        if (done)
-        {
-            enabled = false;
-            if (onFinished != null) onFinished();
-        }
+        if (done) enabled = false;
     }
 
     public static SpringPanel Begin(GameObject go, Vector3 pos, float strength)
@@ -123,7 +112,6 @@ public class SpringPanel : MonoBehaviour
         if (sp == null) sp = go.AddComponent<SpringPanel>();
         sp.target = pos;
         sp.strength = strength;
-        sp.onFinished = null;
         sp.enabled = true;
         return sp;
     }

@@ -11,6 +11,9 @@ public class UIWidget : UIRect
     [SerializeField] protected int mHeight = 100;
     [SerializeField] protected int mDepth = 0;
 
+    // Set when the geometry needs rebuilding; nothing is drawn, so nothing rebuilds it.
+    protected bool mChanged = true;
+
     public virtual Color color { get { return mColor; } set { mColor = value; } }
 
     public override float alpha { get { return mColor.a; } set { mColor.a = value; } }
@@ -26,7 +29,7 @@ public class UIWidget : UIRect
     public Vector2 localSize { get { return new Vector2(mWidth, mHeight); } }
 
     // Offset of the bottom-left corner from the pivot, as a fraction of the size.
-    public Vector2 pivotOffset
+    Vector2 pivotOffset
     {
         get
         {
@@ -46,6 +49,11 @@ public class UIWidget : UIRect
     }
 
     public void SetDirty() { }
+
+    public virtual void MarkAsChanged() { mChanged = true; }
+
+    // Called by a panel before it rebuilds the geometry; no panel draws, so it is not called.
+    protected virtual void OnUpdate() { }
 
     public virtual void MakePixelPerfect() { }
 }
