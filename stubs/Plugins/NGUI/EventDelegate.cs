@@ -10,11 +10,9 @@ public class EventDelegate
 
     public EventDelegate(Callback call) { mCallback = call; }
 
-    public bool Execute()
+    void Run()
     {
-        if (mCallback == null) return false;
-        mCallback();
-        return true;
+        if (mCallback != null) mCallback();
     }
 
     public override bool Equals(object obj)
@@ -31,7 +29,7 @@ public class EventDelegate
     {
         if (list == null) return;
         foreach (EventDelegate del in list.ToArray())
-            if (del != null) del.Execute();
+            if (del != null) del.Run();
     }
 
     // Adds the callback unless the list holds it already.

@@ -28,7 +28,7 @@ public class UIWidget : UIRect
 
     public Vector2 localSize { get { return new Vector2(mWidth, mHeight); } }
 
-    // Offset of the bottom-left corner from the pivot, as a fraction of the size.
+    // Where the pivot sits in the widget, as fractions of its size from the bottom-left corner.
     Vector2 pivotOffset
     {
         get
