@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using proto_structs;
 using UnityEngine;
 using GDSKit;
-using Open.WWW;
 
 /// <summary>
 /// Shows two paged, scrolling report lists (raids and alliance battle history). Each list reloads

@@ -3,7 +3,6 @@ using proto_structs;
 using System.Collections.Generic;
 using GDSKit;
 using System;
-using Open.WWW;
 
 /// <summary>
 /// One occupied city row, showing wall life, coordinate and a countdown while a siege or an

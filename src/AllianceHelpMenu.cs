@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using Datas;
 
 /**
  * @MainChrome左上角的帮助菜单。

@@ -1,4 +1,3 @@
-using Datas;
 
 /**
  * @MainChrome左上角的联盟帮助菜单。

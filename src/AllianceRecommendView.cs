@@ -1,5 +1,4 @@
 using UnityEngine;
-using Proto;
 using proto_structs;
 
 /// <summary>

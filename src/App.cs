@@ -6,7 +6,6 @@ using System.IO;
 
 using UnityEngine;
 
-using DDD;
 
 using GamePlatform;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using GDSKit;
-using Proto;
 using UnityEngine;
 
 /// <summary>

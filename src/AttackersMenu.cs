@@ -3,7 +3,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 
-using Datas;
 
 public class AttackersMenu : ChromeIconsMenu
 {

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using EventKit;
 using proto_structs;
 using UnityEngine;
-using Common;
 
 
 /// <summary>

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using System;
-using CalriBex;
 
 /// <summary>
 /// One side's panel in a normal battle report. It has four stat columns, five unit-group rows and a

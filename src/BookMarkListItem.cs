@@ -1,8 +1,6 @@
 using System;
 using proto_structs;
 using UnityEngine;
-using vp_utility;
-using DataModel;
 
 public class BookMarkListItem : MonoBehaviour
 {

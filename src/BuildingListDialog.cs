@@ -1,9 +1,7 @@
-using Database;
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using DataLookup;
 
 public class BuildingListDialog : GUIDialog
 {

@@ -1,4 +1,3 @@
-using DataLookup;
 using Game.UI;
 
 using UnityEngine;

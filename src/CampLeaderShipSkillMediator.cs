@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using System.Collections.Generic;
 using proto_structs;
-using Bowhead.Actions;
 
 /// <summary>
 /// Skill tab. It builds one entry per camp_skill row at registration, fills the entries from server

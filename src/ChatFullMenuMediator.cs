@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using UnityEngine;
-using proto_structs = game.main.proto_structs;
 
 public class ChatFullMenuMediator : Mediator<ChatFullMenu>
 {

@@ -1,5 +1,4 @@
 using System;
-using Wd_seltenor;
 using System.Collections.Generic;
 using UnityEngine;
 using proto_structs;

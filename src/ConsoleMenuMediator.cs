@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using domain;
 using proto_structs;
 using System.Collections;
 using System;

@@ -1,6 +1,5 @@
 using proto_structs;
 using UnityEngine;
-using Logic;
 
 /// <summary>
 /// One row of the defender list. Row 0 is the defending player and later rows are reinforcing

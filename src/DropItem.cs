@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System;
 
-using info;
 using GDSKit;
 using proto_structs;
 

@@ -1,11 +1,8 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using cmd;
 using common;
 using EventKit;
-using real_time_strategy;
-using Authentication;
 using UnityEngine;
 using GarroNo;
 

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using FTE;
 
 /// <summary>
 /// Each guide fills _steps in LoadFTEGDS after the base call. List order matters because each step

@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using IxneLixMapToUnity;
-using IxneLixMapToUnity.Map;
 using UnityEngine;
 
 public class FTETriggerPlot : FTETriggerBaseTask

@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using IxneLixMapToUnity;
-using IxneLixMapToUnity.Map;
 using UnityEngine;
 
 public class FTETriggerResearchCenter : FTETriggerBaseTask

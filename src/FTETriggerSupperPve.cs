@@ -1,5 +1,3 @@
-using IxneLixMapToUnity;
-using IxneLixMapToUnity.Map;
 using UnityEngine;
 
 public class FTETriggerSupperPve : FTETriggerBaseTask

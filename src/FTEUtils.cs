@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using proto_structs;
-using GameMessages.Proto;
 
 public class FTEUtils
 {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Mvc;
 
 public class GiftPackageOfferMediator : Mediator<GiftPackageOfferDialog>
 {

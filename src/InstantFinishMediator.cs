@@ -1,4 +1,3 @@
-using Proto;
 using ProtoBuf;
 using System;
 using System.IO;

@@ -1,7 +1,6 @@
 using UnityEngine;
 using proto_structs;
 using System.Collections.Generic;
-using System.Runtime.Remoting.Contexts;
 using GDSKit;
 
 public class ItemInfoDialog : GUIDialog

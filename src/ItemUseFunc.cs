@@ -4,16 +4,12 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 
-using DataTable;
 
-using GameFramework;
 
 using ProtoBuf;
 
 using UnityEngine;
 
-using IxnelixGameLoading;
-using Ixnelix;
 
 using proto_structs;
 

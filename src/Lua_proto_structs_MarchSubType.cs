@@ -1,7 +1,6 @@
 using System;
 using SLua;
 using LuaInterface;
-using proto.structs;
 [UnityEngine.Scripting.Preserve]
 public class Lua_proto_structs_MarchSubType : LuaObject {
 	static public void reg(IntPtr l) {

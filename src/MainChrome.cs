@@ -1,9 +1,6 @@
 using UnityEngine;
 using System.Collections;
-using Abyss.Audio;
 using UnityEngine.UI;  
-using ResMgr;
-using gd.sdk.pay;
 using GDSKit;
 using proto_structs;
 using System;

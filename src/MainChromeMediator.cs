@@ -1,10 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Datas.City;
-using Datas.Resource;
-using Datas.Research;
 using GDSKit;
-using Datas.Building;
 using proto_structs;
 
 

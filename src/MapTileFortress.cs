@@ -1,4 +1,3 @@
-using proto;
 using proto_structs;
 using ProtoBuf;
 using UnityEngine;

@@ -1,4 +1,3 @@
-using proto;
 using UnityEngine;
 
 /// <summary>

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using proto_structs;
-using com.zaldevex.protocol;
 
 /// <summary>
 /// Keeps the last MapTileVO fetched for each coordinate.

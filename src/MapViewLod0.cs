@@ -1,12 +1,8 @@
 using System.Collections;
 using System.Collections.Generic;
-using Client;
 using DG.Tweening;
 using UnityEngine;
 using proto_structs;
-using KXSGCodec;
-using KXSGDApp.Api.Map;
-using proto_cmd;
 using Debug = FastDebug;
 
 /// <summary>

@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Common.Utils;
-using DataResource;
 using EventKit;
 using GDSKit;
 using proto_structs;

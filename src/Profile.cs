@@ -1,7 +1,6 @@
 using System;
 
 using UnityEngine;
-using DDD;
 
 public class Profile : MonoBehaviour
 {

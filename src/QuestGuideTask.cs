@@ -3,7 +3,6 @@ using EventKit;
 using System.Collections;
 using System.Collections.Generic;
 using proto_structs;
-using proto;
 using UnityEngine;
 
 /// <summary>

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using proto_structs;
-using proto_proxy;
 using System;
 
 public class TournamentScoreRewardDialog : GUIDialog

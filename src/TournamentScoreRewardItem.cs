@@ -1,6 +1,5 @@
 using UnityEngine;
 using proto_structs;
-using proto_proxy;
 
 public class TournamentScoreRewardItem : MonoBehaviour
 {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using utils.DateTimeFormatter;
 using System.Text;
 
 /// <summary>

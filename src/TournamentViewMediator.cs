@@ -1,7 +1,5 @@
 using proto_structs;
-using proto_proxy;
 using System.Collections.Generic;
-using utils.DateTimeFormatter;
 
 public class TournamentViewMediator : Mediator<TournamentView>
 {

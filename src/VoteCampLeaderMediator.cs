@@ -1,7 +1,6 @@
 using UnityEngine;
 using VoteDialogType = CampLeaderElectView.SubViewType;
 using proto_structs;
-using INTEL;
 public class VoteCampLeaderMediator : Mediator<VoteCampLeaderDialog>
 {
     public VoteCampLeaderMediator()

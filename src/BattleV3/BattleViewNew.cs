@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using SLua;
 using UnityEngine;
-using battle;
 using proto_structs;
 
 namespace BattleV3
