@@ -1,0 +1,137 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using GDSKit;
+using ProtoBuf;
+using proto_structs;
+using UnityEngine;
+using Xunit;
+
+public class DataTests
+{
+    static string DataFolder()
+    {
+        var dir = new DirectoryInfo(AppContext.BaseDirectory);
+        while (dir != null && !Directory.Exists(Path.Combine(dir.FullName, "src", "Data", "gds")))
+            dir = dir.Parent;
+        return Path.Combine(dir.FullName, "src", "Data");
+    }
+
+    static void LoadTable(string name)
+    {
+        string text = File.ReadAllText(Path.Combine(DataFolder(), "gds", name + ".csv"));
+        Type table = typeof(CSVParser).Assembly.GetType("GDSKit." + name, true);
+        table.GetMethod("Initialize").Invoke(null, new object[] { CSVParser.Parse(text).data });
+    }
+
+    [Fact]
+    public void EveryDesignTableLoadsFromItsFileInTheDataFolder()
+    {
+        string[] files = Directory.GetFiles(Path.Combine(DataFolder(), "gds"), "*.csv");
+        Assert.Equal(158, files.Length);
+        foreach (string file in files)
+        {
+            string name = Path.GetFileNameWithoutExtension(file);
+            CSVParser parsed = CSVParser.Parse(File.ReadAllText(file));
+            LoadTable(name);
+            Type table = typeof(CSVParser).Assembly.GetType("GDSKit." + name);
+            Assert.Equal(parsed.data.Count, (int)table.GetMethod("GetCount").Invoke(null, null));
+        }
+    }
+
+    [Fact]
+    public void TableRowsAreFoundByTheirKeyAndComposedCellsSplitIntoEntries()
+    {
+        LoadTable("city_building");
+        LoadTable("troop_stats");
+
+        Assert.Equal(60000, city_building.GetInstance("fortress", 2).need_time);
+        Assert.True(city_building.HasInstance("farm", 1));
+        Assert.False(city_building.HasInstance("farm", 9));
+        Assert.Throws<Exception>(() => city_building.GetInstance("farm", 9));
+        Assert.Equal(2, city_building.Find(b => b.name == "fortress").Count);
+
+        troop_stats infantry = troop_stats.Find(t => t.troop_name == "infantry").Single();
+        var need = infantry.need_building.Single();
+        Assert.Equal(1, need.GetType().GetFields().Count(f => f.GetValue(need) is int i && i == 1));
+    }
+
+    [Fact]
+    public void CsvQuotedCellsKeepCommasQuotesAndLineBreaks()
+    {
+        var parsed = CSVParser.Parse("\uFEFFname,text\r\na,\"x, \"\"y\"\"\nz\"\r\n\r\nb,\n");
+
+        Assert.Equal(new[] { "name", "text" }, parsed.header);
+        Assert.Equal(2, parsed.data.Count);
+        Assert.Equal("x, \"y\"\nz", parsed.data[0][1]);
+        Assert.Equal(new[] { "b", "" }, parsed.data[1]);
+        Assert.Equal(new[] { "1:a:2", "3:b:4" }, CSVParser.GetAsStructArray("1:a:2;3:b:4;"));
+        Assert.Equal(new[] { "3", "b", "4" }, CSVParser.GetAsMetaArray("3:b:4"));
+        Assert.Empty(CSVParser.GetAsStructArray(""));
+        Assert.Equal(0, CSVParser.GetAsInt(""));
+        Assert.Equal(1.5f, CSVParser.GetAsFloat("1.5"));
+        Assert.True(CSVParser.GetAsBool("TRUE"));
+    }
+
+    [Fact]
+    public void CsvBadRowIsReportedWithItsLine()
+    {
+        var wrongCount = Assert.Throws<FormatException>(() => CSVParser.Parse("a,b\n1,2\n3\n"));
+        Assert.Contains("line 3", wrongCount.Message);
+
+        var unclosed = Assert.Throws<FormatException>(() => CSVParser.Parse("a,b\n1,\"2\n"));
+        Assert.Contains("line 2", unclosed.Message);
+
+        Assert.Throws<FormatException>(() => CSVParser.GetAsInt("ten"));
+    }
+
+    [Fact]
+    public void RealmListOfTheLoginRoundTripsThroughProtobuf()
+    {
+        var list = new RpRealmList { rpData = new RpData { seqNum = 7 } };
+        var realm = new Realm { id = 3, name = "realm", status = RealmStatus.REALM_STATUS_FULL, hasPlayer = true };
+        realm.playerList.Add(new RealmPlayer { playerId = "p1" });
+        list.realmList.Add(realm);
+
+        var stream = new MemoryStream();
+        Serializer.Serialize(stream, list);
+        stream.Position = 0;
+        RpRealmList back = Serializer.Deserialize<RpRealmList>(stream);
+
+        Assert.Equal(7u, back.rpData.seqNum);
+        Realm r = Assert.Single(back.realmList);
+        Assert.Equal(3u, r.id);
+        Assert.Equal("realm", r.name);
+        Assert.Equal(RealmStatus.REALM_STATUS_FULL, r.status);
+        Assert.True(r.hasPlayer);
+        Assert.Equal("p1", Assert.Single(r.playerList).playerId);
+    }
+
+    [Fact]
+    public void KeyValueStoreKeepsPairsForThePlayerAcrossReopening()
+    {
+        string dir = Path.Combine(Path.GetTempPath(), "datatests-" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(dir);
+        try
+        {
+            EngineHost.Configure(DataFolder(), dir);
+            var store = SimpleKeyValueDBWrapper.CreateSpecific("message", "p1", "3");
+            Assert.False(store.Contains("general_1"));
+            store.Add("general_1", "general_1");
+            store.Add("it's", "v1");
+            store.Add("it's", "v2");
+
+            var again = SimpleKeyValueDBWrapper.CreateSpecific("message", "p1", "3");
+            Assert.True(again.TryGet("it's", out string value));
+            Assert.Equal("v2", value);
+            Assert.Equal(2, again.menory_mirror.Count);
+            Assert.False(SimpleKeyValueDBWrapper.CreateSpecific("message", "p2", "3").Contains("general_1"));
+        }
+        finally
+        {
+            DbAccess.Clear();
+            Directory.Delete(dir, true);
+        }
+    }
+}
