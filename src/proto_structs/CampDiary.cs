@@ -14,6 +14,7 @@ namespace proto_structs
         private int _position = default(int);
         private uint _round = default(uint);
         private CampDiaryType _type;
+        private string _Id;
         private IExtension extensionObject;
 
         [ProtoMember(1, IsRequired = false, Name = @"FortressName", DataFormat = DataFormat.Default)]
@@ -59,6 +60,13 @@ namespace proto_structs
         {
             get { return _type; }
             set { _type = value; }
+        }
+
+        [ProtoMember(7, IsRequired = false, Name = @"Id", DataFormat = DataFormat.Default)]
+        public string Id
+        {
+            get { return _Id; }
+            set { _Id = value; }
         }
 
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)

@@ -18,7 +18,7 @@ namespace proto_structs
         private readonly List<GeneralSkillInfo> _skillInfos = new List<GeneralSkillInfo>();
         private int _teamPosition = default(int);
         private int _unitLevel = default(int);
-        private int _unitQty = default(int);
+        private ulong _unitQty = default(ulong);
         private string _unitType;
         private IExtension extensionObject;
 
@@ -99,8 +99,8 @@ namespace proto_structs
         }
 
         [ProtoMember(11, IsRequired = false, Name = @"unitQty", DataFormat = DataFormat.TwosComplement)]
-        [DefaultValue(default(int))]
-        public int unitQty
+        [DefaultValue(default(ulong))]
+        public ulong unitQty
         {
             get { return _unitQty; }
             set { _unitQty = value; }

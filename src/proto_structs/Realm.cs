@@ -12,7 +12,8 @@ namespace proto_structs
         private uint _id = default(uint);
         private readonly List<RealmPlayer> _playerList = new List<RealmPlayer>();
         private RealmStatus _status;
-        private string _name = "";
+        private string _name;
+        private int _powerLevel = default(int);
         private IExtension extensionObject;
 
         [ProtoMember(1, IsRequired = false, Name = @"hasPlayer", DataFormat = DataFormat.Default)]
@@ -45,11 +46,18 @@ namespace proto_structs
         }
 
         [ProtoMember(5, IsRequired = false, Name = @"name", DataFormat = DataFormat.Default)]
-        [DefaultValue("")]
         public string name
         {
             get { return _name; }
             set { _name = value; }
+        }
+
+        [ProtoMember(6, IsRequired = false, Name = @"powerLevel", DataFormat = DataFormat.TwosComplement)]
+        [DefaultValue(default(int))]
+        public int powerLevel
+        {
+            get { return _powerLevel; }
+            set { _powerLevel = value; }
         }
 
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)

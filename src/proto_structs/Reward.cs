@@ -9,7 +9,7 @@ namespace proto_structs
     public class Reward : IExtensible
     {
         private string _name;
-        private int _num = default(int);
+        private uint _num = default(uint);
         private ItemType _type;
         private IExtension extensionObject;
 
@@ -21,8 +21,8 @@ namespace proto_structs
         }
 
         [ProtoMember(2, IsRequired = false, Name = @"num", DataFormat = DataFormat.TwosComplement)]
-        [DefaultValue(default(int))]
-        public int num
+        [DefaultValue(default(uint))]
+        public uint num
         {
             get { return _num; }
             set { _num = value; }

@@ -9,6 +9,7 @@ namespace proto_structs
     public class RpAllianceWareBuyTimes : IExtensible
     {
         private RpData _rpData;
+        private readonly List<AllianceBuyRecord> _records = new List<AllianceBuyRecord>();
         private IExtension extensionObject;
 
         [ProtoMember(1, IsRequired = false, Name = @"rpData", DataFormat = DataFormat.Default)]
@@ -16,6 +17,12 @@ namespace proto_structs
         {
             get { return _rpData; }
             set { _rpData = value; }
+        }
+
+        [ProtoMember(2, Name = @"records", DataFormat = DataFormat.Default)]
+        public List<AllianceBuyRecord> records
+        {
+            get { return _records; }
         }
 
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)

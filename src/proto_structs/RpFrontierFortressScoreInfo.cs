@@ -11,6 +11,7 @@ namespace proto_structs
         private RpData _rpData;
         private readonly List<string> _claimedReward = new List<string>();
         private int _score = default(int);
+        private readonly List<FrontierPlayerRank> _frontierPlayerRank = new List<FrontierPlayerRank>();
         private IExtension extensionObject;
 
         [ProtoMember(1, IsRequired = false, Name = @"rpData", DataFormat = DataFormat.Default)]
@@ -32,6 +33,12 @@ namespace proto_structs
         {
             get { return _score; }
             set { _score = value; }
+        }
+
+        [ProtoMember(4, Name = @"frontierPlayerRank", DataFormat = DataFormat.Default)]
+        public List<FrontierPlayerRank> frontierPlayerRank
+        {
+            get { return _frontierPlayerRank; }
         }
 
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)

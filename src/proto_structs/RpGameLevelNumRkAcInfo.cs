@@ -10,7 +10,7 @@ namespace proto_structs
     {
         private RpData _rpData;
         private uint _rank = default(uint);
-        private readonly List<RpPlayerRankInfo> _rankList = new List<RpPlayerRankInfo>();
+        private readonly List<GameLevelNumRkAc> _rankList = new List<GameLevelNumRkAc>();
         private IExtension extensionObject;
 
         [ProtoMember(1, IsRequired = false, Name = @"rpData", DataFormat = DataFormat.Default)]
@@ -29,7 +29,7 @@ namespace proto_structs
         }
 
         [ProtoMember(3, Name = @"rankList", DataFormat = DataFormat.Default)]
-        public List<RpPlayerRankInfo> rankList
+        public List<GameLevelNumRkAc> rankList
         {
             get { return _rankList; }
         }

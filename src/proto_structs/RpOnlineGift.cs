@@ -10,6 +10,8 @@ namespace proto_structs
     {
         private RpData _rpData;
         private long _time = default(long);
+        private int _amount = default(int);
+        private string _itemName;
         private IExtension extensionObject;
 
         [ProtoMember(1, IsRequired = false, Name = @"rpData", DataFormat = DataFormat.Default)]
@@ -25,6 +27,21 @@ namespace proto_structs
         {
             get { return _time; }
             set { _time = value; }
+        }
+
+        [ProtoMember(3, IsRequired = false, Name = @"amount", DataFormat = DataFormat.TwosComplement)]
+        [DefaultValue(default(int))]
+        public int amount
+        {
+            get { return _amount; }
+            set { _amount = value; }
+        }
+
+        [ProtoMember(4, IsRequired = false, Name = @"itemName", DataFormat = DataFormat.Default)]
+        public string itemName
+        {
+            get { return _itemName; }
+            set { _itemName = value; }
         }
 
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)

@@ -9,7 +9,7 @@ namespace proto_structs
     public class RpRC : IExtensible
     {
         private RpData _rpData;
-        private ulong _serverTime;
+        private ulong _serverTime = default(ulong);
         private IExtension extensionObject;
 
         [ProtoMember(1, IsRequired = false, Name = @"rpData", DataFormat = DataFormat.Default)]
@@ -23,7 +23,7 @@ namespace proto_structs
         /// The server's clock in Unix milliseconds when it answered; 0 when not sent.
         /// </summary>
         [ProtoMember(2, IsRequired = false, Name = @"serverTime", DataFormat = DataFormat.TwosComplement)]
-        [DefaultValue(0UL)]
+        [DefaultValue(default(ulong))]
         public ulong serverTime
         {
             get { return _serverTime; }

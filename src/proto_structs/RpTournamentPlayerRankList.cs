@@ -9,8 +9,9 @@ namespace proto_structs
     public class RpTournamentPlayerRankList : IExtensible
     {
         private RpData _rpData;
-        private uint _myRank = default(uint);
-        private uint _myScore = default(uint);
+        private int _myRank = default(int);
+        private int _myScore = default(int);
+        private readonly List<TournamentPlayerRankInfo> _rankList = new List<TournamentPlayerRankInfo>();
         private IExtension extensionObject;
 
         [ProtoMember(1, IsRequired = false, Name = @"rpData", DataFormat = DataFormat.Default)]
@@ -21,19 +22,25 @@ namespace proto_structs
         }
 
         [ProtoMember(2, IsRequired = false, Name = @"myRank", DataFormat = DataFormat.TwosComplement)]
-        [DefaultValue(default(uint))]
-        public uint myRank
+        [DefaultValue(default(int))]
+        public int myRank
         {
             get { return _myRank; }
             set { _myRank = value; }
         }
 
         [ProtoMember(3, IsRequired = false, Name = @"myScore", DataFormat = DataFormat.TwosComplement)]
-        [DefaultValue(default(uint))]
-        public uint myScore
+        [DefaultValue(default(int))]
+        public int myScore
         {
             get { return _myScore; }
             set { _myScore = value; }
+        }
+
+        [ProtoMember(4, Name = @"rankList", DataFormat = DataFormat.Default)]
+        public List<TournamentPlayerRankInfo> rankList
+        {
+            get { return _rankList; }
         }
 
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)

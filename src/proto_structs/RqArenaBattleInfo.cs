@@ -9,6 +9,7 @@ namespace proto_structs
     public class RqArenaBattleInfo : IExtensible
     {
         private RqData _rqData;
+        private string _id;
         private IExtension extensionObject;
 
         [ProtoMember(1, IsRequired = true, Name = @"rqData", DataFormat = DataFormat.Default)]
@@ -16,6 +17,13 @@ namespace proto_structs
         {
             get { return _rqData; }
             set { _rqData = value; }
+        }
+
+        [ProtoMember(2, IsRequired = false, Name = @"id", DataFormat = DataFormat.Default)]
+        public string id
+        {
+            get { return _id; }
+            set { _id = value; }
         }
 
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)

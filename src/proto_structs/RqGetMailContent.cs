@@ -9,6 +9,7 @@ namespace proto_structs
     public class RqGetMailContent : IExtensible
     {
         private RqData _rqData;
+        private string _reportNotificationId;
         private IExtension extensionObject;
 
         [ProtoMember(1, IsRequired = true, Name = @"rqData", DataFormat = DataFormat.Default)]
@@ -16,6 +17,13 @@ namespace proto_structs
         {
             get { return _rqData; }
             set { _rqData = value; }
+        }
+
+        [ProtoMember(2, IsRequired = false, Name = @"reportNotificationId", DataFormat = DataFormat.Default)]
+        public string reportNotificationId
+        {
+            get { return _reportNotificationId; }
+            set { _reportNotificationId = value; }
         }
 
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)
