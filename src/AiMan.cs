@@ -101,6 +101,7 @@ public enum CastleSkinType
 public enum DebuggerType
 {
     Common = 0,
+    General = Common,
     Resource = 1,
     Socket = 2,
     GStatus = 3,

@@ -6,7 +6,6 @@ using System.IO;
 
 using UnityEngine;
 
-using DDD;
 
 using GamePlatform;
 
@@ -566,6 +565,8 @@ public static class App
         //非热更文件就绪的情况下有可能为空
         if (_newFileMgr != null)
             _newFileMgr.Update();
+
+        GStatusMgr.Instant.Update();
 	}
 
 	public static void LateUpdate()

@@ -8,12 +8,12 @@ using EventKit;
 /// </summary>
 public class GBaseStatus : IEventListener
 {
-	private Dictionary<int ,EventHandler> _router = new Dictionary<int, EventHandler> ();
+	private Dictionary<int ,EventKit.EventHandler> _router = new Dictionary<int, EventKit.EventHandler> ();
 
 	/// <summary>
 	/// Adding the same id twice throws in Dictionary.Add.
 	/// </summary>
-	protected void AddListener (EventId eventId, EventHandler handler)
+	protected void AddListener (EventId eventId, EventKit.EventHandler handler)
 	{
 		int key = (int)eventId;
 		Utils.AssertNotNull (handler);

@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 
-using common.pb;
 using proto_structs;
 
 public class GStatusPlaying : GStatus

@@ -1,5 +1,4 @@
 using UnityEngine;
-using common.pb;
 using proto_structs;
 
 public class GStatusRestart : GStatus

@@ -5,7 +5,6 @@ using System.Collections;
 using System.Net;
 
 using common;
-using common.pb;
 using proto_structs;
 using Newtonsoft.Json;
 

@@ -1,7 +1,6 @@
 using System.Security.Cryptography;
 
 using UnityEngine;
-using DDD;
 
 public class Startup : MonoBehaviour
 {

@@ -25,6 +25,7 @@ namespace NewFileSystem
     public enum FileErrorCode
     {
         Null,
+        Succeed = Null,
         DownLoadFileListError,
         ParseFileListError,
         FileLengthError,

@@ -1,0 +1,23 @@
+/// <summary>
+/// The world map. An EnterArg says what the map focuses on once it is open.
+/// </summary>
+public class SceneMap : SceneBase
+{
+    public class EnterArg
+    {
+        public enum Action
+        {
+            FocusOnTile,
+            FocusOnMarch,
+        }
+
+        public Action action;
+        public proto_structs.Coord coord;
+        public string marchId = string.Empty;
+    }
+
+    protected override string ViewPrefabName
+    {
+        get { return "MapView"; }
+    }
+}

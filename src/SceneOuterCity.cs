@@ -1,0 +1,10 @@
+/// <summary>
+/// One of the player's outer cities; entered with the city's index.
+/// </summary>
+public class SceneOuterCity : SceneBase
+{
+    protected override string ViewPrefabName
+    {
+        get { return "OuterCityView"; }
+    }
+}
