@@ -26,14 +26,25 @@ namespace UnityEngine
             public bool Cancelled;
         }
 
+        // Drops every object without running its scripts: what a test left behind then equals null.
         internal static void Reset()
         {
+            foreach (GameObject root in Roots) Forget(root);
             Roots.Clear();
             s_Behaviours.Clear();
             s_Coroutines.Clear();
             s_Invokes.Clear();
             s_Destroys.Clear();
             s_PendingScene = null;
+        }
+
+        internal static void Forget(GameObject go)
+        {
+            foreach (GameObject node in go.transform.SelfAndDescendants())
+            {
+                foreach (Component c in node.m_Components) c.m_Destroyed = true;
+                node.m_Destroyed = true;
+            }
         }
 
         static void Call(MonoBehaviour mb, string message)
@@ -135,11 +146,7 @@ namespace UnityEngine
             Transform parent = go.transform.m_Parent;
             if (parent != null) parent.m_Children.Remove(go.transform);
             else Roots.Remove(go);
-            foreach (GameObject node in nodes)
-            {
-                foreach (Component c in node.m_Components) c.m_Destroyed = true;
-                node.m_Destroyed = true;
-            }
+            Forget(go);
         }
 
         internal static void StartCoroutine(Coroutine c)

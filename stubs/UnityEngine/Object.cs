@@ -15,8 +15,8 @@ namespace UnityEngine
 
         public string name
         {
-            get { return this is Component c ? c.gameObject.m_Name : m_Name; }
-            set { if (this is Component c) c.gameObject.m_Name = value; else m_Name = value; }
+            get { return this is Component c && c.m_GameObject != null ? c.m_GameObject.m_Name : m_Name; }
+            set { if (this is Component c && c.m_GameObject != null) c.m_GameObject.m_Name = value; else m_Name = value; }
         }
 
         public int GetInstanceID() { return m_InstanceId; }

@@ -20,7 +20,18 @@ namespace UnityEngine
         static readonly string[] TextExtensions = { ".txt", ".csv", ".json", ".bytes", ".lua", ".xml" };
         static readonly Dictionary<(string, Type), Object> s_Loaded = new Dictionary<(string, Type), Object>();
 
-        internal static void Reset() { lock (s_Loaded) s_Loaded.Clear(); }
+        internal static void Reset()
+        {
+            lock (s_Loaded)
+            {
+                foreach (Object o in s_Loaded.Values)
+                {
+                    GameObject go = o as GameObject ?? (o as Component)?.gameObject;
+                    if (go != null) EngineLoop.Forget(go); else o.m_Destroyed = true;
+                }
+                s_Loaded.Clear();
+            }
+        }
 
         public static Object Load(string path) { return Load(path, typeof(Object)); }
         public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
