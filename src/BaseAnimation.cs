@@ -98,7 +98,7 @@ public class GUIAnchorSlideAnimation : BaseAnimation
 
     protected override void Apply(float progress)
     {
-        _anchor.Position = Vector2.LerpUnclamped(_from, _to, progress);
+        _anchor.Position = _from + (_to - _from) * progress;
     }
 
     public override BaseAnimation GetReverseAnimation()
@@ -127,7 +127,7 @@ public class GUIAnchorScaleAnimation : BaseAnimation
 
     protected override void Apply(float progress)
     {
-        _anchor.Size = Vector2.LerpUnclamped(_from, _to, progress);
+        _anchor.Size = _from + (_to - _from) * progress;
     }
 
     public override BaseAnimation GetReverseAnimation()
@@ -156,7 +156,7 @@ public class UIPanelAlphaAnimation : BaseAnimation
 
     protected override void Apply(float progress)
     {
-        _panel.alpha = Mathf.LerpUnclamped(_from, _to, progress);
+        _panel.alpha = _from + (_to - _from) * progress;
     }
 
     public override BaseAnimation GetReverseAnimation()
@@ -188,7 +188,7 @@ public class FloatPropertyUpdateAnimation : BaseAnimation
 
     protected override void Apply(float progress)
     {
-        float value = Mathf.LerpUnclamped(_from, _to, progress);
+        float value = _from + (_to - _from) * progress;
         Type type = _target.GetType();
         System.Reflection.PropertyInfo property = type.GetProperty(_propertyName);
         if (property != null)
@@ -227,7 +227,7 @@ public class GoScaleAnimation : BaseAnimation
 
     protected override void Apply(float progress)
     {
-        _go.transform.localScale = Vector3.LerpUnclamped(_from, _to, progress);
+        _go.transform.localScale = _from + (_to - _from) * progress;
     }
 
     public override BaseAnimation GetReverseAnimation()
@@ -256,7 +256,7 @@ public class GoSlideAnimation : BaseAnimation
 
     protected override void Apply(float progress)
     {
-        _go.transform.localPosition = Vector3.LerpUnclamped(_from, _to, progress);
+        _go.transform.localPosition = _from + (_to - _from) * progress;
     }
 
     public override BaseAnimation GetReverseAnimation()

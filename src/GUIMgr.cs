@@ -470,7 +470,6 @@ public class GUIMgr : MonoBehaviour, IEventListener
     {
         _animLocked = true;
         GUIDialogInfo info = QueryDialogInfo(request.dialogId);
-        GUIDialogTemplateInfo templateInfo = info == null ? null : _templateInfos[info.templateId];
         if (info == null)
         {
             DebugLogger.LogError("dialog not registered: " + request.dialogId, DebuggerType.Common);
@@ -478,6 +477,7 @@ public class GUIMgr : MonoBehaviour, IEventListener
             ProcessRequests();
             yield break;
         }
+        GUIDialogTemplateInfo templateInfo = _templateInfos[info.templateId];
 
         GameObject templateGo = AddChild(dialogContainer, App.ResMgr.LoadSync<GameObject>(templateInfo.prefabName));
         GUIDialogTemplate template = templateGo.GetComponent<GUIDialogTemplate>();
@@ -504,6 +504,13 @@ public class GUIMgr : MonoBehaviour, IEventListener
         template.BeforeAttachToUITree();
         template.AttachContent(dialogGo);
         template.AfterAttachToUITree();
+        if (info.hasMask)
+        {
+            // The mask covers the screen under the dialog and takes the taps that miss it.
+            GameObject mask = new GameObject("Mask");
+            Utils.AddChildAndReset(templateGo, mask);
+            UIEventListener.Get(mask).onClick = go => OnMaskClicked(item);
+        }
         if (!info.hasCloseButton)
         {
             template.HideCloseButton();
@@ -578,12 +585,11 @@ public class GUIMgr : MonoBehaviour, IEventListener
     }
 
     /// <summary>
-    /// A click on the mask of the top dialog closes it when the dialog allows that.
+    /// A tap on the mask of the top dialog closes it when the dialog allows that.
     /// </summary>
-    public void OnMaskClicked(GUIDialogTemplate template)
+    void OnMaskClicked(GUIDialogItem item)
     {
-        GUIDialogItem item = GetCurrentDialog();
-        if (item != null && item.template == template && item.info.hasMask && item.info.closeWhenMaskClicked)
+        if (item == GetCurrentDialog() && item.info.closeWhenMaskClicked)
         {
             CloseDialog(item.dialogId);
         }
@@ -685,7 +691,6 @@ public class GUIMgr : MonoBehaviour, IEventListener
     /// </summary>
     public void RmAllMediators()
     {
-        StopAllCoroutines();
         _requests.Clear();
         foreach (Component c in GetComponentsInChildren(typeof(IMediator), true))
         {

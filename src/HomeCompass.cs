@@ -1,4 +1,5 @@
 using UnityEngine;
+using proto_structs;
 
 /// <summary>
 /// The compass the main chrome shows on the world map: it gives the coordinate of the player's

@@ -62,10 +62,10 @@ public class UIExpProgressBarAcc : UIProgressBar
         }
         mRemainExp = Mathf.Clamp(mRemainExp, 0, MaxExp);
         float target = MaxExp > 0 ? (float)mRemainExp / MaxExp : 1f;
-        StopAllCoroutines();
+        StopCoroutine(mAnim);
         if (animate && gameObject.activeInHierarchy)
         {
-            StartCoroutine(AnimateTo(target));
+            mAnim = StartCoroutine(AnimateTo(target));
         }
         else
         {
@@ -74,6 +74,7 @@ public class UIExpProgressBarAcc : UIProgressBar
     }
 
     public float animDuration = 0.3f;
+    Coroutine mAnim;
 
     IEnumerator AnimateTo(float target)
     {
