@@ -14,8 +14,8 @@ public class GUIMgr : MonoBehaviour, IEventListener
     #region nested types
 
     /// <summary>
-    /// How a dialog request waits for the others. Inherited takes the option the dialog was
-    /// registered with. WaitForAnimLockOnly waits only while another dialog is animating.
+    /// How a dialog request waits for the others. Inherited takes, for an open, the option the
+    /// dialog was registered with. WaitForAnimLockOnly waits only while another dialog is animating.
     /// WaitUntilAllClosed also waits until every close asked for before it is done.
     /// WaitForEndOfQueue waits until every request before it is done. IfFailIgnore acts like
     /// WaitForAnimLockOnly, but a close of a dialog that is not open is dropped without an error.
@@ -268,6 +268,10 @@ public class GUIMgr : MonoBehaviour, IEventListener
         for (int i = _dialogStack.Count - 1; i >= 0; --i)
         {
             GUIDialogItem item = _dialogStack[i];
+            if (item.closing)
+            {
+                continue;
+            }
             GUIDialogCloseRequest request = new GUIDialogCloseRequest();
             request.dialogId = item.dialogId;
             request.playAnim = false;
@@ -395,70 +399,76 @@ public class GUIMgr : MonoBehaviour, IEventListener
             GUIDialogInfo info = QueryDialogInfo(request.dialogId);
             option = (info != null && request.isOpen) ? info.waitOption : GUIDialogWaitOption.WaitForAnimLockOnly;
         }
-        if (option == GUIDialogWaitOption.Inherited)
+        if (option == GUIDialogWaitOption.Inherited || option == GUIDialogWaitOption.IfFailIgnore)
         {
             option = GUIDialogWaitOption.WaitForAnimLockOnly;
         }
         return option;
     }
 
+    /// <summary>
+    /// A close waits for an open of its dialog asked for before it.
+    /// </summary>
     bool CanRun(int index)
     {
         if (_animLocked)
         {
             return false;
         }
-        switch (ResolveOption(_requests[index]))
+        DialogRequest request = _requests[index];
+        if (!request.isOpen)
+        {
+            int open = _requests.FindIndex(r => r.isOpen && r.dialogId == request.dialogId);
+            if (open >= 0 && open < index)
+            {
+                return false;
+            }
+        }
+        switch (ResolveOption(request))
         {
             case GUIDialogWaitOption.WaitForEndOfQueue:
                 return index == 0;
             case GUIDialogWaitOption.WaitUntilAllClosed:
-                return !HasCloseRequest(index) && !_dialogStack.Exists(item => item.closing);
+                return !HasCloseRequest(index);
             default:
                 return true;
         }
     }
 
     /// <summary>
-    /// Runs the first request whose wait option lets it run now. Each run holds the animation
-    /// lock, and the next request is looked at when it ends.
+    /// Runs the first request whose wait option lets it run now. A run holds the animation lock,
+    /// and the requests are looked at again when it ends. An open of a dialog already open and a
+    /// close of one not open are dropped; the latter is logged unless it asked to be ignored.
     /// </summary>
     void ProcessRequests()
     {
-        for (int i = 0; i < _requests.Count; ++i)
+        int i = 0;
+        while (i < _requests.Count)
         {
             if (!CanRun(i))
             {
+                ++i;
                 continue;
             }
             DialogRequest request = _requests[i];
             _requests.RemoveAt(i);
+            GUIDialogItem item = GetDialog(request.dialogId);
             if (request.isOpen)
             {
-                if (GetDialog(request.dialogId) != null)
+                if (item != null)
                 {
                     DebugLogger.LogError("dialog already open: " + request.dialogId, DebuggerType.Common);
-                    --i;
                     continue;
                 }
                 StartCoroutine(OpenDialogCo(request));
                 return;
             }
-            GUIDialogItem item = GetDialog(request.dialogId);
             if (item == null || item.closing)
             {
-                // A close asked for before the open it waits on ran is kept until that open is
-                // done.
-                if (_requests.Exists(r => r.isOpen && r.dialogId == request.dialogId) && item == null)
-                {
-                    _requests.Insert(_requests.FindIndex(r => r.isOpen && r.dialogId == request.dialogId) + 1, request);
-                    continue;
-                }
-                if (ResolveOption(request) != GUIDialogWaitOption.IfFailIgnore && request.waitOption != GUIDialogWaitOption.IfFailIgnore)
+                if (request.waitOption != GUIDialogWaitOption.IfFailIgnore)
                 {
                     DebugLogger.LogError("close of a dialog not open: " + request.dialogId, DebuggerType.Common);
                 }
-                --i;
                 continue;
             }
             StartCoroutine(CloseDialogCo(item, request.closeRequest));
