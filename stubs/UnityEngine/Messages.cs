@@ -29,37 +29,36 @@ namespace UnityEngine
             }
         }
 
-        internal static bool Has(Object mb, string name) { return Find(mb.GetType(), name).Length > 0; }
+        internal static bool Has(Object target, string name) { return Find(target.GetType(), name).Length > 0; }
 
-        // Calls the method with no argument, or with value where it takes one; tells whether it was found.
-        internal static bool Send(Object mb, string name, object value)
+        // Calls the method with no argument, or with value where it takes one of its type (a method that
+        // takes an argument is not called without one); tells whether it was found.
+        internal static bool Send(Object target, string name, object value)
         {
-            foreach (MethodInfo m in Find(mb.GetType(), name))
+            return TryCall(target, name, value, out object _);
+        }
+
+        internal static object Call(Object target, string name, object value = null)
+        {
+            return TryCall(target, name, value, out object result) ? result : null;
+        }
+
+        static bool TryCall(Object target, string name, object value, out object result)
+        {
+            foreach (MethodInfo m in Find(target.GetType(), name))
             {
                 ParameterInfo[] ps = m.GetParameters();
-                if (ps.Length == 1 && value != null && !ps[0].ParameterType.IsInstanceOfType(value)) continue;
-                Invoke(mb, m, ps.Length == 0 ? null : new[] { value ?? Default(ps[0].ParameterType) });
+                if (ps.Length == 1 && !ps[0].ParameterType.IsInstanceOfType(value)) continue;
+                result = Invoke(target, m, ps.Length == 0 ? null : new[] { value });
                 return true;
             }
+            result = null;
             return false;
         }
 
-        internal static object Call(Object mb, string name, object value = null)
+        static object Invoke(Object target, MethodInfo m, object[] args)
         {
-            foreach (MethodInfo m in Find(mb.GetType(), name))
-            {
-                ParameterInfo[] ps = m.GetParameters();
-                if (ps.Length == 1 && value != null && !ps[0].ParameterType.IsInstanceOfType(value)) continue;
-                return Invoke(mb, m, ps.Length == 0 ? null : new[] { value ?? Default(ps[0].ParameterType) });
-            }
-            return null;
-        }
-
-        static object Default(Type t) { return t.IsValueType ? Activator.CreateInstance(t) : null; }
-
-        static object Invoke(Object mb, MethodInfo m, object[] args)
-        {
-            try { return m.Invoke(mb, args); }
+            try { return m.Invoke(target, args); }
             catch (TargetInvocationException e) { Debug.LogException(e.InnerException ?? e); }
             return null;
         }

@@ -44,7 +44,7 @@ public class EngineTests
     }
 
     [Fact]
-    public void InstantiatedPrefabPointsAtItsOwnChildrenAndWakesOnlyAsACopy()
+    public void PlaceholderPrefabIsATemplateWhoseCopyPointsAtItsOwnChildren()
     {
         var template = Resources.Load<GameObject>("Prefabs/Map/PatrolActorAIController");
         var original = template.GetComponent<PatrolActorAIController>();
