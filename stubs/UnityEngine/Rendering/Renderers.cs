@@ -1,11 +1,12 @@
 // Stand-in for the Unity engine: the renderer components. Nothing is drawn; each keeps what it is
-// given. Renderer.material hands out the renderer's own copy of its shared material on first use,
+// given. A renderer starts with a blank material, standing in for the one its missing art would
+// give it. Renderer.material hands out the renderer's own copy of its shared material on first use,
 // MeshFilter.mesh the filter's own copy of its shared mesh (a new mesh when none is set), as Unity's do.
 namespace UnityEngine
 {
     public class Renderer : Component
     {
-        Material m_SharedMaterial;
+        Material m_SharedMaterial = new Material();
         Material m_Material;
         bool m_Enabled = true;
 
