@@ -49,19 +49,24 @@ namespace UnityEngine
             }
         }
 
-        static void Fill(Component script, HashSet<Type> path)
+        // Gives a blank asset's serialized fields what Unity's loader would: "" for a string, an
+        // empty array or list, a new serializable object.
+        internal static void Blank(ScriptableObject asset) { Fill(asset, null); }
+
+        static void Fill(Object script, HashSet<Type> path)
         {
-            for (Type t = script.GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
+            for (Type t = script.GetType(); t != typeof(MonoBehaviour) && t != typeof(ScriptableObject); t = t.BaseType)
                 foreach (FieldInfo f in t.GetFields(Fields))
                 {
                     if (!Serialization.IsSerialized(f) || f.GetValue(script) != null) continue;
                     Type ft = f.FieldType;
-                    if (ft == typeof(GameObject)) f.SetValue(script, Child(script, f.Name));
-                    else if (ft == typeof(Transform)) f.SetValue(script, Child(script, f.Name).transform);
+                    if (typeof(Object).IsAssignableFrom(ft) && path == null) continue;
+                    if (ft == typeof(GameObject)) f.SetValue(script, Child((Component)script, f.Name));
+                    else if (ft == typeof(Transform)) f.SetValue(script, Child((Component)script, f.Name).transform);
                     else if (typeof(Component).IsAssignableFrom(ft))
                     {
                         if (ft.IsAbstract) continue;
-                        Component c = Child(script, f.Name).AddComponent(ft);
+                        Component c = Child((Component)script, f.Name).AddComponent(ft);
                         f.SetValue(script, c);
                         if (c is MonoBehaviour && path.Count < MaxDepth && !path.Contains(ft))
                             Fill(c, new HashSet<Type>(path) { ft });

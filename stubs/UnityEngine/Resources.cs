@@ -81,8 +81,14 @@ namespace UnityEngine
                 return prefab.GetComponent(type) ?? (type.IsAbstract ? null : prefab.AddComponent(type));
             }
             if (type.IsAbstract) return null;
-            Object asset = typeof(ScriptableObject).IsAssignableFrom(type) ? ScriptableObject.CreateInstance(type)
-                : type.GetConstructor(Type.EmptyTypes) != null ? (Object)Activator.CreateInstance(type)
+            if (typeof(ScriptableObject).IsAssignableFrom(type))
+            {
+                ScriptableObject blank = ScriptableObject.CreateInstance(type);
+                Placeholders.Blank(blank);
+                blank.name = name;
+                return blank;
+            }
+            Object asset = type.GetConstructor(Type.EmptyTypes) != null ? (Object)Activator.CreateInstance(type)
                 : (Object)RuntimeHelpers.GetUninitializedObject(type);
             asset.name = name;
             return asset;
