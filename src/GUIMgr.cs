@@ -14,10 +14,12 @@ public class GUIMgr : MonoBehaviour, IEventListener
     #region nested types
 
     /// <summary>
-    /// How a dialog request waits for the others. Inherited takes, for an open, the option the
-    /// dialog was registered with. WaitForAnimLockOnly waits only while another dialog is animating.
-    /// WaitUntilAllClosed also waits until every close asked for before it is done.
-    /// WaitForEndOfQueue waits until every request before it is done. IfFailIgnore acts like
+    /// How a dialog request waits for the others. Every request waits while a dialog is being
+    /// built, opened or taken down (the animation lock). WaitForAnimLockOnly waits for nothing
+    /// else, so it may pass requests queued before it. WaitUntilAllClosed also waits until every
+    /// close asked for before it is done, its close routine and callback included.
+    /// WaitForEndOfQueue waits until every request before it is done. Inherited takes, for an
+    /// open, the option the dialog was registered with. IfFailIgnore acts like
     /// WaitForAnimLockOnly, but a close of a dialog that is not open is dropped without an error.
     /// </summary>
     public enum GUIDialogWaitOption
@@ -158,6 +160,8 @@ public class GUIMgr : MonoBehaviour, IEventListener
     List<GUIDialogItem> _dialogStack = new List<GUIDialogItem>();
     List<DialogRequest> _requests = new List<DialogRequest>();
     bool _animLocked = false;
+    int _runningRequests = 0;
+    int _runningCloses = 0;
 
     Chrome _chrome;
     bool _chromeLoadContinued = false;
@@ -291,7 +295,7 @@ public class GUIMgr : MonoBehaviour, IEventListener
 
     IEnumerator WaitAllClosed(Action afterClosed)
     {
-        while (_dialogStack.Count > 0 || HasCloseRequest(_requests.Count))
+        while (_dialogStack.Count > 0 || _runningCloses > 0 || HasCloseRequest(_requests.Count))
         {
             yield return null;
         }
@@ -427,9 +431,9 @@ public class GUIMgr : MonoBehaviour, IEventListener
         switch (ResolveOption(request))
         {
             case GUIDialogWaitOption.WaitForEndOfQueue:
-                return index == 0;
+                return index == 0 && _runningRequests == 0;
             case GUIDialogWaitOption.WaitUntilAllClosed:
-                return !HasCloseRequest(index);
+                return _runningCloses == 0 && !HasCloseRequest(index);
             default:
                 return true;
         }
@@ -478,15 +482,15 @@ public class GUIMgr : MonoBehaviour, IEventListener
 
     IEnumerator OpenDialogCo(DialogRequest request)
     {
-        _animLocked = true;
         GUIDialogInfo info = QueryDialogInfo(request.dialogId);
         if (info == null)
         {
             DebugLogger.LogError("dialog not registered: " + request.dialogId, DebuggerType.Common);
-            _animLocked = false;
             ProcessRequests();
             yield break;
         }
+        _animLocked = true;
+        ++_runningRequests;
         GUIDialogTemplateInfo templateInfo = _templateInfos[info.templateId];
 
         GameObject templateGo = AddChild(dialogContainer, App.ResMgr.LoadSync<GameObject>(templateInfo.prefabName));
@@ -538,6 +542,7 @@ public class GUIMgr : MonoBehaviour, IEventListener
         mediator.OnOpened();
 
         _animLocked = false;
+        --_runningRequests;
         App.EventMgr.Post(EventId.DialogOpened, request.dialogId);
         ProcessRequests();
     }
@@ -545,6 +550,8 @@ public class GUIMgr : MonoBehaviour, IEventListener
     IEnumerator CloseDialogCo(GUIDialogItem item, GUIDialogCloseRequest request)
     {
         _animLocked = true;
+        ++_runningRequests;
+        ++_runningCloses;
         item.closing = true;
         GameObject dialogGo = item.dialog.gameObject;
         App.Game.BeforeRemoveMediator(dialogGo);
@@ -557,8 +564,11 @@ public class GUIMgr : MonoBehaviour, IEventListener
         NGUITools.Destroy(item.template.gameObject);
         UpdateSortingOrders();
 
+        // The dialog is gone: requests that wait only for the animations may run while the close
+        // routines below are still going.
         _animLocked = false;
         App.EventMgr.Post(EventId.DialogClosed, item.dialogId);
+        ProcessRequests();
         if (item.afterClose != null && !request.ignoreCloseCallback)
         {
             yield return item.afterClose;
@@ -567,6 +577,8 @@ public class GUIMgr : MonoBehaviour, IEventListener
         {
             request.afterClosed();
         }
+        --_runningCloses;
+        --_runningRequests;
         ProcessRequests();
     }
 
