@@ -44,6 +44,23 @@ public class EngineTests
     }
 
     [Fact]
+    public void LoadingALevelClearsTheSceneAtTheEndOfTheFrameButKeepsDontDestroyOnLoadRoots()
+    {
+        var main = new GameObject("Main");
+        Object.DontDestroyOnLoad(main);
+        var game = new GameObject("Game").AddComponent<PatrolNode>();
+        game.transform.SetParent(main.transform);
+        var sceneNode = new GameObject("node").AddComponent<PatrolNode>();
+
+        Application.LoadLevel("scn_loading");
+        Assert.True(sceneNode != null);
+        EngineHost.RunFrame();
+
+        Assert.True(sceneNode == null);
+        Assert.True(game != null);
+    }
+
+    [Fact]
     public void PlaceholderPrefabIsATemplateWhoseCopyPointsAtItsOwnChildren()
     {
         var template = Resources.Load<GameObject>("Prefabs/Map/PatrolActorAIController");
