@@ -37,7 +37,7 @@ namespace UnityEngine
                     try { types = a.GetTypes(); }
                     catch (ReflectionTypeLoadException e) { types = e.Types; }
                     foreach (Type t in types)
-                        if (t != null && t.Name == name && typeof(MonoBehaviour).IsAssignableFrom(t) && !t.IsAbstract && !t.ContainsGenericParameters)
+                        if (t != null && t.Name == name && !t.IsNested && typeof(MonoBehaviour).IsAssignableFrom(t) && !t.IsAbstract && !t.ContainsGenericParameters)
                         {
                             found = t;
                             break;
