@@ -2,8 +2,6 @@
 // folder for streamingAssetsPath and dataPath, a persistent folder for persistentDataPath); Quit
 // asks the host to end; LoadLevel clears the scene at the end of the frame; the log callbacks are
 // raised by Debug.
-using System.IO;
-
 namespace UnityEngine
 {
     public enum LogType
@@ -17,14 +15,7 @@ namespace UnityEngine
 
     public enum RuntimePlatform
     {
-        OSXEditor = 0,
-        OSXPlayer = 1,
-        WindowsPlayer = 2,
-        WindowsEditor = 7,
-        IPhonePlayer = 8,
-        Android = 11,
         LinuxPlayer = 13,
-        LinuxEditor = 16,
     }
 
     public enum NetworkReachability
@@ -36,7 +27,6 @@ namespace UnityEngine
 
     public enum UserAuthorization
     {
-        WebCam = 1,
         Microphone = 2,
     }
 
@@ -53,7 +43,6 @@ namespace UnityEngine
         public static string dataPath { get { return s_DataFolder; } }
         public static string streamingAssetsPath { get { return s_DataFolder; } }
         public static string persistentDataPath { get { return s_PersistentFolder; } }
-        public static string temporaryCachePath { get { return Path.Combine(s_PersistentFolder, "cache"); } }
 
         public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
         public static bool isPlaying { get { return true; } }

@@ -10,19 +10,13 @@ namespace UnityEngine
         [ThreadStatic] static bool s_InCallback;
 
         public static void Log(object message) { Write(message, LogType.Log); }
-        public static void Log(object message, Object context) { Write(message, LogType.Log); }
         public static void LogWarning(object message) { Write(message, LogType.Warning); }
-        public static void LogWarning(object message, Object context) { Write(message, LogType.Warning); }
         public static void LogError(object message) { Write(message, LogType.Error); }
-        public static void LogError(object message, Object context) { Write(message, LogType.Error); }
-        public static void LogFormat(string format, params object[] args) { Write(string.Format(format, args), LogType.Log); }
 
         public static void LogException(Exception exception)
         {
             Emit(exception.GetType().Name + ": " + exception.Message, exception.StackTrace ?? "", LogType.Exception);
         }
-
-        public static void LogException(Exception exception, Object context) { LogException(exception); }
 
         static void Write(object message, LogType type)
         {
