@@ -47,7 +47,7 @@ namespace UnityEngine
         public override string ToString() { return name + " (" + GetType().FullName + ")"; }
 
         internal Object CloneShallow() { var o = (Object)MemberwiseClone(); o.SetNewId(); return o; }
-        void SetNewId() { m_InstanceId = System.Threading.Interlocked.Increment(ref s_NextId); m_Destroyed = false; }
+        internal void SetNewId() { m_InstanceId = System.Threading.Interlocked.Increment(ref s_NextId); m_Destroyed = false; }
 
         public static Object Instantiate(Object original) { return Cloner.Clone(original, null); }
         public static Object Instantiate(Object original, Transform parent) { return Cloner.Clone(original, parent); }

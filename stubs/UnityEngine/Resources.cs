@@ -88,8 +88,13 @@ namespace UnityEngine
                 blank.name = name;
                 return blank;
             }
-            Object asset = type.GetConstructor(Type.EmptyTypes) != null ? (Object)Activator.CreateInstance(type)
-                : (Object)RuntimeHelpers.GetUninitializedObject(type);
+            Object asset;
+            if (type.GetConstructor(Type.EmptyTypes) != null) asset = (Object)Activator.CreateInstance(type);
+            else
+            {
+                asset = (Object)RuntimeHelpers.GetUninitializedObject(type);
+                asset.SetNewId();
+            }
             asset.name = name;
             return asset;
         }
