@@ -102,6 +102,11 @@ public abstract class AbstractGoTween
 
         _iterationTime = Math.Min(_iterationTime + deltaTime, duration);
         onTick(isLoopingBackOnPingPong ? duration - _iterationTime : _iterationTime);
+        // A property's callback may have killed the tween.
+        if (isDone)
+        {
+            return;
+        }
         if (_onUpdate != null)
         {
             _onUpdate(this);
