@@ -15,7 +15,7 @@ public class GoTweenConfig
     internal Action<AbstractGoTween> onBeginHandler;
     internal Action<AbstractGoTween> onUpdateHandler;
     internal Action<AbstractGoTween> onIterationEndHandler;
-    internal Action<AbstractGoTween> onCompleteHandler;
+    public Action<AbstractGoTween> onCompleteHandler;
 
     /// <summary>
     /// Tweens the public float property or field of that name on the target.
