@@ -1,16 +1,14 @@
 using System;
 
 /// <summary>
-/// A tween property bound to no member of the target: every tick hands the eased value, running
-/// from startValue to endValue (or to startValue + endValue when relative), to the callback. The
-/// tween's target only names the tween for Go.killAllTweensWithTarget.
+/// A tween property that drives no field: each tick hands the eased value between start and end
+/// to a callback.
 /// </summary>
 public class FloatCallbackTweenProterty : AbstractTweenProperty
 {
-    private float _startValue;
-    private float _endValue;
-    private float _change;
-    private Action<float> _callback;
+    float _startValue;
+    float _endValue;
+    Action<float> _callback;
 
     public FloatCallbackTweenProterty(float startValue, float endValue, Action<float> callback, bool isRelative = false)
         : base(isRelative)
@@ -22,11 +20,11 @@ public class FloatCallbackTweenProterty : AbstractTweenProperty
 
     public override void prepareForUse()
     {
-        _change = _isRelative ? _endValue : _endValue - _startValue;
     }
 
     public override void tick(float totalElapsedTime)
     {
-        _callback(_easeFunction(totalElapsedTime, _startValue, _change, _ownerTween.duration));
+        float change = _isRelative ? _endValue : _endValue - _startValue;
+        _callback(_startValue + change * easedFraction(totalElapsedTime));
     }
 }
