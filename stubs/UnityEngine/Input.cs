@@ -7,18 +7,13 @@ namespace UnityEngine
     public enum KeyCode
     {
         None = 0,
-        Backspace = 8,
-        Tab = 9,
-        Return = 13,
         Escape = 27,
-        Space = 32,
     }
 
     public enum TouchPhase
     {
         Began = 0,
         Moved = 1,
-        Stationary = 2,
         Ended = 3,
         Canceled = 4,
     }
@@ -30,6 +25,8 @@ namespace UnityEngine
 
         public static Vector3 mousePosition { get; internal set; }
         public static Vector3 acceleration { get { return new Vector3(0f, 0f, -1f); } }
+        // The console host has no pressure-sensitive touch screen.
+        public static bool touchPressureSupported { get { return false; } }
 
         public static bool GetKeyDown(KeyCode key) { return s_Down.Contains(key); }
         public static bool GetMouseButtonDown(int button) { return false; }
