@@ -837,12 +837,19 @@ public class GUIMgr : MonoBehaviour, IEventListener
         Utils.MatchSortingOrder(GUIDepthDef.SceneSwitcherOrder, go);
         _switcher = go.GetComponent<SceneSwitcher>();
         _switcher.Init();
-        StartCoroutine(_switcher.Show(fadeAway ? FadeAwaySwitcher() : null));
+        StartCoroutine(_switcher.Show(fadeAway ? FadeAwaySwitcher(_switcher) : null));
     }
 
-    IEnumerator FadeAwaySwitcher()
+    /// <summary>
+    /// Fades the switcher's panel out over half a second.
+    /// </summary>
+    IEnumerator FadeAwaySwitcher(SceneSwitcher switcher)
     {
-        yield break;
+        UIPanel panel = switcher.GetComponent<UIPanel>();
+        if (panel != null)
+        {
+            yield return new UIPanelAlphaAnimation(panel, panel.alpha, 0f, 0.5f).DoAnimation();
+        }
     }
 
     public void HideSwitcher()
