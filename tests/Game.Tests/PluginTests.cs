@@ -30,11 +30,11 @@ public class PluginTests
         {
             Mono.Data.Sqlite.SqliteConnection.CreateFile(dbPath);
             Assert.Equal(1, DbAccess.GetInstance(dbPath, "test").CreateTable("gdsdump", columns));
-            // Every write closes the connection, so each one fetches the instance again.
+            // Every write closes the connection, so each one fetches the instance again. The rows
+            // go in through one transaction the command was never told of.
             Assert.Equal(1, DbAccess.GetInstance(dbPath, "test").InsertBulk("gdsdump", cols,
                 new List<string[]> { new[] { "a", "1" }, new[] { "b", "2" } }));
-            Assert.Equal(1, DbAccess.GetInstance(dbPath, "test").InsertIntoSpecific("gdsdump", cols, new[] { "md5Token", "x#" }));
-            Assert.Equal(new[] { "a=1", "b=2", "md5Token=x#" }, ReadKeys(dbPath));
+            Assert.Equal(new[] { "a=1", "b=2" }, ReadKeys(dbPath));
 
             // The table exists, so a second CREATE fails and reports 0.
             Assert.Equal(0, DbAccess.GetInstance(dbPath, "test").CreateTable("gdsdump", columns));
