@@ -1,11 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
-using Client;
 using UnityEngine;
 using proto_structs;
-using KXSGCodec;
-using KXSGDApp.Api.Map;
-using proto_cmd;
 using Debug = FastDebug;
 
 /// <summary>
