@@ -2,9 +2,9 @@ using UnityEngine;
 using GamePlatform;
 
 /// <summary>
-/// Picks the platform the game runs on and holds its SDK, utilities and analytics. On an Android
-/// device that is Google Play; anywhere else the empty platform of runs off a device, whose
-/// sign-in needs no SDK and which shows the developer login view.
+/// Picks the platform the game is built for and holds its SDK, utilities and analytics. An Android
+/// build gets Google Play; any other build, as here, the empty platform of runs off a device,
+/// whose sign-in needs no SDK and which shows the developer login view.
 /// </summary>
 public class PlatformManager
 {
@@ -28,18 +28,15 @@ public class PlatformManager
 
     private PlatformManager()
     {
-        if (Application.platform == RuntimePlatform.Android)
-        {
-            Utils = new GoogleplayUtils();
-            PlatformSDK = new GPPlatformSDK();
-            DataSDK = new GPDataSDK();
-        }
-        else
-        {
-            Utils = new EmptyUtils();
-            PlatformSDK = new EmptyPlatformSDK();
-            DataSDK = new EmptyDataSDK();
-        }
+#if UNITY_ANDROID && !UNITY_EDITOR
+        Utils = new GoogleplayUtils();
+        PlatformSDK = new GPPlatformSDK();
+        DataSDK = new GPDataSDK();
+#else
+        Utils = new EmptyUtils();
+        PlatformSDK = new EmptyPlatformSDK();
+        DataSDK = new EmptyDataSDK();
+#endif
         PlatformSDK.Init(Utils);
         DataSDK.Init(Utils);
     }
