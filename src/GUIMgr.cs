@@ -14,10 +14,12 @@ public class GUIMgr : MonoBehaviour, IEventListener
     #region nested types
 
     /// <summary>
-    /// How a dialog request waits for the others. Inherited takes the option the dialog was
-    /// registered with. WaitForAnimLockOnly waits only while another dialog is animating.
-    /// WaitUntilAllClosed also waits until every close asked for before it is done.
-    /// WaitForEndOfQueue waits until every request before it is done. IfFailIgnore acts like
+    /// How a dialog request waits for the others. Every request waits while a dialog is being
+    /// built, opened or taken down (the animation lock). WaitForAnimLockOnly waits for nothing
+    /// else, so it may pass requests queued before it. WaitUntilAllClosed also waits until every
+    /// close asked for before it is done, its close routine and callback included.
+    /// WaitForEndOfQueue waits until every request before it is done. Inherited takes, for an
+    /// open, the option the dialog was registered with. IfFailIgnore acts like
     /// WaitForAnimLockOnly, but a close of a dialog that is not open is dropped without an error.
     /// </summary>
     public enum GUIDialogWaitOption
@@ -158,6 +160,8 @@ public class GUIMgr : MonoBehaviour, IEventListener
     List<GUIDialogItem> _dialogStack = new List<GUIDialogItem>();
     List<DialogRequest> _requests = new List<DialogRequest>();
     bool _animLocked = false;
+    int _runningRequests = 0;
+    int _runningCloses = 0;
 
     Chrome _chrome;
     bool _chromeLoadContinued = false;
@@ -268,6 +272,10 @@ public class GUIMgr : MonoBehaviour, IEventListener
         for (int i = _dialogStack.Count - 1; i >= 0; --i)
         {
             GUIDialogItem item = _dialogStack[i];
+            if (item.closing)
+            {
+                continue;
+            }
             GUIDialogCloseRequest request = new GUIDialogCloseRequest();
             request.dialogId = item.dialogId;
             request.playAnim = false;
@@ -287,7 +295,7 @@ public class GUIMgr : MonoBehaviour, IEventListener
 
     IEnumerator WaitAllClosed(Action afterClosed)
     {
-        while (_dialogStack.Count > 0 || HasCloseRequest(_requests.Count))
+        while (_dialogStack.Count > 0 || _runningCloses > 0 || HasCloseRequest(_requests.Count))
         {
             yield return null;
         }
@@ -395,70 +403,76 @@ public class GUIMgr : MonoBehaviour, IEventListener
             GUIDialogInfo info = QueryDialogInfo(request.dialogId);
             option = (info != null && request.isOpen) ? info.waitOption : GUIDialogWaitOption.WaitForAnimLockOnly;
         }
-        if (option == GUIDialogWaitOption.Inherited)
+        if (option == GUIDialogWaitOption.Inherited || option == GUIDialogWaitOption.IfFailIgnore)
         {
             option = GUIDialogWaitOption.WaitForAnimLockOnly;
         }
         return option;
     }
 
+    /// <summary>
+    /// A close waits for an open of its dialog asked for before it.
+    /// </summary>
     bool CanRun(int index)
     {
         if (_animLocked)
         {
             return false;
         }
-        switch (ResolveOption(_requests[index]))
+        DialogRequest request = _requests[index];
+        if (!request.isOpen)
+        {
+            int open = _requests.FindIndex(r => r.isOpen && r.dialogId == request.dialogId);
+            if (open >= 0 && open < index)
+            {
+                return false;
+            }
+        }
+        switch (ResolveOption(request))
         {
             case GUIDialogWaitOption.WaitForEndOfQueue:
-                return index == 0;
+                return index == 0 && _runningRequests == 0;
             case GUIDialogWaitOption.WaitUntilAllClosed:
-                return !HasCloseRequest(index) && !_dialogStack.Exists(item => item.closing);
+                return _runningCloses == 0 && !HasCloseRequest(index);
             default:
                 return true;
         }
     }
 
     /// <summary>
-    /// Runs the first request whose wait option lets it run now. Each run holds the animation
-    /// lock, and the next request is looked at when it ends.
+    /// Runs the first request whose wait option lets it run now. A run holds the animation lock,
+    /// and the requests are looked at again when it ends. An open of a dialog already open and a
+    /// close of one not open are dropped; the latter is logged unless it asked to be ignored.
     /// </summary>
     void ProcessRequests()
     {
-        for (int i = 0; i < _requests.Count; ++i)
+        int i = 0;
+        while (i < _requests.Count)
         {
             if (!CanRun(i))
             {
+                ++i;
                 continue;
             }
             DialogRequest request = _requests[i];
             _requests.RemoveAt(i);
+            GUIDialogItem item = GetDialog(request.dialogId);
             if (request.isOpen)
             {
-                if (GetDialog(request.dialogId) != null)
+                if (item != null)
                 {
                     DebugLogger.LogError("dialog already open: " + request.dialogId, DebuggerType.Common);
-                    --i;
                     continue;
                 }
                 StartCoroutine(OpenDialogCo(request));
                 return;
             }
-            GUIDialogItem item = GetDialog(request.dialogId);
             if (item == null || item.closing)
             {
-                // A close asked for before the open it waits on ran is kept until that open is
-                // done.
-                if (_requests.Exists(r => r.isOpen && r.dialogId == request.dialogId) && item == null)
-                {
-                    _requests.Insert(_requests.FindIndex(r => r.isOpen && r.dialogId == request.dialogId) + 1, request);
-                    continue;
-                }
-                if (ResolveOption(request) != GUIDialogWaitOption.IfFailIgnore && request.waitOption != GUIDialogWaitOption.IfFailIgnore)
+                if (request.waitOption != GUIDialogWaitOption.IfFailIgnore)
                 {
                     DebugLogger.LogError("close of a dialog not open: " + request.dialogId, DebuggerType.Common);
                 }
-                --i;
                 continue;
             }
             StartCoroutine(CloseDialogCo(item, request.closeRequest));
@@ -468,16 +482,16 @@ public class GUIMgr : MonoBehaviour, IEventListener
 
     IEnumerator OpenDialogCo(DialogRequest request)
     {
-        _animLocked = true;
         GUIDialogInfo info = QueryDialogInfo(request.dialogId);
-        GUIDialogTemplateInfo templateInfo = info == null ? null : _templateInfos[info.templateId];
         if (info == null)
         {
             DebugLogger.LogError("dialog not registered: " + request.dialogId, DebuggerType.Common);
-            _animLocked = false;
             ProcessRequests();
             yield break;
         }
+        _animLocked = true;
+        ++_runningRequests;
+        GUIDialogTemplateInfo templateInfo = _templateInfos[info.templateId];
 
         GameObject templateGo = AddChild(dialogContainer, App.ResMgr.LoadSync<GameObject>(templateInfo.prefabName));
         GUIDialogTemplate template = templateGo.GetComponent<GUIDialogTemplate>();
@@ -504,6 +518,13 @@ public class GUIMgr : MonoBehaviour, IEventListener
         template.BeforeAttachToUITree();
         template.AttachContent(dialogGo);
         template.AfterAttachToUITree();
+        if (info.hasMask)
+        {
+            // The mask covers the screen under the dialog and takes the taps that miss it.
+            GameObject mask = new GameObject("Mask");
+            Utils.AddChildAndReset(templateGo, mask);
+            UIEventListener.Get(mask).onClick = go => OnMaskClicked(item);
+        }
         if (!info.hasCloseButton)
         {
             template.HideCloseButton();
@@ -521,6 +542,7 @@ public class GUIMgr : MonoBehaviour, IEventListener
         mediator.OnOpened();
 
         _animLocked = false;
+        --_runningRequests;
         App.EventMgr.Post(EventId.DialogOpened, request.dialogId);
         ProcessRequests();
     }
@@ -528,6 +550,8 @@ public class GUIMgr : MonoBehaviour, IEventListener
     IEnumerator CloseDialogCo(GUIDialogItem item, GUIDialogCloseRequest request)
     {
         _animLocked = true;
+        ++_runningRequests;
+        ++_runningCloses;
         item.closing = true;
         GameObject dialogGo = item.dialog.gameObject;
         App.Game.BeforeRemoveMediator(dialogGo);
@@ -540,8 +564,11 @@ public class GUIMgr : MonoBehaviour, IEventListener
         NGUITools.Destroy(item.template.gameObject);
         UpdateSortingOrders();
 
+        // The dialog is gone: requests that wait only for the animations may run while the close
+        // routines below are still going.
         _animLocked = false;
         App.EventMgr.Post(EventId.DialogClosed, item.dialogId);
+        ProcessRequests();
         if (item.afterClose != null && !request.ignoreCloseCallback)
         {
             yield return item.afterClose;
@@ -550,6 +577,8 @@ public class GUIMgr : MonoBehaviour, IEventListener
         {
             request.afterClosed();
         }
+        --_runningCloses;
+        --_runningRequests;
         ProcessRequests();
     }
 
@@ -578,12 +607,11 @@ public class GUIMgr : MonoBehaviour, IEventListener
     }
 
     /// <summary>
-    /// A click on the mask of the top dialog closes it when the dialog allows that.
+    /// A tap on the mask of the top dialog closes it when the dialog allows that.
     /// </summary>
-    public void OnMaskClicked(GUIDialogTemplate template)
+    void OnMaskClicked(GUIDialogItem item)
     {
-        GUIDialogItem item = GetCurrentDialog();
-        if (item != null && item.template == template && item.info.hasMask && item.info.closeWhenMaskClicked)
+        if (item == GetCurrentDialog() && item.info.closeWhenMaskClicked)
         {
             CloseDialog(item.dialogId);
         }
@@ -685,7 +713,6 @@ public class GUIMgr : MonoBehaviour, IEventListener
     /// </summary>
     public void RmAllMediators()
     {
-        StopAllCoroutines();
         _requests.Clear();
         foreach (Component c in GetComponentsInChildren(typeof(IMediator), true))
         {
@@ -810,12 +837,19 @@ public class GUIMgr : MonoBehaviour, IEventListener
         Utils.MatchSortingOrder(GUIDepthDef.SceneSwitcherOrder, go);
         _switcher = go.GetComponent<SceneSwitcher>();
         _switcher.Init();
-        StartCoroutine(_switcher.Show(fadeAway ? FadeAwaySwitcher() : null));
+        StartCoroutine(_switcher.Show(fadeAway ? FadeAwaySwitcher(_switcher) : null));
     }
 
-    IEnumerator FadeAwaySwitcher()
+    /// <summary>
+    /// Fades the switcher's panel out over half a second.
+    /// </summary>
+    IEnumerator FadeAwaySwitcher(SceneSwitcher switcher)
     {
-        yield break;
+        UIPanel panel = switcher.GetComponent<UIPanel>();
+        if (panel != null)
+        {
+            yield return new UIPanelAlphaAnimation(panel, panel.alpha, 0f, 0.5f).DoAnimation();
+        }
     }
 
     public void HideSwitcher()
