@@ -17,8 +17,8 @@ namespace proto_structs
         private string _id;
         private AllianceStronghold _stronghold;
         private string _type;
-        private int _x = default(int);
-        private int _y = default(int);
+        private uint _x = default(uint);
+        private uint _y = default(uint);
         private IExtension extensionObject;
 
         [ProtoMember(1, IsRequired = false, Name = @"aid", DataFormat = DataFormat.Default)]
@@ -89,16 +89,16 @@ namespace proto_structs
         }
 
         [ProtoMember(10, IsRequired = false, Name = @"x", DataFormat = DataFormat.TwosComplement)]
-        [DefaultValue(default(int))]
-        public int x
+        [DefaultValue(default(uint))]
+        public uint x
         {
             get { return _x; }
             set { _x = value; }
         }
 
         [ProtoMember(11, IsRequired = false, Name = @"y", DataFormat = DataFormat.TwosComplement)]
-        [DefaultValue(default(int))]
-        public int y
+        [DefaultValue(default(uint))]
+        public uint y
         {
             get { return _y; }
             set { _y = value; }

@@ -14,7 +14,7 @@ namespace proto_structs
         private string _id;
         private MailType _mailType;
         private bool _markAsFavor = default(bool);
-        private int _readAt = default(int);
+        private ulong _readAt = default(ulong);
         private string _recipientId;
         private string _reportContentId;
         private string _senderId;
@@ -73,8 +73,8 @@ namespace proto_structs
         }
 
         [ProtoMember(7, IsRequired = false, Name = @"readAt", DataFormat = DataFormat.TwosComplement)]
-        [DefaultValue(default(int))]
-        public int readAt
+        [DefaultValue(default(ulong))]
+        public ulong readAt
         {
             get { return _readAt; }
             set { _readAt = value; }

@@ -11,6 +11,7 @@ namespace proto_structs
         private RpData _rpData;
         private bool _enabled = default(bool);
         private int _leftTime = default(int);
+        private int _enabledTime = default(int);
         private IExtension extensionObject;
 
         [ProtoMember(1, IsRequired = false, Name = @"rpData", DataFormat = DataFormat.Default)]
@@ -34,6 +35,14 @@ namespace proto_structs
         {
             get { return _leftTime; }
             set { _leftTime = value; }
+        }
+
+        [ProtoMember(4, IsRequired = false, Name = @"enabledTime", DataFormat = DataFormat.TwosComplement)]
+        [DefaultValue(default(int))]
+        public int enabledTime
+        {
+            get { return _enabledTime; }
+            set { _enabledTime = value; }
         }
 
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)

@@ -9,7 +9,7 @@ namespace proto_structs
     public class RpLeftSuperPveAttackTimes : IExtensible
     {
         private RpData _rpData;
-        private uint _dayLeft = default(uint);
+        private int _dayLeft = default(int);
         private readonly List<SuperPveTime> _list = new List<SuperPveTime>();
         private IExtension extensionObject;
 
@@ -21,8 +21,8 @@ namespace proto_structs
         }
 
         [ProtoMember(2, IsRequired = false, Name = @"dayLeft", DataFormat = DataFormat.TwosComplement)]
-        [DefaultValue(default(uint))]
-        public uint dayLeft
+        [DefaultValue(default(int))]
+        public int dayLeft
         {
             get { return _dayLeft; }
             set { _dayLeft = value; }
