@@ -5,9 +5,11 @@ namespace proto_structs
     [ProtoContract(Name = @"OfferType")]
     public enum OfferType
     {
-        [ProtoEnum(Name = @"GENERAL_OFFER", Value = 0)]
-        GENERAL_OFFER = 0,
-        [ProtoEnum(Name = @"OFFER_LEAVE_EQUIPMENT", Value = 1)]
-        OFFER_LEAVE_EQUIPMENT = 1,
+        [ProtoEnum(Name = @"OFFER_NONE", Value = 0)]
+        OFFER_NONE = 0,
+        [ProtoEnum(Name = @"GENERAL_OFFER", Value = 1)]
+        GENERAL_OFFER = 1,
+        [ProtoEnum(Name = @"OFFER_LEAVE_EQUIPMENT", Value = 2)]
+        OFFER_LEAVE_EQUIPMENT = 2,
     }
 }
