@@ -65,13 +65,13 @@ namespace proto_structs {
       get { return _playerIcon; }
       set { _playerIcon = value; }
     }
-    [global::ProtoBuf.ProtoMember(5, IsRequired = true, Name=@"playerLevel", DataFormat = global::ProtoBuf.DataFormat.ZigZag)]
+    [global::ProtoBuf.ProtoMember(5, IsRequired = true, Name=@"playerLevel", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
     public uint playerLevel
     {
       get { return _playerLevel; }
       set { _playerLevel = value; }
     }
-    [global::ProtoBuf.ProtoMember(6, IsRequired = true, Name=@"playerExp", DataFormat = global::ProtoBuf.DataFormat.ZigZag)]
+    [global::ProtoBuf.ProtoMember(6, IsRequired = true, Name=@"playerExp", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
     public ulong playerExp
     {
       get { return _playerExp; }
@@ -104,49 +104,49 @@ namespace proto_structs {
       get { return _allianceFlag; }
       set { _allianceFlag = value; }
     }
-    [global::ProtoBuf.ProtoMember(11, IsRequired = true, Name=@"killTroopCount", DataFormat = global::ProtoBuf.DataFormat.ZigZag)]
+    [global::ProtoBuf.ProtoMember(11, IsRequired = true, Name=@"killTroopCount", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
     public uint killTroopCount
     {
       get { return _killTroopCount; }
       set { _killTroopCount = value; }
     }
-    [global::ProtoBuf.ProtoMember(12, IsRequired = true, Name=@"loseTroopCount", DataFormat = global::ProtoBuf.DataFormat.ZigZag)]
+    [global::ProtoBuf.ProtoMember(12, IsRequired = true, Name=@"loseTroopCount", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
     public uint loseTroopCount
     {
       get { return _loseTroopCount; }
       set { _loseTroopCount = value; }
     }
-    [global::ProtoBuf.ProtoMember(13, IsRequired = true, Name=@"attackWinTimes", DataFormat = global::ProtoBuf.DataFormat.ZigZag)]
+    [global::ProtoBuf.ProtoMember(13, IsRequired = true, Name=@"attackWinTimes", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
     public uint attackWinTimes
     {
       get { return _attackWinTimes; }
       set { _attackWinTimes = value; }
     }
-    [global::ProtoBuf.ProtoMember(14, IsRequired = true, Name=@"attackLoseTimes", DataFormat = global::ProtoBuf.DataFormat.ZigZag)]
+    [global::ProtoBuf.ProtoMember(14, IsRequired = true, Name=@"attackLoseTimes", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
     public uint attackLoseTimes
     {
       get { return _attackLoseTimes; }
       set { _attackLoseTimes = value; }
     }
-    [global::ProtoBuf.ProtoMember(15, IsRequired = true, Name=@"spyTimes", DataFormat = global::ProtoBuf.DataFormat.ZigZag)]
+    [global::ProtoBuf.ProtoMember(15, IsRequired = true, Name=@"spyTimes", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
     public uint spyTimes
     {
       get { return _spyTimes; }
       set { _spyTimes = value; }
     }
-    [global::ProtoBuf.ProtoMember(16, IsRequired = true, Name=@"defenseWinTimes", DataFormat = global::ProtoBuf.DataFormat.ZigZag)]
+    [global::ProtoBuf.ProtoMember(16, IsRequired = true, Name=@"defenseWinTimes", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
     public uint defenseWinTimes
     {
       get { return _defenseWinTimes; }
       set { _defenseWinTimes = value; }
     }
-    [global::ProtoBuf.ProtoMember(17, IsRequired = true, Name=@"defenseLoseTimes", DataFormat = global::ProtoBuf.DataFormat.ZigZag)]
+    [global::ProtoBuf.ProtoMember(17, IsRequired = true, Name=@"defenseLoseTimes", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
     public uint defenseLoseTimes
     {
       get { return _defenseLoseTimes; }
       set { _defenseLoseTimes = value; }
     }
-    [global::ProtoBuf.ProtoMember(18, IsRequired = true, Name=@"rank", DataFormat = global::ProtoBuf.DataFormat.ZigZag)]
+    [global::ProtoBuf.ProtoMember(18, IsRequired = true, Name=@"rank", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
     public uint rank
     {
       get { return _rank; }
@@ -158,7 +158,7 @@ namespace proto_structs {
       get { return _camp; }
       set { _camp = value; }
     }
-    [global::ProtoBuf.ProtoMember(20, IsRequired = true, Name=@"featsLevel", DataFormat = global::ProtoBuf.DataFormat.ZigZag)]
+    [global::ProtoBuf.ProtoMember(20, IsRequired = true, Name=@"featsLevel", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
     public uint featsLevel
     {
       get { return _featsLevel; }

@@ -109,6 +109,31 @@ public class DataTests
     }
 
     [Fact]
+    public void EveryProtocolMessageRoundTripsThroughProtobuf()
+    {
+        var messages = typeof(RpData).Assembly.GetTypes()
+            .Where(t => t.Namespace == "proto_structs" && t.IsClass && t.GetCustomAttribute<ProtoContractAttribute>() != null)
+            .ToList();
+        Assert.True(messages.Count > 400);
+        foreach (Type type in messages)
+        {
+            object back;
+            try
+            {
+                var stream = new MemoryStream();
+                Serializer.NonGeneric.Serialize(stream, Activator.CreateInstance(type));
+                stream.Position = 0;
+                back = Serializer.NonGeneric.Deserialize(type, stream);
+            }
+            catch (Exception e)
+            {
+                throw new Exception(type.Name + ": " + e.Message, e);
+            }
+            Assert.IsType(type, back);
+        }
+    }
+
+    [Fact]
     public void KeyValueStoreKeepsPairsForThePlayerAcrossReopening()
     {
         string dir = Path.Combine(Path.GetTempPath(), "datatests-" + Guid.NewGuid().ToString("N"));
