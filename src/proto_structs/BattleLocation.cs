@@ -11,6 +11,7 @@ namespace proto_structs
         private uint _resourceLevel = default(uint);
         private ResourceType _resourceType;
         private string _terrType;
+        private BattleLocationType _locationType;
         private IExtension extensionObject;
 
         [ProtoMember(1, IsRequired = false, Name = @"resourceLevel", DataFormat = DataFormat.TwosComplement)]
@@ -33,6 +34,13 @@ namespace proto_structs
         {
             get { return _terrType; }
             set { _terrType = value; }
+        }
+
+        [ProtoMember(4, IsRequired = false, Name = @"locationType", DataFormat = DataFormat.Default)]
+        public BattleLocationType locationType
+        {
+            get { return _locationType; }
+            set { _locationType = value; }
         }
 
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)

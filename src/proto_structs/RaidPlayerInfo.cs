@@ -16,6 +16,7 @@ namespace proto_structs
         private string _playerName;
         private int _x = default(int);
         private int _y = default(int);
+        private string _allianceId;
         private IExtension extensionObject;
 
         [ProtoMember(1, IsRequired = false, Name = @"allianceTag", DataFormat = DataFormat.Default)]
@@ -75,6 +76,13 @@ namespace proto_structs
         {
             get { return _y; }
             set { _y = value; }
+        }
+
+        [ProtoMember(9, IsRequired = false, Name = @"allianceId", DataFormat = DataFormat.Default)]
+        public string allianceId
+        {
+            get { return _allianceId; }
+            set { _allianceId = value; }
         }
 
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)

@@ -13,7 +13,7 @@ namespace proto_structs
         private ulong _closeAt = default(ulong);
         private string _id;
         private ulong _openAt = default(ulong);
-        private string _scroeRules;
+        private readonly List<TournamentRules> _scroeRules = new List<TournamentRules>();
         private string _templateId;
         private readonly List<TournamentTier> _tierList = new List<TournamentTier>();
         private readonly List<TournamentRankReword> _totalRankRewards = new List<TournamentRankReword>();
@@ -56,11 +56,10 @@ namespace proto_structs
             set { _openAt = value; }
         }
 
-        [ProtoMember(6, IsRequired = false, Name = @"scroeRules", DataFormat = DataFormat.Default)]
-        public string scroeRules
+        [ProtoMember(6, Name = @"scroeRules", DataFormat = DataFormat.Default)]
+        public List<TournamentRules> scroeRules
         {
             get { return _scroeRules; }
-            set { _scroeRules = value; }
         }
 
         [ProtoMember(7, IsRequired = false, Name = @"templateId", DataFormat = DataFormat.Default)]
