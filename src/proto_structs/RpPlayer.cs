@@ -99,31 +99,31 @@ namespace proto_structs {
       get { return _desc; }
       set { _desc = value; }
     }
-    [global::ProtoBuf.ProtoMember(6, IsRequired = true, Name=@"level", DataFormat = global::ProtoBuf.DataFormat.ZigZag)]
+    [global::ProtoBuf.ProtoMember(6, IsRequired = true, Name=@"level", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
     public uint level
     {
       get { return _level; }
       set { _level = value; }
     }
-    [global::ProtoBuf.ProtoMember(7, IsRequired = true, Name=@"exp", DataFormat = global::ProtoBuf.DataFormat.ZigZag)]
+    [global::ProtoBuf.ProtoMember(7, IsRequired = true, Name=@"exp", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
     public ulong exp
     {
       get { return _exp; }
       set { _exp = value; }
     }
-    [global::ProtoBuf.ProtoMember(8, IsRequired = true, Name=@"power", DataFormat = global::ProtoBuf.DataFormat.ZigZag)]
+    [global::ProtoBuf.ProtoMember(8, IsRequired = true, Name=@"power", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
     public ulong power
     {
       get { return _power; }
       set { _power = value; }
     }
-    [global::ProtoBuf.ProtoMember(9, IsRequired = true, Name=@"realmId", DataFormat = global::ProtoBuf.DataFormat.ZigZag)]
+    [global::ProtoBuf.ProtoMember(9, IsRequired = true, Name=@"realmId", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
     public uint realmId
     {
       get { return _realmId; }
       set { _realmId = value; }
     }
-    [global::ProtoBuf.ProtoMember(10, IsRequired = true, Name=@"gold", DataFormat = global::ProtoBuf.DataFormat.ZigZag)]
+    [global::ProtoBuf.ProtoMember(10, IsRequired = true, Name=@"gold", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
     public ulong gold
     {
       get { return _gold; }
@@ -152,7 +152,7 @@ namespace proto_structs {
       get { return _icon; }
       set { _icon = value; }
     }
-    [global::ProtoBuf.ProtoMember(14, IsRequired = true, Name=@"shareSkillPoint", DataFormat = global::ProtoBuf.DataFormat.ZigZag)]
+    [global::ProtoBuf.ProtoMember(14, IsRequired = true, Name=@"shareSkillPoint", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
     public uint shareSkillPoint
     {
       get { return _shareSkillPoint; }
@@ -189,7 +189,7 @@ namespace proto_structs {
       get { return _alreadyJoinedAlliance; }
       set { _alreadyJoinedAlliance = value; }
     }
-    [global::ProtoBuf.ProtoMember(20, IsRequired = false, Name=@"accCounts", DataFormat = global::ProtoBuf.DataFormat.ZigZag)]
+    [global::ProtoBuf.ProtoMember(20, IsRequired = false, Name=@"accCounts", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
     [global::System.ComponentModel.DefaultValue(default(uint))]
     public uint accCounts
     {
@@ -206,13 +206,13 @@ namespace proto_structs {
       get { return _claimedAcc; }
       set { _claimedAcc = value; }
     }
-    [global::ProtoBuf.ProtoMember(22, IsRequired = true, Name=@"vipExperience", DataFormat = global::ProtoBuf.DataFormat.ZigZag)]
+    [global::ProtoBuf.ProtoMember(22, IsRequired = true, Name=@"vipExperience", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
     public ulong vipExperience
     {
       get { return _vipExperience; }
       set { _vipExperience = value; }
     }
-    [global::ProtoBuf.ProtoMember(23, IsRequired = true, Name=@"nameChangedTimes", DataFormat = global::ProtoBuf.DataFormat.ZigZag)]
+    [global::ProtoBuf.ProtoMember(23, IsRequired = true, Name=@"nameChangedTimes", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
     public uint nameChangedTimes
     {
       get { return _nameChangedTimes; }
@@ -228,13 +228,13 @@ namespace proto_structs {
       get { return _notShowIpPos; }
       set { _notShowIpPos = value; }
     }
-    [global::ProtoBuf.ProtoMember(36, IsRequired = true, Name=@"allianceKickOutTimes", DataFormat = global::ProtoBuf.DataFormat.ZigZag)]
+    [global::ProtoBuf.ProtoMember(36, IsRequired = true, Name=@"allianceKickOutTimes", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
     public uint allianceKickOutTimes
     {
       get { return _allianceKickOutTimes; }
       set { _allianceKickOutTimes = value; }
     }
-    [global::ProtoBuf.ProtoMember(24, IsRequired = true, Name=@"energy", DataFormat = global::ProtoBuf.DataFormat.ZigZag)]
+    [global::ProtoBuf.ProtoMember(24, IsRequired = true, Name=@"energy", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
     public uint energy
     {
       get { return _energy; }
@@ -246,7 +246,7 @@ namespace proto_structs {
       get { return _lastEnergySpawnAt; }
       set { _lastEnergySpawnAt = value; }
     }
-    [global::ProtoBuf.ProtoMember(26, IsRequired = true, Name=@"playerContributePoints", DataFormat = global::ProtoBuf.DataFormat.ZigZag)]
+    [global::ProtoBuf.ProtoMember(26, IsRequired = true, Name=@"playerContributePoints", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
     public ulong playerContributePoints
     {
       get { return _playerContributePoints; }
@@ -264,13 +264,13 @@ namespace proto_structs {
       get { return _createAt; }
       set { _createAt = value; }
     }
-    [global::ProtoBuf.ProtoMember(29, IsRequired = true, Name=@"feats", DataFormat = global::ProtoBuf.DataFormat.ZigZag)]
+    [global::ProtoBuf.ProtoMember(29, IsRequired = true, Name=@"feats", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
     public uint feats
     {
       get { return _feats; }
       set { _feats = value; }
     }
-    [global::ProtoBuf.ProtoMember(30, IsRequired = true, Name=@"featsLevel", DataFormat = global::ProtoBuf.DataFormat.ZigZag)]
+    [global::ProtoBuf.ProtoMember(30, IsRequired = true, Name=@"featsLevel", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
     public uint featsLevel
     {
       get { return _featsLevel; }
@@ -282,13 +282,13 @@ namespace proto_structs {
       get { return _lastTimeFeatsAward; }
       set { _lastTimeFeatsAward = value; }
     }
-    [global::ProtoBuf.ProtoMember(32, IsRequired = true, Name=@"getFeatsToday", DataFormat = global::ProtoBuf.DataFormat.ZigZag)]
+    [global::ProtoBuf.ProtoMember(32, IsRequired = true, Name=@"getFeatsToday", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
     public uint getFeatsToday
     {
       get { return _getFeatsToday; }
       set { _getFeatsToday = value; }
     }
-    [global::ProtoBuf.ProtoMember(33, IsRequired = true, Name=@"tradePortDrawFreeTimes", DataFormat = global::ProtoBuf.DataFormat.ZigZag)]
+    [global::ProtoBuf.ProtoMember(33, IsRequired = true, Name=@"tradePortDrawFreeTimes", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
     public uint tradePortDrawFreeTimes
     {
       get { return _tradePortDrawFreeTimes; }
@@ -311,7 +311,7 @@ namespace proto_structs {
       get { return _campPosition; }
       set { _campPosition = value; }
     }
-    [global::ProtoBuf.ProtoMember(37, IsRequired = false, Name=@"completedChapter", DataFormat = global::ProtoBuf.DataFormat.ZigZag)]
+    [global::ProtoBuf.ProtoMember(37, IsRequired = false, Name=@"completedChapter", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
     [global::System.ComponentModel.DefaultValue(default(uint))]
     public uint completedChapter
     {
