@@ -1,6 +1,6 @@
 // Stand-in for the game server: listens on one loopback port and tells the protocol of each
 // connection by its first byte. An ASCII letter starts an HTTP request (the trampoline and
-// server list, the resource indices and files, the log posts); anything else is the game socket
+// server list, the resource indices, the log posts); anything else is the game socket
 // with SocketMgr's framing, handled by a GameSession. The addresses it gives out are the one the
 // client reached it at.
 using System;
@@ -23,17 +23,18 @@ namespace GameServer
         public const int DEFAULT_PORT = 1901;
 
         /// <summary>
-        /// The resource indices get_resource gives: key, folder under the resource folder, and the
-        /// index file in it.
+        /// The resource indices get_resource gives, by key: the folder, the index file in it and
+        /// its content. The design tables ("0") and the locale ("1") have descriptors naming no
+        /// file to update, and the asset list ("3") names no file to download: the data the client
+        /// ships with is the current one.
         /// </summary>
         private static readonly string[][] RESOURCE_INDICES =
         {
-            new[] { "0", "gds", "index.txt" },
-            new[] { "1", "locale", "index.txt" },
-            new[] { "3", "assets", "index.txt" },
+            new[] { "0", "/gds", "descriptor.json", "{}" },
+            new[] { "1", "/locale", "descriptor.json", "{}" },
+            new[] { "3", "/assets", "FileList.txt", "" },
         };
 
-        private readonly string mResourceFolder;
         private TcpListener mListener;
         private Thread mAcceptThread;
         private volatile bool mRunning;
@@ -53,9 +54,8 @@ namespace GameServer
 
         public ulong OpenTime { get; private set; }
 
-        public GameServer(string resourceFolder = null)
+        public GameServer()
         {
-            mResourceFolder = resourceFolder;
             State = new ServerState();
             Logs = new List<string>();
             OpenTime = (ulong)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
@@ -288,32 +288,28 @@ namespace GameServer
             var indices = new Dictionary<string, object>();
             foreach (var entry in RESOURCE_INDICES)
             {
-                byte[] index = ReadResource("/" + entry[1] + "/" + entry[2]);
                 var vo = new Dictionary<string, string>();
                 vo["index"] = entry[2];
-                vo["path"] = "/" + entry[1];
-                vo["md5"] = index == null ? string.Empty : Convert.ToHexString(MD5.HashData(index)).ToLowerInvariant();
+                vo["path"] = entry[1];
+                vo["md5"] = Convert.ToHexString(MD5.HashData(Encoding.UTF8.GetBytes(entry[3]))).ToLowerInvariant();
                 indices[entry[0]] = vo;
             }
             return indices;
         }
 
         /// <summary>
-        /// A file under the resource folder, or null.
+        /// The index file at path, or null.
         /// </summary>
-        private byte[] ReadResource(string path)
+        private static byte[] ReadResource(string path)
         {
-            if (string.IsNullOrEmpty(mResourceFolder))
+            foreach (var entry in RESOURCE_INDICES)
             {
-                return null;
+                if (path == entry[1] + "/" + entry[2])
+                {
+                    return Encoding.UTF8.GetBytes(entry[3]);
+                }
             }
-            string root = Path.GetFullPath(mResourceFolder);
-            string file = Path.GetFullPath(Path.Combine(root, Uri.UnescapeDataString(path).TrimStart('/')));
-            if (!file.StartsWith(root, StringComparison.Ordinal) || !File.Exists(file))
-            {
-                return null;
-            }
-            return File.ReadAllBytes(file);
+            return null;
         }
 
         #endregion

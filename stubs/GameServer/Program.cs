@@ -9,25 +9,20 @@ namespace GameServer
         public static int Main(string[] args)
         {
             int port = GameServer.DEFAULT_PORT;
-            string resourceFolder = null;
             for (int i = 0; i + 1 < args.Length; i += 2)
             {
                 if (args[i] == "--port")
                 {
                     port = int.Parse(args[i + 1]);
                 }
-                else if (args[i] == "--resources")
-                {
-                    resourceFolder = args[i + 1];
-                }
                 else
                 {
-                    Console.Error.WriteLine("usage: GameServer [--port N] [--resources DIR]");
+                    Console.Error.WriteLine("usage: GameServer [--port N]");
                     return 2;
                 }
             }
 
-            using (GameServer server = new GameServer(resourceFolder))
+            using (GameServer server = new GameServer())
             {
                 server.Start(port);
                 Console.WriteLine("game server stand-in on 127.0.0.1:" + server.Port + " (GAME_SERVER=127.0.0.1:" + server.Port + ")");
