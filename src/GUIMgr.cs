@@ -9,7 +9,7 @@ using EventKit;
 /// views, the dialog stack and its queue of open and close requests, the current chrome, the
 /// toasters, the scene switcher, the HUD and the drag controllers.
 /// </summary>
-public class GUIMgr : MonoBehaviour, IEventListener
+public partial class GUIMgr : MonoBehaviour, IEventListener
 {
     #region nested types
 
@@ -163,10 +163,7 @@ public class GUIMgr : MonoBehaviour, IEventListener
     int _runningRequests = 0;
     int _runningCloses = 0;
 
-    Chrome _chrome;
-    bool _chromeLoadContinued = false;
     SceneSwitcher _switcher;
-    GameObject _hud;
 
     List<Toaster.ToasterInfo> _toasterQueue = new List<Toaster.ToasterInfo>();
     List<Toaster> _shownToasters = new List<Toaster>();
@@ -176,8 +173,6 @@ public class GUIMgr : MonoBehaviour, IEventListener
     float _clickInterval = 0f;
     Dictionary<SingleClickTriggerType, float> _lastClickTimes = new Dictionary<SingleClickTriggerType, float>();
 
-    FTETriggerBaseTask _nowFte;
-    GameObject _fteRoot;
 
     public Action CitySceneLoadedHandler;
 
@@ -726,87 +721,6 @@ public class GUIMgr : MonoBehaviour, IEventListener
 
     #endregion
 
-    #region chrome
-
-    public Chrome Chrome
-    {
-        get { return _chrome; }
-    }
-
-    public MainChrome MainChrome
-    {
-        get { return _chrome as MainChrome; }
-    }
-
-    /// <summary>
-    /// Replaces the chrome with one of chromeType. A main chrome posts MainChromeLoaded once built
-    /// and opens only when ContinueLoadChrome is called (the loading module calls it once the
-    /// scene and the loading animation are done too); other chromes open at once. onSwitched runs
-    /// after the opening.
-    /// </summary>
-    public void SwitchChrome(Chrome.ChromeType chromeType, Action onSwitched = null, bool immediately = false)
-    {
-        StartCoroutine(SwitchChromeCo(chromeType, onSwitched, immediately));
-    }
-
-    IEnumerator SwitchChromeCo(Chrome.ChromeType chromeType, Action onSwitched, bool immediately)
-    {
-        if (_chrome != null)
-        {
-            if (!immediately)
-            {
-                yield return _chrome.ClosingAnimation();
-            }
-            App.Game.BeforeRemoveMediator(_chrome.gameObject);
-            App.Game.RemoveMediatorAndDestroy(_chrome.gameObject);
-            _chrome = null;
-        }
-        _chromeLoadContinued = false;
-        GameObject go = AddChild(chromeContainer, App.ResMgr.LoadSync<GameObject>(Chrome.GetPrefabName(chromeType)));
-        _chrome = go.GetComponent(Chrome.GetClassType(chromeType)) as Chrome;
-        _chrome.type = chromeType;
-        _chrome.SortingOrder = GUIDepthDef.ChromeOrder;
-        App.Game.AttachMediator(Chrome.GetMediatorType(chromeType), go);
-        _chrome.InitChrome();
-        if (chromeType == Chrome.ChromeType.MainChrome && !immediately)
-        {
-            App.EventMgr.Post(EventId.MainChromeLoaded);
-            while (!_chromeLoadContinued)
-            {
-                yield return null;
-            }
-        }
-        yield return _chrome.Open();
-        if (onSwitched != null)
-        {
-            onSwitched();
-        }
-    }
-
-    public void ContinueLoadChrome()
-    {
-        _chromeLoadContinued = true;
-    }
-
-    /// <summary>
-    /// Layouts the scripts open sit under the UI root by their name; closing one destroys it.
-    /// </summary>
-    public void CloseLuaLayout(string layoutName)
-    {
-        Transform layout = uiRoot.transform.Find(layoutName);
-        if (layout != null)
-        {
-            NGUITools.Destroy(layout.gameObject);
-        }
-    }
-
-    public bool IsCityInfoOpen()
-    {
-        return MainChrome != null && MainChrome.cityInfoMenu != null && MainChrome.cityInfoMenu.Opened;
-    }
-
-    #endregion
-
     #region login view, switcher, loading, HUD
 
     GameObject _loginView;
@@ -865,22 +779,6 @@ public class GUIMgr : MonoBehaviour, IEventListener
     public void ShowScreenLoading(bool show)
     {
         screenLoading.SetActive(show);
-    }
-
-    public IEnumerator InitHUD()
-    {
-        bool loaded = false;
-        App.ResMgr.LoadAsync<GameObject>(this, "HUDView", (GameObject prefab) =>
-        {
-            _hud = AddChild(hudContainer, prefab);
-            Utils.MatchSortingOrder(GUIDepthDef.HUDOrder, _hud);
-            App.Game.AttachMediator<HUDMediator>(_hud);
-            loaded = true;
-        });
-        while (!loaded)
-        {
-            yield return null;
-        }
     }
 
     public bool MouseEnabled
@@ -1007,7 +905,7 @@ public class GUIMgr : MonoBehaviour, IEventListener
         if (_playerLevelup && _shownToasters.Count == 0 && _toasterQueue.Count == 0)
         {
             _playerLevelup = false;
-            FTETriggerCondition.CheckForLevelUnlockFTE();
+            OnLevelupToastersDone();
         }
     }
 
@@ -1039,6 +937,8 @@ public class GUIMgr : MonoBehaviour, IEventListener
     {
         _playerLevelup = levelup;
     }
+
+    partial void OnLevelupToastersDone();
 
     #endregion
 
@@ -1107,39 +1007,6 @@ public class GUIMgr : MonoBehaviour, IEventListener
     public void ClearDragController(DragDropController.DragType type)
     {
         GetDragController(type).Clear();
-    }
-
-    #endregion
-
-    #region FTE
-
-    public void SetNowFte(FTETriggerBaseTask fte)
-    {
-        _nowFte = fte;
-    }
-
-    public void ClearNowFte()
-    {
-        _nowFte = null;
-    }
-
-    /// <summary>
-    /// Builds the tutorial overlay above the dialogs; with mask false it starts hidden.
-    /// </summary>
-    public void CreateFTE(bool mask = true)
-    {
-        DestroyFTE();
-        _fteRoot = AddChild(fteContainer, App.ResMgr.LoadSync<GameObject>("FTEMask"));
-        _fteRoot.SetActive(mask);
-    }
-
-    public void DestroyFTE()
-    {
-        if (_fteRoot != null)
-        {
-            NGUITools.Destroy(_fteRoot);
-            _fteRoot = null;
-        }
     }
 
     #endregion

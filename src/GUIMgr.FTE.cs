@@ -1,0 +1,47 @@
+using UnityEngine;
+using System;
+using System.Collections;
+
+/// <summary>
+/// The rest of GUIMgr: the tutorial overlay, the tutorial running, and the unlocks looked for after
+/// a level-up.
+/// </summary>
+public partial class GUIMgr
+{
+    FTETriggerBaseTask _nowFte;
+    GameObject _fteRoot;
+
+    public void SetNowFte(FTETriggerBaseTask fte)
+    {
+        _nowFte = fte;
+    }
+
+    public void ClearNowFte()
+    {
+        _nowFte = null;
+    }
+
+    /// <summary>
+    /// Builds the tutorial overlay above the dialogs; with mask false it starts hidden.
+    /// </summary>
+    public void CreateFTE(bool mask = true)
+    {
+        DestroyFTE();
+        _fteRoot = AddChild(fteContainer, App.ResMgr.LoadSync<GameObject>("FTEMask"));
+        _fteRoot.SetActive(mask);
+    }
+
+    public void DestroyFTE()
+    {
+        if (_fteRoot != null)
+        {
+            NGUITools.Destroy(_fteRoot);
+            _fteRoot = null;
+        }
+    }
+
+    partial void OnLevelupToastersDone()
+    {
+        FTETriggerCondition.CheckForLevelUnlockFTE();
+    }
+}
