@@ -297,16 +297,21 @@ public partial class GUIMgr : MonoBehaviour, IEventListener
         afterClosed();
     }
 
+    /// <summary>
+    /// The dialog drawn on top: the last opened of those kept on top of all, else the last
+    /// opened. Dialogs being closed are passed over.
+    /// </summary>
     public GUIDialogItem GetCurrentDialog()
     {
-        for (int i = _dialogStack.Count - 1; i >= 0; --i)
+        GUIDialogItem current = null;
+        foreach (GUIDialogItem item in _dialogStack)
         {
-            if (!_dialogStack[i].closing)
+            if (!item.closing && (current == null || item.info.topOfAll || !current.info.topOfAll))
             {
-                return _dialogStack[i];
+                current = item;
             }
         }
-        return null;
+        return current;
     }
 
     public GUIDialogItem GetDialog(GUIDialogId dialogId)
