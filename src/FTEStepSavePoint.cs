@@ -14,4 +14,8 @@ public enum FTEStepSavePoint
     BUILDFRAM = 8,
     TRAINSOLDIER = 9,
     PUSHSECONDLEVEL = 10,
+    /// <summary>
+    /// The tutorial is over: above every save point, so any step compares below it.
+    /// </summary>
+    End = 1000,
 }
