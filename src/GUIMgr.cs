@@ -9,15 +9,17 @@ using EventKit;
 /// views, the dialog stack and its queue of open and close requests, the current chrome, the
 /// toasters, the scene switcher, the HUD and the drag controllers.
 /// </summary>
-public class GUIMgr : MonoBehaviour, IEventListener
+public partial class GUIMgr : MonoBehaviour, IEventListener
 {
     #region nested types
 
     /// <summary>
-    /// How a dialog request waits for the others. Inherited takes the option the dialog was
-    /// registered with. WaitForAnimLockOnly waits only while another dialog is animating.
-    /// WaitUntilAllClosed also waits until every close asked for before it is done.
-    /// WaitForEndOfQueue waits until every request before it is done. IfFailIgnore acts like
+    /// How a dialog request waits for the others. Every request waits while a dialog is being
+    /// built, opened or taken down (the animation lock). WaitForAnimLockOnly waits for nothing
+    /// else, so it may pass requests queued before it. WaitUntilAllClosed also waits until every
+    /// close asked for before it is done, its close routine and callback included.
+    /// WaitForEndOfQueue waits until every request before it is done. Inherited takes, for an
+    /// open, the option the dialog was registered with. IfFailIgnore acts like
     /// WaitForAnimLockOnly, but a close of a dialog that is not open is dropped without an error.
     /// </summary>
     public enum GUIDialogWaitOption
@@ -158,11 +160,10 @@ public class GUIMgr : MonoBehaviour, IEventListener
     List<GUIDialogItem> _dialogStack = new List<GUIDialogItem>();
     List<DialogRequest> _requests = new List<DialogRequest>();
     bool _animLocked = false;
+    int _runningRequests = 0;
+    int _runningCloses = 0;
 
-    Chrome _chrome;
-    bool _chromeLoadContinued = false;
     SceneSwitcher _switcher;
-    GameObject _hud;
 
     List<Toaster.ToasterInfo> _toasterQueue = new List<Toaster.ToasterInfo>();
     List<Toaster> _shownToasters = new List<Toaster>();
@@ -172,8 +173,6 @@ public class GUIMgr : MonoBehaviour, IEventListener
     float _clickInterval = 0f;
     Dictionary<SingleClickTriggerType, float> _lastClickTimes = new Dictionary<SingleClickTriggerType, float>();
 
-    FTETriggerBaseTask _nowFte;
-    GameObject _fteRoot;
 
     public Action CitySceneLoadedHandler;
 
@@ -268,6 +267,10 @@ public class GUIMgr : MonoBehaviour, IEventListener
         for (int i = _dialogStack.Count - 1; i >= 0; --i)
         {
             GUIDialogItem item = _dialogStack[i];
+            if (item.closing)
+            {
+                continue;
+            }
             GUIDialogCloseRequest request = new GUIDialogCloseRequest();
             request.dialogId = item.dialogId;
             request.playAnim = false;
@@ -287,23 +290,28 @@ public class GUIMgr : MonoBehaviour, IEventListener
 
     IEnumerator WaitAllClosed(Action afterClosed)
     {
-        while (_dialogStack.Count > 0 || HasCloseRequest(_requests.Count))
+        while (_dialogStack.Count > 0 || _runningCloses > 0 || HasCloseRequest(_requests.Count))
         {
             yield return null;
         }
         afterClosed();
     }
 
+    /// <summary>
+    /// The dialog drawn on top: the last opened of those kept on top of all, else the last
+    /// opened. Dialogs being closed are passed over.
+    /// </summary>
     public GUIDialogItem GetCurrentDialog()
     {
-        for (int i = _dialogStack.Count - 1; i >= 0; --i)
+        GUIDialogItem current = null;
+        foreach (GUIDialogItem item in _dialogStack)
         {
-            if (!_dialogStack[i].closing)
+            if (!item.closing && (current == null || item.info.topOfAll || !current.info.topOfAll))
             {
-                return _dialogStack[i];
+                current = item;
             }
         }
-        return null;
+        return current;
     }
 
     public GUIDialogItem GetDialog(GUIDialogId dialogId)
@@ -395,70 +403,76 @@ public class GUIMgr : MonoBehaviour, IEventListener
             GUIDialogInfo info = QueryDialogInfo(request.dialogId);
             option = (info != null && request.isOpen) ? info.waitOption : GUIDialogWaitOption.WaitForAnimLockOnly;
         }
-        if (option == GUIDialogWaitOption.Inherited)
+        if (option == GUIDialogWaitOption.Inherited || option == GUIDialogWaitOption.IfFailIgnore)
         {
             option = GUIDialogWaitOption.WaitForAnimLockOnly;
         }
         return option;
     }
 
+    /// <summary>
+    /// A close waits for an open of its dialog asked for before it.
+    /// </summary>
     bool CanRun(int index)
     {
         if (_animLocked)
         {
             return false;
         }
-        switch (ResolveOption(_requests[index]))
+        DialogRequest request = _requests[index];
+        if (!request.isOpen)
+        {
+            int open = _requests.FindIndex(r => r.isOpen && r.dialogId == request.dialogId);
+            if (open >= 0 && open < index)
+            {
+                return false;
+            }
+        }
+        switch (ResolveOption(request))
         {
             case GUIDialogWaitOption.WaitForEndOfQueue:
-                return index == 0;
+                return index == 0 && _runningRequests == 0;
             case GUIDialogWaitOption.WaitUntilAllClosed:
-                return !HasCloseRequest(index) && !_dialogStack.Exists(item => item.closing);
+                return _runningCloses == 0 && !HasCloseRequest(index);
             default:
                 return true;
         }
     }
 
     /// <summary>
-    /// Runs the first request whose wait option lets it run now. Each run holds the animation
-    /// lock, and the next request is looked at when it ends.
+    /// Runs the first request whose wait option lets it run now. A run holds the animation lock,
+    /// and the requests are looked at again when it ends. An open of a dialog already open and a
+    /// close of one not open are dropped; the latter is logged unless it asked to be ignored.
     /// </summary>
     void ProcessRequests()
     {
-        for (int i = 0; i < _requests.Count; ++i)
+        int i = 0;
+        while (i < _requests.Count)
         {
             if (!CanRun(i))
             {
+                ++i;
                 continue;
             }
             DialogRequest request = _requests[i];
             _requests.RemoveAt(i);
+            GUIDialogItem item = GetDialog(request.dialogId);
             if (request.isOpen)
             {
-                if (GetDialog(request.dialogId) != null)
+                if (item != null)
                 {
                     DebugLogger.LogError("dialog already open: " + request.dialogId, DebuggerType.Common);
-                    --i;
                     continue;
                 }
                 StartCoroutine(OpenDialogCo(request));
                 return;
             }
-            GUIDialogItem item = GetDialog(request.dialogId);
             if (item == null || item.closing)
             {
-                // A close asked for before the open it waits on ran is kept until that open is
-                // done.
-                if (_requests.Exists(r => r.isOpen && r.dialogId == request.dialogId) && item == null)
-                {
-                    _requests.Insert(_requests.FindIndex(r => r.isOpen && r.dialogId == request.dialogId) + 1, request);
-                    continue;
-                }
-                if (ResolveOption(request) != GUIDialogWaitOption.IfFailIgnore && request.waitOption != GUIDialogWaitOption.IfFailIgnore)
+                if (request.waitOption != GUIDialogWaitOption.IfFailIgnore)
                 {
                     DebugLogger.LogError("close of a dialog not open: " + request.dialogId, DebuggerType.Common);
                 }
-                --i;
                 continue;
             }
             StartCoroutine(CloseDialogCo(item, request.closeRequest));
@@ -468,16 +482,16 @@ public class GUIMgr : MonoBehaviour, IEventListener
 
     IEnumerator OpenDialogCo(DialogRequest request)
     {
-        _animLocked = true;
         GUIDialogInfo info = QueryDialogInfo(request.dialogId);
-        GUIDialogTemplateInfo templateInfo = info == null ? null : _templateInfos[info.templateId];
         if (info == null)
         {
             DebugLogger.LogError("dialog not registered: " + request.dialogId, DebuggerType.Common);
-            _animLocked = false;
             ProcessRequests();
             yield break;
         }
+        _animLocked = true;
+        ++_runningRequests;
+        GUIDialogTemplateInfo templateInfo = _templateInfos[info.templateId];
 
         GameObject templateGo = AddChild(dialogContainer, App.ResMgr.LoadSync<GameObject>(templateInfo.prefabName));
         GUIDialogTemplate template = templateGo.GetComponent<GUIDialogTemplate>();
@@ -504,6 +518,13 @@ public class GUIMgr : MonoBehaviour, IEventListener
         template.BeforeAttachToUITree();
         template.AttachContent(dialogGo);
         template.AfterAttachToUITree();
+        if (info.hasMask)
+        {
+            // The mask covers the screen under the dialog and takes the taps that miss it.
+            GameObject mask = new GameObject("Mask");
+            Utils.AddChildAndReset(templateGo, mask);
+            UIEventListener.Get(mask).onClick = go => OnMaskClicked(item);
+        }
         if (!info.hasCloseButton)
         {
             template.HideCloseButton();
@@ -521,6 +542,7 @@ public class GUIMgr : MonoBehaviour, IEventListener
         mediator.OnOpened();
 
         _animLocked = false;
+        --_runningRequests;
         App.EventMgr.Post(EventId.DialogOpened, request.dialogId);
         ProcessRequests();
     }
@@ -528,6 +550,8 @@ public class GUIMgr : MonoBehaviour, IEventListener
     IEnumerator CloseDialogCo(GUIDialogItem item, GUIDialogCloseRequest request)
     {
         _animLocked = true;
+        ++_runningRequests;
+        ++_runningCloses;
         item.closing = true;
         GameObject dialogGo = item.dialog.gameObject;
         App.Game.BeforeRemoveMediator(dialogGo);
@@ -540,8 +564,11 @@ public class GUIMgr : MonoBehaviour, IEventListener
         NGUITools.Destroy(item.template.gameObject);
         UpdateSortingOrders();
 
+        // The dialog is gone: requests that wait only for the animations may run while the close
+        // routines below are still going.
         _animLocked = false;
         App.EventMgr.Post(EventId.DialogClosed, item.dialogId);
+        ProcessRequests();
         if (item.afterClose != null && !request.ignoreCloseCallback)
         {
             yield return item.afterClose;
@@ -550,6 +577,8 @@ public class GUIMgr : MonoBehaviour, IEventListener
         {
             request.afterClosed();
         }
+        --_runningCloses;
+        --_runningRequests;
         ProcessRequests();
     }
 
@@ -578,12 +607,11 @@ public class GUIMgr : MonoBehaviour, IEventListener
     }
 
     /// <summary>
-    /// A click on the mask of the top dialog closes it when the dialog allows that.
+    /// A tap on the mask of the top dialog closes it when the dialog allows that.
     /// </summary>
-    public void OnMaskClicked(GUIDialogTemplate template)
+    void OnMaskClicked(GUIDialogItem item)
     {
-        GUIDialogItem item = GetCurrentDialog();
-        if (item != null && item.template == template && item.info.hasMask && item.info.closeWhenMaskClicked)
+        if (item == GetCurrentDialog() && item.info.closeWhenMaskClicked)
         {
             CloseDialog(item.dialogId);
         }
@@ -685,7 +713,6 @@ public class GUIMgr : MonoBehaviour, IEventListener
     /// </summary>
     public void RmAllMediators()
     {
-        StopAllCoroutines();
         _requests.Clear();
         foreach (Component c in GetComponentsInChildren(typeof(IMediator), true))
         {
@@ -695,87 +722,6 @@ public class GUIMgr : MonoBehaviour, IEventListener
         }
         _dialogStack.Clear();
         _animLocked = false;
-    }
-
-    #endregion
-
-    #region chrome
-
-    public Chrome Chrome
-    {
-        get { return _chrome; }
-    }
-
-    public MainChrome MainChrome
-    {
-        get { return _chrome as MainChrome; }
-    }
-
-    /// <summary>
-    /// Replaces the chrome with one of chromeType. A main chrome posts MainChromeLoaded once built
-    /// and opens only when ContinueLoadChrome is called (the loading module calls it once the
-    /// scene and the loading animation are done too); other chromes open at once. onSwitched runs
-    /// after the opening.
-    /// </summary>
-    public void SwitchChrome(Chrome.ChromeType chromeType, Action onSwitched = null, bool immediately = false)
-    {
-        StartCoroutine(SwitchChromeCo(chromeType, onSwitched, immediately));
-    }
-
-    IEnumerator SwitchChromeCo(Chrome.ChromeType chromeType, Action onSwitched, bool immediately)
-    {
-        if (_chrome != null)
-        {
-            if (!immediately)
-            {
-                yield return _chrome.ClosingAnimation();
-            }
-            App.Game.BeforeRemoveMediator(_chrome.gameObject);
-            App.Game.RemoveMediatorAndDestroy(_chrome.gameObject);
-            _chrome = null;
-        }
-        _chromeLoadContinued = false;
-        GameObject go = AddChild(chromeContainer, App.ResMgr.LoadSync<GameObject>(Chrome.GetPrefabName(chromeType)));
-        _chrome = go.GetComponent(Chrome.GetClassType(chromeType)) as Chrome;
-        _chrome.type = chromeType;
-        _chrome.SortingOrder = GUIDepthDef.ChromeOrder;
-        App.Game.AttachMediator(Chrome.GetMediatorType(chromeType), go);
-        _chrome.InitChrome();
-        if (chromeType == Chrome.ChromeType.MainChrome && !immediately)
-        {
-            App.EventMgr.Post(EventId.MainChromeLoaded);
-            while (!_chromeLoadContinued)
-            {
-                yield return null;
-            }
-        }
-        yield return _chrome.Open();
-        if (onSwitched != null)
-        {
-            onSwitched();
-        }
-    }
-
-    public void ContinueLoadChrome()
-    {
-        _chromeLoadContinued = true;
-    }
-
-    /// <summary>
-    /// Layouts the scripts open sit under the UI root by their name; closing one destroys it.
-    /// </summary>
-    public void CloseLuaLayout(string layoutName)
-    {
-        Transform layout = uiRoot.transform.Find(layoutName);
-        if (layout != null)
-        {
-            NGUITools.Destroy(layout.gameObject);
-        }
-    }
-
-    public bool IsCityInfoOpen()
-    {
-        return MainChrome != null && MainChrome.cityInfoMenu != null && MainChrome.cityInfoMenu.Opened;
     }
 
     #endregion
@@ -810,12 +756,19 @@ public class GUIMgr : MonoBehaviour, IEventListener
         Utils.MatchSortingOrder(GUIDepthDef.SceneSwitcherOrder, go);
         _switcher = go.GetComponent<SceneSwitcher>();
         _switcher.Init();
-        StartCoroutine(_switcher.Show(fadeAway ? FadeAwaySwitcher() : null));
+        StartCoroutine(_switcher.Show(fadeAway ? FadeAwaySwitcher(_switcher) : null));
     }
 
-    IEnumerator FadeAwaySwitcher()
+    /// <summary>
+    /// Fades the switcher's panel out over half a second.
+    /// </summary>
+    IEnumerator FadeAwaySwitcher(SceneSwitcher switcher)
     {
-        yield break;
+        UIPanel panel = switcher.GetComponent<UIPanel>();
+        if (panel != null)
+        {
+            yield return new UIPanelAlphaAnimation(panel, panel.alpha, 0f, 0.5f).DoAnimation();
+        }
     }
 
     public void HideSwitcher()
@@ -831,22 +784,6 @@ public class GUIMgr : MonoBehaviour, IEventListener
     public void ShowScreenLoading(bool show)
     {
         screenLoading.SetActive(show);
-    }
-
-    public IEnumerator InitHUD()
-    {
-        bool loaded = false;
-        App.ResMgr.LoadAsync<GameObject>(this, "HUDView", (GameObject prefab) =>
-        {
-            _hud = AddChild(hudContainer, prefab);
-            Utils.MatchSortingOrder(GUIDepthDef.HUDOrder, _hud);
-            App.Game.AttachMediator<HUDMediator>(_hud);
-            loaded = true;
-        });
-        while (!loaded)
-        {
-            yield return null;
-        }
     }
 
     public bool MouseEnabled
@@ -973,7 +910,7 @@ public class GUIMgr : MonoBehaviour, IEventListener
         if (_playerLevelup && _shownToasters.Count == 0 && _toasterQueue.Count == 0)
         {
             _playerLevelup = false;
-            FTETriggerCondition.CheckForLevelUnlockFTE();
+            OnLevelupToastersDone();
         }
     }
 
@@ -1005,6 +942,8 @@ public class GUIMgr : MonoBehaviour, IEventListener
     {
         _playerLevelup = levelup;
     }
+
+    partial void OnLevelupToastersDone();
 
     #endregion
 
@@ -1073,39 +1012,6 @@ public class GUIMgr : MonoBehaviour, IEventListener
     public void ClearDragController(DragDropController.DragType type)
     {
         GetDragController(type).Clear();
-    }
-
-    #endregion
-
-    #region FTE
-
-    public void SetNowFte(FTETriggerBaseTask fte)
-    {
-        _nowFte = fte;
-    }
-
-    public void ClearNowFte()
-    {
-        _nowFte = null;
-    }
-
-    /// <summary>
-    /// Builds the tutorial overlay above the dialogs; with mask false it starts hidden.
-    /// </summary>
-    public void CreateFTE(bool mask = true)
-    {
-        DestroyFTE();
-        _fteRoot = AddChild(fteContainer, App.ResMgr.LoadSync<GameObject>("FTEMask"));
-        _fteRoot.SetActive(mask);
-    }
-
-    public void DestroyFTE()
-    {
-        if (_fteRoot != null)
-        {
-            NGUITools.Destroy(_fteRoot);
-            _fteRoot = null;
-        }
     }
 
     #endregion

@@ -5,8 +5,8 @@ using ProtoBuf;
 
 namespace proto_structs
 {
-    [Serializable, ProtoContract(Name = @"RpAllianceRankInfo")]
-    public class RpAllianceRankInfo : IExtensible
+    [Serializable, ProtoContract(Name = @"FrontierPlayerRank")]
+    public class FrontierPlayerRank : IExtensible
     {
         private IExtension extensionObject;
 
