@@ -8,10 +8,9 @@ using UnityEngine;
 /// Locale/&lt;locale&gt; (a JSON object of key to text); LoadOperationLocale lays the strings that
 /// came with the downloaded locale files over them. A text names its replaceable parts as %{name}.
 /// </summary>
-public static class DI18n
+public static partial class DI18n
 {
     private const string LOCALE_FOLDER = "Locale/";
-    private const string OPERATION_LOCALE_SUFFIX = ".json";
 
     private static Dictionary<string, string> mStrings = new Dictionary<string, string>();
     private static Dictionary<string, object> mReplaceDic = new Dictionary<string, object>();
@@ -27,20 +26,6 @@ public static class DI18n
             return;
         }
         Merge(asset.text);
-    }
-
-    /// <summary>
-    /// Reads the locale file of the current locale from the mirrored locale files, when one came
-    /// with the download; its strings replace the built-in ones of the same key.
-    /// </summary>
-    public static void LoadOperationLocale()
-    {
-        string name = mLocale.ToString() + OPERATION_LOCALE_SUFFIX;
-        if (App.FileMirror == null || !App.FileMirror.IsMirrorFileExist(name))
-        {
-            return;
-        }
-        Merge(App.FileMirror.ReadMirrorFileAsText(name));
     }
 
     public static void Clear()

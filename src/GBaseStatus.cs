@@ -27,7 +27,7 @@ public class GBaseStatus : IEventListener
 	{
 		foreach (var li in _router)
 		{
-			App.EventMgr.Remove ((EventKit.EventId)li.Key, this); 
+			App.EventMgr.Remove ((EventId)li.Key, this); 
 		}
 
 		_router.Clear ();

@@ -46,7 +46,7 @@ namespace EventKit
 				func.call(eventName, args);
 		}
 
-        public void Post(EventId eventId, object param)
+        public void Post(EventId eventId, object param = null)
         {
             int evt = (int)eventId;
             if (PostHandler != null)

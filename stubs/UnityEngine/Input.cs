@@ -14,6 +14,7 @@ namespace UnityEngine
     {
         Began = 0,
         Moved = 1,
+        Stationary = 2,
         Ended = 3,
         Canceled = 4,
     }
@@ -30,6 +31,8 @@ namespace UnityEngine
 
         public static bool GetKeyDown(KeyCode key) { return s_Down.Contains(key); }
         public static bool GetMouseButtonDown(int button) { return false; }
+        public static bool GetMouseButton(int button) { return false; }
+        public static bool GetMouseButtonUp(int button) { return false; }
 
         // The host's side: a key pressed now is down during the next frame.
         internal static void PressKey(KeyCode key) { lock (s_Queued) s_Queued.Add(key); }

@@ -45,6 +45,8 @@ namespace UnityEngine
         public byte[] bytes { get { return m_Done ? m_Bytes : new byte[0]; } }
         // Pictures are not decoded here: the downloaded image is a blank placeholder texture.
         public Texture2D texture { get { return m_Done ? new Texture2D() : null; } }
+        // Sound is not decoded either: the downloaded sound is a blank placeholder clip.
+        public AudioClip GetAudioClip(bool threeD) { return m_Done ? new AudioClip() : null; }
         public override bool keepWaiting { get { return !m_Done; } }
 
         public void Dispose() { }

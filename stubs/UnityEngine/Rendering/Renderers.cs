@@ -14,6 +14,9 @@ namespace UnityEngine
 
         public int sortingOrder { get; set; }
 
+        // Nothing is drawn, so a renderer covers no space: a point at its object's position.
+        public Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
+
         public Material sharedMaterial
         {
             get { return m_SharedMaterial; }
