@@ -134,6 +134,17 @@ public class DataTests
     }
 
     [Fact]
+    public void LoadingTextsFallBackToEnglishForALocaleWithoutOne()
+    {
+        string dir = Path.Combine(Path.GetTempPath(), "datatests-" + Guid.NewGuid().ToString("N"));
+        EngineHost.Configure(DataFolder(), dir);
+
+        Assert.Equal("Initializing...", ConfigReader.Instant.GetContent("Initing", ((int)Locale.EN).ToString()));
+        Assert.Equal("Initializing...", ConfigReader.Instant.GetContent("Initing", ((int)Locale.JA).ToString()));
+        Assert.Equal(string.Empty, ConfigReader.Instant.GetContent("NoSuchText", "1"));
+    }
+
+    [Fact]
     public void KeyValueStoreKeepsPairsForThePlayerAcrossReopening()
     {
         string dir = Path.Combine(Path.GetTempPath(), "datatests-" + Guid.NewGuid().ToString("N"));
