@@ -1,5 +1,4 @@
 using UnityEngine;
-using AppUtil;
 using proto_structs;
 using common;
 

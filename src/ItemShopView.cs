@@ -3,18 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using System.Collections;
 
-/// <summary>
-/// Order matters. Start pairs typeMenus[i] with the i-th value, and GetTypeMenu indexes typeMenus
-/// by (int)type, so the menu array must follow this order.
-/// </summary>
-public enum ItemFilterType
-{
-    Store = 0,
-    MysteryShop,
-    AllianceShop,
-    ArenaShop,
-}
-
 public class ItemShopView : GUIView
 {
     public UIGrid typeMenuGrid;

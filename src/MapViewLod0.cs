@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using proto_structs;
-using Debug = FastDebug;
 
 /// <summary>
 /// Lod0 MapView 按 SubMap 管理资源

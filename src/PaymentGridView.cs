@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using GDSKit;
 using proto_structs;
-using Debug = DebugEx;
 
 /// <summary>
 /// Virtualized variant of the product list. GridView asks for items by row and column, and hidden

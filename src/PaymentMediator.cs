@@ -1,4 +1,3 @@
-using Debug = DebugEx;
 using UnityEngine;
 using proto_structs;
 using GDSKit;
