@@ -26,13 +26,11 @@ namespace UnityEngine
 
         public static Vector3 mousePosition { get; internal set; }
         public static Vector3 acceleration { get { return new Vector3(0f, 0f, -1f); } }
-        // The console host has no pressure-sensitive touch screen.
-        public static bool touchPressureSupported { get { return false; } }
 
         public static bool GetKeyDown(KeyCode key) { return s_Down.Contains(key); }
         public static bool GetMouseButtonDown(int button) { return false; }
-        public static bool GetMouseButton(int button) { return false; }
         public static bool GetMouseButtonUp(int button) { return false; }
+        public static bool GetMouseButton(int button) { return false; }
 
         // The host's side: a key pressed now is down during the next frame.
         internal static void PressKey(KeyCode key) { lock (s_Queued) s_Queued.Add(key); }
