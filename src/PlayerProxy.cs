@@ -1,0 +1,79 @@
+using proto_structs;
+
+/// <summary>
+/// Keeps the player's own record (RpPlayer). Every PLAYER response replaces it and posts
+/// PlayerUpdate; one that moves the player to another alliance (or out of one) posts
+/// OnChangeAlliance first.
+/// </summary>
+public partial class PlayerProxy : Proxy
+{
+    private RpPlayer mPlayer;
+
+    public override void DoInit()
+    {
+        App.SocketMgr.AddListener(common.ResponseId.PLAYER, OnRpPlayer);
+    }
+
+    public override void DoDestroy()
+    {
+        App.SocketMgr.RmListener(common.ResponseId.PLAYER, OnRpPlayer);
+        mPlayer = null;
+    }
+
+    public RpPlayer player
+    {
+        get { return mPlayer; }
+    }
+
+    public string playerId
+    {
+        get { return mPlayer == null ? string.Empty : mPlayer.id; }
+    }
+
+    void OnRpPlayer(object rp)
+    {
+        RpPlayer newPlayer = rp as RpPlayer;
+        bool allianceChanged = mPlayer != null && (mPlayer.allianceId ?? string.Empty) != (newPlayer.allianceId ?? string.Empty);
+        mPlayer = newPlayer;
+        if (allianceChanged)
+        {
+            App.EventMgr.Post(EventId.OnChangeAlliance, mPlayer.allianceId);
+        }
+        App.EventMgr.Post(EventId.PlayerUpdate, mPlayer);
+    }
+
+    public bool IsEnoughGold(long gold)
+    {
+        return gold <= 0 || mPlayer.gold >= (ulong)gold;
+    }
+
+    /// <summary>
+    /// True once the player has changed the name: the first change is free, later ones cost
+    /// PlayerInfoProxy.ReanmeCostGold.
+    /// </summary>
+    public bool HasRename()
+    {
+        return mPlayer.nameChangedTimes > 0;
+    }
+
+    public uint GetCurrentEnergy()
+    {
+        return mPlayer.energy;
+    }
+
+    /// <summary>
+    /// A player who left or was put out of an alliance may join none until canJoinAllianceAt.
+    /// </summary>
+    public bool IsInAllianceSanction()
+    {
+        return (ulong)mPlayer.canJoinAllianceAt > App.ProxyMgr.ApplicationProxy.CurrentServerTime;
+    }
+
+    /// <summary>
+    /// Shown where a feature needs an alliance the player does not have.
+    /// </summary>
+    public void GuideToJoinAlliance()
+    {
+        App.GUIMgr.OpenDialog(GUIDialogId.AllianceGuide);
+    }
+}
