@@ -1,0 +1,45 @@
+using System.Collections.Generic;
+
+/// <summary>
+/// The login reward: one reward a day of login, counted by the player record (accCounts, and
+/// claimedAcc once today's is taken). ACC_REWARDS brings the rewards and posts
+/// ActivityLoginReward.
+/// </summary>
+public partial class ActivityLoginProxy : Proxy
+{
+    public override void DoInit()
+    {
+        RegisterRewards(true);
+    }
+
+    public override void DoDestroy()
+    {
+        RegisterRewards(false);
+    }
+
+    partial void RegisterRewards(bool add);
+
+    public bool IsTodayClaimed()
+    {
+        return App.ProxyMgr.PlayerProxy.player.claimedAcc;
+    }
+
+    public string GetSubTitle()
+    {
+        Dictionary<string, object> param = new Dictionary<string, object>();
+        param.Add("days", App.ProxyMgr.PlayerProxy.player.accCounts);
+        return DI18n.T("activity.login_reward.subtitle", param);
+    }
+
+    public void GetRewardList()
+    {
+        proto_structs.RqData rq = RequestVO.CreateEmpty();
+        App.SocketMgr.SendProto(common.RequestId.H_GET_ACC_REWARDS, rq.seqNum, rq, true);
+    }
+
+    public void ClaimReward(SocketMgr.SuccessCallback successCallback)
+    {
+        proto_structs.RqData rq = RequestVO.CreateEmpty();
+        App.SocketMgr.SendProto(common.RequestId.H_CLAIM_ACC_REWARD, rq.seqNum, rq, true, successCallback);
+    }
+}

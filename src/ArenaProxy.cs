@@ -1,0 +1,212 @@
+using System.Collections.Generic;
+using proto_structs;
+
+/// <summary>
+/// The arena: the player's standing and opponents (ARENA_INFO, posts ArenaInfoUpdated), the
+/// attempts left and bought (ARENA_SIMPLE_INFO, ArenaSimpleInfoUpdated), the arena team
+/// (ARENA_SQUAD_INFO), the shop purchases (ARENA_BUY_TIMES, ArenaShopInfo) and the last fight
+/// (ARENA_FIGHT_INFO). Rank lists, history and challenges are handed on with their events.
+/// </summary>
+public partial class ArenaProxy : Proxy
+{
+    public ArenaInfo ArenaInfo;
+    public ArenaSimpleInfo ArenaSimpleInfo;
+    public RpArenaFightInfo arenaFightInfo;
+    public List<ArenaShopRecord> ArenaShopTimes = new List<ArenaShopRecord>();
+    /// <summary>
+    /// Seconds until the opponents may be changed again.
+    /// </summary>
+    public int RefreshCD;
+    private MarchTeam mArenaTeam;
+    private Dictionary<string, General> mArenaGeneralDic = new Dictionary<string, General>();
+
+    public override void DoInit()
+    {
+        App.SocketMgr.AddListener(common.ResponseId.ARENA_RANK_LIST, OnRpArenaRankList);
+        App.SocketMgr.AddListener(common.ResponseId.ARENA_HISTORY_LIST, OnRpArenaHistoryList);
+        App.SocketMgr.AddListener(common.ResponseId.ARENA_BE_CHALLENGED, OnRpArenaBeChallenged);
+        App.SocketMgr.AddListener(common.ResponseId.ARENA_FIGHT_INFO, OnRpArenaFightInfo);
+        RegisterDataListeners(true);
+    }
+
+    public override void DoDestroy()
+    {
+        App.SocketMgr.RmListener(common.ResponseId.ARENA_RANK_LIST, OnRpArenaRankList);
+        App.SocketMgr.RmListener(common.ResponseId.ARENA_HISTORY_LIST, OnRpArenaHistoryList);
+        App.SocketMgr.RmListener(common.ResponseId.ARENA_BE_CHALLENGED, OnRpArenaBeChallenged);
+        App.SocketMgr.RmListener(common.ResponseId.ARENA_FIGHT_INFO, OnRpArenaFightInfo);
+        RegisterDataListeners(false);
+        ArenaInfo = null;
+        ArenaSimpleInfo = null;
+        arenaFightInfo = null;
+        ArenaShopTimes.Clear();
+        mArenaTeam = null;
+        mArenaGeneralDic.Clear();
+    }
+
+    partial void RegisterDataListeners(bool add);
+
+    void OnRpArenaRankList(object rp)
+    {
+        App.EventMgr.Post(EventId.ArenaRankUpdated, rp as RpArenaRankList);
+    }
+
+    void OnRpArenaHistoryList(object rp)
+    {
+        App.EventMgr.Post(EventId.ArenaHistoryUpdated, rp as RpArenaHistoryList);
+    }
+
+    void OnRpArenaBeChallenged(object rp)
+    {
+        App.EventMgr.Post(EventId.ArenaBeChallenged, rp as RpArenaBeChallenged);
+    }
+
+    void OnRpArenaFightInfo(object rp)
+    {
+        arenaFightInfo = rp as RpArenaFightInfo;
+    }
+
+    public int GetUnlockPlayerLevel()
+    {
+        return GDSKit.function_unlock.GetInstance("arena").player_level;
+    }
+
+    public bool HasUnLock()
+    {
+        return App.ProxyMgr.PlayerProxy.player.level >= GetUnlockPlayerLevel();
+    }
+
+    /// <summary>
+    /// Attempts the player's VIP level lets buy a day.
+    /// </summary>
+    public int GetMaxBuyTimes()
+    {
+        return App.ProxyMgr.VIPProxy.CurrentLevelGDS().buy_arena_times;
+    }
+
+    /// <summary>
+    /// Seconds until the next challenge, counted from the last fight (parameter
+    /// arena_challenge_cd); 0 when a challenge may start.
+    /// </summary>
+    public int GetChallengeCD()
+    {
+        if (ArenaInfo == null || !GDSKit.parameter.HasInstance("arena_challenge_cd"))
+        {
+            return 0;
+        }
+        long cd = long.Parse(GDSKit.parameter.GetInstance("arena_challenge_cd").parameter_value);
+        long remain = ArenaInfo.LastFightAt + cd - (long)App.ProxyMgr.ApplicationProxy.CurrentServerTime;
+        return remain > 0 ? (int)remain : 0;
+    }
+
+    public bool IsArenaTeamReady()
+    {
+        return mArenaTeam != null;
+    }
+
+    public bool IsGeneralInArenaTeam(string generalName)
+    {
+        return mArenaTeam != null && mArenaTeam.generalList.Exists(general => general.name == generalName);
+    }
+
+    /// <summary>
+    /// The arena team's generals by name, for the arena screen.
+    /// </summary>
+    public void InitArenaGeneralDic()
+    {
+        mArenaGeneralDic.Clear();
+        if (mArenaTeam == null)
+        {
+            return;
+        }
+        foreach (General general in mArenaTeam.generalList)
+        {
+            mArenaGeneralDic[general.name] = general;
+        }
+    }
+
+    public ulong CalcArenaPower()
+    {
+        return mArenaTeam == null ? 0 : App.ProxyMgr.MarchTeamProxy.GetPowerByMarchTeam(mArenaTeam, false, true);
+    }
+
+    /// <summary>
+    /// A general about to be reborn leaves the arena team, which is saved without it.
+    /// </summary>
+    public void RemoveAndSaveArenaTeamForRebirth(string generalName)
+    {
+        if (mArenaTeam == null)
+        {
+            return;
+        }
+        mArenaTeam.generalList.RemoveAll(general => general.name == generalName);
+        mArenaGeneralDic.Remove(generalName);
+        RqUpdateMarchTeam rq = RequestVO.Create<RqUpdateMarchTeam>();
+        rq.cityId = App.ProxyMgr.CityProxy.city.id;
+        rq.marchTeamId = mArenaTeam.marchTeamId;
+        foreach (General general in mArenaTeam.generalList)
+        {
+            GeneralInMarchTeam member = new GeneralInMarchTeam();
+            member.generalId = general.id;
+            member.teamPosition = general.teamPosition;
+            member.unitType = general.unitType;
+            member.unitLevel = (uint)general.unitLevel;
+            member.unitQty = (uint)general.unitQty;
+            rq.generalInMarchTeam.Add(member);
+        }
+        App.SocketMgr.SendProto(common.RequestId.H_PUT_SAVE_ARENA_SQUAD, rq.rqData.seqNum, rq, true);
+    }
+
+    public void RqArenaInfo(bool showMask)
+    {
+        SendEmpty(common.RequestId.H_GET_ARENA_INFO, showMask);
+    }
+
+    public void RqRankList()
+    {
+        SendEmpty(common.RequestId.H_GET_ARENA_RANK_LIST, true);
+    }
+
+    public void RqHistory()
+    {
+        SendEmpty(common.RequestId.H_GET_ARENA_HISTORY_LIST, true);
+    }
+
+    public void RqBuyTimes()
+    {
+        SendEmpty(common.RequestId.H_BUY_ARENA_TIMES, true);
+    }
+
+    public void RqResetCD()
+    {
+        SendEmpty(common.RequestId.H_RESET_ARENA_FIGHT_TIME, true);
+    }
+
+    public void RqChangeOpponents()
+    {
+        SendEmpty(common.RequestId.H_PUT_CHANGE_ARENA_OPPONENTS, true);
+    }
+
+    public void RqArenaShopInfo()
+    {
+        SendEmpty(common.RequestId.H_BUY_ARENA_WARE_TIMES, true);
+    }
+
+    public void RqArenaTeam()
+    {
+        SendEmpty(common.RequestId.H_GET_ARENA_SQUAD_INFO, true);
+    }
+
+    public void RqBattleInfo(string battleId)
+    {
+        RqArenaBattleInfo rq = RequestVO.Create<RqArenaBattleInfo>();
+        rq.id = battleId;
+        App.SocketMgr.SendProto(common.RequestId.H_GET_ARENA_BATTLE_INFO, rq.rqData.seqNum, rq, true);
+    }
+
+    private void SendEmpty(common.RequestId requestId, bool showMask)
+    {
+        RqData rq = RequestVO.CreateEmpty();
+        App.SocketMgr.SendProto(requestId, rq.seqNum, rq, showMask);
+    }
+}

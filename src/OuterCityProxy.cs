@@ -1,0 +1,127 @@
+using System.Collections.Generic;
+using proto_structs;
+
+/// <summary>
+/// The satellite (outer) cities around the main city. Their state and type come with the city
+/// (RpCity.satelliteCities, the first city first); their buildings stand in the building list
+/// under slot ids from OUTER_CITY_SLOT_BASE up: city index times the base, plus the building's
+/// place in that city.
+/// </summary>
+public class OuterCityProxy : Proxy
+{
+    public enum OuterCityState
+    {
+        NotUnlocak,
+        UnlockUnCreated,
+        Created,
+    }
+
+    public const uint OUTER_CITY_SLOT_BASE = 1000;
+
+    public static bool IsSlotInOuterCity(uint slot)
+    {
+        return slot >= OUTER_CITY_SLOT_BASE;
+    }
+
+    public bool IsSlotInMainCity(uint slot)
+    {
+        return !IsSlotInOuterCity(slot);
+    }
+
+    public int SlotIDToCityIndex(uint slot)
+    {
+        return (int)(slot / OUTER_CITY_SLOT_BASE);
+    }
+
+    public uint SlotIDToBuildIndex(uint slot)
+    {
+        return slot % OUTER_CITY_SLOT_BASE;
+    }
+
+    public static JobVO.JobType GetSlotJobType(uint slot)
+    {
+        return IsSlotInOuterCity(slot) ? JobVO.JobType.SatelliteCityBuilding : JobVO.JobType.Building;
+    }
+
+    /// <summary>
+    /// The buildings only satellite cities have are the "secondary_" ones.
+    /// </summary>
+    public bool IsBuildNameInOuterCity(string buildingName)
+    {
+        return buildingName.StartsWith("secondary_");
+    }
+
+    /// <summary>
+    /// The type of the satellite city at the index (from 1); SATELLITECITY_TYPE_NONE for one the
+    /// city does not have yet.
+    /// </summary>
+    public SatelliteCityType GetCityType(int cityIndex)
+    {
+        RpCity city = App.ProxyMgr.CityProxy.city;
+        if (city == null || cityIndex < 1 || cityIndex > city.satelliteCities.Count)
+        {
+            return SatelliteCityType.SATELLITECITY_TYPE_NONE;
+        }
+        return city.satelliteCities[cityIndex - 1].satelliteCityType;
+    }
+
+    /// <summary>
+    /// A city with no type is still locked; one unlocked whose type is not chosen is not built.
+    /// </summary>
+    public OuterCityState GetOuterCityState(int cityIndex)
+    {
+        SatelliteCityType type = GetCityType(cityIndex);
+        if (type == SatelliteCityType.SATELLITECITY_TYPE_NONE)
+        {
+            return OuterCityState.NotUnlocak;
+        }
+        return type == SatelliteCityType.CITY_TYPE_NONE ? OuterCityState.UnlockUnCreated : OuterCityState.Created;
+    }
+
+    public bool HasOuterCity()
+    {
+        RpCity city = App.ProxyMgr.CityProxy.city;
+        if (city == null)
+        {
+            return false;
+        }
+        for (int i = 1; i <= city.satelliteCities.Count; i++)
+        {
+            if (GetOuterCityState(i) == OuterCityState.Created)
+            {
+                return true;
+            }
+        }
+        return false;
+    }
+
+    public Dictionary<uint, Building> GetBuildingsByOuterCityIndex(int cityIndex)
+    {
+        Dictionary<uint, Building> buildings = new Dictionary<uint, Building>();
+        Dictionary<uint, Building> all = App.ProxyMgr.CityProxy.bdlist;
+        if (all == null)
+        {
+            return buildings;
+        }
+        foreach (KeyValuePair<uint, Building> pair in all)
+        {
+            if (IsSlotInOuterCity(pair.Key) && SlotIDToCityIndex(pair.Key) == cityIndex)
+            {
+                buildings.Add(pair.Key, pair.Value);
+            }
+        }
+        return buildings;
+    }
+
+    public Building GetBuildingByOuterCityIndexAndName(int cityIndex, string buildingName)
+    {
+        foreach (Building building in GetBuildingsByOuterCityIndex(cityIndex).Values)
+        {
+            if (building.name == buildingName)
+            {
+                return building;
+            }
+        }
+        return null;
+    }
+}

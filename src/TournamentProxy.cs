@@ -1,0 +1,99 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using proto_structs;
+
+/// <summary>
+/// The tournaments the server lists (TOURNAMENT_LIST replaces them and posts
+/// TournamentListUpdated), whether one is new since the player last looked, and the player rank
+/// lists, each handed to the callback of the request that asked for it.
+/// </summary>
+public partial class TournamentProxy : Proxy
+{
+    private const string LAST_NEW_TOURNAMENT_KEY = "LastNewTournamentTimeStamp";
+
+    private Dictionary<string, TournamentInfo> mTournaments = new Dictionary<string, TournamentInfo>();
+    private Action<object> mPlayerRankCallback;
+
+    public override void DoInit()
+    {
+        App.SocketMgr.AddListener(common.ResponseId.TOURNAMENT_PLAYER_RANK_LIST, OnRpTournamentPlayerRankList);
+        RegisterTournamentList(true);
+    }
+
+    public override void DoDestroy()
+    {
+        App.SocketMgr.RmListener(common.ResponseId.TOURNAMENT_PLAYER_RANK_LIST, OnRpTournamentPlayerRankList);
+        RegisterTournamentList(false);
+        mTournaments.Clear();
+        mPlayerRankCallback = null;
+    }
+
+    partial void RegisterTournamentList(bool add);
+
+    public Dictionary<string, TournamentInfo> Tournaments
+    {
+        get { return mTournaments; }
+    }
+
+    void OnRpTournamentPlayerRankList(object rp)
+    {
+        Action<object> callback = mPlayerRankCallback;
+        mPlayerRankCallback = null;
+        if (callback != null)
+        {
+            callback(rp as RpTournamentPlayerRankList);
+        }
+    }
+
+    public void RequestTournamentTotalRankPlayer(string tournamentId, Action<object> callback)
+    {
+        RequestPlayerRank(tournamentId, true, callback);
+    }
+
+    public void RequestTournamentTierRankPlayer(string tournamentId, Action<object> callback)
+    {
+        RequestPlayerRank(tournamentId, false, callback);
+    }
+
+    private void RequestPlayerRank(string tournamentId, bool isTotal, Action<object> callback)
+    {
+        mPlayerRankCallback = callback;
+        RqTournamentPlayerRankList rq = RequestVO.Create<RqTournamentPlayerRankList>();
+        rq.tournamentId = tournamentId;
+        rq.isTotal = isTotal;
+        rq.playerId = App.ProxyMgr.PlayerProxy.playerId;
+        App.SocketMgr.SendProto(common.RequestId.H_GET_TOURNAMENT_PLAYER_RANK_LIST, rq.rqData.seqNum, rq, true);
+    }
+
+    /// <summary>
+    /// A tournament running or to come that opened after the last look counts as unread.
+    /// </summary>
+    public bool HasUnreadTournament()
+    {
+        long lastSeen = long.Parse(PlayerPrefs.GetString(LAST_NEW_TOURNAMENT_KEY, "0"));
+        foreach (TournamentInfo info in mTournaments.Values)
+        {
+            TournamentStage stage = info.GetStage();
+            if ((stage == TournamentStage.RUNNING || stage == TournamentStage.NOT_START) && (long)info.openAt > lastSeen)
+            {
+                return true;
+            }
+        }
+        return false;
+    }
+
+    /// <summary>
+    /// The player has seen the tournaments listed now.
+    /// </summary>
+    public void SetLastNewTournamentTimeStamp()
+    {
+        ulong latest = 0;
+        foreach (TournamentInfo info in mTournaments.Values)
+        {
+            latest = Math.Max(latest, info.openAt);
+        }
+        PlayerPrefs.SetString(LAST_NEW_TOURNAMENT_KEY, latest.ToString());
+        PlayerPrefs.Save();
+    }
+}
