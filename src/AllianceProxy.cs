@@ -71,6 +71,7 @@ public partial class AllianceProxy : Proxy
     /// </summary>
     public bool isShouldLevelupCheck;
     private int mAllianceHelpCount;
+    private int mAllianceGiftCount;
 
     public override void DoInit()
     {
@@ -127,6 +128,7 @@ public partial class AllianceProxy : Proxy
         nowRaidHistroyPage = 0;
         totalRaidHistroyPage = 0;
         mAllianceHelpCount = 0;
+        mAllianceGiftCount = 0;
     }
 
     public bool HasAlliance()
@@ -142,6 +144,14 @@ public partial class AllianceProxy : Proxy
     public int GetAllianceHelpCount()
     {
         return mAllianceHelpCount;
+    }
+
+    /// <summary>
+    /// Alliance gifts waiting to be claimed.
+    /// </summary>
+    public int GetAllianceGiftCount()
+    {
+        return mAllianceGiftCount;
     }
 
     /// <summary>

@@ -16,6 +16,7 @@ public partial class AllianceProxy
             App.SocketMgr.AddListener(common.ResponseId.ALLIANCE_RAID_HISTORY, OnRpAllianceRaidHistory);
             App.SocketMgr.AddListener(common.ResponseId.ALLIANCE_HELP, OnRpAllianceHelp);
             App.SocketMgr.AddListener(common.ResponseId.ALLIANCE_MEMBERS_SHORTCUTS, OnRpAllianceMembersShortcut);
+            App.SocketMgr.AddListener(common.ResponseId.ALLIANCE_GIFT_LIST, OnRpAllianceGiftList);
         }
         else
         {
@@ -25,6 +26,7 @@ public partial class AllianceProxy
             App.SocketMgr.RmListener(common.ResponseId.ALLIANCE_RAID_HISTORY, OnRpAllianceRaidHistory);
             App.SocketMgr.RmListener(common.ResponseId.ALLIANCE_HELP, OnRpAllianceHelp);
             App.SocketMgr.RmListener(common.ResponseId.ALLIANCE_MEMBERS_SHORTCUTS, OnRpAllianceMembersShortcut);
+            App.SocketMgr.RmListener(common.ResponseId.ALLIANCE_GIFT_LIST, OnRpAllianceGiftList);
         }
     }
 
@@ -68,6 +70,13 @@ public partial class AllianceProxy
         memberShortCutList = shortcut.members;
         mainHallShortCutList = shortcut.mainHalls;
         App.EventMgr.Post(EventId.AllianceMemberShortCutChanged, shortcut);
+    }
+
+    void OnRpAllianceGiftList(object rp)
+    {
+        RpAllianceGiftList list = rp as RpAllianceGiftList;
+        mAllianceGiftCount = list.giftList.Count;
+        App.EventMgr.Post(EventId.AllianceGiftOperationUpdate, list);
     }
 
     public void GetAllianceList(AllianceListType type, uint page, string tag = null)

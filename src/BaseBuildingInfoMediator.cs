@@ -95,7 +95,7 @@ public class BaseBuildingInfoMediator<T> : Mediator<T> where T : BaseBuildingInf
             // event menu.
             System.Action customHdl = null;
             //event menu  
-            if (config.customMenuUIID != GUIViewId.Unknown)
+            if (config.customMenuUIID != GUIViewId.None)
             {
                 customHdl = delegate
                 {
@@ -107,7 +107,7 @@ public class BaseBuildingInfoMediator<T> : Mediator<T> where T : BaseBuildingInf
                 };
             }
             //dialog 
-            if (config.customMenuDID != GUIDialogId.Unknown)
+            if (config.customMenuDID != GUIDialogId.None)
             {
                 customHdl = delegate
                 {

@@ -18,7 +18,7 @@ public class BuildingInfoDisplayVO
     /// A tap on the building opens its info menu; otherwise it opens customMenuDID directly.
     /// </summary>
     public bool isOpenCityInfoMenu = true;
-    public GUIDialogId customMenuDID = GUIDialogId.Unknown;
+    public GUIDialogId customMenuDID;
 }
 
 /// <summary>
@@ -28,7 +28,7 @@ public class BuildingInfoDisplayVO
 public class BuildingInfoConfig
 {
     public string name;
-    public GUIViewId customMenuUIID = GUIViewId.Unknown;
-    public GUIDialogId customMenuDID = GUIDialogId.Unknown;
+    public GUIViewId customMenuUIID;
+    public GUIDialogId customMenuDID;
     public string handler;
 }

@@ -10,7 +10,7 @@ namespace proto_structs
     {
         private RpData _rpData;
         private int _rank = default(int);
-        private readonly List<RpAllianceRankInfo> _rankList = new List<RpAllianceRankInfo>();
+        private readonly List<AllianceRankInfo> _rankList = new List<AllianceRankInfo>();
         private IExtension extensionObject;
 
         [ProtoMember(1, IsRequired = false, Name = @"rpData", DataFormat = DataFormat.Default)]
@@ -29,7 +29,7 @@ namespace proto_structs
         }
 
         [ProtoMember(3, Name = @"rankList", DataFormat = DataFormat.Default)]
-        public List<RpAllianceRankInfo> rankList
+        public List<AllianceRankInfo> rankList
         {
             get { return _rankList; }
         }

@@ -1,0 +1,232 @@
+using System;
+using System.Collections.Generic;
+using proto_structs;
+
+/// <summary>
+/// The alliance's territory buildings (flags, strongholds, ...) by id, as ALLIANCE_TERRITORY_LIST
+/// gives them (posts AllianceTrerritoryListUpdate), and the state of the march teams sent to
+/// them: a team stations at a building while its territory march encamps there.
+/// </summary>
+public partial class AllianceTerritoryProxy : Proxy
+{
+    public enum TeamStatus
+    {
+        None,
+        Construnction,
+        Repair,
+        Station,
+        StrongHoldStation,
+    }
+
+    public const string STRONGHOLD_TYPE = "stronghold";
+    public const string FLAG_TYPE = "flag";
+
+    private Dictionary<string, AllianceTerritory> mTerritories = new Dictionary<string, AllianceTerritory>();
+    /// <summary>
+    /// Where the player last chose to build a territory building.
+    /// </summary>
+    public Coord buildBuildingPos;
+
+    public override void DoInit()
+    {
+        RegisterDataListeners(true);
+    }
+
+    public override void DoDestroy()
+    {
+        RegisterDataListeners(false);
+        mTerritories.Clear();
+        buildBuildingPos = null;
+    }
+
+    partial void RegisterDataListeners(bool add);
+
+    public AllianceTerritory GetTerritoryStausBuyId(string territoryId)
+    {
+        AllianceTerritory territory;
+        return territoryId != null && mTerritories.TryGetValue(territoryId, out territory) ? territory : null;
+    }
+
+    public static string GetAllianceBuildingName(string type)
+    {
+        return DI18n.T("alliance_building." + type + ".name");
+    }
+
+    public static string GetAllianceBuildingIconName(string type)
+    {
+        return "alliance_building_icon_" + type;
+    }
+
+    public string GetAllianceBuildingNameByCoord(Coord coord)
+    {
+        AllianceTerritory territory = GetTerritoryAt(coord.x, coord.y);
+        return territory == null ? string.Empty : GetAllianceBuildingName(territory.type);
+    }
+
+    public bool IsStrongHoldType(string type)
+    {
+        return type == STRONGHOLD_TYPE;
+    }
+
+    public int GetAllianceFlagCount()
+    {
+        int count = 0;
+        foreach (AllianceTerritory territory in mTerritories.Values)
+        {
+            if (territory.type == FLAG_TYPE)
+            {
+                count++;
+            }
+        }
+        return count;
+    }
+
+    public bool IsFinishConstruction(AllianceTerritory territory, GDSKit.alliance_building gds)
+    {
+        return territory != null && territory.completed;
+    }
+
+    /// <summary>
+    /// A building's endurance now: what it had at updatedAt (server seconds) plus recover an hour
+    /// since, raised by the buff (in ten-thousandths), up to the limit.
+    /// </summary>
+    public int GetCurrEndsure(int limit, int endurance, ulong updatedAt, uint buffIn10K, int recover)
+    {
+        double hours = App.ProxyMgr.ApplicationProxy.SecondsSince(updatedAt) / 3600.0;
+        double current = endurance + recover * (1 + buffIn10K / 10000.0) * hours;
+        return (int)Math.Min(limit, current);
+    }
+
+    public int GetStrongHoldGarrisonArmLimit()
+    {
+        return GDSKit.alliance_building.GetInstance(STRONGHOLD_TYPE).garrison_limit;
+    }
+
+    /// <summary>
+    /// The player stands in the range of one of the alliance's finished buildings.
+    /// </summary>
+    public bool IsInTerritoryArea()
+    {
+        RpCity city = App.ProxyMgr.CityProxy.city;
+        if (city == null)
+        {
+            return false;
+        }
+        foreach (AllianceTerritory territory in mTerritories.Values)
+        {
+            if (!territory.completed || !GDSKit.alliance_building.HasInstance(territory.type))
+            {
+                continue;
+            }
+            int range = GDSKit.alliance_building.GetInstance(territory.type).range;
+            if (Math.Abs((int)city.x - territory.x) <= range && Math.Abs((int)city.y - territory.y) <= range)
+            {
+                return true;
+            }
+        }
+        return false;
+    }
+
+    /// <summary>
+    /// The player's march team encamped at the building, or empty.
+    /// </summary>
+    public string GetStationMarchTeam(AllianceTerritory territory)
+    {
+        List<MarchInfo> marches = App.ProxyMgr.MarchProxy.GetTileMarchList(new Coord(territory.x, territory.y));
+        if (marches == null)
+        {
+            return string.Empty;
+        }
+        foreach (MarchInfo march in marches)
+        {
+            if (march.marchType == MarchType.ALLIANCE_TERRITORY_MARCH && march.marchStatus == MarchStatus.MARCH_STATUS_ENCAMP &&
+                App.ProxyMgr.MarchProxy.IsMine(march.id))
+            {
+                return march.marchTeamId;
+            }
+        }
+        return string.Empty;
+    }
+
+    public bool HasMarchTeamStation(AllianceTerritory territory)
+    {
+        return !string.IsNullOrEmpty(GetStationMarchTeam(territory));
+    }
+
+    public bool IsMarchTeamEncamp(AllianceTerritory territory, string marchTeamId)
+    {
+        return !string.IsNullOrEmpty(marchTeamId) && GetStationMarchTeam(territory) == marchTeamId;
+    }
+
+    /// <summary>
+    /// The team encamps at one of the alliance's finished strongholds.
+    /// </summary>
+    public bool CheckIsStrongHoldStation(MarchTeam team)
+    {
+        if (team == null)
+        {
+            return false;
+        }
+        MarchVO march = App.ProxyMgr.MarchProxy.GetMarchByMarchTeamId(team.marchTeamId);
+        if (march == null || march.MarchInfo.marchType != MarchType.ALLIANCE_TERRITORY_MARCH ||
+            march.MarchInfo.marchStatus != MarchStatus.MARCH_STATUS_ENCAMP)
+        {
+            return false;
+        }
+        AllianceTerritory territory = GetTerritoryAt((int)march.MarchInfo.to.x, (int)march.MarchInfo.to.y);
+        return territory != null && territory.completed && IsStrongHoldType(territory.type);
+    }
+
+    /// <summary>
+    /// What a territory march does at its building: builds it while unfinished, repairs it while
+    /// worn, otherwise stations there.
+    /// </summary>
+    public TeamStatus GetMarchTeamTerritoryStatus(MarchTeam team, MarchVO march)
+    {
+        AllianceTerritory territory = GetTerritoryAt((int)march.MarchInfo.to.x, (int)march.MarchInfo.to.y);
+        if (territory == null)
+        {
+            return TeamStatus.None;
+        }
+        if (!territory.completed)
+        {
+            return TeamStatus.Construnction;
+        }
+        GDSKit.alliance_building gds = GDSKit.alliance_building.GetInstance(territory.type);
+        if (GetCurrEndsure(gds.endure_limit, territory.endurance, territory.enduranceUpdatedAt, territory.enduBuffIn10K, gds.endure_recover) < gds.endure_limit)
+        {
+            return TeamStatus.Repair;
+        }
+        return IsStrongHoldType(territory.type) ? TeamStatus.StrongHoldStation : TeamStatus.Station;
+    }
+
+    /// <summary>
+    /// The text key of a march sent to a territory building: building it, repairing it, or
+    /// attacking another alliance's.
+    /// </summary>
+    public string GetTerritoryMarchAttackDesc(MarchInfo march)
+    {
+        AllianceTerritory territory = GetTerritoryAt((int)march.to.x, (int)march.to.y);
+        if (territory == null)
+        {
+            return "dialog.march_alliance_territory_attack";
+        }
+        if (!territory.completed)
+        {
+            return "dialog.march_alliance_territory_build";
+        }
+        return "dialog.march_alliance_territory_station";
+    }
+
+    private AllianceTerritory GetTerritoryAt(int x, int y)
+    {
+        foreach (AllianceTerritory territory in mTerritories.Values)
+        {
+            if (territory.x == x && territory.y == y)
+            {
+                return territory;
+            }
+        }
+        return null;
+    }
+}
