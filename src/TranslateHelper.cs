@@ -1,43 +1,30 @@
 using proto_structs;
 
 /// <summary>
-/// A text that may come with a translation into the reader's language: Text gives the translation
-/// when the reader is to see one and there is one, otherwise the text as written.
+/// A text as written and as the server translated it into the player's language: Text shows the
+/// translation, marked as one, where there is one; TextNoTransSuffix shows it unmarked.
 /// </summary>
-public class TranslateHelper
+public partial class TranslateHelper
 {
-    private string mText;
-    private string mTranslation;
+    private string mOriginal;
+    private string mTranslated;
 
     /// <summary>
-    /// A chat line; useTranslation says whether the reader sees the translations the server sent
-    /// along (the line of another player) or the line as written.
+    /// trans is the text translated for the player's locale, empty where none was made.
     /// </summary>
-    public TranslateHelper(Locale locale, TextWithTrans trans, string text, bool useTranslation)
+    public TranslateHelper(Locale locale, string trans, string original)
     {
-        mText = text;
-        mTranslation = null;
-    }
-
-    /// <summary>
-    /// A mail subject with its translation into the reader's language, when there is one.
-    /// </summary>
-    public TranslateHelper(Locale locale, string translation, string text)
-    {
-        mText = text;
-        mTranslation = translation;
+        mOriginal = original;
+        mTranslated = string.IsNullOrEmpty(trans) || trans == original ? null : trans;
     }
 
     public string Text
     {
-        get { return TextNoTransSuffix; }
+        get { return mTranslated == null ? mOriginal : mTranslated + DI18n.T("common.translated_suffix"); }
     }
 
-    /// <summary>
-    /// The text without a mark of being translated; no mark is added here, so it equals Text.
-    /// </summary>
     public string TextNoTransSuffix
     {
-        get { return string.IsNullOrEmpty(mTranslation) ? mText : mTranslation; }
+        get { return mTranslated ?? mOriginal; }
     }
 }
