@@ -21,6 +21,7 @@ namespace proto_structs
         private uint _power = default(uint);
         private uint _requiredLevel = default(uint);
         private string _tag;
+        private uint _applicationCount = default(uint);
         private IExtension extensionObject;
 
         [ProtoMember(1, IsRequired = false, Name = @"appliedTime", DataFormat = DataFormat.TwosComplement)]
@@ -119,6 +120,14 @@ namespace proto_structs
         {
             get { return _tag; }
             set { _tag = value; }
+        }
+
+        [ProtoMember(14, IsRequired = false, Name = @"applicationCount", DataFormat = DataFormat.TwosComplement)]
+        [DefaultValue(default(uint))]
+        public uint applicationCount
+        {
+            get { return _applicationCount; }
+            set { _applicationCount = value; }
         }
 
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)

@@ -38,6 +38,7 @@ namespace proto_structs
         private BattleType _type;
         private uint _x = default(uint);
         private uint _y = default(uint);
+        private RpUnitList _destroyedUnits;
         private IExtension extensionObject;
 
         [ProtoMember(1, IsRequired = false, Name = @"attacker", DataFormat = DataFormat.Default)]
@@ -260,6 +261,13 @@ namespace proto_structs
         {
             get { return _y; }
             set { _y = value; }
+        }
+
+        [ProtoMember(31, IsRequired = false, Name = @"destroyedUnits", DataFormat = DataFormat.Default)]
+        public RpUnitList destroyedUnits
+        {
+            get { return _destroyedUnits; }
+            set { _destroyedUnits = value; }
         }
 
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)

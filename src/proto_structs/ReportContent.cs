@@ -10,6 +10,9 @@ namespace proto_structs
     {
         private BattleReportContent _battleReportContent;
         private GatherReportContent _gatherReportContent;
+        private ArtilleryAttackContent _artilleryAttackContent;
+        private SpyReportContent _spyContent;
+        private TransportReportContent _transportContent;
         private IExtension extensionObject;
 
         [ProtoMember(1, IsRequired = false, Name = @"battleReportContent", DataFormat = DataFormat.Default)]
@@ -24,6 +27,27 @@ namespace proto_structs
         {
             get { return _gatherReportContent; }
             set { _gatherReportContent = value; }
+        }
+
+        [ProtoMember(3, IsRequired = false, Name = @"artilleryAttackContent", DataFormat = DataFormat.Default)]
+        public ArtilleryAttackContent artilleryAttackContent
+        {
+            get { return _artilleryAttackContent; }
+            set { _artilleryAttackContent = value; }
+        }
+
+        [ProtoMember(4, IsRequired = false, Name = @"spyContent", DataFormat = DataFormat.Default)]
+        public SpyReportContent spyContent
+        {
+            get { return _spyContent; }
+            set { _spyContent = value; }
+        }
+
+        [ProtoMember(5, IsRequired = false, Name = @"transportContent", DataFormat = DataFormat.Default)]
+        public TransportReportContent transportContent
+        {
+            get { return _transportContent; }
+            set { _transportContent = value; }
         }
 
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)

@@ -9,6 +9,7 @@ namespace proto_structs
     public class RpAllianceGiftList : IExtensible
     {
         private RpData _rpData;
+        private readonly List<AllianceGiftInfo> _giftList = new List<AllianceGiftInfo>();
         private IExtension extensionObject;
 
         [ProtoMember(1, IsRequired = false, Name = @"rpData", DataFormat = DataFormat.Default)]
@@ -16,6 +17,12 @@ namespace proto_structs
         {
             get { return _rpData; }
             set { _rpData = value; }
+        }
+
+        [ProtoMember(2, Name = @"giftList", DataFormat = DataFormat.Default)]
+        public List<AllianceGiftInfo> giftList
+        {
+            get { return _giftList; }
         }
 
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)

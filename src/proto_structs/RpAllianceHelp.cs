@@ -9,6 +9,7 @@ namespace proto_structs
     public class RpAllianceHelp : IExtensible
     {
         private RpData _rpData;
+        private int _helpCount = default(int);
         private IExtension extensionObject;
 
         [ProtoMember(1, IsRequired = false, Name = @"rpData", DataFormat = DataFormat.Default)]
@@ -16,6 +17,14 @@ namespace proto_structs
         {
             get { return _rpData; }
             set { _rpData = value; }
+        }
+
+        [ProtoMember(2, IsRequired = false, Name = @"helpCount", DataFormat = DataFormat.TwosComplement)]
+        [DefaultValue(default(int))]
+        public int helpCount
+        {
+            get { return _helpCount; }
+            set { _helpCount = value; }
         }
 
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)

@@ -9,6 +9,7 @@ namespace proto_structs
     public class RpAllianceInfo : IExtensible
     {
         private RpData _rpData;
+        private AllianceInfo _allianceInfo;
         private IExtension extensionObject;
 
         [ProtoMember(1, IsRequired = false, Name = @"rpData", DataFormat = DataFormat.Default)]
@@ -16,6 +17,13 @@ namespace proto_structs
         {
             get { return _rpData; }
             set { _rpData = value; }
+        }
+
+        [ProtoMember(2, IsRequired = false, Name = @"allianceInfo", DataFormat = DataFormat.Default)]
+        public AllianceInfo allianceInfo
+        {
+            get { return _allianceInfo; }
+            set { _allianceInfo = value; }
         }
 
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)

@@ -9,6 +9,8 @@ namespace proto_structs
     public class RpAllianceMembersShortcut : IExtensible
     {
         private RpData _rpData;
+        private readonly List<AllianceMainHall> _mainHalls = new List<AllianceMainHall>();
+        private readonly List<AllianceMemberShortcut> _members = new List<AllianceMemberShortcut>();
         private IExtension extensionObject;
 
         [ProtoMember(1, IsRequired = false, Name = @"rpData", DataFormat = DataFormat.Default)]
@@ -16,6 +18,18 @@ namespace proto_structs
         {
             get { return _rpData; }
             set { _rpData = value; }
+        }
+
+        [ProtoMember(2, Name = @"mainHalls", DataFormat = DataFormat.Default)]
+        public List<AllianceMainHall> mainHalls
+        {
+            get { return _mainHalls; }
+        }
+
+        [ProtoMember(3, Name = @"members", DataFormat = DataFormat.Default)]
+        public List<AllianceMemberShortcut> members
+        {
+            get { return _members; }
         }
 
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)

@@ -9,6 +9,8 @@ namespace proto_structs
     public class RpAllianceRaidList : IExtensible
     {
         private RpData _rpData;
+        private uint _page = default(uint);
+        private uint _totalPage = default(uint);
         private IExtension extensionObject;
 
         [ProtoMember(1, IsRequired = false, Name = @"rpData", DataFormat = DataFormat.Default)]
@@ -16,6 +18,22 @@ namespace proto_structs
         {
             get { return _rpData; }
             set { _rpData = value; }
+        }
+
+        [ProtoMember(2, IsRequired = false, Name = @"page", DataFormat = DataFormat.TwosComplement)]
+        [DefaultValue(default(uint))]
+        public uint page
+        {
+            get { return _page; }
+            set { _page = value; }
+        }
+
+        [ProtoMember(3, IsRequired = false, Name = @"totalPage", DataFormat = DataFormat.TwosComplement)]
+        [DefaultValue(default(uint))]
+        public uint totalPage
+        {
+            get { return _totalPage; }
+            set { _totalPage = value; }
         }
 
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)

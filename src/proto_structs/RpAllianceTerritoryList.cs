@@ -9,6 +9,7 @@ namespace proto_structs
     public class RpAllianceTerritoryList : IExtensible
     {
         private RpData _rpData;
+        private readonly List<AllianceTerritory> _territoryList = new List<AllianceTerritory>();
         private IExtension extensionObject;
 
         [ProtoMember(1, IsRequired = false, Name = @"rpData", DataFormat = DataFormat.Default)]
@@ -16,6 +17,12 @@ namespace proto_structs
         {
             get { return _rpData; }
             set { _rpData = value; }
+        }
+
+        [ProtoMember(2, Name = @"territoryList", DataFormat = DataFormat.Default)]
+        public List<AllianceTerritory> territoryList
+        {
+            get { return _territoryList; }
         }
 
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)

@@ -14,6 +14,8 @@ namespace proto_structs
         private uint _lastRank = default(uint);
         private uint _rewardGold = default(uint);
         private uint _winner = default(uint);
+        private uint _attUnitCount = default(uint);
+        private uint _defUnitCount = default(uint);
         private IExtension extensionObject;
 
         [ProtoMember(1, IsRequired = false, Name = @"rpData", DataFormat = DataFormat.Default)]
@@ -59,6 +61,22 @@ namespace proto_structs
         {
             get { return _winner; }
             set { _winner = value; }
+        }
+
+        [ProtoMember(7, IsRequired = false, Name = @"attUnitCount", DataFormat = DataFormat.TwosComplement)]
+        [DefaultValue(default(uint))]
+        public uint attUnitCount
+        {
+            get { return _attUnitCount; }
+            set { _attUnitCount = value; }
+        }
+
+        [ProtoMember(8, IsRequired = false, Name = @"defUnitCount", DataFormat = DataFormat.TwosComplement)]
+        [DefaultValue(default(uint))]
+        public uint defUnitCount
+        {
+            get { return _defUnitCount; }
+            set { _defUnitCount = value; }
         }
 
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)

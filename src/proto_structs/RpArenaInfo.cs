@@ -9,6 +9,13 @@ namespace proto_structs
     public class RpArenaInfo : IExtensible
     {
         private RpData _rpData;
+        private long _lastFightAt = default(long);
+        private readonly List<ArenaPlayerInfo> _opponents = new List<ArenaPlayerInfo>();
+        private int _purchaseTimes = default(int);
+        private int _rank = default(int);
+        private int _remainTimes = default(int);
+        private int _score = default(int);
+        private long _updatedAt = default(long);
         private IExtension extensionObject;
 
         [ProtoMember(1, IsRequired = false, Name = @"rpData", DataFormat = DataFormat.Default)]
@@ -16,6 +23,60 @@ namespace proto_structs
         {
             get { return _rpData; }
             set { _rpData = value; }
+        }
+
+        [ProtoMember(2, IsRequired = false, Name = @"lastFightAt", DataFormat = DataFormat.TwosComplement)]
+        [DefaultValue(default(long))]
+        public long lastFightAt
+        {
+            get { return _lastFightAt; }
+            set { _lastFightAt = value; }
+        }
+
+        [ProtoMember(3, Name = @"opponents", DataFormat = DataFormat.Default)]
+        public List<ArenaPlayerInfo> opponents
+        {
+            get { return _opponents; }
+        }
+
+        [ProtoMember(4, IsRequired = false, Name = @"purchaseTimes", DataFormat = DataFormat.TwosComplement)]
+        [DefaultValue(default(int))]
+        public int purchaseTimes
+        {
+            get { return _purchaseTimes; }
+            set { _purchaseTimes = value; }
+        }
+
+        [ProtoMember(5, IsRequired = false, Name = @"rank", DataFormat = DataFormat.TwosComplement)]
+        [DefaultValue(default(int))]
+        public int rank
+        {
+            get { return _rank; }
+            set { _rank = value; }
+        }
+
+        [ProtoMember(6, IsRequired = false, Name = @"remainTimes", DataFormat = DataFormat.TwosComplement)]
+        [DefaultValue(default(int))]
+        public int remainTimes
+        {
+            get { return _remainTimes; }
+            set { _remainTimes = value; }
+        }
+
+        [ProtoMember(7, IsRequired = false, Name = @"score", DataFormat = DataFormat.TwosComplement)]
+        [DefaultValue(default(int))]
+        public int score
+        {
+            get { return _score; }
+            set { _score = value; }
+        }
+
+        [ProtoMember(8, IsRequired = false, Name = @"updatedAt", DataFormat = DataFormat.TwosComplement)]
+        [DefaultValue(default(long))]
+        public long updatedAt
+        {
+            get { return _updatedAt; }
+            set { _updatedAt = value; }
         }
 
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)

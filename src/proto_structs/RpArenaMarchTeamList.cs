@@ -9,6 +9,7 @@ namespace proto_structs
     public class RpArenaMarchTeamList : IExtensible
     {
         private RpData _rpData;
+        private readonly List<MarchTeam> _marchTeamList = new List<MarchTeam>();
         private IExtension extensionObject;
 
         [ProtoMember(1, IsRequired = false, Name = @"rpData", DataFormat = DataFormat.Default)]
@@ -16,6 +17,12 @@ namespace proto_structs
         {
             get { return _rpData; }
             set { _rpData = value; }
+        }
+
+        [ProtoMember(2, Name = @"marchTeamList", DataFormat = DataFormat.Default)]
+        public List<MarchTeam> marchTeamList
+        {
+            get { return _marchTeamList; }
         }
 
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)

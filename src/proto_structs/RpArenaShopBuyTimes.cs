@@ -9,6 +9,7 @@ namespace proto_structs
     public class RpArenaShopBuyTimes : IExtensible
     {
         private RpData _rpData;
+        private readonly List<ArenaShopRecord> _records = new List<ArenaShopRecord>();
         private IExtension extensionObject;
 
         [ProtoMember(1, IsRequired = false, Name = @"rpData", DataFormat = DataFormat.Default)]
@@ -16,6 +17,12 @@ namespace proto_structs
         {
             get { return _rpData; }
             set { _rpData = value; }
+        }
+
+        [ProtoMember(2, Name = @"records", DataFormat = DataFormat.Default)]
+        public List<ArenaShopRecord> records
+        {
+            get { return _records; }
         }
 
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)

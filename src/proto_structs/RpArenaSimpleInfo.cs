@@ -9,6 +9,8 @@ namespace proto_structs
     public class RpArenaSimpleInfo : IExtensible
     {
         private RpData _rpData;
+        private int _purchaseTimes = default(int);
+        private int _remainTimes = default(int);
         private IExtension extensionObject;
 
         [ProtoMember(1, IsRequired = false, Name = @"rpData", DataFormat = DataFormat.Default)]
@@ -16,6 +18,22 @@ namespace proto_structs
         {
             get { return _rpData; }
             set { _rpData = value; }
+        }
+
+        [ProtoMember(2, IsRequired = false, Name = @"purchaseTimes", DataFormat = DataFormat.TwosComplement)]
+        [DefaultValue(default(int))]
+        public int purchaseTimes
+        {
+            get { return _purchaseTimes; }
+            set { _purchaseTimes = value; }
+        }
+
+        [ProtoMember(3, IsRequired = false, Name = @"remainTimes", DataFormat = DataFormat.TwosComplement)]
+        [DefaultValue(default(int))]
+        public int remainTimes
+        {
+            get { return _remainTimes; }
+            set { _remainTimes = value; }
         }
 
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)

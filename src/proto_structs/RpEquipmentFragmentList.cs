@@ -9,6 +9,7 @@ namespace proto_structs
     public class RpEquipmentFragmentList : IExtensible
     {
         private RpData _rpData;
+        private readonly List<EquipmentFragment> _fragmentList = new List<EquipmentFragment>();
         private IExtension extensionObject;
 
         [ProtoMember(1, IsRequired = false, Name = @"rpData", DataFormat = DataFormat.Default)]
@@ -16,6 +17,12 @@ namespace proto_structs
         {
             get { return _rpData; }
             set { _rpData = value; }
+        }
+
+        [ProtoMember(2, Name = @"fragmentList", DataFormat = DataFormat.Default)]
+        public List<EquipmentFragment> fragmentList
+        {
+            get { return _fragmentList; }
         }
 
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)

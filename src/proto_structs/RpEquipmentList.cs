@@ -9,6 +9,7 @@ namespace proto_structs
     public class RpEquipmentList : IExtensible
     {
         private RpData _rpData;
+        private readonly List<Equipment> _equipmentList = new List<Equipment>();
         private IExtension extensionObject;
 
         [ProtoMember(1, IsRequired = false, Name = @"rpData", DataFormat = DataFormat.Default)]
@@ -16,6 +17,12 @@ namespace proto_structs
         {
             get { return _rpData; }
             set { _rpData = value; }
+        }
+
+        [ProtoMember(2, Name = @"equipmentList", DataFormat = DataFormat.Default)]
+        public List<Equipment> equipmentList
+        {
+            get { return _equipmentList; }
         }
 
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)

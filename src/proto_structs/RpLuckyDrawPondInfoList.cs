@@ -9,6 +9,7 @@ namespace proto_structs
     public class RpLuckyDrawPondInfoList : IExtensible
     {
         private RpData _rpData;
+        private readonly List<LuckyDrawPondInfo> _pondInfoList = new List<LuckyDrawPondInfo>();
         private IExtension extensionObject;
 
         [ProtoMember(1, IsRequired = false, Name = @"rpData", DataFormat = DataFormat.Default)]
@@ -16,6 +17,12 @@ namespace proto_structs
         {
             get { return _rpData; }
             set { _rpData = value; }
+        }
+
+        [ProtoMember(2, Name = @"pondInfoList", DataFormat = DataFormat.Default)]
+        public List<LuckyDrawPondInfo> pondInfoList
+        {
+            get { return _pondInfoList; }
         }
 
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)

@@ -9,6 +9,7 @@ namespace proto_structs
     public class RpPlayerSimpleInfo : IExtensible
     {
         private RpData _rpData;
+        private RpPlayerInfo _playerInfo;
         private IExtension extensionObject;
 
         [ProtoMember(1, IsRequired = false, Name = @"rpData", DataFormat = DataFormat.Default)]
@@ -16,6 +17,13 @@ namespace proto_structs
         {
             get { return _rpData; }
             set { _rpData = value; }
+        }
+
+        [ProtoMember(2, IsRequired = false, Name = @"playerInfo", DataFormat = DataFormat.Default)]
+        public RpPlayerInfo playerInfo
+        {
+            get { return _playerInfo; }
+            set { _playerInfo = value; }
         }
 
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)

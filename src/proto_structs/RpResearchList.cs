@@ -9,6 +9,7 @@ namespace proto_structs
     public class RpResearchList : IExtensible
     {
         private RpData _rpData;
+        private readonly List<Research> _researchList = new List<Research>();
         private IExtension extensionObject;
 
         [ProtoMember(1, IsRequired = false, Name = @"rpData", DataFormat = DataFormat.Default)]
@@ -16,6 +17,12 @@ namespace proto_structs
         {
             get { return _rpData; }
             set { _rpData = value; }
+        }
+
+        [ProtoMember(2, Name = @"researchList", DataFormat = DataFormat.Default)]
+        public List<Research> researchList
+        {
+            get { return _researchList; }
         }
 
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)

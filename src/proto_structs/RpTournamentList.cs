@@ -9,6 +9,7 @@ namespace proto_structs
     public class RpTournamentList : IExtensible
     {
         private RpData _rpData;
+        private readonly List<TournamentInfo> _tournamentList = new List<TournamentInfo>();
         private IExtension extensionObject;
 
         [ProtoMember(1, IsRequired = false, Name = @"rpData", DataFormat = DataFormat.Default)]
@@ -16,6 +17,12 @@ namespace proto_structs
         {
             get { return _rpData; }
             set { _rpData = value; }
+        }
+
+        [ProtoMember(2, Name = @"tournamentList", DataFormat = DataFormat.Default)]
+        public List<TournamentInfo> tournamentList
+        {
+            get { return _tournamentList; }
         }
 
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)

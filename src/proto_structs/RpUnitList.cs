@@ -9,6 +9,7 @@ namespace proto_structs
     public class RpUnitList : IExtensible
     {
         private RpData _rpData;
+        private readonly List<Unit> _units = new List<Unit>();
         private IExtension extensionObject;
 
         [ProtoMember(1, IsRequired = false, Name = @"rpData", DataFormat = DataFormat.Default)]
@@ -16,6 +17,12 @@ namespace proto_structs
         {
             get { return _rpData; }
             set { _rpData = value; }
+        }
+
+        [ProtoMember(2, Name = @"units", DataFormat = DataFormat.Default)]
+        public List<Unit> units
+        {
+            get { return _units; }
         }
 
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)

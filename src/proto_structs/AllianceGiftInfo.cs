@@ -1,0 +1,16 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using ProtoBuf;
+
+namespace proto_structs
+{
+    [Serializable, ProtoContract(Name = @"AllianceGiftInfo")]
+    public class AllianceGiftInfo : IExtensible
+    {
+        private IExtension extensionObject;
+
+        IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+        { return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+    }
+}
