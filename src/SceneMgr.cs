@@ -1,11 +1,12 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
 /// Switches between the registered scenes. A switch posts SceneWillExit with the scene being left,
-/// leaves it, loads the engine scene of the new id, enters the new scene with its argument and
-/// posts SceneSwitched with the new id and that argument.
+/// leaves it and loads the engine scene of the new id; once that is loaded it enters the new scene
+/// with its argument and posts SceneSwitched with the new id and that argument.
 /// </summary>
 public class SceneMgr : MonoBehaviour
 {
@@ -13,6 +14,7 @@ public class SceneMgr : MonoBehaviour
     private SceneBase mCurScene;
     private SceneId mCurSceneId = SceneId.scn_loading;
     private SceneId mPrevSceneId = SceneId.scn_loading;
+    private int mSwitchCount = 0;
 
     public SceneId CurrentSceneId
     {
@@ -80,9 +82,23 @@ public class SceneMgr : MonoBehaviour
         }
         mPrevSceneId = mCurSceneId;
         mCurSceneId = sceneId;
+        ++mSwitchCount;
 
         Application.LoadLevel(sceneId.ToString());
+        StartCoroutine(EnterAfterLoad(mSwitchCount, sceneId, arg));
+    }
 
+    /// <summary>
+    /// The engine loads the level at the end of the frame and clears what the old scene held, so
+    /// the new scene is entered on the next frame; a later switch made meanwhile wins.
+    /// </summary>
+    private IEnumerator EnterAfterLoad(int switchCount, SceneId sceneId, object arg)
+    {
+        yield return null;
+        if (switchCount != mSwitchCount)
+        {
+            yield break;
+        }
         mCurScene = Activator.CreateInstance(mSceneTypes[sceneId]) as SceneBase;
         mCurScene.Enter(sceneId, arg);
         App.EventMgr.Post(EventId.SceneSwitched, new Tupple<SceneId, object>(sceneId, arg));
@@ -102,6 +118,7 @@ public class SceneMgr : MonoBehaviour
     /// </summary>
     public void OnRestart()
     {
+        ++mSwitchCount;
         if (mCurScene != null)
         {
             mCurScene.Leave();
