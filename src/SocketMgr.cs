@@ -123,7 +123,9 @@ public class SocketMgr : MonoBehaviour
         mState = SocketConnectionState.Connecting;
         DebugLogger.Log("Socket connect " + ip + ":" + port, DebuggerType.Socket);
 
-        Thread connectThread = new Thread(() => ConnectThread(connectionId, ip, port));
+        // An IPv6 address comes bracketed, as it stands in a url.
+        string host = ip.Trim('[', ']');
+        Thread connectThread = new Thread(() => ConnectThread(connectionId, host, port));
         connectThread.IsBackground = true;
         connectThread.Start();
     }
