@@ -136,13 +136,19 @@ namespace GameServer
 
         private static Dictionary<ResponseId, Type> sResponseTypes;
 
+        /// <summary>
+        /// The message type of each response id, from the client's own table (NetKit.ProtoConfig),
+        /// looked up in the game assembly; empty while the game assembly is built without it.
+        /// </summary>
         private static Dictionary<ResponseId, Type> ResponseTypes
         {
             get
             {
                 if (sResponseTypes == null)
                 {
-                    sResponseTypes = NetKit.ProtoConfig.GetAllRegisteredResponseProto();
+                    Type protoConfig = typeof(RpRC).Assembly.GetType("NetKit.ProtoConfig");
+                    sResponseTypes = protoConfig == null ? new Dictionary<ResponseId, Type>()
+                        : (Dictionary<ResponseId, Type>)protoConfig.GetMethod("GetAllRegisteredResponseProto").Invoke(null, null);
                 }
                 return sResponseTypes;
             }
