@@ -3,6 +3,16 @@ using System.Collections.Generic;
 
 public class GStatusMgr
 {
+    /// <summary>
+    /// The points of the start the platform SDK callbacks compare the current status with: LOGIN
+    /// once the login has begun, Zombie once the game runs with a player.
+    /// </summary>
+    public static class Status
+    {
+        public const GStatusId LOGIN = GStatusId.Login;
+        public const GStatusId Zombie = GStatusId.Playing;
+    }
+
     private GStatus mCurStatus;
     private Dictionary<GStatusId, Type> mStatusTypeDic = new Dictionary<GStatusId, Type>();
 
