@@ -59,7 +59,7 @@ public partial class AllianceTerritoryProxy : Proxy
 
     public string GetAllianceBuildingNameByCoord(Coord coord)
     {
-        AllianceTerritory territory = GetTerritoryAt(coord.x, coord.y);
+        AllianceTerritory territory = GetTerritoryAt((int)coord.x, (int)coord.y);
         return territory == null ? string.Empty : GetAllianceBuildingName(territory.type);
     }
 
@@ -132,17 +132,19 @@ public partial class AllianceTerritoryProxy : Proxy
     /// </summary>
     public string GetStationMarchTeam(AllianceTerritory territory)
     {
-        List<MarchInfo> marches = App.ProxyMgr.MarchProxy.GetTileMarchList(new Coord(territory.x, territory.y));
-        if (marches == null)
+        foreach (var tile in App.ProxyMgr.MarchProxy.TileMarches)
         {
-            return string.Empty;
-        }
-        foreach (MarchInfo march in marches)
-        {
-            if (march.marchType == MarchType.ALLIANCE_TERRITORY_MARCH && march.marchStatus == MarchStatus.MARCH_STATUS_ENCAMP &&
-                App.ProxyMgr.MarchProxy.IsMine(march.id))
+            if ((int)tile.Key.x != territory.x || (int)tile.Key.y != territory.y)
             {
-                return march.marchTeamId;
+                continue;
+            }
+            foreach (MarchInfo march in tile.Value)
+            {
+                if (march.marchType == MarchType.ALLIANCE_TERRITORY_MARCH && march.marchStatus == MarchStatus.MARCH_STATUS_ENCAMP &&
+                    App.ProxyMgr.MarchProxy.IsMine(march.id))
+                {
+                    return march.marchTeamId;
+                }
             }
         }
         return string.Empty;

@@ -65,12 +65,22 @@ public partial class AllianceTerritoryProxy
         return count;
     }
 
+    /// <summary>
+    /// Troops in a unit list, over all types and levels.
+    /// </summary>
     public ulong CountStrongHoldGarrisonNum(RpUnitList units)
     {
         ulong count = 0;
-        foreach (Unit unit in units.units)
+        foreach (Unit unit in new Unit[] { units.infantry, units.pikeman, units.archer, units.cavalry })
         {
-            count += unit.unitQty;
+            if (unit == null)
+            {
+                continue;
+            }
+            foreach (LevelInfo level in unit.LevelList)
+            {
+                count += level.count;
+            }
         }
         return count;
     }

@@ -1,7 +1,8 @@
 using proto_structs;
 
 /// <summary>
-/// UNIT_LIST replaces the troops standing in the city and posts UnitListReceived.
+/// UNIT_LIST replaces the troops standing in the city (one Unit a troop type, with the count at
+/// each level) and posts UnitListReceived.
 /// </summary>
 public partial class TroopProxy
 {
@@ -21,10 +22,22 @@ public partial class TroopProxy
     {
         RpUnitList unitList = rp as RpUnitList;
         mAvailableTroops.Clear();
-        foreach (Unit unit in unitList.units)
-        {
-            SetAvailable(GetTroopTypeByString(unit.unitType), (int)unit.unitLevel, unit.unitQty);
-        }
+        SetAvailable(TroopType.Infantry, unitList.infantry);
+        SetAvailable(TroopType.PikeMan, unitList.pikeman);
+        SetAvailable(TroopType.Archer, unitList.archer);
+        SetAvailable(TroopType.Cavalry, unitList.cavalry);
         App.EventMgr.Post(EventId.UnitListReceived, unitList);
+    }
+
+    private void SetAvailable(TroopType type, Unit unit)
+    {
+        if (unit == null)
+        {
+            return;
+        }
+        foreach (LevelInfo level in unit.LevelList)
+        {
+            SetAvailable(type, level.Level, level.count);
+        }
     }
 }

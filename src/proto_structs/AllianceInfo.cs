@@ -120,6 +120,9 @@ namespace proto_structs
             get { return _tag; }
             set { _tag = value; }
         }
+        [ProtoMember(14, IsRequired = false, Name = @"applicationCount", DataFormat = DataFormat.TwosComplement)]
+        public uint applicationCount { get; set; }
+
 
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)
         { return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }

@@ -9,6 +9,9 @@ namespace proto_structs
     public class AllianceStronghold : IExtensible
     {
         private IExtension extensionObject;
+        [ProtoMember(1, Name = @"teams", DataFormat = DataFormat.Default)]
+        public List<MarchTeam> teams { get; } = new List<MarchTeam>();
+
 
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)
         { return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }

@@ -9,6 +9,9 @@ namespace proto_structs
     public class Bookmark : IExtensible
     {
         private IExtension extensionObject;
+        [ProtoMember(1, IsRequired = false, Name = @"coord", DataFormat = DataFormat.Default)]
+        public Coord coord { get; set; }
+
 
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)
         { return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }

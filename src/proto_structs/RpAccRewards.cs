@@ -17,6 +17,9 @@ namespace proto_structs
             get { return _rpData; }
             set { _rpData = value; }
         }
+        [ProtoMember(2, Name = @"rewards", DataFormat = DataFormat.Default)]
+        public List<Reward> rewards { get; } = new List<Reward>();
+
 
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)
         { return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }

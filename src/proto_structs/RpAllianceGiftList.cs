@@ -17,6 +17,9 @@ namespace proto_structs
             get { return _rpData; }
             set { _rpData = value; }
         }
+        [ProtoMember(2, Name = @"giftList", DataFormat = DataFormat.Default)]
+        public List<AllianceGift> giftList { get; } = new List<AllianceGift>();
+
 
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)
         { return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }

@@ -17,6 +17,12 @@ namespace proto_structs
             get { return _rpData; }
             set { _rpData = value; }
         }
+        [ProtoMember(2, Name = @"members", DataFormat = DataFormat.Default)]
+        public List<AllianceMemberShortcut> members { get; } = new List<AllianceMemberShortcut>();
+
+        [ProtoMember(3, Name = @"mainHalls", DataFormat = DataFormat.Default)]
+        public List<AllianceMainHall> mainHalls { get; } = new List<AllianceMainHall>();
+
 
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)
         { return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }

@@ -17,6 +17,9 @@ namespace proto_structs
             get { return _rpData; }
             set { _rpData = value; }
         }
+        [ProtoMember(2, IsRequired = false, Name = @"count", DataFormat = DataFormat.TwosComplement)]
+        public uint count { get; set; }
+
 
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)
         { return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }

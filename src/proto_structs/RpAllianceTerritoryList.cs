@@ -17,6 +17,9 @@ namespace proto_structs
             get { return _rpData; }
             set { _rpData = value; }
         }
+        [ProtoMember(2, Name = @"territoryList", DataFormat = DataFormat.Default)]
+        public List<AllianceTerritory> territoryList { get; } = new List<AllianceTerritory>();
+
 
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)
         { return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }

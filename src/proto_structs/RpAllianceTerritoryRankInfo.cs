@@ -17,6 +17,12 @@ namespace proto_structs
             get { return _rpData; }
             set { _rpData = value; }
         }
+        [ProtoMember(2, IsRequired = false, Name = @"canClaim", DataFormat = DataFormat.TwosComplement)]
+        public bool canClaim { get; set; }
+
+        [ProtoMember(3, IsRequired = false, Name = @"claimed", DataFormat = DataFormat.TwosComplement)]
+        public bool claimed { get; set; }
+
 
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)
         { return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }

@@ -17,6 +17,9 @@ namespace proto_structs
             get { return _rpData; }
             set { _rpData = value; }
         }
+        [ProtoMember(2, Name = @"marchTeamList", DataFormat = DataFormat.Default)]
+        public List<MarchTeam> marchTeamList { get; } = new List<MarchTeam>();
+
 
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)
         { return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }

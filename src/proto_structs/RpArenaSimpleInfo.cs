@@ -17,6 +17,12 @@ namespace proto_structs
             get { return _rpData; }
             set { _rpData = value; }
         }
+        [ProtoMember(2, IsRequired = false, Name = @"remainTimes", DataFormat = DataFormat.TwosComplement)]
+        public uint remainTimes { get; set; }
+
+        [ProtoMember(3, IsRequired = false, Name = @"purchaseTimes", DataFormat = DataFormat.TwosComplement)]
+        public uint purchaseTimes { get; set; }
+
 
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)
         { return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }

@@ -17,6 +17,9 @@ namespace proto_structs
             get { return _rpData; }
             set { _rpData = value; }
         }
+        [ProtoMember(2, Name = @"pondInfoList", DataFormat = DataFormat.Default)]
+        public List<LuckyDrawPondInfo> pondInfoList { get; } = new List<LuckyDrawPondInfo>();
+
 
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)
         { return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }

@@ -1,0 +1,21 @@
+using System;
+using System.Collections.Generic;
+using ProtoBuf;
+
+namespace proto_structs
+{
+    [Serializable, ProtoContract(Name = @"RqApplyAlliance")]
+    public class RqApplyAlliance : IExtensible
+    {
+        private IExtension extensionObject;
+
+        [ProtoMember(1, IsRequired = false, Name = @"rqData", DataFormat = DataFormat.Default)]
+        public RqData rqData { get; set; }
+
+        [ProtoMember(2, IsRequired = false, Name = @"allianceId", DataFormat = DataFormat.Default)]
+        public string allianceId { get; set; }
+
+        IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+        { return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+    }
+}

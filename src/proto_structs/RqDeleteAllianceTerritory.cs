@@ -1,0 +1,27 @@
+using System;
+using System.Collections.Generic;
+using ProtoBuf;
+
+namespace proto_structs
+{
+    [Serializable, ProtoContract(Name = @"RqDeleteAllianceTerritory")]
+    public class RqDeleteAllianceTerritory : IExtensible
+    {
+        private IExtension extensionObject;
+
+        [ProtoMember(1, IsRequired = false, Name = @"rqData", DataFormat = DataFormat.Default)]
+        public RqData rqData { get; set; }
+
+        [ProtoMember(2, IsRequired = false, Name = @"territoryId", DataFormat = DataFormat.Default)]
+        public string territoryId { get; set; }
+
+        [ProtoMember(3, IsRequired = false, Name = @"x", DataFormat = DataFormat.TwosComplement)]
+        public int x { get; set; }
+
+        [ProtoMember(4, IsRequired = false, Name = @"y", DataFormat = DataFormat.TwosComplement)]
+        public int y { get; set; }
+
+        IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+        { return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+    }
+}
