@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using proto_structs;
 using UnityEngine;
 using GDSKit;
-using BattleVo;
 
 /// <summary>
 /// Battle report mail screen. One instance is reused across mails, so every Refresh* method resets

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using LogicProxy;
 using proto_structs;
 
 /// <summary>

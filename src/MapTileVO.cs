@@ -63,6 +63,11 @@ public class MapTileVO
         return camp == (int)other;
     }
 
+    public bool IsSameCamp(int other)
+    {
+        return camp == other;
+    }
+
     public bool IsNeutral()
     {
         return IsSameCamp(CampType.CAMP_TYPE_NEUTRAL);

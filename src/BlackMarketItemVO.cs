@@ -1,0 +1,6 @@
+/// <summary>
+/// One offer in the black-market shop list.
+/// </summary>
+public class BlackMarketItemVO
+{
+}
