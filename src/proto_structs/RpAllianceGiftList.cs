@@ -18,6 +18,9 @@ namespace proto_structs
             get { return _rpData; }
             set { _rpData = value; }
         }
+        [ProtoMember(2, Name = @"giftList", DataFormat = DataFormat.Default)]
+        public List<AllianceGift> giftList { get; } = new List<AllianceGift>();
+
 
         [ProtoMember(2, Name = @"giftList", DataFormat = DataFormat.Default)]
         public List<AllianceGiftInfo> giftList

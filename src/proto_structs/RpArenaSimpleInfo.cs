@@ -19,6 +19,12 @@ namespace proto_structs
             get { return _rpData; }
             set { _rpData = value; }
         }
+        [ProtoMember(2, IsRequired = false, Name = @"remainTimes", DataFormat = DataFormat.TwosComplement)]
+        public uint remainTimes { get; set; }
+
+        [ProtoMember(3, IsRequired = false, Name = @"purchaseTimes", DataFormat = DataFormat.TwosComplement)]
+        public uint purchaseTimes { get; set; }
+
 
         [ProtoMember(2, IsRequired = false, Name = @"purchaseTimes", DataFormat = DataFormat.TwosComplement)]
         [DefaultValue(default(int))]
