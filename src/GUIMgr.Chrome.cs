@@ -40,6 +40,7 @@ public partial class GUIMgr
                 yield return _chrome.ClosingAnimation();
             }
             App.Game.BeforeRemoveMediator(_chrome.gameObject);
+            yield return _chrome.BeforeRemove();
             App.Game.RemoveMediatorAndDestroy(_chrome.gameObject);
             _chrome = null;
         }

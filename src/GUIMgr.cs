@@ -695,8 +695,14 @@ public partial class GUIMgr : MonoBehaviour, IEventListener
 
     public IEnumerator RmvAllSubviewsCoroutine(GUIView parent)
     {
-        RmvAllSubviews(parent);
-        yield break;
+        foreach (GUIView view in parent.ChildrenViews.ToArray())
+        {
+            App.Game.BeforeRemoveMediator(view.gameObject);
+            yield return view.BeforeRemove();
+            RmvAllSubviews(view);
+            parent.RemoveChildView(view);
+            App.Game.RemoveMediatorAndDestroy(view.gameObject);
+        }
     }
 
     void RemoveView(GUIView parent, GUIView view)

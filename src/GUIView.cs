@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections;
 using System.Collections.Generic;
 
 /// <summary>
@@ -27,6 +28,15 @@ public class GUIView : MonoBehaviour
     public void RemoveChildView(GUIView view)
     {
         _children.Remove(view);
+    }
+
+    /// <summary>
+    /// Runs before the view is taken away, after its mediator was told; a view may wind itself
+    /// down here.
+    /// </summary>
+    public virtual IEnumerator BeforeRemove()
+    {
+        yield break;
     }
 
     public GUIAnchor GetLayoutFromGUIView()
