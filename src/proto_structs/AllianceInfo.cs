@@ -121,9 +121,6 @@ namespace proto_structs
             get { return _tag; }
             set { _tag = value; }
         }
-        [ProtoMember(14, IsRequired = false, Name = @"applicationCount", DataFormat = DataFormat.TwosComplement)]
-        public uint applicationCount { get; set; }
-
 
         [ProtoMember(14, IsRequired = false, Name = @"applicationCount", DataFormat = DataFormat.TwosComplement)]
         [DefaultValue(default(uint))]

@@ -10,9 +10,6 @@ namespace proto_structs
     {
         private readonly List<MarchTeam> _teams = new List<MarchTeam>();
         private IExtension extensionObject;
-        [ProtoMember(1, Name = @"teams", DataFormat = DataFormat.Default)]
-        public List<MarchTeam> teams { get; } = new List<MarchTeam>();
-
 
         [ProtoMember(1, Name = @"teams", DataFormat = DataFormat.Default)]
         public List<MarchTeam> teams

@@ -10,9 +10,6 @@ namespace proto_structs
     {
         private Coord _coord;
         private IExtension extensionObject;
-        [ProtoMember(1, IsRequired = false, Name = @"coord", DataFormat = DataFormat.Default)]
-        public Coord coord { get; set; }
-
 
         [ProtoMember(1, IsRequired = false, Name = @"coord", DataFormat = DataFormat.Default)]
         public Coord coord

@@ -18,9 +18,6 @@ namespace proto_structs
             get { return _Level; }
             set { _Level = value; }
         }
-        [ProtoMember(2, IsRequired = false, Name = @"count", DataFormat = DataFormat.TwosComplement)]
-        public ulong count { get; set; }
-
 
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)
         { return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }

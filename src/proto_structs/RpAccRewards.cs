@@ -18,9 +18,6 @@ namespace proto_structs
             get { return _rpData; }
             set { _rpData = value; }
         }
-        [ProtoMember(2, Name = @"rewards", DataFormat = DataFormat.Default)]
-        public List<Reward> rewards { get; } = new List<Reward>();
-
 
         [ProtoMember(2, Name = @"rewards", DataFormat = DataFormat.Default)]
         public List<Reward> rewards

@@ -9,7 +9,7 @@ namespace proto_structs
     public class RpAllianceGiftList : IExtensible
     {
         private RpData _rpData;
-        private readonly List<AllianceGiftInfo> _giftList = new List<AllianceGiftInfo>();
+        private readonly List<AllianceGift> _giftList = new List<AllianceGift>();
         private IExtension extensionObject;
 
         [ProtoMember(1, IsRequired = false, Name = @"rpData", DataFormat = DataFormat.Default)]
@@ -18,12 +18,9 @@ namespace proto_structs
             get { return _rpData; }
             set { _rpData = value; }
         }
-        [ProtoMember(2, Name = @"giftList", DataFormat = DataFormat.Default)]
-        public List<AllianceGift> giftList { get; } = new List<AllianceGift>();
-
 
         [ProtoMember(2, Name = @"giftList", DataFormat = DataFormat.Default)]
-        public List<AllianceGiftInfo> giftList
+        public List<AllianceGift> giftList
         {
             get { return _giftList; }
         }

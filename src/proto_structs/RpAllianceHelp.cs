@@ -9,7 +9,7 @@ namespace proto_structs
     public class RpAllianceHelp : IExtensible
     {
         private RpData _rpData;
-        private int _helpCount = default(int);
+        private uint _helpCount = default(uint);
         private IExtension extensionObject;
 
         [ProtoMember(1, IsRequired = false, Name = @"rpData", DataFormat = DataFormat.Default)]
@@ -18,13 +18,10 @@ namespace proto_structs
             get { return _rpData; }
             set { _rpData = value; }
         }
-        [ProtoMember(2, IsRequired = false, Name = @"helpCount", DataFormat = DataFormat.TwosComplement)]
-        public uint helpCount { get; set; }
-
 
         [ProtoMember(2, IsRequired = false, Name = @"helpCount", DataFormat = DataFormat.TwosComplement)]
-        [DefaultValue(default(int))]
-        public int helpCount
+        [DefaultValue(default(uint))]
+        public uint helpCount
         {
             get { return _helpCount; }
             set { _helpCount = value; }

@@ -19,12 +19,6 @@ namespace proto_structs
             get { return _rpData; }
             set { _rpData = value; }
         }
-        [ProtoMember(2, Name = @"members", DataFormat = DataFormat.Default)]
-        public List<AllianceMemberShortcut> members { get; } = new List<AllianceMemberShortcut>();
-
-        [ProtoMember(3, Name = @"mainHalls", DataFormat = DataFormat.Default)]
-        public List<AllianceMainHall> mainHalls { get; } = new List<AllianceMainHall>();
-
 
         [ProtoMember(2, Name = @"mainHalls", DataFormat = DataFormat.Default)]
         public List<AllianceMainHall> mainHalls

@@ -9,7 +9,7 @@ namespace proto_structs
     public class RpAllianceRaidCount : IExtensible
     {
         private RpData _rpData;
-        private int _count = default(int);
+        private uint _count = default(uint);
         private IExtension extensionObject;
 
         [ProtoMember(1, IsRequired = false, Name = @"rpData", DataFormat = DataFormat.Default)]
@@ -18,13 +18,10 @@ namespace proto_structs
             get { return _rpData; }
             set { _rpData = value; }
         }
-        [ProtoMember(2, IsRequired = false, Name = @"count", DataFormat = DataFormat.TwosComplement)]
-        public uint count { get; set; }
-
 
         [ProtoMember(2, IsRequired = false, Name = @"count", DataFormat = DataFormat.TwosComplement)]
-        [DefaultValue(default(int))]
-        public int count
+        [DefaultValue(default(uint))]
+        public uint count
         {
             get { return _count; }
             set { _count = value; }

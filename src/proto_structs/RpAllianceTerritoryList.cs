@@ -18,9 +18,6 @@ namespace proto_structs
             get { return _rpData; }
             set { _rpData = value; }
         }
-        [ProtoMember(2, Name = @"territoryList", DataFormat = DataFormat.Default)]
-        public List<AllianceTerritory> territoryList { get; } = new List<AllianceTerritory>();
-
 
         [ProtoMember(2, Name = @"territoryList", DataFormat = DataFormat.Default)]
         public List<AllianceTerritory> territoryList

@@ -19,12 +19,6 @@ namespace proto_structs
             get { return _rpData; }
             set { _rpData = value; }
         }
-        [ProtoMember(2, IsRequired = false, Name = @"canClaim", DataFormat = DataFormat.TwosComplement)]
-        public bool canClaim { get; set; }
-
-        [ProtoMember(3, IsRequired = false, Name = @"claimed", DataFormat = DataFormat.TwosComplement)]
-        public bool claimed { get; set; }
-
 
         [ProtoMember(2, IsRequired = false, Name = @"canClaim", DataFormat = DataFormat.Default)]
         [DefaultValue(default(bool))]

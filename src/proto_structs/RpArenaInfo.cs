@@ -11,10 +11,10 @@ namespace proto_structs
         private RpData _rpData;
         private long _lastFightAt = default(long);
         private readonly List<ArenaPlayerInfo> _opponents = new List<ArenaPlayerInfo>();
-        private int _purchaseTimes = default(int);
-        private int _rank = default(int);
-        private int _remainTimes = default(int);
-        private int _score = default(int);
+        private uint _purchaseTimes = default(uint);
+        private uint _rank = default(uint);
+        private uint _remainTimes = default(uint);
+        private uint _score = default(uint);
         private long _updatedAt = default(long);
         private IExtension extensionObject;
 
@@ -24,27 +24,6 @@ namespace proto_structs
             get { return _rpData; }
             set { _rpData = value; }
         }
-        [ProtoMember(2, IsRequired = false, Name = @"rank", DataFormat = DataFormat.TwosComplement)]
-        public uint rank { get; set; }
-
-        [ProtoMember(3, IsRequired = false, Name = @"score", DataFormat = DataFormat.TwosComplement)]
-        public uint score { get; set; }
-
-        [ProtoMember(4, IsRequired = false, Name = @"remainTimes", DataFormat = DataFormat.TwosComplement)]
-        public uint remainTimes { get; set; }
-
-        [ProtoMember(5, IsRequired = false, Name = @"purchaseTimes", DataFormat = DataFormat.TwosComplement)]
-        public uint purchaseTimes { get; set; }
-
-        [ProtoMember(6, IsRequired = false, Name = @"updatedAt", DataFormat = DataFormat.TwosComplement)]
-        public long updatedAt { get; set; }
-
-        [ProtoMember(7, IsRequired = false, Name = @"lastFightAt", DataFormat = DataFormat.TwosComplement)]
-        public long lastFightAt { get; set; }
-
-        [ProtoMember(8, Name = @"opponents", DataFormat = DataFormat.Default)]
-        public List<ArenaPlayerInfo> opponents { get; } = new List<ArenaPlayerInfo>();
-
 
         [ProtoMember(2, IsRequired = false, Name = @"lastFightAt", DataFormat = DataFormat.TwosComplement)]
         [DefaultValue(default(long))]
@@ -61,32 +40,32 @@ namespace proto_structs
         }
 
         [ProtoMember(4, IsRequired = false, Name = @"purchaseTimes", DataFormat = DataFormat.TwosComplement)]
-        [DefaultValue(default(int))]
-        public int purchaseTimes
+        [DefaultValue(default(uint))]
+        public uint purchaseTimes
         {
             get { return _purchaseTimes; }
             set { _purchaseTimes = value; }
         }
 
         [ProtoMember(5, IsRequired = false, Name = @"rank", DataFormat = DataFormat.TwosComplement)]
-        [DefaultValue(default(int))]
-        public int rank
+        [DefaultValue(default(uint))]
+        public uint rank
         {
             get { return _rank; }
             set { _rank = value; }
         }
 
         [ProtoMember(6, IsRequired = false, Name = @"remainTimes", DataFormat = DataFormat.TwosComplement)]
-        [DefaultValue(default(int))]
-        public int remainTimes
+        [DefaultValue(default(uint))]
+        public uint remainTimes
         {
             get { return _remainTimes; }
             set { _remainTimes = value; }
         }
 
         [ProtoMember(7, IsRequired = false, Name = @"score", DataFormat = DataFormat.TwosComplement)]
-        [DefaultValue(default(int))]
-        public int score
+        [DefaultValue(default(uint))]
+        public uint score
         {
             get { return _score; }
             set { _score = value; }

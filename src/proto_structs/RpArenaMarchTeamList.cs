@@ -18,9 +18,6 @@ namespace proto_structs
             get { return _rpData; }
             set { _rpData = value; }
         }
-        [ProtoMember(2, Name = @"marchTeamList", DataFormat = DataFormat.Default)]
-        public List<MarchTeam> marchTeamList { get; } = new List<MarchTeam>();
-
 
         [ProtoMember(2, Name = @"marchTeamList", DataFormat = DataFormat.Default)]
         public List<MarchTeam> marchTeamList

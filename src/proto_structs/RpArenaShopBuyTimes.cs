@@ -18,9 +18,6 @@ namespace proto_structs
             get { return _rpData; }
             set { _rpData = value; }
         }
-        [ProtoMember(2, Name = @"records", DataFormat = DataFormat.Default)]
-        public List<ArenaShopRecord> records { get; } = new List<ArenaShopRecord>();
-
 
         [ProtoMember(2, Name = @"records", DataFormat = DataFormat.Default)]
         public List<ArenaShopRecord> records

@@ -9,8 +9,8 @@ namespace proto_structs
     public class RpArenaSimpleInfo : IExtensible
     {
         private RpData _rpData;
-        private int _purchaseTimes = default(int);
-        private int _remainTimes = default(int);
+        private uint _purchaseTimes = default(uint);
+        private uint _remainTimes = default(uint);
         private IExtension extensionObject;
 
         [ProtoMember(1, IsRequired = false, Name = @"rpData", DataFormat = DataFormat.Default)]
@@ -19,24 +19,18 @@ namespace proto_structs
             get { return _rpData; }
             set { _rpData = value; }
         }
-        [ProtoMember(2, IsRequired = false, Name = @"remainTimes", DataFormat = DataFormat.TwosComplement)]
-        public uint remainTimes { get; set; }
-
-        [ProtoMember(3, IsRequired = false, Name = @"purchaseTimes", DataFormat = DataFormat.TwosComplement)]
-        public uint purchaseTimes { get; set; }
-
 
         [ProtoMember(2, IsRequired = false, Name = @"purchaseTimes", DataFormat = DataFormat.TwosComplement)]
-        [DefaultValue(default(int))]
-        public int purchaseTimes
+        [DefaultValue(default(uint))]
+        public uint purchaseTimes
         {
             get { return _purchaseTimes; }
             set { _purchaseTimes = value; }
         }
 
         [ProtoMember(3, IsRequired = false, Name = @"remainTimes", DataFormat = DataFormat.TwosComplement)]
-        [DefaultValue(default(int))]
-        public int remainTimes
+        [DefaultValue(default(uint))]
+        public uint remainTimes
         {
             get { return _remainTimes; }
             set { _remainTimes = value; }

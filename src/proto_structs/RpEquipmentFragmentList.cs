@@ -18,9 +18,6 @@ namespace proto_structs
             get { return _rpData; }
             set { _rpData = value; }
         }
-        [ProtoMember(2, Name = @"fragmentList", DataFormat = DataFormat.Default)]
-        public List<EquipmentFragment> fragmentList { get; } = new List<EquipmentFragment>();
-
 
         [ProtoMember(2, Name = @"fragmentList", DataFormat = DataFormat.Default)]
         public List<EquipmentFragment> fragmentList

@@ -18,9 +18,6 @@ namespace proto_structs
             get { return _rpData; }
             set { _rpData = value; }
         }
-        [ProtoMember(2, Name = @"equipmentList", DataFormat = DataFormat.Default)]
-        public List<Equipment> equipmentList { get; } = new List<Equipment>();
-
 
         [ProtoMember(2, Name = @"equipmentList", DataFormat = DataFormat.Default)]
         public List<Equipment> equipmentList

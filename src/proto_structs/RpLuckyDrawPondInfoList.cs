@@ -18,9 +18,6 @@ namespace proto_structs
             get { return _rpData; }
             set { _rpData = value; }
         }
-        [ProtoMember(2, Name = @"pondInfoList", DataFormat = DataFormat.Default)]
-        public List<LuckyDrawPondInfo> pondInfoList { get; } = new List<LuckyDrawPondInfo>();
-
 
         [ProtoMember(2, Name = @"pondInfoList", DataFormat = DataFormat.Default)]
         public List<LuckyDrawPondInfo> pondInfoList

@@ -18,9 +18,6 @@ namespace proto_structs
             get { return _rpData; }
             set { _rpData = value; }
         }
-        [ProtoMember(2, Name = @"researchList", DataFormat = DataFormat.Default)]
-        public List<Research> researchList { get; } = new List<Research>();
-
 
         [ProtoMember(2, Name = @"researchList", DataFormat = DataFormat.Default)]
         public List<Research> researchList

@@ -18,9 +18,6 @@ namespace proto_structs
             get { return _rpData; }
             set { _rpData = value; }
         }
-        [ProtoMember(2, Name = @"tournamentList", DataFormat = DataFormat.Default)]
-        public List<TournamentInfo> tournamentList { get; } = new List<TournamentInfo>();
-
 
         [ProtoMember(2, Name = @"tournamentList", DataFormat = DataFormat.Default)]
         public List<TournamentInfo> tournamentList

@@ -18,18 +18,6 @@ namespace proto_structs
             get { return _rpData; }
             set { _rpData = value; }
         }
-        [ProtoMember(2, IsRequired = false, Name = @"infantry", DataFormat = DataFormat.Default)]
-        public Unit infantry { get; set; }
-
-        [ProtoMember(3, IsRequired = false, Name = @"pikeman", DataFormat = DataFormat.Default)]
-        public Unit pikeman { get; set; }
-
-        [ProtoMember(4, IsRequired = false, Name = @"archer", DataFormat = DataFormat.Default)]
-        public Unit archer { get; set; }
-
-        [ProtoMember(5, IsRequired = false, Name = @"cavalry", DataFormat = DataFormat.Default)]
-        public Unit cavalry { get; set; }
-
 
         [ProtoMember(2, Name = @"units", DataFormat = DataFormat.Default)]
         public List<Unit> units

@@ -9,9 +9,6 @@ namespace proto_structs
     public class TextWithTrans : IExtensible
     {
         private IExtension extensionObject;
-        [ProtoMember(1, IsRequired = false, Name = @"text", DataFormat = DataFormat.Default)]
-        public string text { get; set; }
-
 
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)
         { return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
