@@ -8,7 +8,10 @@ using proto_structs;
 /// </summary>
 public partial class EquipmentProxy : Proxy
 {
+    private const string SEEN_KEY = "EquipmentSeen";
+
     private List<Equipment> mEquipments = new List<Equipment>();
+    private List<EquipmentFragment> mFragmentList = new List<EquipmentFragment>();
     private Dictionary<string, int> mFragments = new Dictionary<string, int>();
     private Dictionary<string, EquipmentCacheData> mCacheData = new Dictionary<string, EquipmentCacheData>();
 
@@ -21,6 +24,7 @@ public partial class EquipmentProxy : Proxy
     {
         RegisterLists(false);
         mEquipments.Clear();
+        mFragmentList.Clear();
         mFragments.Clear();
         mCacheData.Clear();
     }
@@ -80,6 +84,81 @@ public partial class EquipmentProxy : Proxy
             return a.star > b.star;
         }
         return a.level > b.level;
+    }
+
+    public List<EquipmentFragment> EquipmentFragmentList
+    {
+        get { return mFragmentList; }
+    }
+
+    public EquipmentFragment GetFragment(string fragmentName)
+    {
+        return mFragmentList.Find(fragment => fragment.name == fragmentName);
+    }
+
+    /// <summary>
+    /// The equipment a fragment makes, by the fragment table.
+    /// </summary>
+    private static GDSKit.equipment_list GetFragmentEquipment(string fragmentName)
+    {
+        GDSKit.equipment_list_fragment fragment = GDSKit.equipment_list_fragment.GetInstance(fragmentName);
+        return GDSKit.equipment_list.GetInstance(fragment.equipment_fragment_corresponding_equipment_name);
+    }
+
+    public int GetFragmentQuality(string fragmentName)
+    {
+        return GetFragmentEquipment(fragmentName).equipment_quality;
+    }
+
+    public int GetFragmentPosition(string fragmentName)
+    {
+        return GetFragmentEquipment(fragmentName).equipment_part;
+    }
+
+    /// <summary>
+    /// Fragments one piece takes, by the quality of the piece they make.
+    /// </summary>
+    public int GetFragmentComposeCount(string fragmentName)
+    {
+        return GDSKit.equipment_stats.GetInstance(GetFragmentQuality(fragmentName)).equipment_exchange_fragment;
+    }
+
+    /// <summary>
+    /// Some fragment is there in number enough to make its piece.
+    /// </summary>
+    public bool HasFragmentNotify()
+    {
+        foreach (EquipmentFragment fragment in mFragmentList)
+        {
+            if (fragment.quantity >= GetFragmentComposeCount(fragment.name))
+            {
+                return true;
+            }
+        }
+        return false;
+    }
+
+    /// <summary>
+    /// Makes pieces of every fragment there is number enough of.
+    /// </summary>
+    public void RqCompose()
+    {
+        RqData rq = RequestVO.CreateEmpty();
+        App.SocketMgr.SendProto(common.RequestId.H_POST_COMPOSITE_EQUIPMENT_FRAGMENT, rq.seqNum, rq, true);
+    }
+
+    /// <summary>
+    /// The pieces the player has now count as seen.
+    /// </summary>
+    public void SaveNewFlags()
+    {
+        List<string> ids = new List<string>();
+        foreach (Equipment equipment in mEquipments)
+        {
+            ids.Add(equipment.id);
+        }
+        UnityEngine.PlayerPrefs.SetString(SEEN_KEY, string.Join(",", ids.ToArray()));
+        UnityEngine.PlayerPrefs.Save();
     }
 
     public int GetOwnEquipmentFragmentNumber(string fragmentName)

@@ -27,6 +27,7 @@ public partial class EquipmentProxy
     void OnRpEquipmentFragmentList(object rp)
     {
         RpEquipmentFragmentList list = rp as RpEquipmentFragmentList;
+        mFragmentList = list.fragmentList;
         mFragments.Clear();
         foreach (EquipmentFragment fragment in list.fragmentList)
         {

@@ -10,6 +10,26 @@ public partial class GameLevelProxy : Proxy
     }
 
     /// <summary>
+    /// The nearest game level from the current one on that gives a special reward; null when none
+    /// is left.
+    /// </summary>
+    public GDSKit.game_level GetRecentSpecialRewardLevel()
+    {
+        int current = GetCurrectMissionLevel();
+        GDSKit.game_level recent = null;
+        GDSKit.game_level.Find(delegate(GDSKit.game_level level)
+        {
+            if (level.level >= current && level.game_level_special_reward != null && level.game_level_special_reward.Length > 0 &&
+                (recent == null || level.level < recent.level))
+            {
+                recent = level;
+            }
+            return false;
+        });
+        return recent;
+    }
+
+    /// <summary>
     /// Called when a game level battle's playback ends and the city shows again.
     /// </summary>
     public void OnEnterCityFromBattle()

@@ -111,6 +111,34 @@ public class JobVO
         }
     }
 
+    public bool HasFinish
+    {
+        get { return TimeRemain <= 0; }
+    }
+
+    public bool IsResearchJob
+    {
+        get { return Type == JobType.Research; }
+    }
+
+    public bool IsTrainingJob
+    {
+        get { return Type == JobType.Training; }
+    }
+
+    public bool IsTransportJob
+    {
+        get { return Type == JobType.Transport; }
+    }
+
+    /// <summary>
+    /// Troops sent to an alliance territory building.
+    /// </summary>
+    public bool IsAllianceTroopJob
+    {
+        get { return Type == JobType.AllianceTerritory; }
+    }
+
     public bool IsBuildingJob
     {
         get { return Type == JobType.Building || Type == JobType.SatelliteCityBuilding; }

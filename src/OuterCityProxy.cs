@@ -23,6 +23,11 @@ public class OuterCityProxy : Proxy
         return slot >= OUTER_CITY_SLOT_BASE;
     }
 
+    public bool IsSlotInOuterCityByType(uint slot)
+    {
+        return IsSlotInOuterCity(slot);
+    }
+
     public bool IsSlotInMainCity(uint slot)
     {
         return !IsSlotInOuterCity(slot);
@@ -76,6 +81,20 @@ public class OuterCityProxy : Proxy
             return OuterCityState.NotUnlocak;
         }
         return type == SatelliteCityType.CITY_TYPE_NONE ? OuterCityState.UnlockUnCreated : OuterCityState.Created;
+    }
+
+    /// <summary>
+    /// Satellite cities open at the player level of the first one.
+    /// </summary>
+    public bool CanUnlockOuterCity()
+    {
+        return App.ProxyMgr.PlayerProxy.player.level >= GDSKit.function_unlock.GetInstance("secondary_city1").player_level;
+    }
+
+    public int GetOuterCityCount()
+    {
+        RpCity city = App.ProxyMgr.CityProxy.city;
+        return city == null ? 0 : city.satelliteCities.Count;
     }
 
     public bool HasOuterCity()

@@ -60,6 +60,41 @@ public partial class ResearchProxy : Proxy
     }
 
     /// <summary>
+    /// The level of every research the player has started, by name.
+    /// </summary>
+    public Dictionary<string, int> LevelDict
+    {
+        get { return mResearchLevels; }
+    }
+
+    /// <summary>
+    /// What the researches add to a resource's production: the buffs of type resource_produce
+    /// whose research names that resource.
+    /// </summary>
+    public double GetProduceBuff(CityProxy.ResType resType)
+    {
+        string resource = resType.ToString().ToLower();
+        double buff = 0;
+        foreach (KeyValuePair<string, int> research in mResearchLevels)
+        {
+            if (research.Value <= 0 || !GDSKit.research.HasInstance(research.Key, research.Value))
+            {
+                continue;
+            }
+            GDSKit.research gds = GDSKit.research.GetInstance(research.Key, research.Value);
+            if (gds.research_param == resource && GDSKit.buff_table.HasInstance(gds.buff_id))
+            {
+                GDSKit.buff_table row = GDSKit.buff_table.GetInstance(gds.buff_id);
+                if (row.buff_type == "resource_produce")
+                {
+                    buff += row.buff_value;
+                }
+            }
+        }
+        return buff;
+    }
+
+    /// <summary>
     /// 0 for a research not started.
     /// </summary>
     public int GetResearchLevel(string researchName)
