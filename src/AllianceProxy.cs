@@ -136,6 +136,14 @@ public partial class AllianceProxy : Proxy
         return !string.IsNullOrEmpty(App.ProxyMgr.PlayerProxy.player.allianceId);
     }
 
+    /// <summary>
+    /// A player whose alliance tag is shown belongs to an alliance.
+    /// </summary>
+    public static bool HasAlliance(string allianceTag)
+    {
+        return !string.IsNullOrEmpty(allianceTag);
+    }
+
     public bool IsSameAlliance(string allianceId)
     {
         return HasAlliance() && allianceId == App.ProxyMgr.PlayerProxy.player.allianceId;

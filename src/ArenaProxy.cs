@@ -14,6 +14,11 @@ public partial class ArenaProxy : Proxy
     public RpArenaFightInfo arenaFightInfo;
     public List<ArenaShopRecord> ArenaShopTimes = new List<ArenaShopRecord>();
     /// <summary>
+    /// The arena's first player and his alliance tag, empty before ARENA_CHAMPION_INFO.
+    /// </summary>
+    public string ArenaChampionName;
+    public string ArenaChampionTag;
+    /// <summary>
     /// Seconds until the opponents may be changed again.
     /// </summary>
     public int RefreshCD;

@@ -14,6 +14,7 @@ public partial class ArenaProxy
             App.SocketMgr.AddListener(common.ResponseId.ARENA_SIMPLE_INFO, OnRpArenaSimpleInfo);
             App.SocketMgr.AddListener(common.ResponseId.ARENA_BUY_TIMES, OnRpArenaShopBuyTimes);
             App.SocketMgr.AddListener(common.ResponseId.ARENA_SQUAD_INFO, OnRpArenaMarchTeamList);
+            App.SocketMgr.AddListener(common.ResponseId.ARENA_CHAMPION_INFO, OnRpArenaChampionInfo);
         }
         else
         {
@@ -21,6 +22,7 @@ public partial class ArenaProxy
             App.SocketMgr.RmListener(common.ResponseId.ARENA_SIMPLE_INFO, OnRpArenaSimpleInfo);
             App.SocketMgr.RmListener(common.ResponseId.ARENA_BUY_TIMES, OnRpArenaShopBuyTimes);
             App.SocketMgr.RmListener(common.ResponseId.ARENA_SQUAD_INFO, OnRpArenaMarchTeamList);
+            App.SocketMgr.RmListener(common.ResponseId.ARENA_CHAMPION_INFO, OnRpArenaChampionInfo);
         }
     }
 
@@ -72,6 +74,13 @@ public partial class ArenaProxy
         RpArenaMarchTeamList list = rp as RpArenaMarchTeamList;
         mArenaTeam = list.marchTeamList.Count > 0 ? list.marchTeamList[0] : null;
         InitArenaGeneralDic();
+    }
+
+    void OnRpArenaChampionInfo(object rp)
+    {
+        RpArenaChampionInfo info = rp as RpArenaChampionInfo;
+        ArenaChampionName = info.championName;
+        ArenaChampionTag = info.championTag;
     }
 
     public void RqFight(string opponentId, int rank, SocketMgr.FailCallbak failCallback)

@@ -86,6 +86,11 @@ public partial class EquipmentProxy : Proxy
         return a.level > b.level;
     }
 
+    public List<Equipment> EquipmentList
+    {
+        get { return mEquipments; }
+    }
+
     public List<EquipmentFragment> EquipmentFragmentList
     {
         get { return mFragmentList; }

@@ -5,8 +5,8 @@ using proto_structs;
 
 /// <summary>
 /// The tournaments the server lists (TOURNAMENT_LIST replaces them and posts
-/// TournamentListUpdated), whether one is new since the player last looked, and the player rank
-/// lists, each handed to the callback of the request that asked for it.
+/// TournamentListUpdated), whether one is new since the player last looked, and the summary and
+/// player rank lists, each handed to the callback of the request that asked for it.
 /// </summary>
 public partial class TournamentProxy : Proxy
 {
@@ -14,19 +14,23 @@ public partial class TournamentProxy : Proxy
 
     private Dictionary<string, TournamentInfo> mTournaments = new Dictionary<string, TournamentInfo>();
     private Action<object> mPlayerRankCallback;
+    private Action<object> mSummaryCallback;
 
     public override void DoInit()
     {
         App.SocketMgr.AddListener(common.ResponseId.TOURNAMENT_PLAYER_RANK_LIST, OnRpTournamentPlayerRankList);
+        App.SocketMgr.AddListener(common.ResponseId.TOURNAMENT_SUMMARY, OnRpTournamentSummary);
         RegisterTournamentList(true);
     }
 
     public override void DoDestroy()
     {
         App.SocketMgr.RmListener(common.ResponseId.TOURNAMENT_PLAYER_RANK_LIST, OnRpTournamentPlayerRankList);
+        App.SocketMgr.RmListener(common.ResponseId.TOURNAMENT_SUMMARY, OnRpTournamentSummary);
         RegisterTournamentList(false);
         mTournaments.Clear();
         mPlayerRankCallback = null;
+        mSummaryCallback = null;
     }
 
     partial void RegisterTournamentList(bool add);
@@ -44,6 +48,28 @@ public partial class TournamentProxy : Proxy
         {
             callback(rp as RpTournamentPlayerRankList);
         }
+    }
+
+    void OnRpTournamentSummary(object rp)
+    {
+        Action<object> callback = mSummaryCallback;
+        mSummaryCallback = null;
+        if (callback != null)
+        {
+            callback(rp as RpTournamentSummary);
+        }
+    }
+
+    /// <summary>
+    /// The player's score and ranks in one tournament, handed to the callback when they come.
+    /// </summary>
+    public void RequestTournamentSummary(string tournamentId, TournamentCategory category, Action<object> callback)
+    {
+        mSummaryCallback = callback;
+        RqTournamentSummary rq = RequestVO.Create<RqTournamentSummary>();
+        rq.tournamentId = tournamentId;
+        rq.category = category;
+        App.SocketMgr.SendProto(common.RequestId.H_GET_TOURNAMENT_SUMMARY, rq.rqData.seqNum, rq, true);
     }
 
     public void RequestTournamentTotalRankPlayer(string tournamentId, Action<object> callback)

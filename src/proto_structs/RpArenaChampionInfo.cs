@@ -17,6 +17,12 @@ namespace proto_structs
             get { return _rpData; }
             set { _rpData = value; }
         }
+        [ProtoMember(2, IsRequired = false, Name = @"championName", DataFormat = DataFormat.Default)]
+        public string championName { get; set; }
+
+        [ProtoMember(3, IsRequired = false, Name = @"championTag", DataFormat = DataFormat.Default)]
+        public string championTag { get; set; }
+
 
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)
         { return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
