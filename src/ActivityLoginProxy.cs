@@ -1,23 +1,25 @@
 using System.Collections.Generic;
+using proto_structs;
 
 /// <summary>
 /// The login reward: one reward a day of login, counted by the player record (accCounts, and
 /// claimedAcc once today's is taken). ACC_REWARDS brings the rewards and posts
 /// ActivityLoginReward.
 /// </summary>
-public partial class ActivityLoginProxy : Proxy
+public class ActivityLoginProxy : Proxy
 {
+    private RpAccRewards mRewards;
+
     public override void DoInit()
     {
-        RegisterRewards(true);
+        App.SocketMgr.AddListener(common.ResponseId.ACC_REWARDS, OnRpAccRewards);
     }
 
     public override void DoDestroy()
     {
-        RegisterRewards(false);
+        App.SocketMgr.RmListener(common.ResponseId.ACC_REWARDS, OnRpAccRewards);
+        mRewards = null;
     }
-
-    partial void RegisterRewards(bool add);
 
     public bool IsTodayClaimed()
     {
@@ -41,5 +43,16 @@ public partial class ActivityLoginProxy : Proxy
     {
         proto_structs.RqData rq = RequestVO.CreateEmpty();
         App.SocketMgr.SendProto(common.RequestId.H_CLAIM_ACC_REWARD, rq.seqNum, rq, true, successCallback);
+    }
+
+    void OnRpAccRewards(object rp)
+    {
+        mRewards = rp as RpAccRewards;
+        App.EventMgr.Post(EventId.ActivityLoginReward, mRewards);
+    }
+
+    public int GetRewardCount()
+    {
+        return mRewards == null ? 0 : mRewards.rewards.Count;
     }
 }

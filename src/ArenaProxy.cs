@@ -7,7 +7,7 @@ using proto_structs;
 /// (ARENA_SQUAD_INFO), the shop purchases (ARENA_BUY_TIMES, ArenaShopInfo) and the last fight
 /// (ARENA_FIGHT_INFO). Rank lists, history and challenges are handed on with their events.
 /// </summary>
-public partial class ArenaProxy : Proxy
+public class ArenaProxy : Proxy
 {
     public ArenaInfo ArenaInfo;
     public ArenaSimpleInfo ArenaSimpleInfo;
@@ -31,7 +31,11 @@ public partial class ArenaProxy : Proxy
         App.SocketMgr.AddListener(common.ResponseId.ARENA_HISTORY_LIST, OnRpArenaHistoryList);
         App.SocketMgr.AddListener(common.ResponseId.ARENA_BE_CHALLENGED, OnRpArenaBeChallenged);
         App.SocketMgr.AddListener(common.ResponseId.ARENA_FIGHT_INFO, OnRpArenaFightInfo);
-        RegisterDataListeners(true);
+        App.SocketMgr.AddListener(common.ResponseId.ARENA_INFO, OnRpArenaInfo);
+        App.SocketMgr.AddListener(common.ResponseId.ARENA_SIMPLE_INFO, OnRpArenaSimpleInfo);
+        App.SocketMgr.AddListener(common.ResponseId.ARENA_BUY_TIMES, OnRpArenaShopBuyTimes);
+        App.SocketMgr.AddListener(common.ResponseId.ARENA_SQUAD_INFO, OnRpArenaMarchTeamList);
+        App.SocketMgr.AddListener(common.ResponseId.ARENA_CHAMPION_INFO, OnRpArenaChampionInfo);
     }
 
     public override void DoDestroy()
@@ -40,7 +44,11 @@ public partial class ArenaProxy : Proxy
         App.SocketMgr.RmListener(common.ResponseId.ARENA_HISTORY_LIST, OnRpArenaHistoryList);
         App.SocketMgr.RmListener(common.ResponseId.ARENA_BE_CHALLENGED, OnRpArenaBeChallenged);
         App.SocketMgr.RmListener(common.ResponseId.ARENA_FIGHT_INFO, OnRpArenaFightInfo);
-        RegisterDataListeners(false);
+        App.SocketMgr.RmListener(common.ResponseId.ARENA_INFO, OnRpArenaInfo);
+        App.SocketMgr.RmListener(common.ResponseId.ARENA_SIMPLE_INFO, OnRpArenaSimpleInfo);
+        App.SocketMgr.RmListener(common.ResponseId.ARENA_BUY_TIMES, OnRpArenaShopBuyTimes);
+        App.SocketMgr.RmListener(common.ResponseId.ARENA_SQUAD_INFO, OnRpArenaMarchTeamList);
+        App.SocketMgr.RmListener(common.ResponseId.ARENA_CHAMPION_INFO, OnRpArenaChampionInfo);
         ArenaInfo = null;
         ArenaSimpleInfo = null;
         arenaFightInfo = null;
@@ -48,8 +56,6 @@ public partial class ArenaProxy : Proxy
         mArenaTeam = null;
         mArenaGeneralDic.Clear();
     }
-
-    partial void RegisterDataListeners(bool add);
 
     void OnRpArenaRankList(object rp)
     {
@@ -213,5 +219,79 @@ public partial class ArenaProxy : Proxy
     {
         RqData rq = RequestVO.CreateEmpty();
         App.SocketMgr.SendProto(requestId, rq.seqNum, rq, showMask);
+    }
+
+    void OnRpArenaInfo(object rp)
+    {
+        RpArenaInfo info = rp as RpArenaInfo;
+        ArenaInfo arenaInfo = new ArenaInfo();
+        arenaInfo.Rank = (int)info.rank;
+        arenaInfo.Score = (int)info.score;
+        arenaInfo.RemainTimes = (int)info.remainTimes;
+        arenaInfo.PurchaseTimes = (int)info.purchaseTimes;
+        arenaInfo.UpdatedAt = info.updatedAt;
+        arenaInfo.LastFightAt = info.lastFightAt;
+        arenaInfo.Opponents = new List<ArenaOpponent>();
+        foreach (ArenaPlayerInfo player in info.opponents)
+        {
+            ArenaOpponent opponent = new ArenaOpponent();
+            opponent.id = player.playerId;
+            opponent.name = player.playerName;
+            opponent.Icon = player.playerIcon;
+            opponent.Level = (int)player.level;
+            opponent.Rank = (int)player.rank;
+            opponent.Power = player.power;
+            opponent.camp = player.camp;
+            arenaInfo.Opponents.Add(opponent);
+        }
+        ArenaInfo = arenaInfo;
+        App.EventMgr.Post(EventId.ArenaInfoUpdated, ArenaInfo);
+    }
+
+    void OnRpArenaSimpleInfo(object rp)
+    {
+        RpArenaSimpleInfo info = rp as RpArenaSimpleInfo;
+        ArenaSimpleInfo = new ArenaSimpleInfo();
+        ArenaSimpleInfo.RemainTimes = (int)info.remainTimes;
+        ArenaSimpleInfo.PurchaseTimes = (int)info.purchaseTimes;
+        App.EventMgr.Post(EventId.ArenaSimpleInfoUpdated, ArenaSimpleInfo);
+    }
+
+    void OnRpArenaShopBuyTimes(object rp)
+    {
+        RpArenaShopBuyTimes times = rp as RpArenaShopBuyTimes;
+        ArenaShopTimes = times.records;
+        App.EventMgr.Post(EventId.ArenaShopInfo, times);
+    }
+
+    void OnRpArenaMarchTeamList(object rp)
+    {
+        RpArenaMarchTeamList list = rp as RpArenaMarchTeamList;
+        mArenaTeam = list.marchTeamList.Count > 0 ? list.marchTeamList[0] : null;
+        InitArenaGeneralDic();
+    }
+
+    void OnRpArenaChampionInfo(object rp)
+    {
+        RpArenaChampionInfo info = rp as RpArenaChampionInfo;
+        ArenaChampionName = info.championName;
+        ArenaChampionTag = info.championTag;
+    }
+
+    public void RqFight(string opponentId, int rank, SocketMgr.FailCallbak failCallback)
+    {
+        RqArenaFight rq = RequestVO.Create<RqArenaFight>();
+        rq.opponentId = opponentId;
+        rq.rank = (uint)rank;
+        App.SocketMgr.SendProto(common.RequestId.H_POST_ARENA_FIGHT, rq.rqData.seqNum, rq, true, null, failCallback);
+    }
+
+    public void RqBuyArenaShop(int wareId, int count)
+    {
+        RqBuyArenaWare rq = RequestVO.Create<RqBuyArenaWare>();
+        rq.wareId = wareId;
+        rq.count = (uint)count;
+        App.SocketMgr.SendProto(common.RequestId.H_PUT_BUY_ARENA_WARE, rq.rqData.seqNum, rq, true,
+            () => App.EventMgr.Post(EventId.ArenaShopOnFinishBuy, wareId));
     }
 }

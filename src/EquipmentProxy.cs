@@ -6,7 +6,7 @@ using proto_structs;
 /// EquipmentListUpdated, EQUIPMENT_FRAGMENT_LIST the fragments and posts
 /// EquipmentFragmentListUpdated. Names, icons and properties come from the equipment tables.
 /// </summary>
-public partial class EquipmentProxy : Proxy
+public class EquipmentProxy : Proxy
 {
     private const string SEEN_KEY = "EquipmentSeen";
 
@@ -17,19 +17,19 @@ public partial class EquipmentProxy : Proxy
 
     public override void DoInit()
     {
-        RegisterLists(true);
+        App.SocketMgr.AddListener(common.ResponseId.EQUIPMENT_LIST, OnRpEquipmentList);
+        App.SocketMgr.AddListener(common.ResponseId.EQUIPMENT_FRAGMENT_LIST, OnRpEquipmentFragmentList);
     }
 
     public override void DoDestroy()
     {
-        RegisterLists(false);
+        App.SocketMgr.RmListener(common.ResponseId.EQUIPMENT_LIST, OnRpEquipmentList);
+        App.SocketMgr.RmListener(common.ResponseId.EQUIPMENT_FRAGMENT_LIST, OnRpEquipmentFragmentList);
         mEquipments.Clear();
         mFragmentList.Clear();
         mFragments.Clear();
         mCacheData.Clear();
     }
-
-    partial void RegisterLists(bool add);
 
     /// <summary>
     /// The pieces the general wears by position, or null for a general wearing none.
@@ -267,5 +267,25 @@ public partial class EquipmentProxy : Proxy
     public static string GetEquipmentFragmentIconName(EquipmentPostion position)
     {
         return "equipment_fragment_icon_" + (int)position;
+    }
+
+    void OnRpEquipmentList(object rp)
+    {
+        RpEquipmentList list = rp as RpEquipmentList;
+        mEquipments = list.equipmentList;
+        mCacheData.Clear();
+        App.EventMgr.Post(EventId.EquipmentListUpdated, list);
+    }
+
+    void OnRpEquipmentFragmentList(object rp)
+    {
+        RpEquipmentFragmentList list = rp as RpEquipmentFragmentList;
+        mFragmentList = list.fragmentList;
+        mFragments.Clear();
+        foreach (EquipmentFragment fragment in list.fragmentList)
+        {
+            mFragments[fragment.name] = fragment.quantity;
+        }
+        App.EventMgr.Post(EventId.EquipmentFragmentListUpdated, list);
     }
 }

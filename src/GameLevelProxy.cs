@@ -1,8 +1,10 @@
+using proto_structs;
+
 /// <summary>
 /// The game levels (missions): the player plays them in order, so the level to play next is the
 /// one after the last chapter completed.
 /// </summary>
-public partial class GameLevelProxy : Proxy
+public class GameLevelProxy : Proxy
 {
     public int GetCurrectMissionLevel()
     {
@@ -35,5 +37,15 @@ public partial class GameLevelProxy : Proxy
     public void OnEnterCityFromBattle()
     {
         App.EventMgr.Post(EventId.FTEGamelevelBattleEnd, null);
+    }
+
+    /// <summary>
+    /// Sends the march team against the next game level.
+    /// </summary>
+    public void RequestChallengeMission(string marchTeamId)
+    {
+        RqChallengeNextMission rq = RequestVO.Create<RqChallengeNextMission>();
+        rq.marchTeamId = marchTeamId;
+        App.SocketMgr.SendProto(common.RequestId.H_POST_CHALLENGE_NEXT_MISSION, rq.rqData.seqNum, rq, true);
     }
 }

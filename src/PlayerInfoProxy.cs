@@ -5,7 +5,7 @@ using proto_structs;
 /// PlayerDetailInfo, PLAYER_SIMPLE_INFO posts PlayerSimpleInfo, CHECK_PLAYER_NAME posts
 /// PlayerNameCheck, each with what came.
 /// </summary>
-public partial class PlayerInfoProxy : Proxy
+public class PlayerInfoProxy : Proxy
 {
     /// <summary>
     /// Gold a rename costs after the first, free one.
@@ -16,17 +16,15 @@ public partial class PlayerInfoProxy : Proxy
     {
         App.SocketMgr.AddListener(common.ResponseId.PLAYER_DETAIL_INFO, OnRpPlayerDetailInfo);
         App.SocketMgr.AddListener(common.ResponseId.CHECK_PLAYER_NAME, OnRpCheckPlayerName);
-        RegisterSimpleInfo(true);
+        App.SocketMgr.AddListener(common.ResponseId.PLAYER_SIMPLE_INFO, OnRpPlayerSimpleInfo);
     }
 
     public override void DoDestroy()
     {
         App.SocketMgr.RmListener(common.ResponseId.PLAYER_DETAIL_INFO, OnRpPlayerDetailInfo);
         App.SocketMgr.RmListener(common.ResponseId.CHECK_PLAYER_NAME, OnRpCheckPlayerName);
-        RegisterSimpleInfo(false);
+        App.SocketMgr.RmListener(common.ResponseId.PLAYER_SIMPLE_INFO, OnRpPlayerSimpleInfo);
     }
-
-    partial void RegisterSimpleInfo(bool add);
 
     void OnRpPlayerDetailInfo(object rp)
     {
@@ -73,5 +71,25 @@ public partial class PlayerInfoProxy : Proxy
         rq.type = type;
         rq.playerName = name;
         App.SocketMgr.SendProto(common.RequestId.H_PLAYER_INFO_OPERATION, rq.rqData.seqNum, rq, true, successCallback);
+    }
+
+    void OnRpPlayerSimpleInfo(object rp)
+    {
+        RpPlayerSimpleInfo info = rp as RpPlayerSimpleInfo;
+        App.EventMgr.Post(EventId.PlayerSimpleInfo, info.playerInfo);
+    }
+
+    public void GetPlayerDetailInfo(string playerId)
+    {
+        RqGetPlayerDetailInfo rq = RequestVO.Create<RqGetPlayerDetailInfo>();
+        rq.playerId = playerId;
+        App.SocketMgr.SendProto(common.RequestId.H_GET_PLAYER_DETAIL_INFO, rq.rqData.seqNum, rq, true);
+    }
+
+    public void GetPlayerSimpleInfo(string playerId)
+    {
+        RqGetPlayerSimpleInfo rq = RequestVO.Create<RqGetPlayerSimpleInfo>();
+        rq.playerId = playerId;
+        App.SocketMgr.SendProto(common.RequestId.H_GET_PLAYER_SIMPLE_INFO, rq.rqData.seqNum, rq, true);
     }
 }

@@ -5,24 +5,22 @@ using proto_structs;
 /// The levels the player's researches have reached, as RESEARCH_LIST gives them (each one
 /// replaces them all and posts ResearchDataReceived), and the research categories of the table.
 /// </summary>
-public partial class ResearchProxy : Proxy
+public class ResearchProxy : Proxy
 {
     private Dictionary<string, int> mResearchLevels = new Dictionary<string, int>();
     private List<string> mCategories;
 
     public override void DoInit()
     {
-        RegisterResearchList(true);
+        App.SocketMgr.AddListener(common.ResponseId.RESEARCH_LIST, OnRpResearchList);
     }
 
     public override void DoDestroy()
     {
-        RegisterResearchList(false);
+        App.SocketMgr.RmListener(common.ResponseId.RESEARCH_LIST, OnRpResearchList);
         mResearchLevels.Clear();
         mCategories = null;
     }
-
-    partial void RegisterResearchList(bool add);
 
     /// <summary>
     /// Research opens once the research centre is built.
@@ -101,5 +99,16 @@ public partial class ResearchProxy : Proxy
     {
         int level;
         return researchName != null && mResearchLevels.TryGetValue(researchName, out level) ? level : 0;
+    }
+
+    void OnRpResearchList(object rp)
+    {
+        RpResearchList list = rp as RpResearchList;
+        mResearchLevels.Clear();
+        foreach (Research research in list.researchList)
+        {
+            mResearchLevels[research.name] = (int)research.level;
+        }
+        App.EventMgr.Post(EventId.ResearchDataReceived, list);
     }
 }

@@ -1,5 +1,5 @@
-using System;
 using System.Collections.Generic;
+using System;
 using UnityEngine;
 using proto_structs;
 
@@ -8,7 +8,7 @@ using proto_structs;
 /// TournamentListUpdated), whether one is new since the player last looked, and the summary and
 /// player rank lists, each handed to the callback of the request that asked for it.
 /// </summary>
-public partial class TournamentProxy : Proxy
+public class TournamentProxy : Proxy
 {
     private const string LAST_NEW_TOURNAMENT_KEY = "LastNewTournamentTimeStamp";
 
@@ -20,20 +20,18 @@ public partial class TournamentProxy : Proxy
     {
         App.SocketMgr.AddListener(common.ResponseId.TOURNAMENT_PLAYER_RANK_LIST, OnRpTournamentPlayerRankList);
         App.SocketMgr.AddListener(common.ResponseId.TOURNAMENT_SUMMARY, OnRpTournamentSummary);
-        RegisterTournamentList(true);
+        App.SocketMgr.AddListener(common.ResponseId.TOURNAMENT_LIST, OnRpTournamentList);
     }
 
     public override void DoDestroy()
     {
         App.SocketMgr.RmListener(common.ResponseId.TOURNAMENT_PLAYER_RANK_LIST, OnRpTournamentPlayerRankList);
         App.SocketMgr.RmListener(common.ResponseId.TOURNAMENT_SUMMARY, OnRpTournamentSummary);
-        RegisterTournamentList(false);
+        App.SocketMgr.RmListener(common.ResponseId.TOURNAMENT_LIST, OnRpTournamentList);
         mTournaments.Clear();
         mPlayerRankCallback = null;
         mSummaryCallback = null;
     }
-
-    partial void RegisterTournamentList(bool add);
 
     public Dictionary<string, TournamentInfo> Tournaments
     {
@@ -121,5 +119,16 @@ public partial class TournamentProxy : Proxy
         }
         PlayerPrefs.SetString(LAST_NEW_TOURNAMENT_KEY, latest.ToString());
         PlayerPrefs.Save();
+    }
+
+    void OnRpTournamentList(object rp)
+    {
+        RpTournamentList list = rp as RpTournamentList;
+        mTournaments.Clear();
+        foreach (TournamentInfo info in list.tournamentList)
+        {
+            mTournaments[info.id] = info;
+        }
+        App.EventMgr.Post(EventId.TournamentListUpdated, list);
     }
 }

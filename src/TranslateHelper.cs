@@ -4,7 +4,7 @@ using proto_structs;
 /// A text as written and as the server translated it into the player's language: Text shows the
 /// translation, marked as one, where there is one; TextNoTransSuffix shows it unmarked.
 /// </summary>
-public partial class TranslateHelper
+public class TranslateHelper
 {
     private string mOriginal;
     private string mTranslated;
@@ -16,6 +16,15 @@ public partial class TranslateHelper
     {
         mOriginal = original;
         mTranslated = string.IsNullOrEmpty(trans) || trans == original ? null : trans;
+    }
+
+    /// <summary>
+    /// A chat message carries its text translated for the player's locale; useTrans is false for
+    /// texts shown as written (system messages and the player's own).
+    /// </summary>
+    public TranslateHelper(Locale locale, TextWithTrans trans, string original, bool useTrans)
+        : this(locale, useTrans && trans != null ? trans.text : null, original)
+    {
     }
 
     public string Text

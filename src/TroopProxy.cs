@@ -1,12 +1,12 @@
-using System;
 using System.Collections.Generic;
+using System;
 using proto_structs;
 
 /// <summary>
 /// The player's troops that stand in the city (not in a march team or in training), by type and
 /// level, as the UNIT_LIST response gives them; and the troop names, counters and capacity.
 /// </summary>
-public partial class TroopProxy : Proxy
+public class TroopProxy : Proxy
 {
     /// <summary>
     /// The four troop types; the number is the type's part of a troop item's parameter. The
@@ -25,16 +25,14 @@ public partial class TroopProxy : Proxy
 
     public override void DoInit()
     {
-        RegisterUnitList(true);
+        App.SocketMgr.AddListener(common.ResponseId.UNIT_LIST, OnRpUnitList);
     }
 
     public override void DoDestroy()
     {
-        RegisterUnitList(false);
+        App.SocketMgr.RmListener(common.ResponseId.UNIT_LIST, OnRpUnitList);
         mAvailableTroops.Clear();
     }
-
-    partial void RegisterUnitList(bool add);
 
     public Dictionary<TroopType, Dictionary<int, ulong>> AvailableTroops
     {
@@ -192,5 +190,28 @@ public partial class TroopProxy : Proxy
         return (type == TroopType.Cavalry && other == TroopType.Infantry) ||
                (type == TroopType.Infantry && other == TroopType.PikeMan) ||
                (type == TroopType.PikeMan && other == TroopType.Cavalry);
+    }
+
+    void OnRpUnitList(object rp)
+    {
+        RpUnitList unitList = rp as RpUnitList;
+        mAvailableTroops.Clear();
+        SetAvailable(TroopType.Infantry, unitList.infantry);
+        SetAvailable(TroopType.PikeMan, unitList.pikeman);
+        SetAvailable(TroopType.Archer, unitList.archer);
+        SetAvailable(TroopType.Cavalry, unitList.cavalry);
+        App.EventMgr.Post(EventId.UnitListReceived, unitList);
+    }
+
+    private void SetAvailable(TroopType type, Unit unit)
+    {
+        if (unit == null)
+        {
+            return;
+        }
+        foreach (LevelInfo level in unit.LevelList)
+        {
+            SetAvailable(type, level.Level, level.count);
+        }
     }
 }
