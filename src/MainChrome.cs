@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using UnityEngine.UI;  
 using GDSKit;
 using proto_structs;
 using System;

@@ -1,0 +1,20 @@
+/// <summary>
+/// Closes the city info view when the scene is tapped anywhere but a building that opens it again.
+/// </summary>
+public class CityInfoMenuMediator : Mediator<CityInfoMenu>
+{
+    public override void OnOpen(object param)
+    {
+        base.OnOpen(param);
+        AddListener(EventId.SceneClick, OnSceneClick);
+    }
+
+    void OnSceneClick(object param)
+    {
+        SceneClickType type = (SceneClickType)(int)param;
+        if (type == SceneClickType.None || type == SceneClickType.CityBuildingDonotPopupCityInfo)
+        {
+            App.GUIMgr.MainChrome.CloseCityInfoView();
+        }
+    }
+}

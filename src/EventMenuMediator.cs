@@ -1,0 +1,69 @@
+using System.Collections.Generic;
+
+/// <summary>
+/// Fills the event menu's channel bar and shows the view of the channel picked (with the arguments OpenEventMenu gives a view: its id, a
+/// parameter, false), either on the bar
+/// or by MainChrome.OpenEventMenu while the menu is open (the EventMenuSwitch event).
+/// </summary>
+public class EventMenuMediator : Mediator<EventMenuClick>
+{
+    public enum EventMenuChannel
+    {
+        Quest,
+        General,
+        Alliance,
+        Research,
+        Illustration,
+        CampLeaderShip,
+        Item,
+        TroopTraining,
+    }
+
+    static readonly Dictionary<EventMenuChannel, GUIViewId> kChannelViews = new Dictionary<EventMenuChannel, GUIViewId>()
+    {
+        { EventMenuChannel.Quest, GUIViewId.QuestView },
+        { EventMenuChannel.General, GUIViewId.GeneralView },
+        { EventMenuChannel.Alliance, GUIViewId.AllianceView },
+        { EventMenuChannel.Research, GUIViewId.ResearchView },
+        { EventMenuChannel.Illustration, GUIViewId.IllustrationView },
+        { EventMenuChannel.CampLeaderShip, GUIViewId.CampLeadershipView },
+        { EventMenuChannel.Item, GUIViewId.ItemShopView },
+        { EventMenuChannel.TroopTraining, GUIViewId.TroopTrainingView },
+    };
+
+    public override void OnOpen(object param)
+    {
+        base.OnOpen(param);
+        View.getInfosHandler = GetMenuInfos;
+        AddListener(EventId.EventMenuSwitch, OnEventMenuSwitch);
+    }
+
+    List<EventMenuClick.EventMenuItemInfo> GetMenuInfos()
+    {
+        List<EventMenuClick.EventMenuItemInfo> infos = new List<EventMenuClick.EventMenuItemInfo>();
+        foreach (var li in kChannelViews)
+        {
+            string name = li.Key.ToString().ToLower();
+            var info = new EventMenuClick.EventMenuItemInfo(DI18n.T("eventmenu." + name), "icon_eventmenu_" + name, null, li.Key, OnChannelClicked);
+            info.highlighted = View.subViewID == li.Value;
+            infos.Add(info);
+        }
+        return infos;
+    }
+
+    void OnChannelClicked(object para)
+    {
+        EventMenuChannel channel = (EventMenuChannel)para;
+        if (View.subViewID == kChannelViews[channel] || View.ActivingDeactiving)
+        {
+            return;
+        }
+        View.SwitchView(kChannelViews[channel], true, kChannelViews[channel], null, false);
+    }
+
+    void OnEventMenuSwitch(object param)
+    {
+        var data = (Tupple<EventMenuChannel, object>)param;
+        View.SwitchView(kChannelViews[data.Item1], true, kChannelViews[data.Item1], data.Item2, false);
+    }
+}

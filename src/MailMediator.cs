@@ -1,0 +1,35 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Shows one mail (a MailVo) and sends what its buttons ask of MailProxy: delete it, claim its
+/// attachments, or answer its sender in a new mail.
+/// </summary>
+public class MailMediator : Mediator<MailDialog>
+{
+    private MailVo _vo;
+
+    public override void OnOpen(object param)
+    {
+        base.OnOpen(param);
+        _vo = param as MailVo;
+        View.Init();
+        View.SetData(_vo);
+
+        UIEventListener.Get(View.btnDelete.gameObject).onClick = go =>
+        {
+            App.ProxyMgr.MailProxy.DeleteMail(_vo.id);
+            View.CloseSelf();
+        };
+        UIEventListener.Get(View.btnCollectAll.gameObject).onClick = go =>
+        {
+            App.ProxyMgr.MailProxy.BulkClaimAttachments(new List<MailVo>() { _vo });
+        };
+        UIEventListener.Get(View.btnReply.gameObject).onClick = go =>
+        {
+            App.GUIMgr.OpenDialog(GUIDialogId.NewMail, _vo.senderInfo, GUIMgr.GUIDialogWaitOption.WaitUntilAllClosed);
+        };
+        AddListener(EventId.CollectAllRewardReceived, param1 => View.Refresh());
+        AddListener(EventId.MailContentReceived, param1 => View.Refresh());
+    }
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// The report of a reinforcement.
+/// </summary>
+public class ReinforceReportView : ReportViewBase
+{
+}

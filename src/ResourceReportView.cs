@@ -1,0 +1,6 @@
+/// <summary>
+/// The report of a gathering march.
+/// </summary>
+public class ResourceReportView : ReportViewBase
+{
+}

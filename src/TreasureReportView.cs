@@ -1,0 +1,6 @@
+/// <summary>
+/// The report of a treasure march.
+/// </summary>
+public class TreasureReportView : ReportViewBase
+{
+}
