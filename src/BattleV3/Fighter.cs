@@ -39,7 +39,7 @@ namespace BattleV3
             stateDic[(int)FighterState.Idle] = new IdleState(this);
             stateDic[(int)FighterState.Prepare] = new IdleState(this);
             stateDic[(int)FighterState.Standby] = new IdleState(this);
-            stateDic[(int)FighterState.Move] = new MoveState(this);
+            stateDic[(int)FighterState.Moving] = new MoveState(this);
             stateDic[(int)FighterState.Turn] = new MoveState(this);
             stateDic[(int)FighterState.CastSkill] = new CastSkillState(this);
             stateDic[(int)FighterState.Dead] = new DeadState(this);

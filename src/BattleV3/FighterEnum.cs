@@ -35,7 +35,9 @@ namespace BattleV3
     {
         Wall = 0,
         Tower,
-        Troop
+        Troop,
+        Hero,
+        Building
     }
 
     public enum FighterState
@@ -48,6 +50,9 @@ namespace BattleV3
         Dead,
         WarStartCheer,
         None,
+        Prepare,
+        Standby,
+        Turn,
     }
 
     /// <summary>
