@@ -1,0 +1,89 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// A city building's info panel in the city info menu: the building's head (basicBuildingInfoView)
+/// and the menu buttons detail, upgrade and the extra ones its display config lists. The buttons
+/// run the handlers the mediator sets once the sub view has loaded (hdlAfterLoadSubViews).
+/// </summary>
+public class BaseBuildingInfoView : GUIView, ICityInfoView
+{
+    public GameObject menuGo;
+    public CityInfoMenuItem menuItemTemplate;
+    public BasicBuildingInfoView basicBuildingInfoView;
+
+    public Action hdlAfterLoadSubViews;
+    public Action hdlInfoClicked;
+    public Action hdlUpgradeClicked;
+    public Action[] hdlCustomClicked = new Action[0];
+
+    private BuildingInfoDisplayVO _vo;
+
+    public void SetData(BuildingInfoDisplayVO vo)
+    {
+        _vo = vo;
+        var menuInfos = new List<CityInfoMenu.CityInfoMenuItemInfo>();
+        menuInfos.Add(new CityInfoMenu.CityInfoMenuItemInfo("button.detail", "icon_menu_detail", null, () => Run(hdlInfoClicked)));
+        menuInfos.Add(new CityInfoMenu.CityInfoMenuItemInfo("button.upgrade", "icon_menu_upgrade", null, () => Run(hdlUpgradeClicked)));
+        int index = 0;
+        foreach (BuildingInfoConfig config in vo.customHdlList)
+        {
+            if (config.customMenuUIID == GUIViewId.Unknown && config.customMenuDID == GUIDialogId.Unknown && string.IsNullOrEmpty(config.handler))
+            {
+                continue;
+            }
+            int i = index++;
+            menuInfos.Add(new CityInfoMenu.CityInfoMenuItemInfo(config.name, "icon_menu_" + config.name, null, () =>
+            {
+                if (i < hdlCustomClicked.Length)
+                {
+                    Run(hdlCustomClicked[i]);
+                }
+            }));
+        }
+        App.GUIMgr.MainChrome.cityInfoMenu.SetAllMenuItemInfos(menuInfos);
+    }
+
+    static void Run(Action handler)
+    {
+        if (handler != null)
+        {
+            handler();
+        }
+    }
+
+    /// <summary>
+    /// The fortress head shows the city defence, which a battle changes.
+    /// </summary>
+    public void OnUpdateBattleData()
+    {
+        basicBuildingInfoView.UpdateCityDefense(false);
+    }
+
+    #region ICityInfoView
+    public UnityEngine.Object GetMenuItemTemplate()
+    {
+        return menuItemTemplate;
+    }
+
+    public GameObject GetMenuGo()
+    {
+        return menuGo;
+    }
+
+    public IEnumerator LoadSubBuildingInfoViewCor()
+    {
+        if (hdlAfterLoadSubViews != null)
+        {
+            hdlAfterLoadSubViews();
+        }
+        yield break;
+    }
+
+    public void AfterOpening(GUIAnchor cityMenuAnchor, int menuCount)
+    {
+    }
+    #endregion
+}
