@@ -9,6 +9,7 @@ namespace proto_structs
     public class LevelInfo : IExtensible
     {
         private int _Level = default(int);
+        private ulong _count = default(ulong);
         private IExtension extensionObject;
 
         [ProtoMember(1, IsRequired = false, Name = @"Level", DataFormat = DataFormat.TwosComplement)]
@@ -17,6 +18,14 @@ namespace proto_structs
         {
             get { return _Level; }
             set { _Level = value; }
+        }
+
+        [ProtoMember(2, IsRequired = false, Name = @"count", DataFormat = DataFormat.TwosComplement)]
+        [DefaultValue(default(ulong))]
+        public ulong count
+        {
+            get { return _count; }
+            set { _count = value; }
         }
 
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)

@@ -9,6 +9,8 @@ namespace proto_structs
     public class RpArenaChampionInfo : IExtensible
     {
         private RpData _rpData;
+        private string _championName;
+        private string _championTag;
         private IExtension extensionObject;
 
         [ProtoMember(1, IsRequired = false, Name = @"rpData", DataFormat = DataFormat.Default)]
@@ -17,12 +19,20 @@ namespace proto_structs
             get { return _rpData; }
             set { _rpData = value; }
         }
+
         [ProtoMember(2, IsRequired = false, Name = @"championName", DataFormat = DataFormat.Default)]
-        public string championName { get; set; }
+        public string championName
+        {
+            get { return _championName; }
+            set { _championName = value; }
+        }
 
         [ProtoMember(3, IsRequired = false, Name = @"championTag", DataFormat = DataFormat.Default)]
-        public string championTag { get; set; }
-
+        public string championTag
+        {
+            get { return _championTag; }
+            set { _championTag = value; }
+        }
 
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)
         { return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }

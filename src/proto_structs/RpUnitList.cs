@@ -10,6 +10,10 @@ namespace proto_structs
     {
         private RpData _rpData;
         private readonly List<Unit> _units = new List<Unit>();
+        private Unit _infantry;
+        private Unit _pikeman;
+        private Unit _archer;
+        private Unit _cavalry;
         private IExtension extensionObject;
 
         [ProtoMember(1, IsRequired = false, Name = @"rpData", DataFormat = DataFormat.Default)]
@@ -23,6 +27,34 @@ namespace proto_structs
         public List<Unit> units
         {
             get { return _units; }
+        }
+
+        [ProtoMember(3, IsRequired = false, Name = @"infantry", DataFormat = DataFormat.Default)]
+        public Unit infantry
+        {
+            get { return _infantry; }
+            set { _infantry = value; }
+        }
+
+        [ProtoMember(4, IsRequired = false, Name = @"pikeman", DataFormat = DataFormat.Default)]
+        public Unit pikeman
+        {
+            get { return _pikeman; }
+            set { _pikeman = value; }
+        }
+
+        [ProtoMember(5, IsRequired = false, Name = @"archer", DataFormat = DataFormat.Default)]
+        public Unit archer
+        {
+            get { return _archer; }
+            set { _archer = value; }
+        }
+
+        [ProtoMember(6, IsRequired = false, Name = @"cavalry", DataFormat = DataFormat.Default)]
+        public Unit cavalry
+        {
+            get { return _cavalry; }
+            set { _cavalry = value; }
         }
 
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)
