@@ -54,7 +54,9 @@ public class DataTests
 
         troop_stats infantry = troop_stats.Find(t => t.troop_name == "infantry").Single();
         var need = infantry.need_building.Single();
-        Assert.Equal(1, need.GetType().GetFields().Count(f => f.GetValue(need) is int i && i == 1));
+        Assert.Equal("fortress", need.name);
+        Assert.Equal(1, need.lv);
+        Assert.True(city_building.HasInstance(need.name, need.lv));
     }
 
     [Fact]
