@@ -12,7 +12,7 @@ namespace GDSKit
 
 		public delegate bool alliance_bossFilter(alliance_boss obj);
 
-		public int boss_id;
+		public string boss_id;
 		public string alliance_boss_name;
 
 		public static void Initialize(List<string[]> data)
@@ -32,7 +32,7 @@ namespace GDSKit
 		private static alliance_boss CreateInstance(string[] objArr)
 		{
 			alliance_boss obj = new alliance_boss();
-			obj.boss_id = CSVParser.GetAsInt(objArr[0]);
+			obj.boss_id = string.Intern(CSVParser.GetAsString(objArr[0]));
 			obj.alliance_boss_name = string.Intern(CSVParser.GetAsString(objArr[1]));
 			return obj;
 		}
@@ -42,7 +42,7 @@ namespace GDSKit
 			return MakeKey(boss_id);
 		}
 
-		private static string MakeKey(int boss_id)
+		private static string MakeKey(string boss_id)
 		{
 			StringBuilder keyBuilder = new StringBuilder();
 			keyBuilder.Append(boss_id);
@@ -62,12 +62,12 @@ namespace GDSKit
 			return tmpList;
 		}
 
-		public static bool HasInstance(int boss_id)
+		public static bool HasInstance(string boss_id)
 		{
 			return _dict_.ContainsKey(MakeKey(boss_id));
 		}
 
-		public static alliance_boss GetInstance(int boss_id)
+		public static alliance_boss GetInstance(string boss_id)
 		{
 			if (_isInited_ == false)
 			{
