@@ -7,9 +7,9 @@ namespace proto_structs
     {
         [ProtoEnum(Name = @"ARTILLERY_A_CITY", Value = 0)]
         ARTILLERY_A_CITY = 0,
-        [ProtoEnum(Name = @"ARTILLERY_CAPITAL", Value = 1)]
-        ARTILLERY_CAPITAL = 1,
-        [ProtoEnum(Name = @"ARTILLERY_A_A_TERRITORY", Value = 2)]
-        ARTILLERY_A_A_TERRITORY = 2,
+        [ProtoEnum(Name = @"ARTILLERY_A_A_TERRITORY", Value = 1)]
+        ARTILLERY_A_A_TERRITORY = 1,
+        [ProtoEnum(Name = @"ARTILLERY_CAPITAL", Value = 2)]
+        ARTILLERY_CAPITAL = 2,
     }
 }

@@ -5,8 +5,6 @@ namespace proto_structs
     [ProtoContract(Name = @"EquipmentQualityType")]
     public enum EquipmentQualityType
     {
-        [ProtoEnum(Name = @"EQUIP_WHITE", Value = 0)]
-        EQUIP_WHITE = 0,
         [ProtoEnum(Name = @"EQUIP_GREEN", Value = 1)]
         EQUIP_GREEN = 1,
         [ProtoEnum(Name = @"EQUIP_BLUE", Value = 2)]
@@ -15,5 +13,7 @@ namespace proto_structs
         EQUIP_PURPLE = 3,
         [ProtoEnum(Name = @"EQUIP_ORANGE", Value = 4)]
         EQUIP_ORANGE = 4,
+        [ProtoEnum(Name = @"EQUIP_RED", Value = 5)]
+        EQUIP_RED = 5,
     }
 }
