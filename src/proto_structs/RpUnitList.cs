@@ -31,7 +31,7 @@ namespace proto_structs
         public Unit cavalry { get; set; }
 
 
-        [ProtoMember(2, Name = @"units", DataFormat = DataFormat.Default)]
+        [ProtoMember(6, Name = @"units", DataFormat = DataFormat.Default)]
         public List<Unit> units
         {
             get { return _units; }
