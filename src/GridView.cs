@@ -71,17 +71,27 @@ public class GridView : MonoBehaviour
         int count = getItemCountHandler();
         Vector3 offset = Scroll.Offset;
         float view = ViewHeight;
-        HashSet<int> shown = new HashSet<int>();
+        List<int> shown = new List<int>();
         for (int i = 0; i < count; ++i)
+        {
+            float top = (i / colLimit) * cellHeight;
+            if (top + cellHeight > offset.y && top < offset.y + view)
+            {
+                shown.Add(i);
+            }
+        }
+        // Cells that left the view go back first, so the cells coming in can reuse them.
+        foreach (int index in new List<int>(_visible.Keys))
+        {
+            if (!shown.Contains(index))
+            {
+                Return(index);
+            }
+        }
+        foreach (int i in shown)
         {
             int row = i / colLimit;
             int col = i % colLimit;
-            float top = row * cellHeight;
-            if (top + cellHeight <= offset.y || top >= offset.y + view)
-            {
-                continue;
-            }
-            shown.Add(i);
             GameObject item;
             bool added = !_visible.TryGetValue(i, out item);
             if (added)
@@ -91,18 +101,11 @@ public class GridView : MonoBehaviour
                 item.transform.localScale = Vector3.one;
                 _visible[i] = item;
             }
-            item.transform.localPosition = new Vector3(horizontalOffset + col * cellWidth + offset.x, offset.y - top, 0f);
+            item.transform.localPosition = new Vector3(horizontalOffset + col * cellWidth + offset.x, offset.y - row * cellHeight, 0f);
             updateItemDataHandler(item, row, col);
             if (added && afterAddItemHandler != null)
             {
                 afterAddItemHandler(item, row, col);
-            }
-        }
-        foreach (int index in new List<int>(_visible.Keys))
-        {
-            if (!shown.Contains(index))
-            {
-                Return(index);
             }
         }
     }

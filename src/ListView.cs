@@ -71,37 +71,44 @@ public class ListView : MonoBehaviour
         int count = getItemCountHandler();
         _scroll = Mathf.Clamp(_scroll, 0f, MaxScroll(count));
         float view = ViewHeight;
+        List<int> shown = new List<int>();
+        List<float> tops = new List<float>();
         float top = 0f;
-        HashSet<int> shown = new HashSet<int>();
         for (int i = 0; i < count; ++i)
         {
             float height = getItemHeightHandler(i);
             if (top + height > _scroll && top < _scroll + view)
             {
                 shown.Add(i);
-                GameObject item;
-                bool added = !_visible.TryGetValue(i, out item);
-                if (added)
-                {
-                    item = getItemHandler(i);
-                    item.transform.parent = transform;
-                    item.transform.localScale = Vector3.one;
-                    _visible[i] = item;
-                }
-                item.transform.localPosition = new Vector3(0f, _scroll - top, 0f);
-                updateItemDataHandler(item, i);
-                if (added && afterAddItemHandler != null)
-                {
-                    afterAddItemHandler(item, i);
-                }
+                tops.Add(top);
             }
             top += height;
         }
+        // Rows that left the view go back first, so the rows coming in can reuse them.
         foreach (int index in new List<int>(_visible.Keys))
         {
             if (!shown.Contains(index))
             {
                 ReturnItem(index);
+            }
+        }
+        for (int k = 0; k < shown.Count; ++k)
+        {
+            int i = shown[k];
+            GameObject item;
+            bool added = !_visible.TryGetValue(i, out item);
+            if (added)
+            {
+                item = getItemHandler(i);
+                item.transform.parent = transform;
+                item.transform.localScale = Vector3.one;
+                _visible[i] = item;
+            }
+            item.transform.localPosition = new Vector3(0f, _scroll - tops[k], 0f);
+            updateItemDataHandler(item, i);
+            if (added && afterAddItemHandler != null)
+            {
+                afterAddItemHandler(item, i);
             }
         }
     }
