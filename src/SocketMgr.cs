@@ -55,13 +55,12 @@ public static class RequestVO
 }
 
 /// <summary>
-/// The game's TCP connection. Each frame on the wire, both ways, is a 4-byte big-endian length of
-/// what follows, a 4-byte big-endian message id (a RequestId going out, a ResponseId coming in)
-/// and the protobuf bytes of the message. Connecting and reading run on worker threads; whatever
-/// they produce is queued and handled on the main thread in Update: the connection events
-/// (ConnectSuccess, ConnectFailed, ConnectionLost) and the received messages, which go through the
-/// SocketRouter to the listeners. RC and RE answer a request by its seqNum and run its success or
-/// fail callback; a masked request with no answer in time fails and posts Timeout.
+/// The game's TCP connection, in SocketFrame's frames. Connecting and reading run on worker
+/// threads; whatever they produce is queued and handled on the main thread in Update: the
+/// connection events (ConnectSuccess, ConnectFailed, ConnectionLost) and the received messages,
+/// which go through the SocketRouter to the listeners. RC and RE answer a request by its seqNum
+/// and run its success or fail callback; a masked request with no answer in time fails and posts
+/// Timeout.
 /// </summary>
 public class SocketMgr : MonoBehaviour
 {
@@ -71,8 +70,6 @@ public class SocketMgr : MonoBehaviour
 
     private const int CONNECT_TIMEOUT_MS = 10000;
     private const float REQUEST_TIMEOUT = 15f;
-    private const int HEAD_SIZE = 4;
-    private const int MAX_FRAME_SIZE = 16 * 1024 * 1024;
 
     /// <summary>
     /// Callbacks of a request that RC or RE has not answered yet.
@@ -163,7 +160,7 @@ public class SocketMgr : MonoBehaviour
 
         MemoryStream body = new MemoryStream();
         RuntimeTypeModel.Default.Serialize(body, proto);
-        byte[] frame = WriteFrame((int)requestId, body.ToArray());
+        byte[] frame = SocketFrame.Write((int)requestId, body.ToArray());
 
         PendingRequest pending = new PendingRequest();
         pending.requestId = requestId;
@@ -381,12 +378,16 @@ public class SocketMgr : MonoBehaviour
         {
             while (true)
             {
-                SocketData sockData = ReadFrame(stream);
-                if (sockData == null)
+                int id;
+                byte[] body = SocketFrame.Read(stream, out id);
+                if (body == null)
                 {
                     LoseConnection(connectionId, SocketReason.ServerCloseSocket, "closed by server");
                     return;
                 }
+                SocketData sockData = new SocketData();
+                sockData.handleId = id;
+                sockData.data = body;
                 sockData.deserialized_data = mRouter.DeserializeProto(sockData);
                 ReceiveMsg msg = new ReceiveMsg();
                 msg.data = sockData;
@@ -481,71 +482,5 @@ public class SocketMgr : MonoBehaviour
             UpdateMask();
         }
         return pending;
-    }
-
-    private static byte[] WriteFrame(int id, byte[] body)
-    {
-        byte[] frame = new byte[HEAD_SIZE * 2 + body.Length];
-        WriteInt(frame, 0, HEAD_SIZE + body.Length);
-        WriteInt(frame, HEAD_SIZE, id);
-        Buffer.BlockCopy(body, 0, frame, HEAD_SIZE * 2, body.Length);
-        return frame;
-    }
-
-    /// <summary>
-    /// Reads one frame; null when the stream ends cleanly before it.
-    /// </summary>
-    private static SocketData ReadFrame(Stream stream)
-    {
-        byte[] head = new byte[HEAD_SIZE];
-        if (!ReadFully(stream, head, true))
-        {
-            return null;
-        }
-        int length = ReadInt(head, 0);
-        if (length < HEAD_SIZE || length > MAX_FRAME_SIZE)
-        {
-            throw new InvalidDataException("bad frame length " + length);
-        }
-        byte[] rest = new byte[length];
-        ReadFully(stream, rest, false);
-
-        SocketData sockData = new SocketData();
-        sockData.handleId = ReadInt(rest, 0);
-        sockData.data = new byte[length - HEAD_SIZE];
-        Buffer.BlockCopy(rest, HEAD_SIZE, sockData.data, 0, sockData.data.Length);
-        return sockData;
-    }
-
-    private static bool ReadFully(Stream stream, byte[] buffer, bool endAllowed)
-    {
-        int read = 0;
-        while (read < buffer.Length)
-        {
-            int n = stream.Read(buffer, read, buffer.Length - read);
-            if (n <= 0)
-            {
-                if (read == 0 && endAllowed)
-                {
-                    return false;
-                }
-                throw new EndOfStreamException("frame cut short");
-            }
-            read += n;
-        }
-        return true;
-    }
-
-    private static void WriteInt(byte[] buffer, int offset, int value)
-    {
-        buffer[offset] = (byte)(value >> 24);
-        buffer[offset + 1] = (byte)(value >> 16);
-        buffer[offset + 2] = (byte)(value >> 8);
-        buffer[offset + 3] = (byte)value;
-    }
-
-    private static int ReadInt(byte[] buffer, int offset)
-    {
-        return (buffer[offset] << 24) | (buffer[offset + 1] << 16) | (buffer[offset + 2] << 8) | buffer[offset + 3];
     }
 }

@@ -1,7 +1,7 @@
 // Stand-in for the game server: listens on one loopback port and tells the protocol of each
 // connection by its first byte. An ASCII letter starts an HTTP request (the trampoline and
-// server list, the resource indices, the log posts); anything else is the game socket
-// with SocketMgr's framing, handled by a GameSession. The addresses it gives out are the one the
+// server list, the resource indices, the log posts); anything else is the game socket, handled
+// by a GameSession. The addresses it gives out are the one the
 // client reached it at.
 using System;
 using System.Collections.Generic;
@@ -139,19 +139,19 @@ namespace GameServer
             try
             {
                 NetworkStream stream = client.GetStream();
-                int first = stream.ReadByte();
-                if (first < 0)
+                byte[] first = new byte[1];
+                if (client.Client.Receive(first, 0, 1, SocketFlags.Peek) < 1)
                 {
                     return;
                 }
                 string host = ((IPEndPoint)client.Client.LocalEndPoint).Address.ToString();
-                if (first >= 'A' && first <= 'Z')
+                if (first[0] >= 'A' && first[0] <= 'Z')
                 {
-                    ServeHttp(stream, (char)first, host);
+                    ServeHttp(stream, host);
                 }
                 else
                 {
-                    new GameSession(this, stream, (byte)first).Run();
+                    new GameSession(this, stream).Run();
                 }
             }
             catch (IOException)
@@ -176,9 +176,9 @@ namespace GameServer
 
         #region http
 
-        private void ServeHttp(Stream stream, char first, string host)
+        private void ServeHttp(Stream stream, string host)
         {
-            string requestLine = first + ReadLine(stream);
+            string requestLine = ReadLine(stream);
             int contentLength = 0;
             string line;
             while ((line = ReadLine(stream)).Length > 0)

@@ -1,5 +1,4 @@
-// Stand-in for the game server: one game socket connection. Frames as SocketMgr writes them: a
-// 4-byte big-endian length of what follows, a 4-byte big-endian message id, the protobuf bytes.
+// Stand-in for the game server: one game socket connection, in the client's own SocketFrame.
 // Each request is answered with the messages its client handlers listen for and then the RC
 // (or RE) that carries its seqNum back.
 using System;
@@ -9,6 +8,7 @@ using System.Security.Cryptography;
 using System.Text;
 using ProtoBuf.Meta;
 using common;
+using NetKit;
 using proto_structs;
 
 namespace GameServer
@@ -17,27 +17,23 @@ namespace GameServer
     {
         private readonly GameServer mServer;
         private readonly Stream mStream;
-        private readonly byte mFirstByte;
         private string mRandomKey;
         private bool mDeviceRegistered;
         private Account mAccount;
         private PlayerState mPlayer;
 
-        public GameSession(GameServer server, Stream stream, byte firstByte)
+        public GameSession(GameServer server, Stream stream)
         {
             mServer = server;
             mStream = stream;
-            mFirstByte = firstByte;
         }
 
         public void Run()
         {
-            bool first = true;
             while (true)
             {
                 int id;
-                byte[] body = ReadFrame(first, out id);
-                first = false;
+                byte[] body = SocketFrame.Read(mStream, out id);
                 if (body == null)
                 {
                     return;
@@ -352,78 +348,12 @@ namespace GameServer
         {
             MemoryStream body = new MemoryStream();
             RuntimeTypeModel.Default.Serialize(body, message);
-            byte[] bytes = body.ToArray();
-            byte[] frame = new byte[8 + bytes.Length];
-            WriteInt(frame, 0, 4 + bytes.Length);
-            WriteInt(frame, 4, (int)responseId);
-            Buffer.BlockCopy(bytes, 0, frame, 8, bytes.Length);
+            byte[] frame = SocketFrame.Write((int)responseId, body.ToArray());
             lock (mStream)
             {
                 mStream.Write(frame, 0, frame.Length);
                 mStream.Flush();
             }
-        }
-
-        /// <summary>
-        /// The body of the next frame and its id; null when the client has closed.
-        /// </summary>
-        private byte[] ReadFrame(bool first, out int id)
-        {
-            id = 0;
-            byte[] head = new byte[4];
-            int read = 0;
-            if (first)
-            {
-                head[0] = mFirstByte;
-                read = 1;
-            }
-            if (!ReadFully(head, read, read == 0))
-            {
-                return null;
-            }
-            int length = ReadInt(head, 0);
-            if (length < 4)
-            {
-                throw new InvalidDataException("bad frame length " + length);
-            }
-            byte[] rest = new byte[length];
-            ReadFully(rest, 0, false);
-            id = ReadInt(rest, 0);
-            byte[] body = new byte[length - 4];
-            Buffer.BlockCopy(rest, 4, body, 0, body.Length);
-            return body;
-        }
-
-        private bool ReadFully(byte[] buffer, int offset, bool endAllowed)
-        {
-            int read = offset;
-            while (read < buffer.Length)
-            {
-                int n = mStream.Read(buffer, read, buffer.Length - read);
-                if (n <= 0)
-                {
-                    if (read == 0 && endAllowed)
-                    {
-                        return false;
-                    }
-                    throw new EndOfStreamException("frame cut short");
-                }
-                read += n;
-            }
-            return true;
-        }
-
-        private static void WriteInt(byte[] buffer, int offset, int value)
-        {
-            buffer[offset] = (byte)(value >> 24);
-            buffer[offset + 1] = (byte)(value >> 16);
-            buffer[offset + 2] = (byte)(value >> 8);
-            buffer[offset + 3] = (byte)value;
-        }
-
-        private static int ReadInt(byte[] buffer, int offset)
-        {
-            return (buffer[offset] << 24) | (buffer[offset + 1] << 16) | (buffer[offset + 2] << 8) | buffer[offset + 3];
         }
     }
 }
