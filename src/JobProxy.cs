@@ -4,7 +4,8 @@ using proto_structs;
 /// <summary>
 /// Keeps the player's running jobs (building, research, training, marches, ...) by job id. A
 /// JOB_INFO adds or replaces one job and posts OneJobAdded or OneJobUpdated with its id; a
-/// JOB_COMPLETE posts OneJobRemoving with the JobVO itself and then drops it.
+/// JOB_COMPLETE drops the job and posts OneJobRemoving with the JobVO itself, so listeners count
+/// the jobs left.
 /// </summary>
 public class JobProxy : Proxy
 {
@@ -118,9 +119,9 @@ public class JobProxy : Proxy
         {
             return;
         }
-        App.EventMgr.Post(EventId.OneJobRemoving, job);
         mJobs.Remove(complete.completedJobId);
         mLocalEnded.Remove(complete.completedJobId);
+        App.EventMgr.Post(EventId.OneJobRemoving, job);
     }
 
     /// <summary>
