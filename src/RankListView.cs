@@ -85,23 +85,22 @@ public class RankListView : GUIView
 
     public void SetPlayerRanks(List<RpPlayerRankInfo> ranks)
     {
-        UIGridItems.Fill<RankAllianceInfoItem>(rankGrid, "RankAllianceInfoItem", 0);
-        var rows = UIGridItems.Fill<RankInfoItem>(rankGrid, "RankInfoItem", ranks.Count);
-        for (int i = 0; i < rows.Count; i++)
-        {
-            rows[i].SetData(ranks[i]);
-        }
-        lblEmpty.gameObject.SetActive(ranks.Count == 0);
-        scrollView.ResetPosition();
+        ShowRanks<RankInfoItem, RankAllianceInfoItem, RpPlayerRankInfo>(ranks, (row, rank) => row.SetData(rank));
     }
 
     public void SetAllianceRanks(List<AllianceRankInfo> ranks)
     {
-        UIGridItems.Fill<RankInfoItem>(rankGrid, "RankInfoItem", 0);
-        var rows = UIGridItems.Fill<RankAllianceInfoItem>(rankGrid, "RankAllianceInfoItem", ranks.Count);
+        ShowRanks<RankAllianceInfoItem, RankInfoItem, AllianceRankInfo>(ranks, (row, rank) => row.SetData(rank));
+    }
+
+    // The rows of the other kind are hidden; one row a rank of this kind.
+    void ShowRanks<TRow, TOther, TRank>(List<TRank> ranks, Action<TRow, TRank> setData) where TRow : Component where TOther : Component
+    {
+        UIGridItems.Fill<TOther>(rankGrid, typeof(TOther).Name, 0);
+        var rows = UIGridItems.Fill<TRow>(rankGrid, typeof(TRow).Name, ranks.Count);
         for (int i = 0; i < rows.Count; i++)
         {
-            rows[i].SetData(ranks[i]);
+            setData(rows[i], ranks[i]);
         }
         lblEmpty.gameObject.SetActive(ranks.Count == 0);
         scrollView.ResetPosition();
