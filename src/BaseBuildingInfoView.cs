@@ -8,10 +8,8 @@ using UnityEngine;
 /// and the menu buttons detail, upgrade and the extra ones its display config lists. The buttons
 /// run the handlers the mediator sets once the sub view has loaded (hdlAfterLoadSubViews).
 /// </summary>
-public class BaseBuildingInfoView : GUIView, ICityInfoView
+public class BaseBuildingInfoView : CityInfoViewBase
 {
-    public GameObject menuGo;
-    public CityInfoMenuItem menuItemTemplate;
     public BasicBuildingInfoView basicBuildingInfoView;
 
     public Action hdlAfterLoadSubViews;
@@ -43,7 +41,7 @@ public class BaseBuildingInfoView : GUIView, ICityInfoView
                 }
             }));
         }
-        App.GUIMgr.MainChrome.cityInfoMenu.SetAllMenuItemInfos(menuInfos);
+        SetMenuItemInfos(menuInfos);
     }
 
     static void Run(Action handler)
@@ -62,18 +60,7 @@ public class BaseBuildingInfoView : GUIView, ICityInfoView
         basicBuildingInfoView.UpdateCityDefense(false);
     }
 
-    #region ICityInfoView
-    public UnityEngine.Object GetMenuItemTemplate()
-    {
-        return menuItemTemplate;
-    }
-
-    public GameObject GetMenuGo()
-    {
-        return menuGo;
-    }
-
-    public IEnumerator LoadSubBuildingInfoViewCor()
+    public override IEnumerator LoadSubBuildingInfoViewCor()
     {
         if (hdlAfterLoadSubViews != null)
         {
@@ -81,9 +68,4 @@ public class BaseBuildingInfoView : GUIView, ICityInfoView
         }
         yield break;
     }
-
-    public void AfterOpening(GUIAnchor cityMenuAnchor, int menuCount)
-    {
-    }
-    #endregion
 }
