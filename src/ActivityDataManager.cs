@@ -42,6 +42,30 @@ public class ActivityDataManager
         return false;
     }
 
+    /// <summary>
+    /// The open activities, in the order of their types.
+    /// </summary>
+    public List<ActivityData> GetOpenActivities()
+    {
+        List<ActivityData> list = new List<ActivityData>();
+        foreach (IActivityProxy proxy in mProxies.Values)
+        {
+            if (proxy.IsOpen())
+            {
+                list.Add(proxy.GetActivityData());
+            }
+        }
+        list.Sort((a, b) => a.type.CompareTo(b.type));
+        return list;
+    }
+
+    public IActivityProxy GetProxy(ActivityType type)
+    {
+        IActivityProxy proxy;
+        mProxies.TryGetValue(type, out proxy);
+        return proxy;
+    }
+
     public void Clear()
     {
         mProxies.Clear();

@@ -27,4 +27,9 @@ public partial class ActivityLoginProxy
     {
         return mRewards == null ? 0 : mRewards.rewards.Count;
     }
+
+    public proto_structs.Reward GetReward(int index)
+    {
+        return mRewards.rewards[index];
+    }
 }

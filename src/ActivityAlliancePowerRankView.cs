@@ -1,0 +1,6 @@
+/// <summary>
+/// The alliances' power ranking activity.
+/// </summary>
+public class ActivityAlliancePowerRankView : ActivityRankView
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Shows the phone binding activity.
+/// </summary>
+public class ActivityBindPhoneMediator : ActivityInfoMediator<ActivityBindPhoneView>
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Shows the continuous charge activity.
+/// </summary>
+public class ActivityContinuousChargeMediator : ActivityInfoMediator<ActivityContinuousChargeView>
+{
+}

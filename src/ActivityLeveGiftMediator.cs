@@ -1,0 +1,6 @@
+/// <summary>
+/// Shows the level gift activity.
+/// </summary>
+public class ActivityLeveGiftMediator : ActivityInfoMediator<ActivityLeveGiftView>
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// The players' power ranking activity.
+/// </summary>
+public class ActivityPlayerPowerRankView : ActivityRankView
+{
+}

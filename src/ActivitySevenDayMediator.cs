@@ -1,0 +1,6 @@
+/// <summary>
+/// Shows the seven-day activity.
+/// </summary>
+public class ActivitySevenDayMediator : ActivityInfoMediator<ActivitySevenDayView>
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// The view of the seven-day activity.
+/// </summary>
+public class ActivitySevenDayView : ActivityInfoView
+{
+}

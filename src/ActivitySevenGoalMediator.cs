@@ -1,0 +1,6 @@
+/// <summary>
+/// Shows the seven goals activity.
+/// </summary>
+public class ActivitySevenGoalMediator : ActivityInfoMediator<ActivitySevenGoalView>
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// The view of the seven goals activity.
+/// </summary>
+public class ActivitySevenGoalView : ActivityInfoView
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Shows the summed expense activity.
+/// </summary>
+public class ActivitySumExpenseMediator : ActivityInfoMediator<ActivitySumExpenseView>
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// The view of the summed expense activity.
+/// </summary>
+public class ActivitySumExpenseView : ActivityInfoView
+{
+}

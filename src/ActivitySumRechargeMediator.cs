@@ -1,0 +1,6 @@
+/// <summary>
+/// Shows the summed recharge activity.
+/// </summary>
+public class ActivitySumRechargeMediator : ActivityInfoMediator<ActivitySumRechargeView>
+{
+}
