@@ -23,7 +23,7 @@ namespace proto_structs
             set { _rpData = value; }
         }
 
-        [ProtoMember(2, Name = @"units", DataFormat = DataFormat.Default)]
+        [ProtoMember(6, Name = @"units", DataFormat = DataFormat.Default)]
         public List<Unit> units
         {
             get { return _units; }
