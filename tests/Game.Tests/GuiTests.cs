@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
@@ -145,3 +146,294 @@ public class GuiTests : IDisposable
         Assert.Equal(3, grid.GetComponentsInChildren<Row>(true).Length);
     }
 }
+
+// The dialog stack tests need GUIMgr in the build, which comes with App and the main chrome:
+// define GUIMGR_BUILT in the test project once src/GUIMgr.cs builds.
+#if GUIMGR_BUILT
+/// <summary>
+/// The dialog stack of GUIMgr, set up as InitGUITask.InitGUIMgr and Exec set it up: the GUIMgr
+/// prefab made persistent and published as App.GUIMgr, the templates and dialogs registered with
+/// the options InitGUITask gives them.
+/// </summary>
+public class GuiDialogTests : IDisposable
+{
+    readonly string mDir;
+    readonly GUIMgr mGui;
+    readonly List<string> mEvents = new List<string>();
+    readonly List<string> mErrors = new List<string>();
+
+    class EventLog : EventKit.IEventListener
+    {
+        public List<string> log;
+        public void OnEvent(EventId eventId, object param) { log.Add(eventId + " " + param); }
+    }
+
+    static string DataFolder()
+    {
+        DirectoryInfo dir = new DirectoryInfo(AppContext.BaseDirectory);
+        while (dir != null && !Directory.Exists(Path.Combine(dir.FullName, "src", "Data")))
+        {
+            dir = dir.Parent;
+        }
+        return Path.Combine(dir.FullName, "src", "Data");
+    }
+
+    public GuiDialogTests()
+    {
+        mDir = Path.Combine(Path.GetTempPath(), "gui-tests-" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(mDir);
+        EngineHost.Configure(DataFolder(), mDir);
+        App.EventMgr = new EventKit.EventMgr();
+        App.Init();
+        App.ResMgr = GameObjectMgr.CreateComponent<ResMgr>("ResMgr", App.MainGo.transform);
+        App.ResMgr.InitResources();
+
+        GameObject go = GameObject.Instantiate(App.ResMgr.LoadSync<GameObject>("GUIMgr")) as GameObject;
+        GameObject.DontDestroyOnLoad(go);
+        mGui = go.GetComponent<GUIMgr>();
+        App.GUIMgr = mGui;
+
+        GUIMgr.GUIDialogTemplateInfo fade = new GUIMgr.GUIDialogTemplateInfo();
+        fade.templateId = GUIDialogTemplateId.FadeInAndOut;
+        fade.prefabName = "DialogTemplate_FadeInAndOut";
+        mGui.RegisterDialogTemplate(fade);
+        Register(GUIDialogId.PromptError, "PromptErrorDialog", typeof(PromptErrorMediator), GUIMgr.GUIDialogWaitOption.Inherited);
+        Register(GUIDialogId.Confirmation, "ConfirmationDialog", typeof(ConfirmationMediator), GUIMgr.GUIDialogWaitOption.WaitUntilAllClosed);
+
+        EventLog events = new EventLog { log = mEvents };
+        App.EventMgr.Register(EventId.DialogOpened, events);
+        App.EventMgr.Register(EventId.DialogClosed, events);
+        Application.logMessageReceived += OnLog;
+    }
+
+    void OnLog(string message, string stack, LogType type)
+    {
+        if (type == LogType.Error)
+        {
+            mErrors.Add(message);
+        }
+    }
+
+    public void Dispose()
+    {
+        Application.logMessageReceived -= OnLog;
+        Directory.Delete(mDir, true);
+    }
+
+    GUIMgr.GUIDialogInfo Register(GUIDialogId id, string prefab, Type mediator, GUIMgr.GUIDialogWaitOption wait)
+    {
+        GUIMgr.GUIDialogInfo info = new GUIMgr.GUIDialogInfo();
+        info.dialogId = id;
+        info.templateId = GUIDialogTemplateId.FadeInAndOut;
+        info.mediatorType = mediator;
+        info.prefabName = prefab;
+        info.topOfAll = true;
+        if (wait != GUIMgr.GUIDialogWaitOption.Inherited)
+        {
+            info.waitOption = wait;
+        }
+        mGui.RegisterDialog(info);
+        return info;
+    }
+
+    static IEnumerator Frames(int count)
+    {
+        for (int i = 0; i < count; ++i)
+        {
+            yield return null;
+        }
+    }
+
+    PromptErrorDialog Prompt
+    {
+        get { return mGui.GetDialog(GUIDialogId.PromptError).dialog as PromptErrorDialog; }
+    }
+
+    [Fact]
+    public void OpeningADialogBuildsItInItsTemplateAndItsMediatorGetsTheParameter()
+    {
+        mGui.OpenDialog(GUIDialogId.PromptError, "disk full");
+        EngineHost.RunFrame();
+
+        GUIMgr.GUIDialogItem current = mGui.GetCurrentDialog();
+        Assert.Equal(GUIDialogId.PromptError, current.dialogId);
+        Assert.Equal(GUIDialogId.PromptError, current.dialog.dialogId);
+        Assert.Same(current.template.transform, current.dialog.transform.parent);
+        Assert.NotNull(current.dialog.GetComponent<PromptErrorMediator>());
+        Assert.Equal("disk full", Prompt.lblConfirm.text);
+        Assert.Equal(new[] { "DialogOpened PromptError" }, mEvents);
+    }
+
+    [Fact]
+    public void ClosingRemovesTheDialogThenRunsItsCloseRoutineThenTheCallback()
+    {
+        List<string> order = new List<string>();
+        mGui.OpenDialog(GUIDialogId.PromptError, "x", null, Routine(() => order.Add("routine")));
+        EngineHost.RunFrame();
+        GameObject template = mGui.GetCurrentDialog().template.gameObject;
+
+        GUIMgr.GUIDialogCloseRequest request = new GUIMgr.GUIDialogCloseRequest();
+        request.dialogId = GUIDialogId.PromptError;
+        request.afterClosed = () => order.Add("callback");
+        mGui.CloseDialog(request);
+        EngineHost.RunFor(0.2f);
+
+        Assert.Null(mGui.GetCurrentDialog());
+        Assert.True(template == null);
+        Assert.Equal(new[] { "routine", "callback" }, order);
+    }
+
+    static IEnumerator Routine(Action done)
+    {
+        yield return null;
+        done();
+    }
+
+    [Fact]
+    public void AnOpenWaitingUntilAllClosedStartsOnlyAfterTheCloseRoutineButAnimLockOnlyDoesNotWait()
+    {
+        Register(GUIDialogId.CommonInfoTip, "PromptErrorDialog", typeof(PromptErrorMediator), GUIMgr.GUIDialogWaitOption.Inherited);
+        mGui.OpenDialog(GUIDialogId.PromptError, "a", null, Frames(5));
+        EngineHost.RunFrame();
+
+        mGui.CloseDialog(GUIDialogId.PromptError);
+        mGui.OpenDialog(GUIDialogId.Confirmation, "registered to wait until all closed");
+        mGui.OpenDialog(GUIDialogId.CommonInfoTip, "b", null, null, GUIMgr.GUIDialogWaitOption.WaitForAnimLockOnly);
+        EngineHost.RunFrame();
+        Assert.NotNull(mGui.GetDialog(GUIDialogId.CommonInfoTip));
+        Assert.Null(mGui.GetDialog(GUIDialogId.Confirmation));
+
+        EngineHost.RunFor(0.5f);
+        Assert.Equal(GUIDialogId.Confirmation, mGui.GetCurrentDialog().dialogId);
+    }
+
+    [Fact]
+    public void WaitForEndOfQueueKeepsItsPlaceBehindEveryEarlierRequest()
+    {
+        Register(GUIDialogId.CommonInfoTip, "PromptErrorDialog", typeof(PromptErrorMediator), GUIMgr.GUIDialogWaitOption.Inherited);
+        Register(GUIDialogId.Announcement, "PromptErrorDialog", typeof(PromptErrorMediator), GUIMgr.GUIDialogWaitOption.Inherited);
+        mGui.OpenDialog(GUIDialogId.PromptError, "a", null, Frames(5));
+        EngineHost.RunFrame();
+        mEvents.Clear();
+
+        mGui.CloseDialog(GUIDialogId.PromptError);
+        mGui.OpenDialog(GUIDialogId.Confirmation, "waits for the close routine");
+        mGui.OpenDialog(GUIDialogId.Announcement, "waits behind it", null, null, GUIMgr.GUIDialogWaitOption.WaitForEndOfQueue);
+        mGui.OpenDialog(GUIDialogId.CommonInfoTip, "b", null, null, GUIMgr.GUIDialogWaitOption.WaitForAnimLockOnly);
+        EngineHost.RunFor(0.5f);
+
+        Assert.Equal(new[] { "DialogClosed PromptError", "DialogOpened CommonInfoTip", "DialogOpened Confirmation", "DialogOpened Announcement" }, mEvents);
+    }
+
+    [Fact]
+    public void ACloseAskedForBeforeItsDialogOpenedWaitsForTheOpen()
+    {
+        mGui.OpenDialog(GUIDialogId.PromptError, "a", Frames(3));
+        mGui.CloseDialog(GUIDialogId.PromptError);
+        EngineHost.RunFor(0.5f);
+
+        Assert.Equal(new[] { "DialogOpened PromptError", "DialogClosed PromptError" }, mEvents);
+        Assert.Empty(mErrors);
+    }
+
+    [Fact]
+    public void ClosingADialogThatIsNotOpenIsLoggedUnlessAskedToIgnoreIt()
+    {
+        mGui.CloseDialog(GUIDialogId.PromptError, null, GUIMgr.GUIDialogWaitOption.IfFailIgnore);
+        Assert.Empty(mErrors);
+
+        mGui.CloseDialog(GUIDialogId.PromptError);
+        Assert.Single(mErrors);
+    }
+
+    [Fact]
+    public void TheMaskClosesTheTopDialogOnlyWhenItsDialogAllowsIt()
+    {
+        mGui.OpenDialog(GUIDialogId.PromptError, "a");
+        EngineHost.RunFrame();
+        Register(GUIDialogId.CommonInfoTip, "PromptErrorDialog", typeof(PromptErrorMediator), GUIMgr.GUIDialogWaitOption.Inherited).closeWhenMaskClicked = false;
+        mGui.OpenDialog(GUIDialogId.CommonInfoTip, "b");
+        EngineHost.RunFrame();
+
+        EngineHost.Tap(mGui.GetDialog(GUIDialogId.CommonInfoTip).template.transform.Find("Mask").gameObject);
+        EngineHost.Tap(mGui.GetDialog(GUIDialogId.PromptError).template.transform.Find("Mask").gameObject);
+        EngineHost.RunFrame();
+        Assert.Equal(GUIDialogId.CommonInfoTip, mGui.GetCurrentDialog().dialogId);
+        Assert.NotNull(mGui.GetDialog(GUIDialogId.PromptError));
+    }
+
+    [Fact]
+    public void TheBackKeyClosesTheTopDialogThatOptsIn()
+    {
+        mGui.OpenDialog(GUIDialogId.PromptError, "a");
+        EngineHost.RunFrame();
+
+        App.OnAndroidEscape();
+        EngineHost.RunFrame();
+
+        Assert.Null(mGui.GetCurrentDialog());
+    }
+
+    [Fact]
+    public void CloseAllDialogsClosesEveryDialogAndDropsTheWaitingRequests()
+    {
+        Register(GUIDialogId.CommonInfoTip, "PromptErrorDialog", typeof(PromptErrorMediator), GUIMgr.GUIDialogWaitOption.Inherited);
+        mGui.OpenDialog(GUIDialogId.PromptError, "a");
+        mGui.OpenDialog(GUIDialogId.CommonInfoTip, "b", Frames(3));
+        mGui.OpenDialog(GUIDialogId.Confirmation, "never");
+        bool done = false;
+
+        mGui.CloseAllDialogs(() => done = true);
+        EngineHost.RunFor(0.5f);
+
+        Assert.True(done);
+        Assert.False(mGui.IsAnyDialogShowing());
+        Assert.DoesNotContain("DialogOpened Confirmation", mEvents);
+    }
+
+    [Fact]
+    public void TheLoginViewConnectsToTheServerPickedWithTheMobileIdTyped()
+    {
+        EventLog events = new EventLog { log = mEvents };
+        App.EventMgr.Register(EventId.LoginViewBtnClick, events);
+        mGui.OpenLoginView();
+        LoginView view = mGui.uiContainer.GetComponentInChildren<LoginView>();
+
+        while (view.lblServer.text != "本机")
+        {
+            EngineHost.Tap(view.btnServer.gameObject);
+        }
+        view.inputMobileId.value = "device-1";
+        EngineHost.Tap(view.btnLogin.gameObject);
+        EngineHost.Tap(view.btnLogin.gameObject);
+
+        Assert.Equal(new[] { "LoginViewBtnClick 127.0.0.1" }, mEvents);
+        Assert.Equal("device-1", App.ProxyMgr.ApplicationProxy.mobileId);
+    }
+
+    [Fact]
+    public void TappingARealmInTheListLogsInWhereThePlayerHasACharacterAndRefusesAFullRealm()
+    {
+        Register(GUIDialogId.RealmList, "RealmListDialog", typeof(RealmListMediator), GUIMgr.GUIDialogWaitOption.Inherited).hasMask = false;
+        List<string> picked = new List<string>();
+        EventLog events = new EventLog { log = picked };
+        App.EventMgr.Register(EventId.OnRealmListClickLogin, events);
+        App.EventMgr.Register(EventId.OnRealmListClickCreate, events);
+        proto_structs.Realm full = new proto_structs.Realm { id = 7, name = "full", status = proto_structs.RealmStatus.REALM_STATUS_FULL };
+        proto_structs.Realm mine = new proto_structs.Realm { id = 8, name = "mine", hasPlayer = true, status = proto_structs.RealmStatus.REALM_STATUS_FULL };
+        mGui.OpenDialog(GUIDialogId.RealmList, new List<proto_structs.Realm> { full, mine });
+        EngineHost.RunFrame();
+        RealmListItem[] rows = mGui.GetDialog(GUIDialogId.RealmList).dialog.GetComponentsInChildren<RealmListItem>();
+
+        EngineHost.Tap(Array.Find(rows, r => r.lblName.text == "full").gameObject);
+        EngineHost.RunFrame();
+        Assert.Empty(picked);
+        Assert.Equal(GUIDialogId.Confirmation, mGui.GetCurrentDialog().dialogId);
+
+        EngineHost.Tap(Array.Find(rows, r => r.lblName.text == "mine").gameObject);
+        EngineHost.RunFrame();
+        Assert.Equal(new[] { "OnRealmListClickLogin proto_structs.Realm" }, picked);
+        Assert.Null(mGui.GetDialog(GUIDialogId.RealmList));
+    }
+}
+#endif
