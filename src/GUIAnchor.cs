@@ -119,7 +119,19 @@ public class GUIAnchor : MonoBehaviour
     {
         _dirty = false;
         GUIAnchor parent = ParentAnchor;
-        Vector2 parentSize = parent != null ? parent.Size : App.GUIMgr.ScreenSize;
+        Vector2 parentSize;
+        if (parent != null)
+        {
+            parentSize = parent.Size;
+        }
+        else if (App.GUIMgr != null)
+        {
+            parentSize = App.GUIMgr.ScreenSize;
+        }
+        else
+        {
+            parentSize = new Vector2(Screen.width, Screen.height);
+        }
         if (hScalable)
         {
             width = parentSize.x - hScalableFactor0 - hScalableFactor1;

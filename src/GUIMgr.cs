@@ -178,6 +178,9 @@ public partial class GUIMgr : MonoBehaviour, IEventListener
 
     void Awake()
     {
+        // The manager starts with no loading screen and the mouse let through.
+        screenLoading.SetActive(false);
+        mouseBlocker.SetActive(false);
         App.EventMgr.Register(EventId.HideToaster, this);
     }
 
