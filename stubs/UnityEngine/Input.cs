@@ -26,6 +26,8 @@ namespace UnityEngine
 
         public static Vector3 mousePosition { get; internal set; }
         public static Vector3 acceleration { get { return new Vector3(0f, 0f, -1f); } }
+        // The console host has no pressure-sensitive touch screen.
+        public static bool touchPressureSupported { get { return false; } }
 
         public static bool GetKeyDown(KeyCode key) { return s_Down.Contains(key); }
         public static bool GetMouseButtonDown(int button) { return false; }
