@@ -1,3 +1,6 @@
+using System.IO;
+using proto_structs;
+using UnityEngine;
 using Xunit;
 
 public class ProxyTests
@@ -70,5 +73,94 @@ public class ProxyTests
         Assert.True(SpaceInfo.Invalid.IsInvalid);
         Assert.False(new SpaceInfo(0, 0).IsInvalid);
         Assert.Equal(System.Math.PI / 2, SpaceInfo.AngleFromOffset(0, 1), 4);
+    }
+
+    // The map's camps: the stronghold between two camps is keyed by the left camp of the
+    // opposite camp, so the compass rules must be each other's inverse as MapProxy uses them.
+
+    [Fact]
+    public void CampsFaceTheirOppositeAndGoRoundToTheLeft()
+    {
+        Assert.Equal(CampType.CAMP_TYPE_S, MapTileVO.GetOppositeCamp(CampType.CAMP_TYPE_N));
+        Assert.Equal(CampType.CAMP_TYPE_E, MapTileVO.GetOppositeCamp(CampType.CAMP_TYPE_W));
+        CampType camp = CampType.CAMP_TYPE_N;
+        for (int i = 0; i < 4; i++)
+        {
+            camp = MapTileVO.GetLeftCamp(camp);
+        }
+        Assert.Equal(CampType.CAMP_TYPE_N, camp);
+        Assert.NotEqual(MapTileVO.GetOppositeCamp(CampType.CAMP_TYPE_N), MapTileVO.GetLeftCamp(CampType.CAMP_TYPE_N));
+        Assert.Equal(CampType.CAMP_TYPE_NEUTRAL, MapTileVO.GetLeftCamp(CampType.CAMP_TYPE_NEUTRAL));
+        Assert.Equal(CampType.CAMP_TYPE_W, MapTileVO.String2Camp(MapTileVO.Camp2String((int)CampType.CAMP_TYPE_W).ToUpper()));
+        Assert.Equal(CampType.CAMP_TYPE_NEUTRAL, MapTileVO.String2Camp("nowhere"));
+    }
+
+    [Fact]
+    public void ATileWordDecodesIntoTheVOItFillsAndForestSlowsMarches()
+    {
+        MapTileVO fill = new MapTileVO();
+        uint word = (uint)MapTileType.Block | (3u << 4) | (2u << 10) | (2u << 12) | (7u << 24);
+        MapTileVO vo = MapTileVO.TileDecodeLocal(word, new Coord(), fill);
+
+        Assert.Same(fill, vo);
+        Assert.Equal(MapTileType.Block, vo.type);
+        Assert.True(vo.IsSameCamp(CampType.CAMP_TYPE_E));
+        Assert.Equal(2, vo.level);
+        Assert.Equal(7, vo.GetCapitalFortressId());
+        Assert.True(vo.IsSlowDown());
+        Assert.False(MapTileVO.TileDecodeLocal((uint)MapTileType.Capital, new Coord()).IsSlowDown());
+        Assert.True(MapTileVO.TileDecodeLocal((uint)MapTileType.Capital, new Coord()).NotAllowProtection());
+    }
+
+    // A shared battle is seen from the side of the player who shared it.
+
+    [Fact]
+    public void ASharedArenaFightTakesTheSharersSideAndResetForgetsTheShare()
+    {
+        BattleShareProxy proxy = new BattleShareProxy();
+        proxy.isShareBattle = true;
+        proxy.battleShareInfo = new BattleShareInfo { sharePlayerId = "p1" };
+        RpArenaFightInfo fight = new RpArenaFightInfo();
+        fight.battleList.Add(new Battle { attacker = new TroopInfo { player_id = "p1" } });
+
+        proxy.SetSharerIsAttacker(fight);
+        Assert.True(proxy.sharerIsAttacker);
+
+        fight.battleList[0].attacker.player_id = "p2";
+        proxy.SetSharerIsAttacker(fight);
+        Assert.False(proxy.sharerIsAttacker);
+
+        proxy.Reset();
+        Assert.False(proxy.isShareBattle);
+        Assert.Null(proxy.battleShareInfo);
+    }
+
+    // Device notifications stay on until the player switches one off, and the choice is kept.
+
+    [Fact]
+    public void ANotificationIsOnUntilSwitchedOffAndTheChoiceOutlivesTheProxy()
+    {
+        string dir = Path.Combine(Path.GetTempPath(), "proxy-tests", "notification");
+        if (Directory.Exists(dir))
+            Directory.Delete(dir, true);
+        EngineHost.Configure(Path.Combine(dir, "data"), Path.Combine(dir, "persistent"));
+
+        Assert.True(new NotificationProxy().GetNotificationState(3));
+        new NotificationProxy().SetNotificationState(3, false);
+
+        Assert.False(new NotificationProxy().GetNotificationState(3));
+        Assert.True(new NotificationProxy().GetNotificationState(4));
+    }
+
+    // Mail and chat texts: the server's translation for the player's language, where there is one.
+
+    [Fact]
+    public void ATranslatedTextShowsTheTranslationAndAnUntranslatedOneTheOriginal()
+    {
+        Assert.Equal("Hallo", new TranslateHelper(Locale.EN, "Hallo", "Hello").TextNoTransSuffix);
+        Assert.Equal("Hello", new TranslateHelper(Locale.EN, string.Empty, "Hello").TextNoTransSuffix);
+        TextWithTrans trans = new TextWithTrans { text = "Hallo" };
+        Assert.Equal("Hello", new TranslateHelper(Locale.EN, trans, "Hello", false).TextNoTransSuffix);
+        Assert.Equal("Hallo", new TranslateHelper(Locale.EN, trans, "Hello", true).TextNoTransSuffix);
     }
 }
