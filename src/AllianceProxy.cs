@@ -56,7 +56,7 @@ public class AllianceProxy : Proxy
     public AllianceInfo allianceInfo;
     public List<AllianceMemberShortcut> memberShortCutList = new List<AllianceMemberShortcut>();
     public List<AllianceMainHall> mainHallShortCutList = new List<AllianceMainHall>();
-    public int raidCount;
+    public uint raidCount;
     public uint nowRaidPage;
     public uint totalRaidPage;
     public uint nowRaidHistroyPage;
@@ -294,7 +294,7 @@ public class AllianceProxy : Proxy
 
     void OnRpAllianceRaidCount(object rp)
     {
-        raidCount = (int)(rp as RpAllianceRaidCount).count;
+        raidCount = (rp as RpAllianceRaidCount).count;
         App.EventMgr.Post(EventId.AllianceRaidCount, raidCount);
     }
 

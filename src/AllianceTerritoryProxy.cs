@@ -99,9 +99,9 @@ public class AllianceTerritoryProxy : Proxy
         return (int)Math.Min(limit, current);
     }
 
-    public int GetStrongHoldGarrisonArmLimit()
+    public ulong GetStrongHoldGarrisonArmLimit()
     {
-        return GDSKit.alliance_building.GetInstance(STRONGHOLD_TYPE).garrison_limit;
+        return (ulong)GDSKit.alliance_building.GetInstance(STRONGHOLD_TYPE).garrison_limit;
     }
 
     /// <summary>

@@ -11,7 +11,7 @@ namespace proto_structs
         private RqData _rqData;
         private string _buildingId;
         private string _cityId;
-        private uint _cityPosition = default(uint);
+        private int _cityPosition = default(int);
         private uint _slot = default(uint);
         private IExtension extensionObject;
 
@@ -37,8 +37,8 @@ namespace proto_structs
         }
 
         [ProtoMember(4, IsRequired = false, Name = @"cityPosition", DataFormat = DataFormat.TwosComplement)]
-        [DefaultValue(default(uint))]
-        public uint cityPosition
+        [DefaultValue(default(int))]
+        public int cityPosition
         {
             get { return _cityPosition; }
             set { _cityPosition = value; }
