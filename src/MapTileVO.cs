@@ -2,16 +2,16 @@ using System;
 using proto_structs;
 
 /// <summary>
-/// What a capital tile holds: the capital itself (named Center, Base, CAPITAL or
-/// CAPT_TYPE_KING_CAPITAL by different screens) or one of its fortresses.
+/// The names the screens give the capital's own building (CapitalBuildingType.MAIN) when they
+/// compare a capital tile's building type.
 /// </summary>
-public enum CapitalType
+public static class CapitalType
 {
-    Center = 0,
-    Base = 0,
-    CAPITAL = 0,
-    CAPT_TYPE_KING_CAPITAL = 0,
-    CAPITAL_TYPE_NORMAL = 1,
+    public const CapitalBuildingType Center = CapitalBuildingType.MAIN;
+    public const CapitalBuildingType Base = CapitalBuildingType.MAIN;
+    public const CapitalBuildingType CAPITAL = CapitalBuildingType.MAIN;
+    public const CapitalBuildingType CAPITAL_TYPE_NORMAL = CapitalBuildingType.MAIN;
+    public const CapitalBuildingType CAPT_TYPE_KING_CAPITAL = CapitalBuildingType.MAIN;
 }
 
 /// <summary>
@@ -115,9 +115,9 @@ public class MapTileVO
     /// <summary>
     /// Building 0 of the capital is the capital itself, the others are its fortresses.
     /// </summary>
-    public CapitalType GetCapitalType()
+    public CapitalBuildingType GetCapitalType()
     {
-        return index == 0 ? CapitalType.Center : CapitalType.CAPITAL_TYPE_NORMAL;
+        return index == 0 ? CapitalBuildingType.MAIN : CapitalBuildingType.FORTRESS;
     }
 
     public static string Camp2String(int camp)

@@ -11,7 +11,7 @@ namespace proto_structs
         private int _camp = default(int);
         private string _flag;
         private string _id;
-        private uint _info = default(uint);
+        private string _info;
         private string _name;
         private int _rank = default(int);
         private string _tag;
@@ -39,9 +39,8 @@ namespace proto_structs
             set { _id = value; }
         }
 
-        [ProtoMember(4, IsRequired = false, Name = @"info", DataFormat = DataFormat.TwosComplement)]
-        [DefaultValue(default(uint))]
-        public uint info
+        [ProtoMember(4, IsRequired = false, Name = @"info", DataFormat = DataFormat.Default)]
+        public string info
         {
             get { return _info; }
             set { _info = value; }
