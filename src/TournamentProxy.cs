@@ -1,35 +1,37 @@
-using System;
 using System.Collections.Generic;
+using System;
 using UnityEngine;
 using proto_structs;
 
 /// <summary>
 /// The tournaments the server lists (TOURNAMENT_LIST replaces them and posts
-/// TournamentListUpdated), whether one is new since the player last looked, and the player rank
-/// lists, each handed to the callback of the request that asked for it.
+/// TournamentListUpdated), whether one is new since the player last looked, and the summary and
+/// player rank lists, each handed to the callback of the request that asked for it.
 /// </summary>
-public partial class TournamentProxy : Proxy
+public class TournamentProxy : Proxy
 {
     private const string LAST_NEW_TOURNAMENT_KEY = "LastNewTournamentTimeStamp";
 
     private Dictionary<string, TournamentInfo> mTournaments = new Dictionary<string, TournamentInfo>();
     private Action<object> mPlayerRankCallback;
+    private Action<object> mSummaryCallback;
 
     public override void DoInit()
     {
         App.SocketMgr.AddListener(common.ResponseId.TOURNAMENT_PLAYER_RANK_LIST, OnRpTournamentPlayerRankList);
-        RegisterTournamentList(true);
+        App.SocketMgr.AddListener(common.ResponseId.TOURNAMENT_SUMMARY, OnRpTournamentSummary);
+        App.SocketMgr.AddListener(common.ResponseId.TOURNAMENT_LIST, OnRpTournamentList);
     }
 
     public override void DoDestroy()
     {
         App.SocketMgr.RmListener(common.ResponseId.TOURNAMENT_PLAYER_RANK_LIST, OnRpTournamentPlayerRankList);
-        RegisterTournamentList(false);
+        App.SocketMgr.RmListener(common.ResponseId.TOURNAMENT_SUMMARY, OnRpTournamentSummary);
+        App.SocketMgr.RmListener(common.ResponseId.TOURNAMENT_LIST, OnRpTournamentList);
         mTournaments.Clear();
         mPlayerRankCallback = null;
+        mSummaryCallback = null;
     }
-
-    partial void RegisterTournamentList(bool add);
 
     public Dictionary<string, TournamentInfo> Tournaments
     {
@@ -44,6 +46,28 @@ public partial class TournamentProxy : Proxy
         {
             callback(rp as RpTournamentPlayerRankList);
         }
+    }
+
+    void OnRpTournamentSummary(object rp)
+    {
+        Action<object> callback = mSummaryCallback;
+        mSummaryCallback = null;
+        if (callback != null)
+        {
+            callback(rp as RpTournamentSummary);
+        }
+    }
+
+    /// <summary>
+    /// The player's score and ranks in one tournament, handed to the callback when they come.
+    /// </summary>
+    public void RequestTournamentSummary(string tournamentId, TournamentCategory category, Action<object> callback)
+    {
+        mSummaryCallback = callback;
+        RqTournamentSummary rq = RequestVO.Create<RqTournamentSummary>();
+        rq.tournamentId = tournamentId;
+        rq.category = category;
+        App.SocketMgr.SendProto(common.RequestId.H_GET_TOURNAMENT_SUMMARY, rq.rqData.seqNum, rq, true);
     }
 
     public void RequestTournamentTotalRankPlayer(string tournamentId, Action<object> callback)
@@ -95,5 +119,16 @@ public partial class TournamentProxy : Proxy
         }
         PlayerPrefs.SetString(LAST_NEW_TOURNAMENT_KEY, latest.ToString());
         PlayerPrefs.Save();
+    }
+
+    void OnRpTournamentList(object rp)
+    {
+        RpTournamentList list = rp as RpTournamentList;
+        mTournaments.Clear();
+        foreach (TournamentInfo info in list.tournamentList)
+        {
+            mTournaments[info.id] = info;
+        }
+        App.EventMgr.Post(EventId.TournamentListUpdated, list);
     }
 }
