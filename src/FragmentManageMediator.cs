@@ -2,7 +2,6 @@
   using System.Collections.Generic;
   using System;
   using proto_structs;
-  using BattleFieldMapKit;
   using GDSKit;
 
   /// <summary>

@@ -7,7 +7,6 @@
   using UnityEngine;
   using proto_structs;
   using GDSKit;
-  using BattleFieldMapKit;
 
   public static class GameUtils
   {
