@@ -9,11 +9,11 @@ namespace proto_structs
     public class RpUnitList : IExtensible
     {
         private RpData _rpData;
-        private readonly List<Unit> _units = new List<Unit>();
         private Unit _infantry;
         private Unit _pikeman;
         private Unit _archer;
         private Unit _cavalry;
+        private readonly List<Unit> _units = new List<Unit>();
         private IExtension extensionObject;
 
         [ProtoMember(1, IsRequired = false, Name = @"rpData", DataFormat = DataFormat.Default)]
@@ -23,38 +23,38 @@ namespace proto_structs
             set { _rpData = value; }
         }
 
-        [ProtoMember(6, Name = @"units", DataFormat = DataFormat.Default)]
-        public List<Unit> units
-        {
-            get { return _units; }
-        }
-
-        [ProtoMember(3, IsRequired = false, Name = @"infantry", DataFormat = DataFormat.Default)]
+        [ProtoMember(2, IsRequired = false, Name = @"infantry", DataFormat = DataFormat.Default)]
         public Unit infantry
         {
             get { return _infantry; }
             set { _infantry = value; }
         }
 
-        [ProtoMember(4, IsRequired = false, Name = @"pikeman", DataFormat = DataFormat.Default)]
+        [ProtoMember(3, IsRequired = false, Name = @"pikeman", DataFormat = DataFormat.Default)]
         public Unit pikeman
         {
             get { return _pikeman; }
             set { _pikeman = value; }
         }
 
-        [ProtoMember(5, IsRequired = false, Name = @"archer", DataFormat = DataFormat.Default)]
+        [ProtoMember(4, IsRequired = false, Name = @"archer", DataFormat = DataFormat.Default)]
         public Unit archer
         {
             get { return _archer; }
             set { _archer = value; }
         }
 
-        [ProtoMember(6, IsRequired = false, Name = @"cavalry", DataFormat = DataFormat.Default)]
+        [ProtoMember(5, IsRequired = false, Name = @"cavalry", DataFormat = DataFormat.Default)]
         public Unit cavalry
         {
             get { return _cavalry; }
             set { _cavalry = value; }
+        }
+
+        [ProtoMember(6, Name = @"units", DataFormat = DataFormat.Default)]
+        public List<Unit> units
+        {
+            get { return _units; }
         }
 
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)
