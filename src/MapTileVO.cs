@@ -28,7 +28,7 @@ public class MapTileVO
     /// </summary>
     public static MapTileVO StaticTileVO = new MapTileVO();
 
-    private static readonly string[] CAMP_NAMES = { "neutral", "n", "w", "e", "s" };
+    private static readonly string[] CAMP_NAMES = { "n", "w", "e", "s", "neutral" };
 
     public Coord coord;
     public MapTileType type;

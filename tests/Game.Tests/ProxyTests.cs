@@ -99,7 +99,7 @@ public class ProxyTests
     public void ATileWordDecodesIntoTheVOItFillsAndForestSlowsMarches()
     {
         MapTileVO fill = new MapTileVO();
-        uint word = (uint)MapTileType.Block | (3u << 4) | (2u << 10) | (2u << 12) | (7u << 24);
+        uint word = (uint)MapTileType.Block | (2u << 4) | (2u << 10) | (2u << 12) | (7u << 24);
         MapTileVO vo = MapTileVO.TileDecodeLocal(word, new Coord(), fill);
 
         Assert.Same(fill, vo);
