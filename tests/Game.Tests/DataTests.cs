@@ -138,8 +138,7 @@ public class DataTests
     [Fact]
     public void LoadingTextsFallBackToEnglishForALocaleWithoutOne()
     {
-        string dir = Path.Combine(Path.GetTempPath(), "datatests-" + Guid.NewGuid().ToString("N"));
-        EngineHost.Configure(DataFolder(), dir);
+        EngineHost.Configure(DataFolder(), Path.GetTempPath());
 
         Assert.Equal("Initializing...", ConfigReader.Instant.GetContent("Initing", ((int)Locale.EN).ToString()));
         Assert.Equal("Initializing...", ConfigReader.Instant.GetContent("Initing", ((int)Locale.JA).ToString()));
