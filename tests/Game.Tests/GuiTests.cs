@@ -392,6 +392,22 @@ public class GuiDialogTests : IDisposable
     }
 
     [Fact]
+    public void ATextToasterShowsItsTextThenGoesByItself()
+    {
+        EventLog events = new EventLog { log = mEvents };
+        App.EventMgr.Register(EventId.ToasterShown, events);
+        App.EventMgr.Register(EventId.ToasterHided, events);
+
+        mGui.ShowTextToaster("troops trained");
+        EngineHost.RunFrame();
+        Assert.Equal("troops trained", mGui.toasterContainer.GetComponentInChildren<TextToaster>().lblDesc.text);
+
+        EngineHost.RunFor(4f);
+        Assert.Equal(new[] { "ToasterShown Text", "ToasterHided Text" }, mEvents);
+        Assert.Null(mGui.toasterContainer.GetComponentInChildren<TextToaster>());
+    }
+
+    [Fact]
     public void TheLoginViewConnectsToTheServerPickedWithTheMobileIdTyped()
     {
         EventLog events = new EventLog { log = mEvents };
