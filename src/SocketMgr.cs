@@ -104,7 +104,7 @@ public class SocketMgr : MonoBehaviour
 
     public void Init()
     {
-        Close();
+        CloseSocket();
         mRouter = new SocketRouter();
         mPendingRequests.Clear();
         lock (mQueueLock)
@@ -115,7 +115,7 @@ public class SocketMgr : MonoBehaviour
 
     public void Connect(string ip, int port)
     {
-        Close();
+        CloseSocket();
         int connectionId = ++mConnectionId;
         mState = SocketConnectionState.Connecting;
         DebugLogger.Log("Socket connect " + ip + ":" + port, DebuggerType.Socket);
@@ -128,10 +128,28 @@ public class SocketMgr : MonoBehaviour
     }
 
     /// <summary>
-    /// Closes the connection from this side. No ConnectionLost follows, and the requests still
-    /// waiting are dropped without their callbacks.
+    /// Closes the connection from this side. A connection that was up is reported lost (reason
+    /// ClientClose) on the next Update, unless the socket is connected again or reset before then;
+    /// the requests still waiting are dropped without their callbacks.
     /// </summary>
     public void Close()
+    {
+        bool wasConnected = mState == SocketConnectionState.Connected;
+        CloseSocket();
+        if (wasConnected)
+        {
+            int closedId = mConnectionId;
+            RunOnMainThread(() =>
+            {
+                if (closedId == mConnectionId)
+                {
+                    App.EventMgr.Post(EventId.ConnectionLost, new Tupple<SocketReason, string>(SocketReason.ClientClose, "closed by client"));
+                }
+            });
+        }
+    }
+
+    private void CloseSocket()
     {
         ++mConnectionId;
         if (mClient != null)
@@ -251,7 +269,7 @@ public class SocketMgr : MonoBehaviour
 
     void OnDestroy()
     {
-        Close();
+        CloseSocket();
     }
 
     private void CheckTimeout()
@@ -418,7 +436,7 @@ public class SocketMgr : MonoBehaviour
                 return;
             }
             DebugLogger.LogError("Socket connection lost " + reason + " " + message, DebuggerType.Socket);
-            Close();
+            CloseSocket();
             mState = SocketConnectionState.Interrupt;
             App.EventMgr.Post(EventId.ConnectionLost, new Tupple<SocketReason, string>(reason, message));
         });
