@@ -9,6 +9,7 @@ namespace proto_structs
     public class RpAllianceGiftList : IExtensible
     {
         private RpData _rpData;
+        private readonly List<AllianceGift> _giftList = new List<AllianceGift>();
         private IExtension extensionObject;
 
         [ProtoMember(1, IsRequired = false, Name = @"rpData", DataFormat = DataFormat.Default)]
@@ -17,9 +18,12 @@ namespace proto_structs
             get { return _rpData; }
             set { _rpData = value; }
         }
-        [ProtoMember(2, Name = @"giftList", DataFormat = DataFormat.Default)]
-        public List<AllianceGift> giftList { get; } = new List<AllianceGift>();
 
+        [ProtoMember(2, Name = @"giftList", DataFormat = DataFormat.Default)]
+        public List<AllianceGift> giftList
+        {
+            get { return _giftList; }
+        }
 
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)
         { return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
