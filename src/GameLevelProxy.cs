@@ -1,12 +1,34 @@
+using proto_structs;
+
 /// <summary>
 /// The game levels (missions): the player plays them in order, so the level to play next is the
 /// one after the last chapter completed.
 /// </summary>
-public partial class GameLevelProxy : Proxy
+public class GameLevelProxy : Proxy
 {
     public int GetCurrectMissionLevel()
     {
         return (int)App.ProxyMgr.PlayerProxy.player.completedChapter + 1;
+    }
+
+    /// <summary>
+    /// The nearest game level from the current one on that gives a special reward; null when none
+    /// is left.
+    /// </summary>
+    public GDSKit.game_level GetRecentSpecialRewardLevel()
+    {
+        int current = GetCurrectMissionLevel();
+        GDSKit.game_level recent = null;
+        GDSKit.game_level.Find(delegate(GDSKit.game_level level)
+        {
+            if (level.level >= current && level.game_level_special_reward != null && level.game_level_special_reward.Length > 0 &&
+                (recent == null || level.level < recent.level))
+            {
+                recent = level;
+            }
+            return false;
+        });
+        return recent;
     }
 
     /// <summary>
@@ -15,5 +37,15 @@ public partial class GameLevelProxy : Proxy
     public void OnEnterCityFromBattle()
     {
         App.EventMgr.Post(EventId.FTEGamelevelBattleEnd, null);
+    }
+
+    /// <summary>
+    /// Sends the march team against the next game level.
+    /// </summary>
+    public void RequestChallengeMission(string marchTeamId)
+    {
+        RqChallengeNextMission rq = RequestVO.Create<RqChallengeNextMission>();
+        rq.marchTeamId = marchTeamId;
+        App.SocketMgr.SendProto(common.RequestId.H_POST_CHALLENGE_NEXT_MISSION, rq.rqData.seqNum, rq, true);
     }
 }
