@@ -17,7 +17,7 @@ public class AllianceMemberListItem : MonoBehaviour
     {
         lblName.text = member.playerName;
         lblLevel.text = member.playerLevel.ToString();
-        lblTitle.text = DI18n.T("alliance.title." + member.title.ToString().ToLower());
+        lblTitle.text = AllianceProxy.getTitle(member.title);
         lblPower.text = member.power.ToString();
         sprIcon.spriteName = App.ProxyMgr.PlayerInfoProxy.GetPlayerIconSpriteName(PlayerIconType.Head, member.playerIcon);
         UIEventListener.Get(gameObject).onClick = go =>

@@ -28,7 +28,7 @@ public class BaseBuildingInfoView : CityInfoViewBase
         int index = 0;
         foreach (BuildingInfoConfig config in vo.customHdlList)
         {
-            if (config.customMenuUIID == GUIViewId.Unknown && config.customMenuDID == GUIDialogId.Unknown && string.IsNullOrEmpty(config.handler))
+            if (config.customMenuUIID == GUIViewId.None && config.customMenuDID == GUIDialogId.None && string.IsNullOrEmpty(config.handler))
             {
                 continue;
             }

@@ -10,11 +10,7 @@ public class CityDefenseMediator : Mediator<CityDefenseDialog>
     {
         base.OnOpen(param);
         View.SetTexts(DI18n.T("dialog.city_defense.title"), DI18n.T("dialog.city_defense.desc"), DI18n.T("button.repair"));
-        View.hdlOk = () =>
-        {
-            proto_structs.RqData rq = RequestVO.CreateEmpty();
-            App.SocketMgr.SendProto(common.RequestId.H_REPAIRE_CITY, rq.seqNum, rq, true);
-        };
+        View.hdlOk = () => ScreenRequests.SendEmpty(common.RequestId.H_REPAIRE_CITY);
         AddListener(EventId.HeartBeat, param1 => Refresh());
         AddListener(EventId.CityReceived, param1 => Refresh());
         Refresh();

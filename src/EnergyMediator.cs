@@ -8,11 +8,7 @@ public class EnergyMediator : Mediator<EnergyDialog>
     {
         base.OnOpen(param);
         View.SetTexts(DI18n.T("dialog.energy.title"), DI18n.T("dialog.energy.desc"), DI18n.T("button.buy"));
-        View.hdlOk = () =>
-        {
-            proto_structs.RqData rq = RequestVO.CreateEmpty();
-            App.SocketMgr.SendProto(common.RequestId.H_PUT_BUY_ENERGY_TIMES, rq.seqNum, rq, true, () => View.CloseSelf());
-        };
+        View.hdlOk = () => ScreenRequests.SendEmpty(common.RequestId.H_PUT_BUY_ENERGY_TIMES, () => View.CloseSelf());
         AddListener(EventId.PlayerUpdate, param1 => Refresh());
         Refresh();
     }

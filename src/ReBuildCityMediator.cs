@@ -10,10 +10,6 @@ public class ReBuildCityMediator : Mediator<ReBuildCityDialog>
         View.SetTexts(DI18n.T("dialog.rebuild_city.title"), DI18n.T("dialog.rebuild_city.desc"), DI18n.T("button.rebuild"));
         View.lblAreaBefore.text = App.ProxyMgr.CityProxy.city_rebuild_area_name_before;
         View.lblAreaAfter.text = App.ProxyMgr.CityProxy.city_rebuild_area_name_after;
-        View.hdlOk = () =>
-        {
-            proto_structs.RqData rq = RequestVO.CreateEmpty();
-            App.SocketMgr.SendProto(common.RequestId.H_REBUILD_CITY, rq.seqNum, rq, true, () => View.CloseSelf());
-        };
+        View.hdlOk = () => ScreenRequests.SendEmpty(common.RequestId.H_REBUILD_CITY, () => View.CloseSelf());
     }
 }

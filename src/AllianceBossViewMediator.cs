@@ -1,0 +1,21 @@
+/// <summary>
+/// The alliance's boss tab: asks for its page when shown; its buttons open the boss dialogs.
+/// </summary>
+public class AllianceBossViewMediator : ShowHideMediator<AllianceBossView>
+{
+    public override void OnRegister()
+    {
+        base.OnRegister();
+        View.lblDesc.text = DI18n.T("alliance.boss.desc");
+        UIEventListener.Get(View.btnCall.gameObject).onClick = go => App.GUIMgr.OpenDialog(GUIDialogId.AllianceBossCall);
+        UIEventListener.Get(View.btnRank.gameObject).onClick = go => App.GUIMgr.OpenDialog(GUIDialogId.AllianceBossRank);
+        UIEventListener.Get(View.btnDrop.gameObject).onClick = go => App.GUIMgr.OpenDialog(GUIDialogId.AllianceBossDropItem);
+        UIEventListener.Get(View.btnList.gameObject).onClick = go => App.GUIMgr.OpenDialog(GUIDialogId.AllianceMonsterList, App.ProxyMgr.AllianceBossProxy.GetMyOpenBoss());
+    }
+
+    public override void OnShow()
+    {
+        base.OnShow();
+        ScreenRequests.SendEmpty(common.RequestId.H_GET_BOSS_SUMMON_INDEX_PAGE);
+    }
+}

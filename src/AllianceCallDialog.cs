@@ -1,0 +1,6 @@
+/// <summary>
+/// Summoning an alliance boss: the bosses the alliance can call.
+/// </summary>
+public class AllianceCallDialog : AllianceBossListDialog
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// The items the alliance's bosses dropped, to share out.
+/// </summary>
+public class AllianceDropItemDialog : AllianceBossListDialog
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// The alliance's bosses now summoned.
+/// </summary>
+public class AllianceMonsterListDialog : AllianceBossListDialog
+{
+}
