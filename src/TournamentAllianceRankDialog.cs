@@ -1,0 +1,7 @@
+/// <summary>
+/// A tournament's ranking of alliances (total or of the player's tier).
+/// </summary>
+public class TournamentAllianceRankDialog : PlainDialog
+{
+    public ListView rankList;
+}

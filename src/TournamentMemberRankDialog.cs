@@ -1,0 +1,7 @@
+/// <summary>
+/// A tournament's ranking of the members of the player's alliance.
+/// </summary>
+public class TournamentMemberRankDialog : PlainDialog
+{
+    public ListView rankList;
+}
