@@ -1,0 +1,6 @@
+/// <summary>
+/// The big reward of the seven goals activity.
+/// </summary>
+public class ActivitySevenGoalRewardDialog : PlainDialog
+{
+}
