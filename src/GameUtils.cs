@@ -226,8 +226,8 @@
           battle_arg.BattleList = battleInfo.battleList;
           // Absent counts are read from ArenaProxy.arenaFightInfo, not from the battleInfo
           // argument.
-          battle_arg.AbsentAttackerNum = App.ProxyMgr.ArenaProxy.arenaFightInfo.attUnitCount;
-          battle_arg.AbsentDefenderNum = App.ProxyMgr.ArenaProxy.arenaFightInfo.defUnitCount;
+          battle_arg.AbsentAttackerNum = (int)App.ProxyMgr.ArenaProxy.arenaFightInfo.attUnitCount;
+          battle_arg.AbsentDefenderNum = (int)App.ProxyMgr.ArenaProxy.arenaFightInfo.defUnitCount;
           battle_arg.autoExit = autoExit;
 
           App.EventMgr.Post(EventId.BattleSpectatorPlayback, battle_arg);

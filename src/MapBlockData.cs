@@ -1,9 +1,7 @@
-using System.Collections.Generic;
-
 /// <summary>
 /// One block of the world map: 16 by 16 tiles, numbered row by row, 50 blocks a row (the map is
-/// 800 tiles square), so block (3, 2) is 2 * 50 + 3 = 103. The block holds what the server last
-/// sent for its tiles and when.
+/// 800 tiles square), so block (3, 2) is 2 * 50 + 3 = 103. The block keeps when the server last
+/// sent it.
 /// </summary>
 public class MapBlockData
 {
@@ -12,7 +10,6 @@ public class MapBlockData
 
     public uint BlockId;
     public ulong LastUpdateAt;
-    public Dictionary<Coord, TileData> Tiles = new Dictionary<Coord, TileData>();
 
     public MapBlockData(uint blockId)
     {

@@ -8,6 +8,7 @@ using proto_structs;
 public class MapDataCache
 {
     private Dictionary<uint, MapBlockData> blocks = new Dictionary<uint, MapBlockData>();
+    private Dictionary<uint, Dictionary<Coord, TileData>> blockTiles = new Dictionary<uint, Dictionary<Coord, TileData>>();
     private Dictionary<Coord, Coord> satellites = new Dictionary<Coord, Coord>();
 
     /// <summary>
@@ -24,13 +25,13 @@ public class MapDataCache
 
     public TileData GetTileData(int x, int y)
     {
-        MapBlockData block = GetBlockData(MapBlockData.TileCoord2BlockId(x, y));
-        if (block == null)
+        Dictionary<Coord, TileData> tiles = null;
+        if (!blockTiles.TryGetValue(MapBlockData.TileCoord2BlockId(x, y), out tiles))
         {
             return null;
         }
         TileData tile = null;
-        block.Tiles.TryGetValue(new Coord(x, y), out tile);
+        tiles.TryGetValue(new Coord(x, y), out tile);
         return tile;
     }
 
@@ -39,15 +40,16 @@ public class MapDataCache
     /// </summary>
     public void AddRawMapData(RpMap map)
     {
-        MapBlockData old = GetBlockData(map.blockId);
-        if (old != null)
+        Dictionary<Coord, TileData> old = null;
+        if (blockTiles.TryGetValue(map.blockId, out old))
         {
-            foreach (var tile in old.Tiles)
+            foreach (var tile in old)
             {
                 ClearSatellites(tile.Key);
             }
         }
         blocks[map.blockId] = new MapBlockData(map.blockId);
+        blockTiles[map.blockId] = new Dictionary<Coord, TileData>();
         AppendMapData(map);
     }
 
@@ -83,7 +85,7 @@ public class MapDataCache
         }
         foreach (var territory in map.mapAllianceTerritories)
         {
-            Tile((int)territory.x, (int)territory.y).allianceTerritoryData = territory;
+            Tile((int)territory.terr.x, (int)territory.terr.y).allianceTerritoryData = territory;
         }
         foreach (var superResource in map.mapSuperResources)
         {
@@ -152,18 +154,19 @@ public class MapDataCache
 
     private TileData Tile(int x, int y)
     {
-        MapBlockData block = GetBlockData(MapBlockData.TileCoord2BlockId(x, y));
-        if (block == null)
+        uint blockId = MapBlockData.TileCoord2BlockId(x, y);
+        Dictionary<Coord, TileData> tiles = null;
+        if (!blockTiles.TryGetValue(blockId, out tiles))
         {
-            block = new MapBlockData(MapBlockData.TileCoord2BlockId(x, y));
-            blocks[block.BlockId] = block;
+            tiles = new Dictionary<Coord, TileData>();
+            blockTiles[blockId] = tiles;
         }
         Coord coord = new Coord(x, y);
         TileData tile = null;
-        if (!block.Tiles.TryGetValue(coord, out tile))
+        if (!tiles.TryGetValue(coord, out tile))
         {
             tile = new TileData();
-            block.Tiles[coord] = tile;
+            tiles[coord] = tile;
         }
         return tile;
     }

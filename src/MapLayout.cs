@@ -62,8 +62,8 @@ public class MapLayout : MonoBehaviour
         for (int i = 0; i < 6; i++)
         {
             float angle = (-30f + 60f * i) * Mathf.Deg2Rad;
-            float cos = Mathf.Cos(angle);
-            float sin = Mathf.Sin(angle);
+            float cos = (float)System.Math.Cos(angle);
+            float sin = (float)System.Math.Sin(angle);
             mHexVertices[i] = new Vector3(cos * HexTileWidth / Mathf.Sqrt(3f), 0f, sin * HexTileHeight / 1.5f);
             mHexUvs[i] = new Vector2(0.5f + 0.5f * cos, 0.5f + 0.5f * sin);
         }
