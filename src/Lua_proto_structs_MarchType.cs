@@ -1,6 +1,7 @@
 using System;
 using SLua;
 using LuaInterface;
+using proto_structs;
 [UnityEngine.Scripting.Preserve]
 public class Lua_proto_structs_MarchType : LuaObject {
 	static public void reg(IntPtr l) {

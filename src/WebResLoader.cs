@@ -26,6 +26,10 @@ public class WebResLoader
     private Type mType;
     private Dictionary<string, Entry> mEntries = new Dictionary<string, Entry>();
 
+    public WebResLoader() : this(null)
+    {
+    }
+
     private WebResLoader(Type type)
     {
         mType = type;

@@ -60,6 +60,11 @@ namespace SLua
         public static bool checkType<T>(IntPtr l, int p, out T v)
         {
             Lua L = lua(l);
+            if (typeof(T) == typeof(byte[]) && L.Type(p) == LuaType.String)
+            {
+                v = (T)(object)L.ToBuffer(p, false);
+                return true;
+            }
             v = (T)convert(LuaState.get(l).toObject(L, p), typeof(T));
             return true;
         }

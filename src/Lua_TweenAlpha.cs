@@ -1,0 +1,91 @@
+using System;
+using SLua;
+using LuaInterface;
+[UnityEngine.Scripting.Preserve]
+public class Lua_TweenAlpha : LuaObject {
+	[MonoPInvokeCallback(typeof(LuaCSFunction))]
+	static public int get_from(IntPtr l) {
+		try {
+			TweenAlpha self=(TweenAlpha)checkSelf(l);
+			pushValue(l,true);
+			pushValue(l,self.from);
+			return 2;
+		}
+		catch(Exception e) {
+			return error(l,e);
+		}
+	}
+	[MonoPInvokeCallback(typeof(LuaCSFunction))]
+	static public int set_from(IntPtr l) {
+		try {
+			TweenAlpha self=(TweenAlpha)checkSelf(l);
+			float v;
+			checkType(l,2,out v);
+			self.from=v;
+			pushValue(l,true);
+			return 1;
+		}
+		catch(Exception e) {
+			return error(l,e);
+		}
+	}
+	[MonoPInvokeCallback(typeof(LuaCSFunction))]
+	static public int get_to(IntPtr l) {
+		try {
+			TweenAlpha self=(TweenAlpha)checkSelf(l);
+			pushValue(l,true);
+			pushValue(l,self.to);
+			return 2;
+		}
+		catch(Exception e) {
+			return error(l,e);
+		}
+	}
+	[MonoPInvokeCallback(typeof(LuaCSFunction))]
+	static public int set_to(IntPtr l) {
+		try {
+			TweenAlpha self=(TweenAlpha)checkSelf(l);
+			float v;
+			checkType(l,2,out v);
+			self.to=v;
+			pushValue(l,true);
+			return 1;
+		}
+		catch(Exception e) {
+			return error(l,e);
+		}
+	}
+	[MonoPInvokeCallback(typeof(LuaCSFunction))]
+	static public int get_value(IntPtr l) {
+		try {
+			TweenAlpha self=(TweenAlpha)checkSelf(l);
+			pushValue(l,true);
+			pushValue(l,self.value);
+			return 2;
+		}
+		catch(Exception e) {
+			return error(l,e);
+		}
+	}
+	[MonoPInvokeCallback(typeof(LuaCSFunction))]
+	static public int set_value(IntPtr l) {
+		try {
+			TweenAlpha self=(TweenAlpha)checkSelf(l);
+			float v;
+			checkType(l,2,out v);
+			self.value=v;
+			pushValue(l,true);
+			return 1;
+		}
+		catch(Exception e) {
+			return error(l,e);
+		}
+	}
+	static public void reg(IntPtr l) {
+		getTypeTable(l,"TweenAlpha");
+		addMember(l,"from",get_from,set_from,true);
+		addMember(l,"to",get_to,set_to,true);
+		addMember(l,"value",get_value,set_value,true);
+		createTypeMetatable(l,null, typeof(TweenAlpha),typeof(UITweener));
+	}
+}
