@@ -3,7 +3,6 @@ using System.Collections;
 using System;
 using System.Collections.Generic;
 using proto_structs;
-using SocketMgr;
 
 /// <summary>
 /// Panel for an alliance territory tile. Own-alliance viewers get info, station or recall, send
