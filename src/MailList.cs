@@ -14,6 +14,11 @@ public class MailList
         mMails = mails;
     }
 
+    public List<MailVo> GetMailList()
+    {
+        return mMails;
+    }
+
     public int GetCount()
     {
         return mMails.Count;
