@@ -365,7 +365,7 @@ public class Lua_System_Collections_Generic_Dictionary_2_int_int : LuaObject {
 		}
 	}
 	static public void reg(IntPtr l) {
-		getTypeTable(l,"System.Collections.Generic.Dictionary_int_ int");
+		getTypeTable(l,"System.Collections.Generic.Dictionary_int_int");
 		addMember(l,Add);
 		addMember(l,Clear);
 		addMember(l,ContainsKey);

@@ -365,7 +365,7 @@ public class Lua_System_Collections_Generic_Dictionary_2_string_string : LuaObje
 		}
 	}
 	static public void reg(IntPtr l) {
-		getTypeTable(l,"System.Collections.Generic.Dictionary_string_ string");
+		getTypeTable(l,"System.Collections.Generic.Dictionary_string_string");
 		addMember(l,Add);
 		addMember(l,Clear);
 		addMember(l,ContainsKey);

@@ -772,7 +772,7 @@ public class Lua_System_Collections_Generic_List_1_BattleV3_Instruction : LuaObj
 		}
 	}
 	static public void reg(IntPtr l) {
-		getTypeTable(l,"System.Collections.Generic.List_BattleV3.Instruction");
+		getTypeTable(l,"System.Collections.Generic.List_BattleV3_Instruction");
 		addMember(l,Add);
 		addMember(l,AddRange);
 		addMember(l,AsReadOnly);

@@ -1935,7 +1935,7 @@ public class Lua_System_String : LuaObject {
 		}
 	}
 	static public void reg(IntPtr l) {
-		getTypeTable(l,"string");
+		getTypeTable(l,"System.String");
 		addMember(l,Clone);
 		addMember(l,Compare_s);
 		addMember(l,CompareOrdinal_s);

@@ -84,7 +84,7 @@ public class Lua_Tupple_2_System_UInt32_bool : LuaObject {
 		}
 	}
 	static public void reg(IntPtr l) {
-		getTypeTable(l,"Tupple_uint_ bool");
+		getTypeTable(l,"Tupple_uint_bool");
 		addMember(l,"Item1",get_Item1,set_Item1,true);
 		addMember(l,"Item2",get_Item2,set_Item2,true);
 		createTypeMetatable(l,constructor, typeof(Tupple<uint, bool>));

@@ -84,7 +84,7 @@ public class Lua_Tupple_2_string_System_Action : LuaObject {
 		}
 	}
 	static public void reg(IntPtr l) {
-		getTypeTable(l,"Tupple_string_ System.Action");
+		getTypeTable(l,"Tupple_string_System_Action");
 		addMember(l,"Item1",get_Item1,set_Item1,true);
 		addMember(l,"Item2",get_Item2,set_Item2,true);
 		createTypeMetatable(l,constructor, typeof(Tupple<string, System.Action>));

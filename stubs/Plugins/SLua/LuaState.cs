@@ -173,16 +173,16 @@ return H";
                 string err = popString(L);
                 throw new Exception(err);
             }
-            pcall(L.GetTop() - 1, 0, results);
+            pcall(L.GetTop(), 0, results);
         }
 
-        /// <summary>Calls the function below the nargs arguments on top of the stack; a Lua error becomes an exception.</summary>
-        internal void pcall(int funcBase, int nargs, int nresults)
+        /// <summary>Calls the function at index func with the nargs arguments above it; a Lua error becomes an exception.</summary>
+        internal void pcall(int func, int nargs, int nresults)
         {
             L.RawGetInteger(LuaRegistry.Index, tracebackRef);
-            L.Insert(funcBase + 1);
-            LuaStatus status = L.PCall(nargs, nresults, funcBase + 1);
-            L.Remove(funcBase + 1);
+            L.Insert(func);
+            LuaStatus status = L.PCall(nargs, nresults, func);
+            L.Remove(func);
             if (status != LuaStatus.OK)
             {
                 string err = popString(L);
