@@ -9,7 +9,7 @@ public class MapBlockData
     public const int BLOCKS_PER_ROW = 50;
 
     public uint BlockId;
-    public ulong LastUpdateAt;
+    public long LastUpdateAt;
 
     public MapBlockData(uint blockId)
     {

@@ -64,7 +64,7 @@ public class MapDataCache
             block = new MapBlockData(map.blockId);
             blocks[map.blockId] = block;
         }
-        block.LastUpdateAt = (ulong)map.lastUpdatedAt;
+        block.LastUpdateAt = map.lastUpdatedAt;
 
         foreach (var city in map.mapCities)
         {

@@ -37,6 +37,17 @@ namespace BattleV3
         public bool IsForwarding { get; private set; }
 
         /// <summary>
+        /// Ticks since the fight began; negative during the opening cheer.
+        /// </summary>
+        public long CurrentTick
+        {
+            get
+            {
+                return mTick;
+            }
+        }
+
+        /// <summary>
         /// True during the opening cheer and the closing cheer.
         /// </summary>
         public bool IsCheering
