@@ -173,7 +173,6 @@ public partial class GUIMgr : MonoBehaviour, IEventListener
     float _clickInterval = 0f;
     Dictionary<SingleClickTriggerType, float> _lastClickTimes = new Dictionary<SingleClickTriggerType, float>();
 
-
     public Action CitySceneLoadedHandler;
 
     void Awake()
