@@ -55,4 +55,9 @@ public class ActivityLoginProxy : Proxy
     {
         return mRewards == null ? 0 : mRewards.rewards.Count;
     }
+
+    public proto_structs.Reward GetReward(int index)
+    {
+        return mRewards.rewards[index];
+    }
 }

@@ -1,10 +1,9 @@
 /// <summary>
-/// A march coming at the player's city: the attacker, where from, its power and when it arrives.
+/// A march coming at the player's city: the attacker, where from and when it arrives.
 /// </summary>
 public class AttackersDetailDialog : PlainDialog
 {
     public UILabel lblAttacker;
     public UILabel lblFrom;
-    public UILabel lblPower;
     public UILabel lblTime;
 }

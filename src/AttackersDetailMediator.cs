@@ -15,7 +15,6 @@ public class AttackersDetailMediator : Mediator<AttackersDetailDialog>
         View.SetTexts(DI18n.T("dialog.attackers_detail.title"), DI18n.T("dialog.attackers_detail.desc"), DI18n.T("button.confirm"));
         View.lblAttacker.text = _march.playerInfo != null && _march.playerInfo.rpPlayerInfo != null ? _march.playerInfo.rpPlayerInfo.playerName : string.Empty;
         View.lblFrom.text = "X:" + _march.from.x + " Y:" + _march.from.y;
-        View.lblPower.text = _march.totalPower.ToString();
         View.hdlOk = () => View.CloseSelf();
         AddListener(EventId.HeartBeat, param1 => UpdateTime());
         UpdateTime();
@@ -23,7 +22,6 @@ public class AttackersDetailMediator : Mediator<AttackersDetailDialog>
 
     void UpdateTime()
     {
-        long left = _march.endAt - (long)App.ProxyMgr.ApplicationProxy.CurrentServerTime;
-        View.lblTime.text = TimeFormatter.FormatH2M2S2Colon((int)System.Math.Max(0, left));
+        View.lblTime.text = MarchInfoMediator.ArrivalText(_march);
     }
 }

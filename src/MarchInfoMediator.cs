@@ -33,7 +33,15 @@ public class MarchInfoMediator : Mediator<MarchInfoDialog>
 
     void UpdateTime()
     {
-        long left = _march.MarchInfo.endAt - (long)App.ProxyMgr.ApplicationProxy.CurrentServerTime;
-        View.lblTime.text = TimeFormatter.FormatH2M2S2Colon((int)System.Math.Max(0, left));
+        View.lblTime.text = ArrivalText(_march.MarchInfo);
+    }
+
+    /// <summary>
+    /// The time a march has left to its end (its job's endAt), "00:00:00" for a march with no job.
+    /// </summary>
+    public static string ArrivalText(MarchInfo march)
+    {
+        long left = march.jobParams != null ? (long)march.jobParams.endAt - (long)App.ProxyMgr.ApplicationProxy.CurrentServerTime : 0;
+        return TimeFormatter.FormatH2M2S2Colon((int)System.Math.Max(0, left));
     }
 }

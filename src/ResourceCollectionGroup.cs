@@ -46,7 +46,7 @@ public class ResourceCollectionGroup : MonoBehaviour
         }
         mElapsed += Time.deltaTime;
         float t = Mathf.Clamp01(mElapsed / duration);
-        mFlying.transform.position = Vector2.Lerp(mFrom, mTo, t);
+        mFlying.transform.position = Vector3.Lerp(mFrom, mTo, t);
         if (t >= 1f)
         {
             mFlying.SetActive(false);
