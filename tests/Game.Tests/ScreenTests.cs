@@ -1,0 +1,169 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+// The screen tests need InitGUITask in the build, which comes with App, GUIMgr, the main chrome and
+// every registered mediator: define INITGUITASK_BUILT in the test project once src/InitGUITask.cs
+// builds.
+#if INITGUITASK_BUILT
+/// <summary>
+/// The registered screens, set up as InitGUITask sets them up: App and its managers, the GUIMgr
+/// prefab published as App.GUIMgr, and every template, dialog and view InitGUITask.Exec registers
+/// before it waits for the HUD.
+/// </summary>
+public class ScreenTests : IDisposable
+{
+    readonly string mDir;
+    readonly GUIMgr mGui;
+    readonly List<string> mErrors = new List<string>();
+
+    // Prefabs whose script has another name than the prefab (TriggerDetailListDialog in
+    // "TreasureListDialog", ...): the engine's blank prefab of such a name carries no dialog.
+    static readonly HashSet<GUIDialogId> kPrefabOfOtherName = new HashSet<GUIDialogId>()
+    {
+        GUIDialogId.AllianceTransportSoldier, GUIDialogId.TreasureListDialog, GUIDialogId.UpgradeVIPTip,
+        GUIDialogId.newChatFullMenu, GUIDialogId.StrongerGuide, GUIDialogId.MapSceneGuide, GUIDialogId.CapitalWarMain,
+    };
+
+    static string DataFolder()
+    {
+        DirectoryInfo dir = new DirectoryInfo(AppContext.BaseDirectory);
+        while (dir != null && !Directory.Exists(Path.Combine(dir.FullName, "src", "Data")))
+        {
+            dir = dir.Parent;
+        }
+        return Path.Combine(dir.FullName, "src", "Data");
+    }
+
+    public ScreenTests()
+    {
+        mDir = Path.Combine(Path.GetTempPath(), "screen-tests-" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(mDir);
+        EngineHost.Configure(DataFolder(), mDir);
+        App.EventMgr = new EventKit.EventMgr();
+        App.Init();
+        App.ResMgr = GameObjectMgr.CreateComponent<ResMgr>("ResMgr", App.MainGo.transform);
+        App.ResMgr.InitResources();
+        GameObject go = GameObject.Instantiate(App.ResMgr.LoadSync<GameObject>("GUIMgr")) as GameObject;
+        GameObject.DontDestroyOnLoad(go);
+        mGui = go.GetComponent<GUIMgr>();
+        App.GUIMgr = mGui;
+        // Exec registers everything in its first step, up to the wait for the HUD.
+        new InitGUITask().Exec().MoveNext();
+        Application.logMessageReceived += OnLog;
+    }
+
+    void OnLog(string message, string stack, LogType type)
+    {
+        if (type == LogType.Error || type == LogType.Exception)
+        {
+            mErrors.Add(message);
+        }
+    }
+
+    public void Dispose()
+    {
+        Application.logMessageReceived -= OnLog;
+        Directory.Delete(mDir, true);
+    }
+
+    /// <summary>
+    /// A parameter of the type a dialog is registered with, as its openers give it.
+    /// </summary>
+    static object Sample(GUIDialogId id, Type paramType)
+    {
+        switch (id)
+        {
+            case GUIDialogId.SquadCenter: return (uint)0;
+            case GUIDialogId.SquadPopup: return new object[] { (uint)0 };
+            case GUIDialogId.TroopDismiss: return new List<string> { "infantry", "1" };
+            case GUIDialogId.SuperPveAttackTimesBuy: return 1;
+            case GUIDialogId.OuterCityCreate: return 1;
+            case GUIDialogId.OuterCityReset: return 1;
+            case GUIDialogId.DailyActivityCollect: return "dailyactivity_reward_level_1";
+            case GUIDialogId.BookmarkEdit: return new proto_structs.Coord();
+        }
+        if (paramType == null || paramType == typeof(object) || paramType.IsAbstract)
+        {
+            return null;
+        }
+        return paramType.IsValueType || paramType.GetConstructor(Type.EmptyTypes) != null ? Activator.CreateInstance(paramType) : null;
+    }
+
+    [Fact]
+    public void EveryRegisteredDialogOpensThroughGUIMgrWithItsParameter()
+    {
+        List<string> failed = new List<string>();
+        foreach (GUIDialogId id in Enum.GetValues(typeof(GUIDialogId)))
+        {
+            GUIMgr.GUIDialogInfo info = mGui.QueryDialogInfo(id);
+            if (info == null || kPrefabOfOtherName.Contains(id))
+            {
+                continue;
+            }
+            mErrors.Clear();
+            try
+            {
+                mGui.OpenDialog(id, Sample(id, info.paramType));
+                EngineHost.RunFor(0.5f);
+            }
+            catch (Exception e)
+            {
+                mErrors.Add(e.Message);
+            }
+            GUIMgr.GUIDialogItem item = mGui.GetDialog(id);
+            if (item == null || mErrors.Count > 0)
+            {
+                failed.Add(id + ": " + string.Join("; ", mErrors.ToArray()));
+            }
+            mGui.CloseAllDialogs();
+            EngineHost.RunFor(0.5f);
+        }
+        Assert.Empty(failed);
+    }
+
+    [Fact]
+    public void BuyingAPointRunsTheInfosCallbackAndNoBuysLeftOffersTheVIPInstead()
+    {
+        int bought = 0;
+        BuyPointInfo info = new BuyPointInfo();
+        info.maxBuyTimes = 2;
+        info.buyTimesToday = 1;
+        info.CallbackGetCost = times => 0;
+        info.CallbackBuyPoint = () => bought++;
+        mGui.OpenDialog(GUIDialogId.SkillPoint, info);
+        EngineHost.RunFor(0.5f);
+        SkillPointDialog dialog = mGui.GetDialog(GUIDialogId.SkillPoint).dialog as SkillPointDialog;
+        Assert.True(dialog.objBuyRoot.activeSelf);
+        Assert.Equal("1/2", dialog.lblBuyTimes.text);
+
+        EngineHost.Tap(dialog.btnBuy.gameObject);
+        Assert.Equal(1, bought);
+
+        mGui.CloseAllDialogs();
+        EngineHost.RunFor(0.5f);
+        info.buyTimesToday = 2;
+        mGui.OpenDialog(GUIDialogId.SkillPoint, info);
+        EngineHost.RunFor(0.5f);
+        dialog = mGui.GetDialog(GUIDialogId.SkillPoint).dialog as SkillPointDialog;
+        Assert.False(dialog.objBuyRoot.activeSelf);
+        Assert.True(dialog.objIncVipRoot.activeSelf);
+    }
+
+    [Fact]
+    public void TheFullMapLayersAreKeptByNameAndNoneIsKeptAsADash()
+    {
+        FullMapMenu menu = new GameObject("FullMapMenu").AddComponent<FullMapMenu>();
+        App.ProxyMgr.ApplicationProxy.setting_list = new List<string> { "capital", "location" };
+        menu.OnPrefsSettingSave();
+        Assert.Equal("capital|location", PlayerPrefs.GetString(FullMapMenu.prefs_key));
+
+        App.ProxyMgr.ApplicationProxy.setting_list.Clear();
+        menu.OnPrefsSettingSave();
+        Assert.Equal("-", PlayerPrefs.GetString(FullMapMenu.prefs_key));
+    }
+}
+#endif
