@@ -5,7 +5,7 @@ using proto_structs;
 /// PlayerUpdate; one that moves the player to another alliance (or out of one) posts
 /// OnChangeAlliance first.
 /// </summary>
-public partial class PlayerProxy : Proxy
+public class PlayerProxy : Proxy
 {
     private RpPlayer mPlayer;
 
@@ -40,6 +40,26 @@ public partial class PlayerProxy : Proxy
             App.EventMgr.Post(EventId.OnChangeAlliance, mPlayer.allianceId);
         }
         App.EventMgr.Post(EventId.PlayerUpdate, mPlayer);
+    }
+
+    /// <summary>
+    /// The glory (nobility) data lives in the Lua glory script: its GetGloryDat function gives one
+    /// value by key ("MyRank", "NeedNotify", "RankName", "RankIconS", ...), with the key's
+    /// arguments after it. Lua numbers come back as doubles; whole ones are handed on as the int
+    /// the callers read.
+    /// </summary>
+    public object GetGloryDat(string key, params object[] args)
+    {
+        object[] callArgs = new object[args.Length + 1];
+        callArgs[0] = key;
+        args.CopyTo(callArgs, 1);
+        SLua.LuaFunction func = LuaGameManager.instance().GetState().getFunction("GetGloryDat");
+        object value = func.call(callArgs);
+        if (value is double && (double)value == System.Math.Floor((double)value))
+        {
+            return (int)(double)value;
+        }
+        return value;
     }
 
     public bool IsEnoughGold(long gold)
