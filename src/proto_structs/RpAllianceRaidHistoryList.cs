@@ -11,6 +11,7 @@ namespace proto_structs
         private RpData _rpData;
         private uint _page = default(uint);
         private uint _totalPage = default(uint);
+        private readonly List<AllianceRaidHistory> _historyList = new List<AllianceRaidHistory>();
         private IExtension extensionObject;
 
         [ProtoMember(1, IsRequired = false, Name = @"rpData", DataFormat = DataFormat.Default)]
@@ -34,6 +35,12 @@ namespace proto_structs
         {
             get { return _totalPage; }
             set { _totalPage = value; }
+        }
+
+        [ProtoMember(4, Name = @"historyList", DataFormat = DataFormat.Default)]
+        public List<AllianceRaidHistory> historyList
+        {
+            get { return _historyList; }
         }
 
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)

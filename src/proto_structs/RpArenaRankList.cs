@@ -10,7 +10,7 @@ namespace proto_structs
     {
         private RpData _rpData;
         private string _info;
-        private uint _rank = default(uint);
+        private int _rank = default(int);
         private readonly List<RpPlayerRankInfo> _rankList = new List<RpPlayerRankInfo>();
         private IExtension extensionObject;
 
@@ -29,8 +29,8 @@ namespace proto_structs
         }
 
         [ProtoMember(3, IsRequired = false, Name = @"rank", DataFormat = DataFormat.TwosComplement)]
-        [DefaultValue(default(uint))]
-        public uint rank
+        [DefaultValue(default(int))]
+        public int rank
         {
             get { return _rank; }
             set { _rank = value; }
