@@ -13,6 +13,11 @@ public struct Coord
         this.y = y;
     }
 
+    public Coord(proto_structs.Coord c)
+        : this((int)c.x, (int)c.y)
+    {
+    }
+
     public override string ToString()
     {
         return "(" + x + ", " + y + ")";

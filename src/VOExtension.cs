@@ -5,12 +5,9 @@ using proto_structs;
 /// </summary>
 public static class VOExtension
 {
-    public static Coord Coord(RpCity city)
+    public static Coord Coord(this RpCity city)
     {
-        Coord coord = new Coord();
-        coord.x = city.x;
-        coord.y = city.y;
-        return coord;
+        return new Coord((int)city.x, (int)city.y);
     }
 
     /// <summary>
