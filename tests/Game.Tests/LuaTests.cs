@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using EventKit;
 using SLua;
 using UnityEngine;
 using Xunit;

@@ -141,10 +141,11 @@ return H";
         {
             if (L == null)
                 return;
-            states.Remove(L.Handle);
+            IntPtr h = L.Handle;
+            L.Close();
+            states.Remove(h);
             if (main == this)
                 main = null;
-            L.Close();
             L = null;
         }
 
