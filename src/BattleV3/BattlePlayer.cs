@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
-using proto_structs;
 
 namespace BattleV3
 {
@@ -13,7 +12,7 @@ namespace BattleV3
     /// the battle's clock by more than FORWARD_DELAY_THRESHOLD fast-forwards, at most
     /// MAX_FORWARD_UPDATE_PER_FRAME ticks a frame.
     /// </summary>
-    public class BattlePlayer
+    public partial class BattlePlayer
     {
         private static BattlePlayer mInstance;
 
@@ -58,20 +57,12 @@ namespace BattleV3
             }
         }
 
-        private Battle mBattle;
+        private proto_structs.Battle mBattle;
         private long mStartCheerTicks;
         private long mTick;
         private long mLastTick;
         private int mNextInstruction;
-        private bool mRealTime;
         private float mPlayTime;
-
-        public void SetInput(Battle battle)
-        {
-            mBattle = battle;
-            Input = BattleInput.Create(battle);
-            mStartCheerTicks = BattleConfig.START_CHEER_TICKS;
-        }
 
         public void SetFTEInput(BattleInput input)
         {
@@ -115,37 +106,34 @@ namespace BattleV3
 
             mTick = -mStartCheerTicks;
             mNextInstruction = 0;
-            mPlayTime = 0;
             CurrentState = PlayerState.Start;
             IsEnded = false;
             IsForwarding = false;
         }
 
         /// <summary>
-        /// A real-time battle follows the server clock from the battle's start, so one joined late
+        /// A real-time battle follows the battle's own clock from its start, so one joined late
         /// is fast-forwarded to where it stands; any other battle starts from its beginning now.
         /// </summary>
         public void Play(bool realTime)
         {
-            mRealTime = realTime && mBattle != null;
+            mPlayTime = 0;
+            if (realTime)
+            {
+                CatchUp(ref mPlayTime);
+            }
             IsPlaying = true;
         }
+
+        /// <summary>
+        /// Sets the play time to the time since the battle began.
+        /// </summary>
+        partial void CatchUp(ref float playTime);
 
         public void OnUpdate()
         {
             mPlayTime += Time.deltaTime;
-            long target;
-            if (mRealTime)
-            {
-                ulong now = App.ProxyMgr.ApplicationProxy.CurrentServerTimeMS;
-                ulong begin = (ulong)mBattle.startedAt * 1000;
-                long elapsed = now > begin ? (long)(now - begin) : 0;
-                target = elapsed * BattleConfig.FRAME_RATE / 1000 - mStartCheerTicks;
-            }
-            else
-            {
-                target = (long)(mPlayTime / BattleConfig.FRAME_DURATION) - mStartCheerTicks;
-            }
+            long target = (long)(mPlayTime / BattleConfig.FRAME_DURATION) - mStartCheerTicks;
 
             long behind = target - mTick;
             IsForwarding = behind * BattleConfig.FRAME_DURATION > BattleConfig.FORWARD_DELAY_THRESHOLD;

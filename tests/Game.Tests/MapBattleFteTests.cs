@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.IO;
 using BattleV3;
 using UnityEngine;
 using Xunit;
@@ -101,5 +102,80 @@ public class MapBattleFteTests
 
         Assert.NotNull(fighters.GetFighter(0));
         Assert.Equal(FighterState.Idle, fighters.GetFighter(0).StateId);
+    }
+
+    // The battle player hands each instruction on at its tick, between an opening and a closing
+    // cheer, and fast-forwards when it falls behind the battle's clock.
+
+    static BattleInput TimedBattle()
+    {
+        var input = new BattleInput();
+        input.AttackerList.Add(Squad(0, BattleConfig.FACTION_ATTACKER, 100, 2));
+        input.DefenderList.Add(Squad(10, BattleConfig.FACTION_DEFENDER, 100, 1));
+        input.Instructions.Add(new DeadInstruction { SelfID = 10, Tick = 31 });
+        input.Instructions.Add(Damage(10, 0, -60));
+        input.Instructions[1].Tick = 20;
+        input.Instructions.Add(Damage(10, 0, -40));
+        input.Instructions[2].Tick = 30;
+        input.Instructions.Add(new CastSkillInstruction { SelfID = 0, TargetID = 10, Tick = 10 });
+        return input;
+    }
+
+    static BattlePlayer StartPlayer(BattleInput input)
+    {
+        string dir = Path.Combine(Path.GetTempPath(), "map-battle-fte-tests");
+        EngineHost.Configure(Path.Combine(dir, "data"), Path.Combine(dir, "persistent"));
+        BattlePlayer player = BattlePlayer.Instance;
+        player.SetFTEInput(input);
+        player.Init();
+        player.Play(false);
+        return player;
+    }
+
+    static void PlayUntil(BattlePlayer player, System.Func<bool> done)
+    {
+        for (int frame = 0; frame < 2000 && !done(); frame++)
+        {
+            EngineHost.RunFrame();
+            player.OnUpdate();
+        }
+    }
+
+    [Fact]
+    public void ThePlayerPlaysEachInstructionAtItsTickAndEndsAfterTheClosingCheer()
+    {
+        BattlePlayer player = StartPlayer(TimedBattle());
+        Assert.Equal(PlayerState.Start, player.CurrentState);
+        Assert.True(player.IsCheering);
+
+        PlayUntil(player, () => player.CurrentTick >= 15);
+        Assert.Equal(PlayerState.Battle, player.CurrentState);
+        Assert.False(player.IsCheering);
+        Assert.Equal(FighterState.CastSkill, player.FighterManager.GetFighter(0).StateId);
+        Assert.Equal(100, player.FighterManager.GetFighter(10).Info.Attr.Get(FighterAttrType.Life));
+
+        PlayUntil(player, () => player.CurrentTick >= 32);
+        Assert.Null(player.FighterManager.GetFighter(10));
+        Assert.True(player.IsCheering);
+        Assert.False(player.IsEnded);
+
+        PlayUntil(player, () => player.IsEnded);
+        Assert.Equal(PlayerState.End, player.CurrentState);
+        Assert.Equal(31 + BattleConfig.END_CHEER_TICKS, player.CurrentTick);
+        Assert.NotNull(player.FighterManager.GetFighter(0));
+    }
+
+    [Fact]
+    public void APlayerFarBehindFastForwardsAtMostItsLimitOfTicksAFrame()
+    {
+        BattlePlayer player = StartPlayer(TimedBattle());
+        EngineHost.TimeScale = 240;
+
+        EngineHost.RunFrame();
+        player.OnUpdate();
+
+        Assert.True(player.IsForwarding);
+        Assert.Equal(-BattleConfig.FTE_START_CHEER_TICKS + BattleConfig.MAX_FORWARD_UPDATE_PER_FRAME, player.CurrentTick);
+        Assert.Null(player.FighterManager.GetFighter(10));
     }
 }
