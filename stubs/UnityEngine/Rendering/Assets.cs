@@ -29,6 +29,7 @@ namespace UnityEngine
 
         public void SetColor(string propertyName, Color value) { m_Properties[propertyName] = value; }
         public void SetFloat(string propertyName, float value) { m_Properties[propertyName] = value; }
+        public void SetTexture(string propertyName, Texture value) { m_Properties[propertyName] = value; }
 
         Color GetColor(string propertyName)
         {
