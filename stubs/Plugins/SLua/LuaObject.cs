@@ -17,25 +17,11 @@ namespace SLua
             return Lua.FromIntPtr(l);
         }
 
-        public static int ok(IntPtr l)
-        {
-            lua(l).PushBoolean(true);
-            return 1;
-        }
-
         public static int error(IntPtr l, Exception e)
         {
             Lua L = lua(l);
             L.PushBoolean(false);
             LuaState.pushString(L, e.ToString());
-            return 2;
-        }
-
-        public static int error(IntPtr l, string err)
-        {
-            Lua L = lua(l);
-            L.PushBoolean(false);
-            LuaState.pushString(L, err);
             return 2;
         }
 

@@ -95,15 +95,11 @@ function H.class(name, rec, ctor, base)
 end
 return H";
 
-        public static LuaState main;
-
         public LuaState()
         {
             L = new Lua();
             L.OpenLibs();
             states[L.Handle] = this;
-            if (main == null)
-                main = this;
 
             L.NewTable();
             L.NewTable();
@@ -144,8 +140,6 @@ return H";
             IntPtr h = L.Handle;
             L.Close();
             states.Remove(h);
-            if (main == this)
-                main = null;
             L = null;
         }
 
@@ -468,8 +462,8 @@ return H";
         }
     }
 
-    /// <summary>A Lua value held in the registry so that C# can keep it.</summary>
-    public abstract class LuaVar : IDisposable
+    /// <summary>A Lua value held in the registry so that C# can keep it; released once C# lets it go.</summary>
+    public abstract class LuaVar
     {
         protected LuaState state;
         internal int valueref;
@@ -487,14 +481,6 @@ return H";
                 state.deadRefs.Enqueue(valueref);
         }
 
-        public void Dispose()
-        {
-            if (valueref != 0 && state.L != null)
-                state.L.Unref(LuaRegistry.Index, valueref);
-            valueref = 0;
-            GC.SuppressFinalize(this);
-        }
-
         protected object callTop(int top, object[] args)
         {
             Lua L = state.L;
@@ -507,23 +493,6 @@ return H";
             return state.popResults(top);
         }
 
-        public override bool Equals(object obj)
-        {
-            LuaVar other = obj as LuaVar;
-            if (other == null || other.state != state)
-                return false;
-            Lua L = state.L;
-            L.RawGetInteger(LuaRegistry.Index, valueref);
-            L.RawGetInteger(LuaRegistry.Index, other.valueref);
-            bool eq = L.RawEqual(-1, -2);
-            L.Pop(2);
-            return eq;
-        }
-
-        public override int GetHashCode()
-        {
-            return valueref;
-        }
     }
 
     public class LuaFunction : LuaVar
@@ -549,16 +518,9 @@ return H";
         {
         }
 
-        public object this[string key]
-        {
-            get { return get(key); }
-            set { set(key, value); }
-        }
-
         public object this[int index]
         {
             get { return get(index); }
-            set { set(index, value); }
         }
 
         object get(object key)
@@ -571,17 +533,6 @@ return H";
             object ret = state.toObject(L, -1);
             L.SetTop(top);
             return ret;
-        }
-
-        void set(object key, object value)
-        {
-            Lua L = state.L;
-            int top = L.GetTop();
-            L.RawGetInteger(LuaRegistry.Index, valueref);
-            state.push(L, key);
-            state.push(L, value);
-            L.SetTable(-3);
-            L.SetTop(top);
         }
 
         /// <summary>Calls the function stored under func with args (a method takes the table itself as its first argument).</summary>
