@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Globalization;
 using UnityEngine;
 
-using common;
 using proto_structs;
 
 /// <summary>
@@ -369,18 +368,19 @@ public class ApplicationProxy : Proxy
     }
 
     /// <summary>
-    /// Tells the server a tutorial step was reached, while the tutorial runs and the socket is up.
+    /// Tells the log server a tutorial step was reached, while the tutorial runs.
     /// </summary>
     public void SendFTELog(string logId)
     {
-        if (!isSendFTELog || App.SocketMgr.State != SocketConnectionState.Connected)
+        if (!isSendFTELog || string.IsNullOrEmpty(LogServerIp))
         {
             return;
         }
-        RqLoadingLog rq = RequestVO.Create<RqLoadingLog>();
-        rq.typ = logId;
-        rq.time = (int)CurrentServerTime;
-        App.SocketMgr.SendProto(RequestId.H_CREATE_FTE_LOG, rq.rqData.seqNum, rq);
+        Dictionary<string, string> form = new Dictionary<string, string>();
+        form.Add("mobileId", mobileId);
+        form.Add("step", logId);
+        form.Add("time", CurrentServerTime.ToString());
+        App.TaskMgr.Exec(new HttpWebUploadFormTask("http://" + LogServerIp + "/post_fte_log", form).Exec());
     }
 
     #endregion

@@ -2,15 +2,14 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
-using common;
-using proto_structs;
 using GamePlatform;
 
 /// <summary>
-/// Records how far each start and login got. Every step goes to the log, and to the server as a
-/// loading log (H_CREATE_LOADING_LOG) once the socket is up; the steps posted before that wait and
-/// go out with the first one after. A step is posted once per login key unless forced, so a
-/// repeated event does not flood the server. The key is made new at every start and restart.
+/// Records how far each start and login got. Every step goes to the log, and is posted to the log
+/// server once the server list has named it; the steps posted before that wait and go out with
+/// the first one after. A step is posted once per login key unless forced, so a repeated event
+/// does not flood the server. The key is made new at every start and restart. The posts go by
+/// HTTP, not the game socket, so the socket carries only the game's own requests.
 /// </summary>
 public class LoadingLogProxy : Proxy
 {
@@ -150,7 +149,7 @@ public class LoadingLogProxy : Proxy
     private string mLoginKey = string.Empty;
     private float mKeyStartTime;
     private HashSet<LoginLogStep> mPostedSteps = new HashSet<LoginLogStep>();
-    private List<RqLoadingLog> mWaitingLogs = new List<RqLoadingLog>();
+    private List<Dictionary<string, string>> mWaitingLogs = new List<Dictionary<string, string>>();
 
     public LoadingLogProxy()
     {
@@ -201,22 +200,24 @@ public class LoadingLogProxy : Proxy
 
     private void Post(string log)
     {
-        string typ = mLoginKey + "|" + (IsRestart ? "restart" : "start") + "|" + log;
         int time = (int)((Time.realtimeSinceStartup - mKeyStartTime) * 1000);
-        DebugLogger.Log("LoadingLog " + typ + " " + time + "ms", DebuggerType.GStatus);
+        DebugLogger.Log("LoadingLog " + log + " " + time + "ms", DebuggerType.GStatus);
 
-        RqLoadingLog rq = new RqLoadingLog();
-        rq.typ = typ;
-        rq.time = time;
-        mWaitingLogs.Add(rq);
-        if (App.SocketMgr == null || App.SocketMgr.State != SocketConnectionState.Connected)
+        Dictionary<string, string> form = new Dictionary<string, string>();
+        form.Add("key", mLoginKey);
+        form.Add("restart", IsRestart.ToString());
+        form.Add("log", log);
+        form.Add("time", time.ToString());
+        mWaitingLogs.Add(form);
+        if (App.ProxyMgr == null || App.ProxyMgr.ApplicationProxy == null || string.IsNullOrEmpty(App.ProxyMgr.ApplicationProxy.LogServerIp))
         {
             return;
         }
+        string url = "http://" + App.ProxyMgr.ApplicationProxy.LogServerIp + "/post_loading_log";
         foreach (var waiting in mWaitingLogs)
         {
-            waiting.rqData = RequestVO.CreateEmpty();
-            App.SocketMgr.SendProto(RequestId.H_CREATE_LOADING_LOG, waiting.rqData.seqNum, waiting);
+            waiting.Add("mobileId", App.ProxyMgr.ApplicationProxy.mobileId);
+            App.TaskMgr.Exec(new HttpWebUploadFormTask(url, waiting).Exec());
         }
         mWaitingLogs.Clear();
     }

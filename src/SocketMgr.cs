@@ -167,39 +167,47 @@ public class SocketMgr : MonoBehaviour
         mPendingRequests.Clear();
     }
 
+    /// <summary>
+    /// Sends a request; RC runs successCallback, RE or (for a masked request) no answer in time
+    /// runs failCallback. While the tutorial plays offline (AppEnv.IsFTEFakeFode) nothing goes out:
+    /// the request waits, unmasked, for the tutorial's FakeDispatch and FakeReceivedAllRCs.
+    /// </summary>
     public void SendProto(RequestId requestId, uint seqNum, object proto, bool showMask = false,
         SuccessCallback successCallback = null, FailCallbak failCallback = null)
     {
-        if (mState != SocketConnectionState.Connected)
+        bool offline = AppEnv.IsFTEFakeFode;
+        if (!offline && mState != SocketConnectionState.Connected)
         {
             DebugLogger.LogError("Socket not connected, drop " + requestId, DebuggerType.Socket);
             return;
         }
 
-        MemoryStream body = new MemoryStream();
-        RuntimeTypeModel.Default.Serialize(body, proto);
-        byte[] frame = SocketFrame.Write((int)requestId, body.ToArray());
-
         PendingRequest pending = new PendingRequest();
         pending.requestId = requestId;
-        pending.showMask = showMask;
+        pending.showMask = showMask && !offline;
         pending.sentAt = Time.realtimeSinceStartup;
         pending.successCallback = successCallback;
         pending.failCallback = failCallback;
         mPendingRequests[seqNum] = pending;
-        if (showMask && App.GUIMgr != null)
+        if (pending.showMask && App.GUIMgr != null)
         {
             App.GUIMgr.ShowScreenLoading(true);
         }
 
-        try
+        if (!offline)
         {
-            mStream.Write(frame, 0, frame.Length);
-        }
-        catch (Exception e)
-        {
-            LoseConnection(mConnectionId, e is IOException || e is SocketException ? SocketReason.RunSocketException : SocketReason.RunException, e.Message);
-            return;
+            MemoryStream body = new MemoryStream();
+            RuntimeTypeModel.Default.Serialize(body, proto);
+            byte[] frame = SocketFrame.Write((int)requestId, body.ToArray());
+            try
+            {
+                mStream.Write(frame, 0, frame.Length);
+            }
+            catch (Exception e)
+            {
+                LoseConnection(mConnectionId, e is IOException || e is SocketException ? SocketReason.RunSocketException : SocketReason.RunException, e.Message);
+                return;
+            }
         }
         App.EventMgr.Post(EventId.SocketRequest, requestId);
     }

@@ -46,7 +46,7 @@ namespace GameServer
         public ServerState State { get; private set; }
 
         /// <summary>
-        /// The log lines clients posted over HTTP and the socket, in arrival order.
+        /// The log posts clients made (path and body), in arrival order.
         /// </summary>
         public List<string> Logs { get; private set; }
 
@@ -99,7 +99,7 @@ namespace GameServer
             Stop();
         }
 
-        public void AddLog(string log)
+        private void AddLog(string log)
         {
             lock (Logs)
             {

@@ -82,14 +82,6 @@ namespace GameServer
                 case RequestId.H_USER_LOGIN:
                     OnUserLogin(Read<RqUserLogin>(body), seqNum);
                     return;
-                case RequestId.H_CREATE_LOADING_LOG:
-                case RequestId.H_CREATE_FTE_LOG:
-                    {
-                        RqLoadingLog log = Read<RqLoadingLog>(body);
-                        mServer.AddLog(requestId + " " + log.typ + " " + log.time);
-                        SendRC(seqNum);
-                        return;
-                    }
                 default:
                     SendAnswer(requestId, seqNum);
                     return;
