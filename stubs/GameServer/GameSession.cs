@@ -82,6 +82,10 @@ namespace GameServer
                 case RequestId.H_USER_LOGIN:
                     OnUserLogin(Read<RqUserLogin>(body), seqNum);
                     return;
+                case RequestId.H_PUT_FAKE_PAYMENT:
+                    // The stand-in takes no payment: the request fails and nothing is credited.
+                    SendRE(seqNum);
+                    return;
                 default:
                     SendAnswer(requestId, seqNum);
                     return;
@@ -274,6 +278,11 @@ namespace GameServer
             error.errorId = (int)errorId;
             error.message = message;
             Send(ResponseId.ERROR, error);
+            SendRE(seqNum);
+        }
+
+        private void SendRE(uint seqNum)
+        {
             RpRE re = new RpRE();
             re.rpData = new RpData { seqNum = seqNum };
             Send(ResponseId.RE, re);
