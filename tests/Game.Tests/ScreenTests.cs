@@ -12,7 +12,7 @@ using Xunit;
 /// <summary>
 /// The registered screens, set up as InitGUITask sets them up: App and its managers, the GUIMgr
 /// prefab published as App.GUIMgr, and every template, dialog and view InitGUITask.Exec registers
-/// before it waits for the HUD.
+/// before it waits for the HUD; a player and a city as the login gives them.
 /// </summary>
 public class ScreenTests : IDisposable
 {
@@ -53,6 +53,11 @@ public class ScreenTests : IDisposable
         App.GUIMgr = mGui;
         // Exec registers everything in its first step, up to the wait for the HUD.
         new InitGUITask().Exec().MoveNext();
+        // The player and the city, as the login's responses bring them to the proxies.
+        App.ProxyMgr.InitNonGDSDependentProxys();
+        App.ProxyMgr.InitLoginDependentProxys();
+        App.SocketMgr.FakeDispatch(common.ResponseId.PLAYER, new proto_structs.RpPlayer { id = "player" });
+        App.ProxyMgr.CityProxy.SeedCity(new proto_structs.RpCity { id = "city" });
         Application.logMessageReceived += OnLog;
     }
 
