@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class CityInfoMenuItem : MonoBehaviour
 {
-    public UILabel lblTitle;
+    public UILabel lblMenu;
     public UILabel lblDesc;
     public UILabel lblComment;
     public UILabel lblCost;
@@ -22,10 +22,10 @@ public class CityInfoMenuItem : MonoBehaviour
     public void SetData(CityInfoMenu.CityInfoMenuItemInfo info)
     {
         _info = info;
-        lblTitle.text = info.menuTitle;
+        lblMenu.text = info.menuTitle;
         if (info.menuTitleColor != null)
         {
-            lblTitle.color = info.menuTitleColor.m_setColor;
+            lblMenu.color = info.menuTitleColor.m_setColor;
         }
         lblDesc.text = info.menuDesc ?? string.Empty;
         lblComment.text = info.menuComment ?? string.Empty;

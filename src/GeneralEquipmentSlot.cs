@@ -2,13 +2,14 @@ using UnityEngine;
 using proto_structs;
 
 /// <summary>
-/// A place a general wears equipment: the piece worn, empty, or locked.
+/// A place a general wears equipment: the piece worn, empty, or locked; marked while chosen.
 /// </summary>
 public class GeneralEquipmentSlot : MonoBehaviour
 {
     public EquipmentItem equipmentItem;
     public UISprite sprEmpty;
     public GameObject objLock;
+    public GameObject objSelected;
 
     [System.NonSerialized]
     public Equipment mEquipment;
@@ -42,6 +43,11 @@ public class GeneralEquipmentSlot : MonoBehaviour
         mEquipment = null;
         equipmentItem.gameObject.SetActive(false);
         objLock.SetActive(true);
+    }
+
+    public void SetSelect(bool selected)
+    {
+        objSelected.SetActive(selected);
     }
 
     public int GetPosition()

@@ -830,7 +830,7 @@ public class MainChrome : Chrome
     /// <summary>
     /// Every loaded menu must carry a ChromeIconsMenu; its result is used without a null check.
     /// </summary>
-    public void HideExcept(String menu_name)
+    public void HideExcept(String menu_name = null)
     {
         foreach (KeyValuePair<String, GameObject> item in menu_list_)
         {
