@@ -25,6 +25,7 @@ namespace BattleV3
         PVP_CITY,
         PVP_WILD,
         PVE_WILD,
-        PVP_ARENA
+        PVP_ARENA,
+        OFFLINE
     }
 }
