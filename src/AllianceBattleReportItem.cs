@@ -64,9 +64,9 @@ public class AllianceBattleReportItem : MonoBehaviour
         //“【名字】在【地名】中攻击【坐标】并击败了【名字】，从对方掠夺了商品。
         //“【名字】在【地名】中防守【坐标】并击败了【名字】对你的攻击。
         //“【名字】在【地名】中防守【坐标】被【名字】所击败，损失部分资源。”
-        if (raidHistory.result == BattleResult.BATTLE_RESULT_RIGHT_WIN)
+        if (raidHistory.result == BattleResult.BATTLE_RESULT_ATTACKER_WIN)
         {
-            // RIGHT_WIN is read as an attacker victory. Our side is the attacker only when the
+            // Our side is the attacker only when the
             // attacker's alliance is ours, and every other result goes to the else branch as an
             // attacker loss.
             if (raidHistory.attacker.allianceId == App.ProxyMgr.PlayerProxy.player.allianceId)

@@ -40,7 +40,7 @@ public class AllianceTerritoryProxy : Proxy
         App.SocketMgr.RmListener(common.ResponseId.ALLIANCE_TERRITORY_RANK_INFO, OnRpAllianceTerritoryRankInfo);
         mRankInfo = null;
         mTerritories.Clear();
-        buildBuildingPos = null;
+        buildBuildingPos = default(Coord);
     }
 
     public AllianceTerritory GetTerritoryStausBuyId(string territoryId)

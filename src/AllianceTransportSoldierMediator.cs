@@ -10,7 +10,7 @@ public class AllianceTransportSoldierMediator : Mediator<AllianceTransporSoldier
     public override void OnOpen(object param)
     {
         base.OnOpen(param);
-        Coord target = param as Coord;
+        Coord target = (Coord)param;
         View.SetTexts(DI18n.T("dialog.transport_soldier.title"), "X:" + target.x + " Y:" + target.y, DI18n.T("button.confirm"));
         var troops = new List<TroopVO>();
         foreach (var byType in App.ProxyMgr.TroopProxy.AvailableTroops)

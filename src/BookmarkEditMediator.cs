@@ -10,7 +10,7 @@ public class BookmarkEditMediator : Mediator<BookmarkEditView>
     {
         base.OnOpen(param);
         object[] args = param as object[];
-        Bookmark bookmark = args != null ? args[1] as Bookmark : BookmarkProxy.GenerateBookMark(param as Coord);
+        Bookmark bookmark = args != null ? args[1] as Bookmark : BookmarkProxy.GenerateBookMark((Coord)param);
         View.SetTexts(DI18n.T("dialog.bookmark.edit.title"), string.Empty, DI18n.T("button.save"));
         View.lblCoord.text = "X:" + bookmark.coord.x + " Y:" + bookmark.coord.y;
         View.inputName.value = string.Empty;

@@ -326,8 +326,8 @@ public class BuildingListDialog : GUIDialog
     }
     public void SetMenuStatus(BuildingListMenuStatus status)
     {
-        // Any status other than CITY selects the outer-city tab.
-        if (status == BuildingListMenuStatus.CITY)
+        // Any status other than MainCity selects the outer-city tab.
+        if (status == BuildingListMenuStatus.MainCity)
         {
             isMainCity = true;
         }

@@ -377,7 +377,7 @@ public class CastleSkinView : GUIDialog
             // Own tab shows remaining time. Skins are permanent unless Limited, and OnHeartBeat
             // keeps the Limited countdown current.
             string left = DI18n.T("dialog.permanent");
-            if(skinTicket.type == CastleSkinType.Limited)
+            if(skinTicket.type == CastleSkinType.Temporary)
             {   
                 left = TimeFormatter.FormatH2M2S2Trim((int)App.ProxyMgr.ApplicationProxy.RemainTime(skinTicket.proto.EndTime), -1);
             }
@@ -614,7 +614,7 @@ public class CastleSkinView : GUIDialog
     {
         if(currentSkinItem_ == null) return;
         // Only Limited skins on the Own tab have a countdown to refresh each beat.
-        if(toggleType == SkinToggleType.Own && currentSkinTicket_.type == CastleSkinType.Limited)
+        if(toggleType == SkinToggleType.Own && currentSkinTicket_.type == CastleSkinType.Temporary)
         {
              lblSelectedTicket.text = string.Format("{0}:{1}", DI18n.T("common.time_left"), TimeFormatter.FormatH2M2S2Trim((int)App.ProxyMgr.ApplicationProxy.RemainTime(currentSkinTicket_.proto.EndTime), -1));
         }

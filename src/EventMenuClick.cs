@@ -155,7 +155,7 @@ public class EventMenuClick : ChromeIconsMenuWithPanelOrder
         this._activeAnimReseting = false;
         this.leftDeactivePos   = new Vector2(-(screenSize.x), posY);
         this.layout.Position   = activing ? this.openPos : this.initPos;
-        sprTail.transform.SetTransformX(this.layout.Width - this.headerTailWidth);
+        sprTail.transform.SetLocalX(this.layout.Width - this.headerTailWidth);
         var collider = this.scrollRegion.GetComponent<BoxCollider>();
         // The collider covers the whole layout and extends right and down from the anchor.
         collider.size = new Vector3(this.layout.Size.x, this.layout.Size.y, 1);
@@ -217,7 +217,7 @@ public class EventMenuClick : ChromeIconsMenuWithPanelOrder
         yield return slideAnim.DoAnimation();
 
         this.layout.Position = this.initPos;
-        this.scrollRegion.transform.SetTransformX(0);
+        this.scrollRegion.transform.SetLocalX(0);
         yield return this.openingAnim.DoAnimation();
     }
 

@@ -101,7 +101,7 @@ public class FortressBattleMediator : Mediator<FortressBattleDialog>
                     isClosing = true;
                     View.CloseSelf(GUIMgr.GUIDialogWaitOption.WaitForAnimLockOnly);
                 }
-                else if (state == FortressState.WAITING || state == FortressState.NULL)
+                else if (state == FortressState.WAITING || state == FortressState.UNKNOWN)
                 {
                     long curtime = App.ProxyMgr.ApplicationProxy.CurrentServerTime;
                     // With intervalNoMatch 5 and timestamp 100, the next request goes out once the

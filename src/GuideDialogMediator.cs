@@ -74,9 +74,9 @@ public class GuideDialogMediator : Mediator<GuideDialog> {
         // no case, and when a later notice such as the research one is shown.
         View.CloseSelf();
 
-        // Keys are matched against the TriggerFTE constants. Every unlock check for a key must sit
+        // Keys are matched against the TriggerFTE names. Every unlock check for a key must sit
         // above this point or inside its own case.
-        switch (key)
+        switch (Enum.TryParse(key, out TriggerFTE fte) ? fte : TriggerFTE.NONE)
         {
             // 增强_强化武将
             case TriggerFTE.strengthenGeneral:

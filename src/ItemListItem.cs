@@ -49,7 +49,7 @@ public class ItemListItem : MonoBehaviour
 
         switch (filterType)
         {
-            case ItemFilterType.ItemBag:  // inventory 道具 背包 item包
+            case ItemFilterType.Inventory:  // inventory 道具 背包 item包
                 storeGroup.SetActive(false);
                 inventoryGroup.SetActive(true);
                 // The use button only appears for usable items. Below the required player level it

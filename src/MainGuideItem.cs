@@ -28,14 +28,14 @@ public class MainGuideItem : MonoBehaviour {
         {
             // Tutorial triggers are attached to this row only when AppEnv.IsTriggerFTE is set, and
             // only for the stronger and desire menus.
-            if(menu_name.Equals(TriggerFTE.stronger))
+            if(menu_name.Equals(FTETriggerDefine.GuideBookMenuNameStronger))
             {
-                FTEMask.AddTrigger(TriggerFTE.stronger, gameObject);
+                FTEMask.AddTrigger(FTETriggerDefine.GuideBookMenuNameStronger, gameObject);
             }
 
-            if(menu_name.Equals(TriggerFTE.desire))
+            if(menu_name.Equals(FTETriggerDefine.GuideBookMenuNameDesire))
             {
-                FTEMask.AddTrigger(TriggerFTE.desire, gameObject);
+                FTEMask.AddTrigger(FTETriggerDefine.GuideBookMenuNameDesire, gameObject);
             }
         }
     }
@@ -108,28 +108,28 @@ public class MainGuideItem : MonoBehaviour {
         // 加载fte
         for (int i = 0; i < childList.Count; i++)
         {
-            if (childList[i].get_menu_name.Equals(TriggerFTE.desireGeneral))
+            if (childList[i].get_menu_name.Equals(FTETriggerDefine.GuideBookMenuNameDesireGeneral))
             {
                 // A row with a go button gives the button as the tutorial target; a folder row
                 // gives the whole row.
-                FTEMask.AddTrigger(TriggerFTE.desireGeneral, childList[i].can_start_fte ? childList[i].btnGoGuide.gameObject : childList[i].gameObject);
+                FTEMask.AddTrigger(FTETriggerDefine.GuideBookMenuNameDesireGeneral, childList[i].can_start_fte ? childList[i].btnGoGuide.gameObject : childList[i].gameObject);
             }
-            if (childList[i].get_menu_name.Equals(TriggerFTE.strengthenGeneral))
+            if (childList[i].get_menu_name.Equals(FTETriggerDefine.GuideBookMenuNameStrongerStrengthGeneral))
             {
-                FTEMask.AddTrigger(TriggerFTE.strengthenGeneral, childList[i].can_start_fte ? childList[i].btnGoGuide.gameObject: childList[i].gameObject);
+                FTEMask.AddTrigger(FTETriggerDefine.GuideBookMenuNameStrongerStrengthGeneral, childList[i].can_start_fte ? childList[i].btnGoGuide.gameObject: childList[i].gameObject);
             }
-            if (childList[i].get_menu_name.Equals(TriggerFTE.strengthenResearchTechnology))
+            if (childList[i].get_menu_name.Equals(FTETriggerDefine.GuideBookMenuNameStrongerTrainTroop))
             {
-                FTEMask.AddTrigger(TriggerFTE.strengthenResearchTechnology, childList[i].can_start_fte ? childList[i].btnGoGuide.gameObject : childList[i].gameObject);
+                FTEMask.AddTrigger(FTETriggerDefine.GuideBookMenuNameStrongerTrainTroop, childList[i].can_start_fte ? childList[i].btnGoGuide.gameObject : childList[i].gameObject);
             }
-            if (childList[i].get_menu_name.Equals(TriggerFTE.desireEquipment))
+            if (childList[i].get_menu_name.Equals(FTETriggerDefine.GuideBookMenuNameDesireEquip))
             {
-                FTEMask.AddTrigger(TriggerFTE.desireEquipment, childList[i].can_start_fte ? childList[i].btnGoGuide.gameObject : childList[i].gameObject);
+                FTEMask.AddTrigger(FTETriggerDefine.GuideBookMenuNameDesireEquip, childList[i].can_start_fte ? childList[i].btnGoGuide.gameObject : childList[i].gameObject);
             }
 
-            if(childList[i].get_menu_name.Equals(TriggerFTE.desirePlayerExp))
+            if(childList[i].get_menu_name.Equals(FTETriggerDefine.GuideBookMenuNameDesirePlayerEXP))
             {
-                FTEMask.AddTrigger(TriggerFTE.desirePlayerExp, childList[i].can_start_fte ? childList[i].btnGoGuide.gameObject : childList[i].gameObject);
+                FTEMask.AddTrigger(FTETriggerDefine.GuideBookMenuNameDesirePlayerEXP, childList[i].can_start_fte ? childList[i].btnGoGuide.gameObject : childList[i].gameObject);
             }
         }
     }

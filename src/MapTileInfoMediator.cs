@@ -22,7 +22,7 @@ public class MapTileInfoMediator<T> : Mediator<T> where T : GUIView
     {
         base.OnRemove();
         App.EventMgr.Post(EventId.LowerMarchTeamNavMenu, null);
-        if (MapView.Current != null && mCoord != null)
+        if (MapView.Current != null)
         {
             MapView.Current.HideHighlight(mCoord);
         }

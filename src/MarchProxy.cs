@@ -1159,7 +1159,7 @@ public partial class MarchProxy : Proxy, IEventListener
         request.fromX = (uint)fromCoord.x;
         request.fromY = (uint)fromCoord.y;
 
-        RequestId id = isSuper ? RequestId.H_GET_PVE_SUPER_MONSTER_INFO : RequestId.H_GET_SWEEP_MONSTER_INFO;
+        RequestId id = isSuper ? RequestId.H_POST_SWEEP_SUPER_PVE : RequestId.H_PUT_SWEEP_MONSTER;
         App.SocketMgr.SendProto(id, request.rqData.seqNum, request);
     }
 

@@ -107,7 +107,7 @@ public class RaidRecordProxy : Proxy
             // between responses.
             _raidRecList[key] = recordVo;
 
-            if (recordVo.type == PveType.PVE)
+            if (recordVo.type == PveType.COMMON_PVE)
             {
                 // Progress only ever rises to the highest level seen, never down.
                 if (recordVo.level > m_currPveRaidProcess)

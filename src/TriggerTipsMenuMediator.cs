@@ -180,7 +180,7 @@ public class TriggerTipsMenuMediator : Mediator<TriggerTipsMenu>
             case TriggerTipsMenuControl.UnfoldViewType.MassMarch:
                 {
                     // Defence masses take priority when both kinds exist.
-                    MassMarchType massType = App.ProxyMgr.MarchProxy.MassDefenseCount > 0 ? MassMarchType.MASS_MARCH_TYPE_DEFEND : MassMarchType.MASS_MARCH_TYPE_ATTACK;
+                    MassMarchType massType = App.ProxyMgr.MarchProxy.MassDefenseCount > 0 ? MassMarchType.MASS_MARCH_TYPE_DEFENSE : MassMarchType.MASS_MARCH_TYPE_ATTACK;
                     App.GUIMgr.OpenDialog(GUIDialogId.MassList, massType);
                 }
                 break;

@@ -127,9 +127,9 @@ public static partial class Utils
     /// <summary>
     /// AddChild that resets position and scale unless told otherwise.
     /// </summary>
-    public static void AddChildAndReset(GameObject parent, GameObject child, bool resetPosition = true, bool resetScale = true)
+    public static void AddChildAndReset(this GameObject parent, GameObject child, bool resetTransform = true, bool fitScale = true)
     {
-        AddChild(parent, child, resetPosition, resetScale);
+        AddChild(parent, child, resetTransform, fitScale);
     }
 
     /// <summary>
@@ -180,7 +180,7 @@ public static partial class Utils
         return null;
     }
 
-    public static void DestroyAllChildren(GameObject go)
+    public static void DestroyAllChildren(this GameObject go)
     {
         Transform parent = go.transform;
         for (int i = parent.childCount - 1; i >= 0; --i)

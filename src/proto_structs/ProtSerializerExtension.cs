@@ -307,7 +307,39 @@ namespace proto_structs
         [ProtoEnum(Name=@"ITEM_ALLIANCE_EXP", Value=19)]
         ITEM_ALLIANCE_EXP = 19,
         [ProtoEnum(Name=@"ITEM_PLAYER_SOUL", Value=20)]
-        ITEM_PLAYER_SOUL = 20
+        ITEM_PLAYER_SOUL = 20,
+        [ProtoEnum(Name=@"CASTLE_SKIN", Value=21)]
+        CASTLE_SKIN = 21,
+        [ProtoEnum(Name=@"LuckyStone", Value=22)]
+        LuckyStone = 22,
+        [ProtoEnum(Name=@"DefenseItem", Value=23)]
+        DefenseItem = 23,
+        [ProtoEnum(Name=@"RelocateCityItem", Value=24)]
+        RelocateCityItem = 24,
+        [ProtoEnum(Name=@"RelocateAlliance", Value=25)]
+        RelocateAlliance = 25,
+        [ProtoEnum(Name=@"ResoureItem", Value=26)]
+        ResoureItem = 26,
+        [ProtoEnum(Name=@"GeneralExp", Value=27)]
+        GeneralExp = 27,
+        [ProtoEnum(Name=@"GeneralGrowthPoint", Value=28)]
+        GeneralGrowthPoint = 28,
+        [ProtoEnum(Name=@"Chest", Value=29)]
+        Chest = 29,
+        [ProtoEnum(Name=@"GiftChest", Value=30)]
+        GiftChest = 30,
+        [ProtoEnum(Name=@"Treasure", Value=31)]
+        Treasure = 31,
+        [ProtoEnum(Name=@"Fateful", Value=32)]
+        Fateful = 32,
+        [ProtoEnum(Name=@"Kart", Value=33)]
+        Kart = 33,
+        [ProtoEnum(Name=@"Buff", Value=34)]
+        Buff = 34,
+        [ProtoEnum(Name=@"Troop", Value=35)]
+        Troop = 35,
+        [ProtoEnum(Name=@"Skin", Value=36)]
+        Skin = 36
     }
 
     /// <summary>

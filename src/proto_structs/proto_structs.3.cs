@@ -32,7 +32,10 @@ namespace proto_structs
 		POSITION_ENERGYMINISTER = 6,
 		
 		[global::ProtoBuf.ProtoEnum(Name=@"POSITION_DEFENSEMINISTER", Value=7)]
-		POSITION_DEFENSEMINISTER = 7
+		POSITION_DEFENSEMINISTER = 7,
+		
+		[global::ProtoBuf.ProtoEnum(Name=@"CAMP_POSITION_NONE", Value=-1)]
+		CAMP_POSITION_NONE = -1
 	}
 	
 	[global::ProtoBuf.ProtoContract(Name=@"CapitalBuildingType")]
@@ -43,7 +46,13 @@ namespace proto_structs
 		MAIN = 0,
 		
 		[global::ProtoBuf.ProtoEnum(Name=@"FORTRESS", Value=1)]
-		FORTRESS = 1
+		FORTRESS = 1,
+		
+		[global::ProtoBuf.ProtoEnum(Name=@"CAPITAL", Value=2)]
+		CAPITAL = 2,
+		
+		[global::ProtoBuf.ProtoEnum(Name=@"TOWER", Value=3)]
+		TOWER = 3
 	}
 	
 	/// <summary>
@@ -99,7 +108,10 @@ namespace proto_structs
 		CAPITAL_POSITION_DEBUFF_ENERGYMINISTER = 13,
 		
 		[global::ProtoBuf.ProtoEnum(Name=@"CAPITAL_POSITION_DEBUFF_DEFENSEMINISTER", Value=14)]
-		CAPITAL_POSITION_DEBUFF_DEFENSEMINISTER = 14
+		CAPITAL_POSITION_DEBUFF_DEFENSEMINISTER = 14,
+		
+		[global::ProtoBuf.ProtoEnum(Name=@"CAPITAL_POSITION_INVALID", Value=-1)]
+		CAPITAL_POSITION_INVALID = -1
 	}
 	
 	[global::ProtoBuf.ProtoContract(Name=@"CapitalWarLogType")]
@@ -285,7 +297,10 @@ namespace proto_structs
 		PROTECT = 1,
 		
 		[global::ProtoBuf.ProtoEnum(Name=@"OCCUPY", Value=2)]
-		OCCUPY = 2
+		OCCUPY = 2,
+		
+		[global::ProtoBuf.ProtoEnum(Name=@"ATTACKING", Value=3)]
+		ATTACKING = 3
 	}
 	
 	[global::ProtoBuf.ProtoContract(Name=@"ClaimButtonStatus")]
@@ -375,7 +390,10 @@ namespace proto_structs
 		DAILY_KINGDOM_QUEST_STATUS_COMPLETED = 2,
 		
 		[global::ProtoBuf.ProtoEnum(Name=@"DAILY_KINGDOM_QUEST_STATUS_CLAIMED", Value=3)]
-		DAILY_KINGDOM_QUEST_STATUS_CLAIMED = 3
+		DAILY_KINGDOM_QUEST_STATUS_CLAIMED = 3,
+		
+		[global::ProtoBuf.ProtoEnum(Name=@"DAILY_KINGDOM_QUEST_STATUS_ACCEPTED", Value=4)]
+		DAILY_KINGDOM_QUEST_STATUS_ACCEPTED = 4
 	}
 	
 	/// <summary>
@@ -509,7 +527,10 @@ namespace proto_structs
 		NOT_CLAIMED = 1,
 		
 		[global::ProtoBuf.ProtoEnum(Name=@"CLAIMED", Value=2)]
-		CLAIMED = 2
+		CLAIMED = 2,
+		
+		[global::ProtoBuf.ProtoEnum(Name=@"NOT_PAYED", Value=3)]
+		NOT_PAYED = 3
 	}
 	
 	[global::ProtoBuf.ProtoContract(Name=@"GenderType")]

@@ -193,7 +193,13 @@ namespace proto_structs
         SLAVE_MASS_MARCH = 8,
             
         [global::ProtoBuf.ProtoEnum(Name=@"SUPER_PVE_MARCH", Value=9)]
-        SUPER_PVE_MARCH = 9
+        SUPER_PVE_MARCH = 9,
+        
+        [global::ProtoBuf.ProtoEnum(Name=@"TILE_MARCH", Value=10)]
+        TILE_MARCH = 10,
+        
+        [global::ProtoBuf.ProtoEnum(Name=@"BOSS_MARCH", Value=11)]
+        BOSS_MARCH = 11
     }
   
     /// <summary>
@@ -661,7 +667,43 @@ namespace proto_structs
         ITEM_TYPE_TROOP = 25,
             
         [global::ProtoBuf.ProtoEnum(Name=@"ITEM_TYPE_SKIN", Value=26)]
-        ITEM_TYPE_SKIN = 26
+        ITEM_TYPE_SKIN = 26,
+        
+        [global::ProtoBuf.ProtoEnum(Name=@"VITUALITY", Value=27)]
+        VITUALITY = 27,
+        
+        [global::ProtoBuf.ProtoEnum(Name=@"GENERAL_DEPOSIT_EXP", Value=28)]
+        GENERAL_DEPOSIT_EXP = 28,
+        
+        [global::ProtoBuf.ProtoEnum(Name=@"GENERAL_DEPOSIT_GROWTH", Value=29)]
+        GENERAL_DEPOSIT_GROWTH = 29,
+        
+        [global::ProtoBuf.ProtoEnum(Name=@"GIFT_CHEST", Value=30)]
+        GIFT_CHEST = 30,
+        
+        [global::ProtoBuf.ProtoEnum(Name=@"GIFT_PACK", Value=31)]
+        GIFT_PACK = 31,
+        
+        [global::ProtoBuf.ProtoEnum(Name=@"TREASURE", Value=32)]
+        TREASURE = 32,
+        
+        [global::ProtoBuf.ProtoEnum(Name=@"GLORY", Value=33)]
+        GLORY = 33,
+        
+        [global::ProtoBuf.ProtoEnum(Name=@"CITY_DEFENCE", Value=34)]
+        CITY_DEFENCE = 34,
+        
+        [global::ProtoBuf.ProtoEnum(Name=@"DROP_STONE", Value=35)]
+        DROP_STONE = 35,
+        
+        [global::ProtoBuf.ProtoEnum(Name=@"EVENT_RECORD_STAMINA", Value=36)]
+        EVENT_RECORD_STAMINA = 36,
+        
+        [global::ProtoBuf.ProtoEnum(Name=@"PROCESS_SPEED", Value=37)]
+        PROCESS_SPEED = 37,
+        
+        [global::ProtoBuf.ProtoEnum(Name=@"TROOP_TRAIN", Value=38)]
+        TROOP_TRAIN = 38
     }
   
     /// <summary>

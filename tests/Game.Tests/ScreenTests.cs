@@ -89,7 +89,7 @@ public class ScreenTests : IDisposable
             case GUIDialogId.OuterCityCreate: return 1;
             case GUIDialogId.OuterCityReset: return 1;
             case GUIDialogId.DailyActivityCollect: return "dailyactivity_reward_level_1";
-            case GUIDialogId.BookmarkEdit: return new proto_structs.Coord();
+            case GUIDialogId.BookmarkEdit: return new Coord();
         }
         if (paramType == null || paramType == typeof(object) || paramType.IsAbstract)
         {
