@@ -23,8 +23,8 @@ public class AllianceBuildingGarrisonMediator : Mediator<AllianceBuildingGarriso
                 Coord start;
                 App.ProxyMgr.MarchProxy.GetMarchStartInfo(team, out startType, out start);
                 Coord dst = new Coord();
-                dst.x = territory.x;
-                dst.y = territory.y;
+                dst.x = (int)territory.x;
+                dst.y = (int)territory.y;
                 App.ProxyMgr.MarchProxy.CreatAllianceTerritoryMarch(start, dst, team.marchTeamId, startType);
             }
             View.CloseSelf();

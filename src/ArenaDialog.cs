@@ -111,7 +111,7 @@ public class ArenaDialog : GUIDialog
         lblRemainTimes.text = info.RemainTimes.ToString();
     }
 
-    public void SetRankData(uint myRank, ulong myInfo, List<RpPlayerRankInfo> rankList)
+    public void SetRankData(int myRank, ulong myInfo, List<RpPlayerRankInfo> rankList)
     {
         lblMyRank.text = myRank.ToString();
         var rows = UIGridItems.Fill<RankInfoItem>(rankGrid, "RankInfoItem", rankList.Count);

@@ -128,8 +128,8 @@ public class BattleReportMassSideItem : MonoBehaviour {
         if(info.playerName == DI18n.T("report.mysterious_forces")) {
             return;
         }
-        // The viewer's own id opens their own player dialog; any other id opens the foe view.
-        App.GUIMgr.OpenDialog(App.ProxyMgr.PlayerProxy.playerId == info.playerId ? GUIDialogId.Player : GUIDialogId.PlayerFoeView, info.playerId);
+        // The viewer's own id and any other id both open the player dialog.
+        App.GUIMgr.OpenDialog(App.ProxyMgr.PlayerProxy.playerId == info.playerId ? GUIDialogId.PlayerInfo : GUIDialogId.PlayerInfo, info.playerId);
     }
 
     private void UpdatePotraitActive(GameObject sprite) {

@@ -474,7 +474,7 @@ public class BattleSpectatorModule : Module
 	{
 		// A ticket-specific uncover event, when set, overrides the event and predicate the worker
 		// chose.
-		if (curTicket.specifiedUncoverEvtId != EventId.Invalid)
+		if (curTicket.specifiedUncoverEvtId != EventId.None)
 		{
 			cloudArg.uncoverEventId = curTicket.specifiedUncoverEvtId;
 			cloudArg.uncoverPredicate = curTicket.specifiedUncoverChecker;

@@ -1800,7 +1800,7 @@ public class BuffDataProxy:Proxy,EventKit.IEventListener
             {
                 SkinItemVO skin = App.ProxyMgr.CityProxy.current_castle_skin_;
                 if (skin != null && string.Equals(skin.item.item_name, classify.buff_name)
-                    && skin.type == SkinItemVO.SkinType.IS_USING)
+                    && skin.type == CastleSkinType.Temporary)
                 {
                     beginTime = skin.proto.BeginTime;
                     finishTime = skin.proto.EndTime;

@@ -247,7 +247,7 @@ public class CapitalInfoView : GUIView, ICityInfoView
     {
         int runTime = mMarchTime;
         if (mBuildingInfo != null && mBuildingInfo.skill != null && 
-            (ulong)(mBuildingInfo.skill.lastUseAt + App.ProxyMgr.CapitalWarProxy.CapitalSkillDurationTime) > App.ProxyMgr.ApplicationProxy.CurrentServerTime)
+            (ulong)(mBuildingInfo.skill.lastUseAt + (long)App.ProxyMgr.CapitalWarProxy.CapitalSkillDurationTime) > App.ProxyMgr.ApplicationProxy.CurrentServerTime)
         {
             if (mBuildingInfo.skill.camp == App.ProxyMgr.PlayerProxy.player.campType)
             {

@@ -65,9 +65,8 @@ public class CapitalWarRankItem : MonoBehaviour
 
     public void OnPlayerNameClick()
     {
-        // Opens the own-profile dialog for the local player and the other-player dialog for anyone
-        // else.
-        App.GUIMgr.OpenDialog(player_id == App.ProxyMgr.PlayerProxy.player.id ? GUIDialogId.Player : GUIDialogId.TargetPlayer, player_id);
+        // Opens the player dialog, for the local player as for anyone else.
+        App.GUIMgr.OpenDialog(player_id == App.ProxyMgr.PlayerProxy.player.id ? GUIDialogId.PlayerInfo : GUIDialogId.PlayerInfo, player_id);
     }
 
     public void OnAllianceClick()

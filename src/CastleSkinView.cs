@@ -379,7 +379,7 @@ public class CastleSkinView : GUIDialog
             string left = DI18n.T("dialog.permanent");
             if(skinTicket.type == CastleSkinType.Temporary)
             {   
-                left = TimeFormatter.FormatH2M2S2Trim((int)App.ProxyMgr.ApplicationProxy.RemainTime(skinTicket.proto.EndTime), -1);
+                left = TimeFormatter.FormatH2M2S2Trim((int)App.ProxyMgr.ApplicationProxy.RemainTime((ulong)skinTicket.proto.EndTime), -1);
             }
 
             lblSelectedTicket.text = string.Format("{0}:{1}", DI18n.T("common.time_left"), left);
@@ -616,7 +616,7 @@ public class CastleSkinView : GUIDialog
         // Only Limited skins on the Own tab have a countdown to refresh each beat.
         if(toggleType == SkinToggleType.Own && currentSkinTicket_.type == CastleSkinType.Temporary)
         {
-             lblSelectedTicket.text = string.Format("{0}:{1}", DI18n.T("common.time_left"), TimeFormatter.FormatH2M2S2Trim((int)App.ProxyMgr.ApplicationProxy.RemainTime(currentSkinTicket_.proto.EndTime), -1));
+             lblSelectedTicket.text = string.Format("{0}:{1}", DI18n.T("common.time_left"), TimeFormatter.FormatH2M2S2Trim((int)App.ProxyMgr.ApplicationProxy.RemainTime((ulong)currentSkinTicket_.proto.EndTime), -1));
         }
     }
 

@@ -400,7 +400,7 @@ public class ChatFullMenuMediator : Mediator<ChatFullMenu>
 
     private void PlayerClicked(string playerId)
     {
-        App.GUIMgr.OpenDialog(App.ProxyMgr.PlayerProxy.player.id == playerId ? GUIDialogId.MyProfile : GUIDialogId.PlayerInfo, playerId);
+        App.GUIMgr.OpenDialog(App.ProxyMgr.PlayerProxy.player.id == playerId ? GUIDialogId.PlayerInfo : GUIDialogId.PlayerInfo, playerId);
     }
 
     private void AddNewMsg(ChatMessageTrans m, bool isSuccess = true)

@@ -96,7 +96,7 @@ public class GStatusFte : GStatus
                                                            () => {
                             App.ProxyMgr.LoadingLogProxy.PostLoginLog(LoadingLogProxy.LoginLogStep.FteCreaterUserTimeOut,true,null);
 						},
-														   (UInt64)ChooseCampMediator.GetRandomChooseFlag (mobileID,FTEUtils.realmId)
+														   Convert.ToUInt64(ChooseCampMediator.GetRandomChooseFlag (mobileID,FTEUtils.realmId))
 														   );
                     break;
             default:

@@ -121,7 +121,7 @@ public class ItemConsumeMediator : Mediator<ItemConsumeDialog>
             // Charges the lower of the two prices. For example, offer 80 and default 100 checks
             // against 80.
             int get = _shop.off_price < _shop.default_price ? _shop.off_price : _shop.default_price;
-            if (App.ProxyMgr.PlayerProxy.player.gold < get)
+            if (App.ProxyMgr.PlayerProxy.player.gold < (ulong)get)
             {
                 App.GUIMgr.OpenGoldNotEnough();
                 return;

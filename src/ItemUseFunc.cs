@@ -789,10 +789,10 @@ public static class ItemUseFunc
             string time = DI18n.T("dialog.permanent");
 
             // Temporary skins show their remaining time. All other types keep the permanent label.
-            if(skinItem.type == proto_structs.SkinType.TEMPORARY)
+            if(skinItem.type == CastleSkinType.Temporary)
             {
                 //限时皮肤显示剩余时间
-                int duration = (int)App.ProxyMgr.ApplicationProxy.RemainTime(skinItem.proto.EndTime);
+                int duration = (int)App.ProxyMgr.ApplicationProxy.RemainTime((ulong)skinItem.proto.EndTime);
 
                 time = TimeFormatter.FormatH2M2S2Trim(duration);
             }

@@ -75,9 +75,9 @@ public class JobVO
     /// <summary>
     /// Seconds the job takes in all.
     /// </summary>
-    public int Duration
+    public ulong Duration
     {
-        get { return (int)mJobData.duration; }
+        get { return mJobData.duration; }
     }
 
     /// <summary>

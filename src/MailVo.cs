@@ -21,7 +21,7 @@ public class MailVo
     public bool hasAttachment;
     public bool attachmentClaimed;
     public ulong createdAt;
-    public int readAt;
+    public ulong readAt;
     public uint version;
     public MailContent MailContent;
     public ReportContent ReportContent;
@@ -60,5 +60,13 @@ public class MailVo
     public bool HasClaimed()
     {
         return attachmentClaimed;
+    }
+
+    /// <summary>
+    /// A mail whose attachment is still to be claimed is kept.
+    /// </summary>
+    public bool CanBeDeleted()
+    {
+        return !hasAttachment || attachmentClaimed;
     }
 }

@@ -68,6 +68,11 @@ public class MapTileVO
         return camp == other;
     }
 
+    public bool IsSameCamp(MapTileVO other)
+    {
+        return camp == other.camp;
+    }
+
     public bool IsNeutral()
     {
         return IsSameCamp(CampType.CAMP_TYPE_NEUTRAL);

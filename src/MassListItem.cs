@@ -162,8 +162,8 @@ public class MassListItem : MonoBehaviour
         {
             proto_structs.MapBossPve boss = new proto_structs.MapBossPve();
             boss.bossId = info.targetInfo.pveBossInfo.bossid;
-            boss.x = info.to.x;
-            boss.y = info.to.y;
+            boss.x = (int)info.to.x;
+            boss.y = (int)info.to.y;
 
             defenseTargetItem.SetData(boss);
         }

@@ -60,6 +60,11 @@ public class Mediator<T> : MonoBehaviour, IMediator, IEventListener where T : Co
         App.EventMgr.Register(eventId, this);
     }
 
+    protected bool HasListener(EventId eventId)
+    {
+        return _router.ContainsKey((int)eventId);
+    }
+
     protected void RmListener(EventId eventId)
     {
         if (_router.Remove((int)eventId))

@@ -43,8 +43,8 @@ public class OnlineGiftProxy : Proxy
         App.SocketMgr.SendProto(RequestId.H_ONLINE_GIFT, rq.seqNum, rq,false,delegate() 
         {
             OnlineGiftToaster.OnlineGiftToasterInfo vo = new OnlineGiftToaster.OnlineGiftToasterInfo(_online_gift.itemName,_online_gift.amount);
-            App.Instance.GUIMgr.ShowToaster(vo);
-            App.Instance.EventMgr.Post(EventId.RequestOnLineGiftSuccess, null);
+            App.GUIMgr.ShowToaster(vo);
+            App.EventMgr.Post(EventId.RequestOnLineGiftSuccess, null);
 
         }, null);
     }
@@ -61,7 +61,7 @@ public class OnlineGiftProxy : Proxy
         }
         else
         {
-            long time = online_gift.time * 1000L - App.ProxyMgr.ApplicationProxy.CurrentServerTimeMS;
+            long time = online_gift.time * 1000L - (long)App.ProxyMgr.ApplicationProxy.CurrentServerTimeMS;
             return time > 0? time: -1;
         }
     }

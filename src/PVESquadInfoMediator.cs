@@ -1097,8 +1097,8 @@ public class PVESquadInfoMediator : Mediator<PVESquadInfoDialog>
             MarchTeamVO.TeamConfiguration config = new MarchTeamVO.TeamConfiguration();
             config.generalId = senderGeneral.id;
             config.unitType = senderGeneral.unitType;
-            config.unitLevel = senderGeneral.unitLevel;
-            config.unitQty = senderGeneral.unitQty;
+            config.unitLevel = (uint)senderGeneral.unitLevel;
+            config.unitQty = (uint)senderGeneral.unitQty;
             config.teamPosition = snd.position;
             updateTeamParam.teamConfiguration.Add(config);
         }
@@ -1133,8 +1133,8 @@ public class PVESquadInfoMediator : Mediator<PVESquadInfoDialog>
                 MarchTeamVO.TeamConfiguration config = new MarchTeamVO.TeamConfiguration();
                 config.generalId = receiverGeneral.id;
                 config.unitType = receiverGeneral.unitType;
-                config.unitLevel = receiverGeneral.unitLevel;
-                config.unitQty = receiverGeneral.unitQty;
+                config.unitLevel = (uint)receiverGeneral.unitLevel;
+                config.unitQty = (uint)receiverGeneral.unitQty;
                 config.teamPosition = senderComponent.position;
                 updateTeamParam.teamConfiguration.Add(config);
             }

@@ -67,11 +67,11 @@ public class PlayerInfoMenu : ChromeIconsMenu
 
     public void OnPlayerIconClicked()
     {
-        App.Instance.GUIMgr.OpenDialog(GUIDialogId.PlayerInfo, App.ProxyMgr.PlayerProxy.player.id);
+        App.GUIMgr.OpenDialog(GUIDialogId.PlayerInfo, App.ProxyMgr.PlayerProxy.player.id);
     }
 
     public void OnVIPClick()
     {
-        App.Instance.GUIMgr.OpenDialog(GUIDialogId.VIPDetail);
+        App.GUIMgr.OpenDialog(GUIDialogId.VIPDetail);
     }
 }

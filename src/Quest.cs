@@ -102,7 +102,7 @@ public class Quest
                     var proxy = App.ProxyMgr.EquipmentProxy;
                     foreach (var e in proxy.EquipmentList)
                     {
-                        maxLv = UnityEngine.Mathf.Max(maxLv, e.level);
+                        maxLv = UnityEngine.Mathf.Max(maxLv, (int)e.level);
                     }
                     if(maxLv > questMaxNum)
                     {

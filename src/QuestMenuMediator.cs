@@ -190,7 +190,7 @@ public class QuestMenuMediator : Mediator<QuestMenu>
         // Hidden once clicked. OnResume shows it again while chapter 8 is still not completed.
         View.ShowPlotLockedButton(false);
 
-        this.App.EventMgr.PostLuaEvent("plotShow", true);
+        App.EventMgr.PostLuaEvent("plotShow", true);
     }
 
     void OpenQuestView(GameObject go)

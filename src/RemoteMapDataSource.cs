@@ -233,7 +233,7 @@ public class TileData {
             return;
         }
 
-        float spd = resourceData.owner.gatherSpeedEffect;
+        float spd = (float)resourceData.owner.gatherSpeedEffect;
         // load = min(resourceRemain, marchTeamLoad) - startTaken. With remain 5000, team load 3000
         // and startTaken 500, load is 2500; at speed 2 per second the full gather takes 1250 s.
         uint load = (resourceData.resourceRemain > resourceData.owner.marchTeamLoad ? resourceData.owner.marchTeamLoad : resourceData.resourceRemain) - (uint)resourceData.owner.startTaken;

@@ -41,11 +41,13 @@ public class ResMgr : MonoBehaviour, IResourceProvider
 
     /// <summary>
     /// The callbacks run on a later frame, from a coroutine of the owner, so none run once the
-    /// owner is gone.
+    /// owner is gone; an owner that is no component has the coroutine run here. The caller may
+    /// yield the coroutine to wait for the load.
     /// </summary>
-    public void LoadAsync<T>(MonoBehaviour owner, string name, Action<T> sc, OnAssetLoadedFailed fc = null) where T : UnityEngine.Object
+    public Coroutine LoadAsync<T>(object owner, string name, Action<T> sc, OnAssetLoadedFailed fc = null) where T : UnityEngine.Object
     {
-        owner.StartCoroutine(LoadAsyncCo(name, typeof(T), asset =>
+        MonoBehaviour runner = owner as MonoBehaviour;
+        return (runner != null ? runner : this).StartCoroutine(LoadAsyncCo(name, typeof(T), asset =>
         {
             if (sc != null)
             {

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -5,5 +6,5 @@ using UnityEngine;
 /// </summary>
 public class Sprite2DList : MonoBehaviour
 {
-    public Sprite[] sprites;
+    public List<Sprite> sprites;
 }

@@ -277,9 +277,8 @@ public class TransportReportView : GUIView
 
 	private void OnPlayerSelect(string playerId)
 	{
-		// Opens the player's own profile for the local player, and the other-player dialog for
-		// anyone else.
-		App.GUIMgr.OpenDialog((App.ProxyMgr.PlayerProxy.playerId == playerId) ? GUIDialogId.Player : GUIDialogId.OtherPlayer, playerId, null, null);
+		// Opens the player dialog, for the local player as for anyone else.
+		App.GUIMgr.OpenDialog((App.ProxyMgr.PlayerProxy.playerId == playerId) ? GUIDialogId.PlayerInfo : GUIDialogId.PlayerInfo, playerId, null, null);
 	}
 
 }

@@ -149,10 +149,10 @@ public static partial class Utils
     /// <summary>
     /// A copy of the template under parent at the given local position, shown.
     /// </summary>
-    public static GameObject AddPrefab(GameObject template, GameObject parent, Vector3 localPosition)
+    public static GameObject AddPrefab(GameObject template, GameObject parent, Vector3 localPosition, bool resetScale = true)
     {
         GameObject go = Object.Instantiate(template) as GameObject;
-        AddChild(parent, go, true, true);
+        AddChild(parent, go, true, resetScale);
         go.transform.localPosition = localPosition;
         go.SetActive(true);
         return go;

@@ -21,6 +21,28 @@ public static partial class Utils
     }
 
     /// <summary>
+    /// Whether the tile at c belongs to the player's camp, as the march time reckons it.
+    /// </summary>
+    public static bool IsMyCamp(this Coord c)
+    {
+        MapTileVO tile = App.ProxyMgr.MapProxy.GetTile(c);
+        return tile != null && tile.IsSameCamp((int)App.ProxyMgr.PlayerProxy.player.campType);
+    }
+
+    /// <summary>
+    /// The comment page with the player's details as its query; the page's address is the table
+    /// parameter comment_url.
+    /// </summary>
+    public static string GenURL(string userId, string createDate, string consumeGold, string langCode, string realm, string playerName)
+    {
+        GDSKit.parameter page = GDSKit.parameter.GetInstance("comment_url");
+        string address = page != null ? page.parameter_value : string.Empty;
+        return address + "?user_id=" + Uri.EscapeDataString(userId) + "&create_date=" + Uri.EscapeDataString(createDate)
+            + "&consume_gold=" + Uri.EscapeDataString(consumeGold) + "&lang=" + Uri.EscapeDataString(langCode)
+            + "&realm=" + Uri.EscapeDataString(realm) + "&player_name=" + Uri.EscapeDataString(playerName);
+    }
+
+    /// <summary>
     /// The player's creation time as month, day and year, e.g. "03172015".
     /// </summary>
     public static string TranslatePlayerCreateAt(long createAt)

@@ -11,6 +11,19 @@ public static partial class Utils
     private static readonly Color sToggleOffColor = new Color(0.6f, 0.6f, 0.6f, 1f);
 
     /// <summary>
+    /// Loads the prefab of the name on a later frame, from a coroutine of the owner, and puts a
+    /// shown copy under parent at the local position; the callback gets the copy, or null when
+    /// there is no such prefab. resetScale sets the copy's scale to one.
+    /// </summary>
+    public static void AddPrefab(MonoBehaviour owner, string prefabName, GameObject parent, Vector3 localPosition, Action<GameObject> callback, bool resetScale = false)
+    {
+        App.ResMgr.LoadAsync<GameObject>(owner, prefabName, prefab =>
+        {
+            callback(AddPrefab(prefab, parent, localPosition, resetScale));
+        }, error => callback(null));
+    }
+
+    /// <summary>
     /// Lights the label of the toggle whose object has the name and dims the labels of the others.
     /// </summary>
     public static void SetToggleColor(string selectedName, params UIToggle[] toggles)

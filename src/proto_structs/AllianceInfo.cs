@@ -14,7 +14,7 @@ namespace proto_structs
         private string _id;
         private uint _lang = default(uint);
         private string _leaderName;
-        private int _level = default(int);
+        private uint _level = default(uint);
         private uint _memberCount = default(uint);
         private string _name;
         private bool _openEnrollment = default(bool);
@@ -69,8 +69,8 @@ namespace proto_structs
         }
 
         [ProtoMember(7, IsRequired = false, Name = @"level", DataFormat = DataFormat.TwosComplement)]
-        [DefaultValue(default(int))]
-        public int level
+        [DefaultValue(default(uint))]
+        public uint level
         {
             get { return _level; }
             set { _level = value; }

@@ -33,7 +33,7 @@ namespace proto_structs
         private bool _lastTurn = default(bool);
         private BattleLocation _location;
         private BattleResultInfo _result;
-        private int _startedAt = default(int);
+        private ulong _startedAt = default(ulong);
         private BattleStatus _status;
         private BattleType _type;
         private uint _x = default(uint);
@@ -226,8 +226,8 @@ namespace proto_structs
         }
 
         [ProtoMember(26, IsRequired = false, Name = @"startedAt", DataFormat = DataFormat.TwosComplement)]
-        [DefaultValue(default(int))]
-        public int startedAt
+        [DefaultValue(default(ulong))]
+        public ulong startedAt
         {
             get { return _startedAt; }
             set { _startedAt = value; }

@@ -9,7 +9,7 @@ namespace proto_structs
     public class FirstRechargeStatus : IExtensible
     {
         private int _gold = default(int);
-        private readonly List<uint> _isclaim = new List<uint>();
+        private readonly List<bool> _isclaim = new List<bool>();
         private IExtension extensionObject;
 
         [ProtoMember(1, IsRequired = false, Name = @"gold", DataFormat = DataFormat.TwosComplement)]
@@ -21,7 +21,7 @@ namespace proto_structs
         }
 
         [ProtoMember(2, Name = @"isclaim", DataFormat = DataFormat.TwosComplement)]
-        public List<uint> isclaim
+        public List<bool> isclaim
         {
             get { return _isclaim; }
         }

@@ -8,7 +8,7 @@ namespace proto_structs
     [Serializable, ProtoContract(Name = @"General")]
     public class General : IExtensible
     {
-        private ulong _curexp = default(ulong);
+        private long _curexp = default(long);
         private int _enhanseTimes = default(int);
         private int _evolveTimes = default(int);
         private int _finalLeaderShip = default(int);
@@ -23,8 +23,8 @@ namespace proto_structs
         private IExtension extensionObject;
 
         [ProtoMember(1, IsRequired = false, Name = @"curexp", DataFormat = DataFormat.TwosComplement)]
-        [DefaultValue(default(ulong))]
-        public ulong curexp
+        [DefaultValue(default(long))]
+        public long curexp
         {
             get { return _curexp; }
             set { _curexp = value; }

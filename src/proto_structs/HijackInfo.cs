@@ -9,10 +9,10 @@ namespace proto_structs
     public class HijackInfo : IExtensible
     {
         private int _exp = default(int);
-        private int _food = default(int);
+        private ulong _food = default(ulong);
         private readonly List<Reward> _itemList = new List<Reward>();
-        private int _silver = default(int);
-        private int _wood = default(int);
+        private ulong _silver = default(ulong);
+        private ulong _wood = default(ulong);
         private IExtension extensionObject;
 
         [ProtoMember(1, IsRequired = false, Name = @"exp", DataFormat = DataFormat.TwosComplement)]
@@ -24,8 +24,8 @@ namespace proto_structs
         }
 
         [ProtoMember(2, IsRequired = false, Name = @"food", DataFormat = DataFormat.TwosComplement)]
-        [DefaultValue(default(int))]
-        public int food
+        [DefaultValue(default(ulong))]
+        public ulong food
         {
             get { return _food; }
             set { _food = value; }
@@ -38,16 +38,16 @@ namespace proto_structs
         }
 
         [ProtoMember(4, IsRequired = false, Name = @"silver", DataFormat = DataFormat.TwosComplement)]
-        [DefaultValue(default(int))]
-        public int silver
+        [DefaultValue(default(ulong))]
+        public ulong silver
         {
             get { return _silver; }
             set { _silver = value; }
         }
 
         [ProtoMember(5, IsRequired = false, Name = @"wood", DataFormat = DataFormat.TwosComplement)]
-        [DefaultValue(default(int))]
-        public int wood
+        [DefaultValue(default(ulong))]
+        public ulong wood
         {
             get { return _wood; }
             set { _wood = value; }

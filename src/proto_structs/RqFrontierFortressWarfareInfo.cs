@@ -9,7 +9,7 @@ namespace proto_structs
     public class RqFrontierFortressWarfareInfo : IExtensible
     {
         private RqData _rqData;
-        private readonly List<long> _blockid = new List<long>();
+        private readonly List<uint> _blockid = new List<uint>();
         private IExtension extensionObject;
 
         [ProtoMember(1, IsRequired = true, Name = @"rqData", DataFormat = DataFormat.Default)]
@@ -20,7 +20,7 @@ namespace proto_structs
         }
 
         [ProtoMember(2, Name = @"blockid", DataFormat = DataFormat.TwosComplement)]
-        public List<long> blockid
+        public List<uint> blockid
         {
             get { return _blockid; }
         }

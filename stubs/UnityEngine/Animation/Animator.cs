@@ -50,6 +50,9 @@ namespace UnityEngine
 
         public void Play(string stateName) { Play(stateName, -1, float.NegativeInfinity); }
 
+        // A state named by its hash; the stand-in keeps the hash's digits as the state's name.
+        public void Play(int stateNameHash) { Play(stateNameHash.ToString(), -1, float.NegativeInfinity); }
+
         // A normalized time of negative infinity keeps the time of a state that is already playing
         // and starts any other at 0.
         public void Play(string stateName, int layer, float normalizedTime)
