@@ -20,7 +20,7 @@ public class Lua_GameUtils : LuaObject {
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	static public int CanDoRelocate_s(IntPtr l) {
 		try {
-			proto_structs.Coord a1;
+			Coord a1;
 			checkType(l,1,out a1);
 			string a2;
 			var ret=GameUtils.CanDoRelocate(a1,out a2);
@@ -211,7 +211,7 @@ public class Lua_GameUtils : LuaObject {
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	static public int SwitchToMapSceneAndFocus_s(IntPtr l) {
 		try {
-			proto_structs.Coord a1;
+			Coord a1;
 			checkType(l,1,out a1);
 			System.Action a2;
 			LuaDelegation.checkDelegate(l,2,out a2);
