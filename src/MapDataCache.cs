@@ -106,12 +106,15 @@ public class MapDataCache
     }
 
     /// <summary>
-    /// The tile of the thing (x, y) is a satellite of, or null.
+    /// The tile of the thing (x, y) is a satellite of; a tile that is no satellite is its own.
     /// </summary>
     public Coord GetSatelliteData(int x, int y)
     {
-        Coord main = null;
-        satellites.TryGetValue(new Coord(x, y), out main);
+        Coord main;
+        if (!satellites.TryGetValue(new Coord(x, y), out main))
+        {
+            main = new Coord(x, y);
+        }
         return main;
     }
 
@@ -149,7 +152,7 @@ public class MapDataCache
         {
             return false;
         }
-        return map.GetTileData(child) == null && map.GetSatelliteData(child.x, child.y) == null;
+        return map.GetTileData(child) == null && map.GetSatelliteData(child.x, child.y).Equals(child);
     }
 
     private TileData Tile(int x, int y)

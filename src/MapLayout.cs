@@ -102,15 +102,12 @@ public class MapLayout : MonoBehaviour
     }
 
     /// <summary>
-    /// The tile under a screen point, or null when the point shows no ground.
+    /// The tile under a screen point; for a point that shows no ground, the tile under the camera.
     /// </summary>
     public Coord ScreenPos2Coord(Camera camera, Vector3 screenPos)
     {
         Vector3 ground;
-        if (!ScreenPos2Ground(camera, screenPos, out ground))
-        {
-            return null;
-        }
+        ScreenPos2Ground(camera, screenPos, out ground);
         return World2Coord(ground);
     }
 
@@ -183,6 +180,10 @@ public class MapLayout : MonoBehaviour
         return result;
     }
 
+    /// <summary>
+    /// Where the screen point's ray meets the ground; false, with the point under the camera, when
+    /// it does not.
+    /// </summary>
     private static bool ScreenPos2Ground(Camera camera, Vector3 screenPos, out Vector3 ground)
     {
         Ray ray = camera.ScreenPointToRay(screenPos);
@@ -193,7 +194,7 @@ public class MapLayout : MonoBehaviour
             ground = ray.GetPoint(enter);
             return true;
         }
-        ground = Vector3.zero;
+        ground = new Vector3(ray.origin.x, 0f, ray.origin.z);
         return false;
     }
 }

@@ -178,4 +178,69 @@ public class MapBattleFteTests
         Assert.Equal(-BattleConfig.FTE_START_CHEER_TICKS + BattleConfig.MAX_FORWARD_UPDATE_PER_FRAME, player.CurrentTick);
         Assert.Null(player.FighterManager.GetFighter(10));
     }
+
+    // A map tile's place: hexagons in rows, odd rows half a tile to the left, read back from the
+    // screen through the map camera; tiles group into 16 by 16 blocks, 50 a row.
+
+    static MapLayout Layout()
+    {
+        string dir = Path.Combine(Path.GetTempPath(), "map-battle-fte-tests");
+        EngineHost.Configure(Path.Combine(dir, "data"), Path.Combine(dir, "persistent"));
+        return new GameObject("layout").AddComponent<MapLayout>();
+    }
+
+    static Camera CameraAbove(Vector3 ground, float height)
+    {
+        Camera camera = new GameObject("camera").AddComponent<Camera>();
+        camera.transform.position = ground + new Vector3(0, height, 0);
+        camera.transform.rotation = Quaternion.Euler(90, 0, 0);
+        return camera;
+    }
+
+    [Fact]
+    public void EachTileReadsBackFromWhereItShowsOnScreen()
+    {
+        MapLayout layout = Layout();
+        Camera camera = CameraAbove(layout.HexCenter(new Coord(101, 201)), 30);
+
+        for (int y = 198; y <= 204; y++)
+        {
+            for (int x = 98; x <= 104; x++)
+            {
+                var tile = new Coord(x, y);
+                Vector2 screen = layout.Coord2ScreenPos(camera, tile);
+                Assert.Equal(tile, layout.ScreenPos2Coord(camera, new Vector3(screen.x, screen.y, 0)));
+            }
+        }
+        Vector2 middle = layout.Coord2ScreenPos(camera, new Coord(101, 201));
+        Assert.Equal(new Vector2(Screen.width / 2f, Screen.height / 2f), middle);
+    }
+
+    [Fact]
+    public void TheRightAndTopRightNeighboursOfEvenAndOddRowsTouchTheTile()
+    {
+        MapLayout layout = Layout();
+        foreach (var tile in new[] { new Coord(10, 20), new Coord(10, 21) })
+        {
+            Vector3 center = layout.HexCenter(tile);
+            Assert.Equal(layout.HexTileWidth, (center - layout.HexCenter(MapLayout.Right(tile))).magnitude, 3);
+            Assert.Equal(layout.HexTileWidth, (center - layout.HexCenter(MapLayout.TopRight(tile))).magnitude, 3);
+        }
+        Assert.Equal(new Coord(11, 21), MapLayout.TopRight(new Coord(10, 20)));
+        Assert.Equal(new Coord(10, 22), MapLayout.TopRight(new Coord(10, 21)));
+    }
+
+    [Fact]
+    public void TilesGroupIntoBlocksAndTheCameraSeesTheBlocksUnderIt()
+    {
+        Assert.Equal(152u, MapBlockData.TileCoord2BlockId(40, 50));
+        Assert.Equal(new Coord(2, 3), MapBlockData.BlockId2SubMapCoord(152));
+
+        MapLayout layout = Layout();
+        Camera camera = CameraAbove(layout.HexCenter(new Coord(40, 50)), 10);
+        List<Coord> blocks = layout.CalcVisibleSubMaps(camera);
+
+        Assert.Contains(new Coord(2, 3), blocks);
+        Assert.DoesNotContain(new Coord(10, 10), blocks);
+    }
 }

@@ -9,7 +9,7 @@ namespace UnityEngine
 
         public Ray(Vector3 origin, Vector3 direction) { m_Origin = origin; m_Direction = direction.normalized; }
 
-        internal Vector3 origin { get { return m_Origin; } }
+        public Vector3 origin { get { return m_Origin; } }
         internal Vector3 direction { get { return m_Direction; } }
 
         public Vector3 GetPoint(float distance) { return m_Origin + m_Direction * distance; }
