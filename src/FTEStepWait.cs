@@ -119,7 +119,7 @@ public class FTEStepWaitState<T> : FTEStepBase
     EventId responseEventId;
     System.Action<object> hdlResponseEvent;
 
-    public FTEStepWaitState(IsFinishState checkFinishHdl, T checkParamDefuatValue, EventId responseEventId = EventId.None, System.Action<object> hdlResponseEvent = null)
+    public FTEStepWaitState(IsFinishState checkFinishHdl, T checkParamDefuatValue = default(T), EventId responseEventId = EventId.None, System.Action<object> hdlResponseEvent = null)
     {
         this.checkHdl = checkFinishHdl;
         this.checkParam = checkParamDefuatValue;
