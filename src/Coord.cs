@@ -18,6 +18,26 @@ public struct Coord
     {
     }
 
+    public static bool operator ==(Coord a, Coord b)
+    {
+        return a.x == b.x && a.y == b.y;
+    }
+
+    public static bool operator !=(Coord a, Coord b)
+    {
+        return !(a == b);
+    }
+
+    public override bool Equals(object obj)
+    {
+        return obj is Coord && (Coord)obj == this;
+    }
+
+    public override int GetHashCode()
+    {
+        return x * 397 ^ y;
+    }
+
     public override string ToString()
     {
         return "(" + x + ", " + y + ")";
