@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using proto_structs;
+using GDSKit;
 
 public class ActivityOpenServeView : GUIView
 {

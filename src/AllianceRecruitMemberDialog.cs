@@ -87,14 +87,14 @@ public class AllianceRecruitMemberDialog : GUIDialog
         shareInfo.shareId = App.ProxyMgr.AllianceProxy.allianceInfo.id;
         shareInfo.shareDesc = string.Empty;
         // On success, the server's sendAt becomes the new cooldown base and the dialog closes.
-        // okCB saves the text for the next open.
-        ChatShareUtils.ShareToChat(shareType, shareInfo, content: input_area.value, channel: channelType, 
-           successCB:(m)=>{
+        // scb saves the text for the next open.
+        ChatShareUtils.ShareToChat(shareType, shareInfo, message: input_area.value, channel: channelType, 
+           bcb:(m)=>{
 				rp=m;
 				App.ProxyMgr.ChatProxy.LastMsgTimestamp = rp.sendAt;
                 CloseSelf(GUIMgr.GUIDialogWaitOption.IfFailIgnore);
            }, 
-           okCB: () =>
+           scb: () =>
            {
                 App.GUIMgr.ShowTextToaster(DI18n.T("toaster.recruit_message.success"));
                 PlayerPrefs.SetString(ALLIANCE_RECRUIT_MESSAGE, input_area.value);

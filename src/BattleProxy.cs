@@ -2,6 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using common;
+using BattleV3;
 
 using proto_structs;
 

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
+using GDSKit;
 
 /// <summary>
 /// One fortress row in the camp war list: name, owner camp, buff and the occupation countdown bar.

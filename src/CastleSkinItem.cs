@@ -29,7 +29,7 @@ public class CastleSkinItem : MonoBehaviour
     /// A missing skinItem or sprite shows the unknown placeholder, clears the stored skinItem and
     /// forces the halo off, whatever focus says.
     /// </summary>
-    public void SetData(SkinItem skinItem, Sprite sprite, bool focus)
+    public void SetData(SkinItem skinItem, Sprite sprite, bool focus = false)
     {
         if (skinItem == null || sprite == null)
         {

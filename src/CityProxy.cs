@@ -1227,7 +1227,7 @@ public class CityProxy:Proxy, EventKit.IEventListener
         team.speed = 50;
         Coord coordFrom = coords[0];
         Coord coordTo = coords[coords.Count - 1];
-        string time = App.ProxyMgr.MarchTeamProxy.GetMarchTime(teamCoordCount, slowDownCoordCount, team, proto_structs.MarchType.TRANSPORT_MARCH, proto_structs.MarchSubType.RES_GATHER_MARCH, coordFrom.x, coordFrom.y, coordTo.x, coordTo.y, usePlayerMarchTech: true);
+        string time = App.ProxyMgr.MarchTeamProxy.GetMarchTime(teamCoordCount, slowDownCoordCount, team, proto_structs.MarchType.TRANSPORT_MARCH, proto_structs.MarchSubType.RES_GATHER_MARCH, coordFrom.x, coordFrom.y, coordTo.x, coordTo.y);
         App.EventMgr.Post(EventId.AllianceTransportTimeEnd, time);
     }
 

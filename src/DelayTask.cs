@@ -7,7 +7,7 @@ public class DelayTask : Task
 
     float _delay;
 
-    public DelayTask(IEnumerator delayedTask, float delay)
+    public DelayTask(IEnumerator delayedTask, float delay = 0f)
     {
         _delayedTask = delayedTask;
         _delay = delay;

@@ -449,7 +449,7 @@ public class DropItemVO {
 	/// <returns>The drop item VO.</returns>
 	/// <param name="reward">Reward.</param>
 	public static DropItemVO CreatDropItemVO(Reward reward, 
-	                                         DropStyle dropStyle,
+	                                         DropStyle dropStyle = DropStyle.CountBelowIcon,
 	                                         bool isShowCount = true,
 	                                         bool isShowName = false)
 	{

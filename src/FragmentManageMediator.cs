@@ -183,7 +183,7 @@
 
       private void OnFragmentClick(FragmentComposite.CompositeVO vo)
       {
-          var dropVO = DropItemVO.CreatDropItemVO(ItemType.ITEM_GENERAL_FRAGMENTS, vo.fragmentGDS.general_fragment_name, itemNum : 1, dropStyle : DropItemVO.DropStyle.CountBelowIcon, isShowItemName : true);
+          var dropVO = DropItemVO.CreatDropItemVO(ItemType.ITEM_GENERAL_FRAGMENTS, vo.fragmentGDS.general_fragment_name, num : 1, dropStyle : DropItemVO.DropStyle.CountBelowIcon, isShowName : true);
           App.GUIMgr.OpenDialog(GUIDialogId.ItemInfo, dropVO);
       }
 

@@ -159,7 +159,7 @@ public class GUIAnchor : MonoBehaviour
     /// <summary>
     /// Places this anchor now and, when recursive, every anchor under it, parents first.
     /// </summary>
-    public void ForceUpdateLayouts(bool recursive)
+    public void ForceUpdateLayouts(bool recursive = false)
     {
         UpdateToAnchor();
         if (recursive)

@@ -35,6 +35,7 @@ public partial class GUIMgr : MonoBehaviour, IEventListener
     {
         BuildingMenuClicked = 0,
         SpendGold,
+        EventMenuItemClicked,
     }
 
     public class GUIDialogTemplateInfo

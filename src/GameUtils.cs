@@ -334,7 +334,7 @@
       /// 打开抽卡界面
       /// </summary>
       /// <param name="param">为1直接跳到5抽界面</param>
-      public static void ShowLuckDraw(bool param)
+      public static void ShowLuckDraw(bool param = false)
       {
           App.EventMgr.PostLuaEvent("luckyDrawShow", param);
 

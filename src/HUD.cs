@@ -15,7 +15,7 @@ public abstract class HUD : MonoBehaviour
 	public abstract void Init(object obj);
 	public abstract void Cleanup();
 
-	public abstract void SetData(object data);
+	public virtual void SetData(object data) { }
 
 	public abstract void SyncPosition();
 

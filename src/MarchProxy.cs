@@ -1146,7 +1146,7 @@ public partial class MarchProxy : Proxy, IEventListener
 
     #region PVE扫荡
 
-    public void RequestSweep(Coord dst, Coord fromCoord, string teamId, bool isSuper)
+    public void RequestSweep(Coord dst, Coord fromCoord, string teamId = "", bool isSuper = false)
     {
         RqSweepMonster request = RequestVO.Create<RqSweepMonster>();
 
@@ -1316,7 +1316,7 @@ public partial class MarchProxy : Proxy, IEventListener
     /// <summary>
     /// 集结队长撤销集结
     /// </summary>
-    public void RequestDismissMassMarch(string marchID, SocketMgr.SuccessCallback sc)
+    public void RequestDismissMassMarch(string marchID, SocketMgr.SuccessCallback sc = null)
     {
         RqDismissMassMarch request = RequestVO.Create<RqDismissMassMarch>();
         request.marchId = marchID;

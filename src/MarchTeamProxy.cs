@@ -465,7 +465,7 @@ public class MarchTeamProxy : Proxy
         return null;
     }
 
-    public UInt64 GetPowerByMarchTeam(MarchTeam mt, bool isMonster,bool is_arena_power = false)
+    public UInt64 GetPowerByMarchTeam(MarchTeam mt, bool isMonster = false,bool is_arena_power = false)
     {
         UInt64 _power = 0;
         foreach (General ge in mt.generalList)

@@ -723,7 +723,7 @@ public static class MassUtils
         return MassTargetType.None;
     }
 
-    public static void MoveToCastle(proto_structs.Coord dist, string marchId, bool isAttacker)
+    public static void MoveToCastle(proto_structs.Coord dist, string marchId, bool isAttacker = true)
     {
         // The focus step always runs after the map reaches LOD0 on the coordinate, whether the map
         // scene has to be entered, zoomed, or only moved.

@@ -241,7 +241,7 @@ public class PVESquadInfoDialog : GUIDialog
     /// <param name="team"></param>
     /// <param name="isMine"></param>
     /// <param name="generalPos">团里武将的gid和team位置,如果有这参数便不根据team.location里的位置</param>
-    public void SetTeam(MarchTeam team, bool isMine, Dictionary<string, int> generalPos = null)
+    public void SetTeam(MarchTeam team, bool isMine = false, Dictionary<string, int> generalPos = null)
 	{
         // A null team only sets that side's power to 0. The slots keep whatever they showed
         // before.
@@ -315,7 +315,7 @@ public class PVESquadInfoDialog : GUIDialog
         }
 	}
 
-    public void ClearTeams(bool isMine)
+    public void ClearTeams(bool isMine = true)
     {
         // Every slot goes back to empty. Locked positions are read fresh so the lock markers stay
         // correct.

@@ -141,7 +141,7 @@ public class QuestHelper
 			    itemType == ItemType.ITEM_GENERAL_FRAGMENTS ||
 			    itemType == ItemType.ITEM_EQUIPMENT ||
 			    itemType == ItemType.ITEM_EQUIPMENT_FRAGMENT) {
-				voList.Add(DropItemVO.CreatDropItemVO(itemType, item.drop_name, item.drop_quantity, DropItemVO.DropStyle.CountBelowIcon, isBigIcon: true, showCount: false));
+				voList.Add(DropItemVO.CreatDropItemVO(itemType, item.drop_name, item.drop_quantity, DropItemVO.DropStyle.CountBelowIcon, isShowCount: false));
 				if (itemType == ItemType.ITEM_GENERAL) {
 					generals.Add(item.drop_name);
 				}

@@ -7,4 +7,12 @@ public class SceneOuterCity : SceneBase
     {
         get { return "OuterCityView"; }
     }
+
+    protected override void OnEnter(object arg)
+    {
+        if (OuterCityView.Current != null)
+        {
+            OuterCityView.Current.outerCityIndex = (int)arg;
+        }
+    }
 }

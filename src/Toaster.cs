@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using System.Collections.Generic;
 
 /// <summary>
 /// Base of the toasters GUIMgr shows: Init takes the info, Show runs StartAnim and then the hide
@@ -56,6 +57,14 @@ public class Toaster : MonoBehaviour
 
     protected ToasterInfo _toasterInfo;
     protected bool _displaying = false;
+    /// <summary>
+    /// Set by a toaster while an animation the player must see runs: a click does not end it.
+    /// </summary>
+    protected bool _isAnimating = false;
+    /// <summary>
+    /// The toaster's running animations, stopped when it is hidden.
+    /// </summary>
+    protected List<BaseAnimation> animationList = new List<BaseAnimation>();
 
     public ToasterInfo Info
     {
@@ -91,11 +100,19 @@ public class Toaster : MonoBehaviour
 
     public void Hide()
     {
+        foreach (BaseAnimation anim in animationList)
+        {
+            anim.Interrupt();
+        }
         _displaying = false;
     }
 
     public virtual void OnToaskerClick()
     {
+        if (_isAnimating)
+        {
+            return;
+        }
         _displaying = false;
     }
 

@@ -11,6 +11,47 @@ public static class VOExtension
     }
 
     /// <summary>
+    /// The level of the general's skill at the position; 0 for a skill not learned.
+    /// </summary>
+    public static int SkillLevel(this General general, int pos)
+    {
+        foreach (GeneralSkillInfo skill in general.skillInfos)
+        {
+            if (skill.pos == pos)
+            {
+                return (int)skill.level;
+            }
+        }
+        return 0;
+    }
+
+    /// <summary>
+    /// WAITING while the fortress war is not open; once open, FIGHTING while a defender holds the
+    /// fortress and CLOSED when none does.
+    /// </summary>
+    public static FortressState GetFortressState(this RpFrontierFortressDetails details)
+    {
+        if (App.ProxyMgr.BorderFortressProxy.CheckFortressStatus() != BorderFortressProxy.OpenState.Open)
+        {
+            return FortressState.WAITING;
+        }
+        return details.defender != null && details.defender.units.Count > 0 ? FortressState.FIGHTING : FortressState.CLOSED;
+    }
+
+    /// <summary>
+    /// As GetFortressState, for a building of the capital war, which opens at the event's openAt.
+    /// </summary>
+    public static CapitalBuildingState GetCapitalBuildingState(this RpCapitalWarBuildingDetails details)
+    {
+        RpCapitalWarEventInfo info = App.ProxyMgr.CapitalWarProxy.ActivityInfo;
+        if (info == null || info.openAt == -1 || info.openAt > (long)App.ProxyMgr.ApplicationProxy.CurrentServerTime)
+        {
+            return CapitalBuildingState.WAITING;
+        }
+        return details.defender != null && details.defender.units.Count > 0 ? CapitalBuildingState.FIGHTING : CapitalBuildingState.CLOSED;
+    }
+
+    /// <summary>
     /// A tournament runs from openAt to closeAt (server seconds).
     /// </summary>
     public static TournamentStage GetStage(this TournamentInfo info)

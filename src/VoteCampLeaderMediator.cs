@@ -1,5 +1,4 @@
 using UnityEngine;
-using VoteDialogType = CampLeaderElectView.SubViewType;
 using proto_structs;
 public class VoteCampLeaderMediator : Mediator<VoteCampLeaderDialog>
 {
