@@ -366,7 +366,7 @@ public partial class MarchProxy : Proxy, IEventListener
             if (isAttackerMarches)
             {
                 //创建攻击者行军时忽略自己同盟的马车数据
-                PlayerInfo playerInfo = marchInfo.playerInfo;
+                MarchPlayerInfo playerInfo = marchInfo.playerInfo;
                 string playerAllianeId = playerInfo.rpPlayerInfo.allianceId;
 
                 // An empty alliance id on either side never counts as a match, so a player outside

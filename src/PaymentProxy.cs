@@ -115,6 +115,26 @@ public partial class PaymentProxy : Proxy, EventKit.IEventListener
         get { return products; }
     }
 
+    /// <summary>
+    /// One product for each row of the payment table, with the platform store's entry for it
+    /// where the store lists one under any of the row's store ids.
+    /// </summary>
+    public void SetupProductList()
+    {
+        products.Clear();
+        PlatformSDK sdk = PlatformManager.Instance.PlatformSDK;
+        List<PlatformProductInfo> storeProducts = sdk != null ? sdk.GetProductList() : new List<PlatformProductInfo>();
+        foreach (GDSKit.payment gds in GDSKit.payment.Find(row => true))
+        {
+            ProductInfo product = new ProductInfo();
+            product.gds = gds;
+            product.productItem = storeProducts.Find(item => item.ProductId == gds.last_surviver_google_play_store_id
+                || item.ProductId == gds.en_wd_apple_store_id || item.ProductId == gds.caohua_apple_store_id
+                || item.ProductId == gds.mzw_apple_store_id);
+            products.Add(product);
+        }
+    }
+
     // PaymentStatus
 
     private void OnRpPaymentStatus(object rp)
