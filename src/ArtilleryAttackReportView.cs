@@ -82,7 +82,7 @@ public class ArtilleryAttackReportView : GUIView
 		}
 		else if (_artilleryAttackContent.typ == (uint)proto_structs.ArtilleryTargetType.ARTILLERY_CAPITAL)
 		{
-			if ((int)_artilleryAttackContent.capitalBuildingCnt.buildingId.typ == (int)proto_structs.CapitalBuildingType.CAPITAL)
+			if ((int)_artilleryAttackContent.capitalBuildingCnt.buildingId.typ == (int)proto_structs.CapitalBuildingType.MAIN)
 			{
 				lblBattleAt.text = DI18n.T ("capital_war.capital.name");
 			}

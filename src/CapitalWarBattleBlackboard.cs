@@ -87,7 +87,7 @@ public class CapitalWarBattleBlackboard : MonoBehaviour
 			// Key built from the camp's enum value, e.g. camp 2 reads "common.camp2".
 			string campName = DI18n.T("common.camp" + ((int)log.defenderCamp).ToString());
 			string ownerName = null;
-			if (buildingType == CapitalBuildingType.CAPITAL) {
+			if (buildingType == CapitalBuildingType.MAIN) {
 				ownerName = App.ProxyMgr.CapitalWarProxy.GetCapitalName();
 			} else {
 				ownerName = App.ProxyMgr.CapitalWarProxy.GetFortressName(buildingID);

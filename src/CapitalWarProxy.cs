@@ -188,7 +188,7 @@ public class CapitalWarProxy : Proxy
 		CapitalBuildingId bid = new CapitalBuildingId();
 		bid.typ = buildingType;
 		// For the capital itself the id is left unset, so only the type identifies it.
-		if (bid.typ != CapitalBuildingType.CAPITAL) {
+		if (bid.typ != CapitalBuildingType.MAIN) {
 			bid.id = id;
 		}
 		return bid;
@@ -721,7 +721,7 @@ public class CapitalWarProxy : Proxy
 		var enumerator = buildings.GetEnumerator ();
 		while (enumerator.MoveNext ()) {
 			RpCapitalBuildingInfo building = enumerator.Current;
-			if (building.bid.typ == CapitalBuildingType.CAPITAL) {
+			if (building.bid.typ == CapitalBuildingType.MAIN) {
 				return building.defCamp;
 			}
 		}
@@ -742,7 +742,7 @@ public class CapitalWarProxy : Proxy
         while (enumerator.MoveNext())
         {
             RpCapitalBuildingInfo building = enumerator.Current;
-            if (building.bid.typ == CapitalBuildingType.CAPITAL)
+            if (building.bid.typ == CapitalBuildingType.MAIN)
             {
                 return building.takenAt;
             }

@@ -365,7 +365,7 @@ public class MapProxy : Proxy
                 proto_structs.CapitalBuildingId id = new CapitalBuildingId();
                 id.id = kv.Key;
                 // Key 0 is reported as a tower and every other key as a fortress.
-                id.typ = id.id == 0 ? CapitalBuildingType.TOWER : CapitalBuildingType.FORTRESS;
+                id.typ = id.id == 0 ? CapitalBuildingType.MAIN : CapitalBuildingType.FORTRESS;
                 return id;
             }
         }

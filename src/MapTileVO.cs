@@ -58,6 +58,22 @@ public class MapTileVO
         return vo;
     }
 
+    /// <summary>
+    /// This tile's values copied into fill, which is returned.
+    /// </summary>
+    public MapTileVO Clone(MapTileVO fill)
+    {
+        fill.coord = coord;
+        fill.type = type;
+        fill.camp = camp;
+        fill.camp1 = camp1;
+        fill.blockType = blockType;
+        fill.level = level;
+        fill.pveLevel = pveLevel;
+        fill.index = index;
+        return fill;
+    }
+
     public bool IsSameCamp(CampType other)
     {
         return camp == (int)other;

@@ -46,13 +46,7 @@ namespace proto_structs
 		MAIN = 0,
 		
 		[global::ProtoBuf.ProtoEnum(Name=@"FORTRESS", Value=1)]
-		FORTRESS = 1,
-		
-		[global::ProtoBuf.ProtoEnum(Name=@"CAPITAL", Value=2)]
-		CAPITAL = 2,
-		
-		[global::ProtoBuf.ProtoEnum(Name=@"TOWER", Value=3)]
-		TOWER = 3
+		FORTRESS = 1
 	}
 	
 	/// <summary>
