@@ -1077,7 +1077,7 @@ public class PVESquadInfoMediator : Mediator<PVESquadInfoDialog>
         {
             if (updateTeamParam.teamConfiguration[i].generalId == senderGeneral.id)
             {
-                updateTeamParam.teamConfiguration[i].teamPosition = snd.position;
+                updateTeamParam.teamConfiguration[i].teamPosition = (int)snd.position;
 
                 isSenderProcessed = true;
                 // senderGeneral.teamPosition is still the server-side slot, since only
@@ -1099,7 +1099,7 @@ public class PVESquadInfoMediator : Mediator<PVESquadInfoDialog>
             config.unitType = senderGeneral.unitType;
             config.unitLevel = (uint)senderGeneral.unitLevel;
             config.unitQty = (uint)senderGeneral.unitQty;
-            config.teamPosition = snd.position;
+            config.teamPosition = (int)snd.position;
             updateTeamParam.teamConfiguration.Add(config);
         }
 
@@ -1112,7 +1112,7 @@ public class PVESquadInfoMediator : Mediator<PVESquadInfoDialog>
             {
                 if (updateTeamParam.teamConfiguration[i].generalId == receiverGeneral.id)
                 {
-                    updateTeamParam.teamConfiguration[i].teamPosition = senderComponent.position;
+                    updateTeamParam.teamConfiguration[i].teamPosition = (int)senderComponent.position;
 
                     isReceiverProcessed = true;
 
@@ -1135,7 +1135,7 @@ public class PVESquadInfoMediator : Mediator<PVESquadInfoDialog>
                 config.unitType = receiverGeneral.unitType;
                 config.unitLevel = (uint)receiverGeneral.unitLevel;
                 config.unitQty = (uint)receiverGeneral.unitQty;
-                config.teamPosition = senderComponent.position;
+                config.teamPosition = (int)senderComponent.position;
                 updateTeamParam.teamConfiguration.Add(config);
             }
         }

@@ -168,6 +168,15 @@ public class SocketMgr : MonoBehaviour
     }
 
     /// <summary>
+    /// SendProto with the request's message type named.
+    /// </summary>
+    public void SendProto<T>(RequestId requestId, uint seqNum, T proto, bool showMask = false,
+        SuccessCallback successCallback = null, FailCallbak failCallback = null)
+    {
+        SendProto(requestId, seqNum, (object)proto, showMask, successCallback, failCallback);
+    }
+
+    /// <summary>
     /// Sends a request; RC runs successCallback, RE or (for a masked request) no answer in time
     /// runs failCallback. While the tutorial plays offline (AppEnv.IsFTEFakeFode) nothing goes out:
     /// the request waits, unmasked, for the tutorial's FakeDispatch and FakeReceivedAllRCs.
