@@ -156,7 +156,7 @@ public class MapMediator : Mediator<MapView>
     void OnCityOccupationInfoReceived(object param)
     {
         // City positions are only synced outside LOD0.
-        if (View.State != MapView.ViewState.LOD0)
+        if (View.State != MapView.LodState.Lod0)
         {
             RpCityWarLists data = param as RpCityWarLists;
             View.Lod1.SyncTopAllCityPos(data);

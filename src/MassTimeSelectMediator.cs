@@ -740,7 +740,7 @@ public static class MassUtils
             enterArg.coord = curPos;
             GameUtils.SwitchToMapScene(enterArg, null, lodChgComplete, null, null);
         }
-        else if (MapView.Current.State != MapView.ZoomLevel.LOD0)
+        else if (MapView.Current.State != MapView.LodState.Lod0)
         {
             MapView.Current.SwithToLod0ByCoord(curPos, lodChgComplete);
         }
