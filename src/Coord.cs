@@ -43,12 +43,12 @@ public struct Coord
 
     public override bool Equals(object obj)
     {
-        return obj is Coord && (Coord)obj == this;
+        return obj is Coord && this == (Coord)obj;
     }
 
     public override int GetHashCode()
     {
-        return x * 397 ^ y;
+        return x * 65536 + y;
     }
 
     public override string ToString()
