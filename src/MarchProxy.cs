@@ -366,7 +366,7 @@ public partial class MarchProxy : Proxy, IEventListener
             if (isAttackerMarches)
             {
                 //创建攻击者行军时忽略自己同盟的马车数据
-                PlayerInfo playerInfo = marchInfo.playerInfo;
+                MarchPlayerInfo playerInfo = marchInfo.playerInfo;
                 string playerAllianeId = playerInfo.rpPlayerInfo.allianceId;
 
                 // An empty alliance id on either side never counts as a match, so a player outside
@@ -1146,7 +1146,7 @@ public partial class MarchProxy : Proxy, IEventListener
 
     #region PVE扫荡
 
-    public void RequestSweep(Coord dst, Coord fromCoord, string teamId, bool isSuper)
+    public void RequestSweep(Coord dst, Coord fromCoord, string teamId = "", bool isSuper = false)
     {
         RqSweepMonster request = RequestVO.Create<RqSweepMonster>();
 
@@ -1316,7 +1316,7 @@ public partial class MarchProxy : Proxy, IEventListener
     /// <summary>
     /// 集结队长撤销集结
     /// </summary>
-    public void RequestDismissMassMarch(string marchID, SocketMgr.SuccessCallback sc)
+    public void RequestDismissMassMarch(string marchID, SocketMgr.SuccessCallback sc = null)
     {
         RqDismissMassMarch request = RequestVO.Create<RqDismissMassMarch>();
         request.marchId = marchID;

@@ -1,31 +1,25 @@
 using proto_structs;
 
 /// <summary>
-/// How the player stands to an owner or a march on the map: the player, the player's alliance,
-/// the player's camp, or the other camp.
+/// How the player stands to another player and his marches: himself, his alliance, his camp or
+/// another camp.
 /// </summary>
 public static class TempRelationFunc
 {
     public static RelationType GetRelation(string playerId, string allianceId, CampType camp)
     {
-        if (playerId == App.ProxyMgr.PlayerProxy.playerId)
+        RpPlayer me = App.ProxyMgr.PlayerProxy.player;
+        if (playerId == me.id)
         {
             return RelationType.my;
         }
-        if (!string.IsNullOrEmpty(allianceId) && App.ProxyMgr.AllianceProxy.IsSameAlliance(allianceId))
+        if (!string.IsNullOrEmpty(allianceId) && allianceId == me.allianceId)
         {
             return RelationType.guild;
         }
-        if (camp == App.ProxyMgr.PlayerProxy.player.campType)
-        {
-            return RelationType.camp;
-        }
-        return RelationType.otherCamp;
+        return camp == me.campType ? RelationType.camp : RelationType.otherCamp;
     }
 
-    /// <summary>
-    /// As MarchVO judges it, by the march's type.
-    /// </summary>
     public static bool IsHostileMarch(MarchInfo marchInfo)
     {
         return new MarchVO(marchInfo).IsHostileMarch();
