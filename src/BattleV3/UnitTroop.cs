@@ -60,6 +60,17 @@ namespace BattleV3
             }
         }
 
+        /// <summary>
+        /// A dead soldier's actor recycles itself once its death has played.
+        /// </summary>
+        public override void Destroy()
+        {
+            if ( !mIsDead )
+            {
+                base.Destroy();
+            }
+        }
+
         public override void Update( float dt )
         {
             if ( !mIsDead )
