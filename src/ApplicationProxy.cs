@@ -260,9 +260,9 @@ public class ApplicationProxy : Proxy
     /// <summary>
     /// Unix seconds on the server.
     /// </summary>
-    public ulong CurrentServerTime
+    public uint CurrentServerTime
     {
-        get { return CurrentServerTimeMS / 1000; }
+        get { return (uint)(CurrentServerTimeMS / 1000); }
     }
 
     public DateTime ServerDateTime
