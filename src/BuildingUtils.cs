@@ -1,31 +1,16 @@
 /// <summary>
-/// Buildings change their look every few levels: the display level names the model and icon of a
-/// building level.
+/// The display level of a building: the level its art and icons are drawn for. Every level has its
+/// own art; where a level has none, the callers fall back to the art of level 1.
 /// </summary>
 public static class BuildingUtils
 {
-    /// <summary>
-    /// Levels a model stands for.
-    /// </summary>
-    const int LEVELS_PER_DISPLAY_LEVEL = 5;
-
-    /// <summary>
-    /// Levels 1-5 show the first model, 6-10 the second, and so on; level 0 shows the first.
-    /// </summary>
-    public static int BuildingLevel2DispLevel(string buildingName, long level)
+    public static int BuildingLevel2DispLevel(string buildingName, uint level)
     {
-        if (level < 1)
-        {
-            return 1;
-        }
-        return (int)((level - 1) / LEVELS_PER_DISPLAY_LEVEL) + 1;
+        return (int)level;
     }
 
-    /// <summary>
-    /// The display level of a building of the city view.
-    /// </summary>
-    public static int CityBuildingLevel2DispLevel(string buildingName, long level)
+    public static int CityBuildingLevel2DispLevel(string buildingName, uint level)
     {
-        return BuildingLevel2DispLevel(buildingName.ToLower(), level);
+        return BuildingLevel2DispLevel(buildingName, level);
     }
 }
