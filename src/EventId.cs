@@ -488,7 +488,15 @@ public enum EventId
     OnFullMapShowStatusUpdate,
     OnChangeFullMapTarget,
     /// <summary>
-    /// Last entry, value 380. Append new events after it so existing ids keep their values.
+    /// Value 380. Append new events after the last entry so existing ids keep their values.
     /// </summary>
-    OnCityListReceived
+    OnCityListReceived,
+    /// <summary>
+    /// The tutorial's PvE battle, awaited in this order by FTEStepPve: the static battle info
+    /// entered, the battle started, its info received, its first stage begun.
+    /// </summary>
+    FTEPveStaticInfoEnter,
+    BattleStart,
+    BattleInfo,
+    StageBegin
 }

@@ -1134,7 +1134,7 @@ public class FTEModule : Module
         }
 
         //解锁第二关
-        if (_curStepSavePoint < FTEStepSavePoint.SECTION2_ENTERLEVEL_ENTER)
+        if (_curStepSavePoint < FTEStepSavePoint.PUSHSECONDLEVEL)
         {
             _steps.Add(new FTEStepNPCShow(FTEMask.Position.LeftBottom,FTEStepNPCShow.NPCType.Host));
             _steps.Add(new FTEStepNPCSpeak(FTEMask.Position.LeftBottom,

@@ -9,7 +9,7 @@ public class FTEStepLoadCity : FTEStepBase
     System.Action beforeUncover;
     System.Action afterUncovered;
     bool needCloud = true;
-    public FTEStepLoadCity(bool needCloud, System.Action beforeUncover = null, System.Action afterUncovered = null)
+    public FTEStepLoadCity(bool needCloud = true, System.Action beforeUncover = null, System.Action afterUncovered = null)
     {
         this.needCloud = needCloud;
         this.beforeUncover = beforeUncover;

@@ -106,7 +106,7 @@ public class FTEStepLuckyDraw : FTEStepBase
             SingleInstanceComponent<FTEMask>.Get().SetHollowPos(pos, 0.2f);
         }));
         // The last log is sent from the click callback, after the draw view is closed.
-        _steps.Add(new FTEStepUIClick_Trigger("LuckyDraw_Back", finish : (obj) =>
+        _steps.Add(new FTEStepUIClick_Trigger("LuckyDraw_Back", blockcallback : (obj) =>
         {
             GameUtils.ShowLuckDraw(false);
             if (step_logId > 0)

@@ -15,6 +15,10 @@ public enum FTEStepSavePoint
     TRAINSOLDIER = 9,
     PUSHSECONDLEVEL = 10,
     /// <summary>
+    /// Past the second level, where the side menu stops offering quests during the tutorial.
+    /// </summary>
+    BattleTab = 11,
+    /// <summary>
     /// The tutorial is over: above every save point, so any step compares below it.
     /// </summary>
     End = 1000,

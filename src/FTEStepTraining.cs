@@ -35,11 +35,11 @@ public class FTEStepTraining : FTEStepBase
         }
         // Polls until the button trigger exists, because the next action dereferences it without a
         // null check.
-        _steps.Add(new FTEStepWaitState<bool>(false, (ref bool param) =>
+        _steps.Add(new FTEStepWaitState<bool>((ref bool param) =>
         {
             FTETrigger trigger = SingleInstanceComponent<FTEMask>.Get().GetTrigger("CityInfoViewCustomButton");
             return trigger != null;
-        }));
+        }, false));
 
 
         _steps.Add(new FTEStepAction(() =>
@@ -117,7 +117,7 @@ public class FTEStepTraining : FTEStepBase
         _steps.Add(new FTEStepAction(() => {
             App.GUIMgr.MainChrome.CloseEventMenu();
         }));
-        _steps.Add(new FTEStepNPCHide());
+        _steps.Add(new FTEStepNPCHide(FTEMask.Position.LeftBottom));
 
         foreach (var step in _steps)
         {

@@ -21,6 +21,22 @@ public class FTEStepUIClick_Trigger : FTEStepBase
         blockCallback = blockcallback;
     }
 
+    /// <summary>
+    /// ON_CLICK is the OnClick this step waits for.
+    /// </summary>
+    public FTEStepUIClick_Trigger(string triggerName, bool isBlock, FTEStepBase_Click.WAIT_TYPE waitType)
+        : this(triggerName, isBlock)
+    {
+    }
+
+    /// <summary>
+    /// A BUTTON trigger is clicked like any other: blocking, until the named trigger is clicked.
+    /// </summary>
+    public FTEStepUIClick_Trigger(string triggerName, FTETrigger.TRIGGER_TYPE triggerType)
+        : this(triggerName)
+    {
+    }
+
     public override void OnEvent(EventId eventId, object param)
     {
         if (eventId == EventId.NGUIEvent)

@@ -69,7 +69,7 @@ public class FTEStepWaitAnyEvent : FTEStepBase
     System.Action action;
     List<EventId> actionEventIds;
     bool gotAnyActionEvent;
-    public FTEStepWaitAnyEvent(IEnumerable<EventId> eventIds, System.Action action)
+    public FTEStepWaitAnyEvent(IEnumerable<EventId> eventIds, System.Action action = null)
     {
         actionEventIds = new List<EventId>();
         actionEventIds.AddRange(eventIds);

@@ -2,6 +2,14 @@ using UnityEngine;
 
 public class FTETrigger : MonoBehaviour
 {
+    /// <summary>
+    /// What kind of control a trigger marks; a button is tapped.
+    /// </summary>
+    public enum TRIGGER_TYPE
+    {
+        BUTTON,
+    }
+
     public string triggerName;
     public int effectIndex = -1;
     public Vector3 ef_offset = Vector3.zero;

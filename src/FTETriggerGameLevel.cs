@@ -24,7 +24,7 @@ public class FTETriggerGameLevel : FTETriggerBaseTask
 
         var gameLevel = App.ProxyMgr.GameLevelProxy.GetCurrectMissionLevel();
         var fteInfos = game_level.GetInstance(gameLevel).game_level_fte;
-        for (var i = 0; i < fteInfos.Count; i++)//播放、隱藏角色
+        for (var i = 0; i < fteInfos.Length; i++)//播放、隱藏角色
         {
             var fteInfo = fteInfos[i];
             // Example: mission level 12 with word 2 gives game_level.npc_talk.12_2. The npc name

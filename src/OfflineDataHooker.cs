@@ -206,8 +206,9 @@ public static class OfflineDataHooker
     /// The quest list with questId going on and the quests before it done; completed marks the
     /// going one as reached, ready to claim.
     /// </summary>
-    public static RpQuests FakeQuests(int questId, bool completed)
+    public static RpQuests FakeQuests(uint quest, bool completed)
     {
+        int questId = (int)quest;
         RpQuests quests = new RpQuests();
         RpOnGoingQuest onGoing = new RpOnGoingQuest();
         onGoing.questId = (uint)questId;
@@ -228,8 +229,9 @@ public static class OfflineDataHooker
     /// <summary>
     /// The city with the food, wood and silver of the quest's reward.
     /// </summary>
-    public static RpCity FakeCityWithQuest(int questId)
+    public static RpCity FakeCityWithQuest(uint quest)
     {
+        int questId = (int)quest;
         RpCity city = CloneCity();
         foreach (GDSKit.quest.composed_drop_content drop in QuestDrops(questId))
         {
@@ -246,8 +248,9 @@ public static class OfflineDataHooker
     /// <summary>
     /// The player with the experience and gold of the quest's reward.
     /// </summary>
-    public static RpPlayer FakePlayerWithQuest(int questId)
+    public static RpPlayer FakePlayerWithQuest(uint quest)
     {
+        int questId = (int)quest;
         RpPlayer player = ClonePlayer();
         if (GDSKit.quest.HasInstance(questId))
         {
