@@ -7,7 +7,7 @@ from xml.sax.saxutils import escape
 top = os.path.dirname(os.path.dirname(os.path.abspath(__file__)))
 src = os.path.join(top, 'src')
 props = os.path.join(src, 'NotYetBuilt.props')
-ERR = re.compile(r'^(.*?\.cs)\(\d+,\d+\): error (CS\d+): (.*?)(?: \[.*\])?$')
+ERR = re.compile(r'^(.*?\.cs)\(\d+,\d+\): error ([A-Z]+\d+): (.*?)(?: \[.*\])?$')
 
 def write(out):
     rows = ''.join('    <Compile Remove="%s" /> <!-- %s -->\n' % (escape(p), escape(r).replace('--', '- -'))

@@ -24,7 +24,7 @@ public class AllianceBuildingInfoMediator : Mediator<AllianceBuildingInfoDialog>
         {
             if (own)
             {
-                proxy.ReqDeleteBuilding(territory.id, (int)territory.x, (int)territory.y);
+                proxy.ReqDeleteBuilding(territory.id, territory.x, territory.y);
             }
             View.CloseSelf();
         };

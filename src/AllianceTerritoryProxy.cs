@@ -296,7 +296,7 @@ public class AllianceTerritoryProxy : Proxy
         return count;
     }
 
-    public void ReqDeleteBuilding(string territoryId, int x, int y)
+    public void ReqDeleteBuilding(string territoryId, uint x, uint y)
     {
         RqDeleteAllianceTerritory rq = RequestVO.Create<RqDeleteAllianceTerritory>();
         rq.territoryId = territoryId;

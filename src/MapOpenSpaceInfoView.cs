@@ -105,7 +105,7 @@ public class MapOpenSpaceInfoView : GUIView, ICityInfoView
                 }
             }
             // A blocked relocate stays listed, disabled, with the reason as its description.
-            menuInfos.Add(new CityInfoMenu.CityInfoMenuItemInfo("button.relocate", "icon_btn_teleport", null, hdlRelocateClicked, "MoveCityButton", menuActivated: MoveFreeButton, menuDesc: commentPar));
+            menuInfos.Add(new CityInfoMenu.CityInfoMenuItemInfo("button.relocate", "icon_btn_teleport", commentPar, hdlRelocateClicked, "MoveCityButton", isEnabled: MoveFreeButton));
         }
 
         

@@ -16,10 +16,10 @@ namespace proto_structs
         public string territoryId { get; set; }
 
         [ProtoMember(3, IsRequired = false, Name = @"x", DataFormat = DataFormat.TwosComplement)]
-        public int x { get; set; }
+        public uint x { get; set; }
 
         [ProtoMember(4, IsRequired = false, Name = @"y", DataFormat = DataFormat.TwosComplement)]
-        public int y { get; set; }
+        public uint y { get; set; }
 
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)
         { return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
