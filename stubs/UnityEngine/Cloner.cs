@@ -54,7 +54,6 @@ namespace UnityEngine
         {
             var go = new GameObject(src.m_Name, false);
             go.m_ActiveSelf = src.m_ActiveSelf;
-            go.m_Placeholder = src.m_Placeholder;
             go.tag = src.tag;
             go.layer = src.layer;
             map[src] = go;

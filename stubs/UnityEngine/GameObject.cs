@@ -18,9 +18,6 @@ namespace UnityEngine
         internal bool m_ActiveSelf = true;
         internal bool m_InScene;
         internal bool m_DontDestroyOnLoad;
-        // Part of a blank placeholder prefab (or a copy of one): the missing prefab would carry
-        // the scripts and components the game asks of it, so GetComponent adds a concrete one.
-        internal bool m_Placeholder;
         Transform m_Transform;
 
         public GameObject() : this("New Game Object") { }
@@ -119,8 +116,6 @@ namespace UnityEngine
         {
             foreach (Component c in m_Components)
                 if (type.IsInstanceOfType(c)) return c;
-            if (m_Placeholder && typeof(Component).IsAssignableFrom(type) && !type.IsAbstract && !type.ContainsGenericParameters)
-                return AddComponent(type);
             return null;
         }
 

@@ -3,8 +3,6 @@
 // prefab's name carrying the script of that name where one is loaded, whose public and
 // [SerializeField] fields of GameObject and component types hold blank child objects named after
 // the fields (the scripts on those are filled the same way, a script type not twice on one path).
-// Its objects, and their copies, answer GetComponent of a concrete component type they lack by
-// adding it, as the missing prefab would have carried what the game asks of it.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -20,7 +18,6 @@ namespace UnityEngine
         internal static GameObject Prefab(string name)
         {
             var go = new GameObject(name, false);
-            go.m_Placeholder = true;
             Type script = FindScript(name);
             if (script != null) Fill(go.AddComponent(script), new HashSet<Type> { script });
             return go;
@@ -81,7 +78,6 @@ namespace UnityEngine
         static GameObject Child(Component owner, string name)
         {
             var go = new GameObject(name, false);
-            go.m_Placeholder = true;
             go.transform.m_Parent = owner.transform;
             owner.transform.m_Children.Add(go.transform);
             return go;
