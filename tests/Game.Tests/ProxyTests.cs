@@ -1,4 +1,7 @@
+using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using proto_structs;
 using UnityEngine;
 using Xunit;
@@ -162,5 +165,132 @@ public class ProxyTests
         TextWithTrans trans = new TextWithTrans { text = "Hallo" };
         Assert.Equal("Hello", new TranslateHelper(Locale.EN, trans, "Hello", false).TextNoTransSuffix);
         Assert.Equal("Hallo", new TranslateHelper(Locale.EN, trans, "Hello", true).TextNoTransSuffix);
+    }
+
+    // Server data reaches the proxies as the program joins them: App's SocketMgr dispatches each
+    // response to the listeners the proxies register in DoInit, and the proxies post their events.
+
+    class EventLog : EventKit.IEventListener
+    {
+        public List<string> log = new List<string>();
+        public void OnEvent(EventId eventId, object param) { log.Add(eventId.ToString()); }
+    }
+
+    static string DataFolder()
+    {
+        DirectoryInfo dir = new DirectoryInfo(AppContext.BaseDirectory);
+        while (dir != null && !Directory.Exists(Path.Combine(dir.FullName, "src", "Data")))
+        {
+            dir = dir.Parent;
+        }
+        return Path.Combine(dir.FullName, "src", "Data");
+    }
+
+    static bool sAppStarted;
+
+    static EventLog StartApp(string name, params EventId[] events)
+    {
+        string dir = Path.Combine(Path.GetTempPath(), "proxy-tests", name);
+        if (Directory.Exists(dir))
+            Directory.Delete(dir, true);
+        EngineHost.Configure(DataFolder(), dir);
+        App.EventMgr = new EventKit.EventMgr();
+        // App opens its log pipes once a process, so it starts once; each test gets fresh
+        // proxies listening on a fresh router.
+        if (!sAppStarted)
+        {
+            App.Init();
+            sAppStarted = true;
+        }
+        App.ResMgr = GameObjectMgr.CreateComponent<ResMgr>("ResMgr", null);
+        App.ResMgr.InitResources();
+        App.ProxyMgr.DestroyProxys();
+        // These proxies start before the design tables load (App.FileDepInit); a table another
+        // test loaded in this process is put back to that state.
+        typeof(GDSKit.city_building).GetField("_isInited_", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+        ((System.Collections.IDictionary)typeof(GDSKit.city_building).GetField("_dict_", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
+        App.SocketMgr.Init();
+        App.ProxyMgr.CreateFileNotDepProxys();
+        App.ProxyMgr.CreateProxys();
+        App.ProxyMgr.InitNonGDSDependentProxys();
+        EventLog log = new EventLog();
+        foreach (EventId id in events)
+        {
+            App.EventMgr.Register(id, log);
+        }
+        return log;
+    }
+
+    [Fact]
+    public void APlayerResponseReplacesThePlayerAndAnAllianceMovePostsTheChangeFirst()
+    {
+        EventLog events = StartApp("player", EventId.PlayerUpdate, EventId.OnChangeAlliance);
+        // The player's buffs, rebuilt on each PlayerUpdate, read the glory script of the Lua
+        // layer, which starts after the login; this test stops at the proxy.
+        App.EventMgr.Remove(EventId.PlayerUpdate, App.ProxyMgr.BuffDataProxy);
+
+        App.SocketMgr.FakeDispatch(common.ResponseId.PLAYER, new RpPlayer { id = "p1", gold = 50 });
+        App.SocketMgr.FakeDispatch(common.ResponseId.PLAYER, new RpPlayer { id = "p1", gold = 50 });
+        App.SocketMgr.FakeDispatch(common.ResponseId.PLAYER, new RpPlayer { id = "p1", gold = 80, allianceId = "a1" });
+
+        Assert.Equal(new[] { "PlayerUpdate", "PlayerUpdate", "OnChangeAlliance", "PlayerUpdate" }, events.log);
+        Assert.Equal("a1", App.ProxyMgr.PlayerProxy.player.allianceId);
+        Assert.True(App.ProxyMgr.PlayerProxy.IsEnoughGold(80));
+        Assert.False(App.ProxyMgr.PlayerProxy.IsEnoughGold(81));
+    }
+
+    [Fact]
+    public void AJobIsAddedThenUpdatedByIdAndACompletionDropsItOnce()
+    {
+        EventLog events = StartApp("job", EventId.OneJobAdded, EventId.OneJobUpdated, EventId.OneJobRemoving);
+        JobProxy jobs = App.ProxyMgr.JobProxy;
+
+        App.SocketMgr.FakeDispatch(common.ResponseId.JOB_INFO, new RpJobInfo { id = "j1", type = 4, args = "{\"type\":\"infantry\",\"level\":1,\"quantity\":30}" });
+        App.SocketMgr.FakeDispatch(common.ResponseId.JOB_INFO, new RpJobInfo { id = "j2", type = 4, args = "{\"type\":\"cavalry\",\"level\":1,\"quantity\":12}" });
+        App.SocketMgr.FakeDispatch(common.ResponseId.JOB_INFO, new RpJobInfo { id = "j1", type = 4, args = "{\"type\":\"infantry\",\"level\":1,\"quantity\":40}" });
+        Assert.Equal(52, jobs.TrainingTroopNumber);
+        Assert.False(jobs.HasMainCityBJ);
+
+        App.SocketMgr.FakeDispatch(common.ResponseId.JOB_COMPLETE, new RpJobComplete { completedJobId = "j2" });
+        App.SocketMgr.FakeDispatch(common.ResponseId.JOB_COMPLETE, new RpJobComplete { completedJobId = "j2" });
+
+        Assert.Equal(new[] { "OneJobAdded", "OneJobAdded", "OneJobUpdated", "OneJobRemoving" }, events.log);
+        Assert.Null(jobs.GetJobByJobID("j2"));
+        Assert.Equal(40, jobs.TrainingTroopNumber);
+    }
+
+    [Fact]
+    public void ACityResponseIsKeptAndOnlyAResourceChangeAfterTheFirstPostsAnUpdate()
+    {
+        EventLog events = StartApp("city", EventId.CityReceived, EventId.CityResourceUpdate);
+
+        App.SocketMgr.FakeDispatch(common.ResponseId.CITY, new RpCity { id = "c1", wood = 100 });
+        App.SocketMgr.FakeDispatch(common.ResponseId.CITY, new RpCity { id = "c1", wood = 100 });
+        App.SocketMgr.FakeDispatch(common.ResponseId.CITY, new RpCity { id = "c1", wood = 70, food = 5 });
+
+        Assert.Equal(new[] { "CityReceived", "CityReceived", "CityResourceUpdate", "CityReceived" }, events.log);
+        Assert.Equal(70UL, App.ProxyMgr.CityProxy.GetResource(CityProxy.ResType.WOOD));
+        Assert.Equal(5UL, App.ProxyMgr.CityProxy.GetResource(CityProxy.ResType.FOOD));
+    }
+
+    [Fact]
+    public void AMailListCountsEachNewMailOnceUnderItsCategory()
+    {
+        EventLog events = StartApp("mail", EventId.MailsReceived);
+        MailProxy mails = App.ProxyMgr.MailProxy;
+        RpMailList list = new RpMailList { category = MailCategory.MAIL_CATEGORY_MAILS };
+        list.mailList.Add(new MailSummary { id = "m1", mailType = MailType.PLAYER_MAIL, createdAt = 10 });
+        list.mailList.Add(new MailSummary { id = "r1", mailType = MailType.PVP_BATTLE_REPORT, createdAt = 20 });
+
+        App.SocketMgr.FakeDispatch(common.ResponseId.MAIL_LIST, list);
+        App.SocketMgr.FakeDispatch(common.ResponseId.MAIL_LIST, list);
+        App.SocketMgr.FakeDispatch(common.ResponseId.MAIL_LIST, new RpMailList { category = MailCategory.MAIL_CATEGORY_MAILS });
+
+        Assert.Equal(new[] { "MailsReceived", "MailsReceived" }, events.log);
+        Assert.Equal("m1", mails.most_recent_mail_);
+        Assert.Equal(1, mails.unread_mail_count_);
+        Assert.Equal(1, mails.unread_report_count_);
+        Assert.Equal(1, mails.TotalMessageCount(MailCategory.MAIL_CATEGORY_REPORTS));
+        Assert.Equal("r1", mails.GetMailSummary("r1").id);
     }
 }
