@@ -8,7 +8,7 @@ using proto_structs;
 using UnityEngine;
 using Xunit;
 
-public class CoreTests
+public class CoreTests : IDisposable
 {
     static string DataFolder()
     {
@@ -31,6 +31,15 @@ public class CoreTests
     {
         string dir = TempFolder("engine");
         EngineHost.Configure(Path.Combine(dir, "data"), Path.Combine(dir, "persistent"));
+    }
+
+    bool mStarted;
+
+    // A started game quits as the player host ends it, which closes the log files App.Init opened.
+    public void Dispose()
+    {
+        if (mStarted)
+            EngineHost.SendApplicationMessage("OnApplicationQuit", null);
     }
 
     // Timers
@@ -375,6 +384,72 @@ public class CoreTests
 
         FileListUtils.StringToFileList("bgm,audio/bgm.ogg,abc,twelve\n", out error);
         Assert.Equal(FileListUtils.FileListParseError.WrongLength, error);
+    }
+
+    // Start and the status machine
+
+    // Boots as the player host does: a fresh status machine (status 0), the real data, the boot
+    // object carrying Startup, frames until the login view is up.
+    void StartUpToTheLoginView()
+    {
+        mStarted = true;
+        // A fresh process: no status yet and the tables unread (the data tests leave one read).
+        const System.Reflection.BindingFlags Private = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static;
+        typeof(GStatusMgr).GetField("mInstant", Private).SetValue(null, null);
+        typeof(GDSKit.city_building).GetField("_isInited_", Private).SetValue(null, false);
+        EngineHost.Configure(DataFolder(), TempFolder("start"));
+        new GameObject("Startup", typeof(Startup));
+        Assert.True(EngineHost.RunUntil(() => App.GUIMgr != null && App.GUIMgr.uiContainer.GetComponentInChildren<LoginView>() != null, 20f));
+    }
+
+    [Fact]
+    public void TheBootObjectStartsTheGameUpToTheLoginViewAndASecondOneChangesNothing()
+    {
+        StartUpToTheLoginView();
+        Assert.Equal(GStatusId.StartUp, GStatusMgr.Instant.CurrentStatus);
+        Assert.NotNull(App.ProxyMgr);
+        Assert.NotNull(App.SocketMgr);
+        Assert.NotNull(App.ResMgr);
+
+        ProxyMgr proxies = App.ProxyMgr;
+        new GameObject("Startup", typeof(Startup));
+        EngineHost.RunFrame();
+        Assert.Same(proxies, App.ProxyMgr);
+        Assert.Equal(GStatusId.StartUp, GStatusMgr.Instant.CurrentStatus);
+    }
+
+    [Fact]
+    public void EnteringAStatusLeavesTheOldOneAndEachFrameUpdatesTheNewOne()
+    {
+        StartUpToTheLoginView();
+        // The placeholder switcher's progress label lacks the GUIAnchor its art carries, so it
+        // would throw on the login's tips before they reach the count.
+        App.GUIMgr.HideSwitcher();
+        var tips = new EventCount();
+        App.EventMgr.Register(EventId.GameLoadingProgressTip, tips);
+
+        // A closed loopback port: the login's connect fails and shows its notice.
+        App.ProxyMgr.ApplicationProxy.getserverResponseVO = new ApplicationProxy.GetServerResponseVO
+        {
+            servers = new List<ApplicationProxy.ServerAddressInfo> { new ApplicationProxy.ServerAddressInfo { login_addr = "127.0.0.1:1" } },
+        };
+        App.ProxyMgr.ApplicationProxy.ChooseOneServer();
+        GStatusMgr.Instant.EnterStatus(GStatusId.Login);
+        Assert.Equal(GStatusId.Login, GStatusMgr.Instant.CurrentStatus);
+        // The start's listeners went with it: its login button handler would close the view.
+        App.EventMgr.Post(EventId.LoginViewBtnClick, "127.0.0.1");
+        Assert.NotNull(App.GUIMgr.uiContainer.GetComponentInChildren<LoginView>());
+
+        int before = tips.count;
+        for (int i = 0; i < 3; ++i)
+            EngineHost.RunFrame();
+        Assert.True(tips.count >= before + 3);
+    }
+
+    class EventCount : EventKit.IEventListener
+    {
+        public int count;
+        public void OnEvent(EventId eventId, object param) { ++count; }
     }
 
     class FloatComparer : IEqualityComparer<float>
