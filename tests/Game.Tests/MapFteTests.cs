@@ -2,11 +2,25 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
+using BattleV3;
 using UnityEngine;
 using Xunit;
 
-public class MapFteTests
+public class MapFteTests : System.IDisposable
 {
+    string mAppDir;
+
+    // The dump pipes App.Init opens stay open, under the same names, until the app quits; the
+    // quit's own cleanup needs a whole game, so only its last step runs here.
+    public void Dispose()
+    {
+        if (mAppDir != null)
+        {
+            typeof(App).GetMethod("CloseDumpers", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+            Directory.Delete(mAppDir, true);
+        }
+    }
+
     static void Fresh()
     {
         string dir = Path.Combine(Path.GetTempPath(), "map-fte-tests");
@@ -65,6 +79,15 @@ public class MapFteTests
         return Path.Combine(dir.FullName, "src", "Data");
     }
 
+    void StartApp()
+    {
+        // Each start dumps its log under a name of its own second, so each gets a folder of its own.
+        mAppDir = Path.Combine(Path.GetTempPath(), "map-fte-tests-" + System.Guid.NewGuid().ToString("N"));
+        EngineHost.Configure(DataFolder(), mAppDir);
+        App.EventMgr = new EventKit.EventMgr();
+        App.Init();
+    }
+
     static Transform ParkedMarchLine()
     {
         var go = new GameObject(MapPrefabDef.BATTLE_LOSE_MARCH_LINE);
@@ -83,10 +106,7 @@ public class MapFteTests
     [Fact]
     public void AMarchLineRunsBetweenTwoTilesAndGoesBackToThePoolOnArrival()
     {
-        string persistent = Path.Combine(Path.GetTempPath(), "map-fte-tests", "persistent");
-        EngineHost.Configure(DataFolder(), persistent);
-        App.EventMgr = new EventKit.EventMgr();
-        App.Init();
+        StartApp();
         App.ProxyMgr.CreateProxys();
         App.ProxyMgr.PlayerProxy.DoInit();
         App.SocketMgr.FakeDispatch(common.ResponseId.PLAYER, new proto_structs.RpPlayer { id = "player" });
@@ -160,5 +180,96 @@ public class MapFteTests
         onEvent.Invoke(module, new object[] { EventId.FTEFinish, null });
         EngineHost.RunFor(0.5f);
         Assert.Equal(new[] { "first", "second" }, log);
+    }
+
+    // The battle display: a battle played through the battle player drives each fighter's troop
+    // actors to the animation its instructions call for.
+
+    static void ParkTroopShell(string name)
+    {
+        var shell = new GameObject(name);
+        new GameObject("role_root").transform.parent = shell.transform;
+        var effects = new GameObject("effect_root");
+        effects.transform.parent = shell.transform;
+        var onHit = new GameObject("on_hit");
+        onHit.AddComponent<Animator>();
+        onHit.transform.parent = effects.transform;
+        new GameObject("shadow").transform.parent = shell.transform;
+        var role = new GameObject("role");
+        var body = new GameObject("body");
+        body.transform.parent = role.transform;
+        var info = role.AddComponent<TroopActorRoleInfo>();
+        info.bodyRenders = new[] { body.AddComponent<SpriteRenderer>() };
+        info.animator = body.AddComponent<Animator>();
+        shell.AddComponent<ActorTroop>().AddRole(role);
+        App.GameObjectPool.RecycleGo(name, shell);
+    }
+
+    static FighterInput Infantry(int id, int faction)
+    {
+        var attr = new FighterAttr();
+        attr.Set(FighterAttrType.Life, 100);
+        return new FighterInput
+        {
+            Data = new FighterData { ID = id, FactionID = faction, Type = FighterType.Troop, TroopType = "infantry", IsHuman = true, TroopQuantity = 1, UnitAttr = attr.Clone() },
+            Info = new FighterInfo { Position = new Vector2(id * 100, 0), Attr = attr },
+        };
+    }
+
+    static ActorTroop TroopActor(BattlePlayer player, int id)
+    {
+        return (ActorTroop)((SquadTroop)player.FighterManager.GetFighter(id).Display).Units[0].Actor;
+    }
+
+    static void PlayTo(BattlePlayer player, int tick)
+    {
+        for (int frame = 0; frame < 2000 && player.CurrentTick < tick; frame++)
+        {
+            EngineHost.RunFrame();
+            player.OnUpdate();
+        }
+    }
+
+    [Fact]
+    public void TheTroopActorsPlayWhatTheBattlesInstructionsSay()
+    {
+        StartApp();
+        BattleViewNew view = NewInactive<BattleViewNew>();
+        view.StandardRotate = new GameObject("rotate").transform;
+        // The tutorial's battle is watched offline, as BattleViewNew.Init records it.
+        typeof(BattleViewNew).GetProperty("WatchType").SetValue(view, WatchType.OFFLINE);
+        BattleViewNew.Instance = view;
+        ParkTroopShell(BattleConfig.GetActorShellResName("infantry", true));
+        ParkTroopShell(BattleConfig.GetActorShellResName("infantry", true));
+
+        var input = new BattleInput();
+        input.AttackerList.Add(Infantry(0, BattleConfig.FACTION_ATTACKER));
+        input.DefenderList.Add(Infantry(10, BattleConfig.FACTION_DEFENDER));
+        input.Instructions.Add(new MoveInstruction { SelfID = 0, Position = new Vector2(60, 0), Tick = 5 });
+        input.Instructions.Add(new CastSkillInstruction { SelfID = 0, TargetID = 10, Tick = 10 });
+        input.Instructions.Add(new DeadInstruction { SelfID = 10, Tick = 20 });
+        BattlePlayer player = BattlePlayer.Instance;
+        player.SetSquad(new GameObject("actors").transform);
+        player.SetFTEInput(input);
+        player.Init();
+        player.FighterManager.ForeachFighter(f => f.AttachDisplay(SquadCreater.CreateFighterDisplay(f.Data.Type)));
+        player.Play(false);
+        ActorTroop attacker = TroopActor(player, 0);
+        ActorTroop defender = TroopActor(player, 10);
+
+        PlayTo(player, 6);
+        Assert.Equal(AnimationType.running, attacker.CurAnimation);
+        PlayTo(player, 11);
+        Assert.Equal(AnimationType.attack, attacker.CurAnimation);
+        Assert.Equal(AnimationType.idle, defender.CurAnimation);
+        PlayTo(player, 21);
+        Assert.Equal(AnimationType.dead, defender.CurAnimation);
+    }
+
+    static T NewInactive<T>() where T : Component
+    {
+        var go = new GameObject(typeof(T).Name);
+        go.SetActive(false);
+        return go.AddComponent<T>();
     }
 }
