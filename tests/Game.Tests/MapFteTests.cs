@@ -11,13 +11,13 @@ public class MapFteTests : System.IDisposable
     string mAppDir;
 
     // The dump pipes App.Init opens stay open, under the same names, until the app quits; the
-    // quit's own cleanup needs a whole game, so only its last step runs here.
+    // quit's own cleanup needs a whole game, so only its last step runs here. The log files'
+    // writer may still be writing, so the folder stays.
     public void Dispose()
     {
         if (mAppDir != null)
         {
             typeof(App).GetMethod("CloseDumpers", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
-            Directory.Delete(mAppDir, true);
         }
     }
 
@@ -82,7 +82,7 @@ public class MapFteTests : System.IDisposable
     void StartApp()
     {
         // Each start dumps its log under a name of its own second, so each gets a folder of its own.
-        mAppDir = Path.Combine(Path.GetTempPath(), "map-fte-tests-" + System.Guid.NewGuid().ToString("N"));
+        mAppDir = Path.Combine(Path.GetTempPath(), "map-fte-tests", System.Guid.NewGuid().ToString("N"));
         EngineHost.Configure(DataFolder(), mAppDir);
         App.EventMgr = new EventKit.EventMgr();
         App.Init();
