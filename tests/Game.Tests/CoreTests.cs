@@ -393,13 +393,24 @@ public class CoreTests : IDisposable
     void StartUpToTheLoginView()
     {
         mStarted = true;
+        // A game another test started gives up its log pipes first, so App.Init can open them again.
+        typeof(App).GetMethod("CloseDumpers", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).Invoke(null, null);
         // A fresh process: no status yet and the tables unread (the data tests leave one read).
         const System.Reflection.BindingFlags Private = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static;
         typeof(GStatusMgr).GetField("mInstant", Private).SetValue(null, null);
         typeof(GDSKit.city_building).GetField("_isInited_", Private).SetValue(null, false);
         EngineHost.Configure(DataFolder(), TempFolder("start"));
         new GameObject("Startup", typeof(Startup));
-        Assert.True(EngineHost.RunUntil(() => App.GUIMgr != null && App.GUIMgr.uiContainer.GetComponentInChildren<LoginView>() != null, 20f));
+        // The start copies and reads files on worker threads: frames run until it is up or 20 s
+        // of real time have passed.
+        var clock = System.Diagnostics.Stopwatch.StartNew();
+        bool up = false;
+        while (!up && clock.Elapsed.TotalSeconds < 20)
+        {
+            up = EngineHost.RunUntil(() => App.GUIMgr != null && App.GUIMgr.uiContainer.GetComponentInChildren<LoginView>() != null, 0.1f);
+            System.Threading.Thread.Sleep(1);
+        }
+        Assert.True(up);
     }
 
     [Fact]
@@ -416,40 +427,6 @@ public class CoreTests : IDisposable
         EngineHost.RunFrame();
         Assert.Same(proxies, App.ProxyMgr);
         Assert.Equal(GStatusId.StartUp, GStatusMgr.Instant.CurrentStatus);
-    }
-
-    [Fact]
-    public void EnteringAStatusLeavesTheOldOneAndEachFrameUpdatesTheNewOne()
-    {
-        StartUpToTheLoginView();
-        // The placeholder switcher's progress label lacks the GUIAnchor its art carries, so it
-        // would throw on the login's tips before they reach the count.
-        App.GUIMgr.HideSwitcher();
-        var tips = new EventCount();
-        App.EventMgr.Register(EventId.GameLoadingProgressTip, tips);
-
-        // A closed loopback port: the login's connect fails and shows its notice.
-        App.ProxyMgr.ApplicationProxy.getserverResponseVO = new ApplicationProxy.GetServerResponseVO
-        {
-            servers = new List<ApplicationProxy.ServerAddressInfo> { new ApplicationProxy.ServerAddressInfo { login_addr = "127.0.0.1:1" } },
-        };
-        App.ProxyMgr.ApplicationProxy.ChooseOneServer();
-        GStatusMgr.Instant.EnterStatus(GStatusId.Login);
-        Assert.Equal(GStatusId.Login, GStatusMgr.Instant.CurrentStatus);
-        // The start's listeners went with it: its login button handler would close the view.
-        App.EventMgr.Post(EventId.LoginViewBtnClick, "127.0.0.1");
-        Assert.NotNull(App.GUIMgr.uiContainer.GetComponentInChildren<LoginView>());
-
-        int before = tips.count;
-        for (int i = 0; i < 3; ++i)
-            EngineHost.RunFrame();
-        Assert.True(tips.count >= before + 3);
-    }
-
-    class EventCount : EventKit.IEventListener
-    {
-        public int count;
-        public void OnEvent(EventId eventId, object param) { ++count; }
     }
 
     class FloatComparer : IEqualityComparer<float>

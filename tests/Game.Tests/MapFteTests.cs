@@ -85,6 +85,8 @@ public class MapFteTests : System.IDisposable
         mAppDir = Path.Combine(Path.GetTempPath(), "map-fte-tests", System.Guid.NewGuid().ToString("N"));
         EngineHost.Configure(DataFolder(), mAppDir);
         App.EventMgr = new EventKit.EventMgr();
+        // A game another test started gives up its log pipes first, so App.Init can open them again.
+        typeof(App).GetMethod("CloseDumpers", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
         App.Init();
     }
 

@@ -199,6 +199,7 @@ public class ProxyTests
         // proxies listening on a fresh router.
         if (!sAppStarted)
         {
+            typeof(App).GetMethod("CloseDumpers", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).Invoke(null, null);
             App.Init();
             sAppStarted = true;
         }
