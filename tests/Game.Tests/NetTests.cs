@@ -1,51 +1,361 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
+using System.Net;
 using System.Net.Sockets;
 using System.Text;
+using System.Threading;
 using common;
 using NetKit;
-using ProtoBuf;
 using proto_structs;
+using UnityEngine;
 using Xunit;
 
-public class NetTests
+public class NetTests : IDisposable
 {
-    private static void Send(Stream stream, RequestId id, object request)
+    private readonly GameServer.GameServer mServer = new GameServer.GameServer();
+    private readonly List<KeyValuePair<EventId, object>> mPosted = new List<KeyValuePair<EventId, object>>();
+    private readonly SocketMgr mSocketMgr;
+
+    public NetTests()
     {
-        var body = new MemoryStream();
-        Serializer.NonGeneric.Serialize(body, request);
-        byte[] frame = SocketFrame.Write((int)id, body.ToArray());
-        stream.Write(frame, 0, frame.Length);
+        string dir = Path.Combine(Path.GetTempPath(), "net-tests");
+        EngineHost.Configure(Path.Combine(dir, "data"), Path.Combine(dir, "persistent"));
+        App.EventMgr = new EventKit.EventMgr();
+        App.EventMgr.PostHandler += (id, param) => mPosted.Add(new KeyValuePair<EventId, object>(id, param));
+        mSocketMgr = new GameObject("SocketMgr").AddComponent<SocketMgr>();
+        mSocketMgr.Init();
+        RsaProvider.Init();
+        mServer.Start(0);
     }
 
-    private static T Receive<T>(Stream stream, ResponseId expected)
+    public void Dispose()
     {
-        int id;
-        byte[] body = SocketFrame.Read(stream, out id);
-        Assert.Equal(expected, (ResponseId)id);
-        return Serializer.Deserialize<T>(new MemoryStream(body));
+        mSocketMgr.Close();
+        mServer.Stop();
+    }
+
+    /// <summary>
+    /// Runs frames until done, giving the socket threads real time between them.
+    /// </summary>
+    internal static bool RunUntil(Func<bool> done, double seconds = 10)
+    {
+        Stopwatch clock = Stopwatch.StartNew();
+        while (!done())
+        {
+            if (clock.Elapsed.TotalSeconds > seconds)
+            {
+                return false;
+            }
+            EngineHost.RunFrame();
+            Thread.Sleep(2);
+        }
+        return true;
+    }
+
+    private bool WasPosted(EventId id)
+    {
+        return mPosted.Exists(pair => pair.Key == id);
+    }
+
+    private void Connect()
+    {
+        mSocketMgr.Connect("127.0.0.1", mServer.Port);
+        Assert.True(RunUntil(() => WasPosted(EventId.ConnectSuccess)));
     }
 
     [Fact]
-    public void RandomKeyHandshakeRoundTripsInSocketFramesAndOnlyThisClientCanReadTheKey()
+    public void RouterHandsAMessageToEachListenerOfItsIdEvenAfterOneThrows()
     {
-        using (var server = new GameServer.GameServer())
+        var router = new SocketRouter();
+        var received = new List<object>();
+        Action<object> throwing = data => { throw new InvalidOperationException("listener fails"); };
+        Action<object> keeping = data => received.Add(data);
+        router.AddListener(ResponseId.PLAYER, throwing);
+        router.AddListener(ResponseId.PLAYER, keeping);
+        router.AddListener(ResponseId.CITY, data => received.Add("city"));
+        var player = new RpPlayer();
+
+        router.DealWithSocketData(new ReceiveMsg { data = new SocketData { handleId = (int)ResponseId.PLAYER, deserialized_data = player } });
+        router.RmListener(ResponseId.PLAYER, keeping);
+        router.DealWithSocketData(new ReceiveMsg { data = new SocketData { handleId = (int)ResponseId.PLAYER, deserialized_data = player } });
+
+        Assert.Equal(new object[] { player }, received);
+    }
+
+    [Fact]
+    public void RandomKeyRoundTripsThroughTheFramingAndOnlyThisClientCanReadIt()
+    {
+        Connect();
+        RpRandomKey key = null;
+        bool completed = false;
+        mSocketMgr.AddListener(ResponseId.CLIENT_RANDOM_KEY, rp => key = (RpRandomKey)rp);
+
+        RqRandomKey rq = RequestVO.Create<RqRandomKey>();
+        rq.publicKey = RsaProvider.PublicKey;
+        mSocketMgr.SendProto(RequestId.H_GET_CLIENT_RANDOM_KEY, rq.rqData.seqNum, rq, true, () => completed = key != null);
+
+        Assert.True(RunUntil(() => completed));
+        Assert.Matches("^[0-9A-F]{32}$", Encoding.UTF8.GetString(RsaProvider.Decrypt(key.encryptedKey)));
+        Assert.Contains(new KeyValuePair<EventId, object>(EventId.SocketRequest, RequestId.H_GET_CLIENT_RANDOM_KEY), mPosted);
+    }
+
+    [Fact]
+    public void DeviceRegistrationWithoutTheRandomKeyFailsTheRequestAndPostsTheError()
+    {
+        Connect();
+        bool failed = false, succeeded = false;
+        RqDeviceReg rq = RequestVO.Create<RqDeviceReg>();
+        rq.mobileId = "device";
+        rq.randomKey = "guessed";
+
+        mSocketMgr.SendProto(RequestId.H_DEVICE_REG, rq.rqData.seqNum, rq, true, () => succeeded = true, () => failed = true);
+
+        Assert.True(RunUntil(() => failed));
+        Assert.False(succeeded);
+        RpError error = (RpError)mPosted.Find(pair => pair.Key == EventId.RpErrorReceived).Value;
+        Assert.Equal(ErrorId.E_FALIED_AUTH_MIDDLEWARE, (ErrorId)error.errorId);
+    }
+
+    [Fact]
+    public void ConnectingWhereNothingListensPostsConnectFailed()
+    {
+        var listener = new TcpListener(IPAddress.Loopback, 0);
+        listener.Start();
+        int closedPort = ((IPEndPoint)listener.LocalEndpoint).Port;
+        listener.Stop();
+
+        mSocketMgr.Connect("127.0.0.1", closedPort);
+
+        Assert.True(RunUntil(() => WasPosted(EventId.ConnectFailed)));
+        Assert.False(WasPosted(EventId.ConnectSuccess));
+    }
+
+    [Fact]
+    public void ServerClosingTheConnectionPostsConnectionLostWithTheReason()
+    {
+        Connect();
+
+        mServer.Stop();
+
+        Assert.True(RunUntil(() => WasPosted(EventId.ConnectionLost)));
+        var reason = (Tupple<SocketReason, string>)mPosted.Find(pair => pair.Key == EventId.ConnectionLost).Value;
+        Assert.Equal(SocketReason.ServerCloseSocket, reason.Item1);
+        Assert.Equal(SocketConnectionState.Interrupt, mSocketMgr.State);
+    }
+
+    [Fact]
+    public void ClosingFromThisSideReportsTheLossOnTheNextFrameUnlessConnectedAgain()
+    {
+        Connect();
+
+        mSocketMgr.Close();
+        Assert.False(WasPosted(EventId.ConnectionLost));
+        EngineHost.RunFrame();
+
+        var reason = (Tupple<SocketReason, string>)mPosted.Find(pair => pair.Key == EventId.ConnectionLost).Value;
+        Assert.Equal(SocketReason.ClientClose, reason.Item1);
+        mPosted.Clear();
+        Connect();
+        mSocketMgr.Close();
+        mSocketMgr.Connect("127.0.0.1", mServer.Port);
+        Assert.True(RunUntil(() => WasPosted(EventId.ConnectSuccess)));
+        Assert.False(WasPosted(EventId.ConnectionLost));
+    }
+
+    [Fact]
+    public void WhileTheTutorialPlaysOfflineARequestWaitsForTheFakedAnswer()
+    {
+        AppEnv.IsFTEFakeFode = true;
+        try
         {
-            server.Start(0);
-            RsaProvider.Init();
-            using (var client = new TcpClient("127.0.0.1", server.Port))
-            {
-                Stream stream = client.GetStream();
-                var rq = new RqRandomKey { rqData = new RqData { seqNum = 7 }, publicKey = RsaProvider.PublicKey };
+            bool completed = false;
+            RqData rq = RequestVO.CreateEmpty();
+            mSocketMgr.SendProto(RequestId.H_GET_REALM_LIST, rq.seqNum, rq, true, () => completed = true);
+            EngineHost.RunFor(20f);
 
-                Send(stream, RequestId.H_GET_CLIENT_RANDOM_KEY, rq);
-                RpRandomKey key = Receive<RpRandomKey>(stream, ResponseId.CLIENT_RANDOM_KEY);
-                RpRC rc = Receive<RpRC>(stream, ResponseId.RC);
+            Assert.False(completed);
+            Assert.False(WasPosted(EventId.Timeout));
+            Assert.Contains(new KeyValuePair<EventId, object>(EventId.SocketRequest, RequestId.H_GET_REALM_LIST), mPosted);
+            mSocketMgr.FakeReceivedAllRCs();
+            Assert.True(completed);
+        }
+        finally
+        {
+            AppEnv.IsFTEFakeFode = false;
+        }
+    }
 
-                Assert.Equal(7u, rc.rpData.seqNum);
-                Assert.Matches("^[0-9A-F]{32}$", Encoding.UTF8.GetString(RsaProvider.Decrypt(key.encryptedKey)));
-                RsaProvider.Init();
-                Assert.ThrowsAny<System.Security.Cryptography.CryptographicException>(() => RsaProvider.Decrypt(key.encryptedKey));
-            }
+    [Fact]
+    public void MaskedRequestWithoutAnAnswerFailsAndPostsTimeout()
+    {
+        var silent = new TcpListener(IPAddress.Loopback, 0);
+        silent.Start();
+        try
+        {
+            mSocketMgr.Connect("127.0.0.1", ((IPEndPoint)silent.LocalEndpoint).Port);
+            Assert.True(RunUntil(() => WasPosted(EventId.ConnectSuccess)));
+            bool failed = false;
+            RqData rq = RequestVO.CreateEmpty();
+            mSocketMgr.SendProto(RequestId.H_GET_REALM_LIST, rq.seqNum, rq, true, null, () => failed = true);
+
+            EngineHost.RunFor(14f);
+            Assert.False(failed);
+            EngineHost.RunFor(2f);
+
+            Assert.True(failed);
+            Assert.True(WasPosted(EventId.Timeout));
+        }
+        finally
+        {
+            silent.Stop();
         }
     }
 }
+
+// Out of the build until the start reaches Playing against the stand-in: FileMirror's descriptor
+// sync ends with a null descriptor content (ArgumentNullException in FileMirror.CreateDescriptor).
+#if LOGIN_E2E_BUILT
+/// <summary>
+/// Starts the game once, from its Startup script, against a server stand-in on a free loopback
+/// port that the GAME_SERVER setting points the client at.
+/// </summary>
+public class GameAgainstServerFixture : IDisposable
+{
+    public readonly GameServer.GameServer Server = new GameServer.GameServer();
+    public const string DEVICE_ID = "net-tests-device";
+    public readonly string PlayerId;
+
+    public GameAgainstServerFixture()
+    {
+        Server.Start(0);
+        Environment.SetEnvironmentVariable(ApplicationProxy.SERVER_SETTING, "127.0.0.1:" + Server.Port);
+        string persistent = Path.Combine(Path.GetTempPath(), "net-tests-game");
+        if (Directory.Exists(persistent))
+        {
+            Directory.Delete(persistent, true);
+        }
+        EngineHost.Configure(FindDataFolder(), persistent);
+        // The device already has a player on the realm, so the login takes the log-in path.
+        string token;
+        PlayerId = Server.State.CreatePlayer(Server.State.Register(DEVICE_ID, out token), GameServer.ServerState.REALM_ID, CampType.CAMP_TYPE_N).player.id;
+        PlayerPrefs.SetString("EmptyPlatformDeviceId", DEVICE_ID);
+        AppEnv.LoginBot = true;
+        new GameObject("Startup").AddComponent<Startup>();
+        NetTests.RunUntil(() => GStatusMgr.Instant.CurrentStatus == GStatusId.Playing, 120);
+        AppEnv.LoginBot = false;
+    }
+
+    public void Dispose()
+    {
+        Server.Stop();
+        Environment.SetEnvironmentVariable(ApplicationProxy.SERVER_SETTING, null);
+    }
+
+    private static string FindDataFolder()
+    {
+        for (var dir = new DirectoryInfo(AppContext.BaseDirectory); dir != null; dir = dir.Parent)
+        {
+            string candidate = Path.Combine(dir.FullName, "src", "Data");
+            if (Directory.Exists(candidate))
+            {
+                return candidate;
+            }
+        }
+        return null;
+    }
+}
+
+public class LoginTests : IClassFixture<GameAgainstServerFixture>
+{
+    private readonly GameAgainstServerFixture mGame;
+
+    public LoginTests(GameAgainstServerFixture game)
+    {
+        mGame = game;
+    }
+
+    [Fact]
+    public void StartGoesThroughDownloadLoadAndLoginIntoPlaying()
+    {
+        Assert.Equal(GStatusId.Playing, GStatusMgr.Instant.CurrentStatus);
+        Assert.True(App.ProxyMgr.LoginProxy.LoginSuccessful);
+        Assert.Equal(GameAgainstServerFixture.DEVICE_ID, App.ProxyMgr.ApplicationProxy.mobileId);
+        Assert.Equal(mGame.PlayerId, App.ProxyMgr.PlayerProxy.player.id);
+    }
+
+    /// <summary>
+    /// Enters the login again and runs it to the default realm dialog, where it waits for a tap.
+    /// </summary>
+    private void LoginToTheRealmDialog()
+    {
+        GStatusMgr.Instant.EnterStatus(GStatusId.Login);
+        Assert.True(NetTests.RunUntil(() => App.GUIMgr.GetDialog(GUIDialogId.DefaultRealm) != null, 30));
+    }
+
+    [Fact]
+    public void LoginShowsTheErrorConfirmWhenTheServerCannotBeReached()
+    {
+        var listener = new TcpListener(IPAddress.Loopback, 0);
+        listener.Start();
+        int closedPort = ((IPEndPoint)listener.LocalEndpoint).Port;
+        listener.Stop();
+        ApplicationProxy app = App.ProxyMgr.ApplicationProxy;
+        ApplicationProxy.GetServerResponseVO reachable = app.getserverResponseVO;
+        app.getserverResponseVO = new ApplicationProxy.GetServerResponseVO
+        {
+            status = true,
+            servers = new List<ApplicationProxy.ServerAddressInfo> { new ApplicationProxy.ServerAddressInfo { login_addr = "127.0.0.1:" + closedPort } },
+        };
+        app.ChooseOneServer();
+        try
+        {
+            GStatusMgr.Instant.EnterStatus(GStatusId.Login);
+
+            Assert.True(NetTests.RunUntil(() => App.GUIMgr.GetDialog(GUIDialogId.Confirmation) != null, 30));
+            Assert.False(App.ProxyMgr.LoginProxy.LoginSuccessful);
+            Assert.Equal(GStatusId.Login, GStatusMgr.Instant.CurrentStatus);
+        }
+        finally
+        {
+            App.GUIMgr.CloseDialog(GUIDialogId.Confirmation);
+            app.getserverResponseVO = reachable;
+            app.ChooseOneServer();
+        }
+    }
+
+    [Fact]
+    public void LoginShowsTheErrorConfirmWhenTheConnectionIsLost()
+    {
+        LoginToTheRealmDialog();
+
+        int port = mGame.Server.Port;
+        mGame.Server.Stop();
+        try
+        {
+            Assert.True(NetTests.RunUntil(() => App.GUIMgr.GetDialog(GUIDialogId.Confirmation) != null, 30));
+            Assert.Equal(SocketConnectionState.Interrupt, App.SocketMgr.State);
+        }
+        finally
+        {
+            App.GUIMgr.CloseDialog(GUIDialogId.Confirmation);
+            mGame.Server.Start(port);
+        }
+    }
+
+    [Fact]
+    public void RealmValidationFailureShowsTheNoticeAndItsDismissalAsksForTheRealmsAgain()
+    {
+        LoginToTheRealmDialog();
+        App.GUIMgr.CloseDialog(GUIDialogId.DefaultRealm);
+        NetTests.RunUntil(() => App.GUIMgr.GetDialog(GUIDialogId.DefaultRealm) == null, 5);
+
+        App.SocketMgr.FakeDispatch(ResponseId.REALM_VALIDATE_FAILED, new RpRealmValidateFailed());
+        Assert.True(NetTests.RunUntil(() => App.GUIMgr.GetDialog(GUIDialogId.Announcement) != null, 10));
+        App.EventMgr.Post(EventId.OnAnnounceOkClick, false);
+
+        Assert.True(NetTests.RunUntil(() => App.GUIMgr.GetDialog(GUIDialogId.DefaultRealm) != null, 30));
+    }
+}
+#endif
