@@ -217,6 +217,8 @@ public class GuiDialogTests : IDisposable
     public void Dispose()
     {
         Application.logMessageReceived -= OnLog;
+        // The session ends as the player's quit ends it, so the next App.Init opens its log pipes anew.
+        App.OnApplicationQuit();
         Directory.Delete(mDir, true);
     }
 
@@ -412,6 +414,8 @@ public class GuiDialogTests : IDisposable
     {
         EventLog events = new EventLog { log = mEvents };
         App.EventMgr.Register(EventId.LoginViewBtnClick, events);
+        // The proxies stand, as App.FileDepInit has made them before the login view opens.
+        App.ProxyMgr.CreateProxys();
         mGui.OpenLoginView();
         LoginView view = mGui.uiContainer.GetComponentInChildren<LoginView>();
 

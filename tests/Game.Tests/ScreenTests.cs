@@ -54,6 +54,7 @@ public class ScreenTests : IDisposable
         // Exec registers everything in its first step, up to the wait for the HUD.
         new InitGUITask().Exec().MoveNext();
         // The player and the city, as the login's responses bring them to the proxies.
+        App.ProxyMgr.CreateProxys();
         App.ProxyMgr.InitNonGDSDependentProxys();
         App.ProxyMgr.InitLoginDependentProxys();
         App.SocketMgr.FakeDispatch(common.ResponseId.PLAYER, new proto_structs.RpPlayer { id = "player" });
@@ -72,6 +73,8 @@ public class ScreenTests : IDisposable
     public void Dispose()
     {
         Application.logMessageReceived -= OnLog;
+        // The session ends as the player's quit ends it, so the next App.Init opens its log pipes anew.
+        App.OnApplicationQuit();
         Directory.Delete(mDir, true);
     }
 
