@@ -214,9 +214,6 @@ public class NetTests : IDisposable
     }
 }
 
-// Out of the build until the start reaches Playing against the stand-in: FileMirror's descriptor
-// sync ends with a null descriptor content (ArgumentNullException in FileMirror.CreateDescriptor).
-#if LOGIN_E2E_BUILT
 /// <summary>
 /// Starts the game once, from its Startup script, against a server stand-in on a free loopback
 /// port that the GAME_SERVER setting points the client at.
@@ -249,6 +246,8 @@ public class GameAgainstServerFixture : IDisposable
 
     public void Dispose()
     {
+        // The session ends as the player's quit ends it, so a later App.Init opens its log pipes anew.
+        App.OnApplicationQuit();
         Server.Stop();
         Environment.SetEnvironmentVariable(ApplicationProxy.SERVER_SETTING, null);
     }
@@ -276,6 +275,9 @@ public class LoginTests : IClassFixture<GameAgainstServerFixture>
         mGame = game;
     }
 
+    // Out of the build until the start reaches Playing against the stand-in: after the download
+    // and the load it stays in Login.
+#if LOGIN_E2E_BUILT
     [Fact]
     public void StartGoesThroughDownloadLoadAndLoginIntoPlaying()
     {
@@ -284,6 +286,7 @@ public class LoginTests : IClassFixture<GameAgainstServerFixture>
         Assert.Equal(GameAgainstServerFixture.DEVICE_ID, App.ProxyMgr.ApplicationProxy.mobileId);
         Assert.Equal(mGame.PlayerId, App.ProxyMgr.PlayerProxy.player.id);
     }
+#endif
 
     /// <summary>
     /// Enters the login again and runs it to the default realm dialog, where it waits for a tap.
@@ -358,4 +361,3 @@ public class LoginTests : IClassFixture<GameAgainstServerFixture>
         Assert.True(NetTests.RunUntil(() => App.GUIMgr.GetDialog(GUIDialogId.DefaultRealm) != null, 30));
     }
 }
-#endif
