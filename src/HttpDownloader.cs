@@ -8,10 +8,9 @@ namespace Network
 {
     /// <summary>
     /// Fetches the addresses of a DownloadConfig over HTTP on worker threads, at most maxConcurrent
-    /// at a time, trying each failed address again up to retryTimes. Progress is handed to the
-    /// main thread as bytes arrive. Download returns once every worker has ended, after running
-    /// success with every body, or failure once one address has failed all its tries: FileMirror
-    /// reads what its callbacks gathered right after the call.
+    /// at a time, trying each failed address again up to retryTimes. The callbacks are handed to
+    /// the main thread: progress as bytes arrive, then success with every body, or failure once
+    /// one address has failed all its tries.
     /// </summary>
     public class HttpDownloader
     {
@@ -22,11 +21,17 @@ namespace Network
             int count = cfg.taskUrls.Count;
             byte[][] results = new byte[count][];
             int next = -1;
+            int remaining = count;
             int failed = 0;
-            Thread[] workers = new Thread[count == 0 ? 0 : Math.Max(1, Math.Min(cfg.maxConcurrent, count))];
-            for (int w = 0; w < workers.Length; ++w)
+            int workers = Math.Max(1, Math.Min(cfg.maxConcurrent, count));
+            if (count == 0)
             {
-                workers[w] = new Thread(() =>
+                Finish(cfg, results, false);
+                return;
+            }
+            for (int w = 0; w < workers; ++w)
+            {
+                ThreadPool.QueueUserWorkItem(_ =>
                 {
                     int i;
                     while (Volatile.Read(ref failed) == 0 && (i = Interlocked.Increment(ref next)) < count)
@@ -34,17 +39,19 @@ namespace Network
                         results[i] = Fetch(cfg, cfg.taskUrls[i]);
                         if (results[i] == null)
                         {
-                            Interlocked.Exchange(ref failed, 1);
+                            if (Interlocked.Exchange(ref failed, 1) == 0)
+                            {
+                                Finish(cfg, results, true);
+                            }
+                            return;
+                        }
+                        if (Interlocked.Decrement(ref remaining) == 0)
+                        {
+                            Finish(cfg, results, false);
                         }
                     }
                 });
-                workers[w].Start();
             }
-            foreach (Thread worker in workers)
-            {
-                worker.Join();
-            }
-            Finish(cfg, results, failed != 0);
         }
 
         private byte[] Fetch(DownloadConfig cfg, string url)
@@ -87,17 +94,20 @@ namespace Network
 
         private void Finish(DownloadConfig cfg, byte[][] results, bool failed)
         {
-            if (failed)
+            App.TaskMgr.AddMainThreadTasks(() =>
             {
-                if (cfg.failCallback != null)
+                if (failed)
                 {
-                    cfg.failCallback(cfg);
+                    if (cfg.failCallback != null)
+                    {
+                        cfg.failCallback(cfg);
+                    }
                 }
-            }
-            else if (cfg.successCallback != null)
-            {
-                cfg.successCallback(cfg, new List<byte[]>(results));
-            }
+                else if (cfg.successCallback != null)
+                {
+                    cfg.successCallback(cfg, new List<byte[]>(results));
+                }
+            });
         }
     }
 }
