@@ -6,8 +6,19 @@ using proto_structs;
 using UnityEngine;
 using Xunit;
 
-public class ProxyTests
+public class ProxyTests : IDisposable
 {
+    // The log pipes App.Init opens stay open under the same names until the app quits; other test
+    // classes start App too, so each test closes them as the quit's last step does.
+    public void Dispose()
+    {
+        if (sAppStarted)
+        {
+            typeof(App).GetMethod("CloseDumpers", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+            sAppStarted = false;
+        }
+    }
+
     // The buff tree BuffDataProxy sums: each source's cluster expands a buff over the levels
     // registered for its attribute, so a lookup names one full path.
 
@@ -195,13 +206,9 @@ public class ProxyTests
             Directory.Delete(dir, true);
         EngineHost.Configure(DataFolder(), dir);
         App.EventMgr = new EventKit.EventMgr();
-        // App opens its log pipes once a process, so it starts once; each test gets fresh
-        // proxies listening on a fresh router.
-        if (!sAppStarted)
-        {
-            App.Init();
-            sAppStarted = true;
-        }
+        // Each test gets a fresh App, with fresh proxies listening on a fresh router.
+        App.Init();
+        sAppStarted = true;
         App.ResMgr = GameObjectMgr.CreateComponent<ResMgr>("ResMgr", null);
         App.ResMgr.InitResources();
         App.ProxyMgr.DestroyProxys();
