@@ -95,6 +95,7 @@ public class ScreenTests : IDisposable
     {
         switch (id)
         {
+            case GUIDialogId.TrainingConfirm: return new proto_structs.RqTraining { type = "infantry", level = 1, quantity = 1 };
             case GUIDialogId.SquadCenter: return (uint)0;
             case GUIDialogId.SquadPopup: return new object[] { (uint)0 };
             case GUIDialogId.TroopDismiss: return new List<string> { "infantry", "1" };
