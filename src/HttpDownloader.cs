@@ -2,15 +2,15 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Net.Http;
-using System.Threading;
+
 
 namespace Network
 {
     /// <summary>
-    /// Fetches the addresses of a DownloadConfig over HTTP on worker threads, at most maxConcurrent
-    /// at a time, trying each failed address again up to retryTimes. The callbacks are handed to
-    /// the main thread: progress as bytes arrive, then success with every body, or failure once
-    /// one address has failed all its tries.
+    /// Fetches the addresses of a DownloadConfig over HTTP in turn, trying each failed address again
+    /// up to retryTimes. The callbacks run before Download returns (FileMirror reads the results
+    /// right after the call): progress as bytes arrive, then success with every body, or failure
+    /// once one address has failed all its tries.
     /// </summary>
     public class HttpDownloader
     {
@@ -18,39 +18,23 @@ namespace Network
 
         public void Download(DownloadConfig cfg)
         {
-            int count = cfg.taskUrls.Count;
-            byte[][] results = new byte[count][];
-            int next = -1;
-            int remaining = count;
-            int failed = 0;
-            int workers = Math.Max(1, Math.Min(cfg.maxConcurrent, count));
-            if (count == 0)
+            List<byte[]> results = new List<byte[]>();
+            foreach (string url in cfg.taskUrls)
             {
-                Finish(cfg, results, false);
-                return;
-            }
-            for (int w = 0; w < workers; ++w)
-            {
-                ThreadPool.QueueUserWorkItem(_ =>
+                byte[] body = Fetch(cfg, url);
+                if (body == null)
                 {
-                    int i;
-                    while (Volatile.Read(ref failed) == 0 && (i = Interlocked.Increment(ref next)) < count)
+                    if (cfg.failCallback != null)
                     {
-                        results[i] = Fetch(cfg, cfg.taskUrls[i]);
-                        if (results[i] == null)
-                        {
-                            if (Interlocked.Exchange(ref failed, 1) == 0)
-                            {
-                                Finish(cfg, results, true);
-                            }
-                            return;
-                        }
-                        if (Interlocked.Decrement(ref remaining) == 0)
-                        {
-                            Finish(cfg, results, false);
-                        }
+                        cfg.failCallback(cfg);
                     }
-                });
+                    return;
+                }
+                results.Add(body);
+            }
+            if (cfg.successCallback != null)
+            {
+                cfg.successCallback(cfg, results);
             }
         }
 
@@ -77,7 +61,7 @@ namespace Network
                                 ulong size = (ulong)body.Length;
                                 if (cfg.progressCallback != null)
                                 {
-                                    App.TaskMgr.AddMainThreadTasks(() => cfg.progressCallback(url, size));
+                                    cfg.progressCallback(url, size);
                                 }
                             }
                             return body.ToArray();
@@ -90,24 +74,6 @@ namespace Network
                 }
             }
             return null;
-        }
-
-        private void Finish(DownloadConfig cfg, byte[][] results, bool failed)
-        {
-            App.TaskMgr.AddMainThreadTasks(() =>
-            {
-                if (failed)
-                {
-                    if (cfg.failCallback != null)
-                    {
-                        cfg.failCallback(cfg);
-                    }
-                }
-                else if (cfg.successCallback != null)
-                {
-                    cfg.successCallback(cfg, new List<byte[]>(results));
-                }
-            });
         }
     }
 }
