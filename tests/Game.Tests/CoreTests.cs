@@ -10,13 +10,6 @@ using Xunit;
 
 public class CoreTests : IDisposable
 {
-    static string DataFolder()
-    {
-        var dir = new DirectoryInfo(AppContext.BaseDirectory);
-        while (dir != null && !Directory.Exists(Path.Combine(dir.FullName, "src", "Data", "Locale")))
-            dir = dir.Parent;
-        return Path.Combine(dir.FullName, "src", "Data");
-    }
 
     static string TempFolder(string name)
     {
@@ -211,7 +204,7 @@ public class CoreTests : IDisposable
     [Fact]
     public void TheLoginTextsComeFromTheLocaleFileInTheDataFolder()
     {
-        EngineHost.Configure(DataFolder(), TempFolder("persistent"));
+        EngineHost.Configure(TestSupport.DataFolder(), TempFolder("persistent"));
         DI18n.Clear();
 
         DI18n.Load(Locale.EN);
@@ -393,13 +386,12 @@ public class CoreTests : IDisposable
     void StartUpToTheLoginView()
     {
         mStarted = true;
-        // A game another test started gives up its log pipes first, so App.Init can open them again.
-        typeof(App).GetMethod("CloseDumpers", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).Invoke(null, null);
+        TestSupport.CloseAppDumpers();
         // A fresh process: no status yet and the tables unread (the data tests leave one read).
         const System.Reflection.BindingFlags Private = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static;
         typeof(GStatusMgr).GetField("mInstant", Private).SetValue(null, null);
         typeof(GDSKit.city_building).GetField("_isInited_", Private).SetValue(null, false);
-        EngineHost.Configure(DataFolder(), TempFolder("start"));
+        EngineHost.Configure(TestSupport.DataFolder(), TempFolder("start"));
         new GameObject("Startup", typeof(Startup));
         // The start copies and reads files on worker threads: frames run until it is up or 20 s
         // of real time have passed.

@@ -10,17 +10,10 @@ using Xunit;
 
 public class DataTests
 {
-    static string DataFolder()
-    {
-        var dir = new DirectoryInfo(AppContext.BaseDirectory);
-        while (dir != null && !Directory.Exists(Path.Combine(dir.FullName, "src", "Data", "gds")))
-            dir = dir.Parent;
-        return Path.Combine(dir.FullName, "src", "Data");
-    }
 
     static void LoadTable(string name)
     {
-        string text = File.ReadAllText(Path.Combine(DataFolder(), "gds", name + ".csv"));
+        string text = File.ReadAllText(Path.Combine(TestSupport.DataFolder(), "gds", name + ".csv"));
         Type table = typeof(CSVParser).Assembly.GetType("GDSKit." + name, true);
         table.GetMethod("Initialize").Invoke(null, new object[] { CSVParser.Parse(text).data });
     }
@@ -28,7 +21,7 @@ public class DataTests
     [Fact]
     public void EveryDesignTableLoadsFromItsFileInTheDataFolder()
     {
-        string[] files = Directory.GetFiles(Path.Combine(DataFolder(), "gds"), "*.csv");
+        string[] files = Directory.GetFiles(Path.Combine(TestSupport.DataFolder(), "gds"), "*.csv");
         Assert.Equal(158, files.Length);
         foreach (string file in files)
         {
@@ -138,7 +131,7 @@ public class DataTests
     [Fact]
     public void LoadingTextsFallBackToEnglishForALocaleWithoutOne()
     {
-        EngineHost.Configure(DataFolder(), Path.GetTempPath());
+        EngineHost.Configure(TestSupport.DataFolder(), Path.GetTempPath());
 
         Assert.Equal("Initializing...", ConfigReader.Instant.GetContent("Initing", ((int)Locale.EN).ToString()));
         Assert.Equal("Initializing...", ConfigReader.Instant.GetContent("Initing", ((int)Locale.JA).ToString()));
@@ -152,7 +145,7 @@ public class DataTests
         Directory.CreateDirectory(dir);
         try
         {
-            EngineHost.Configure(DataFolder(), dir);
+            EngineHost.Configure(TestSupport.DataFolder(), dir);
             var store = SimpleKeyValueDBWrapper.CreateSpecific("message", "p1", "3");
             Assert.False(store.Contains("general_1"));
             store.Add("general_1", "general_1");

@@ -168,21 +168,11 @@ public class GuiDialogTests : IDisposable
         public void OnEvent(EventId eventId, object param) { log.Add(eventId + " " + param); }
     }
 
-    static string DataFolder()
-    {
-        DirectoryInfo dir = new DirectoryInfo(AppContext.BaseDirectory);
-        while (dir != null && !Directory.Exists(Path.Combine(dir.FullName, "src", "Data")))
-        {
-            dir = dir.Parent;
-        }
-        return Path.Combine(dir.FullName, "src", "Data");
-    }
-
     public GuiDialogTests()
     {
         mDir = Path.Combine(Path.GetTempPath(), "gui-tests-" + Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(mDir);
-        EngineHost.Configure(DataFolder(), mDir);
+        EngineHost.Configure(TestSupport.DataFolder(), mDir);
         App.EventMgr = new EventKit.EventMgr();
         App.Init();
         App.ResMgr = GameObjectMgr.CreateComponent<ResMgr>("ResMgr", App.MainGo.transform);

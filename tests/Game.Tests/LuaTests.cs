@@ -15,14 +15,6 @@ public class LuaTests : IDisposable
 {
     readonly string mDir;
 
-    static string DataFolder()
-    {
-        var dir = new DirectoryInfo(AppContext.BaseDirectory);
-        while (dir != null && !Directory.Exists(Path.Combine(dir.FullName, "src", "Data", "Lua")))
-            dir = dir.Parent;
-        return Path.Combine(dir.FullName, "src", "Data");
-    }
-
     class Listener : IEventListener
     {
         public int count;
@@ -37,7 +29,7 @@ public class LuaTests : IDisposable
     {
         mDir = Path.Combine(Path.GetTempPath(), "lua-tests-" + Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(mDir);
-        EngineHost.Configure(DataFolder(), mDir);
+        EngineHost.Configure(TestSupport.DataFolder(), mDir);
         App.EventMgr = new EventKit.EventMgr();
     }
 

@@ -17,7 +17,7 @@ public class MapFteTests : System.IDisposable
     {
         if (mAppDir != null)
         {
-            typeof(App).GetMethod("CloseDumpers", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+            TestSupport.CloseAppDumpers();
         }
     }
 
@@ -69,24 +69,13 @@ public class MapFteTests : System.IDisposable
     // centre, puts the troops as far along as the march's time has gone, and once an update finds
     // the march's end passed the line goes back to the pool and leaves the map's lines.
 
-    static string DataFolder()
-    {
-        var dir = new DirectoryInfo(System.AppContext.BaseDirectory);
-        while (!Directory.Exists(Path.Combine(dir.FullName, "src", "Data")))
-        {
-            dir = dir.Parent;
-        }
-        return Path.Combine(dir.FullName, "src", "Data");
-    }
-
     void StartApp()
     {
         // Each start dumps its log under a name of its own second, so each gets a folder of its own.
         mAppDir = Path.Combine(Path.GetTempPath(), "map-fte-tests", System.Guid.NewGuid().ToString("N"));
-        EngineHost.Configure(DataFolder(), mAppDir);
+        EngineHost.Configure(TestSupport.DataFolder(), mAppDir);
         App.EventMgr = new EventKit.EventMgr();
-        // A game another test started gives up its log pipes first, so App.Init can open them again.
-        typeof(App).GetMethod("CloseDumpers", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+        TestSupport.CloseAppDumpers();
         App.Init();
     }
 

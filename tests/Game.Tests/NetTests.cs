@@ -237,7 +237,7 @@ public class GameAgainstServerFixture : IDisposable
         {
             Directory.Delete(persistent, true);
         }
-        EngineHost.Configure(FindDataFolder(), persistent);
+        EngineHost.Configure(TestSupport.DataFolder(), persistent);
         // The device already has a player on the realm, so the login takes the log-in path.
         string token;
         PlayerId = Server.State.CreatePlayer(Server.State.Register(DEVICE_ID, out token), GameServer.ServerState.REALM_ID, CampType.CAMP_TYPE_N).player.id;
@@ -254,19 +254,6 @@ public class GameAgainstServerFixture : IDisposable
         App.OnApplicationQuit();
         Server.Stop();
         Environment.SetEnvironmentVariable(ApplicationProxy.SERVER_SETTING, null);
-    }
-
-    private static string FindDataFolder()
-    {
-        for (var dir = new DirectoryInfo(AppContext.BaseDirectory); dir != null; dir = dir.Parent)
-        {
-            string candidate = Path.Combine(dir.FullName, "src", "Data");
-            if (Directory.Exists(candidate))
-            {
-                return candidate;
-            }
-        }
-        return null;
     }
 }
 

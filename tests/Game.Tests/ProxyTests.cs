@@ -14,7 +14,7 @@ public class ProxyTests : IDisposable
     {
         if (sAppStarted)
         {
-            typeof(App).GetMethod("CloseDumpers", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+            TestSupport.CloseAppDumpers();
             sAppStarted = false;
         }
     }
@@ -187,16 +187,6 @@ public class ProxyTests : IDisposable
         public void OnEvent(EventId eventId, object param) { log.Add(eventId.ToString()); }
     }
 
-    static string DataFolder()
-    {
-        DirectoryInfo dir = new DirectoryInfo(AppContext.BaseDirectory);
-        while (dir != null && !Directory.Exists(Path.Combine(dir.FullName, "src", "Data")))
-        {
-            dir = dir.Parent;
-        }
-        return Path.Combine(dir.FullName, "src", "Data");
-    }
-
     static bool sAppStarted;
 
     static EventLog StartApp(string name, params EventId[] events)
@@ -204,10 +194,10 @@ public class ProxyTests : IDisposable
         string dir = Path.Combine(Path.GetTempPath(), "proxy-tests", name);
         if (Directory.Exists(dir))
             Directory.Delete(dir, true);
-        EngineHost.Configure(DataFolder(), dir);
+        EngineHost.Configure(TestSupport.DataFolder(), dir);
         App.EventMgr = new EventKit.EventMgr();
         // Each test gets a fresh App, with fresh proxies listening on a fresh router.
-        typeof(App).GetMethod("CloseDumpers", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).Invoke(null, null);
+        TestSupport.CloseAppDumpers();
         App.Init();
         sAppStarted = true;
         App.ResMgr = GameObjectMgr.CreateComponent<ResMgr>("ResMgr", null);

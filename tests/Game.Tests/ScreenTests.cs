@@ -28,24 +28,13 @@ public class ScreenTests : IDisposable
         GUIDialogId.newChatFullMenu, GUIDialogId.StrongerGuide, GUIDialogId.MapSceneGuide, GUIDialogId.CapitalWarMain,
     };
 
-    static string DataFolder()
-    {
-        DirectoryInfo dir = new DirectoryInfo(AppContext.BaseDirectory);
-        while (dir != null && !Directory.Exists(Path.Combine(dir.FullName, "src", "Data")))
-        {
-            dir = dir.Parent;
-        }
-        return Path.Combine(dir.FullName, "src", "Data");
-    }
-
     public ScreenTests()
     {
         mDir = Path.Combine(Path.GetTempPath(), "screen-tests-" + Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(mDir);
-        EngineHost.Configure(DataFolder(), mDir);
+        EngineHost.Configure(TestSupport.DataFolder(), mDir);
         App.EventMgr = new EventKit.EventMgr();
-        // A game another test started gives up its log pipes first, so App.Init can open them again.
-        typeof(App).GetMethod("CloseDumpers", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+        TestSupport.CloseAppDumpers();
         App.Init();
         App.ResMgr = GameObjectMgr.CreateComponent<ResMgr>("ResMgr", App.MainGo.transform);
         App.ResMgr.InitResources();
@@ -58,7 +47,7 @@ public class ScreenTests : IDisposable
         // The Lua layer and the design tables, as the load status starts the one and the GDS task
         // loads the other before the login's responses come.
         LuaGameManager.instance().InitAllManager();
-        foreach (string file in Directory.GetFiles(Path.Combine(DataFolder(), "gds"), "*.csv"))
+        foreach (string file in Directory.GetFiles(Path.Combine(TestSupport.DataFolder(), "gds"), "*.csv"))
         {
             Type table = typeof(GDSKit.CSVParser).Assembly.GetType("GDSKit." + Path.GetFileNameWithoutExtension(file), true);
             table.GetMethod("Initialize").Invoke(null, new object[] { GDSKit.CSVParser.Parse(File.ReadAllText(file)).data });

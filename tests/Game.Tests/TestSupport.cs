@@ -1,0 +1,29 @@
+using System;
+using System.IO;
+using System.Reflection;
+
+/// <summary>
+/// What the test classes share: the repo's data folder, and the way a test that starts App lets a
+/// previous start in the same process go.
+/// </summary>
+static class TestSupport
+{
+    /// <summary>
+    /// The repo's src/Data, found by walking up from the test binaries.
+    /// </summary>
+    public static string DataFolder()
+    {
+        var dir = new DirectoryInfo(AppContext.BaseDirectory);
+        while (dir != null && !Directory.Exists(Path.Combine(dir.FullName, "src", "Data")))
+            dir = dir.Parent;
+        return Path.Combine(dir.FullName, "src", "Data");
+    }
+
+    /// <summary>
+    /// A game another test started gives up its log pipes, so App.Init can open them again.
+    /// </summary>
+    public static void CloseAppDumpers()
+    {
+        typeof(App).GetMethod("CloseDumpers", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+    }
+}
