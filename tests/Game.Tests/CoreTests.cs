@@ -390,7 +390,7 @@ public class CoreTests : IDisposable
         // A fresh process: no status yet and the tables unread (the data tests leave one read).
         const System.Reflection.BindingFlags Private = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static;
         typeof(GStatusMgr).GetField("mInstant", Private).SetValue(null, null);
-        typeof(GDSKit.city_building).GetField("_isInited_", Private).SetValue(null, false);
+        TestSupport.UnloadTable(typeof(GDSKit.city_building));
         EngineHost.Configure(TestSupport.DataFolder(), TempFolder("start"));
         new GameObject("Startup", typeof(Startup));
         // The start copies and reads files on worker threads: frames run until it is up or 20 s

@@ -205,8 +205,7 @@ public class ProxyTests : IDisposable
         App.ProxyMgr.DestroyProxys();
         // These proxies start before the design tables load (App.FileDepInit); a table another
         // test loaded in this process is put back to that state.
-        typeof(GDSKit.city_building).GetField("_isInited_", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
-        ((System.Collections.IDictionary)typeof(GDSKit.city_building).GetField("_dict_", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
+        TestSupport.UnloadTable(typeof(GDSKit.city_building));
         App.SocketMgr.Init();
         App.ProxyMgr.CreateFileNotDepProxys();
         App.ProxyMgr.CreateProxys();

@@ -3,8 +3,8 @@ using System.IO;
 using System.Reflection;
 
 /// <summary>
-/// What the test classes share: the repo's data folder, and the way a test that starts App lets a
-/// previous start in the same process go.
+/// What the test classes share: the repo's data folder, the way a test that starts App lets a
+/// previous start in the same process go, and putting a design table back to unread.
 /// </summary>
 static class TestSupport
 {
@@ -25,5 +25,15 @@ static class TestSupport
     public static void CloseAppDumpers()
     {
         typeof(App).GetMethod("CloseDumpers", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+    }
+
+    /// <summary>
+    /// A design table as a fresh process has it: unread and empty, so its next load reads it anew.
+    /// </summary>
+    public static void UnloadTable(Type table)
+    {
+        const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Static;
+        table.GetField("_isInited_", Private).SetValue(null, false);
+        ((System.Collections.IDictionary)table.GetField("_dict_", Private).GetValue(null)).Clear();
     }
 }
