@@ -63,7 +63,9 @@ public class ScreenTests : IDisposable
 
     void OnLog(string message, string stack, LogType type)
     {
-        if (type == LogType.Error || type == LogType.Exception)
+        // A dialog that asks the server for its data when it opens finds no server here: the drop
+        // of its request is not a fault of the dialog.
+        if ((type == LogType.Error || type == LogType.Exception) && !message.StartsWith("Socket not connected, drop "))
         {
             mErrors.Add(message);
         }
