@@ -23,17 +23,23 @@ namespace GameServer
         public const int DEFAULT_PORT = 1901;
 
         /// <summary>
-        /// The resource indices get_resource gives, by key: the folder, the index file in it and
-        /// its content. The design tables ("0") and the locale ("1") have descriptors naming no
-        /// file to update, and the asset list ("3") names no file to download: the data the client
-        /// ships with is the current one.
+        /// The resource indices get_resource gives, by key: the folder and the index file in it.
+        /// The design tables ("0") are the data folder's gds/*.csv, each at
+        /// /gds/NAME/MD5_SIZE under the descriptor's "NAME": "MD5_SIZE"; the locale ("1") has a
+        /// descriptor naming no file, and the asset list ("3") names no file to download: the
+        /// locale and assets the client ships with are the current ones.
         /// </summary>
         private static readonly string[][] RESOURCE_INDICES =
         {
-            new[] { "0", "/gds", "descriptor.json", "{}" },
-            new[] { "1", "/locale", "descriptor.json", "{}" },
-            new[] { "3", "/assets", "FileList.txt", "" },
+            new[] { "0", "/gds", "descriptor.json" },
+            new[] { "1", "/locale", "descriptor.json" },
+            new[] { "3", "/assets", "FileList.txt" },
         };
+
+        /// <summary>
+        /// The files served by path: the index files and the design tables they name.
+        /// </summary>
+        private readonly Dictionary<string, byte[]> mResources = new Dictionary<string, byte[]>();
 
         private TcpListener mListener;
         private Thread mAcceptThread;
@@ -54,8 +60,28 @@ namespace GameServer
 
         public ulong OpenTime { get; private set; }
 
-        public GameServer()
+        /// <summary>
+        /// dataFolder: the client's data folder (src/Data), whose design tables the server hands
+        /// out; null finds src/Data above the program's folder.
+        /// </summary>
+        public GameServer(string dataFolder = null)
         {
+            dataFolder = dataFolder ?? FindDataFolder();
+            if (dataFolder == null)
+            {
+                throw new DirectoryNotFoundException("no src/Data found above " + AppContext.BaseDirectory);
+            }
+            var tables = new SortedDictionary<string, string>(StringComparer.Ordinal);
+            foreach (string file in Directory.GetFiles(Path.Combine(dataFolder, "gds"), "*.csv"))
+            {
+                byte[] content = File.ReadAllBytes(file);
+                string storage = Md5(content) + "_" + content.Length;
+                tables[Path.GetFileName(file)] = storage;
+                mResources["/gds/" + Path.GetFileName(file) + "/" + storage] = content;
+            }
+            mResources["/gds/descriptor.json"] = Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(tables));
+            mResources["/locale/descriptor.json"] = Encoding.UTF8.GetBytes("{}");
+            mResources["/assets/FileList.txt"] = new byte[0];
             State = new ServerState();
             Logs = new List<string>();
             OpenTime = (ulong)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
@@ -291,22 +317,34 @@ namespace GameServer
                 var vo = new Dictionary<string, string>();
                 vo["index"] = entry[2];
                 vo["path"] = entry[1];
-                vo["md5"] = Convert.ToHexString(MD5.HashData(Encoding.UTF8.GetBytes(entry[3]))).ToLowerInvariant();
+                vo["md5"] = Md5(mResources[entry[1] + "/" + entry[2]]);
                 indices[entry[0]] = vo;
             }
             return indices;
         }
 
         /// <summary>
-        /// The index file at path, or null.
+        /// The file served at path, or null.
         /// </summary>
-        private static byte[] ReadResource(string path)
+        private byte[] ReadResource(string path)
         {
-            foreach (var entry in RESOURCE_INDICES)
+            byte[] content;
+            return mResources.TryGetValue(Uri.UnescapeDataString(path), out content) ? content : null;
+        }
+
+        private static string Md5(byte[] content)
+        {
+            return Convert.ToHexString(MD5.HashData(content)).ToLowerInvariant();
+        }
+
+        private static string FindDataFolder()
+        {
+            for (var dir = new DirectoryInfo(AppContext.BaseDirectory); dir != null; dir = dir.Parent)
             {
-                if (path == entry[1] + "/" + entry[2])
+                string candidate = Path.Combine(dir.FullName, "src", "Data");
+                if (Directory.Exists(candidate))
                 {
-                    return Encoding.UTF8.GetBytes(entry[3]);
+                    return candidate;
                 }
             }
             return null;
