@@ -3,8 +3,11 @@
 // prefab's name carrying the script of that name where one is loaded, whose public and
 // [SerializeField] fields of GameObject and component types hold blank child objects named after
 // the fields (the scripts on those are filled the same way, a script type not twice on one path).
+// What the prefab holds beyond that (components on children that the code asks for, a script of
+// another name) is listed in the data folder's PlaceholderPrefabs.txt; its top says the format.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Reflection;
 
 namespace UnityEngine
@@ -13,22 +16,81 @@ namespace UnityEngine
     {
         const BindingFlags Fields = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
         const int MaxDepth = 3;
-        static readonly Dictionary<string, Type> s_Scripts = new Dictionary<string, Type>();
+        const string ManifestFile = "PlaceholderPrefabs.txt";
+        static readonly Dictionary<(string, Type), Type> s_Scripts = new Dictionary<(string, Type), Type>();
+        static Dictionary<string, List<(string[] path, string[] types)>> s_Manifest;
+
+        // Forgets the manifest, so that the next prefab reads it from the data folder set now.
+        internal static void Reset()
+        {
+            lock (s_Scripts) s_Manifest = null;
+        }
 
         internal static GameObject Prefab(string name)
         {
             var go = new GameObject(name, false);
-            Type script = FindScript(name);
+            Type script = FindScript(name, typeof(MonoBehaviour));
             if (script != null) Fill(go.AddComponent(script), new HashSet<Type> { script });
+            if (Manifest().TryGetValue(name, out var entries))
+                foreach (var (path, types) in entries)
+                {
+                    GameObject at = go;
+                    foreach (string part in path)
+                    {
+                        Transform child = null;
+                        foreach (Transform c in at.transform.m_Children)
+                            if (c.gameObject.name == part) { child = c; break; }
+                        at = child != null ? child.gameObject : Child(at.transform, part);
+                    }
+                    foreach (string typeName in types)
+                    {
+                        Type t = FindScript(typeName, typeof(Component));
+                        if (t == null) Debug.LogError(ManifestFile + ": no component type " + typeName + " for " + name);
+                        else if (at.GetComponent(t) == null && at.AddComponent(t) is MonoBehaviour added)
+                            Fill(added, new HashSet<Type> { t });
+                    }
+                }
             return go;
         }
 
-        // The script of that name, looked for in the game's assembly first, then in the others.
-        static Type FindScript(string name)
+        // The manifest's lines by prefab, the root's first, then each path after the paths it holds.
+        static Dictionary<string, List<(string[] path, string[] types)>> Manifest()
         {
             lock (s_Scripts)
             {
-                if (s_Scripts.TryGetValue(name, out Type found)) return found;
+                if (s_Manifest != null) return s_Manifest;
+                s_Manifest = new Dictionary<string, List<(string[], string[])>>();
+                string file = Path.Combine(Application.dataPath ?? "", ManifestFile);
+                if (!File.Exists(file)) return s_Manifest;
+                foreach (string raw in File.ReadAllLines(file))
+                {
+                    string line = raw.Trim();
+                    int colon = line.IndexOf(':');
+                    if (line.Length == 0 || line.StartsWith("#")) continue;
+                    if (colon < 0)
+                    {
+                        Debug.LogError(ManifestFile + ": no ':' in \"" + line + "\"");
+                        continue;
+                    }
+                    string[] path = line.Substring(0, colon).Trim().Split('/');
+                    string[] types = line.Substring(colon + 1).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
+                    for (int i = 0; i < types.Length; i++) types[i] = types[i].Trim();
+                    if (!s_Manifest.TryGetValue(path[0], out var entries)) s_Manifest[path[0]] = entries = new List<(string[], string[])>();
+                    entries.Add((path[1..], types));
+                }
+                foreach (var entries in s_Manifest.Values)
+                    entries.Sort((a, b) => a.path.Length.CompareTo(b.path.Length));
+                return s_Manifest;
+            }
+        }
+
+        // The type of that name deriving from baseType, looked for in the game's assembly first,
+        // then in the others.
+        static Type FindScript(string name, Type baseType)
+        {
+            lock (s_Scripts)
+            {
+                if (s_Scripts.TryGetValue((name, baseType), out Type found)) return found;
                 var assemblies = new List<Assembly>(AppDomain.CurrentDomain.GetAssemblies());
                 assemblies.Sort((a, b) => (b.GetName().Name == "Assembly-CSharp").CompareTo(a.GetName().Name == "Assembly-CSharp"));
                 foreach (Assembly a in assemblies)
@@ -37,14 +99,14 @@ namespace UnityEngine
                     try { types = a.GetTypes(); }
                     catch (ReflectionTypeLoadException e) { types = e.Types; }
                     foreach (Type t in types)
-                        if (t != null && t.Name == name && !t.IsNested && typeof(MonoBehaviour).IsAssignableFrom(t) && !t.IsAbstract && !t.ContainsGenericParameters)
+                        if (t != null && t.Name == name && !t.IsNested && baseType.IsAssignableFrom(t) && !t.IsAbstract && !t.ContainsGenericParameters)
                         {
                             found = t;
                             break;
                         }
                     if (found != null) break;
                 }
-                s_Scripts[name] = found;
+                s_Scripts[(name, baseType)] = found;
                 return found;
             }
         }
@@ -61,12 +123,12 @@ namespace UnityEngine
                     if (!Serialization.IsSerialized(f) || f.GetValue(script) != null) continue;
                     Type ft = f.FieldType;
                     if (typeof(Object).IsAssignableFrom(ft) && path == null) continue;
-                    if (ft == typeof(GameObject)) f.SetValue(script, Child((Component)script, f.Name));
-                    else if (ft == typeof(Transform)) f.SetValue(script, Child((Component)script, f.Name).transform);
+                    if (ft == typeof(GameObject)) f.SetValue(script, Child(((Component)script).transform, f.Name));
+                    else if (ft == typeof(Transform)) f.SetValue(script, Child(((Component)script).transform, f.Name).transform);
                     else if (typeof(Component).IsAssignableFrom(ft))
                     {
                         if (ft.IsAbstract) continue;
-                        Component c = Child((Component)script, f.Name).AddComponent(ft);
+                        Component c = Child(((Component)script).transform, f.Name).AddComponent(ft);
                         f.SetValue(script, c);
                         if (c is MonoBehaviour && path.Count < MaxDepth && !path.Contains(ft))
                             Fill(c, new HashSet<Type>(path) { ft });
@@ -75,11 +137,11 @@ namespace UnityEngine
                 }
         }
 
-        static GameObject Child(Component owner, string name)
+        static GameObject Child(Transform parent, string name)
         {
             var go = new GameObject(name, false);
-            go.transform.m_Parent = owner.transform;
-            owner.transform.m_Children.Add(go.transform);
+            go.transform.m_Parent = parent;
+            parent.m_Children.Add(go.transform);
             return go;
         }
     }

@@ -31,6 +31,7 @@ namespace UnityEngine
                 }
                 s_Loaded.Clear();
             }
+            Placeholders.Reset();
         }
 
         public static Object Load(string path) { return Load(path, typeof(Object)); }

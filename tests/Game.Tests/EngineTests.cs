@@ -78,6 +78,19 @@ public class EngineTests
     }
 
     [Fact]
+    public void PlaceholderPrefabCarriesTheComponentsItsManifestLinesList()
+    {
+        EngineHost.Configure(TestSupport.DataFolder(), Path.Combine(Path.GetTempPath(), "engine-tests", "persistent"));
+
+        var switcher = Object.Instantiate(Resources.Load<GameObject>("LoginSceneSwitcher")).GetComponent<LoginSceneSwitcher>();
+        var mask = (GameObject)Object.Instantiate(Resources.Load("LoadingMask"));
+
+        Assert.NotNull(switcher.lblTips.GetComponent<GUIAnchor>());
+        Assert.NotNull(switcher.lblProgress.GetComponent<GUIAnchor>());
+        Assert.NotNull(mask.GetComponent<GlobalCloudMask>());
+    }
+
+    [Fact]
     public void TapSendsOnClickToTheObject()
     {
         var bg = new GameObject("bg").AddComponent<DummyBg>();
