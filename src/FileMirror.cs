@@ -809,6 +809,7 @@ public class FileMirror
 
     private IEnumerator SyncDescriptor()
     {
+        SafeSwitchStage(SyncStage.DESCRIPTOR_GATHERING);
         foreach (var bd in this.ctx)
         {
             App.DownloadMgr.HttpDownloader.Download(new Network.DownloadConfig()
@@ -845,6 +846,7 @@ public class FileMirror
             });
         }
 
+        SafeSwitchStage(SyncStage.DESCRIPTOR_GATHERED);
         yield break;
     }
 
@@ -886,6 +888,7 @@ public class FileMirror
     // 下载需要更新的存储文件
     private IEnumerator SyncStorage()
     {
+        SafeSwitchStage(SyncStage.STORAGE_SYNCING);
         foreach (var bd in this.ctx)
         {
             foreach (var updateEntry in bd.needUpdateThumbs)
@@ -927,6 +930,7 @@ public class FileMirror
             }
         }
 
+        SafeSwitchStage(SyncStage.STORAGE_SYNCED);
         yield break;
     }
 
