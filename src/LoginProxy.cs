@@ -38,6 +38,12 @@ public class LoginProxy : Proxy
     private uint mLoginRealmId;
     private string mLoginPlayerId;
     private bool mRelogin = false;
+    /// <summary>
+    /// Set by a login of a player the account has, cleared by a create: the login data of a
+    /// created player leaves the scene to the login state or the tutorial, that of a logged-in one
+    /// enters the city.
+    /// </summary>
+    private bool mEnterCityOnLoginData = false;
     private LoadingLogProxy.LoginLogStep mRandomKeyReturnStep;
     private LoadingLogProxy.LoginLogStep mRandomKeyOKStep;
 
@@ -193,6 +199,7 @@ public class LoginProxy : Proxy
     private void SendRequestCreate(CampType camp, uint realmId, Action completeCallback, Action timeoutCallback, bool skipFte, ulong randomChooseFlag)
     {
         mRelogin = false;
+        mEnterCityOnLoginData = false;
         mLoginRealmId = realmId;
         mLoginPlayerId = null;
         RqCreateUser rq = RequestVO.Create<RqCreateUser>();
@@ -213,6 +220,7 @@ public class LoginProxy : Proxy
     public void SendRequestLogin(uint realmId, string playerId)
     {
         mRelogin = false;
+        mEnterCityOnLoginData = true;
         mLoginRealmId = realmId;
         mLoginPlayerId = playerId;
         SendLogin(() => App.EventMgr.Post(EventId.LoginFailed, null));
@@ -252,6 +260,10 @@ public class LoginProxy : Proxy
         }
         else
         {
+            if (mEnterCityOnLoginData)
+            {
+                App.SceneMgr.SwitchToScene(SceneId.scn_city, null);
+            }
             App.EventMgr.Post(EventId.LoginComplete, rp);
         }
     }

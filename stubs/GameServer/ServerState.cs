@@ -127,7 +127,7 @@ namespace GameServer
                 state.generals.generalList.Add(new General { id = state.player.id + "_g1", name = "general_1", level = 1 });
                 state.items.itemList.Add(new PlayerItem { name = "item_1", quantity = 1 });
                 state.mails.category = MailCategory.MAIL_CATEGORY_MAILS;
-                state.mails.mailList.Add(new MailSummary { id = state.player.id + "_m1", senderId = "system", senderName = "system",
+                state.mails.mailList.Add(new MailSummary { id = state.player.id + "_m1", mailType = MailType.SYSTEM_MAIL, senderId = "system", senderName = "system",
                     subject = "welcome", summary = "welcome", recipientId = state.player.id, createdAt = (ulong)state.player.createAt });
                 account.players[realmId] = state;
                 account.user.currentRealmId = realmId;

@@ -386,13 +386,7 @@ public class CoreTests : IDisposable
     void StartUpToTheLoginView()
     {
         mStarted = true;
-        TestSupport.CloseAppDumpers();
-        // A fresh process: no status yet and the tables unread (the data tests leave one read).
-        const System.Reflection.BindingFlags Private = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static;
-        typeof(GStatusMgr).GetField("mInstant", Private).SetValue(null, null);
-        TestSupport.UnloadTable(typeof(GDSKit.city_building));
-        EngineHost.Configure(TestSupport.DataFolder(), TempFolder("start"));
-        new GameObject("Startup", typeof(Startup));
+        TestSupport.StartGame(TempFolder("start"));
         // The start copies and reads files on worker threads: frames run until it is up or 20 s
         // of real time have passed.
         var clock = System.Diagnostics.Stopwatch.StartNew();

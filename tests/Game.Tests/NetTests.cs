@@ -214,10 +214,6 @@ public class NetTests : IDisposable
     }
 }
 
-// Out of the build until the start gets past the download against the stand-in: FileMirror's
-// descriptor sync reads the downloads' results right after HttpDownloader.Download returns, before
-// they arrive (ArgumentNullException in FileMirror.CreateDescriptor).
-#if LOGIN_E2E_BUILT
 /// <summary>
 /// Starts the game once, from its Startup script, against a server stand-in on a free loopback
 /// port that the GAME_SERVER setting points the client at.
@@ -228,6 +224,15 @@ public class GameAgainstServerFixture : IDisposable
     public const string DEVICE_ID = "net-tests-device";
     public readonly string PlayerId;
 
+    /// <summary>
+    /// Where the start got to, taken before any test enters the login again: the status, the
+    /// scene, and the device and player the login went in with.
+    /// </summary>
+    public readonly GStatusId Status;
+    public readonly SceneId Scene;
+    public readonly string LoggedInMobileId;
+    public readonly string LoggedInPlayerId;
+
     public GameAgainstServerFixture()
     {
         Server.Start(0);
@@ -237,15 +242,18 @@ public class GameAgainstServerFixture : IDisposable
         {
             Directory.Delete(persistent, true);
         }
-        EngineHost.Configure(TestSupport.DataFolder(), persistent);
         // The device already has a player on the realm, so the login takes the log-in path.
         string token;
         PlayerId = Server.State.CreatePlayer(Server.State.Register(DEVICE_ID, out token), GameServer.ServerState.REALM_ID, CampType.CAMP_TYPE_N).player.id;
-        PlayerPrefs.SetString("EmptyPlatformDeviceId", DEVICE_ID);
         AppEnv.LoginBot = true;
-        new GameObject("Startup").AddComponent<Startup>();
+        TestSupport.StartGame(persistent);
+        PlayerPrefs.SetString("EmptyPlatformDeviceId", DEVICE_ID);
         NetTests.RunUntil(() => GStatusMgr.Instant.CurrentStatus == GStatusId.Playing, 120);
         AppEnv.LoginBot = false;
+        Status = GStatusMgr.Instant.CurrentStatus;
+        Scene = App.SceneMgr.CurrentSceneId;
+        LoggedInMobileId = App.ProxyMgr.ApplicationProxy.mobileId;
+        LoggedInPlayerId = App.ProxyMgr.PlayerProxy.player != null && App.ProxyMgr.LoginProxy.LoginSuccessful ? App.ProxyMgr.PlayerProxy.player.id : null;
     }
 
     public void Dispose()
@@ -269,10 +277,10 @@ public class LoginTests : IClassFixture<GameAgainstServerFixture>
     [Fact]
     public void StartGoesThroughDownloadLoadAndLoginIntoPlaying()
     {
-        Assert.Equal(GStatusId.Playing, GStatusMgr.Instant.CurrentStatus);
-        Assert.True(App.ProxyMgr.LoginProxy.LoginSuccessful);
-        Assert.Equal(GameAgainstServerFixture.DEVICE_ID, App.ProxyMgr.ApplicationProxy.mobileId);
-        Assert.Equal(mGame.PlayerId, App.ProxyMgr.PlayerProxy.player.id);
+        Assert.Equal(GStatusId.Playing, mGame.Status);
+        Assert.Equal(SceneId.scn_city, mGame.Scene);
+        Assert.Equal(GameAgainstServerFixture.DEVICE_ID, mGame.LoggedInMobileId);
+        Assert.Equal(mGame.PlayerId, mGame.LoggedInPlayerId);
     }
 
     /// <summary>
@@ -348,4 +356,3 @@ public class LoginTests : IClassFixture<GameAgainstServerFixture>
         Assert.True(NetTests.RunUntil(() => App.GUIMgr.GetDialog(GUIDialogId.DefaultRealm) != null, 30));
     }
 }
-#endif

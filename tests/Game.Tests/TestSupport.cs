@@ -4,7 +4,8 @@ using System.Reflection;
 
 /// <summary>
 /// What the test classes share: the repo's data folder, the way a test that starts App lets a
-/// previous start in the same process go, and putting a design table back to unread.
+/// previous start in the same process go, putting a design table back to unread, and booting the
+/// game as a fresh process does.
 /// </summary>
 static class TestSupport
 {
@@ -35,5 +36,19 @@ static class TestSupport
         const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Static;
         table.GetField("_isInited_", Private).SetValue(null, false);
         ((System.Collections.IDictionary)table.GetField("_dict_", Private).GetValue(null)).Clear();
+    }
+
+    /// <summary>
+    /// Boots as the player host does in a fresh process: a previous start's log pipes given up, no
+    /// status yet, the tables unread (the data tests leave one read), the real data and the given
+    /// persistent folder, and the boot object carrying Startup. The caller runs the frames.
+    /// </summary>
+    public static void StartGame(string persistent)
+    {
+        CloseAppDumpers();
+        typeof(GStatusMgr).GetField("mInstant", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        UnloadTable(typeof(GDSKit.city_building));
+        UnityEngine.EngineHost.Configure(DataFolder(), persistent);
+        new UnityEngine.GameObject("Startup", typeof(Startup));
     }
 }
