@@ -43,7 +43,8 @@ public class MapTileAllianceFlagShell: MapAllianceBuildingShellBase, EventKit.IE
 	/// Records the camp icon's starting position, which SetMapShowState interpolates from and
 	/// OnRecycle restores.
 	/// </summary>
-	public void Init(){
+	protected override void Init(){
+        base.Init();
         mCampIconOrigPos = CampIcon.transform.localPosition;
     }
 

@@ -65,6 +65,26 @@ public class MapFteTests : System.IDisposable
         Assert.Equal(view.Lod0Height, view.CameraLocalPos.y, 3);
     }
 
+    // An alliance flag tile: the map's zoom moves its camp icon, and the tile going back to the
+    // pool puts the icon back where the prefab had it, which the tile noted as it woke.
+    [Fact]
+    public void AnAllianceFlagTileBackInThePoolHasItsCampIconWhereItStarted()
+    {
+        Fresh();
+        App.EventMgr = new EventKit.EventMgr();
+        var go = new GameObject(MapPrefabDef.MAP_TILE_ALLIANCE_FLAG);
+        go.SetActive(false);
+        var shell = go.AddComponent<MapTileAllianceFlagShell>();
+        shell.CampIcon = new GameObject("camp");
+        shell.CampIcon.transform.parent = go.transform;
+        shell.CampIcon.transform.localPosition = new Vector3(3, 4, 0);
+        go.SetActive(true);
+
+        shell.CampIcon.transform.localPosition = new Vector3(0, 9, 0);
+        shell.OnRecycle();
+        Assert.Equal(new Vector3(3, 4, 0), shell.CampIcon.transform.localPosition);
+    }
+
     // A march line: the map takes a parked line from the pool, lays it from tile centre to tile
     // centre, puts the troops as far along as the march's time has gone, and once an update finds
     // the march's end passed the line goes back to the pool and leaves the map's lines.
