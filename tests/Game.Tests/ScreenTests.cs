@@ -20,12 +20,13 @@ public class ScreenTests : IDisposable
     readonly GUIMgr mGui;
     readonly List<string> mErrors = new List<string>();
 
-    // Prefabs whose script has another name than the prefab (TriggerDetailListDialog in
-    // "TreasureListDialog", ...): the engine's blank prefab of such a name carries no dialog.
+    // Prefabs whose script has another name than the prefab carry it by PlaceholderPrefabs.txt, but
+    // these still do not open here: the VIP tip reads the super-PvE attack times that no response
+    // has brought, and the capital war dialog reads its war info (no response either) and the
+    // fixed-length camp and fortress arrays of its prefab, which the blank prefab leaves empty.
     static readonly HashSet<GUIDialogId> kPrefabOfOtherName = new HashSet<GUIDialogId>()
     {
-        GUIDialogId.AllianceTransportSoldier, GUIDialogId.TreasureListDialog, GUIDialogId.UpgradeVIPTip,
-        GUIDialogId.newChatFullMenu, GUIDialogId.StrongerGuide, GUIDialogId.MapSceneGuide, GUIDialogId.CapitalWarMain,
+        GUIDialogId.UpgradeVIPTip, GUIDialogId.CapitalWarMain,
     };
 
     public ScreenTests()
@@ -86,6 +87,7 @@ public class ScreenTests : IDisposable
     {
         switch (id)
         {
+            case GUIDialogId.TreasureListDialog: return TriggerTipsMenuControl.UnfoldViewType.Treasure;
             case GUIDialogId.TrainingConfirm: return new proto_structs.RqTraining { type = "infantry", level = 1, quantity = 1 };
             case GUIDialogId.SquadCenter: return (uint)0;
             case GUIDialogId.SquadPopup: return new object[] { (uint)0 };
