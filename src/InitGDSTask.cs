@@ -1,7 +1,8 @@
 using System.Collections;
 
 /// <summary>
-/// Loads the game design tables from the mirrored files and posts GdsInitFinish when they are in.
+/// Loads the game design tables from the mirrored files, starts the proxies that read them, and
+/// posts GdsInitFinish when they are in.
 /// </summary>
 public class InitGDSTask : Task
 {
@@ -11,6 +12,8 @@ public class InitGDSTask : Task
         yield return App.GDSMgr.StartInit();
         yield return App.GDSMgr.InitGDSData();
         yield return App.GDSMgr.FinishInit();
+        App.ProxyMgr.InitGDSDependentProxys();
+        App.ProxyMgr.PaymentProxy.OnGDSInitFinish();
         mState = App.GDSMgr.IsDataCorrupted ? TaskState.FAIL : TaskState.SUCCESS;
         App.EventMgr.Post(EventId.GdsInitFinish, null);
     }

@@ -2,12 +2,12 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Makes and holds the proxies. Proxies fall in three groups, each initialised at its own stage:
+/// Makes and holds the proxies. Proxies fall in four groups, each initialised at its own stage:
 /// those needed before any file is ready (made and initialised by CreateFileNotDepProxys), those
-/// that only listen for server data (InitNonGDSDependentProxys, before the design tables load), and
-/// those whose DoInit reads the design tables or the activity scripts (InitLoginDependentProxys,
-/// once those are loaded and the player is in). DestroyProxys ends every initialised proxy and
-/// drops them all.
+/// that only listen for server data (InitNonGDSDependentProxys, before the design tables load),
+/// those whose DoInit reads the design tables (InitGDSDependentProxys, once InitGDSTask has loaded
+/// them), and those whose DoInit reads the activity scripts (InitLoginDependentProxys, once the
+/// player is in). DestroyProxys ends every initialised proxy and drops them all.
 /// </summary>
 public class ProxyMgr : MonoBehaviour
 {
@@ -77,6 +77,7 @@ public class ProxyMgr : MonoBehaviour
 
     private List<Proxy> mFileNotDependent = new List<Proxy>();
     private List<Proxy> mNonGDSDependent = new List<Proxy>();
+    private List<Proxy> mGDSDependent = new List<Proxy>();
     private List<Proxy> mLoginDependent = new List<Proxy>();
     private HashSet<Proxy> mInited = new HashSet<Proxy>();
 
@@ -96,12 +97,12 @@ public class ProxyMgr : MonoBehaviour
         BattleProxy = Create<BattleProxy>(mNonGDSDependent);
         BattleShareProxy = Create<BattleShareProxy>(mNonGDSDependent);
         BattleUIProxy = Create<BattleUIProxy>(mNonGDSDependent);
-        BorderFortressProxy = Create<BorderFortressProxy>(mNonGDSDependent);
-        BuffDataProxy = Create<BuffDataProxy>(mNonGDSDependent);
+        BorderFortressProxy = Create<BorderFortressProxy>(mGDSDependent);
+        BuffDataProxy = Create<BuffDataProxy>(mGDSDependent);
         CampLeadershipProxy = Create<CampLeadershipProxy>(mNonGDSDependent);
         CapitalWarProxy = Create<CapitalWarProxy>(mNonGDSDependent);
-        ChatProxy = Create<ChatProxy>(mNonGDSDependent);
-        CityProxy = Create<CityProxy>(mNonGDSDependent);
+        ChatProxy = Create<ChatProxy>(mGDSDependent);
+        CityProxy = Create<CityProxy>(mGDSDependent);
         CityWarProxy = Create<CityWarProxy>(mNonGDSDependent);
         CommentProxy = Create<CommentProxy>(mNonGDSDependent);
         DailyActivityProxy = Create<DailyActivityProxy>(mNonGDSDependent);
@@ -109,7 +110,7 @@ public class ProxyMgr : MonoBehaviour
         EquipmentProxy = Create<EquipmentProxy>(mNonGDSDependent);
         GameLevelProxy = Create<GameLevelProxy>(mNonGDSDependent);
         GeneralFragmentProxy = Create<GeneralFragmentProxy>(mNonGDSDependent);
-        GeneralProxy = Create<GeneralProxy>(mNonGDSDependent);
+        GeneralProxy = Create<GeneralProxy>(mGDSDependent);
         IllustrationProxy = Create<IllustrationProxy>(mNonGDSDependent);
         JobProxy = Create<JobProxy>(mNonGDSDependent);
         LoginProxy = Create<LoginProxy>(mNonGDSDependent);
@@ -121,9 +122,9 @@ public class ProxyMgr : MonoBehaviour
         NotificationProxy = Create<NotificationProxy>(mNonGDSDependent);
         OnlineGiftProxy = Create<OnlineGiftProxy>(mNonGDSDependent);
         OuterCityProxy = Create<OuterCityProxy>(mNonGDSDependent);
-        PaymentProxy = Create<PaymentProxy>(mNonGDSDependent);
+        PaymentProxy = Create<PaymentProxy>(mGDSDependent);
         PlayerInfoProxy = Create<PlayerInfoProxy>(mNonGDSDependent);
-        PlayerItemProxy = Create<PlayerItemProxy>(mNonGDSDependent);
+        PlayerItemProxy = Create<PlayerItemProxy>(mGDSDependent);
         PlayerProxy = Create<PlayerProxy>(mNonGDSDependent);
         PveBossProxy = Create<PveBossProxy>(mNonGDSDependent);
         PveProxy = Create<PveProxy>(mNonGDSDependent);
@@ -156,6 +157,11 @@ public class ProxyMgr : MonoBehaviour
         InitGroup(mNonGDSDependent);
     }
 
+    public void InitGDSDependentProxys()
+    {
+        InitGroup(mGDSDependent);
+    }
+
     /// <summary>
     /// Each proxy is initialised once, so a second call does nothing.
     /// </summary>
@@ -166,7 +172,7 @@ public class ProxyMgr : MonoBehaviour
 
     public void DestroyProxys()
     {
-        foreach (List<Proxy> group in new List<Proxy>[] { mLoginDependent, mNonGDSDependent, mFileNotDependent })
+        foreach (List<Proxy> group in new List<Proxy>[] { mLoginDependent, mGDSDependent, mNonGDSDependent, mFileNotDependent })
         {
             foreach (Proxy proxy in group)
             {

@@ -203,13 +203,14 @@ public class ProxyTests : IDisposable
         App.ResMgr = GameObjectMgr.CreateComponent<ResMgr>("ResMgr", null);
         App.ResMgr.InitResources();
         App.ProxyMgr.DestroyProxys();
-        // These proxies start before the design tables load (App.FileDepInit); a table another
-        // test loaded in this process is put back to that state.
+        // These tests need no design table; a table another test loaded in this process is put
+        // back to unread.
         TestSupport.UnloadTable(typeof(GDSKit.city_building));
         App.SocketMgr.Init();
         App.ProxyMgr.CreateFileNotDepProxys();
         App.ProxyMgr.CreateProxys();
         App.ProxyMgr.InitNonGDSDependentProxys();
+        App.ProxyMgr.InitGDSDependentProxys();
         EventLog log = new EventLog();
         foreach (EventId id in events)
         {

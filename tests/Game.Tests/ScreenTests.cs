@@ -55,6 +55,7 @@ public class ScreenTests : IDisposable
         // The player and the city, as the login's responses bring them to the proxies.
         App.ProxyMgr.CreateProxys();
         App.ProxyMgr.InitNonGDSDependentProxys();
+        App.ProxyMgr.InitGDSDependentProxys();
         App.ProxyMgr.InitLoginDependentProxys();
         App.SocketMgr.FakeDispatch(common.ResponseId.PLAYER, new proto_structs.RpPlayer { id = "player" });
         App.ProxyMgr.CityProxy.SeedCity(new proto_structs.RpCity { id = "city" });
