@@ -96,6 +96,8 @@ public class ScreenTests : IDisposable
             case GUIDialogId.OuterCityReset: return 1;
             case GUIDialogId.DailyActivityCollect: return "dailyactivity_reward_level_1";
             case GUIDialogId.BookmarkEdit: return new Coord();
+            case GUIDialogId.AllianceBuildingInfoDialog: return new proto_structs.AllianceTerritory { type = AllianceTerritoryProxy.STRONGHOLD_TYPE };
+            case GUIDialogId.CapitalSkillUse: return new proto_structs.RpCapitalBuildingInfo { skill = new proto_structs.CapitalwarSkill() };
         }
         if (paramType == null || paramType == typeof(object) || paramType.IsAbstract)
         {
