@@ -40,9 +40,9 @@ public class ResMgr : MonoBehaviour, IResourceProvider
     }
 
     /// <summary>
-    /// The callbacks run on a later frame, from a coroutine of the owner, so none run once the
-    /// owner is gone; an owner that is no component has the coroutine run here. The caller may
-    /// yield the coroutine to wait for the load.
+    /// The callbacks run from a coroutine of the owner, at once for an asset already kept, else on a
+    /// later frame, so none run once the owner is gone; an owner that is no component has the
+    /// coroutine run here. The caller may yield the coroutine to wait for the load.
     /// </summary>
     public Coroutine LoadAsync<T>(object owner, string name, Action<T> sc, OnAssetLoadedFailed fc = null) where T : UnityEngine.Object
     {
@@ -124,10 +124,20 @@ public class ResMgr : MonoBehaviour, IResourceProvider
     }
     #endregion
 
+    /// <summary>
+    /// An asset already kept calls back as the coroutine starts, before LoadAsync returns, as the
+    /// building manager's load loop expects (it checks each prefab with Contains, then asks again
+    /// until a callback has counted it); any other is loaded on a later frame.
+    /// </summary>
     private IEnumerator LoadAsyncCo(string name, Type type, Action<UnityEngine.Object> sc, Action fc)
     {
-        yield return null;
-        UnityEngine.Object asset = LoadResourceSync(name, type);
+        Dictionary<string, UnityEngine.Object> byName;
+        UnityEngine.Object asset;
+        if (!mLoaded.TryGetValue(type, out byName) || !byName.TryGetValue(name, out asset) || asset == null)
+        {
+            yield return null;
+        }
+        asset = LoadResourceSync(name, type);
         if (asset != null)
         {
             sc(asset);

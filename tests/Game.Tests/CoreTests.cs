@@ -342,7 +342,7 @@ public class CoreTests : IDisposable
     }
 
     [Fact]
-    public void AnAsyncLoadAnswersOnALaterFrameAndNotAfterItsOwnerIsGone()
+    public void AnAsyncLoadAnswersOnALaterFrameOrAtOnceWhenKeptAndNotAfterItsOwnerIsGone()
     {
         var resMgr = new GameObject("ResMgr").AddComponent<ResMgr>();
         var owner = new GameObject("Owner").AddComponent<TaskMgr>();
@@ -351,8 +351,11 @@ public class CoreTests : IDisposable
         Assert.Equal(0, answers);
         EngineHost.RunFrame();
         Assert.Equal(1, answers);
+        int kept = 0;
+        resMgr.LoadAsync<GameObject>(owner, "LoadingMask", go => ++kept);
+        Assert.Equal(1, kept);
 
-        resMgr.LoadAsync<GameObject>(owner, "LoadingMask", go => ++answers);
+        resMgr.LoadAsync<GameObject>(owner, "GlobalCloudMask", go => ++answers);
         UnityEngine.Object.DestroyImmediate(owner.gameObject);
         EngineHost.RunFor(0.1f);
 

@@ -17,11 +17,13 @@ public class NetTests : IDisposable
     private readonly GameServer.GameServer mServer = new GameServer.GameServer();
     private readonly List<KeyValuePair<EventId, object>> mPosted = new List<KeyValuePair<EventId, object>>();
     private readonly SocketMgr mSocketMgr;
+    private readonly string mDir;
 
     public NetTests()
     {
-        string dir = Path.Combine(Path.GetTempPath(), "net-tests");
-        EngineHost.Configure(Path.Combine(dir, "data"), Path.Combine(dir, "persistent"));
+        // A folder of this run's own: other test runs on the machine use the same temp folder.
+        mDir = Directory.CreateTempSubdirectory("net-tests-").FullName;
+        EngineHost.Configure(Path.Combine(mDir, "data"), Path.Combine(mDir, "persistent"));
         App.EventMgr = new EventKit.EventMgr();
         App.EventMgr.PostHandler += (id, param) => mPosted.Add(new KeyValuePair<EventId, object>(id, param));
         mSocketMgr = new GameObject("SocketMgr").AddComponent<SocketMgr>();
@@ -34,6 +36,7 @@ public class NetTests : IDisposable
     {
         mSocketMgr.Close();
         mServer.Stop();
+        Directory.Delete(mDir, true);
     }
 
     /// <summary>
@@ -222,14 +225,17 @@ public class GameAgainstServerFixture : IDisposable
 {
     public readonly GameServer.GameServer Server = new GameServer.GameServer();
     public const string DEVICE_ID = "net-tests-device";
-    public readonly string PlayerId;
+    public readonly GameServer.PlayerState Player;
 
     /// <summary>
     /// Where the start got to, taken before any test enters the login again: the status, the
-    /// scene, and the device and player the login went in with.
+    /// scene, the buildings the city shows and whether the main chrome is up, and the device and
+    /// player the login went in with.
     /// </summary>
     public readonly GStatusId Status;
     public readonly SceneId Scene;
+    public readonly int BuildingsShown;
+    public readonly bool MainChromeUp;
     public readonly string LoggedInMobileId;
     public readonly string LoggedInPlayerId;
 
@@ -237,21 +243,21 @@ public class GameAgainstServerFixture : IDisposable
     {
         Server.Start(0);
         Environment.SetEnvironmentVariable(ApplicationProxy.SERVER_SETTING, "127.0.0.1:" + Server.Port);
-        string persistent = Path.Combine(Path.GetTempPath(), "net-tests-game");
-        if (Directory.Exists(persistent))
-        {
-            Directory.Delete(persistent, true);
-        }
+        // A folder of this run's own, left to the game's log writer at the end.
+        string persistent = Directory.CreateTempSubdirectory("net-tests-game-").FullName;
         // The device already has a player on the realm, so the login takes the log-in path.
         string token;
-        PlayerId = Server.State.CreatePlayer(Server.State.Register(DEVICE_ID, out token), GameServer.ServerState.REALM_ID, CampType.CAMP_TYPE_N).player.id;
+        Player = Server.State.CreatePlayer(Server.State.Register(DEVICE_ID, out token), GameServer.ServerState.REALM_ID, CampType.CAMP_TYPE_N);
         AppEnv.LoginBot = true;
         TestSupport.StartGame(persistent);
         PlayerPrefs.SetString("EmptyPlatformDeviceId", DEVICE_ID);
-        NetTests.RunUntil(() => GStatusMgr.Instant.CurrentStatus == GStatusId.Playing, 120);
+        NetTests.RunUntil(() => GStatusMgr.Instant.CurrentStatus == GStatusId.Playing && CityView.Current != null
+            && CityView.Current.buildingManager != null && CityView.Current.buildingManager.BuildingGameObjects.Count > 0, 120);
         AppEnv.LoginBot = false;
         Status = GStatusMgr.Instant.CurrentStatus;
         Scene = App.SceneMgr.CurrentSceneId;
+        BuildingsShown = CityView.Current != null && CityView.Current.buildingManager != null ? CityView.Current.buildingManager.BuildingGameObjects.Count : 0;
+        MainChromeUp = App.GUIMgr.MainChrome != null;
         LoggedInMobileId = App.ProxyMgr.ApplicationProxy.mobileId;
         LoggedInPlayerId = App.ProxyMgr.PlayerProxy.player != null && App.ProxyMgr.LoginProxy.LoginSuccessful ? App.ProxyMgr.PlayerProxy.player.id : null;
     }
@@ -279,8 +285,10 @@ public class LoginTests : IClassFixture<GameAgainstServerFixture>
     {
         Assert.Equal(GStatusId.Playing, mGame.Status);
         Assert.Equal(SceneId.scn_city, mGame.Scene);
+        Assert.Equal(mGame.Player.buildings.buildingList.Count, mGame.BuildingsShown);
+        Assert.True(mGame.MainChromeUp);
         Assert.Equal(GameAgainstServerFixture.DEVICE_ID, mGame.LoggedInMobileId);
-        Assert.Equal(mGame.PlayerId, mGame.LoggedInPlayerId);
+        Assert.Equal(mGame.Player.player.id, mGame.LoggedInPlayerId);
     }
 
     /// <summary>
