@@ -52,12 +52,16 @@ public class ScreenTests : IDisposable
             Type table = typeof(GDSKit.CSVParser).Assembly.GetType("GDSKit." + Path.GetFileNameWithoutExtension(file), true);
             table.GetMethod("Initialize").Invoke(null, new object[] { GDSKit.CSVParser.Parse(File.ReadAllText(file)).data });
         }
-        // The player and the city, as the login's responses bring them to the proxies.
+        // The player, the city and its buildings, as the login's responses bring them to the proxies,
+        // and the realm and camp lists the login keeps for its dialogs.
         App.ProxyMgr.CreateProxys();
         App.ProxyMgr.InitNonGDSDependentProxys();
         App.ProxyMgr.InitLoginDependentProxys();
         App.SocketMgr.FakeDispatch(common.ResponseId.PLAYER, new proto_structs.RpPlayer { id = "player" });
         App.ProxyMgr.CityProxy.SeedCity(new proto_structs.RpCity { id = "city" });
+        App.SocketMgr.FakeDispatch(common.ResponseId.BUILDING_LIST, new proto_structs.RpBuildingList());
+        App.ProxyMgr.LoginProxy.realmList.Add(new proto_structs.Realm { id = 1 });
+        App.ProxyMgr.LoginProxy.CampList = new proto_structs.RpCampStatusList();
         Application.logMessageReceived += OnLog;
     }
 
@@ -95,6 +99,15 @@ public class ScreenTests : IDisposable
             case GUIDialogId.OuterCityReset: return 1;
             case GUIDialogId.DailyActivityCollect: return "dailyactivity_reward_level_1";
             case GUIDialogId.BookmarkEdit: return new Coord();
+            case GUIDialogId.RealmList: return App.ProxyMgr.LoginProxy.realmList;
+            case GUIDialogId.ChooseCamp: return App.ProxyMgr.LoginProxy.CurrentCreatingRealmId;
+            case GUIDialogId.Announcement: return new proto_structs.Announcement();
+            case GUIDialogId.TournamentRules: return new List<proto_structs.TournamentRules>();
+            case GUIDialogId.TournamentScoreReward: return new List<proto_structs.Reward>();
+            case GUIDialogId.TournamentRewards: return new List<proto_structs.TournamentRankReword>();
+            case GUIDialogId.TournamentPlayerRanks: return new Tupple<string, bool>();
+            case GUIDialogId.TournamentAllianceRanks: return new Tupple<string, bool>();
+            case GUIDialogId.ResearchInfo: return new ResearchGraphVO { name = "research_1", maxLevel = 1, nextLevelGDS = GDSKit.research.GetInstance("research_1", 1) };
         }
         if (paramType == null || paramType == typeof(object) || paramType.IsAbstract)
         {
