@@ -56,6 +56,7 @@ public class ScreenTests : IDisposable
         // and the realm and camp lists the login keeps for its dialogs.
         App.ProxyMgr.CreateProxys();
         App.ProxyMgr.InitNonGDSDependentProxys();
+        App.ProxyMgr.PaymentProxy.OnGDSInitFinish();
         App.ProxyMgr.InitLoginDependentProxys();
         App.SocketMgr.FakeDispatch(common.ResponseId.PLAYER, new proto_structs.RpPlayer { id = "player" });
         App.ProxyMgr.CityProxy.SeedCity(new proto_structs.RpCity { id = "city" });
@@ -107,6 +108,8 @@ public class ScreenTests : IDisposable
             case GUIDialogId.TournamentRewards: return new List<proto_structs.TournamentRankReword>();
             case GUIDialogId.TournamentPlayerRanks: return new Tupple<string, bool>();
             case GUIDialogId.TournamentAllianceRanks: return new Tupple<string, bool>();
+            case GUIDialogId.SkillPoint: return new BuyPointInfo();
+            case GUIDialogId.FortressBattleDialog: return "fortress_1";
             case GUIDialogId.ResearchInfo: return new ResearchGraphVO { name = "research_1", maxLevel = 1, nextLevelGDS = GDSKit.research.GetInstance("research_1", 1) };
         }
         if (paramType == null || paramType == typeof(object) || paramType.IsAbstract)
