@@ -56,6 +56,7 @@ public class ScreenTests : IDisposable
         // and the realm and camp lists the login keeps for its dialogs.
         App.ProxyMgr.CreateProxys();
         App.ProxyMgr.InitNonGDSDependentProxys();
+        App.ProxyMgr.InitGDSDependentProxys();
         App.ProxyMgr.PaymentProxy.OnGDSInitFinish();
         App.ProxyMgr.InitLoginDependentProxys();
         App.SocketMgr.FakeDispatch(common.ResponseId.PLAYER, new proto_structs.RpPlayer { id = "player" });
@@ -100,6 +101,8 @@ public class ScreenTests : IDisposable
             case GUIDialogId.OuterCityReset: return 1;
             case GUIDialogId.DailyActivityCollect: return "dailyactivity_reward_level_1";
             case GUIDialogId.BookmarkEdit: return new Coord();
+            case GUIDialogId.AllianceBuildingInfoDialog: return new proto_structs.AllianceTerritory { type = AllianceTerritoryProxy.STRONGHOLD_TYPE };
+            case GUIDialogId.CapitalSkillUse: return new proto_structs.RpCapitalBuildingInfo { skill = new proto_structs.CapitalwarSkill() };
             case GUIDialogId.RealmList: return App.ProxyMgr.LoginProxy.realmList;
             case GUIDialogId.ChooseCamp: return App.ProxyMgr.LoginProxy.CurrentCreatingRealmId;
             case GUIDialogId.Announcement: return new proto_structs.Announcement();
