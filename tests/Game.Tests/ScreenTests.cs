@@ -65,6 +65,7 @@ public class ScreenTests : IDisposable
         App.SocketMgr.FakeDispatch(common.ResponseId.BUILDING_LIST, new proto_structs.RpBuildingList());
         App.ProxyMgr.LoginProxy.realmList.Add(new proto_structs.Realm { id = 1 });
         App.ProxyMgr.LoginProxy.CampList = new proto_structs.RpCampStatusList();
+        App.SocketMgr.FakeDispatch(common.ResponseId.MAP, new proto_structs.RpMap { blockId = MapBlockData.TileCoord2BlockId(10, 10), mapCities = { new proto_structs.MapCity { x = 10, y = 10 } } });
         Application.logMessageReceived += OnLog;
     }
 
@@ -115,6 +116,9 @@ public class ScreenTests : IDisposable
             case GUIDialogId.TournamentAllianceRanks: return new Tupple<string, bool>();
             case GUIDialogId.SkillPoint: return new BuyPointInfo();
             case GUIDialogId.FortressBattleDialog: return "fortress_1";
+            case GUIDialogId.TreasureItemDilog: return "treasure_1";
+            case GUIDialogId.MassTimeSelect: return new Tupple<Coord, string>(new Coord(10, 10), "team");
+            case GUIDialogId.MassSquadInfo: return new Tupple<List<proto_structs.General>, bool>(new List<proto_structs.General>(), true);
             case GUIDialogId.ResearchInfo: return new ResearchGraphVO { name = "research_1", maxLevel = 1, nextLevelGDS = GDSKit.research.GetInstance("research_1", 1) };
         }
         if (paramType == null || paramType == typeof(object) || paramType.IsAbstract)
