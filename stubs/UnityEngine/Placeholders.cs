@@ -46,8 +46,8 @@ namespace UnityEngine
                     {
                         Type t = FindScript(typeName, typeof(Component));
                         if (t == null) Debug.LogError(ManifestFile + ": no component type " + typeName + " for " + name);
-                        else if (at.GetComponent(t) == null && at.AddComponent(t) is MonoBehaviour added)
-                            Fill(added, new HashSet<Type> { t });
+                        else if ((at.GetComponent(t) ?? at.AddComponent(t)) is MonoBehaviour listed)
+                            Fill(listed, new HashSet<Type> { t });
                     }
                 }
             return go;

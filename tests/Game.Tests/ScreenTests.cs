@@ -54,7 +54,8 @@ public class ScreenTests : IDisposable
             table.GetMethod("Initialize").Invoke(null, new object[] { GDSKit.CSVParser.Parse(File.ReadAllText(file)).data });
         }
         // The player, the city and its buildings, as the login's responses bring them to the proxies,
-        // and the realm and camp lists the login keeps for its dialogs.
+        // the realm and camp lists the login keeps for its dialogs, and a city on the map as the
+        // response for its block brings it.
         App.ProxyMgr.CreateProxys();
         App.ProxyMgr.InitNonGDSDependentProxys();
         App.ProxyMgr.InitGDSDependentProxys();
@@ -188,6 +189,26 @@ public class ScreenTests : IDisposable
         dialog = mGui.GetDialog(GUIDialogId.SkillPoint).dialog as SkillPointDialog;
         Assert.False(dialog.objBuyRoot.activeSelf);
         Assert.True(dialog.objIncVipRoot.activeSelf);
+    }
+
+    [Fact]
+    public void TheBuildingListsOuterCityTabOffersANewOuterCityFromItsUnlockLevelAndTellsTheLevelBelowIt()
+    {
+        mGui.OpenDialog(GUIDialogId.BuildingList, null);
+        EngineHost.RunFor(0.5f);
+        BuildingListDialog dialog = mGui.GetDialog(GUIDialogId.BuildingList).dialog as BuildingListDialog;
+        Assert.True(dialog.gridView.gameObject.activeSelf);
+        Assert.False(dialog.labelOuterCityLocked.gameObject.activeSelf);
+
+        EngineHost.Tap(dialog.toggleOuterCity.gameObject);
+        Assert.False(dialog.gridView.gameObject.activeSelf);
+        Assert.False(dialog.buttonCreateOuterCity.gameObject.activeSelf);
+        Assert.True(dialog.labelOuterCityLocked.gameObject.activeSelf);
+
+        App.ProxyMgr.PlayerProxy.player.level = (uint)GDSKit.function_unlock.GetInstance("secondary_city1").player_level;
+        EngineHost.Tap(dialog.toggleOuterCity.gameObject);
+        Assert.True(dialog.buttonCreateOuterCity.gameObject.activeSelf);
+        Assert.False(dialog.labelOuterCityLocked.gameObject.activeSelf);        Assert.Empty(mErrors);
     }
 
     [Fact]
