@@ -56,8 +56,10 @@ public class ScreenTests : IDisposable
         App.ProxyMgr.CreateProxys();
         App.ProxyMgr.InitNonGDSDependentProxys();
         App.ProxyMgr.InitLoginDependentProxys();
-        App.SocketMgr.FakeDispatch(common.ResponseId.PLAYER, new proto_structs.RpPlayer { id = "player" });
+        App.SocketMgr.FakeDispatch(common.ResponseId.PLAYER, new proto_structs.RpPlayer { id = "player", name = "player", realmId = 1 });
         App.ProxyMgr.CityProxy.SeedCity(new proto_structs.RpCity { id = "city" });
+        App.SocketMgr.FakeDispatch(common.ResponseId.BUILDING_LIST, new proto_structs.RpBuildingList { buildingList = { new proto_structs.Building { id = "fortress", slot = 1, name = "fortress", level = 1 } } });
+        App.ProxyMgr.LoginProxy.realmList.Add(new proto_structs.Realm { id = 1 });
         Application.logMessageReceived += OnLog;
     }
 
@@ -86,6 +88,14 @@ public class ScreenTests : IDisposable
     {
         switch (id)
         {
+            case GUIDialogId.GoldFinish: return new GoldFinishInfo();
+            case GUIDialogId.AllianceStrongHoldGarrison: return new List<object> { new proto_structs.AllianceTerritory { type = AllianceTerritoryProxy.STRONGHOLD_TYPE }, AllianceStrongHoldGarrisonDialog.PageType.Troop };
+            case GUIDialogId.AppointPosition: return new Tupple<string, int>("camp", (int)proto_structs.CampPosition.POSITION_LEADER);
+            case GUIDialogId.AllianceShare: return "alliance";
+            case GUIDialogId.CapitalWarBattle: return new proto_structs.CapitalBuildingId();
+            case GUIDialogId.CapitalWarArtilleryConfirm: return new Coord();
+            case GUIDialogId.CastleSkinTicket: return new SkinItem { skins = new List<SkinItemVO>() };
+            case GUIDialogId.CityWarBuildingBuffInfo: return new Tupple<string, string, List<proto_structs.CityWar>>("gather_speed", "icon_city_buff", new List<proto_structs.CityWar> { new proto_structs.CityWar { cityId = 1, allianceId = "alliance" } });
             case GUIDialogId.TrainingConfirm: return new proto_structs.RqTraining { type = "infantry", level = 1, quantity = 1 };
             case GUIDialogId.SquadCenter: return (uint)0;
             case GUIDialogId.SquadPopup: return new object[] { (uint)0 };
