@@ -52,14 +52,17 @@ public class ScreenTests : IDisposable
             Type table = typeof(GDSKit.CSVParser).Assembly.GetType("GDSKit." + Path.GetFileNameWithoutExtension(file), true);
             table.GetMethod("Initialize").Invoke(null, new object[] { GDSKit.CSVParser.Parse(File.ReadAllText(file)).data });
         }
-        // The player and the city, as the login's responses bring them to the proxies.
+        // The player (in an alliance, with a gift offer on sale) and the city, as the login's responses
+        // bring them to the proxies.
         App.ProxyMgr.CreateProxys();
         App.ProxyMgr.InitNonGDSDependentProxys();
         App.ProxyMgr.InitLoginDependentProxys();
-        App.SocketMgr.FakeDispatch(common.ResponseId.PLAYER, new proto_structs.RpPlayer { id = "player", name = "player", realmId = 1 });
+        App.SocketMgr.FakeDispatch(common.ResponseId.PLAYER, new proto_structs.RpPlayer { id = "player", name = "player", realmId = 1, allianceId = "alliance" });
         App.ProxyMgr.CityProxy.SeedCity(new proto_structs.RpCity { id = "city" });
         App.SocketMgr.FakeDispatch(common.ResponseId.BUILDING_LIST, new proto_structs.RpBuildingList { buildingList = { new proto_structs.Building { id = "fortress", slot = 1, name = "fortress", level = 1 } } });
         App.ProxyMgr.LoginProxy.realmList.Add(new proto_structs.Realm { id = 1 });
+        App.SocketMgr.FakeDispatch(common.ResponseId.ALLIANCE_INFO, new proto_structs.RpAllianceInfo { allianceInfo = new proto_structs.AllianceInfo { id = "alliance", tag = "ally", name = "alliance" } });
+        App.SocketMgr.FakeDispatch(common.ResponseId.OFFER_LIST, new proto_structs.RpOfferList { offerList = { new proto_structs.Offer { id = "offer", startTime = 0, endTime = DateTimeOffset.UtcNow.ToUnixTimeSeconds() + 86400, offerType = 1, offerPrice = "gift_offer_1", giftName = "offer.name", discribe = "offer.desc", bigBgImage = "" } } });
         Application.logMessageReceived += OnLog;
     }
 
