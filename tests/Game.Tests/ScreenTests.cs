@@ -190,5 +190,36 @@ public class ScreenTests : IDisposable
         menu.OnPrefsSettingSave();
         Assert.Equal("-", PlayerPrefs.GetString(FullMapMenu.prefs_key));
     }
+
+    [Fact]
+    public void ConfirmingTheGoldDialogRunsItsCallbackAndClosesIt()
+    {
+        int confirmed = 0;
+        mGui.OpenDialog(GUIDialogId.GoldFinish, new GoldFinishInfo { gold = 50, confirm = "reset", buy = "buy", callbackConfirm = () => confirmed++ });
+        EngineHost.RunFor(0.5f);
+        GoldFinishDialog dialog = mGui.GetDialog(GUIDialogId.GoldFinish).dialog as GoldFinishDialog;
+        Assert.Equal("50", dialog.labelGold.text);
+
+        EngineHost.Tap(dialog.buttonBuy.gameObject);
+        EngineHost.RunFor(0.5f);
+        Assert.Equal(1, confirmed);
+        Assert.Null(mGui.GetDialog(GUIDialogId.GoldFinish));
+    }
+
+    [Fact]
+    public void TheCityWarBuffSumsOnlyTheCitiesThePlayersAllianceHolds()
+    {
+        // City 1 gives a gather speed of 0.05, shown as a percentage.
+        List<proto_structs.CityWar> cities = new List<proto_structs.CityWar>
+        {
+            new proto_structs.CityWar { cityId = 1, allianceId = "alliance" },
+            new proto_structs.CityWar { cityId = 1, allianceId = "alliance" },
+            new proto_structs.CityWar { cityId = 1, allianceId = "other" },
+        };
+        mGui.OpenDialog(GUIDialogId.CityWarBuildingBuffInfo, new Tupple<string, string, List<proto_structs.CityWar>>("gather_speed", "icon", cities));
+        EngineHost.RunFor(0.5f);
+        CityBuildingBuffInfoDialog dialog = mGui.GetDialog(GUIDialogId.CityWarBuildingBuffInfo).dialog as CityBuildingBuffInfoDialog;
+        Assert.EndsWith(" 10%", dialog.lbl_desc.text);
+    }
 }
 #endif
