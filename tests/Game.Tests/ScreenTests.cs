@@ -34,6 +34,10 @@ public class ScreenTests : IDisposable
         mDir = Path.Combine(Path.GetTempPath(), "screen-tests-" + Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(mDir);
         EngineHost.Configure(TestSupport.DataFolder(), mDir);
+        // The status manager is there before the event manager, as the start makes it first: made
+        // on the first frame instead, it would put a new event manager in place of the one the
+        // screens opened before that listen on.
+        _ = GStatusMgr.Instant;
         App.EventMgr = new EventKit.EventMgr();
         TestSupport.CloseAppDumpers();
         App.Init();
@@ -219,6 +223,22 @@ public class ScreenTests : IDisposable
         EngineHost.Tap(dialog.toggleOuterCity.gameObject);
         Assert.True(dialog.buttonCreateOuterCity.gameObject.activeSelf);
         Assert.False(dialog.labelOuterCityLocked.gameObject.activeSelf);        Assert.Empty(mErrors);
+    }
+
+    [Fact]
+    public void ResearchIsOfferedOnlyOnceTheCityHoldsWhatTheNextLevelCosts()
+    {
+        GDSKit.research next = GDSKit.research.GetInstance("research_1", 1);
+        mGui.OpenDialog(GUIDialogId.ResearchInfo, new ResearchGraphVO { name = "research_1", maxLevel = 1, nextLevelGDS = next });
+        EngineHost.RunFor(0.5f);
+        ResearchInfoDialog dialog = mGui.GetDialog(GUIDialogId.ResearchInfo).dialog as ResearchInfoDialog;
+        Assert.True(dialog.buttonResearch.gameObject.activeSelf);
+        Assert.False(dialog.buttonResearch.isEnabled);
+
+        App.ProxyMgr.CityProxy.SeedCity(new proto_structs.RpCity { id = "city", food = (ulong)next.need_food, wood = (ulong)next.need_wood, silver = (ulong)next.need_silver });
+        App.EventMgr.Post(EventId.ResearchDataReceived);
+        Assert.True(dialog.buttonResearch.isEnabled);
+        Assert.Empty(mErrors);
     }
 
     [Fact]
