@@ -15,7 +15,13 @@ public class MailVo
     public string subject;
     public string summary;
     public TranslateHelper subjectTrans;
-    public TranslateHelper contentTrans;
+    /// <summary>
+    /// The text of the mail: the summary the server sends with it, which comes with no translation.
+    /// </summary>
+    public TranslateHelper contentTrans
+    {
+        get { return new TranslateHelper(App.ProxyMgr.ApplicationProxy.ApplicationLocale, null, summary); }
+    }
     public RpPlayerInfo senderInfo;
     public bool markAsFavor;
     public bool hasAttachment;

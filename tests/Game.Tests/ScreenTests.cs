@@ -56,8 +56,10 @@ public class ScreenTests : IDisposable
         App.ProxyMgr.CreateProxys();
         App.ProxyMgr.InitNonGDSDependentProxys();
         App.ProxyMgr.InitLoginDependentProxys();
-        App.SocketMgr.FakeDispatch(common.ResponseId.PLAYER, new proto_structs.RpPlayer { id = "player" });
+        // The player left an alliance within the hour, so the alliance sanction dialog has a time to show.
+        App.SocketMgr.FakeDispatch(common.ResponseId.PLAYER, new proto_structs.RpPlayer { id = "player", canJoinAllianceAt = DateTimeOffset.UtcNow.ToUnixTimeSeconds() + 3600 });
         App.ProxyMgr.CityProxy.SeedCity(new proto_structs.RpCity { id = "city" });
+        App.SocketMgr.FakeDispatch(common.ResponseId.BUILDING_LIST, new proto_structs.RpBuildingList());
         Application.logMessageReceived += OnLog;
     }
 
@@ -95,6 +97,22 @@ public class ScreenTests : IDisposable
             case GUIDialogId.OuterCityReset: return 1;
             case GUIDialogId.DailyActivityCollect: return "dailyactivity_reward_level_1";
             case GUIDialogId.BookmarkEdit: return new Coord();
+            case GUIDialogId.InstantFinish: return new Tupple<string, Action>("job", null);
+            case GUIDialogId.Confirmation: return "text";
+            case GUIDialogId.Mail: return App.ProxyMgr.MailProxy.GenerateDataFromServerData(new proto_structs.MailSummary { id = "mail", senderInfo = new proto_structs.RpPlayerInfo() });
+            case GUIDialogId.Report: return new MailVo { subjectTrans = new TranslateHelper(App.ProxyMgr.ApplicationProxy.ApplicationLocale, null, "report"), ReportContent = new proto_structs.ReportContent() };
+            case GUIDialogId.MarchInfo: return new MarchVO(new proto_structs.MarchInfo { from = new proto_structs.Coord(), to = new proto_structs.Coord() });
+            case GUIDialogId.AttackersDetail: return new proto_structs.MarchInfo { from = new proto_structs.Coord(), to = new proto_structs.Coord() };
+            case GUIDialogId.PVESquadInfo: return new object[] { SquadInfoType.SuperPve, new proto_structs.MarchTeam(), new MapTileVO { coord = new Coord(), pveLevel = 1 } };
+            case GUIDialogId.BattleResult: return new Tupple<proto_structs.Battle, bool>(new proto_structs.Battle(), true);
+            case GUIDialogId.GeneralDetail: return GeneralProxy.CreateOriginalGeneral("general_1");
+            case GUIDialogId.SharedGeneralDetail: return new object[] { "general", (Action<object>)(key => { }) };
+            case GUIDialogId.GeneralReBirth: return new GeneralProxy.RebornInfo { generalName = "general_1", items = new List<Tupple<string, ulong>>(), consumes = new GDSKit.general_reborn.composed_general_reborn_consume[0] };
+            case GUIDialogId.ItemOperation: return new ItemOperationVO { opType = ItemOperationType.Use, Item = new ItemVO { item = GDSKit.item.GetInstance("item_1") }, ItemType = 1 };
+            case GUIDialogId.ItemInfo: return DropItemVO.CreatDropItemVO(proto_structs.ItemType.ITEM_NORMAL, "item_1", 1, DropItemVO.DropStyle.CountBelowIcon, true, false);
+            case GUIDialogId.AllianceChangeTitle: return new proto_structs.RpPlayerInfo { playerId = "member" };
+            case GUIDialogId.AllianceTransport: return new proto_structs.RpPlayerInfo { playerId = "member" };
+            case GUIDialogId.CommonCollect: return new CommonRewardOpenParam { mRewardList = new proto_structs.Reward[0], ClaimState = "CanClaim" };
         }
         if (paramType == null || paramType == typeof(object) || paramType.IsAbstract)
         {
