@@ -60,6 +60,8 @@ public class ScreenTests : IDisposable
         App.SocketMgr.FakeDispatch(common.ResponseId.PLAYER, new proto_structs.RpPlayer { id = "player", canJoinAllianceAt = DateTimeOffset.UtcNow.ToUnixTimeSeconds() + 3600 });
         App.ProxyMgr.CityProxy.SeedCity(new proto_structs.RpCity { id = "city" });
         App.SocketMgr.FakeDispatch(common.ResponseId.BUILDING_LIST, new proto_structs.RpBuildingList());
+        App.SocketMgr.FakeDispatch(common.ResponseId.GENERAL_LIST, new proto_structs.RpGeneralList());
+        App.SocketMgr.FakeDispatch(common.ResponseId.SUPER_PVE_LEFT_ATK_TIMES, new proto_structs.RpLeftSuperPveAttackTimes());
         Application.logMessageReceived += OnLog;
     }
 
@@ -103,7 +105,7 @@ public class ScreenTests : IDisposable
             case GUIDialogId.Report: return new MailVo { subjectTrans = new TranslateHelper(App.ProxyMgr.ApplicationProxy.ApplicationLocale, null, "report"), ReportContent = new proto_structs.ReportContent() };
             case GUIDialogId.MarchInfo: return new MarchVO(new proto_structs.MarchInfo { from = new proto_structs.Coord(), to = new proto_structs.Coord() });
             case GUIDialogId.AttackersDetail: return new proto_structs.MarchInfo { from = new proto_structs.Coord(), to = new proto_structs.Coord() };
-            case GUIDialogId.PVESquadInfo: return new object[] { SquadInfoType.SuperPve, new proto_structs.MarchTeam(), new MapTileVO { coord = new Coord(), pveLevel = 1 } };
+            case GUIDialogId.PVESquadInfo: return new object[] { SquadInfoType.SuperPve, new proto_structs.MarchTeam { status = proto_structs.MarchTeamStatus.TEAM_IDLE }, new MapTileVO { coord = new Coord(), pveLevel = 1 } };
             case GUIDialogId.BattleResult: return new Tupple<proto_structs.Battle, bool>(new proto_structs.Battle(), true);
             case GUIDialogId.GeneralDetail: return GeneralProxy.CreateOriginalGeneral("general_1");
             case GUIDialogId.SharedGeneralDetail: return new object[] { "general", (Action<object>)(key => { }) };
