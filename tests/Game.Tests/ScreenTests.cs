@@ -186,6 +186,27 @@ public class ScreenTests : IDisposable
     }
 
     [Fact]
+    public void AMailShowsItsSenderAndTextAndASystemMailCannotBeAnswered()
+    {
+        MailVo mail = App.ProxyMgr.MailProxy.GenerateDataFromServerData(new proto_structs.MailSummary { id = "mail", mailType = proto_structs.MailType.PLAYER_MAIL, senderInfo = new proto_structs.RpPlayerInfo { playerName = "Ann" }, subject = "Hello", summary = "Meet at X:1 Y:2" });
+        mGui.OpenDialog(GUIDialogId.Mail, mail);
+        EngineHost.RunFor(0.5f);
+        MailDialog dialog = mGui.GetDialog(GUIDialogId.Mail).dialog as MailDialog;
+        Assert.Equal("Ann", dialog.lblPlayerName.text);
+        Assert.Equal("Hello", dialog.subject.text);
+        Assert.Equal("Meet at X:1 Y:2", dialog.lblMailContent.text);
+        Assert.True(dialog.btnReply.isEnabled);
+
+        mGui.CloseAllDialogs();
+        EngineHost.RunFor(0.5f);
+        mail.mailType = proto_structs.MailType.SYSTEM_MAIL;
+        mGui.OpenDialog(GUIDialogId.Mail, mail);
+        EngineHost.RunFor(0.5f);
+        dialog = mGui.GetDialog(GUIDialogId.Mail).dialog as MailDialog;
+        Assert.False(dialog.btnReply.isEnabled);
+    }
+
+    [Fact]
     public void TheFullMapLayersAreKeptByNameAndNoneIsKeptAsADash()
     {
         FullMapMenu menu = new GameObject("FullMapMenu").AddComponent<FullMapMenu>();
