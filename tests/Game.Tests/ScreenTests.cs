@@ -114,7 +114,7 @@ public class ScreenTests : IDisposable
             case GUIDialogId.GeneralReBirth: return new GeneralProxy.RebornInfo { generalName = "general_1", items = new List<Tupple<string, ulong>>(), consumes = new GDSKit.general_reborn.composed_general_reborn_consume[0] };
             case GUIDialogId.ItemOperation: return new ItemOperationVO { opType = ItemOperationType.Use, Item = new ItemVO { item = GDSKit.item.GetInstance("item_1") }, ItemType = 1 };
             case GUIDialogId.ItemInfo: return DropItemVO.CreatDropItemVO(proto_structs.ItemType.ITEM_NORMAL, "item_1", 1, DropItemVO.DropStyle.CountBelowIcon, true, false);
-            case GUIDialogId.AllianceChangeTitle: return new proto_structs.RpPlayerInfo { playerId = "member" };
+            case GUIDialogId.AllianceChangeTitle:
             case GUIDialogId.AllianceTransport: return new proto_structs.RpPlayerInfo { playerId = "member" };
             case GUIDialogId.CommonCollect: return new CommonRewardOpenParam { mRewardList = new proto_structs.Reward[0], ClaimState = "CanClaim" };
         }
