@@ -34,6 +34,8 @@ public class ScreenTests : IDisposable
         mDir = Path.Combine(Path.GetTempPath(), "screen-tests-" + Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(mDir);
         EngineHost.Configure(TestSupport.DataFolder(), mDir);
+        // The start makes the status manager first (it makes an event manager, and the frames update it).
+        _ = GStatusMgr.Instant;
         App.EventMgr = new EventKit.EventMgr();
         TestSupport.CloseAppDumpers();
         App.Init();
@@ -116,6 +118,8 @@ public class ScreenTests : IDisposable
             case GUIDialogId.ItemInfo: return DropItemVO.CreatDropItemVO(proto_structs.ItemType.ITEM_NORMAL, "item_1", 1, DropItemVO.DropStyle.CountBelowIcon, true, false);
             case GUIDialogId.AllianceChangeTitle:
             case GUIDialogId.AllianceTransport: return new proto_structs.RpPlayerInfo { playerId = "member" };
+            case GUIDialogId.PlayerOperate:
+            case GUIDialogId.PlayerInfo: return "member";
             case GUIDialogId.CommonCollect: return new CommonRewardOpenParam { mRewardList = new proto_structs.Reward[0], ClaimState = "CanClaim" };
         }
         if (paramType == null || paramType == typeof(object) || paramType.IsAbstract)
@@ -206,6 +210,23 @@ public class ScreenTests : IDisposable
         EngineHost.RunFor(0.5f);
         dialog = mGui.GetDialog(GUIDialogId.Mail).dialog as MailDialog;
         Assert.False(dialog.btnReply.isEnabled);
+    }
+
+    [Fact]
+    public void ABuildingsDetailShowsItsNextLevelsCostAndAtTheTopLevelOffersNoUpgrade()
+    {
+        App.SocketMgr.FakeDispatch(common.ResponseId.BUILDING_LIST, new proto_structs.RpBuildingList { buildingList = { new proto_structs.Building { id = "farm", slot = 5, name = "farm", level = 1 } } });
+        mGui.OpenDialog(GUIDialogId.BuildingDetail, new Tupple<uint, bool>(5, false));
+        EngineHost.RunFor(0.5f);
+        BuildingDetailDialog dialog = mGui.GetDialog(GUIDialogId.BuildingDetail).dialog as BuildingDetailDialog;
+        Assert.Equal("1", dialog.lblLevel.text);
+        Assert.Equal("50", dialog.lblFood.text);
+        Assert.Equal("80", dialog.lblWood.text);
+        Assert.True(dialog.btnUpgrade.gameObject.activeSelf);
+
+        App.SocketMgr.FakeDispatch(common.ResponseId.BUILDING_LIST, new proto_structs.RpBuildingList { buildingList = { new proto_structs.Building { id = "farm", slot = 5, name = "farm", level = 2 } } });
+        Assert.Equal("2", dialog.lblLevel.text);
+        Assert.False(dialog.btnUpgrade.gameObject.activeSelf);
     }
 
     [Fact]
