@@ -55,16 +55,21 @@ public class ScreenTests : IDisposable
             Type table = typeof(GDSKit.CSVParser).Assembly.GetType("GDSKit." + Path.GetFileNameWithoutExtension(file), true);
             table.GetMethod("Initialize").Invoke(null, new object[] { GDSKit.CSVParser.Parse(File.ReadAllText(file)).data });
         }
-        // The player and the city, as the login's responses bring them to the proxies.
+        // The player (in an alliance, with a gift offer on sale, and barred from joining another for the
+        // hour the alliance sanction dialog counts down), the city, its buildings and the generals, as
+        // the login's responses bring them to the proxies.
         App.ProxyMgr.CreateProxys();
         App.ProxyMgr.InitNonGDSDependentProxys();
+        App.ProxyMgr.InitGDSDependentProxys();
         App.ProxyMgr.InitLoginDependentProxys();
-        // The player left an alliance within the hour, so the alliance sanction dialog has a time to show.
-        App.SocketMgr.FakeDispatch(common.ResponseId.PLAYER, new proto_structs.RpPlayer { id = "player", canJoinAllianceAt = DateTimeOffset.UtcNow.ToUnixTimeSeconds() + 3600 });
+        App.SocketMgr.FakeDispatch(common.ResponseId.PLAYER, new proto_structs.RpPlayer { id = "player", name = "player", realmId = 1, allianceId = "alliance", canJoinAllianceAt = DateTimeOffset.UtcNow.ToUnixTimeSeconds() + 3600 });
         App.ProxyMgr.CityProxy.SeedCity(new proto_structs.RpCity { id = "city" });
-        App.SocketMgr.FakeDispatch(common.ResponseId.BUILDING_LIST, new proto_structs.RpBuildingList());
+        App.SocketMgr.FakeDispatch(common.ResponseId.BUILDING_LIST, new proto_structs.RpBuildingList { buildingList = { new proto_structs.Building { id = "fortress", slot = 1, name = "fortress", level = 1 } } });
         App.SocketMgr.FakeDispatch(common.ResponseId.GENERAL_LIST, new proto_structs.RpGeneralList());
         App.SocketMgr.FakeDispatch(common.ResponseId.SUPER_PVE_LEFT_ATK_TIMES, new proto_structs.RpLeftSuperPveAttackTimes());
+        App.ProxyMgr.LoginProxy.realmList.Add(new proto_structs.Realm { id = 1 });
+        App.SocketMgr.FakeDispatch(common.ResponseId.ALLIANCE_INFO, new proto_structs.RpAllianceInfo { allianceInfo = new proto_structs.AllianceInfo { id = "alliance", tag = "ally", name = "alliance" } });
+        App.SocketMgr.FakeDispatch(common.ResponseId.OFFER_LIST, new proto_structs.RpOfferList { offerList = { new proto_structs.Offer { id = "offer", startTime = 0, endTime = DateTimeOffset.UtcNow.ToUnixTimeSeconds() + 86400, offerType = 1, offerPrice = "gift_offer_1", giftName = "offer.name", discribe = "offer.desc", bigBgImage = "" } } });
         Application.logMessageReceived += OnLog;
     }
 
@@ -93,6 +98,14 @@ public class ScreenTests : IDisposable
     {
         switch (id)
         {
+            case GUIDialogId.GoldFinish: return new GoldFinishInfo();
+            case GUIDialogId.AllianceStrongHoldGarrison: return new List<object> { new proto_structs.AllianceTerritory { type = AllianceTerritoryProxy.STRONGHOLD_TYPE }, AllianceStrongHoldGarrisonDialog.PageType.Troop };
+            case GUIDialogId.AppointPosition: return new Tupple<string, int>("camp", (int)proto_structs.CampPosition.POSITION_LEADER);
+            case GUIDialogId.AllianceShare: return "alliance";
+            case GUIDialogId.CapitalWarBattle: return new proto_structs.CapitalBuildingId();
+            case GUIDialogId.CapitalWarArtilleryConfirm: return new Coord();
+            case GUIDialogId.CastleSkinTicket: return new SkinItem { skins = new List<SkinItemVO>() };
+            case GUIDialogId.CityWarBuildingBuffInfo: return new Tupple<string, string, List<proto_structs.CityWar>>("gather_speed", "icon_city_buff", new List<proto_structs.CityWar> { new proto_structs.CityWar { cityId = 1, allianceId = "alliance" } });
             case GUIDialogId.TreasureListDialog: return TriggerTipsMenuControl.UnfoldViewType.Treasure;
             case GUIDialogId.TrainingConfirm: return new proto_structs.RqTraining { type = "infantry", level = 1, quantity = 1 };
             case GUIDialogId.SquadCenter: return (uint)0;
@@ -121,6 +134,8 @@ public class ScreenTests : IDisposable
             case GUIDialogId.PlayerOperate:
             case GUIDialogId.PlayerInfo: return "member";
             case GUIDialogId.CommonCollect: return new CommonRewardOpenParam { mRewardList = new proto_structs.Reward[0], ClaimState = "CanClaim" };
+            case GUIDialogId.AllianceBuildingInfoDialog: return new proto_structs.AllianceTerritory { type = AllianceTerritoryProxy.STRONGHOLD_TYPE };
+            case GUIDialogId.CapitalSkillUse: return new proto_structs.RpCapitalBuildingInfo { skill = new proto_structs.CapitalwarSkill() };
         }
         if (paramType == null || paramType == typeof(object) || paramType.IsAbstract)
         {
@@ -240,6 +255,37 @@ public class ScreenTests : IDisposable
         App.ProxyMgr.ApplicationProxy.setting_list.Clear();
         menu.OnPrefsSettingSave();
         Assert.Equal("-", PlayerPrefs.GetString(FullMapMenu.prefs_key));
+    }
+
+    [Fact]
+    public void ConfirmingTheGoldDialogRunsItsCallbackAndClosesIt()
+    {
+        int confirmed = 0;
+        mGui.OpenDialog(GUIDialogId.GoldFinish, new GoldFinishInfo { gold = 50, confirm = "reset", buy = "buy", callbackConfirm = () => confirmed++ });
+        EngineHost.RunFor(0.5f);
+        GoldFinishDialog dialog = mGui.GetDialog(GUIDialogId.GoldFinish).dialog as GoldFinishDialog;
+        Assert.Equal("50", dialog.labelGold.text);
+
+        EngineHost.Tap(dialog.buttonBuy.gameObject);
+        EngineHost.RunFor(0.5f);
+        Assert.Equal(1, confirmed);
+        Assert.Null(mGui.GetDialog(GUIDialogId.GoldFinish));
+    }
+
+    [Fact]
+    public void TheCityWarBuffSumsOnlyTheCitiesThePlayersAllianceHolds()
+    {
+        // City 1 gives a gather speed of 0.05, shown as a percentage.
+        List<proto_structs.CityWar> cities = new List<proto_structs.CityWar>
+        {
+            new proto_structs.CityWar { cityId = 1, allianceId = "alliance" },
+            new proto_structs.CityWar { cityId = 1, allianceId = "alliance" },
+            new proto_structs.CityWar { cityId = 1, allianceId = "other" },
+        };
+        mGui.OpenDialog(GUIDialogId.CityWarBuildingBuffInfo, new Tupple<string, string, List<proto_structs.CityWar>>("gather_speed", "icon", cities));
+        EngineHost.RunFor(0.5f);
+        CityBuildingBuffInfoDialog dialog = mGui.GetDialog(GUIDialogId.CityWarBuildingBuffInfo).dialog as CityBuildingBuffInfoDialog;
+        Assert.EndsWith(" 10%", dialog.lbl_desc.text);
     }
 }
 #endif
