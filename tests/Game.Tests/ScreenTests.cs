@@ -34,6 +34,8 @@ public class ScreenTests : IDisposable
         mDir = Path.Combine(Path.GetTempPath(), "screen-tests-" + Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(mDir);
         EngineHost.Configure(TestSupport.DataFolder(), mDir);
+        // The start makes the status manager first (it makes an event manager, and the frames update it).
+        _ = GStatusMgr.Instant;
         App.EventMgr = new EventKit.EventMgr();
         TestSupport.CloseAppDumpers();
         App.Init();
@@ -53,15 +55,18 @@ public class ScreenTests : IDisposable
             Type table = typeof(GDSKit.CSVParser).Assembly.GetType("GDSKit." + Path.GetFileNameWithoutExtension(file), true);
             table.GetMethod("Initialize").Invoke(null, new object[] { GDSKit.CSVParser.Parse(File.ReadAllText(file)).data });
         }
-        // The player (in an alliance, with a gift offer on sale) and the city, as the login's responses
-        // bring them to the proxies.
+        // The player (in an alliance, with a gift offer on sale, and barred from joining another for the
+        // hour the alliance sanction dialog counts down), the city, its buildings and the generals, as
+        // the login's responses bring them to the proxies.
         App.ProxyMgr.CreateProxys();
         App.ProxyMgr.InitNonGDSDependentProxys();
         App.ProxyMgr.InitGDSDependentProxys();
         App.ProxyMgr.InitLoginDependentProxys();
-        App.SocketMgr.FakeDispatch(common.ResponseId.PLAYER, new proto_structs.RpPlayer { id = "player", name = "player", realmId = 1, allianceId = "alliance" });
+        App.SocketMgr.FakeDispatch(common.ResponseId.PLAYER, new proto_structs.RpPlayer { id = "player", name = "player", realmId = 1, allianceId = "alliance", canJoinAllianceAt = DateTimeOffset.UtcNow.ToUnixTimeSeconds() + 3600 });
         App.ProxyMgr.CityProxy.SeedCity(new proto_structs.RpCity { id = "city" });
         App.SocketMgr.FakeDispatch(common.ResponseId.BUILDING_LIST, new proto_structs.RpBuildingList { buildingList = { new proto_structs.Building { id = "fortress", slot = 1, name = "fortress", level = 1 } } });
+        App.SocketMgr.FakeDispatch(common.ResponseId.GENERAL_LIST, new proto_structs.RpGeneralList());
+        App.SocketMgr.FakeDispatch(common.ResponseId.SUPER_PVE_LEFT_ATK_TIMES, new proto_structs.RpLeftSuperPveAttackTimes());
         App.ProxyMgr.LoginProxy.realmList.Add(new proto_structs.Realm { id = 1 });
         App.SocketMgr.FakeDispatch(common.ResponseId.ALLIANCE_INFO, new proto_structs.RpAllianceInfo { allianceInfo = new proto_structs.AllianceInfo { id = "alliance", tag = "ally", name = "alliance" } });
         App.SocketMgr.FakeDispatch(common.ResponseId.OFFER_LIST, new proto_structs.RpOfferList { offerList = { new proto_structs.Offer { id = "offer", startTime = 0, endTime = DateTimeOffset.UtcNow.ToUnixTimeSeconds() + 86400, offerType = 1, offerPrice = "gift_offer_1", giftName = "offer.name", discribe = "offer.desc", bigBgImage = "" } } });
@@ -111,6 +116,24 @@ public class ScreenTests : IDisposable
             case GUIDialogId.OuterCityReset: return 1;
             case GUIDialogId.DailyActivityCollect: return "dailyactivity_reward_level_1";
             case GUIDialogId.BookmarkEdit: return new Coord();
+            case GUIDialogId.InstantFinish: return new Tupple<string, Action>("job", null);
+            case GUIDialogId.Confirmation: return "text";
+            case GUIDialogId.Mail: return App.ProxyMgr.MailProxy.GenerateDataFromServerData(new proto_structs.MailSummary { id = "mail", senderInfo = new proto_structs.RpPlayerInfo() });
+            case GUIDialogId.Report: return new MailVo { subjectTrans = new TranslateHelper(App.ProxyMgr.ApplicationProxy.ApplicationLocale, null, "report"), ReportContent = new proto_structs.ReportContent() };
+            case GUIDialogId.MarchInfo: return new MarchVO(new proto_structs.MarchInfo { from = new proto_structs.Coord(), to = new proto_structs.Coord() });
+            case GUIDialogId.AttackersDetail: return new proto_structs.MarchInfo { from = new proto_structs.Coord(), to = new proto_structs.Coord() };
+            case GUIDialogId.PVESquadInfo: return new object[] { SquadInfoType.SuperPve, new proto_structs.MarchTeam { status = proto_structs.MarchTeamStatus.TEAM_IDLE }, new MapTileVO { coord = new Coord(), pveLevel = 1 } };
+            case GUIDialogId.BattleResult: return new Tupple<proto_structs.Battle, bool>(new proto_structs.Battle(), true);
+            case GUIDialogId.GeneralDetail: return GeneralProxy.CreateOriginalGeneral("general_1");
+            case GUIDialogId.SharedGeneralDetail: return new object[] { "general", (Action<object>)(key => { }) };
+            case GUIDialogId.GeneralReBirth: return new GeneralProxy.RebornInfo { generalName = "general_1", items = new List<Tupple<string, ulong>>(), consumes = new GDSKit.general_reborn.composed_general_reborn_consume[0] };
+            case GUIDialogId.ItemOperation: return new ItemOperationVO { opType = ItemOperationType.Use, Item = new ItemVO { item = GDSKit.item.GetInstance("item_1") }, ItemType = 1 };
+            case GUIDialogId.ItemInfo: return DropItemVO.CreatDropItemVO(proto_structs.ItemType.ITEM_NORMAL, "item_1", 1, DropItemVO.DropStyle.CountBelowIcon, true, false);
+            case GUIDialogId.AllianceChangeTitle:
+            case GUIDialogId.AllianceTransport: return new proto_structs.RpPlayerInfo { playerId = "member" };
+            case GUIDialogId.PlayerOperate:
+            case GUIDialogId.PlayerInfo: return "member";
+            case GUIDialogId.CommonCollect: return new CommonRewardOpenParam { mRewardList = new proto_structs.Reward[0], ClaimState = "CanClaim" };
             case GUIDialogId.AllianceBuildingInfoDialog: return new proto_structs.AllianceTerritory { type = AllianceTerritoryProxy.STRONGHOLD_TYPE };
             case GUIDialogId.CapitalSkillUse: return new proto_structs.RpCapitalBuildingInfo { skill = new proto_structs.CapitalwarSkill() };
         }
@@ -181,6 +204,44 @@ public class ScreenTests : IDisposable
         dialog = mGui.GetDialog(GUIDialogId.SkillPoint).dialog as SkillPointDialog;
         Assert.False(dialog.objBuyRoot.activeSelf);
         Assert.True(dialog.objIncVipRoot.activeSelf);
+    }
+
+    [Fact]
+    public void AMailShowsItsSenderAndTextAndASystemMailCannotBeAnswered()
+    {
+        MailVo mail = App.ProxyMgr.MailProxy.GenerateDataFromServerData(new proto_structs.MailSummary { id = "mail", mailType = proto_structs.MailType.PLAYER_MAIL, senderInfo = new proto_structs.RpPlayerInfo { playerName = "Ann" }, subject = "Hello", summary = "Meet at X:1 Y:2" });
+        mGui.OpenDialog(GUIDialogId.Mail, mail);
+        EngineHost.RunFor(0.5f);
+        MailDialog dialog = mGui.GetDialog(GUIDialogId.Mail).dialog as MailDialog;
+        Assert.Equal("Ann", dialog.lblPlayerName.text);
+        Assert.Equal("Hello", dialog.subject.text);
+        Assert.Equal("Meet at X:1 Y:2", dialog.lblMailContent.text);
+        Assert.True(dialog.btnReply.isEnabled);
+
+        mGui.CloseAllDialogs();
+        EngineHost.RunFor(0.5f);
+        mail.mailType = proto_structs.MailType.SYSTEM_MAIL;
+        mGui.OpenDialog(GUIDialogId.Mail, mail);
+        EngineHost.RunFor(0.5f);
+        dialog = mGui.GetDialog(GUIDialogId.Mail).dialog as MailDialog;
+        Assert.False(dialog.btnReply.isEnabled);
+    }
+
+    [Fact]
+    public void ABuildingsDetailShowsItsNextLevelsCostAndAtTheTopLevelOffersNoUpgrade()
+    {
+        App.SocketMgr.FakeDispatch(common.ResponseId.BUILDING_LIST, new proto_structs.RpBuildingList { buildingList = { new proto_structs.Building { id = "farm", slot = 5, name = "farm", level = 1 } } });
+        mGui.OpenDialog(GUIDialogId.BuildingDetail, new Tupple<uint, bool>(5, false));
+        EngineHost.RunFor(0.5f);
+        BuildingDetailDialog dialog = mGui.GetDialog(GUIDialogId.BuildingDetail).dialog as BuildingDetailDialog;
+        Assert.Equal("1", dialog.lblLevel.text);
+        Assert.Equal("50", dialog.lblFood.text);
+        Assert.Equal("80", dialog.lblWood.text);
+        Assert.True(dialog.btnUpgrade.gameObject.activeSelf);
+
+        App.SocketMgr.FakeDispatch(common.ResponseId.BUILDING_LIST, new proto_structs.RpBuildingList { buildingList = { new proto_structs.Building { id = "farm", slot = 5, name = "farm", level = 2 } } });
+        Assert.Equal("2", dialog.lblLevel.text);
+        Assert.False(dialog.btnUpgrade.gameObject.activeSelf);
     }
 
     [Fact]
