@@ -57,10 +57,12 @@ public class ScreenTests : IDisposable
         }
         // The player (in an alliance, with a gift offer on sale, and barred from joining another for the
         // hour the alliance sanction dialog counts down), the city, its buildings and the generals, as
-        // the login's responses bring them to the proxies.
+        // the login's responses bring them to the proxies, the realm and camp lists the login keeps for
+        // its dialogs, and a city on the map as the response for its block brings it.
         App.ProxyMgr.CreateProxys();
         App.ProxyMgr.InitNonGDSDependentProxys();
         App.ProxyMgr.InitGDSDependentProxys();
+        App.ProxyMgr.PaymentProxy.OnGDSInitFinish();
         App.ProxyMgr.InitLoginDependentProxys();
         App.SocketMgr.FakeDispatch(common.ResponseId.PLAYER, new proto_structs.RpPlayer { id = "player", name = "player", realmId = 1, allianceId = "alliance", canJoinAllianceAt = DateTimeOffset.UtcNow.ToUnixTimeSeconds() + 3600 });
         App.ProxyMgr.CityProxy.SeedCity(new proto_structs.RpCity { id = "city" });
@@ -68,8 +70,10 @@ public class ScreenTests : IDisposable
         App.SocketMgr.FakeDispatch(common.ResponseId.GENERAL_LIST, new proto_structs.RpGeneralList());
         App.SocketMgr.FakeDispatch(common.ResponseId.SUPER_PVE_LEFT_ATK_TIMES, new proto_structs.RpLeftSuperPveAttackTimes());
         App.ProxyMgr.LoginProxy.realmList.Add(new proto_structs.Realm { id = 1 });
+        App.ProxyMgr.LoginProxy.CampList = new proto_structs.RpCampStatusList();
         App.SocketMgr.FakeDispatch(common.ResponseId.ALLIANCE_INFO, new proto_structs.RpAllianceInfo { allianceInfo = new proto_structs.AllianceInfo { id = "alliance", tag = "ally", name = "alliance" } });
         App.SocketMgr.FakeDispatch(common.ResponseId.OFFER_LIST, new proto_structs.RpOfferList { offerList = { new proto_structs.Offer { id = "offer", startTime = 0, endTime = DateTimeOffset.UtcNow.ToUnixTimeSeconds() + 86400, offerType = 1, offerPrice = "gift_offer_1", giftName = "offer.name", discribe = "offer.desc", bigBgImage = "" } } });
+        App.SocketMgr.FakeDispatch(common.ResponseId.MAP, new proto_structs.RpMap { blockId = MapBlockData.TileCoord2BlockId(10, 10), mapCities = { new proto_structs.MapCity { x = 10, y = 10 } } });
         Application.logMessageReceived += OnLog;
     }
 
@@ -136,6 +140,20 @@ public class ScreenTests : IDisposable
             case GUIDialogId.CommonCollect: return new CommonRewardOpenParam { mRewardList = new proto_structs.Reward[0], ClaimState = "CanClaim" };
             case GUIDialogId.AllianceBuildingInfoDialog: return new proto_structs.AllianceTerritory { type = AllianceTerritoryProxy.STRONGHOLD_TYPE };
             case GUIDialogId.CapitalSkillUse: return new proto_structs.RpCapitalBuildingInfo { skill = new proto_structs.CapitalwarSkill() };
+            case GUIDialogId.RealmList: return App.ProxyMgr.LoginProxy.realmList;
+            case GUIDialogId.ChooseCamp: return App.ProxyMgr.LoginProxy.CurrentCreatingRealmId;
+            case GUIDialogId.Announcement: return new proto_structs.Announcement();
+            case GUIDialogId.TournamentRules: return new List<proto_structs.TournamentRules>();
+            case GUIDialogId.TournamentScoreReward: return new List<proto_structs.Reward>();
+            case GUIDialogId.TournamentRewards: return new List<proto_structs.TournamentRankReword>();
+            case GUIDialogId.TournamentPlayerRanks: return new Tupple<string, bool>();
+            case GUIDialogId.TournamentAllianceRanks: return new Tupple<string, bool>();
+            case GUIDialogId.SkillPoint: return new BuyPointInfo();
+            case GUIDialogId.FortressBattleDialog: return "fortress_1";
+            case GUIDialogId.TreasureItemDilog: return "treasure_1";
+            case GUIDialogId.MassTimeSelect: return new Tupple<Coord, string>(new Coord(10, 10), "team");
+            case GUIDialogId.MassSquadInfo: return new Tupple<List<proto_structs.General>, bool>(new List<proto_structs.General>(), true);
+            case GUIDialogId.ResearchInfo: return new ResearchGraphVO { name = "research_1", maxLevel = 1, nextLevelGDS = GDSKit.research.GetInstance("research_1", 1) };
         }
         if (paramType == null || paramType == typeof(object) || paramType.IsAbstract)
         {
@@ -242,6 +260,27 @@ public class ScreenTests : IDisposable
         App.SocketMgr.FakeDispatch(common.ResponseId.BUILDING_LIST, new proto_structs.RpBuildingList { buildingList = { new proto_structs.Building { id = "farm", slot = 5, name = "farm", level = 2 } } });
         Assert.Equal("2", dialog.lblLevel.text);
         Assert.False(dialog.btnUpgrade.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void TheBuildingListsOuterCityTabOffersANewOuterCityFromItsUnlockLevelAndTellsTheLevelBelowIt()
+    {
+        mGui.OpenDialog(GUIDialogId.BuildingList, null);
+        EngineHost.RunFor(0.5f);
+        BuildingListDialog dialog = mGui.GetDialog(GUIDialogId.BuildingList).dialog as BuildingListDialog;
+        Assert.True(dialog.gridView.gameObject.activeSelf);
+        Assert.False(dialog.labelOuterCityLocked.gameObject.activeSelf);
+
+        EngineHost.Tap(dialog.toggleOuterCity.gameObject);
+        Assert.False(dialog.gridView.gameObject.activeSelf);
+        Assert.False(dialog.buttonCreateOuterCity.gameObject.activeSelf);
+        Assert.True(dialog.labelOuterCityLocked.gameObject.activeSelf);
+
+        App.ProxyMgr.PlayerProxy.player.level = (uint)GDSKit.function_unlock.GetInstance("secondary_city1").player_level;
+        EngineHost.Tap(dialog.toggleOuterCity.gameObject);
+        Assert.True(dialog.buttonCreateOuterCity.gameObject.activeSelf);
+        Assert.False(dialog.labelOuterCityLocked.gameObject.activeSelf);
+        Assert.Empty(mErrors);
     }
 
     [Fact]
