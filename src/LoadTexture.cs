@@ -24,10 +24,13 @@ public class LoadTexture : UITexture
                 return;
             }
             string requested = value;
-            App.ResMgr.LoadAsync<Texture2D>(this, requested, (Texture2D tex) =>
+            // The load runs on ResMgr, which stays active: a widget is often named while hidden
+            // and shown later.
+            App.ResMgr.LoadAsync<Texture2D>(App.ResMgr, requested, (Texture2D tex) =>
             {
-                // A later name replaces this one before it has loaded.
-                if (mSpriteName == requested)
+                // A widget gone, or a later name that replaced this one before it loaded, keeps
+                // what it has.
+                if (this != null && mSpriteName == requested)
                 {
                     mainTexture = tex;
                 }

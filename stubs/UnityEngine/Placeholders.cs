@@ -4,8 +4,10 @@
 // [SerializeField] fields of GameObject and component types hold blank child objects named after
 // the fields (the scripts on those are filled the same way, a script type not twice on one path).
 // What the prefab holds beyond that (components on children that the code asks for, a script of
-// another name) is listed in the data folder's PlaceholderPrefabs.txt; its top says the format.
+// another name, the length of an array the code indexes) is listed in the data folder's
+// PlaceholderPrefabs.txt; its top says the format.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
@@ -44,6 +46,11 @@ namespace UnityEngine
                     }
                     foreach (string typeName in types)
                     {
+                        if (typeName.EndsWith("]"))
+                        {
+                            Elements(name, at, typeName);
+                            continue;
+                        }
                         Type t = FindScript(typeName, typeof(Component));
                         if (t == null) Debug.LogError(ManifestFile + ": no component type " + typeName + " for " + name);
                         else if (at.GetComponent(t) == null && at.AddComponent(t) is MonoBehaviour added)
@@ -51,6 +58,35 @@ namespace UnityEngine
                     }
                 }
             return go;
+        }
+
+        // "field[N]": the array or list field of that name on a script at that path holds N blank
+        // children named after the field, carrying its element type.
+        static void Elements(string prefab, GameObject at, string entry)
+        {
+            int open = entry.IndexOf('[');
+            string field = open > 0 ? entry.Substring(0, open) : entry;
+            if (open > 0 && int.TryParse(entry.Substring(open + 1, entry.Length - open - 2), out int count))
+                foreach (MonoBehaviour script in at.GetComponents<MonoBehaviour>())
+                    for (Type t = script.GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
+                    {
+                        FieldInfo f = t.GetField(field, Fields);
+                        if (f == null) continue;
+                        Type ft = f.FieldType;
+                        Type et = ft.IsArray ? ft.GetElementType() : ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>) ? ft.GetGenericArguments()[0] : null;
+                        if (et != typeof(GameObject) && (et == null || !typeof(Component).IsAssignableFrom(et) || et.IsAbstract)) break;
+                        IList items = ft.IsArray ? Array.CreateInstance(et, count) : (IList)Activator.CreateInstance(ft);
+                        for (int i = 0; i < count; i++)
+                        {
+                            GameObject go = Child(script.transform, field);
+                            object item = et == typeof(GameObject) ? go : go.AddComponent(et);
+                            if (item is MonoBehaviour element) Fill(element, new HashSet<Type> { et });
+                            if (ft.IsArray) items[i] = item; else items.Add(item);
+                        }
+                        f.SetValue(script, items);
+                        return;
+                    }
+            Debug.LogError(ManifestFile + ": no array or list of components " + entry + " for " + prefab);
         }
 
         // The manifest's lines by prefab, the root's first, then each path after the paths it holds.

@@ -20,15 +20,6 @@ public class ScreenTests : IDisposable
     readonly GUIMgr mGui;
     readonly List<string> mErrors = new List<string>();
 
-    // Prefabs whose script has another name than the prefab carry it by PlaceholderPrefabs.txt, but
-    // these still do not open here: the VIP tip reads the super-PvE attack times that no response
-    // has brought, and the capital war dialog reads its war info (no response either) and the
-    // fixed-length camp and fortress arrays of its prefab, which the blank prefab leaves empty.
-    static readonly HashSet<GUIDialogId> kPrefabOfOtherName = new HashSet<GUIDialogId>()
-    {
-        GUIDialogId.UpgradeVIPTip, GUIDialogId.CapitalWarMain,
-    };
-
     public ScreenTests()
     {
         mDir = Path.Combine(Path.GetTempPath(), "screen-tests-" + Guid.NewGuid().ToString("N"));
@@ -63,6 +54,8 @@ public class ScreenTests : IDisposable
         App.SocketMgr.FakeDispatch(common.ResponseId.BUILDING_LIST, new proto_structs.RpBuildingList());
         App.SocketMgr.FakeDispatch(common.ResponseId.GENERAL_LIST, new proto_structs.RpGeneralList());
         App.SocketMgr.FakeDispatch(common.ResponseId.SUPER_PVE_LEFT_ATK_TIMES, new proto_structs.RpLeftSuperPveAttackTimes());
+        // The capital war under way since now, as the server announces it.
+        App.SocketMgr.FakeDispatch(common.ResponseId.CAPITAL_WAR_EVENT_INFO, new proto_structs.RpCapitalWarEventInfo { isOpen = true, openAt = (long)App.ProxyMgr.ApplicationProxy.CurrentServerTime });
         Application.logMessageReceived += OnLog;
     }
 
@@ -133,7 +126,7 @@ public class ScreenTests : IDisposable
         foreach (GUIDialogId id in Enum.GetValues(typeof(GUIDialogId)))
         {
             GUIMgr.GUIDialogInfo info = mGui.QueryDialogInfo(id);
-            if (info == null || kPrefabOfOtherName.Contains(id))
+            if (info == null)
             {
                 continue;
             }
