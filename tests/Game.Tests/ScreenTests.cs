@@ -202,6 +202,17 @@ public class ScreenTests : IDisposable
     }
 
     [Fact]
+    public void TheEquipmentDialogLoadsItsOfferPictureWhileTheOfferIsHidden()
+    {
+        mGui.OpenDialog(GUIDialogId.Equipment, new Tupple<EquipmentDialog.SourceType, string, string>(default(EquipmentDialog.SourceType), null, null));
+        EngineHost.RunFor(0.5f);
+        EquipmentDialog dialog = mGui.GetDialog(GUIDialogId.Equipment).dialog as EquipmentDialog;
+        Assert.Empty(mErrors);
+        Assert.False(dialog.webSmallOffer.gameObject.activeSelf);
+        Assert.NotNull(dialog.webSmallOffer.mainTexture);
+    }
+
+    [Fact]
     public void TheFullMapLayersAreKeptByNameAndNoneIsKeptAsADash()
     {
         FullMapMenu menu = new GameObject("FullMapMenu").AddComponent<FullMapMenu>();
