@@ -20,15 +20,6 @@ public class ScreenTests : IDisposable
     readonly GUIMgr mGui;
     readonly List<string> mErrors = new List<string>();
 
-    // Prefabs whose script has another name than the prefab carry it by PlaceholderPrefabs.txt, but
-    // these still do not open here: the VIP tip reads the super-PvE attack times that no response
-    // has brought, and the capital war dialog reads its war info (no response either) and the
-    // fixed-length camp and fortress arrays of its prefab, which the blank prefab leaves empty.
-    static readonly HashSet<GUIDialogId> kPrefabOfOtherName = new HashSet<GUIDialogId>()
-    {
-        GUIDialogId.UpgradeVIPTip, GUIDialogId.CapitalWarMain,
-    };
-
     public ScreenTests()
     {
         mDir = Path.Combine(Path.GetTempPath(), "screen-tests-" + Guid.NewGuid().ToString("N"));
@@ -74,6 +65,8 @@ public class ScreenTests : IDisposable
         App.SocketMgr.FakeDispatch(common.ResponseId.ALLIANCE_INFO, new proto_structs.RpAllianceInfo { allianceInfo = new proto_structs.AllianceInfo { id = "alliance", tag = "ally", name = "alliance" } });
         App.SocketMgr.FakeDispatch(common.ResponseId.OFFER_LIST, new proto_structs.RpOfferList { offerList = { new proto_structs.Offer { id = "offer", startTime = 0, endTime = DateTimeOffset.UtcNow.ToUnixTimeSeconds() + 86400, offerType = 1, offerPrice = "gift_offer_1", giftName = "offer.name", discribe = "offer.desc", bigBgImage = "" } } });
         App.SocketMgr.FakeDispatch(common.ResponseId.MAP, new proto_structs.RpMap { blockId = MapBlockData.TileCoord2BlockId(10, 10), mapCities = { new proto_structs.MapCity { x = 10, y = 10 } } });
+        // The capital war under way since now, as the server announces it.
+        App.SocketMgr.FakeDispatch(common.ResponseId.CAPITAL_WAR_EVENT_INFO, new proto_structs.RpCapitalWarEventInfo { isOpen = true, openAt = (long)App.ProxyMgr.ApplicationProxy.CurrentServerTime });
         Application.logMessageReceived += OnLog;
     }
 
@@ -170,7 +163,7 @@ public class ScreenTests : IDisposable
         foreach (GUIDialogId id in Enum.GetValues(typeof(GUIDialogId)))
         {
             GUIMgr.GUIDialogInfo info = mGui.QueryDialogInfo(id);
-            if (info == null || kPrefabOfOtherName.Contains(id))
+            if (info == null)
             {
                 continue;
             }
@@ -281,6 +274,17 @@ public class ScreenTests : IDisposable
         Assert.True(dialog.buttonCreateOuterCity.gameObject.activeSelf);
         Assert.False(dialog.labelOuterCityLocked.gameObject.activeSelf);
         Assert.Empty(mErrors);
+    }
+
+    [Fact]
+    public void TheEquipmentDialogLoadsItsOfferPictureWhileTheOfferIsHidden()
+    {
+        mGui.OpenDialog(GUIDialogId.Equipment, new Tupple<EquipmentDialog.SourceType, string, string>(default(EquipmentDialog.SourceType), null, null));
+        EngineHost.RunFor(0.5f);
+        EquipmentDialog dialog = mGui.GetDialog(GUIDialogId.Equipment).dialog as EquipmentDialog;
+        Assert.Empty(mErrors);
+        Assert.False(dialog.webSmallOffer.gameObject.activeSelf);
+        Assert.NotNull(dialog.webSmallOffer.mainTexture);
     }
 
     [Fact]
