@@ -51,6 +51,11 @@ namespace UnityEngine
                             Elements(name, at, typeName);
                             continue;
                         }
+                        if (typeName.EndsWith(".anim"))
+                        {
+                            Clip(at, typeName.Substring(0, typeName.Length - ".anim".Length));
+                            continue;
+                        }
                         Type t = FindScript(typeName, typeof(Component));
                         if (t == null) Debug.LogError(ManifestFile + ": no component type " + typeName + " for " + name);
                         else if ((at.GetComponent(t) ?? at.AddComponent(t)) is MonoBehaviour listed)
@@ -87,6 +92,17 @@ namespace UnityEngine
                         return;
                     }
             Debug.LogError(ManifestFile + ": no array or list of components " + entry + " for " + prefab);
+        }
+
+        // "name.anim": the controller of the Animator at that path holds a blank clip of that name, one
+        // second long, as the Animator times a state without a clip.
+        static void Clip(GameObject at, string clipName)
+        {
+            Animator animator = at.GetComponent<Animator>() ?? at.AddComponent<Animator>();
+            if (animator.runtimeAnimatorController == null) animator.runtimeAnimatorController = new RuntimeAnimatorController();
+            var clips = new List<AnimationClip>(animator.runtimeAnimatorController.animationClips);
+            clips.Add(new AnimationClip { name = clipName, length = 1f });
+            animator.runtimeAnimatorController.animationClips = clips.ToArray();
         }
 
         // The manifest's lines by prefab, the root's first, then each path after the paths it holds.
