@@ -19,17 +19,41 @@ public class DataTests
     }
 
     [Fact]
-    public void EveryDesignTableLoadsFromItsFileInTheDataFolder()
+    public void TheStartLoadsEveryDesignTableTheServerHandsOutWithoutAnError()
     {
         string[] files = Directory.GetFiles(Path.Combine(TestSupport.DataFolder(), "gds"), "*.csv");
         Assert.Equal(158, files.Length);
         foreach (string file in files)
         {
-            string name = Path.GetFileNameWithoutExtension(file);
-            CSVParser parsed = CSVParser.Parse(File.ReadAllText(file));
-            LoadTable(name);
-            Type table = typeof(CSVParser).Assembly.GetType("GDSKit." + name);
-            Assert.Equal(parsed.data.Count, (int)table.GetMethod("GetCount").Invoke(null, null));
+            TestSupport.UnloadTable(typeof(CSVParser).Assembly.GetType("GDSKit." + Path.GetFileNameWithoutExtension(file), true));
+        }
+        var server = new GameServer.GameServer();
+        server.Start(0);
+        Environment.SetEnvironmentVariable(ApplicationProxy.SERVER_SETTING, "127.0.0.1:" + server.Port);
+        string persistent = Directory.CreateTempSubdirectory("datatests-start-").FullName;
+        try
+        {
+            // The start downloads the tables from the server into its file mirror and loads them
+            // from there in the load status, on its own as a login bot.
+            AppEnv.LoginBot = true;
+            TestSupport.StartGame(persistent);
+            Assert.True(NetTests.RunUntil(() => App.GDSMgr != null && App.GDSMgr.IsInited, 60));
+
+            Assert.Null(App.GDSMgr.Exception);
+            Assert.False(App.GDSMgr.IsDataCorrupted);
+            foreach (string file in files)
+            {
+                Type table = typeof(CSVParser).Assembly.GetType("GDSKit." + Path.GetFileNameWithoutExtension(file));
+                Assert.Equal(CSVParser.Parse(File.ReadAllText(file)).data.Count, (int)table.GetMethod("GetCount").Invoke(null, null));
+            }
+        }
+        finally
+        {
+            AppEnv.LoginBot = false;
+            App.OnApplicationQuit();
+            server.Stop();
+            Environment.SetEnvironmentVariable(ApplicationProxy.SERVER_SETTING, null);
+            Directory.Delete(persistent, true);
         }
     }
 
