@@ -288,6 +288,22 @@ public class ScreenTests : IDisposable
     }
 
     [Fact]
+    public void ResearchIsOfferedOnlyOnceTheCityHoldsWhatTheNextLevelCosts()
+    {
+        GDSKit.research next = GDSKit.research.GetInstance("research_1", 1);
+        mGui.OpenDialog(GUIDialogId.ResearchInfo, new ResearchGraphVO { name = "research_1", maxLevel = 1, nextLevelGDS = next });
+        EngineHost.RunFor(0.5f);
+        ResearchInfoDialog dialog = mGui.GetDialog(GUIDialogId.ResearchInfo).dialog as ResearchInfoDialog;
+        Assert.True(dialog.buttonResearch.gameObject.activeSelf);
+        Assert.False(dialog.buttonResearch.isEnabled);
+
+        App.ProxyMgr.CityProxy.SeedCity(new proto_structs.RpCity { id = "city", food = (ulong)next.need_food, wood = (ulong)next.need_wood, silver = (ulong)next.need_silver });
+        App.EventMgr.Post(EventId.ResearchDataReceived);
+        Assert.True(dialog.buttonResearch.isEnabled);
+        Assert.Empty(mErrors);
+    }
+
+    [Fact]
     public void TheFullMapLayersAreKeptByNameAndNoneIsKeptAsADash()
     {
         FullMapMenu menu = new GameObject("FullMapMenu").AddComponent<FullMapMenu>();
