@@ -4,8 +4,8 @@
 // [SerializeField] fields of GameObject and component types hold blank child objects named after
 // the fields (the scripts on those are filled the same way, a script type not twice on one path).
 // What the prefab holds beyond that (components on children that the code asks for, a script of
-// another name, the length of an array the code indexes) is listed in the data folder's
-// PlaceholderPrefabs.txt; its top says the format.
+// another name, the length of an array the code indexes, the clips an Animator has) is listed in
+// the data folder's PlaceholderPrefabs.txt; its top says the format.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -51,6 +51,11 @@ namespace UnityEngine
                             Elements(name, at, typeName);
                             continue;
                         }
+                        if (typeName.EndsWith(".anim"))
+                        {
+                            Clip(at, typeName.Substring(0, typeName.Length - ".anim".Length));
+                            continue;
+                        }
                         Type t = FindScript(typeName, typeof(Component));
                         if (t == null) Debug.LogError(ManifestFile + ": no component type " + typeName + " for " + name);
                         else if ((at.GetComponent(t) ?? at.AddComponent(t)) is MonoBehaviour listed)
@@ -60,8 +65,19 @@ namespace UnityEngine
             return go;
         }
 
+        // "name.anim": the Animator at that path (added if none) has a controller carrying a blank
+        // clip of that name, of length 0.
+        static void Clip(GameObject at, string name)
+        {
+            Animator animator = at.GetComponent<Animator>() ?? at.AddComponent<Animator>();
+            if (animator.runtimeAnimatorController == null) animator.runtimeAnimatorController = new RuntimeAnimatorController();
+            RuntimeAnimatorController controller = animator.runtimeAnimatorController;
+            controller.animationClips = [.. controller.animationClips, new AnimationClip { name = name }];
+        }
+
         // "field[N]": the array or list field of that name on a script at that path holds N blank
-        // children named after the field, carrying its element type.
+        // children named after the field, carrying its element type; or N blank assets named after
+        // the field, for an element type of asset such as Sprite.
         static void Elements(string prefab, GameObject at, string entry)
         {
             int open = entry.IndexOf('[');
@@ -74,19 +90,29 @@ namespace UnityEngine
                         if (f == null) continue;
                         Type ft = f.FieldType;
                         Type et = ft.IsArray ? ft.GetElementType() : ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>) ? ft.GetGenericArguments()[0] : null;
-                        if (et != typeof(GameObject) && (et == null || !typeof(Component).IsAssignableFrom(et) || et.IsAbstract)) break;
+                        if (et == null || !typeof(Object).IsAssignableFrom(et) || et.IsAbstract) break;
                         IList items = ft.IsArray ? Array.CreateInstance(et, count) : (IList)Activator.CreateInstance(ft);
                         for (int i = 0; i < count; i++)
                         {
-                            GameObject go = Child(script.transform, field);
-                            object item = et == typeof(GameObject) ? go : go.AddComponent(et);
+                            object item;
+                            if (et != typeof(GameObject) && !typeof(Component).IsAssignableFrom(et))
+                            {
+                                var asset = (Object)Activator.CreateInstance(et, true);
+                                asset.name = field;
+                                item = asset;
+                            }
+                            else
+                            {
+                                GameObject go = Child(script.transform, field);
+                                item = et == typeof(GameObject) ? go : go.AddComponent(et);
+                            }
                             if (item is MonoBehaviour element) Fill(element, new HashSet<Type> { et });
                             if (ft.IsArray) items[i] = item; else items.Add(item);
                         }
                         f.SetValue(script, items);
                         return;
                     }
-            Debug.LogError(ManifestFile + ": no array or list of components " + entry + " for " + prefab);
+            Debug.LogError(ManifestFile + ": no array or list of components or assets " + entry + " for " + prefab);
         }
 
         // The manifest's lines by prefab, the root's first, then each path after the paths it holds.

@@ -91,6 +91,20 @@ public class EngineTests
     }
 
     [Fact]
+    public void PlaceholderPrefabGivesTheAnimatorClipsAndTheSpriteListsItsManifestLinesName()
+    {
+        EngineHost.Configure(TestSupport.DataFolder(), Path.Combine(Path.GetTempPath(), "engine-tests", "persistent"));
+
+        var dialog = Object.Instantiate(Resources.Load<GameObject>("FortressBattleDialog")).GetComponent<FortressBattleDialog>();
+        var preview = Object.Instantiate(Resources.Load<GameObject>("CastleSkinPreview")).GetComponent<CastleSkinPreview>();
+
+        Assert.Equal(0f, Utils.GetAnimationClip(dialog.animatorStress, "ani_defence_stress").length);
+        Assert.Null(Utils.GetAnimationClip(dialog.animatorStress, "other"));
+        Assert.Equal(6, preview.campIcon.GetComponent<Sprite2DList>().sprites.Count);
+        Assert.NotNull(preview.campLeadershipIcon.GetComponent<Sprite2DList>().sprites[6]);
+    }
+
+    [Fact]
     public void TapSendsOnClickToTheObject()
     {
         var bg = new GameObject("bg").AddComponent<DummyBg>();
