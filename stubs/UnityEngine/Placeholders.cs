@@ -115,6 +115,17 @@ namespace UnityEngine
             Debug.LogError(ManifestFile + ": no array or list of components or assets " + entry + " for " + prefab);
         }
 
+        // "name.anim": the controller of the Animator at that path holds a blank clip of that name, one
+        // second long, as the Animator times a state without a clip.
+        static void Clip(GameObject at, string clipName)
+        {
+            Animator animator = at.GetComponent<Animator>() ?? at.AddComponent<Animator>();
+            if (animator.runtimeAnimatorController == null) animator.runtimeAnimatorController = new RuntimeAnimatorController();
+            var clips = new List<AnimationClip>(animator.runtimeAnimatorController.animationClips);
+            clips.Add(new AnimationClip { name = clipName, length = 1f });
+            animator.runtimeAnimatorController.animationClips = clips.ToArray();
+        }
+
         // The manifest's lines by prefab, the root's first, then each path after the paths it holds.
         static Dictionary<string, List<(string[] path, string[] types)>> Manifest()
         {
