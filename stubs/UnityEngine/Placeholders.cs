@@ -65,16 +65,6 @@ namespace UnityEngine
             return go;
         }
 
-        // "name.anim": the Animator at that path (added if none) has a controller carrying a blank
-        // clip of that name, of length 0.
-        static void Clip(GameObject at, string name)
-        {
-            Animator animator = at.GetComponent<Animator>() ?? at.AddComponent<Animator>();
-            if (animator.runtimeAnimatorController == null) animator.runtimeAnimatorController = new RuntimeAnimatorController();
-            RuntimeAnimatorController controller = animator.runtimeAnimatorController;
-            controller.animationClips = [.. controller.animationClips, new AnimationClip { name = name }];
-        }
-
         // "field[N]": the array or list field of that name on a script at that path holds N blank
         // children named after the field, carrying its element type; or N blank assets named after
         // the field, for an element type of asset such as Sprite.

@@ -98,7 +98,7 @@ public class EngineTests
         var dialog = Object.Instantiate(Resources.Load<GameObject>("FortressBattleDialog")).GetComponent<FortressBattleDialog>();
         var preview = Object.Instantiate(Resources.Load<GameObject>("CastleSkinPreview")).GetComponent<CastleSkinPreview>();
 
-        Assert.Equal(0f, Utils.GetAnimationClip(dialog.animatorStress, "ani_defence_stress").length);
+        Assert.Equal(1f, Utils.GetAnimationClip(dialog.animatorStress, "ani_defence_stress").length);
         Assert.Null(Utils.GetAnimationClip(dialog.animatorStress, "other"));
         Assert.Equal(6, preview.campIcon.GetComponent<Sprite2DList>().sprites.Count);
         Assert.NotNull(preview.campLeadershipIcon.GetComponent<Sprite2DList>().sprites[6]);
