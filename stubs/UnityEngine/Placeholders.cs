@@ -4,8 +4,8 @@
 // [SerializeField] fields of GameObject and component types hold blank child objects named after
 // the fields (the scripts on those are filled the same way, a script type not twice on one path).
 // What the prefab holds beyond that (components on children that the code asks for, a script of
-// another name, the length of an array the code indexes) is listed in the data folder's
-// PlaceholderPrefabs.txt; its top says the format.
+// another name, the length of an array the code indexes, the clips an Animator has) is listed in
+// the data folder's PlaceholderPrefabs.txt; its top says the format.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -66,7 +66,8 @@ namespace UnityEngine
         }
 
         // "field[N]": the array or list field of that name on a script at that path holds N blank
-        // children named after the field, carrying its element type.
+        // children named after the field, carrying its element type; or N blank assets named after
+        // the field, for an element type of asset such as Sprite.
         static void Elements(string prefab, GameObject at, string entry)
         {
             int open = entry.IndexOf('[');
@@ -79,19 +80,29 @@ namespace UnityEngine
                         if (f == null) continue;
                         Type ft = f.FieldType;
                         Type et = ft.IsArray ? ft.GetElementType() : ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>) ? ft.GetGenericArguments()[0] : null;
-                        if (et != typeof(GameObject) && (et == null || !typeof(Component).IsAssignableFrom(et) || et.IsAbstract)) break;
+                        if (et == null || !typeof(Object).IsAssignableFrom(et) || et.IsAbstract) break;
                         IList items = ft.IsArray ? Array.CreateInstance(et, count) : (IList)Activator.CreateInstance(ft);
                         for (int i = 0; i < count; i++)
                         {
-                            GameObject go = Child(script.transform, field);
-                            object item = et == typeof(GameObject) ? go : go.AddComponent(et);
+                            object item;
+                            if (et != typeof(GameObject) && !typeof(Component).IsAssignableFrom(et))
+                            {
+                                var asset = (Object)Activator.CreateInstance(et, true);
+                                asset.name = field;
+                                item = asset;
+                            }
+                            else
+                            {
+                                GameObject go = Child(script.transform, field);
+                                item = et == typeof(GameObject) ? go : go.AddComponent(et);
+                            }
                             if (item is MonoBehaviour element) Fill(element, new HashSet<Type> { et });
                             if (ft.IsArray) items[i] = item; else items.Add(item);
                         }
                         f.SetValue(script, items);
                         return;
                     }
-            Debug.LogError(ManifestFile + ": no array or list of components " + entry + " for " + prefab);
+            Debug.LogError(ManifestFile + ": no array or list of components or assets " + entry + " for " + prefab);
         }
 
         // "name.anim": the controller of the Animator at that path holds a blank clip of that name, one
