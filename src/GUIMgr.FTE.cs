@@ -22,13 +22,14 @@ public partial class GUIMgr
     }
 
     /// <summary>
-    /// Builds the tutorial overlay above the dialogs; with mask false it starts hidden.
+    /// Builds the tutorial overlay above the dialogs; mask tells whether its mask, which takes the
+    /// taps, shows from the start (the overlay itself stays live for the steps to find).
     /// </summary>
     public void CreateFTE(bool mask = true)
     {
         DestroyFTE();
         _fteRoot = AddChild(fteContainer, App.ResMgr.LoadSync<GameObject>("FTEMask"));
-        _fteRoot.SetActive(mask);
+        _fteRoot.GetComponent<FTEMask>().SetMask(mask);
     }
 
     public void DestroyFTE()
