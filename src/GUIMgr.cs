@@ -780,11 +780,13 @@ public partial class GUIMgr : MonoBehaviour, IEventListener
         }
     }
 
+    /// <summary>
+    /// Takes the switcher away; it gives up its events as it is destroyed (SceneSwitcher.OnDestroy).
+    /// </summary>
     public void HideSwitcher()
     {
         if (_switcher != null)
         {
-            _switcher.Remove();
             NGUITools.Destroy(_switcher.gameObject);
             _switcher = null;
         }
