@@ -6,8 +6,6 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-// The open-every-dialog test stays behind EVERY_DIALOG_OPENS until every registered dialog opens
-// cleanly with its parameter.
 #if INITGUITASK_BUILT
 /// <summary>
 /// The registered screens, set up as InitGUITask sets them up: App and its managers, the GUIMgr
@@ -46,7 +44,8 @@ public class ScreenTests : IDisposable
             Type table = typeof(GDSKit.CSVParser).Assembly.GetType("GDSKit." + Path.GetFileNameWithoutExtension(file), true);
             table.GetMethod("Initialize").Invoke(null, new object[] { GDSKit.CSVParser.Parse(File.ReadAllText(file)).data });
         }
-        // The player (in an alliance, with a gift offer on sale, and barred from joining another for the
+        // The player (the leader of the camp, as the castle skin dialog's camp leader skin and office icon
+        // need; in an alliance, with a gift offer on sale, and barred from joining another for the
         // hour the alliance sanction dialog counts down), the city, its buildings and the generals, as
         // the login's responses bring them to the proxies, the realm and camp lists the login keeps for
         // its dialogs, and a city on the map as the response for its block brings it.
@@ -55,7 +54,7 @@ public class ScreenTests : IDisposable
         App.ProxyMgr.InitGDSDependentProxys();
         App.ProxyMgr.PaymentProxy.OnGDSInitFinish();
         App.ProxyMgr.InitLoginDependentProxys();
-        App.SocketMgr.FakeDispatch(common.ResponseId.PLAYER, new proto_structs.RpPlayer { id = "player", name = "player", realmId = 1, allianceId = "alliance", canJoinAllianceAt = DateTimeOffset.UtcNow.ToUnixTimeSeconds() + 3600 });
+        App.SocketMgr.FakeDispatch(common.ResponseId.PLAYER, new proto_structs.RpPlayer { id = "player", name = "player", realmId = 1, campPosition = proto_structs.CampPosition.POSITION_LEADER, allianceId = "alliance", canJoinAllianceAt = DateTimeOffset.UtcNow.ToUnixTimeSeconds() + 3600 });
         App.ProxyMgr.CityProxy.SeedCity(new proto_structs.RpCity { id = "city" });
         App.SocketMgr.FakeDispatch(common.ResponseId.BUILDING_LIST, new proto_structs.RpBuildingList { buildingList = { new proto_structs.Building { id = "fortress", slot = 1, name = "fortress", level = 1 } } });
         App.SocketMgr.FakeDispatch(common.ResponseId.GENERAL_LIST, new proto_structs.RpGeneralList());
@@ -155,7 +154,6 @@ public class ScreenTests : IDisposable
         return paramType.IsValueType || paramType.GetConstructor(Type.EmptyTypes) != null ? Activator.CreateInstance(paramType) : null;
     }
 
-#if EVERY_DIALOG_OPENS
     [Fact]
     public void EveryRegisteredDialogOpensThroughGUIMgrWithItsParameter()
     {
@@ -187,7 +185,6 @@ public class ScreenTests : IDisposable
         }
         Assert.Empty(failed);
     }
-#endif
 
     [Fact]
     public void BuyingAPointRunsTheInfosCallbackAndNoBuysLeftOffersTheVIPInstead()
