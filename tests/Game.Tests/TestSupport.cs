@@ -1,6 +1,10 @@
 using System;
 using System.IO;
 using System.Reflection;
+using Xunit;
+
+// The engine stand-in keeps one scene in statics, so the tests that drive it do not run at once.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
 /// What the test classes share: the repo's data folder, the way a test that starts App lets a
