@@ -4,8 +4,9 @@ using System.Collections.Generic;
 
 /// <summary>
 /// Base of every screen, dialog, chrome and menu. A view may hold subviews that GUIMgr adds under
-/// it; the view keeps them in the order they were added.
+/// it; the view keeps them in the order they were added. Its layout is the anchor on its root.
 /// </summary>
+[RequireComponent(typeof(GUIAnchor))]
 public class GUIView : MonoBehaviour
 {
     /// <summary>

@@ -39,7 +39,7 @@ public class PlayerProxy : Proxy
         {
             App.EventMgr.Post(EventId.OnChangeAlliance, mPlayer.allianceId);
         }
-        App.EventMgr.Post(EventId.PlayerUpdate, mPlayer);
+        App.EventMgr.Post(EventId.PlayerUpdate, null);
     }
 
     /// <summary>

@@ -200,7 +200,7 @@ public class TroopProxy : Proxy
         SetAvailable(TroopType.PikeMan, unitList.pikeman);
         SetAvailable(TroopType.Archer, unitList.archer);
         SetAvailable(TroopType.Cavalry, unitList.cavalry);
-        App.EventMgr.Post(EventId.UnitListReceived, unitList);
+        App.EventMgr.Post(EventId.UnitListReceived, null);
     }
 
     private void SetAvailable(TroopType type, Unit unit)
