@@ -5,9 +5,12 @@ using Xunit;
 // The billboard the map's flags and labels carry.
 public class BillboardTests
 {
+    // A folder of this run's own: other test runs on the machine use the same temp folder.
+    static readonly string sRunDir = Path.Combine(Path.GetTempPath(), "billboard-tests-" + System.Guid.NewGuid().ToString("N"));
+
     public BillboardTests()
     {
-        string dir = Path.Combine(Path.GetTempPath(), "billboard-tests");
+        string dir = sRunDir;
         EngineHost.Configure(Path.Combine(dir, "data"), Path.Combine(dir, "persistent"));
     }
 

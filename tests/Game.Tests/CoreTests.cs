@@ -10,10 +10,12 @@ using Xunit;
 
 public class CoreTests : IDisposable
 {
+    // A folder of this run's own: other test runs on the machine use the same temp folder.
+    static readonly string sRunDir = Path.Combine(Path.GetTempPath(), "core-tests-" + Guid.NewGuid().ToString("N"));
 
     static string TempFolder(string name)
     {
-        string dir = Path.Combine(Path.GetTempPath(), "core-tests", name);
+        string dir = Path.Combine(sRunDir, name);
         if (Directory.Exists(dir))
             Directory.Delete(dir, true);
         Directory.CreateDirectory(dir);

@@ -155,7 +155,7 @@ public class DataTests
     [Fact]
     public void LoadingTextsFallBackToEnglishForALocaleWithoutOne()
     {
-        EngineHost.Configure(TestSupport.DataFolder(), Path.GetTempPath());
+        EngineHost.Configure(TestSupport.DataFolder(), Directory.CreateTempSubdirectory("datatests-").FullName);
 
         Assert.Equal("Initializing...", ConfigReader.Instant.GetContent("Initing", ((int)Locale.EN).ToString()));
         Assert.Equal("Initializing...", ConfigReader.Instant.GetContent("Initing", ((int)Locale.JA).ToString()));

@@ -6,6 +6,9 @@ using Xunit;
 
 public class MapBattleFteTests
 {
+    // A folder of this run's own: other test runs on the machine use the same temp folder.
+    static readonly string sRunDir = Path.Combine(Path.GetTempPath(), "map-battle-fte-tests-" + System.Guid.NewGuid().ToString("N"));
+
     // A battle is played by handing its instructions, in order, to the fighters its input made.
 
     static FighterInput Squad(int id, int faction, float unitLife, int quantity)
@@ -123,7 +126,7 @@ public class MapBattleFteTests
 
     static BattlePlayer StartPlayer(BattleInput input)
     {
-        string dir = Path.Combine(Path.GetTempPath(), "map-battle-fte-tests");
+        string dir = sRunDir;
         EngineHost.Configure(Path.Combine(dir, "data"), Path.Combine(dir, "persistent"));
         BattlePlayer player = BattlePlayer.Instance;
         player.SetFTEInput(input);
@@ -184,7 +187,7 @@ public class MapBattleFteTests
 
     static MapLayout Layout()
     {
-        string dir = Path.Combine(Path.GetTempPath(), "map-battle-fte-tests");
+        string dir = sRunDir;
         EngineHost.Configure(Path.Combine(dir, "data"), Path.Combine(dir, "persistent"));
         return new GameObject("layout").AddComponent<MapLayout>();
     }

@@ -8,6 +8,9 @@ using Xunit;
 
 public class MapFteTests : System.IDisposable
 {
+    // A folder of this run's own: other test runs on the machine use the same temp folder.
+    static readonly string sRunDir = Path.Combine(Path.GetTempPath(), "map-fte-tests-" + System.Guid.NewGuid().ToString("N"));
+
     string mAppDir;
 
     // The dump pipes App.Init opens stay open, under the same names, until the app quits; the
@@ -23,7 +26,7 @@ public class MapFteTests : System.IDisposable
 
     static void Fresh()
     {
-        string dir = Path.Combine(Path.GetTempPath(), "map-fte-tests");
+        string dir = sRunDir;
         EngineHost.Configure(Path.Combine(dir, "data"), Path.Combine(dir, "persistent"));
     }
 
@@ -92,7 +95,7 @@ public class MapFteTests : System.IDisposable
     void StartApp()
     {
         // Each start dumps its log under a name of its own second, so each gets a folder of its own.
-        mAppDir = Path.Combine(Path.GetTempPath(), "map-fte-tests", System.Guid.NewGuid().ToString("N"));
+        mAppDir = Path.Combine(sRunDir, System.Guid.NewGuid().ToString("N"));
         EngineHost.Configure(TestSupport.DataFolder(), mAppDir);
         App.EventMgr = new EventKit.EventMgr();
         TestSupport.CloseAppDumpers();

@@ -8,6 +8,9 @@ using Xunit;
 
 public class ProxyTests : IDisposable
 {
+    // A folder of this run's own: other test runs on the machine use the same temp folder.
+    static readonly string sRunDir = Path.Combine(Path.GetTempPath(), "proxy-tests-" + Guid.NewGuid().ToString("N"));
+
     // The log pipes App.Init opens stay open under the same names until the app quits; other test
     // classes start App too, so each test closes them as the quit's last step does.
     public void Dispose()
@@ -154,7 +157,7 @@ public class ProxyTests : IDisposable
     [Fact]
     public void ANotificationIsOnUntilSwitchedOffAndTheChoiceOutlivesTheProxy()
     {
-        string dir = Path.Combine(Path.GetTempPath(), "proxy-tests", "notification");
+        string dir = Path.Combine(sRunDir, "notification");
         if (Directory.Exists(dir))
             Directory.Delete(dir, true);
         EngineHost.Configure(Path.Combine(dir, "data"), Path.Combine(dir, "persistent"));
@@ -191,7 +194,7 @@ public class ProxyTests : IDisposable
 
     static EventLog StartApp(string name, params EventId[] events)
     {
-        string dir = Path.Combine(Path.GetTempPath(), "proxy-tests", name);
+        string dir = Path.Combine(sRunDir, name);
         if (Directory.Exists(dir))
             Directory.Delete(dir, true);
         EngineHost.Configure(TestSupport.DataFolder(), dir);
