@@ -4,8 +4,9 @@
 // [SerializeField] fields of GameObject and component types hold blank child objects named after
 // the fields (the scripts on those are filled the same way, a script type not twice on one path).
 // What the prefab holds beyond that (components on children that the code asks for, a script of
-// another name, the length of an array the code indexes, the clips an Animator has) is listed in
-// the data folder's PlaceholderPrefabs.txt; its top says the format.
+// another name, the concrete type of an abstract field, the length of an array the code indexes,
+// the clips an Animator has) is listed in the data folder's PlaceholderPrefabs.txt; its top says
+// the format.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -57,12 +58,29 @@ namespace UnityEngine
                             continue;
                         }
                         Type t = FindScript(typeName, typeof(Component));
-                        if (t == null) Debug.LogError(ManifestFile + ": no component type " + typeName + " for " + name);
-                        else if ((at.GetComponent(t) ?? at.AddComponent(t)) is MonoBehaviour listed)
+                        if (t == null) { Debug.LogError(ManifestFile + ": no component type " + typeName + " for " + name); continue; }
+                        Component added = at.GetComponent(t) ?? at.AddComponent(t);
+                        if (added is MonoBehaviour listed)
                             Fill(listed, new HashSet<Type> { t });
+                        Bind(at, added);
                     }
                 }
             return go;
+        }
+
+        // A component listed on a child named after an empty field of its parent's script fills
+        // that field: the concrete type of a field the blank cannot fill (an abstract UIRect).
+        static void Bind(GameObject at, Component added)
+        {
+            Transform parent = at.transform.m_Parent;
+            if (parent == null) return;
+            foreach (MonoBehaviour script in parent.gameObject.GetComponents<MonoBehaviour>())
+                for (Type t = script.GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
+                {
+                    FieldInfo f = t.GetField(at.name, Fields);
+                    if (f != null && f.GetValue(script) == null && f.FieldType.IsInstanceOfType(added))
+                        f.SetValue(script, added);
+                }
         }
 
         // "field[N]": the array or list field of that name on a script at that path holds N blank

@@ -238,10 +238,6 @@ public class GameAgainstServerFixture : IDisposable
     public readonly bool MainChromeUp;
     public readonly string LoggedInMobileId;
     public readonly string LoggedInPlayerId;
-    /// <summary>
-    /// The errors and exceptions logged from the start to Playing.
-    /// </summary>
-    public readonly List<string> Errors = new List<string>();
 
     public GameAgainstServerFixture()
     {
@@ -254,16 +250,10 @@ public class GameAgainstServerFixture : IDisposable
         Player = Server.State.CreatePlayer(Server.State.Register(DEVICE_ID, out token), GameServer.ServerState.REALM_ID, CampType.CAMP_TYPE_N);
         AppEnv.LoginBot = true;
         TestSupport.StartGame(persistent);
-        Application.logMessageReceived += (condition, stackTrace, type) =>
-        {
-            if (type == LogType.Error || type == LogType.Exception || type == LogType.Assert)
-                Errors.Add(type + ": " + condition + "\n" + stackTrace);
-        };
         PlayerPrefs.SetString("EmptyPlatformDeviceId", DEVICE_ID);
         NetTests.RunUntil(() => GStatusMgr.Instant.CurrentStatus == GStatusId.Playing && CityView.Current != null
             && CityView.Current.buildingManager != null && CityView.Current.buildingManager.BuildingGameObjects.Count > 0, 120);
         AppEnv.LoginBot = false;
-        EngineHost.RunFor(5f);
         Status = GStatusMgr.Instant.CurrentStatus;
         Scene = App.SceneMgr.CurrentSceneId;
         BuildingsShown = CityView.Current != null && CityView.Current.buildingManager != null ? CityView.Current.buildingManager.BuildingGameObjects.Count : 0;
