@@ -124,6 +124,8 @@ namespace GameServer
                 state.city.food = state.city.silver = state.city.wood = 1000;
                 state.buildings.buildingList.Add(new Building { id = state.player.id + "_b1", name = "fortress", level = 1, slot = 1 });
                 state.buildings.buildingList.Add(new Building { id = state.player.id + "_b2", name = "farm", level = 1, slot = 2 });
+                // The sentry stands in every city, unbuilt (level 0) until the player builds it.
+                state.buildings.buildingList.Add(new Building { id = state.player.id + "_b3", name = "sentry", level = 0, slot = 3 });
                 state.generals.generalList.Add(new General { id = state.player.id + "_g1", name = "general_1", level = 1 });
                 state.items.itemList.Add(new PlayerItem { name = "item_1", quantity = 1 });
                 state.mails.category = MailCategory.MAIL_CATEGORY_MAILS;

@@ -5,8 +5,8 @@
 // the fields (the scripts on those are filled the same way, a script type not twice on one path).
 // What the prefab holds beyond that (components on children that the code asks for, a script of
 // another name, the concrete type of an abstract field, the length of an array the code indexes,
-// the clips an Animator has) is listed in the data folder's PlaceholderPrefabs.txt; its top says
-// the format.
+// the clips an Animator has, the values it sets) is listed in the data folder's
+// PlaceholderPrefabs.txt; its top says the format.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -52,6 +52,11 @@ namespace UnityEngine
                             Elements(name, at, typeName);
                             continue;
                         }
+                        if (typeName.Contains('='))
+                        {
+                            Value(name, at, typeName);
+                            continue;
+                        }
                         if (typeName.EndsWith(".anim"))
                         {
                             Clip(at, typeName.Substring(0, typeName.Length - ".anim".Length));
@@ -66,6 +71,34 @@ namespace UnityEngine
                     }
                 }
             return go;
+        }
+
+        // "member=value": the field or property of that name, on the transform or the first
+        // component at that path having it, takes the value the prefab gives it (a number, a word,
+        // or a vector as its numbers apart by spaces).
+        static void Value(string prefab, GameObject at, string entry)
+        {
+            int eq = entry.IndexOf('=');
+            string member = entry.Substring(0, eq).Trim(), text = entry.Substring(eq + 1).Trim();
+            var owners = new List<Component> { at.transform };
+            owners.AddRange(at.GetComponents<Component>());
+            foreach (Component owner in owners)
+            {
+                FieldInfo f = owner.GetType().GetField(member, BindingFlags.Instance | BindingFlags.Public);
+                PropertyInfo p = f == null ? owner.GetType().GetProperty(member, BindingFlags.Instance | BindingFlags.Public) : null;
+                Type type = f != null ? f.FieldType : p != null && p.CanWrite ? p.PropertyType : null;
+                if (type == null) continue;
+                object value;
+                if (type == typeof(Vector3) || type == typeof(Vector2))
+                {
+                    float[] n = Array.ConvertAll(text.Split(' ', StringSplitOptions.RemoveEmptyEntries), x => float.Parse(x, System.Globalization.CultureInfo.InvariantCulture));
+                    value = type == typeof(Vector3) ? new Vector3(n[0], n[1], n[2]) : (object)new Vector2(n[0], n[1]);
+                }
+                else value = Convert.ChangeType(text, type, System.Globalization.CultureInfo.InvariantCulture);
+                if (f != null) f.SetValue(owner, value); else p.SetValue(owner, value);
+                return;
+            }
+            Debug.LogError(ManifestFile + ": nothing has " + member + " at " + string.Join("/", prefab, at.name));
         }
 
         // A component listed on a child named after an empty field of its parent's script fills

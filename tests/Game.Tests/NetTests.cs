@@ -229,8 +229,9 @@ public class GameAgainstServerFixture : IDisposable
 
     /// <summary>
     /// Where the start got to, taken before any test enters the login again: the status, the
-    /// scene, the buildings the city shows and whether the main chrome is up, and the device and
-    /// player the login went in with.
+    /// scene, the buildings the city shows and whether the main chrome is up, the device and
+    /// player the login went in with, and the errors and exceptions logged from the boot through
+    /// the login into the city and its first seconds of play.
     /// </summary>
     public readonly GStatusId Status;
     public readonly SceneId Scene;
@@ -238,6 +239,7 @@ public class GameAgainstServerFixture : IDisposable
     public readonly bool MainChromeUp;
     public readonly string LoggedInMobileId;
     public readonly string LoggedInPlayerId;
+    public readonly List<string> Errors = new List<string>();
 
     public GameAgainstServerFixture()
     {
@@ -249,11 +251,18 @@ public class GameAgainstServerFixture : IDisposable
         string token;
         Player = Server.State.CreatePlayer(Server.State.Register(DEVICE_ID, out token), GameServer.ServerState.REALM_ID, CampType.CAMP_TYPE_N);
         AppEnv.LoginBot = true;
-        TestSupport.StartGame(persistent);
+        Application.LogCallback log = (condition, stackTrace, type) =>
+        {
+            if (type != LogType.Log && type != LogType.Warning)
+                Errors.Add(type + ": " + condition + "\n" + stackTrace);
+        };
+        TestSupport.StartGame(persistent, log);
         PlayerPrefs.SetString("EmptyPlatformDeviceId", DEVICE_ID);
         NetTests.RunUntil(() => GStatusMgr.Instant.CurrentStatus == GStatusId.Playing && CityView.Current != null
             && CityView.Current.buildingManager != null && CityView.Current.buildingManager.BuildingGameObjects.Count > 0, 120);
         AppEnv.LoginBot = false;
+        EngineHost.RunFor(5f);
+        Application.logMessageReceived -= log;
         Status = GStatusMgr.Instant.CurrentStatus;
         Scene = App.SceneMgr.CurrentSceneId;
         BuildingsShown = CityView.Current != null && CityView.Current.buildingManager != null ? CityView.Current.buildingManager.BuildingGameObjects.Count : 0;
@@ -289,6 +298,7 @@ public class LoginTests : IClassFixture<GameAgainstServerFixture>
         Assert.True(mGame.MainChromeUp);
         Assert.Equal(GameAgainstServerFixture.DEVICE_ID, mGame.LoggedInMobileId);
         Assert.Equal(mGame.Player.player.id, mGame.LoggedInPlayerId);
+        Assert.Empty(mGame.Errors);
     }
 
     /// <summary>

@@ -45,14 +45,16 @@ static class TestSupport
     /// <summary>
     /// Boots as the player host does in a fresh process: a previous start's log pipes given up, no
     /// status yet, the tables unread (the data tests leave one read), the real data and the given
-    /// persistent folder, and the boot object carrying Startup. The caller runs the frames.
+    /// persistent folder, and the boot object carrying Startup. The caller runs the frames; a log
+    /// callback given hears the log from the boot on.
     /// </summary>
-    public static void StartGame(string persistent)
+    public static void StartGame(string persistent, UnityEngine.Application.LogCallback log = null)
     {
         CloseAppDumpers();
         typeof(GStatusMgr).GetField("mInstant", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         UnloadTable(typeof(GDSKit.city_building));
         UnityEngine.EngineHost.Configure(DataFolder(), persistent);
+        UnityEngine.Application.logMessageReceived += log;
         new UnityEngine.GameObject("Startup", typeof(Startup));
     }
 }
