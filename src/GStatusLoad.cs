@@ -54,6 +54,7 @@ public class GStatusLoad : GStatus
 
                 App.SocketMgr.OnGdsLoaded();
                 App.ProxyMgr.MapProxy.OnDdsLoaded();
+                App.ProxyMgr.InitLoginDependentProxys();
 
                 mStatusMgr.EnterStatus(GStatusId.Login);
             });

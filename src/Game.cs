@@ -132,5 +132,6 @@ public class Game : MonoBehaviour
 		// Frames counted over the last second. For example, 58 Update calls gives fps 58.
 		fps = frameCnt;
 		frameCnt = 0;
+		App.EventMgr.Post (EventId.HeartBeat);
 	}
 }

@@ -6,8 +6,9 @@ using UnityEngine;
 /// those needed before any file is ready (made and initialised by CreateFileNotDepProxys), those
 /// that only listen for server data (InitNonGDSDependentProxys, before the design tables load),
 /// those whose DoInit reads the design tables (InitGDSDependentProxys, once InitGDSTask has loaded
-/// them), and those whose DoInit reads the activity scripts (InitLoginDependentProxys, once the
-/// player is in). DestroyProxys ends every initialised proxy and drops them all.
+/// them), and those whose DoInit reads the activity scripts (InitLoginDependentProxys, as the load
+/// ends and the login begins, or as the tutorial starts). DestroyProxys ends every initialised
+/// proxy and drops them all.
 /// </summary>
 public class ProxyMgr : MonoBehaviour
 {

@@ -8,7 +8,7 @@ using proto_structs;
 using UnityEngine;
 using Xunit;
 
-public class CoreTests : IDisposable
+public class CoreTests : IDisposable, EventKit.IEventListener
 {
 
     static string TempFolder(string name)
@@ -383,7 +383,7 @@ public class CoreTests : IDisposable
 
     // Boots as the player host does: a fresh status machine (status 0), the real data, the boot
     // object carrying Startup, frames until the login view is up.
-    void StartUpToTheLoginView()
+    void StartUpToTheLoginView([System.Runtime.CompilerServices.CallerMemberName] string test = "")
     {
         mStarted = true;
         TestSupport.CloseAppDumpers();
@@ -391,18 +391,25 @@ public class CoreTests : IDisposable
         const System.Reflection.BindingFlags Private = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static;
         typeof(GStatusMgr).GetField("mInstant", Private).SetValue(null, null);
         TestSupport.UnloadTable(typeof(GDSKit.city_building));
-        EngineHost.Configure(TestSupport.DataFolder(), TempFolder("start"));
+        // A folder per test: App names its log pipes by the second, and a pipe of the previous
+        // start under the same name may not have drained yet.
+        EngineHost.Configure(TestSupport.DataFolder(), TempFolder("start-" + test));
         new GameObject("Startup", typeof(Startup));
-        // The start copies and reads files on worker threads: frames run until it is up or 20 s
-        // of real time have passed.
+        Assert.True(RunFramesUntil(() => App.GUIMgr != null && App.GUIMgr.uiContainer.GetComponentInChildren<LoginView>() != null));
+    }
+
+    // The start and the load copy and read files on worker threads: frames run until done or 20 s
+    // of real time have passed.
+    static bool RunFramesUntil(Func<bool> done)
+    {
         var clock = System.Diagnostics.Stopwatch.StartNew();
         bool up = false;
         while (!up && clock.Elapsed.TotalSeconds < 20)
         {
-            up = EngineHost.RunUntil(() => App.GUIMgr != null && App.GUIMgr.uiContainer.GetComponentInChildren<LoginView>() != null, 0.1f);
+            up = EngineHost.RunUntil(done, 0.1f);
             System.Threading.Thread.Sleep(1);
         }
-        Assert.True(up);
+        return up;
     }
 
     [Fact]
@@ -419,6 +426,39 @@ public class CoreTests : IDisposable
         EngineHost.RunFrame();
         Assert.Same(proxies, App.ProxyMgr);
         Assert.Equal(GStatusId.StartUp, GStatusMgr.Instant.CurrentStatus);
+    }
+
+    int mHeartBeats;
+
+    public void OnEvent(EventId eventId, object param)
+    {
+        ++mHeartBeats;
+    }
+
+    [Fact]
+    public void OnceStartedTheGameBeatsEverySecond()
+    {
+        StartUpToTheLoginView();
+        App.EventMgr.Register(EventId.HeartBeat, this);
+
+        EngineHost.RunFor(3.05f);
+
+        Assert.Equal(3, mHeartBeats);
+    }
+
+    [Fact]
+    public void TheLoadsEndStartsTheActivityProxiesBeforeTheLogin()
+    {
+        StartUpToTheLoginView();
+        // The parameter table the map reads as the load ends, as the download would have brought it.
+        TestSupport.UnloadTable(typeof(GDSKit.parameter));
+        GDSKit.parameter.Initialize(GDSKit.CSVParser.Parse(File.ReadAllText(Path.Combine(TestSupport.DataFolder(), "gds", "parameter.csv"))).data);
+
+        GStatusMgr.Instant.EnterStatus(GStatusId.Load);
+        Assert.True(RunFramesUntil(() => GStatusMgr.Instant.CurrentStatus == GStatusId.Login));
+        App.SocketMgr.FakeDispatch(common.ResponseId.ACC_REWARDS, new RpAccRewards { rewards = { new Reward() } });
+
+        Assert.Equal(1, App.ProxyMgr.ActivityLoginProxy.GetRewardCount());
     }
 
     class FloatComparer : IEqualityComparer<float>
