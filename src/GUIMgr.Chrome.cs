@@ -22,9 +22,10 @@ public partial class GUIMgr
 
     /// <summary>
     /// Replaces the chrome with one of chromeType. A main chrome posts MainChromeLoaded once built
-    /// and opens only when ContinueLoadChrome is called (the loading module calls it once the
-    /// scene and the loading animation are done too); other chromes open at once. onSwitched runs
-    /// after the opening.
+    /// (the loading screen and the tutorial wait for it) and, unless immediately, opens only when
+    /// ContinueLoadChrome is called (the loading module calls it once the scene and the loading
+    /// animation are done too); other chromes open at once. immediately also skips the old
+    /// chrome's closing animation. onSwitched runs after the opening.
     /// </summary>
     public void SwitchChrome(Chrome.ChromeType chromeType, Action onSwitched = null, bool immediately = false)
     {
@@ -51,10 +52,10 @@ public partial class GUIMgr
         _chrome.SortingOrder = GUIDepthDef.ChromeOrder;
         App.Game.AttachMediator(Chrome.GetMediatorType(chromeType), go);
         _chrome.InitChrome();
-        if (chromeType == Chrome.ChromeType.MainChrome && !immediately)
+        if (chromeType == Chrome.ChromeType.MainChrome)
         {
             App.EventMgr.Post(EventId.MainChromeLoaded);
-            while (!_chromeLoadContinued)
+            while (!immediately && !_chromeLoadContinued)
             {
                 yield return null;
             }

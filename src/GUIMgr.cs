@@ -780,11 +780,13 @@ public partial class GUIMgr : MonoBehaviour, IEventListener
         }
     }
 
+    /// <summary>
+    /// Destroys the switcher, which unregisters its events itself as it is destroyed.
+    /// </summary>
     public void HideSwitcher()
     {
         if (_switcher != null)
         {
-            _switcher.Remove();
             NGUITools.Destroy(_switcher.gameObject);
             _switcher = null;
         }

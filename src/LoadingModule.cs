@@ -21,7 +21,7 @@ public class LoadingModule : Module
 
     void Start()
     {
-        AddListener(EventId.SceneSwitchAnimationDone, OnLoadingAnimCompleted);
+        AddListener(EventId.SceneSwitcherDone, OnLoadingAnimCompleted);
         AddListener(EventId.MainChromeLoaded, OnMainChromeLoaded);
         AddListener(EventId.SceneSwitchDone, OnSceneLoaded);
     }

@@ -461,6 +461,22 @@ public class CoreTests : IDisposable, EventKit.IEventListener
         Assert.Equal(1, App.ProxyMgr.ActivityLoginProxy.GetRewardCount());
     }
 
+    [Fact]
+    public void TheMainChromeGoesOnOnceItIsBuiltTheSceneIsInAndTheLoadingScreenHasEnded()
+    {
+        StartUpToTheLoginView();
+        var continued = typeof(GUIMgr).GetField("_chromeLoadContinued", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+
+        App.EventMgr.Post(EventId.MainChromeLoaded);
+        Assert.False((bool)continued.GetValue(App.GUIMgr));
+        // As the city's buildings post it once they are in; the loading screen ends on it too.
+        App.EventMgr.Post(EventId.SceneSwitchDone, SceneSwitcher.SceneSwitcherType.GameLoading);
+        EngineHost.RunFrame();
+
+        Assert.True((bool)continued.GetValue(App.GUIMgr));
+        Assert.Equal(0, App.GUIMgr.switcherContainer.transform.childCount);
+    }
+
     class FloatComparer : IEqualityComparer<float>
     {
         public bool Equals(float x, float y) { return Math.Abs(x - y) < 1e-4f; }
