@@ -142,6 +142,8 @@ public class MapView : MonoBehaviour
             }
         }
         Lod0.UpdateTerritoryRenderData();
+        // The map is in: the cloud the switch to the map drew lifts on this.
+        App.EventMgr.Post(EventId.MapViewUncoverCloud, null);
     }
 
     void OnDestroy()
