@@ -182,6 +182,10 @@ public partial class GUIMgr : MonoBehaviour, IEventListener
         screenLoading.SetActive(false);
         mouseBlocker.SetActive(false);
         App.EventMgr.Register(EventId.HideToaster, this);
+        // The manager takes a copy of every tap (NGUI's generic event handler) and posts it as
+        // NGUIEvent; OpenNGUIEventListener turns that off while a squad dialog is up, and on again.
+        UICamera.genericEventHandler = gameObject;
+        App.EventMgr.Register(EventId.OpenNGUIEventListener, this);
     }
 
     public void OnEvent(EventId eventId, object param)
@@ -190,6 +194,18 @@ public partial class GUIMgr : MonoBehaviour, IEventListener
         {
             HideToaster((Toaster.ToasterType)param);
         }
+        else if (eventId == EventId.OpenNGUIEventListener)
+        {
+            UICamera.genericEventHandler = (bool)param ? gameObject : null;
+        }
+    }
+
+    /// <summary>
+    /// The copy of a tap NGUI hands its generic event handler: posted with the tapped object.
+    /// </summary>
+    void OnClick()
+    {
+        App.EventMgr.Post(EventId.NGUIEvent, new NGUIEvent(UICamera.currentTouch.current, "OnClick"));
     }
 
     #region registration

@@ -58,11 +58,15 @@ namespace UnityEngine
             return true;
         }
 
-        // What NGUI's UICamera sends to the object under a tap.
+        // What NGUI's UICamera sends to the object under a tap: through the UICamera of the NGUI
+        // stand-in once it has set TapSender, which hands copies to its generic handler as well.
         public static void Tap(GameObject go)
         {
-            go.SendMessage("OnClick", null, SendMessageOptions.DontRequireReceiver);
+            if (TapSender != null) TapSender(go, "OnClick");
+            else go.SendMessage("OnClick", null, SendMessageOptions.DontRequireReceiver);
         }
+
+        internal static Action<GameObject, string> TapSender;
 
         public static void SendApplicationMessage(string name, object arg)
         {

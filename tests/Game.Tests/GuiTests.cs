@@ -400,6 +400,28 @@ public class GuiDialogTests : IDisposable
     }
 
     [Fact]
+    public void ATapOutsideTheTriggerTipsMenuFoldsItsListUnlessTheTapListenerIsOff()
+    {
+        // Registered as the main chrome attaches it; opening it would read the chrome's tips.
+        GameObject menu = GameObject.Instantiate(App.ResMgr.LoadSync<GameObject>("TriggerTipsMenu")) as GameObject;
+        TriggerTipsMenu view = menu.GetComponent<TriggerTipsMenu>();
+        menu.AddComponent<TriggerTipsMenuMediator>().OnRegister();
+        GameObject elsewhere = new GameObject("elsewhere");
+        view.SetUnfoldViewStatus(true);
+
+        EngineHost.Tap(view.newMsgTips);
+        Assert.True(view.unfoldView.gameObject.activeSelf);
+
+        App.EventMgr.Post(EventId.OpenNGUIEventListener, false);
+        EngineHost.Tap(elsewhere);
+        Assert.True(view.unfoldView.gameObject.activeSelf);
+
+        App.EventMgr.Post(EventId.OpenNGUIEventListener, true);
+        EngineHost.Tap(elsewhere);
+        Assert.False(view.unfoldView.gameObject.activeSelf);
+    }
+
+    [Fact]
     public void TheLoginViewConnectsToTheServerPickedWithTheMobileIdTyped()
     {
         EventLog events = new EventLog { log = mEvents };
