@@ -4,7 +4,8 @@ using System.Collections.Generic;
 
 /// <summary>
 /// The tutorial overlay (GUIMgr.CreateFTE builds it from the "FTEMask" prefab): a mask over the
-/// screen whose taps post FTEClick, a hollow and an arrow that point at one place, the NPC with its
+/// screen whose taps post FTEClick with the point tapped (as do taps on the narration, the NPC's
+/// speech and the hollow), a hollow and an arrow that point at one place, the NPC with its
 /// speech, the narration, the comics pictures and the dragging hand. Interface objects register
 /// themselves as named triggers through AddTrigger so the tutorial steps can find them.
 /// Animated actions post NPCActionFinish or ComicsPictureActionFinish when they are done.
@@ -81,13 +82,23 @@ public class FTEMask : MonoBehaviour
 
     void Awake()
     {
+        // The narration, the NPC's speech and the hollow take a tap as the mask does, since steps
+        // wait for it while the mask is off.
         UIEventListener.Get(mask).onClick = OnMaskClick;
+        UIEventListener.Get(narration.gameObject).onClick = OnMaskClick;
+        UIEventListener.Get(npc.gameObject).onClick = OnMaskClick;
+        UIEventListener.Get(hollow.gameObject).onClick = OnMaskClick;
         HideAll();
     }
 
+    /// <summary>
+    /// Posts FTEClick with the screen point tapped, which the slot, tile and book steps test
+    /// against the point they highlight.
+    /// </summary>
     private void OnMaskClick(GameObject go)
     {
-        App.EventMgr.Post(EventId.FTEClick);
+        Vector3 screenPos = App.GUIMgr.currentCamera.cachedCamera.WorldToScreenPoint(go.transform.position);
+        App.EventMgr.Post(EventId.FTEClick, new Vector2(screenPos.x, screenPos.y));
     }
 
     /// <summary>
