@@ -8,7 +8,7 @@ using proto_structs;
 using UnityEngine;
 using Xunit;
 
-public class CoreTests : IDisposable
+public class CoreTests : IDisposable, EventKit.IEventListener
 {
     // A folder of this run's own: other test runs on the machine use the same temp folder.
     static readonly string sRunDir = Path.Combine(Path.GetTempPath(), "core-tests-" + Guid.NewGuid().ToString("N"));
@@ -388,20 +388,27 @@ public class CoreTests : IDisposable
 
     // Boots as the player host does: a fresh status machine (status 0), the real data, the boot
     // object carrying Startup, frames until the login view is up.
-    void StartUpToTheLoginView()
+    void StartUpToTheLoginView([System.Runtime.CompilerServices.CallerMemberName] string test = "")
     {
         mStarted = true;
-        TestSupport.StartGame(TempFolder("start"));
-        // The start copies and reads files on worker threads: frames run until it is up or 20 s
-        // of real time have passed.
+        // A folder per test: App names its log pipes by the second, and a pipe of the previous
+        // start under the same name may not have drained yet.
+        TestSupport.StartGame(TempFolder("start-" + test));
+        Assert.True(RunFramesUntil(() => App.GUIMgr != null && App.GUIMgr.uiContainer.GetComponentInChildren<LoginView>() != null));
+    }
+
+    // The start and the load copy and read files on worker threads: frames run until done or 20 s
+    // of real time have passed.
+    static bool RunFramesUntil(Func<bool> done)
+    {
         var clock = System.Diagnostics.Stopwatch.StartNew();
         bool up = false;
         while (!up && clock.Elapsed.TotalSeconds < 20)
         {
-            up = EngineHost.RunUntil(() => App.GUIMgr != null && App.GUIMgr.uiContainer.GetComponentInChildren<LoginView>() != null, 0.1f);
+            up = EngineHost.RunUntil(done, 0.1f);
             System.Threading.Thread.Sleep(1);
         }
-        Assert.True(up);
+        return up;
     }
 
     [Fact]
@@ -418,6 +425,55 @@ public class CoreTests : IDisposable
         EngineHost.RunFrame();
         Assert.Same(proxies, App.ProxyMgr);
         Assert.Equal(GStatusId.StartUp, GStatusMgr.Instant.CurrentStatus);
+    }
+
+    int mHeartBeats;
+
+    public void OnEvent(EventId eventId, object param)
+    {
+        ++mHeartBeats;
+    }
+
+    [Fact]
+    public void OnceStartedTheGameBeatsEverySecond()
+    {
+        StartUpToTheLoginView();
+        App.EventMgr.Register(EventId.HeartBeat, this);
+
+        EngineHost.RunFor(3.05f);
+
+        Assert.Equal(3, mHeartBeats);
+    }
+
+    [Fact]
+    public void TheLoadsEndStartsTheActivityProxiesBeforeTheLogin()
+    {
+        StartUpToTheLoginView();
+        // The parameter table the map reads as the load ends, as the download would have brought it.
+        TestSupport.UnloadTable(typeof(GDSKit.parameter));
+        GDSKit.parameter.Initialize(GDSKit.CSVParser.Parse(File.ReadAllText(Path.Combine(TestSupport.DataFolder(), "gds", "parameter.csv"))).data);
+
+        GStatusMgr.Instant.EnterStatus(GStatusId.Load);
+        Assert.True(RunFramesUntil(() => GStatusMgr.Instant.CurrentStatus == GStatusId.Login));
+        App.SocketMgr.FakeDispatch(common.ResponseId.ACC_REWARDS, new RpAccRewards { rewards = { new Reward() } });
+
+        Assert.Equal(1, App.ProxyMgr.ActivityLoginProxy.GetRewardCount());
+    }
+
+    [Fact]
+    public void TheMainChromeGoesOnOnceItIsBuiltTheSceneIsInAndTheLoadingScreenHasEnded()
+    {
+        StartUpToTheLoginView();
+        var continued = typeof(GUIMgr).GetField("_chromeLoadContinued", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+
+        App.EventMgr.Post(EventId.MainChromeLoaded);
+        Assert.False((bool)continued.GetValue(App.GUIMgr));
+        // As the city's buildings post it once they are in; the loading screen ends on it too.
+        App.EventMgr.Post(EventId.SceneSwitchDone, SceneSwitcher.SceneSwitcherType.GameLoading);
+        EngineHost.RunFrame();
+
+        Assert.True((bool)continued.GetValue(App.GUIMgr));
+        Assert.Equal(0, App.GUIMgr.switcherContainer.transform.childCount);
     }
 
     class FloatComparer : IEqualityComparer<float>
