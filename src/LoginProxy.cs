@@ -55,12 +55,22 @@ public class LoginProxy : Proxy
     {
         App.SocketMgr.AddListener(ResponseId.CLIENT_RANDOM_KEY, OnRpRandomKey);
         App.SocketMgr.AddListener(ResponseId.LOGIN_DATA, OnRpLoginData);
+        App.SocketMgr.AddListener(ResponseId.RECONNECT_SERVER, OnRpReconnectServer);
     }
 
     public override void DoDestroy()
     {
         App.SocketMgr.RmListener(ResponseId.CLIENT_RANDOM_KEY, OnRpRandomKey);
         App.SocketMgr.RmListener(ResponseId.LOGIN_DATA, OnRpLoginData);
+        App.SocketMgr.RmListener(ResponseId.RECONNECT_SERVER, OnRpReconnectServer);
+    }
+
+    /// <summary>
+    /// The server asks for a new connection: the playing state connects and logs in again.
+    /// </summary>
+    void OnRpReconnectServer(object rp)
+    {
+        App.EventMgr.Post(EventId.OnServerReconnect, null);
     }
 
     /// <summary>

@@ -361,6 +361,42 @@ public class LoginTests : IClassFixture<GameAgainstServerFixture>
     }
 
     [Fact]
+    public void AGuidesOverlayHasTheChromesMenusMarkTheirTriggers()
+    {
+        App.GUIMgr.CreateFTE();
+        try
+        {
+            Assert.NotNull(SingleInstanceComponent<FTEMask>.Get().GetTrigger("mainChromePaymentMenu"));
+            Assert.NotNull(SingleInstanceComponent<FTEMask>.Get().GetTrigger("mainChromePlayerInfoView"));
+        }
+        finally
+        {
+            App.GUIMgr.DestroyFTE();
+        }
+    }
+
+    [Fact]
+    public void WhileInTheCityTheServersReconnectAskConnectsAndLogsInAgain()
+    {
+        GStatusMgr.Instant.EnterStatus(GStatusId.Playing);
+        bool relogged = false;
+        EventKit.EventMgr.PostDelegate seen = (id, param) => relogged |= id == EventId.ReloginSuccess;
+        App.EventMgr.PostHandler += seen;
+        try
+        {
+            App.SocketMgr.FakeDispatch(ResponseId.RECONNECT_SERVER, new RpReconnectServerList());
+            Assert.True(AppEnv.Reconnecting);
+            Assert.True(NetTests.RunUntil(() => relogged, 30));
+            Assert.False(AppEnv.Reconnecting);
+            Assert.True(App.ProxyMgr.LoginProxy.LoginSuccessful);
+        }
+        finally
+        {
+            App.EventMgr.PostHandler -= seen;
+        }
+    }
+
+    [Fact]
     public void RealmValidationFailureShowsTheNoticeAndItsDismissalAsksForTheRealmsAgain()
     {
         LoginToTheRealmDialog();
