@@ -6,6 +6,8 @@ using proto_structs;
 /// </summary>
 public class ArtilleryAttackReportMediator : ShowHideMediator<ArtilleryAttackReportView>
 {
+    private bool _shared;
+
     public override void OnOpen(object param)
     {
         base.OnOpen(param);
@@ -14,9 +16,17 @@ public class ArtilleryAttackReportMediator : ShowHideMediator<ArtilleryAttackRep
             App.GUIMgr.OpenDialog(GUIDialogId.ChatShareDialog, new Tupple<ChatMsgType, ChatShareInfo>(ChatMsgType.SHARE_BATTLEREPORT, info));
     }
 
+    /// <summary>
+    /// A report shared in chat hides the share button and counts the feats for the sharer.
+    /// </summary>
+    public void SetSharedReport(bool shared)
+    {
+        _shared = shared;
+    }
+
     public void SetData(MailVo mailVO)
     {
-        View.SetData(mailVO, false);
+        View.SetData(mailVO, _shared);
     }
 
     public void SetCoordModel(GameObject coordModel)

@@ -5,7 +5,10 @@ using proto_structs;
 /// <summary>
 /// Opens a report: a MailVo, or the loaded report list with the id of the one to show. The report
 /// view of its mail type is attached under the dialog and handed the report (its mediator's
-/// SetCoordModel and SetData); a report whose content is not loaded yet is asked of MailProxy.
+/// SetCoordModel, SetSharedReport and SetData); a report whose content is not loaded yet is asked
+/// of MailProxy. A lone MailVo is a report shared in chat, as MailProxy brings the chat link's full
+/// report: it comes with its content but no mail type, so its view is the one of the content it
+/// holds, and the view is told it is shared.
 /// </summary>
 public class ReportMediator : Mediator<ReportDialog>
 {
@@ -25,6 +28,7 @@ public class ReportMediator : Mediator<ReportDialog>
 
     private List<MailVo> _reports = new List<MailVo>();
     private int _index;
+    private bool _shared;
 
     public override void OnOpen(object param)
     {
@@ -38,6 +42,7 @@ public class ReportMediator : Mediator<ReportDialog>
         else
         {
             _reports.Add(param as MailVo);
+            _shared = true;
         }
         UIEventListener.Get(View.btnLast.gameObject).onClick = go => ShowAt(_index - 1);
         UIEventListener.Get(View.btnNext.gameObject).onClick = go => ShowAt(_index + 1);
@@ -63,7 +68,7 @@ public class ReportMediator : Mediator<ReportDialog>
             return;
         }
         GUIViewId viewId;
-        if (!kReportViews.TryGetValue(vo.mailType, out viewId))
+        if (!kReportViews.TryGetValue(vo.mailType, out viewId) && !TryGetContentView(vo.ReportContent, out viewId))
         {
             return;
         }
@@ -71,8 +76,42 @@ public class ReportMediator : Mediator<ReportDialog>
         App.TaskMgr.Exec(App.GUIMgr.AddSubviewCoroutine(View, View.content, viewId, Vector3.zero, view =>
         {
             view.SendMessage("SetCoordModel", View.coordModel, SendMessageOptions.DontRequireReceiver);
+            view.SendMessage("SetSharedReport", _shared, SendMessageOptions.DontRequireReceiver);
             view.SendMessage("SetData", vo, SendMessageOptions.DontRequireReceiver);
         }));
+    }
+
+    /// <summary>
+    /// The view of the kind of content a report holds, for a report that comes without its mail type.
+    /// </summary>
+    static bool TryGetContentView(ReportContent content, out GUIViewId viewId)
+    {
+        if (content.battleReportContent != null)
+        {
+            viewId = GUIViewId.BattleReportView;
+        }
+        else if (content.artilleryAttackContent != null)
+        {
+            viewId = GUIViewId.ArtilleryAttackReportView;
+        }
+        else if (content.gatherReportContent != null)
+        {
+            viewId = GUIViewId.ResourceReportView;
+        }
+        else if (content.spyContent != null)
+        {
+            viewId = GUIViewId.SpyReportView;
+        }
+        else if (content.transportContent != null)
+        {
+            viewId = GUIViewId.TransportReportView;
+        }
+        else
+        {
+            viewId = default(GUIViewId);
+            return false;
+        }
+        return true;
     }
 
     void OnReportContentReceived(object param)

@@ -236,6 +236,21 @@ public class ScreenTests : IDisposable
     }
 
     [Fact]
+    public void ABattleReportSharedInChatShowsInTheBattleReportViewWithNoShareButton()
+    {
+        // A mass attack: with no mass list the view hides its switch before it names it.
+        ChatShareUtils.ClickShare(new ShareInfo { type = proto_structs.ChatMsgType.SHARE_BATTLEREPORT, id = "report", sharePlayerId = "sharer", battleType = proto_structs.BattleType.BATTLE_TYPE_CITY });
+        App.SocketMgr.FakeDispatch(common.ResponseId.REPORT, new proto_structs.RpReport { reportSummary = new proto_structs.MailSummary { id = "report", mailType = proto_structs.MailType.PVP_BATTLE_REPORT, subject = "Battle at the gate" }, reportContent = new proto_structs.ReportContent { battleReportContent = new proto_structs.BattleReportContent { defender_x = 12, defender_y = 34, massMemberList = { new proto_structs.MassMarchMember() } } } });
+        EngineHost.RunFor(0.5f);
+        ReportDialog dialog = mGui.GetDialog(GUIDialogId.Report).dialog as ReportDialog;
+        BattleReportView view = dialog.content.GetComponentInChildren<BattleReportView>();
+        Assert.Empty(mErrors);
+        Assert.Equal("Battle at the gate", view.lblHeaderSubject.text);
+        Assert.Equal("(12, 34)", view.headerBattleCoordAnchor.GetComponentInChildren<BattleReportCoord>().lblCoord.text);
+        Assert.False(view.btnShare.activeSelf);
+    }
+
+    [Fact]
     public void ABuildingsDetailShowsItsNextLevelsCostAndAtTheTopLevelOffersNoUpgrade()
     {
         App.SocketMgr.FakeDispatch(common.ResponseId.BUILDING_LIST, new proto_structs.RpBuildingList { buildingList = { new proto_structs.Building { id = "farm", slot = 5, name = "farm", level = 1 } } });
