@@ -253,7 +253,7 @@ public class BuildingListDialog : GUIDialog
         bool canUnlockOuterCity = outerCityProxy.CanUnlockOuterCity();
         gridView.gameObject.SetActive(isMainCity || hasOuterCity);
         buttonCreateOuterCity.gameObject.SetActive(!isMainCity && !hasOuterCity && canUnlockOuterCity);
-        buttonCreateOuterCity.GetComponentInChildren<UILabel>(true).text = DI18n.T("dialog.secondary_city.title");
+        buttonCreateOuterCity.GetComponentInChildren<UILabel>().text = DI18n.T("dialog.secondary_city.title");
         labelOuterCityLocked.gameObject.SetActive(!isMainCity && !hasOuterCity && !canUnlockOuterCity);
         int playerLevel = GDSKit.function_unlock.GetInstance("secondary_city1").player_level;
         labelOuterCityLocked.text = DI18n.T("dialog.secondary_city.unlock", new Dictionary<string, object> { { "player_level", playerLevel } });

@@ -40,8 +40,8 @@ public class BuildingListItem : MonoBehaviour {
         jobProxy = App.ProxyMgr.JobProxy;
         requireProxy = App.ProxyMgr.RequirementProxy;
 
-        buttonAccelrate.GetComponentInChildren<UILabel>(true).text = DI18n.T("button.speedup");
-        buttonFreeSpeedUp.GetComponentInChildren<UILabel>(true).text = DI18n.T("button.free_speedup");
+        buttonAccelrate.GetComponentInChildren<UILabel>().text = DI18n.T("button.speedup");
+        buttonFreeSpeedUp.GetComponentInChildren<UILabel>().text = DI18n.T("button.free_speedup");
 
         UIEventListener.Get(buttonJump.gameObject).onClick = OnJumpClick;
         UIEventListener.Get(buttonBuild.gameObject).onClick = OnBuildClick;

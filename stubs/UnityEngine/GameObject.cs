@@ -130,15 +130,24 @@ namespace UnityEngine
         public T GetComponentInChildren<T>(bool includeInactive) { return (T)(object)GetComponentInChildren(typeof(T), includeInactive); }
         public Component GetComponentInChildren(Type type) { return GetComponentInChildren(type, false); }
 
+        // As the engine the game was made with: the object asked and its parents may be hidden; only
+        // the hidden objects under it are passed over.
         public Component GetComponentInChildren(Type type, bool includeInactive)
         {
             foreach (GameObject go in m_Transform.SelfAndDescendants())
             {
-                if (!includeInactive && !go.ActiveInTree) continue;
+                if (!includeInactive && !ActiveBelow(go)) continue;
                 Component c = go.GetComponent(type);
                 if (c != null) return c;
             }
             return null;
+        }
+
+        bool ActiveBelow(GameObject go)
+        {
+            for (Transform t = go.m_Transform; t != m_Transform; t = t.m_Parent)
+                if (!t.gameObject.m_ActiveSelf) return false;
+            return true;
         }
 
         public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
