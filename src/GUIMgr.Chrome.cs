@@ -53,6 +53,9 @@ public partial class GUIMgr
         _chrome.InitChrome();
         if (chromeType == Chrome.ChromeType.MainChrome)
         {
+            // Posted a frame after the switch was asked for, as a loaded prefab would be: the
+            // tutorial asks for the switch in one step and waits for this in the next.
+            yield return null;
             App.EventMgr.Post(EventId.MainChromeLoaded);
             while (!immediately && !_chromeLoadContinued)
             {

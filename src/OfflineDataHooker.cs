@@ -15,6 +15,8 @@ public static class OfflineDataHooker
     const string FTE_CITY_ID = "fte_city";
     const string FORTRESS = "fortress";
     const uint FORTRESS_SLOT = 1;
+    const string SENTRY = "sentry";
+    const uint SENTRY_SLOT = 3;
     const int MAP_SIZE = 800;
 
     /// <summary>
@@ -41,6 +43,8 @@ public static class OfflineDataHooker
 
         RpBuildingList buildings = new RpBuildingList();
         buildings.buildingList.Add(CreateBuilding(FORTRESS_SLOT, FORTRESS, 1));
+        // The sentry stands in every city, unbuilt until the player builds it.
+        buildings.buildingList.Add(CreateBuilding(SENTRY_SLOT, SENTRY, 0));
         App.SocketMgr.FakeDispatch(ResponseId.BUILDING_LIST, buildings);
 
         FakeTroops(savePoint);
