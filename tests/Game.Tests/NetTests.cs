@@ -374,3 +374,86 @@ public class LoginTests : IClassFixture<GameAgainstServerFixture>
         Assert.True(NetTests.RunUntil(() => App.GUIMgr.GetDialog(GUIDialogId.DefaultRealm) != null, 30));
     }
 }
+
+/// <summary>
+/// A new device, from the login view through the realm dialog into the tutorial, tapped through as
+/// a player taps: the narration and the NPC's speech, the random camp, the hollow the arrow points
+/// at. The tutorial's first game level opens in the game's Lua layer, which is not here, so the
+/// path ends at the tap on the combat centre that asks for it.
+/// </summary>
+public class TutorialTests : IDisposable
+{
+    private readonly GameServer.GameServer mServer = new GameServer.GameServer();
+    private readonly List<int> mSlotsClicked = new List<int>();
+
+    public TutorialTests()
+    {
+        mServer.Start(0);
+        Environment.SetEnvironmentVariable(ApplicationProxy.SERVER_SETTING, "127.0.0.1:" + mServer.Port);
+        TestSupport.StartGame(Directory.CreateTempSubdirectory("net-tests-fte-").FullName);
+        PlayerPrefs.SetString("EmptyPlatformDeviceId", "net-tests-new-device");
+    }
+
+    public void Dispose()
+    {
+        App.OnApplicationQuit();
+        mServer.Stop();
+        Environment.SetEnvironmentVariable(ApplicationProxy.SERVER_SETTING, null);
+        // The tutorial's flags as a fresh process has them, since this one stops halfway.
+        AppEnv.IsFTE = false;
+        AppEnv.IsFTEFakeFode = false;
+        AppEnv.SuppressHUD = false;
+        AppEnv.SceneGestureEnabled = true;
+    }
+
+    private static void TapWhenShown(string path)
+    {
+        GameObject go = null;
+        Assert.True(NetTests.RunUntil(() => (go = GameObject.Find(path)) != null, 30));
+        EngineHost.Tap(go);
+    }
+
+    /// <summary>
+    /// One tap, every few frames, on what the tutorial waits on.
+    /// </summary>
+    private static void TapTheTutorial()
+    {
+        if (Time.frameCount % 6 != 0)
+            return;
+        FTEMask mask = SingleInstanceComponent<FTEMask>.Get();
+        ChooseCampDialog camp = UnityEngine.Object.FindObjectOfType<ChooseCampDialog>();
+        if (mask.narration.gameObject.activeInHierarchy)
+            EngineHost.Tap(mask.narration.gameObject);
+        else if (mask.npc.gameObject.activeInHierarchy)
+            EngineHost.Tap(mask.npc.gameObject);
+        else if (camp != null && !mask.comicsMask.gameObject.activeInHierarchy)
+            EngineHost.Tap(camp.btnRandom.gameObject);
+        else if (mask.hollow.gameObject.activeInHierarchy)
+            EngineHost.Tap(mask.hollow.gameObject);
+    }
+
+    [Fact]
+    public void ANewDeviceTapsThroughTheTutorialsOpeningIntoTheCityAndToItsFirstGameLevel()
+    {
+        TapWhenShown("GUIMgr(Clone)/uiRoot/LoginView(Clone)/btnLogin");
+        TapWhenShown("GUIMgr(Clone)/dialogContainer/DialogTemplate_Empty(Clone)/DefaultRealmDialog(Clone)/btnStart");
+        App.EventMgr.PostHandler += (id, param) =>
+        {
+            if (id == EventId.CityViewInteractiveClickTheSlot)
+                mSlotsClicked.Add((int)param);
+        };
+
+        Assert.True(NetTests.RunUntil(() =>
+        {
+            if (GStatusMgr.Instant.CurrentStatus == GStatusId.Fte)
+                TapTheTutorial();
+            return mSlotsClicked.Count > 0;
+        }, 20));
+
+        Assert.Equal(GStatusId.Fte, GStatusMgr.Instant.CurrentStatus);
+        Assert.Equal(SceneId.scn_city, App.SceneMgr.CurrentSceneId);
+        Assert.NotNull(App.GUIMgr.MainChrome);
+        Assert.Equal(App.ProxyMgr.LoginProxy.CampList.recommended, App.ProxyMgr.LoginProxy.CurrentCampType);
+        Assert.Equal(new List<int> { 113 }, mSlotsClicked);
+    }
+}
