@@ -1,7 +1,7 @@
 using System;
 using UnityEngine;
 
-public class CityView : MonoBehaviour
+public class CityView : MonoBehaviour, EventKit.IEventListener
 {
     private const string SlotPrefix = "Slot";
     public const float HIGH_DETAIL_CAMERAY = 14f;
@@ -28,6 +28,34 @@ public class CityView : MonoBehaviour
     private void Awake()
     {
         Current = this;
+    }
+
+    private void OnEnable()
+    {
+        App.EventMgr.Register(EventId.CityViewInteractiveFocusToSlot, this);
+        App.EventMgr.Register(EventId.CityViewInteractiveClickTheSlot, this);
+    }
+
+    private void OnDisable()
+    {
+        App.EventMgr.Remove(EventId.CityViewInteractiveFocusToSlot, this);
+        App.EventMgr.Remove(EventId.CityViewInteractiveClickTheSlot, this);
+    }
+
+    /// <summary>
+    /// The focus on a slot and the click on it that the tutorial, the quest guide and the building
+    /// list post go to the city's interactive.
+    /// </summary>
+    public void OnEvent(EventId eventId, object param)
+    {
+        if (eventId == EventId.CityViewInteractiveFocusToSlot)
+        {
+            this.cityviewInteractive.FocusToSlot((uint)param);
+        }
+        else
+        {
+            this.cityviewInteractive.ClickTheSlot((int)param);
+        }
     }
 
     public void CheckIfCityInFire()

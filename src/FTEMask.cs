@@ -6,8 +6,9 @@ using System.Collections.Generic;
 /// The tutorial overlay (GUIMgr.CreateFTE builds it from the "FTEMask" prefab): a mask over the
 /// screen whose taps post FTEClick with the point tapped (as do taps on the narration, the NPC's
 /// speech and the hollow), a hollow and an arrow that point at one place, the NPC with its
-/// speech, the narration, the comics pictures and the dragging hand. Interface objects register
-/// themselves as named triggers through AddTrigger so the tutorial steps can find them.
+/// speech, the narration, the comics pictures and the dragging hand. Interface objects are named
+/// triggers by the FTETrigger they carry, from their prefab or given through AddTrigger, so the
+/// tutorial steps can find them.
 /// Animated actions post NPCActionFinish or ComicsPictureActionFinish when they are done.
 /// </summary>
 public class FTEMask : MonoBehaviour
@@ -54,8 +55,6 @@ public class FTEMask : MonoBehaviour
     /// </summary>
     public bool interruptUIEvent;
 
-    private static List<FTETrigger> mTriggers = new List<FTETrigger>();
-
     private Position mNpcPosition;
     private string mVoice;
     private List<string> mResponsbleUINames = new List<string>();
@@ -74,10 +73,6 @@ public class FTEMask : MonoBehaviour
         trigger.effectIndex = effectIndex;
         trigger.ef_offset = ef_offset;
         trigger.arrow_offset = arrow_offset;
-        if (!mTriggers.Contains(trigger))
-        {
-            mTriggers.Add(trigger);
-        }
     }
 
     void Awake()
@@ -102,15 +97,15 @@ public class FTEMask : MonoBehaviour
     }
 
     /// <summary>
-    /// The live trigger of that name that is shown now, or null. Destroyed ones are dropped.
+    /// The trigger of that name that is shown now, or null.
     /// </summary>
     public FTETrigger GetTrigger(string name)
     {
-        mTriggers.RemoveAll(t => t == null);
-        for (int i = 0; i < mTriggers.Count; i++)
+        FTETrigger[] triggers = FindObjectsOfType<FTETrigger>();
+        for (int i = 0; i < triggers.Length; i++)
         {
-            FTETrigger trigger = mTriggers[i];
-            if (trigger.triggerName == name && trigger.gameObject.activeInHierarchy)
+            FTETrigger trigger = triggers[i];
+            if (trigger.triggerName == name)
             {
                 return trigger;
             }

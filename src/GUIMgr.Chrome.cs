@@ -75,11 +75,12 @@ public partial class GUIMgr
     }
 
     /// <summary>
-    /// Layouts the scripts open sit under the UI root by their name; closing one destroys it.
+    /// Layouts the scripts open are copies of the prefab of that name under the UI root; closing
+    /// one destroys it.
     /// </summary>
     public void CloseLuaLayout(string layoutName)
     {
-        Transform layout = uiRoot.transform.Find(layoutName);
+        Transform layout = uiRoot.transform.Find(layoutName + "(Clone)");
         if (layout != null)
         {
             NGUITools.Destroy(layout.gameObject);

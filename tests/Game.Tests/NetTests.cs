@@ -491,5 +491,17 @@ public class TutorialTests : IDisposable
         Assert.NotNull(App.GUIMgr.MainChrome);
         Assert.Equal(App.ProxyMgr.LoginProxy.CampList.recommended, App.ProxyMgr.LoginProxy.CurrentCampType);
         Assert.Equal(new List<int> { 113 }, mSlotsClicked);
+
+        // The combat centre opens the game level screen, whose challenge button the tutorial
+        // points at and waits on.
+        FTETrigger challenge = null;
+        Assert.True(NetTests.RunUntil(() =>
+            (challenge = SingleInstanceComponent<FTEMask>.Get().GetTrigger("GameLevelChallengeButton")) != null, 5));
+        Assert.NotNull(App.GUIMgr.uiRoot.transform.Find("GameLevelLayout(Clone)"));
+        EngineHost.RunFor(0.5f);
+        Assert.False(SingleInstanceComponent<FTEMask>.Get().npc.gameObject.activeInHierarchy);
+        EngineHost.Tap(challenge.gameObject);
+        // The tap moves the tutorial on: the guide speaks of the level.
+        Assert.True(NetTests.RunUntil(() => SingleInstanceComponent<FTEMask>.Get().npc.gameObject.activeInHierarchy, 5));
     }
 }
