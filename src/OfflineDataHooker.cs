@@ -56,6 +56,11 @@ public static class OfflineDataHooker
             App.SocketMgr.FakeDispatch(ResponseId.GENERAL_LIST, FakeGeneralList(savePoint, stage));
             App.SocketMgr.FakeDispatch(ResponseId.MARCH_TEAM_LIST, CreateFakeMarchTeamList(stage));
         }
+        else
+        {
+            // No generals yet: the main chrome's hints read the empty list.
+            App.SocketMgr.FakeDispatch(ResponseId.GENERAL_LIST, new RpGeneralList());
+        }
     }
 
     /// <summary>

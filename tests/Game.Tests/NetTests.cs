@@ -421,6 +421,7 @@ public class TutorialTests : IDisposable
 {
     private readonly GameServer.GameServer mServer = new GameServer.GameServer();
     private readonly List<int> mSlotsClicked = new List<int>();
+    private readonly List<string> mErrors = new List<string>();
 
     public TutorialTests()
     {
@@ -430,8 +431,15 @@ public class TutorialTests : IDisposable
         PlayerPrefs.SetString("EmptyPlatformDeviceId", "net-tests-new-device");
     }
 
+    private void OnLog(string condition, string stackTrace, LogType type)
+    {
+        if (type != LogType.Log && type != LogType.Warning)
+            mErrors.Add(type + ": " + condition + "\n" + stackTrace);
+    }
+
     public void Dispose()
     {
+        Application.logMessageReceived -= OnLog;
         App.OnApplicationQuit();
         mServer.Stop();
         Environment.SetEnvironmentVariable(ApplicationProxy.SERVER_SETTING, null);
@@ -493,7 +501,8 @@ public class TutorialTests : IDisposable
         Assert.Equal(new List<int> { 113 }, mSlotsClicked);
 
         // The combat centre opens the game level screen, whose challenge button the tutorial
-        // points at and waits on.
+        // points at and waits on; the city and its chrome log no error meanwhile.
+        Application.logMessageReceived += OnLog;
         FTETrigger challenge = null;
         Assert.True(NetTests.RunUntil(() =>
             (challenge = SingleInstanceComponent<FTEMask>.Get().GetTrigger("GameLevelChallengeButton")) != null, 5));
@@ -503,5 +512,6 @@ public class TutorialTests : IDisposable
         EngineHost.Tap(challenge.gameObject);
         // The tap moves the tutorial on: the guide speaks of the level.
         Assert.True(NetTests.RunUntil(() => SingleInstanceComponent<FTEMask>.Get().npc.gameObject.activeInHierarchy, 5));
+        Assert.Empty(mErrors);
     }
 }
