@@ -414,8 +414,7 @@ public class LoginTests : IClassFixture<GameAgainstServerFixture>
 /// <summary>
 /// A new device, from the login view through the realm dialog into the tutorial, tapped through as
 /// a player taps: the narration and the NPC's speech, the random camp, the hollow the arrow points
-/// at. The tutorial's first game level opens in the game's Lua layer, which is not here, so the
-/// path ends at the tap on the combat centre that asks for it.
+/// at, on to the combat centre, whose first game level opens, and past its challenge button.
 /// </summary>
 public class TutorialTests : IDisposable
 {
