@@ -29,9 +29,21 @@ public class Lua_LuaUtils : LuaObject {
 			return error(l,e);
 		}
 	}
+	[MonoPInvokeCallback(typeof(LuaCSFunction))]
+	static public int OpenGameLevelSquadInfo_s(IntPtr l) {
+		try {
+			LuaUtils.OpenGameLevelSquadInfo();
+			pushValue(l,true);
+			return 1;
+		}
+		catch(Exception e) {
+			return error(l,e);
+		}
+	}
 	static public void reg(IntPtr l) {
 		getTypeTable(l,"LuaUtils");
 		addMember(l,IsNull_s);
+		addMember(l,OpenGameLevelSquadInfo_s);
 		createTypeMetatable(l,constructor, typeof(LuaUtils));
 	}
 }

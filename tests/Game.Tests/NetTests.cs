@@ -414,7 +414,8 @@ public class LoginTests : IClassFixture<GameAgainstServerFixture>
 /// <summary>
 /// A new device, from the login view through the realm dialog into the tutorial, tapped through as
 /// a player taps: the narration and the NPC's speech, the random camp, the hollow the arrow points
-/// at, on to the combat centre, whose first game level opens, and past its challenge button.
+/// at, on to the combat centre, whose first game level opens, and past its challenge button to the
+/// squad dialog's attack button.
 /// </summary>
 public class TutorialTests : IDisposable
 {
@@ -508,9 +509,20 @@ public class TutorialTests : IDisposable
         Assert.NotNull(App.GUIMgr.uiRoot.transform.Find("GameLevelLayout(Clone)"));
         EngineHost.RunFor(0.5f);
         Assert.False(SingleInstanceComponent<FTEMask>.Get().npc.gameObject.activeInHierarchy);
-        EngineHost.Tap(challenge.gameObject);
-        // The tap moves the tutorial on: the guide speaks of the level.
-        Assert.True(NetTests.RunUntil(() => SingleInstanceComponent<FTEMask>.Get().npc.gameObject.activeInHierarchy, 5));
         Assert.Empty(mErrors);
+        EngineHost.Tap(challenge.gameObject);
+        // The tap opens the squad dialog on the level with its NPC team and moves the tutorial on:
+        // the guide speaks of the level, then points at the dialog's attack button.
+        Assert.True(NetTests.RunUntil(() => SingleInstanceComponent<FTEMask>.Get().npc.gameObject.activeInHierarchy, 5));
+        Assert.NotNull(App.GUIMgr.GetDialog(GUIDialogId.PVESquadInfo));
+        Assert.True(NetTests.RunUntil(() =>
+        {
+            FTEMask mask = SingleInstanceComponent<FTEMask>.Get();
+            TapTheTutorial();
+            return !mask.npc.gameObject.activeInHierarchy && mask.hollow.gameObject.activeInHierarchy &&
+                mask.GetTrigger("PveSpaceInfoDialogAttackButton") != null;
+        }, 8));
+        // No error but the dialog's wall, whose load answers a frame after the dialog uses it.
+        Assert.All(mErrors, e => Assert.Contains("PVESquadInfoDialog.UpdateWall", e));
     }
 }
