@@ -32,6 +32,18 @@ public class GameLevelProxy : Proxy
     }
 
     /// <summary>
+    /// The team that takes on the level: a level that lends the player its NPC formation is fought
+    /// with that team, which the player cannot edit; any other with the player's first available
+    /// march team.
+    /// </summary>
+    public MarchTeam GetChallengeTeam(int level, out bool isNPC)
+    {
+        GDSKit.game_level gameLevel = GDSKit.game_level.GetInstance(level);
+        isNPC = gameLevel.game_level_npc_unitformation != null && gameLevel.game_level_npc_unitformation.Length > 0;
+        return isNPC ? App.ProxyMgr.MarchTeamProxy.GetGameLevelNPCTeam(level) : App.ProxyMgr.MarchTeamProxy.GetAvailableTeam();
+    }
+
+    /// <summary>
     /// Called when a game level battle's playback ends and the city shows again.
     /// </summary>
     public void OnEnterCityFromBattle()

@@ -314,7 +314,7 @@ public static class OfflineDataHooker
 
     /// <summary>
     /// Answers the challenge of a game level as the server does: a closed challenge battle of the
-    /// player's march team against the level's enemy squads, won by the player.
+    /// team that takes on the level against the level's enemy squads, won by the player.
     /// </summary>
     static void PlayLevelBattle(int level)
     {
@@ -324,7 +324,8 @@ public static class OfflineDataHooker
         battle.status = BattleStatus.BATTLE_STATUS_CLOSED;
         battle.lastTurn = true;
         battle.createdAt = App.ProxyMgr.ApplicationProxy.CurrentServerTime;
-        battle.attacker = TroopInfoOf(App.ProxyMgr.MarchTeamProxy.GetAvailableTeam());
+        bool isNPC;
+        battle.attacker = TroopInfoOf(App.ProxyMgr.GameLevelProxy.GetChallengeTeam(level, out isNPC));
         battle.attacker.player_id = App.ProxyMgr.PlayerProxy.player.id;
         battle.defender = TroopInfoOf(App.ProxyMgr.MarchTeamProxy.GetGameLevelEnemyTeam(level));
         battle.result = new BattleResultInfo();

@@ -414,8 +414,8 @@ public class LoginTests : IClassFixture<GameAgainstServerFixture>
 /// <summary>
 /// A new device, from the login view through the realm dialog into the tutorial, tapped through as
 /// a player taps: the narration and the NPC's speech, the random camp, the hollow the arrow points
-/// at, on to the combat centre, whose first game level opens, and past its challenge button to the
-/// squad dialog's attack button.
+/// at, on to the combat centre, whose first game level opens, past its challenge button and the
+/// squad dialog's attack button to the level's battle.
 /// </summary>
 public class TutorialTests : IDisposable
 {
@@ -522,6 +522,11 @@ public class TutorialTests : IDisposable
             return !mask.npc.gameObject.activeInHierarchy && mask.hollow.gameObject.activeInHierarchy &&
                 mask.GetTrigger("PveSpaceInfoDialogAttackButton") != null;
         }, 8));
+        // The attack button's tap answers the level's battle, won, and asks for its playback.
+        bool playback = false;
+        App.EventMgr.PostHandler += (id, param) => playback |= id == EventId.BattleSpectatorPlayback;
+        EngineHost.Tap(SingleInstanceComponent<FTEMask>.Get().GetTrigger("PveSpaceInfoDialogAttackButton").gameObject);
+        Assert.True(NetTests.RunUntil(() => playback, 2));
         // No error but the dialog's wall, whose load answers a frame after the dialog uses it.
         Assert.All(mErrors, e => Assert.Contains("PVESquadInfoDialog.UpdateWall", e));
     }
