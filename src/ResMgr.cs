@@ -40,9 +40,9 @@ public class ResMgr : MonoBehaviour, IResourceProvider
     }
 
     /// <summary>
-    /// The callbacks run from a coroutine of the owner, at once for an asset already kept, else on a
-    /// later frame, so none run once the owner is gone; an owner that is no component has the
-    /// coroutine run here. The caller may yield the coroutine to wait for the load.
+    /// The callbacks run from a coroutine of the owner, which an inactive owner cannot start; an owner
+    /// that is no component has the coroutine run here. The caller may yield the coroutine to wait
+    /// for the load.
     /// </summary>
     public Coroutine LoadAsync<T>(object owner, string name, Action<T> sc, OnAssetLoadedFailed fc = null) where T : UnityEngine.Object
     {
@@ -125,19 +125,13 @@ public class ResMgr : MonoBehaviour, IResourceProvider
     #endregion
 
     /// <summary>
-    /// An asset already kept calls back as the coroutine starts, before LoadAsync returns, as the
-    /// building manager's load loop expects (it checks each prefab with Contains, then asks again
-    /// until a callback has counted it); any other is loaded on a later frame.
+    /// The asset calls back as the coroutine starts, before LoadAsync returns, as the callers expect:
+    /// the building manager's load loop asks again until a callback has counted each prefab, and the
+    /// squad dialog uses its wall on the line after the load.
     /// </summary>
     private IEnumerator LoadAsyncCo(string name, Type type, Action<UnityEngine.Object> sc, Action fc)
     {
-        Dictionary<string, UnityEngine.Object> byName;
-        UnityEngine.Object asset;
-        if (!mLoaded.TryGetValue(type, out byName) || !byName.TryGetValue(name, out asset) || asset == null)
-        {
-            yield return null;
-        }
-        asset = LoadResourceSync(name, type);
+        UnityEngine.Object asset = LoadResourceSync(name, type);
         if (asset != null)
         {
             sc(asset);
@@ -146,6 +140,7 @@ public class ResMgr : MonoBehaviour, IResourceProvider
         {
             fc();
         }
+        yield break;
     }
 
     private static string NotFound(string name, Type type)

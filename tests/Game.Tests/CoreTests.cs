@@ -344,24 +344,16 @@ public class CoreTests : IDisposable, EventKit.IEventListener
     }
 
     [Fact]
-    public void AnAsyncLoadAnswersOnALaterFrameOrAtOnceWhenKeptAndNotAfterItsOwnerIsGone()
+    public void AnAsyncLoadAnswersBeforeItReturnsAsTheCallersUseTheAssetOnTheNextLine()
     {
         var resMgr = new GameObject("ResMgr").AddComponent<ResMgr>();
         var owner = new GameObject("Owner").AddComponent<TaskMgr>();
-        int answers = 0;
-        resMgr.LoadAsync<GameObject>(owner, "LoadingMask", go => ++answers);
-        Assert.Equal(0, answers);
-        EngineHost.RunFrame();
-        Assert.Equal(1, answers);
-        int kept = 0;
-        resMgr.LoadAsync<GameObject>(owner, "LoadingMask", go => ++kept);
-        Assert.Equal(1, kept);
-
-        resMgr.LoadAsync<GameObject>(owner, "GlobalCloudMask", go => ++answers);
-        UnityEngine.Object.DestroyImmediate(owner.gameObject);
-        EngineHost.RunFor(0.1f);
-
-        Assert.Equal(1, answers);
+        GameObject loaded = null;
+        resMgr.LoadAsync<GameObject>(owner, "LoadingMask", go => loaded = go);
+        Assert.NotNull(loaded);
+        GameObject kept = null;
+        resMgr.LoadAsync<GameObject>(owner, "LoadingMask", go => kept = go);
+        Assert.Same(loaded, kept);
     }
 
     // File lists
@@ -464,6 +456,8 @@ public class CoreTests : IDisposable, EventKit.IEventListener
     public void TheMainChromeGoesOnOnceItIsBuiltTheSceneIsInAndTheLoadingScreenHasEnded()
     {
         StartUpToTheLoginView();
+        // The game's modules start on the frame after the one that made them.
+        EngineHost.RunFrame();
         var continued = typeof(GUIMgr).GetField("_chromeLoadContinued", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
 
         App.EventMgr.Post(EventId.MainChromeLoaded);

@@ -527,7 +527,6 @@ public class TutorialTests : IDisposable
         App.EventMgr.PostHandler += (id, param) => playback |= id == EventId.BattleSpectatorPlayback;
         EngineHost.Tap(SingleInstanceComponent<FTEMask>.Get().GetTrigger("PveSpaceInfoDialogAttackButton").gameObject);
         Assert.True(NetTests.RunUntil(() => playback, 2));
-        // No error but the dialog's wall, whose load answers a frame after the dialog uses it.
-        Assert.All(mErrors, e => Assert.Contains("PVESquadInfoDialog.UpdateWall", e));
+        Assert.Empty(mErrors);
     }
 }
