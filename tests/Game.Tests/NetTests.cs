@@ -415,7 +415,7 @@ public class LoginTests : IClassFixture<GameAgainstServerFixture>
 /// A new device, from the login view through the realm dialog into the tutorial, tapped through as
 /// a player taps: the narration and the NPC's speech, the random camp, the hollow the arrow points
 /// at, on to the combat centre, whose first game level opens, past its challenge button and the
-/// squad dialog's attack button to the level's battle.
+/// squad dialog's attack button to the level's battle, whose replay enters the battle scene.
 /// </summary>
 public class TutorialTests : IDisposable
 {
@@ -515,6 +515,7 @@ public class TutorialTests : IDisposable
         // the guide speaks of the level, then points at the dialog's attack button.
         Assert.True(NetTests.RunUntil(() => SingleInstanceComponent<FTEMask>.Get().npc.gameObject.activeInHierarchy, 5));
         Assert.NotNull(App.GUIMgr.GetDialog(GUIDialogId.PVESquadInfo));
+        Assert.False(App.GUIMgr.uiRoot.transform.Find("GameLevelLayout(Clone)").gameObject.activeSelf);
         Assert.True(NetTests.RunUntil(() =>
         {
             FTEMask mask = SingleInstanceComponent<FTEMask>.Get();
@@ -527,6 +528,17 @@ public class TutorialTests : IDisposable
         App.EventMgr.PostHandler += (id, param) => playback |= id == EventId.BattleSpectatorPlayback;
         EngineHost.Tap(SingleInstanceComponent<FTEMask>.Get().GetTrigger("PveSpaceInfoDialogAttackButton").gameObject);
         Assert.True(NetTests.RunUntil(() => playback, 2));
+        Assert.Empty(mErrors);
+        // The dialogs close, the game level screen shows again as the one copy it was, and the
+        // replay starts: the cloud covers the city and the battle scene is entered.
+        Assert.True(NetTests.RunUntil(() => App.SceneMgr.CurrentSceneId == SceneId.scn_pvp_city, 5));
+        Assert.Null(App.GUIMgr.GetDialog(GUIDialogId.PVESquadInfo));
+        var layouts = new List<Transform>();
+        foreach (Transform child in App.GUIMgr.uiRoot.transform)
+            if (child.name == "GameLevelLayout(Clone)")
+                layouts.Add(child);
+        Assert.Single(layouts);
+        Assert.True(layouts[0].gameObject.activeSelf);
         Assert.Empty(mErrors);
     }
 }
