@@ -313,8 +313,9 @@ public static class OfflineDataHooker
     }
 
     /// <summary>
-    /// Answers the challenge of a game level as the server does: a closed challenge battle of the
-    /// team that takes on the level against the level's enemy squads, won by the player.
+    /// Answers the challenge of a game level as the server does: a closed challenge battle in which
+    /// the level's enemy squads, named by the level's number, attack the team that takes on the
+    /// level (the reinforcements when the level lends its NPC team), and the defending player wins.
     /// </summary>
     static void PlayLevelBattle(int level)
     {
@@ -324,12 +325,14 @@ public static class OfflineDataHooker
         battle.status = BattleStatus.BATTLE_STATUS_CLOSED;
         battle.lastTurn = true;
         battle.createdAt = App.ProxyMgr.ApplicationProxy.CurrentServerTime;
+        battle.attacker = TroopInfoOf(App.ProxyMgr.MarchTeamProxy.GetGameLevelEnemyTeam(level));
+        battle.attacker_name = level.ToString();
         bool isNPC;
-        battle.attacker = TroopInfoOf(App.ProxyMgr.GameLevelProxy.GetChallengeTeam(level, out isNPC));
-        battle.attacker.player_id = App.ProxyMgr.PlayerProxy.player.id;
-        battle.defender = TroopInfoOf(App.ProxyMgr.MarchTeamProxy.GetGameLevelEnemyTeam(level));
+        battle.defender = TroopInfoOf(App.ProxyMgr.GameLevelProxy.GetChallengeTeam(level, out isNPC));
+        battle.defender.player_id = App.ProxyMgr.PlayerProxy.player.id;
+        battle.defender_name = isNPC ? GDSKit.parameter.GetInstance("reinforcements_name").parameter_value : App.ProxyMgr.PlayerProxy.player.name;
         battle.result = new BattleResultInfo();
-        battle.result.winner_faction_id = BattleV3.BattleConfig.FACTION_ATTACKER;
+        battle.result.winner_faction_id = (int)FactionID.FactionID_Defender;
 
         RpBattleList list = new RpBattleList();
         list.battleList.Add(battle);

@@ -1,5 +1,6 @@
 /// <summary>
-/// A battle in a player's city.
+/// A battle in a player's city. Entering runs the battle the argument brings on the scene's battle
+/// view and posts SceneLoaded, on which the cloud over the switch uncovers.
 /// </summary>
 public class ScenePvP_CITY : SceneBase
 {
@@ -10,5 +11,15 @@ public class ScenePvP_CITY : SceneBase
     protected override string ViewPrefabName
     {
         get { return "BattleViewNew"; }
+    }
+
+    protected override void OnEnter(object arg)
+    {
+        PVPCityArg cityArg = (PVPCityArg)arg;
+        BattleV3.BattleViewNew view = BattleV3.BattleViewNew.Instance;
+        view.Init(BattleV3.WatchType.PVP_CITY, cityArg.retp, cityArg.exitCallback, cityArg.attackerPlayerId, cityArg.defenderPlayerId);
+        view.PrepareBattle(cityArg.battleData, cityArg.showBattleCtrlWhenPlayBack);
+        view.StartRunBattle();
+        App.EventMgr.Post(EventId.SceneLoaded, mSceneId);
     }
 }

@@ -415,7 +415,7 @@ public class LoginTests : IClassFixture<GameAgainstServerFixture>
 /// A new device, from the login view through the realm dialog into the tutorial, tapped through as
 /// a player taps: the narration and the NPC's speech, the random camp, the hollow the arrow points
 /// at, on to the combat centre, whose first game level opens, past its challenge button and the
-/// squad dialog's attack button to the level's battle, whose replay enters the battle scene.
+/// squad dialog's attack button to the level's battle, whose replay plays and ends in the city.
 /// </summary>
 public class TutorialTests : IDisposable
 {
@@ -539,6 +539,13 @@ public class TutorialTests : IDisposable
                 layouts.Add(child);
         Assert.Single(layouts);
         Assert.True(layouts[0].gameObject.activeSelf);
+        Assert.Empty(mErrors);
+        // The replay plays the level's battle, won, and goes back to the city, where the tutorial
+        // hears the battle's end.
+        bool battleEnd = false;
+        App.EventMgr.PostHandler += (id, param) => battleEnd |= id == EventId.FTEGamelevelBattleEnd;
+        Assert.True(NetTests.RunUntil(() => battleEnd, 8));
+        Assert.Equal(SceneId.scn_city, App.SceneMgr.CurrentSceneId);
         Assert.Empty(mErrors);
     }
 }
