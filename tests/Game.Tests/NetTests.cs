@@ -376,6 +376,30 @@ public class LoginTests : IClassFixture<GameAgainstServerFixture>
     }
 
     [Fact]
+    public void TheGameLevelScreenPostedAgainShowsItsOneCopyAndHidesOnItsEvent()
+    {
+        try
+        {
+            App.EventMgr.PostLuaEvent("showGameLevelLayout");
+            App.EventMgr.PostLuaEvent("hideGameLevelLayout");
+            Transform layout = App.GUIMgr.uiRoot.transform.Find("GameLevelLayout(Clone)");
+            Assert.False(layout.gameObject.activeSelf);
+            App.EventMgr.PostLuaEvent("showGameLevelLayout");
+
+            Assert.True(layout.gameObject.activeSelf);
+            int copies = 0;
+            foreach (Transform child in App.GUIMgr.uiRoot.transform)
+                copies += child.name == "GameLevelLayout(Clone)" ? 1 : 0;
+            Assert.Equal(1, copies);
+        }
+        finally
+        {
+            App.GUIMgr.CloseLuaLayout("GameLevelLayout");
+            EngineHost.RunFrame();
+        }
+    }
+
+    [Fact]
     public void WhileInTheCityTheServersReconnectAskConnectsAndLogsInAgain()
     {
         GStatusMgr.Instant.EnterStatus(GStatusId.Playing);
