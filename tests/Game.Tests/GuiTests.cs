@@ -172,16 +172,7 @@ public class GuiDialogTests : IDisposable
     {
         mDir = Path.Combine(Path.GetTempPath(), "gui-tests-" + Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(mDir);
-        EngineHost.Configure(TestSupport.DataFolder(), mDir);
-        App.EventMgr = new EventKit.EventMgr();
-        App.Init();
-        App.ResMgr = GameObjectMgr.CreateComponent<ResMgr>("ResMgr", App.MainGo.transform);
-        App.ResMgr.InitResources();
-
-        GameObject go = GameObject.Instantiate(App.ResMgr.LoadSync<GameObject>("GUIMgr")) as GameObject;
-        GameObject.DontDestroyOnLoad(go);
-        mGui = go.GetComponent<GUIMgr>();
-        App.GUIMgr = mGui;
+        mGui = TestSupport.StartGUI(mDir);
 
         GUIMgr.GUIDialogTemplateInfo fade = new GUIMgr.GUIDialogTemplateInfo();
         fade.templateId = GUIDialogTemplateId.FadeInAndOut;

@@ -22,18 +22,7 @@ public class ScreenTests : IDisposable
     {
         mDir = Path.Combine(Path.GetTempPath(), "screen-tests-" + Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(mDir);
-        EngineHost.Configure(TestSupport.DataFolder(), mDir);
-        // The start makes the status manager first (it makes an event manager, and the frames update it).
-        _ = GStatusMgr.Instant;
-        App.EventMgr = new EventKit.EventMgr();
-        TestSupport.CloseAppDumpers();
-        App.Init();
-        App.ResMgr = GameObjectMgr.CreateComponent<ResMgr>("ResMgr", App.MainGo.transform);
-        App.ResMgr.InitResources();
-        GameObject go = GameObject.Instantiate(App.ResMgr.LoadSync<GameObject>("GUIMgr")) as GameObject;
-        GameObject.DontDestroyOnLoad(go);
-        mGui = go.GetComponent<GUIMgr>();
-        App.GUIMgr = mGui;
+        mGui = TestSupport.StartGUI(mDir);
         // Exec registers everything in its first step, up to the wait for the HUD.
         new InitGUITask().Exec().MoveNext();
         // The Lua layer and the design tables, as the load status starts the one and the GDS task

@@ -8,8 +8,8 @@ using Xunit;
 
 /// <summary>
 /// What the test classes share: the repo's data folder, the way a test that starts App lets a
-/// previous start in the same process go, putting a design table back to unread, and booting the
-/// game as a fresh process does.
+/// previous start in the same process go, putting a design table back to unread, booting the
+/// game as a fresh process does, and starting App with its GUIMgr for the screen tests.
 /// </summary>
 static class TestSupport
 {
@@ -56,5 +56,24 @@ static class TestSupport
         UnityEngine.EngineHost.Configure(DataFolder(), persistent);
         UnityEngine.Application.logMessageReceived += log;
         new UnityEngine.GameObject("Startup", typeof(Startup));
+    }
+
+    /// <summary>
+    /// App and its managers as the start makes them (the status manager first, as it makes an event
+    /// manager the frames update), with the GUIMgr prefab published as App.GUIMgr.
+    /// </summary>
+    public static GUIMgr StartGUI(string persistent)
+    {
+        UnityEngine.EngineHost.Configure(DataFolder(), persistent);
+        _ = GStatusMgr.Instant;
+        App.EventMgr = new EventKit.EventMgr();
+        CloseAppDumpers();
+        App.Init();
+        App.ResMgr = GameObjectMgr.CreateComponent<ResMgr>("ResMgr", App.MainGo.transform);
+        App.ResMgr.InitResources();
+        UnityEngine.GameObject go = UnityEngine.Object.Instantiate(App.ResMgr.LoadSync<UnityEngine.GameObject>("GUIMgr")) as UnityEngine.GameObject;
+        UnityEngine.Object.DontDestroyOnLoad(go);
+        App.GUIMgr = go.GetComponent<GUIMgr>();
+        return App.GUIMgr;
     }
 }
