@@ -5,7 +5,7 @@
 // the fields (the scripts on those are filled the same way, a script type not twice on one path).
 // What the prefab holds beyond that (components on children that the code asks for, a script of
 // another name, the concrete type of an abstract field, the length of an array the code indexes,
-// the clips an Animator has, the values it sets) is listed in the data folder's
+// the clips an Animator has, the values it sets, the handlers its buttons call) is listed in the data folder's
 // PlaceholderPrefabs.txt; its top says the format.
 using System;
 using System.Collections;
@@ -34,6 +34,7 @@ namespace UnityEngine
             var go = new GameObject(name, false);
             Type script = FindScript(name, typeof(MonoBehaviour));
             if (script != null) Fill(go.AddComponent(script), new HashSet<Type> { script });
+            var wires = new List<(GameObject, string)>();
             if (Manifest().TryGetValue(name, out var entries))
                 foreach (var (path, types) in entries)
                 {
@@ -47,6 +48,11 @@ namespace UnityEngine
                     }
                     foreach (string typeName in types)
                     {
+                        if (typeName.Contains("->"))
+                        {
+                            wires.Add((at, typeName));
+                            continue;
+                        }
                         if (typeName.EndsWith("]"))
                         {
                             Elements(name, at, typeName);
@@ -70,7 +76,34 @@ namespace UnityEngine
                         Bind(at, added);
                     }
                 }
+            foreach (var (at, wire) in wires) Wire(name, at, wire);
             return go;
+        }
+
+        // "Component.list -> Script.Method": the event list of that name on the component at that
+        // path (added unless there) calls the method of the nearest script of that name at or above
+        // the path, as an EventDelegate set in the inspector does.
+        static void Wire(string prefab, GameObject at, string entry)
+        {
+            int arrow = entry.IndexOf("->");
+            string from = entry.Substring(0, arrow).Trim(), to = entry.Substring(arrow + 2).Trim();
+            int dot = from.LastIndexOf('.'), toDot = to.LastIndexOf('.');
+            Type source = dot > 0 ? FindScript(from.Substring(0, dot), typeof(Component)) : null;
+            Type target = toDot > 0 ? FindScript(to.Substring(0, toDot), typeof(MonoBehaviour)) : null;
+            FieldInfo list = source?.GetField(from.Substring(dot + 1), BindingFlags.Instance | BindingFlags.Public);
+            Component script = null;
+            for (Transform t = at.transform; target != null && script == null && t != null; t = t.m_Parent)
+                script = t.gameObject.GetComponent(target);
+            string method = to.Substring(toDot + 1);
+            if (list == null || !typeof(IList).IsAssignableFrom(list.FieldType) || script == null
+                || target.GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) == null)
+            {
+                Debug.LogError(ManifestFile + ": cannot wire " + entry + " at " + string.Join("/", prefab, at.name));
+                return;
+            }
+            Component owner = at.GetComponent(source) ?? at.AddComponent(source);
+            var handlers = (IList)list.GetValue(owner);
+            handlers.Add(Activator.CreateInstance(list.FieldType.GetGenericArguments()[0], script, method));
         }
 
         // "member=value": the field or property of that name, on the transform or the first
