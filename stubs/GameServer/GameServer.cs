@@ -1,7 +1,7 @@
 // Stand-in for the game server: listens on one loopback port and tells the protocol of each
 // connection by its first byte. An ASCII letter starts an HTTP request (the trampoline and
-// server list, the resource indices, the log posts); anything else is the game socket, handled
-// by a GameSession. The addresses it gives out are the one the
+// server list, the resource indices, the log posts, each post a line on its output); anything
+// else is the game socket, handled by a GameSession. The addresses it gives out are the one the
 // client reached it at.
 using System;
 using System.Collections.Generic;
@@ -12,6 +12,7 @@ using System.Security.Cryptography;
 using System.Text;
 using System.Threading;
 using Newtonsoft.Json;
+using common;
 
 namespace GameServer
 {
@@ -52,9 +53,16 @@ namespace GameServer
         public ServerState State { get; private set; }
 
         /// <summary>
-        /// The log posts clients made (path and body), in arrival order.
+        /// The connections open now, each with the player logged in on it.
         /// </summary>
-        public List<string> Logs { get; private set; }
+        private readonly List<GameSession> mSessions = new List<GameSession>();
+
+        /// <summary>
+        /// The design tables by name (gds/NAME.csv), read on first use.
+        /// </summary>
+        private readonly Dictionary<string, List<Dictionary<string, string>>> mTables = new Dictionary<string, List<Dictionary<string, string>>>();
+
+        private readonly string mDataFolder;
 
         public int Port { get; private set; }
 
@@ -82,8 +90,8 @@ namespace GameServer
             mResources["/gds/descriptor.json"] = Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(tables));
             mResources["/locale/descriptor.json"] = Encoding.UTF8.GetBytes("{}");
             mResources["/assets/FileList.txt"] = new byte[0];
+            mDataFolder = dataFolder;
             State = new ServerState();
-            Logs = new List<string>();
             OpenTime = (ulong)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
         }
 
@@ -125,11 +133,89 @@ namespace GameServer
             Stop();
         }
 
-        private void AddLog(string log)
+        /// <summary>
+        /// One line on the server's output.
+        /// </summary>
+        public void Log(string line)
         {
-            lock (Logs)
+            Console.WriteLine(line);
+        }
+
+        public void AddSession(GameSession session)
+        {
+            lock (mSessions)
             {
-                Logs.Add(log);
+                mSessions.Add(session);
+            }
+        }
+
+        public void RemoveSession(GameSession session)
+        {
+            lock (mSessions)
+            {
+                mSessions.Remove(session);
+            }
+        }
+
+        /// <summary>
+        /// Sends a message to each connection whose player the filter takes (a chat line to its
+        /// channel, a mail to its recipient).
+        /// </summary>
+        public void Push(Predicate<PlayerState> to, ResponseId responseId, object message)
+        {
+            List<GameSession> sessions;
+            lock (mSessions)
+            {
+                sessions = new List<GameSession>(mSessions);
+            }
+            foreach (GameSession session in sessions)
+            {
+                if (session.Player != null && to(session.Player))
+                {
+                    try
+                    {
+                        session.Send(responseId, message);
+                    }
+                    catch (IOException)
+                    {
+                    }
+                    catch (ObjectDisposedException)
+                    {
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// The rows of the design table gds/NAME.csv, each by its header's column names.
+        /// </summary>
+        public List<Dictionary<string, string>> Table(string name)
+        {
+            lock (mTables)
+            {
+                List<Dictionary<string, string>> rows;
+                if (!mTables.TryGetValue(name, out rows))
+                {
+                    rows = new List<Dictionary<string, string>>();
+                    string[] lines = File.ReadAllLines(Path.Combine(mDataFolder, "gds", name + ".csv"));
+                    string[] header = lines[0].Split(',');
+                    for (int i = 1; i < lines.Length; i++)
+                    {
+                        if (lines[i].Length == 0)
+                        {
+                            continue;
+                        }
+                        string[] cells = lines[i].Split(',');
+                        var row = new Dictionary<string, string>();
+                        for (int c = 0; c < header.Length; c++)
+                        {
+                            row[header[c]] = c < cells.Length ? cells[c] : string.Empty;
+                        }
+                        rows.Add(row);
+                    }
+                    mTables[name] = rows;
+                }
+                return rows;
             }
         }
 
@@ -258,7 +344,7 @@ namespace GameServer
             }
             else
             {
-                AddLog(path + " " + Encoding.UTF8.GetString(body));
+                Log("post " + path + " " + Encoding.UTF8.GetString(body).Replace("\r", string.Empty).Replace("\n", "\\n"));
                 response = Encoding.UTF8.GetBytes("ok");
             }
 

@@ -1,11 +1,18 @@
 // Stand-in for the game server: one game socket connection, in the client's own SocketFrame.
-// Each request is answered with the messages its client handlers listen for and then the RC
-// (or RE) that carries its seqNum back.
+// Each request is answered by the method marked [Answers] for its id (this class is partial: an
+// area keeps its answers in a file of its own beside this one, see ANSWERS.md), else with the
+// responses its client proxies listen for (Pairing.cs); then the RC that carries its seqNum back,
+// or the RE (after an ERROR where the refusal names one) when the answer refuses it. Each request
+// (with the fields the client filled) and each message sent is a line on the server's output.
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using System.Security.Cryptography;
 using System.Text;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Converters;
+using Newtonsoft.Json.Serialization;
 using ProtoBuf.Meta;
 using common;
 using NetKit;
@@ -13,7 +20,7 @@ using proto_structs;
 
 namespace GameServer
 {
-    public class GameSession
+    public partial class GameSession
     {
         private readonly GameServer mServer;
         private readonly Stream mStream;
@@ -28,23 +35,48 @@ namespace GameServer
             mStream = stream;
         }
 
+        /// <summary>
+        /// The player logged in on this connection, or null.
+        /// </summary>
+        public PlayerState Player
+        {
+            get { return mPlayer; }
+        }
+
         public void Run()
         {
-            while (true)
+            mServer.AddSession(this);
+            try
             {
-                int id;
-                byte[] body = SocketFrame.Read(mStream, out id);
-                if (body == null)
+                while (true)
                 {
-                    return;
+                    int id;
+                    byte[] body = SocketFrame.Read(mStream, out id);
+                    if (body == null)
+                    {
+                        return;
+                    }
+                    Handle((RequestId)id, body);
                 }
-                Handle((RequestId)id, body);
+            }
+            finally
+            {
+                mServer.RemoveSession(this);
             }
         }
 
         private void Handle(RequestId requestId, byte[] body)
         {
             uint seqNum = ReadSeqNum(body);
+            MethodInfo answer;
+            Answers.TryGetValue(requestId, out answer);
+            Type type = answer != null ? answer.GetParameters()[0].ParameterType : null;
+            if (type == null)
+            {
+                ClientCode.RequestTypes.TryGetValue(requestId, out type);
+            }
+            object rq = type != null ? Read(type, body) : null;
+            mServer.Log("<- " + requestId + " #" + seqNum + " " + (rq != null ? Describe(rq) : "(" + body.Length + " bytes)"));
             switch (requestId)
             {
                 case RequestId.H_GET_CLIENT_RANDOM_KEY:
@@ -61,88 +93,68 @@ namespace GameServer
                 SendError(seqNum, ErrorId.E_FALIED_AUTH_MIDDLEWARE, "device not registered");
                 return;
             }
-            switch (requestId)
+            if (answer == null)
             {
-                case RequestId.H_GET_ANNOUNCEMENT_LIST:
-                    {
-                        RpAnnouncementList rp = new RpAnnouncementList();
-                        Send(ResponseId.ANNOUNCEMENT_LIST, rp);
-                        SendRC(seqNum);
-                        return;
-                    }
-                case RequestId.H_GET_REALM_LIST:
-                    OnRealmList(seqNum);
-                    return;
-                case RequestId.H_CAMP_STATUS_LIST:
-                    OnCampStatusList(Read<RqCampStatusList>(body), seqNum);
-                    return;
-                case RequestId.H_CREATE_USER:
-                    OnCreateUser(Read<RqCreateUser>(body), seqNum);
-                    return;
-                case RequestId.H_USER_LOGIN:
-                    OnUserLogin(Read<RqUserLogin>(body), seqNum);
-                    return;
-                case RequestId.H_PUT_FAKE_PAYMENT:
-                    // The stand-in takes no payment: the request fails and nothing is credited.
-                    SendRE(seqNum);
-                    return;
-                default:
-                    SendAnswer(requestId, seqNum);
-                    return;
-            }
-        }
-
-        /// <summary>
-        /// A request the stand-in has no rule for gets the response of the same name (H_GET_X and
-        /// H_X answer X), then the RC: the player's own message where it keeps one (city,
-        /// buildings, troops, generals, items, mail, quests), else one with no data but the seqNum.
-        /// </summary>
-        private void SendAnswer(RequestId requestId, uint seqNum)
-        {
-            string name = requestId.ToString();
-            name = name.StartsWith("H_") ? name.Substring(2) : name;
-            ResponseId responseId;
-            if (!Enum.TryParse(name, out responseId) && !(name.StartsWith("GET_") && Enum.TryParse(name.Substring(4), out responseId)))
-            {
-                SendRC(seqNum);
+                SendPaired(requestId, seqNum);
                 return;
             }
-            object kept = mPlayer != null ? mPlayer.Message(responseId) : null;
-            Type type;
-            if (kept != null)
+            try
             {
-                Send(responseId, kept);
-            }
-            else if (ResponseTypes.TryGetValue(responseId, out type))
-            {
-                object message = Activator.CreateInstance(type);
-                var rpData = type.GetProperty("rpData");
-                if (rpData != null)
+                lock (mServer.State)
                 {
-                    rpData.SetValue(message, new RpData { seqNum = seqNum });
+                    answer.Invoke(this, new[] { rq });
                 }
-                Send(responseId, message);
+            }
+            catch (TargetInvocationException e)
+            {
+                Refusal refusal = e.InnerException as Refusal;
+                if (refusal == null)
+                {
+                    mServer.Log("!! " + requestId + " failed: " + e.InnerException);
+                    SendRE(seqNum);
+                }
+                else if (refusal.errorId != null)
+                {
+                    SendError(seqNum, refusal.errorId.Value, refusal.Message);
+                }
+                else
+                {
+                    mServer.Log("   refused: " + refusal.Message);
+                    SendRE(seqNum);
+                }
+                return;
             }
             SendRC(seqNum);
         }
 
-        private static Dictionary<ResponseId, Type> sResponseTypes;
+        private static Dictionary<RequestId, MethodInfo> sAnswers;
 
         /// <summary>
-        /// The message type of each response id, from the client's own table (NetKit.ProtoConfig),
-        /// looked up in the game assembly; empty while the game assembly is built without it.
+        /// The answer of each request id: the GameSession methods marked [Answers].
         /// </summary>
-        private static Dictionary<ResponseId, Type> ResponseTypes
+        private static Dictionary<RequestId, MethodInfo> Answers
         {
             get
             {
-                if (sResponseTypes == null)
+                lock (typeof(GameSession))
                 {
-                    Type protoConfig = typeof(RpRC).Assembly.GetType("NetKit.ProtoConfig");
-                    sResponseTypes = protoConfig == null ? new Dictionary<ResponseId, Type>()
-                        : (Dictionary<ResponseId, Type>)protoConfig.GetMethod("GetAllRegisteredResponseProto").Invoke(null, null);
+                    if (sAnswers == null)
+                    {
+                        sAnswers = new Dictionary<RequestId, MethodInfo>();
+                        foreach (MethodInfo method in typeof(GameSession).GetMethods(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance))
+                        {
+                            AnswersAttribute marked = method.GetCustomAttribute<AnswersAttribute>();
+                            if (marked != null)
+                            {
+                                foreach (RequestId requestId in marked.requests)
+                                {
+                                    sAnswers.Add(requestId, method);
+                                }
+                            }
+                        }
+                    }
+                    return sAnswers;
                 }
-                return sResponseTypes;
             }
         }
 
@@ -180,86 +192,6 @@ namespace GameServer
             SendRC(seqNum);
         }
 
-        private void OnRealmList(uint seqNum)
-        {
-            Realm realm = new Realm();
-            realm.id = ServerState.REALM_ID;
-            realm.name = "Realm " + ServerState.REALM_ID;
-            realm.status = RealmStatus.REALM_STATUS_NORMAL;
-            PlayerState player;
-            if (mAccount.players.TryGetValue(realm.id, out player))
-            {
-                realm.hasPlayer = true;
-                RealmPlayer realmPlayer = new RealmPlayer();
-                realmPlayer.playerId = player.player.id;
-                realm.playerList.Add(realmPlayer);
-            }
-
-            RpRealmList rp = new RpRealmList();
-            rp.realmList.Add(realm);
-            Send(ResponseId.REALM_LIST, rp);
-            SendRC(seqNum);
-        }
-
-        private void OnCampStatusList(RqCampStatusList rq, uint seqNum)
-        {
-            RpCampStatusList rp = new RpCampStatusList();
-            foreach (CampType camp in Enum.GetValues(typeof(CampType)))
-            {
-                CampStatus status = new CampStatus();
-                status.campType = camp;
-                status.enabled = true;
-                rp.campList.Add(status);
-            }
-            rp.recommended = rp.campList[(int)(rq.realmId % (uint)rp.campList.Count)].campType;
-            Send(ResponseId.CAMP_STATUS_LIST, rp);
-            SendRC(seqNum);
-        }
-
-        private void OnCreateUser(RqCreateUser rq, uint seqNum)
-        {
-            Account account = mServer.State.FindByToken(rq.token);
-            if (account == null || account != mAccount)
-            {
-                SendError(seqNum, ErrorId.E_FALIED_AUTH_MIDDLEWARE, "bad token");
-                return;
-            }
-            if (!account.players.TryGetValue(rq.realmId, out mPlayer))
-            {
-                mPlayer = mServer.State.CreatePlayer(account, rq.realmId, (CampType)rq.camp);
-            }
-            SendLoginData(seqNum);
-        }
-
-        private void OnUserLogin(RqUserLogin rq, uint seqNum)
-        {
-            Account account = mServer.State.FindByToken(rq.token);
-            PlayerState player;
-            if (account == null || account != mAccount || !account.players.TryGetValue(rq.realmId, out player)
-                || (rq.playerId != null && rq.playerId != player.player.id))
-            {
-                SendError(seqNum, ErrorId.E_USER_NOT_EXIST_FOR_ID, "no such player");
-                return;
-            }
-            mPlayer = player;
-            SendLoginData(seqNum);
-        }
-
-        /// <summary>
-        /// The player's data, then LOGIN_DATA (the client's login completes on it), LOGIN_COMPLETE
-        /// and the RC.
-        /// </summary>
-        private void SendLoginData(uint seqNum)
-        {
-            foreach (var pair in mPlayer.LoginMessages())
-            {
-                Send(pair.Key, pair.Value);
-            }
-            Send(ResponseId.LOGIN_DATA, new RpLoginData());
-            Send(ResponseId.LOGIN_COMPLETE, new RpLoginComplete());
-            SendRC(seqNum);
-        }
-
         private void SendRC(uint seqNum)
         {
             RpRC rc = new RpRC();
@@ -290,7 +222,49 @@ namespace GameServer
 
         private static T Read<T>(byte[] body)
         {
-            return (T)RuntimeTypeModel.Default.Deserialize(new MemoryStream(body), null, typeof(T));
+            return (T)Read(typeof(T), body);
+        }
+
+        private static object Read(Type type, byte[] body)
+        {
+            return RuntimeTypeModel.Default.Deserialize(new MemoryStream(body), null, type);
+        }
+
+        /// <summary>
+        /// Leaves out of a logged message what the client left unset: nulls, defaults, empty
+        /// lists, and a request's rqData (its seqNum is logged beside it).
+        /// </summary>
+        private class FilledFields : DefaultContractResolver
+        {
+            protected override JsonProperty CreateProperty(MemberInfo member, MemberSerialization memberSerialization)
+            {
+                JsonProperty property = base.CreateProperty(member, memberSerialization);
+                if (property.PropertyName == "rqData" || member.DeclaringType == typeof(RqData))
+                {
+                    property.ShouldSerialize = target => false;
+                }
+                else if (typeof(System.Collections.ICollection).IsAssignableFrom(property.PropertyType))
+                {
+                    property.ShouldSerialize = target => ((System.Collections.ICollection)property.ValueProvider.GetValue(target)).Count > 0;
+                }
+                return property;
+            }
+        }
+
+        private static readonly JsonSerializerSettings LOG_SETTINGS = new JsonSerializerSettings
+        {
+            ContractResolver = new FilledFields(),
+            NullValueHandling = NullValueHandling.Ignore,
+            DefaultValueHandling = DefaultValueHandling.Ignore,
+            Converters = { new StringEnumConverter() },
+        };
+
+        /// <summary>
+        /// The fields of a message that are set, as one line of JSON.
+        /// </summary>
+        public static string Describe(object message)
+        {
+            return JsonConvert.SerializeObject(message, LOG_SETTINGS);
         }
 
         /// <summary>
@@ -345,8 +319,14 @@ namespace GameServer
             return value;
         }
 
+        /// <summary>
+        /// Sends one message on this connection.
+        /// </summary>
         public void Send(ResponseId responseId, object message)
         {
+            RpData rpData = responseId == ResponseId.RC || responseId == ResponseId.RE
+                ? (RpData)message.GetType().GetProperty("rpData").GetValue(message) : null;
+            mServer.Log("-> " + responseId + (rpData != null ? " #" + rpData.seqNum : string.Empty));
             MemoryStream body = new MemoryStream();
             RuntimeTypeModel.Default.Serialize(body, message);
             byte[] frame = SocketFrame.Write((int)responseId, body.ToArray());

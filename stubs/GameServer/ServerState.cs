@@ -2,6 +2,7 @@
 // device id and at most one player per realm.
 using System;
 using System.Collections.Generic;
+using System.Reflection;
 using common;
 using proto_structs;
 
@@ -9,9 +10,10 @@ namespace GameServer
 {
     /// <summary>
     /// A player: the city with its buildings, the troops, generals, items, mail and quests, each
-    /// kept as the message the client gets for it.
+    /// kept as the message the client gets for it; an area keeps more in a file of its own
+    /// (partial), in fields marked [Kept].
     /// </summary>
-    public class PlayerState
+    public partial class PlayerState
     {
         public RpPlayer player;
         public RpCity city = new RpCity();
@@ -35,6 +37,15 @@ namespace GameServer
             yield return new KeyValuePair<ResponseId, object>(ResponseId.PLAYER_ITEM_LIST, items);
             yield return new KeyValuePair<ResponseId, object>(ResponseId.MAIL_LIST, mails);
             yield return new KeyValuePair<ResponseId, object>(ResponseId.QUESTS, quests);
+            foreach (FieldInfo field in GetType().GetFields())
+            {
+                KeptAttribute kept = field.GetCustomAttribute<KeptAttribute>();
+                object message = kept != null ? field.GetValue(this) : null;
+                if (message != null)
+                {
+                    yield return new KeyValuePair<ResponseId, object>(kept.responseId, message);
+                }
+            }
         }
 
         /// <summary>
