@@ -254,7 +254,7 @@ public class ArenaProxy : Proxy
         ArenaSimpleInfo = new ArenaSimpleInfo();
         ArenaSimpleInfo.RemainTimes = (int)info.remainTimes;
         ArenaSimpleInfo.PurchaseTimes = (int)info.purchaseTimes;
-        App.EventMgr.Post(EventId.ArenaSimpleInfoUpdated, ArenaSimpleInfo);
+        App.EventMgr.Post(EventId.ArenaSimpleInfoUpdated);
     }
 
     void OnRpArenaShopBuyTimes(object rp)
