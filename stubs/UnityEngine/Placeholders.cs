@@ -75,7 +75,7 @@ namespace UnityEngine
 
         // "member=value": the field or property of that name, on the transform or the first
         // component at that path having it, takes the value the prefab gives it (a number, a word,
-        // or a vector as its numbers apart by spaces).
+        // a vector as its numbers apart by spaces, or null for a field the prefab leaves empty).
         static void Value(string prefab, GameObject at, string entry)
         {
             int eq = entry.IndexOf('=');
@@ -94,6 +94,7 @@ namespace UnityEngine
                     float[] n = Array.ConvertAll(text.Split(' ', StringSplitOptions.RemoveEmptyEntries), x => float.Parse(x, System.Globalization.CultureInfo.InvariantCulture));
                     value = type == typeof(Vector3) ? new Vector3(n[0], n[1], n[2]) : (object)new Vector2(n[0], n[1]);
                 }
+                else if (text == "null" && !type.IsValueType) value = null;
                 else value = Convert.ChangeType(text, type, System.Globalization.CultureInfo.InvariantCulture);
                 if (f != null) f.SetValue(owner, value); else p.SetValue(owner, value);
                 return;
