@@ -2,9 +2,11 @@
 // the first scene's object carrying the game's Startup script, runs frames at
 // Application.targetFrameRate (times --speed), delivers the application messages, prints the log,
 // and applies the commands typed on standard input between frames:
-//   tree | click PATH | type PATH TEXT | wait SECONDS | key NAME | quit
+//   tree [PATH] | click PATH | type PATH TEXT | wait SECONDS | key NAME | quit
+// A PATH names objects from a root by '/', a step name#N the Nth active object of that name.
 using System;
 using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Reflection;
@@ -92,12 +94,12 @@ static class Program
                 switch (p[0])
                 {
                     case "quit": return true;
-                    case "tree": Console.Write(Tree()); break;
+                    case "tree": Console.Write(Tree(rest)); break;
                     case "wait": s_WaitUntil = Time.unscaledTime + float.Parse(rest, System.Globalization.CultureInfo.InvariantCulture); break;
                     case "key": Input.PressKey(Enum.Parse<KeyCode>(rest, true)); break;
                     case "click": EngineHost.Tap(FindOrSay(rest)); break;
                     case "type": TypeInto(rest); break;
-                    default: Console.WriteLine("commands: tree | click PATH | type PATH TEXT | wait SECONDS | key NAME | quit"); break;
+                    default: Console.WriteLine("commands: tree [PATH] | click PATH | type PATH TEXT | wait SECONDS | key NAME | quit"); break;
                 }
             }
             catch (Exception e) when (e is ArgumentException || e is FormatException || e is NullReferenceException)
@@ -108,17 +110,30 @@ static class Program
         return false;
     }
 
-    // The active object at a path of names from a root ("UI Root/Camera/LoginView/btnLogin").
+    // The active object at a path of names from a root ("UI Root/Camera/LoginView/btnLogin"); a step
+    // name#N is the Nth active object of that name there, a plain name the first.
     static GameObject FindOrSay(string path)
     {
-        string[] parts = path.Split('/', 2);
-        foreach (GameObject root in EngineLoop.Roots)
+        string[] parts = path.Split('/');
+        GameObject at = Nth(EngineLoop.Roots.ToArray(), parts[0]);
+        for (int i = 1; i < parts.Length && at != null; i++)
         {
-            if (root.name != parts[0] || !root.activeInHierarchy) continue;
-            Transform t = parts.Length > 1 ? root.transform.Find(parts[1]) : root.transform;
-            if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
+            var children = new List<GameObject>();
+            foreach (Transform child in at.transform) children.Add(child.gameObject);
+            at = Nth(children, parts[i]);
         }
-        throw new ArgumentException("no active object at " + path);
+        if (at == null) throw new ArgumentException("no active object at " + path);
+        return at;
+    }
+
+    static GameObject Nth(IEnumerable<GameObject> objects, string step)
+    {
+        int hash = step.LastIndexOf('#'), n = 1;
+        if (hash > 0 && int.TryParse(step.Substring(hash + 1), out n)) step = step.Substring(0, hash);
+        else n = 1;
+        foreach (GameObject go in objects)
+            if (go.name == step && go.activeInHierarchy && --n == 0) return go;
+        return null;
     }
 
     static void TypeInto(string rest)
@@ -131,21 +146,36 @@ static class Program
         input.GetType().GetMethod("Submit", Type.EmptyTypes)?.Invoke(input, null);
     }
 
-    static string Tree()
+    // The active objects from the roots, or from the object at a path, each named as a path step
+    // reaches it (name#N for the Nth of a name).
+    static string Tree(string path)
     {
         var sb = new StringBuilder();
-        foreach (GameObject root in EngineLoop.Roots.ToArray()) Tree(root.transform, 0, sb);
+        if (path.Length > 0) Tree(FindOrSay(path).transform, path.Substring(path.LastIndexOf('/') + 1), 0, sb);
+        else Tree(EngineLoop.Roots.ToArray(), 0, sb);
         return sb.ToString();
     }
 
-    static void Tree(Transform t, int depth, StringBuilder sb)
+    static void Tree(IEnumerable<GameObject> objects, int depth, StringBuilder sb)
     {
-        if (!t.gameObject.activeInHierarchy) return;
-        sb.Append(' ', depth * 2).Append(t.name);
+        var seen = new Dictionary<string, int>();
+        foreach (GameObject go in objects)
+        {
+            if (!go.activeInHierarchy) continue;
+            seen[go.name] = seen.TryGetValue(go.name, out int n) ? n + 1 : 1;
+            Tree(go.transform, seen[go.name] > 1 ? go.name + "#" + seen[go.name] : go.name, depth, sb);
+        }
+    }
+
+    static void Tree(Transform t, string step, int depth, StringBuilder sb)
+    {
+        sb.Append(' ', depth * 2).Append(step);
         foreach (Component c in t.GetComponents<Component>())
             if (c.GetType().Name == "UILabel")
                 sb.Append("  \"").Append(c.GetType().GetProperty("text")?.GetValue(c)).Append('"');
         sb.AppendLine();
-        foreach (Transform child in t) Tree(child, depth + 1, sb);
+        var children = new List<GameObject>();
+        foreach (Transform child in t) children.Add(child.gameObject);
+        Tree(children, depth + 1, sb);
     }
 }

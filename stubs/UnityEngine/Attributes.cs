@@ -10,6 +10,7 @@ namespace UnityEngine
     {
     }
 
+    // Hides a field from the inspector: the stand-in's placeholder prefabs leave it unfilled.
     [AttributeUsage(AttributeTargets.Field)]
     public sealed class HideInInspector : Attribute
     {

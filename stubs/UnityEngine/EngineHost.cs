@@ -58,15 +58,19 @@ namespace UnityEngine
             return true;
         }
 
-        // What NGUI's UICamera sends to the object under a tap: through the UICamera of the NGUI
-        // stand-in once it has set TapSender, which hands copies to its generic handler as well.
+        // What NGUI's UICamera sends to the object under a tap, the press, the release and the
+        // click: through the UICamera of the NGUI stand-in once it has set TapSender, which hands
+        // copies to its generic handler as well.
         public static void Tap(GameObject go)
         {
-            if (TapSender != null) TapSender(go, "OnClick");
-            else go.SendMessage("OnClick", null, SendMessageOptions.DontRequireReceiver);
+            foreach (var (message, arg) in new (string, object)[] { ("OnPress", true), ("OnPress", false), ("OnClick", null) })
+            {
+                if (TapSender != null) TapSender(go, message, arg);
+                else go.SendMessage(message, arg, SendMessageOptions.DontRequireReceiver);
+            }
         }
 
-        internal static Action<GameObject, string> TapSender;
+        internal static Action<GameObject, string, object> TapSender;
 
         public static void SendApplicationMessage(string name, object arg)
         {

@@ -2,7 +2,9 @@
 // there. It is a template outside the scene (Instantiate makes the live copy): a GameObject of the
 // prefab's name carrying the script of that name where one is loaded, whose public and
 // [SerializeField] fields of GameObject and component types hold blank child objects named after
-// the fields (the scripts on those are filled the same way, a script type not twice on one path).
+// the fields (the scripts on those are filled the same way, a script type not twice on one path);
+// as in Unity, a field the serializer skips ([NonSerialized]) is left as the script's code sets
+// it, and one the inspector hides ([HideInInspector]) refers to no object.
 // What the prefab holds beyond that (components on children that the code asks for, a script of
 // another name, the concrete type of an abstract field, the length of an array the code indexes,
 // the clips an Animator has, the values it sets, the handlers its buttons call) is listed in the data folder's
@@ -270,7 +272,7 @@ namespace UnityEngine
                 {
                     if (!Serialization.IsSerialized(f) || f.GetValue(script) != null) continue;
                     Type ft = f.FieldType;
-                    if (typeof(Object).IsAssignableFrom(ft) && path == null) continue;
+                    if (typeof(Object).IsAssignableFrom(ft) && (path == null || f.IsDefined(typeof(HideInInspector), true))) continue;
                     if (ft == typeof(GameObject)) f.SetValue(script, Child(((Component)script).transform, f.Name));
                     else if (ft == typeof(Transform)) f.SetValue(script, Child(((Component)script).transform, f.Name).transform);
                     else if (typeof(Component).IsAssignableFrom(ft))

@@ -1,6 +1,6 @@
 // Stand-in for NGUI's buttons: UIWidgetContainer (base of the input widgets), UIButtonColor (the
-// state colours, applied at once to the target widget) and UIButton (isEnabled and the onClick
-// delegates, run when the OnClick message arrives).
+// state colours, applied at once to the target widget) and UIButton (isEnabled, which turns its
+// collider on and off, and the onClick delegates, run when the OnClick message arrives).
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -70,10 +70,20 @@ public class UIButton : UIButtonColor
     // The label showing the button's caption.
     public UILabel title;
 
+    // As in NGUI, a disabled button's collider is off, so no touch lands on it.
     public bool isEnabled
     {
-        get { return enabled && !mDisabled; }
-        set { if (value == mDisabled) SetDisabled(!value); }
+        get
+        {
+            Collider c = GetComponent<Collider>();
+            return enabled && !mDisabled && (c == null || c.enabled);
+        }
+        set
+        {
+            Collider c = GetComponent<Collider>();
+            if (c != null) c.enabled = value;
+            if (value == mDisabled) SetDisabled(!value);
+        }
     }
 
     public void SetAllStateColor(Color c)

@@ -1,6 +1,7 @@
 // Stand-in for NGUI's UICamera: the statics that describe the current touch, kept as plain values,
-// and the generic event handler. The engine host's tap comes through here: the tapped object
-// becomes the current touch's object, gets OnClick, and the generic handler gets a copy.
+// and the generic event handler. The engine host's tap comes through here: the tapped object, unless
+// its collider is off, becomes the current touch's object, gets OnPress(true), OnPress(false) and
+// OnClick, and the generic handler gets a copy of each.
 using UnityEngine;
 
 public class UICamera : MonoBehaviour
@@ -22,14 +23,25 @@ public class UICamera : MonoBehaviour
         EngineHost.TapSender = Notify;
     }
 
-    static void Notify(GameObject go, string funcName)
+    static void Notify(GameObject go, string funcName, object arg)
     {
+        if (!Touchable(go)) return;
         currentTouch.current = go;
-        go.SendMessage(funcName, null, SendMessageOptions.DontRequireReceiver);
+        go.SendMessage(funcName, arg, SendMessageOptions.DontRequireReceiver);
         if (genericEventHandler != null && genericEventHandler != go)
         {
-            genericEventHandler.SendMessage(funcName, null, SendMessageOptions.DontRequireReceiver);
+            genericEventHandler.SendMessage(funcName, arg, SendMessageOptions.DontRequireReceiver);
         }
+    }
+
+    // A touch lands only on an object whose collider is on; a disabled button's is off (a blank
+    // button has no collider, so its own state stands for it).
+    static bool Touchable(GameObject go)
+    {
+        Collider c = go.GetComponent<Collider>();
+        if (c != null) return c.enabled;
+        UIButton button = go.GetComponent<UIButton>();
+        return button == null || button.isEnabled;
     }
 
     // The camera this event system sits on.
