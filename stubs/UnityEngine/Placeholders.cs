@@ -38,11 +38,19 @@ namespace UnityEngine
                 foreach (var (path, types) in entries)
                 {
                     GameObject at = go;
+                    bool made = false;
                     foreach (string part in path)
                     {
-                        Transform child = null;
-                        foreach (Transform c in at.transform.m_Children)
-                            if (c.gameObject.name == part) { child = c; break; }
+                        Transform child = Find(at.transform, part);
+                        // Under an object just made, a field's blank child of that name beside it
+                        // moves in: the object stands between the field's parent and its child.
+                        if (child == null && made && (child = Find(at.transform.m_Parent, part)) != null)
+                        {
+                            at.transform.m_Parent.m_Children.Remove(child);
+                            child.m_Parent = at.transform;
+                            at.transform.m_Children.Add(child);
+                        }
+                        made = child == null;
                         at = child != null ? child.gameObject : Child(at.transform, part);
                     }
                     foreach (string typeName in types)
@@ -249,6 +257,13 @@ namespace UnityEngine
                     }
                     else f.SetValue(script, Serialization.BlankValue(ft, 0));
                 }
+        }
+
+        static Transform Find(Transform parent, string name)
+        {
+            foreach (Transform c in parent.m_Children)
+                if (c.gameObject.name == name) return c;
+            return null;
         }
 
         static GameObject Child(Transform parent, string name)
