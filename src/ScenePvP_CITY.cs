@@ -1,6 +1,6 @@
 /// <summary>
 /// A battle in a player's city. Entering runs the battle the argument brings on the scene's battle
-/// view and posts SceneLoaded, on which the cloud over the switch uncovers.
+/// view and posts SceneLoaded, on which the cloud over the switch uncovers; leaving lets the view go.
 /// </summary>
 public class ScenePvP_CITY : SceneBase
 {
@@ -21,5 +21,10 @@ public class ScenePvP_CITY : SceneBase
         view.PrepareBattle(cityArg.battleData, cityArg.showBattleCtrlWhenPlayBack);
         view.StartRunBattle();
         App.EventMgr.Post(EventId.SceneLoaded, mSceneId);
+    }
+
+    protected override void OnLeave()
+    {
+        BattleV3.BattleViewNew.Instance.Dispose();
     }
 }

@@ -164,6 +164,8 @@ namespace BattleV3
             mInstructions = null;
             mBattle = null;
             CurrentState = PlayerState.End;
+            // The battle is let go: the view's update finishes an ended battle once, not again.
+            IsEnded = false;
         }
 
         private void Step()

@@ -564,10 +564,11 @@ public class TutorialTests : IDisposable
         Assert.Single(layouts);
         Assert.True(layouts[0].gameObject.activeSelf);
         Assert.Empty(mErrors);
-        // The replay plays the level's battle, won, and goes back to the city, where the tutorial
-        // hears the battle's end.
+        // The replay plays the level's battle, won, and shows its result, whose confirm goes back
+        // to the city, where the tutorial hears the battle's end.
         bool battleEnd = false;
         App.EventMgr.PostHandler += (id, param) => battleEnd |= id == EventId.FTEGamelevelBattleEnd;
+        TapWhenShown("GUIMgr(Clone)/dialogContainer/DialogTemplate_Empty(Clone)/BattleResultDialog(Clone)/btnOk");
         Assert.True(NetTests.RunUntil(() => battleEnd, 8));
         Assert.Equal(SceneId.scn_city, App.SceneMgr.CurrentSceneId);
         Assert.Empty(mErrors);
