@@ -929,11 +929,11 @@ public partial class GUIMgr : MonoBehaviour, IEventListener
         Toaster toaster = go.GetComponent<Toaster>();
         _shownToasters.Add(toaster);
         toaster.Init(info);
-        App.EventMgr.Post(EventId.ToasterShown, info.toasterType);
+        App.EventMgr.Post(EventId.ToasterShown);
         yield return toaster.Show(null, null);
         _shownToasters.Remove(toaster);
         NGUITools.Destroy(go);
-        App.EventMgr.Post(EventId.ToasterHided, info.toasterType);
+        App.EventMgr.Post(EventId.ToasterHided);
         if (_playerLevelup && _shownToasters.Count == 0 && _toasterQueue.Count == 0)
         {
             _playerLevelup = false;

@@ -52,7 +52,8 @@ public static class OfflineDataHooker
         int stage = GeneralStage(savePoint);
         if (stage >= 0)
         {
-            App.SocketMgr.FakeDispatch(ResponseId.QUESTS, FakeQuests(1, true));
+            // Quest 1 is claimed: the list is the one its claim gave, with the next quest.
+            App.SocketMgr.FakeDispatch(ResponseId.QUESTS, FakeQuests(2, true));
             App.SocketMgr.FakeDispatch(ResponseId.GENERAL_LIST, FakeGeneralList(savePoint, stage));
             App.SocketMgr.FakeDispatch(ResponseId.MARCH_TEAM_LIST, CreateFakeMarchTeamList(stage));
         }
@@ -212,26 +213,20 @@ public static class OfflineDataHooker
 
     #region quests_and_generals
     /// <summary>
-    /// The quest list with questId going on and the quests before it done; completed marks the
-    /// going one as reached, ready to claim.
+    /// The quest list with quest going on, or with completed reached and ready to claim, which the
+    /// list gives among its completed quests; the quests before it are claimed and listed no more.
     /// </summary>
     public static RpQuests FakeQuests(uint quest, bool completed)
     {
-        int questId = (int)quest;
         RpQuests quests = new RpQuests();
+        if (completed)
+        {
+            quests.completedQuests.Add(quest);
+            return quests;
+        }
         RpOnGoingQuest onGoing = new RpOnGoingQuest();
-        onGoing.questId = (uint)questId;
-        if (completed && GDSKit.quest.HasInstance(questId))
-        {
-            onGoing.completedCount = (uint)GDSKit.quest.GetInstance(questId).quest_target_param1;
-        }
+        onGoing.questId = quest;
         quests.onGoingQuests.Add(onGoing);
-        int done = GDSKit.quest.HasInstance(questId) ? GDSKit.quest.GetInstance(questId).quest_dependence : 0;
-        while (done > 0 && GDSKit.quest.HasInstance(done))
-        {
-            quests.completedQuests.Insert(0, (uint)done);
-            done = GDSKit.quest.GetInstance(done).quest_dependence;
-        }
         return quests;
     }
 

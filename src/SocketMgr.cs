@@ -240,7 +240,8 @@ public class SocketMgr : MonoBehaviour
     }
 
     /// <summary>
-    /// Answers every waiting request as if its RC had come.
+    /// Answers every waiting request as if its RC had come: on a later frame, as a real RC comes,
+    /// so the step that asked is waiting for what the answer brings.
     /// </summary>
     public void FakeReceivedAllRCs()
     {
@@ -254,7 +255,7 @@ public class SocketMgr : MonoBehaviour
         {
             if (pending.successCallback != null)
             {
-                pending.successCallback();
+                RunOnMainThread(new Action(pending.successCallback));
             }
         }
     }

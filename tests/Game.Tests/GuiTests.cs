@@ -386,7 +386,7 @@ public class GuiDialogTests : IDisposable
         Assert.Equal("troops trained", mGui.toasterContainer.GetComponentInChildren<TextToaster>().lblDesc.text);
 
         EngineHost.RunFor(4f);
-        Assert.Equal(new[] { "ToasterShown Text", "ToasterHided Text" }, mEvents);
+        Assert.Equal(new[] { "ToasterShown ", "ToasterHided " }, mEvents);
         Assert.Null(mGui.toasterContainer.GetComponentInChildren<TextToaster>());
     }
 

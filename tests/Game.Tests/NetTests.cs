@@ -181,7 +181,10 @@ public class NetTests : IDisposable
             Assert.False(completed);
             Assert.False(WasPosted(EventId.Timeout));
             Assert.Contains(new KeyValuePair<EventId, object>(EventId.SocketRequest, RequestId.H_GET_REALM_LIST), mPosted);
+            // The faked answer comes on a later frame, as a real one does.
             mSocketMgr.FakeReceivedAllRCs();
+            Assert.False(completed);
+            EngineHost.RunFrame();
             Assert.True(completed);
         }
         finally
