@@ -181,7 +181,10 @@ public class NetTests : IDisposable
             Assert.False(completed);
             Assert.False(WasPosted(EventId.Timeout));
             Assert.Contains(new KeyValuePair<EventId, object>(EventId.SocketRequest, RequestId.H_GET_REALM_LIST), mPosted);
+            // The faked answer comes on a later frame, as a real one does.
             mSocketMgr.FakeReceivedAllRCs();
+            Assert.False(completed);
+            EngineHost.RunFrame();
             Assert.True(completed);
         }
         finally
@@ -564,10 +567,11 @@ public class TutorialTests : IDisposable
         Assert.Single(layouts);
         Assert.True(layouts[0].gameObject.activeSelf);
         Assert.Empty(mErrors);
-        // The replay plays the level's battle, won, and goes back to the city, where the tutorial
-        // hears the battle's end.
+        // The replay plays the level's battle, won, and shows its result, whose confirm goes back
+        // to the city, where the tutorial hears the battle's end.
         bool battleEnd = false;
         App.EventMgr.PostHandler += (id, param) => battleEnd |= id == EventId.FTEGamelevelBattleEnd;
+        TapWhenShown("GUIMgr(Clone)/dialogContainer/DialogTemplate_Empty(Clone)/BattleResultDialog(Clone)/btnOk");
         Assert.True(NetTests.RunUntil(() => battleEnd, 8));
         Assert.Equal(SceneId.scn_city, App.SceneMgr.CurrentSceneId);
         Assert.Empty(mErrors);
