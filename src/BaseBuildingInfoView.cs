@@ -33,13 +33,13 @@ public class BaseBuildingInfoView : CityInfoViewBase
                 continue;
             }
             int i = index++;
-            menuInfos.Add(new CityInfoMenu.CityInfoMenuItemInfo(config.name, "icon_menu_" + config.name, null, () =>
+            menuInfos.Add(new CityInfoMenu.CityInfoMenuItemInfo(config.title, "icon_menu_" + config.name, null, () =>
             {
                 if (i < hdlCustomClicked.Length)
                 {
                     Run(hdlCustomClicked[i]);
                 }
-            }));
+            }, "CityInfoViewCustomButton"));
         }
         SetMenuItemInfos(menuInfos);
     }

@@ -22,12 +22,13 @@ public class BuildingInfoDisplayVO
 }
 
 /// <summary>
-/// One row of the buildingInfo config: a button on the info menu of the building it names, which
-/// opens an event menu, a dialog, or calls a mediator method ("X.Method").
+/// One row of the buildingInfo config: a button, titled by its locale key, on the info menu of the
+/// building it names, which opens an event menu, a dialog, or calls a mediator method ("X.Method").
 /// </summary>
 public class BuildingInfoConfig
 {
     public string name;
+    public string title;
     public GUIViewId customMenuUIID;
     public GUIDialogId customMenuDID;
     public string handler;

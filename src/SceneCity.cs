@@ -2,11 +2,18 @@ using System.Collections.Generic;
 
 /// <summary>
 /// The player's own city. Entering sets up the city view (its building manager, taps and zombies)
-/// and has it load the buildings the city holds, with the scaffold of each building job; the
-/// building manager announces the loaded scene when they are in.
+/// and has it load the buildings the city holds and its static buildings, with the scaffold of
+/// each building job; the building manager announces the loaded scene when they are in. A new
+/// building list reloads the buildings it changed.
 /// </summary>
-public class SceneCity : SceneBase
+public class SceneCity : SceneBase, EventKit.IEventListener
 {
+    /// <summary>
+    /// What the building manager shows: the city's buildings and the static ones, kept as one
+    /// dictionary it compares each new list against.
+    /// </summary>
+    private Dictionary<uint, proto_structs.Building> mBuildings = new Dictionary<uint, proto_structs.Building>();
+
     protected override string ViewPrefabName
     {
         get { return "CityView"; }
@@ -18,11 +25,54 @@ public class SceneCity : SceneBase
         view.InitBuildingManager();
         view.InitInteractive();
         view.InitZombieManager();
+        FillBuildings();
+        view.buildingManager.LoadAllBuildings(mBuildings, BuildingJobs());
+        App.EventMgr.Register(EventId.BuildingListReceived, this);
+    }
+
+    protected override void OnLeave()
+    {
+        App.EventMgr.Remove(EventId.BuildingListReceived, this);
+    }
+
+    public void OnEvent(EventId eventId, object param)
+    {
+        BuildingManager manager = CityView.Current != null ? CityView.Current.buildingManager : null;
+        if (manager == null || manager.LoadingBuilding)
+        {
+            return;
+        }
+        FillBuildings();
+        List<uint> changed = new List<uint>();
+        manager.UnLoadUnuseBuilding(changed);
+        Dictionary<uint, proto_structs.Building> reload = new Dictionary<uint, proto_structs.Building>();
+        foreach (uint slot in changed)
+        {
+            reload[slot] = mBuildings[slot];
+        }
+        manager.LoadBuildingList(reload, BuildingJobs(), false);
+    }
+
+    void FillBuildings()
+    {
+        mBuildings.Clear();
+        foreach (var pair in App.ProxyMgr.CityProxy.bdlist)
+        {
+            mBuildings[pair.Key] = pair.Value;
+        }
+        foreach (var pair in BuildingManager.GetStaticBuildings())
+        {
+            mBuildings[pair.Key] = pair.Value;
+        }
+    }
+
+    static Dictionary<uint, JobVO> BuildingJobs()
+    {
         Dictionary<uint, JobVO> jobs = new Dictionary<uint, JobVO>();
         foreach (JobVO job in App.ProxyMgr.JobProxy.GetBuildingJob())
         {
             jobs[job.GetSlotId()] = job;
         }
-        view.buildingManager.LoadAllBuildings(App.ProxyMgr.CityProxy.bdlist, jobs);
+        return jobs;
     }
 }

@@ -67,7 +67,7 @@ public class DataTests
         Assert.True(city_building.HasInstance("farm", 1));
         Assert.False(city_building.HasInstance("farm", 9));
         Assert.Throws<Exception>(() => city_building.GetInstance("farm", 9));
-        Assert.Equal(2, city_building.Find(b => b.name == "fortress").Count);
+        Assert.Equal(3, city_building.Find(b => b.name == "fortress").Count);
 
         troop_stats infantry = troop_stats.Find(t => t.troop_name == "infantry").Single();
         var need = infantry.need_building.Single();

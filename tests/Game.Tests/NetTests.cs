@@ -235,7 +235,7 @@ public class GameAgainstServerFixture : IDisposable
     /// </summary>
     public readonly GStatusId Status;
     public readonly SceneId Scene;
-    public readonly int BuildingsShown;
+    public readonly List<uint> BuildingsShown = new List<uint>();
     public readonly bool MainChromeUp;
     public readonly string LoggedInMobileId;
     public readonly string LoggedInPlayerId;
@@ -265,7 +265,9 @@ public class GameAgainstServerFixture : IDisposable
         Application.logMessageReceived -= log;
         Status = GStatusMgr.Instant.CurrentStatus;
         Scene = App.SceneMgr.CurrentSceneId;
-        BuildingsShown = CityView.Current != null && CityView.Current.buildingManager != null ? CityView.Current.buildingManager.BuildingGameObjects.Count : 0;
+        if (CityView.Current != null && CityView.Current.buildingManager != null)
+            foreach (CityBuilding building in CityView.Current.buildingManager.BuildingGameObjects)
+                BuildingsShown.Add(building.building.slot);
         MainChromeUp = App.GUIMgr.MainChrome != null;
         LoggedInMobileId = App.ProxyMgr.ApplicationProxy.mobileId;
         LoggedInPlayerId = App.ProxyMgr.PlayerProxy.player != null && App.ProxyMgr.LoginProxy.LoginSuccessful ? App.ProxyMgr.PlayerProxy.player.id : null;
@@ -294,7 +296,11 @@ public class LoginTests : IClassFixture<GameAgainstServerFixture>
     {
         Assert.Equal(GStatusId.Playing, mGame.Status);
         Assert.Equal(SceneId.scn_city, mGame.Scene);
-        Assert.Equal(mGame.Player.buildings.buildingList.Count, mGame.BuildingsShown);
+        foreach (var building in mGame.Player.buildings.buildingList)
+            Assert.Contains(building.slot, mGame.BuildingsShown);
+        // The static buildings stand beside them: the troop flag, the metal smith.
+        Assert.Contains(102u, mGame.BuildingsShown);
+        Assert.Contains(112u, mGame.BuildingsShown);
         Assert.True(mGame.MainChromeUp);
         Assert.Equal(GameAgainstServerFixture.DEVICE_ID, mGame.LoggedInMobileId);
         Assert.Equal(mGame.Player.player.id, mGame.LoggedInPlayerId);
