@@ -3,7 +3,8 @@ using UnityEngine;
 
 /// <summary>
 /// Shows one mail (a MailVo) and sends what its buttons ask of MailProxy: delete it, claim its
-/// attachments, or answer its sender in a new mail.
+/// attachments, or answer its sender in a new mail. A mail whose content (its attachments) is not
+/// loaded yet asks MailProxy for it; a mail with attachments is shown once the content is there.
 /// </summary>
 public class MailMediator : Mediator<MailDialog>
 {
@@ -14,7 +15,14 @@ public class MailMediator : Mediator<MailDialog>
         base.OnOpen(param);
         _vo = param as MailVo;
         View.Init();
-        View.SetData(_vo);
+        if (_vo.MailContent == null)
+        {
+            App.ProxyMgr.MailProxy.GetMailContent(_vo.id);
+        }
+        if (_vo.MailContent != null || !_vo.HasAttachment())
+        {
+            View.SetData(_vo);
+        }
 
         UIEventListener.Get(View.btnDelete.gameObject).onClick = go =>
         {
@@ -30,6 +38,10 @@ public class MailMediator : Mediator<MailDialog>
             App.GUIMgr.OpenDialog(GUIDialogId.NewMail, _vo.senderInfo, GUIMgr.GUIDialogWaitOption.WaitUntilAllClosed);
         };
         AddListener(EventId.CollectAllRewardReceived, param1 => View.Refresh());
-        AddListener(EventId.MailContentReceived, param1 => View.Refresh());
+        AddListener(EventId.MailContentReceived, param1 =>
+        {
+            _vo.MailContent = param1 as proto_structs.MailContent;
+            View.SetData(_vo);
+        });
     }
 }

@@ -103,7 +103,7 @@ public class ScreenTests : IDisposable
             case GUIDialogId.BookmarkEdit: return new Coord();
             case GUIDialogId.InstantFinish: return new Tupple<string, Action>("job", null);
             case GUIDialogId.Confirmation: return "text";
-            case GUIDialogId.Mail: return App.ProxyMgr.MailProxy.GenerateDataFromServerData(new proto_structs.MailSummary { id = "mail", senderInfo = new proto_structs.RpPlayerInfo() });
+            case GUIDialogId.Mail: return ListedMail(new proto_structs.MailSummary { id = "mail", mailType = proto_structs.MailType.PLAYER_MAIL, senderInfo = new proto_structs.RpPlayerInfo() });
             case GUIDialogId.Report: return new MailVo { subjectTrans = new TranslateHelper(App.ProxyMgr.ApplicationProxy.ApplicationLocale, null, "report"), ReportContent = new proto_structs.ReportContent() };
             case GUIDialogId.MarchInfo: return new MarchVO(new proto_structs.MarchInfo { from = new proto_structs.Coord(), to = new proto_structs.Coord() });
             case GUIDialogId.AttackersDetail: return new proto_structs.MarchInfo { from = new proto_structs.Coord(), to = new proto_structs.Coord() };
@@ -203,10 +203,19 @@ public class ScreenTests : IDisposable
         Assert.True(dialog.objIncVipRoot.activeSelf);
     }
 
+    /// <summary>
+    /// A mail as the mail box opens it: one of the mail list the server sent.
+    /// </summary>
+    static MailVo ListedMail(proto_structs.MailSummary summary)
+    {
+        App.SocketMgr.FakeDispatch(common.ResponseId.MAIL_LIST, new proto_structs.RpMailList { category = proto_structs.MailCategory.MAIL_CATEGORY_MAILS, mailList = { summary } });
+        return App.ProxyMgr.MailProxy.GenerateDataFromServerData(App.ProxyMgr.MailProxy.GetMailSummary(summary.id));
+    }
+
     [Fact]
     public void AMailShowsItsSenderAndTextAndASystemMailCannotBeAnswered()
     {
-        MailVo mail = App.ProxyMgr.MailProxy.GenerateDataFromServerData(new proto_structs.MailSummary { id = "mail", mailType = proto_structs.MailType.PLAYER_MAIL, senderInfo = new proto_structs.RpPlayerInfo { playerName = "Ann" }, subject = "Hello", summary = "Meet at X:1 Y:2" });
+        MailVo mail = ListedMail(new proto_structs.MailSummary { id = "mail", mailType = proto_structs.MailType.PLAYER_MAIL, senderInfo = new proto_structs.RpPlayerInfo { playerName = "Ann" }, subject = "Hello", summary = "Meet at X:1 Y:2" });
         mGui.OpenDialog(GUIDialogId.Mail, mail);
         EngineHost.RunFor(0.5f);
         MailDialog dialog = mGui.GetDialog(GUIDialogId.Mail).dialog as MailDialog;
