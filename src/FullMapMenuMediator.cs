@@ -5,7 +5,8 @@ using proto_structs;
 
 /// <summary>
 /// Joins the full-map menu to the layer settings: a toggle changes ApplicationProxy.setting_list
-/// and posts OnFullMapShowSettingUpdate with it; a new map target updates the coordinate.
+/// and posts OnFullMapShowSettingUpdate with it; a new map target updates the coordinate; the back
+/// button takes the map back to the near view.
 /// </summary>
 public class FullMapMenuMediator : Mediator<FullMapMenu>
 {
@@ -24,12 +25,19 @@ public class FullMapMenuMediator : Mediator<FullMapMenu>
         UIEventListener.Get(View.btnBack.gameObject).onClick = go =>
         {
             View.OnPrefsSettingSave();
-            App.GUIMgr.MainChrome.ShowMainChromeMenu_ExitFullMapScene();
+            // Back at the tile the full map was opened over; the near map's return restores the
+            // chrome.
+            if (MapView.Current != null)
+            {
+                MapView.Current.SwithToLod0ByCoord(App.GUIMgr.MainChrome.mapMenu.currentCoord);
+            }
         };
         if (App.ProxyMgr.ApplicationProxy.setting_list != null)
         {
             OnSettingUpdate(App.ProxyMgr.ApplicationProxy.setting_list);
         }
+        // The first target was posted before the menu stood: the tile the full map opened over.
+        View.UpdateCoordInfo(App.GUIMgr.MainChrome.mapMenu.currentCoord);
     }
 
     void OnToggle(FullMapMenu.SettingType type, bool on)

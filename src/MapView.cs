@@ -84,6 +84,8 @@ public class MapView : MonoBehaviour
     private string mFocusMarchId;
     private GameObject mHighlight;
     private Coord mHighlightCoord;
+    private InputWrapper mInput;
+    private InputKit.ClickGesture mClickGesture;
 
     public LodState State
     {
@@ -120,6 +122,9 @@ public class MapView : MonoBehaviour
         Lod0.MapCamera = MapCamera;
         Lod0.Layout = Layout;
         Utils.SetActive(Lod1.gameObject, false);
+        mInput = new InputWrapper();
+        mClickGesture = new InputKit.ClickGesture(mInput);
+        mClickGesture.ClickHandler = OnClick;
         App.Game.AttachMediator<MapMediator>(gameObject);
     }
 
@@ -144,6 +149,36 @@ public class MapView : MonoBehaviour
         Lod0.UpdateTerritoryRenderData();
         // The map is in: the cloud the switch to the map drew lifts on this.
         App.EventMgr.Post(EventId.MapViewUncoverCloud, null);
+    }
+
+    void LateUpdate()
+    {
+        if (AppEnv.SceneGestureEnabled)
+        {
+            mInput.Begin();
+            mClickGesture.Update();
+            mInput.End();
+        }
+    }
+
+    /// <summary>
+    /// A tap on the map is a tap on the tile under it; in Lod1 a flag the tap hits names its own
+    /// tile.
+    /// </summary>
+    private void OnClick(Vector2 screenPos)
+    {
+        Coord c = Layout.ScreenPos2Coord(MapCamera, screenPos);
+        if (mState == LodState.Lod1)
+        {
+            RaycastHit[] hits = Physics.RaycastAll(MapCamera.ScreenPointToRay(screenPos));
+            GameObject[] hitGos = new GameObject[hits.Length];
+            for (int i = 0; i < hits.Length; i++)
+            {
+                hitGos[i] = hits[i].collider.gameObject;
+            }
+            Lod1.GetClickedPos(hitGos, ref c);
+        }
+        DoClickOnTile(c);
     }
 
     void OnDestroy()
@@ -306,6 +341,7 @@ public class MapView : MonoBehaviour
 
         mState = LodState.Lod1;
         App.EventMgr.Post(EventId.SceneSwitchToLOD1, null);
+        App.EventMgr.Post(EventId.OnFullMapShowStatusUpdate, true);
     }
 
     /// <summary>
@@ -332,6 +368,7 @@ public class MapView : MonoBehaviour
         mState = LodState.Lod0;
         UpdateShowState();
         App.EventMgr.Post(EventId.SceneSwitchToLOD0, null);
+        App.EventMgr.Post(EventId.OnFullMapShowStatusUpdate, false);
         if (onComplete != null)
         {
             onComplete();
