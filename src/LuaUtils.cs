@@ -1,3 +1,7 @@
+using System.Collections.Generic;
+using proto_structs;
+using UnityEngine;
+
 /// <summary>
 /// Helpers the Lua layer needs from C#. A destroyed Unity object stays a live value in Lua, so Lua
 /// asks IsNull before it touches an object it kept.
@@ -19,5 +23,120 @@ public class LuaUtils
         bool isNPC;
         proto_structs.MarchTeam team = App.ProxyMgr.GameLevelProxy.GetChallengeTeam(level, out isNPC);
         App.GUIMgr.OpenDialog(GUIDialogId.PVESquadInfo, new object[] { SquadInfoType.GameLevel, team, level, isNPC });
+    }
+
+    /// <summary>
+    /// The component of the type named on a layout's child (a label, an input), by its class name.
+    /// </summary>
+    public static Component GetComponent(GameObject go, string typeName)
+    {
+        foreach (Component component in go.GetComponents<Component>())
+        {
+            if (component.GetType().Name == typeName)
+            {
+                return component;
+            }
+        }
+        return null;
+    }
+
+    /// <summary>
+    /// The listed tournaments running or to come, as the event centre counts them: id and
+    /// template (the locale key part) of each.
+    /// </summary>
+    public static string[][] GetTournaments()
+    {
+        List<string[]> list = new List<string[]>();
+        foreach (TournamentInfo info in App.ProxyMgr.TournamentProxy.Tournaments.Values)
+        {
+            TournamentStage stage = info.GetStage();
+            if (stage == TournamentStage.RUNNING || stage == TournamentStage.NOT_START)
+            {
+                list.Add(new string[] { info.id, info.templateId });
+            }
+        }
+        return list.ToArray();
+    }
+
+    /// <summary>
+    /// Shows the tournament beside the daily activity: the tournament view opened on it, or, open
+    /// already, told to show it.
+    /// </summary>
+    public static void ShowTournament(string id)
+    {
+        if (App.GUIMgr.GetDialog(GUIDialogId.TournamentView) != null)
+        {
+            App.EventMgr.Post(EventId.UpdateTournamentView, id);
+            return;
+        }
+        App.GUIMgr.OpenDialog(GUIDialogId.TournamentView, new Tupple<bool, string>(true, id));
+    }
+
+    /// <summary>
+    /// The daily activity screen's numbers: the activity score, the kingdom quests' stars, the
+    /// kingdom quests taken and how many may be.
+    /// </summary>
+    public static int[] GetDailyActivity()
+    {
+        DailyKingdomQuestProxy kingdom = App.ProxyMgr.DailyKingdomQuestProxy;
+        return new int[] { DailyActivityData.GetInstance().CurrentScore, kingdom.GetKingdomQuestAcquireStar(),
+            kingdom.GetKingdomQuestAcceptedCount(), kingdom.GetKingdomQuestMaxAcceptedCount() };
+    }
+
+    public static void RequestDailyActivity()
+    {
+        App.ProxyMgr.DailyActivityProxy.RequestActivityQuestList();
+    }
+
+    /// <summary>
+    /// The event centre's border fortress: the camp war hall, with its flag as the fortress war
+    /// keeps it.
+    /// </summary>
+    public static void OpenCampWar()
+    {
+        App.GUIMgr.OpenDialog(GUIDialogId.CampWar, App.ProxyMgr.BorderFortressProxy.ifFlagShow);
+    }
+
+    /// <summary>
+    /// Tells the fortune wheel's menu and the event centre whether the wheel runs, its name and
+    /// whether a free turn is left.
+    /// </summary>
+    public static void PostFortuneWheelData(bool open, string name, bool canFree)
+    {
+        App.EventMgr.Post(EventId.FortuneWheelDataUpdate, new Tupple<bool, string, bool>(open, name, canFree));
+    }
+
+    /// <summary>
+    /// The current story chapter, the quests of it done and its quest count; null past the last.
+    /// </summary>
+    public static int[] GetPlot()
+    {
+        GDSKit.story config = App.ProxyMgr.PlotProxy.GetCurrentPlotConfig();
+        if (config == null)
+        {
+            return null;
+        }
+        return new int[] { config.story_id, App.ProxyMgr.PlotProxy.GetCurrentCompletedMissionCount(config.story_id), config.quest_id.Count };
+    }
+
+    /// <summary>
+    /// Plays a phase of a chapter's conversation (1 its opening, 2 its completion), which posts
+    /// plotConversationEnd as it ends.
+    /// </summary>
+    public static void StartPlotConversation(int storyId, int phase)
+    {
+        App.ProxyMgr.PlotProxy.currentPlotStoryID = storyId;
+        App.ProxyMgr.PlotProxy.currentPlotPhase = phase;
+        FTETriggerCondition.StartTriggerFTEWithoutCheck(TriggerFTE.PlotConversation);
+    }
+
+    public static void ClaimPlotRewards(int storyId)
+    {
+        App.ProxyMgr.PlotProxy.ClaimChapterRewards(storyId);
+    }
+
+    public static CapitalWarProxy GetCapitalWarProxy()
+    {
+        return App.ProxyMgr.CapitalWarProxy;
     }
 }

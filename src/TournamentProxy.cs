@@ -129,6 +129,6 @@ public class TournamentProxy : Proxy
         {
             mTournaments[info.id] = info;
         }
-        App.EventMgr.Post(EventId.TournamentListUpdated, list);
+        App.EventMgr.Post(EventId.TournamentListUpdated);
     }
 }

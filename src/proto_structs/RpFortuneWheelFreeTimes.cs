@@ -18,6 +18,10 @@ namespace proto_structs
             set { _rpData = value; }
         }
 
+        /// <summary>The free turns left.</summary>
+        [ProtoMember(2, IsRequired = false, Name = @"freeTimes", DataFormat = DataFormat.TwosComplement)]
+        public uint freeTimes { get; set; }
+
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)
         { return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
     }

@@ -15,3 +15,21 @@ OnHandleEventFromCS = dispatcher(CSEventHandlers)
 
 ProtobufHandlers = {}
 OnProtobufCallBack = dispatcher(ProtobufHandlers)
+
+-- Game events the Lua side listens to: EventMgr hands each on under one Lua name (the first
+-- registered), so the handlers of one event share that name.
+local listeners = {}
+
+function ListenCSEvent(eventId, handler)
+    local name = "event." .. eventId
+    if not listeners[name] then
+        listeners[name] = {}
+        LuaEventManager.Listen(eventId, name)
+        CSEventHandlers[name] = function(args)
+            for _, listener in ipairs(listeners[name]) do
+                listener(args)
+            end
+        end
+    end
+    table.insert(listeners[name], handler)
+end

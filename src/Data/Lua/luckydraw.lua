@@ -1,0 +1,46 @@
+-- The lucky draw (the gacha building, the general view, the guides), posted luckyDrawShow: the
+-- ponds' page, whose open button turns to the draw page, or with true the draw page at once. The
+-- draw page draws one (free while the pond has a free draw) or ten, and goes back to the ponds.
+-- The guides tap through it by its triggers, and post the open button's tap (luckyDrawFTE), the
+-- draws (luckyDrawFTEDraw, luckyDrawFTEDrawTen) and, before their assistant speaks over the
+-- drawn result, luckyDrawFTENPC, which puts the result away.
+local NAME = "luckyDrawLayout"
+local H_DRAW_LUCKY = 3100
+
+local function showPage(layout, draw)
+    Layout.Show(layout, "pagePond", not draw)
+    Layout.Show(layout, "pageDraw", draw)
+    Layout.Show(layout, "objResult", false)
+end
+
+local function draw(times)
+    pb.send(H_DRAW_LUCKY, { { 2, times } })
+    Layout.Show(Layout.Find(NAME), "objResult", true)
+end
+
+CSEventHandlers.luckyDrawShow = function(args)
+    local layout, made = Layout.Open(NAME)
+    if made then
+        Layout.OnClick(layout, "btnOpenSuperDraw", function() showPage(layout, true) end)
+        Layout.OnClick(layout, "btnDrawFree", function() draw(1) end)
+        Layout.OnClick(layout, "btnDrawTen", function() draw(10) end)
+        Layout.OnClick(layout, "btnBack", function() showPage(layout, false) end)
+    end
+    showPage(layout, args ~= nil and args[1] == true)
+end
+
+CSEventHandlers.luckyDrawFTE = function()
+    showPage(Layout.Find(NAME), true)
+end
+
+CSEventHandlers.luckyDrawFTEDraw = function()
+    draw(1)
+end
+
+CSEventHandlers.luckyDrawFTEDrawTen = function()
+    draw(10)
+end
+
+CSEventHandlers.luckyDrawFTENPC = function()
+    Layout.Show(Layout.Find(NAME), "objResult", false)
+end

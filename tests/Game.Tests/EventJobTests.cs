@@ -1,0 +1,158 @@
+using System.Collections.Generic;
+using System.IO;
+using common;
+using proto_structs;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The event jobs in the city the game logs into against the server stand-in: the Lua layer's
+/// screens posted from C#, the tournament, the arena, camp war and leadership, the capital war,
+/// city war and border fortress screens.
+/// </summary>
+public class EventJobTests : IClassFixture<GameAgainstServerFixture>, System.IDisposable
+{
+    private readonly GameAgainstServerFixture mGame;
+    private readonly List<string> mErrors = new List<string>();
+
+    public EventJobTests(GameAgainstServerFixture game)
+    {
+        mGame = game;
+        Application.logMessageReceived += OnLog;
+    }
+
+    private void OnLog(string condition, string stackTrace, LogType type)
+    {
+        if (type != LogType.Log && type != LogType.Warning)
+            mErrors.Add(type + ": " + condition + "\n" + stackTrace);
+    }
+
+    public void Dispose()
+    {
+        Application.logMessageReceived -= OnLog;
+        Assert.True(mErrors.Count == 0, string.Join("\n", mErrors));
+    }
+
+    private static GameObject Layout(string name)
+    {
+        Transform layout = App.GUIMgr.uiRoot.transform.Find(name + "(Clone)");
+        return layout != null && layout.gameObject.activeSelf ? layout.gameObject : null;
+    }
+
+    private static GameObject Child(GameObject root, string name)
+    {
+        return Utils.FindChild(root, name);
+    }
+
+    private static string Text(GameObject root, string name)
+    {
+        return Child(root, name).GetComponent<UILabel>().text;
+    }
+
+    private static void Tap(GameObject go)
+    {
+        EngineHost.Tap(go);
+        EngineHost.RunFrame();
+    }
+
+    private static TournamentInfo RunningTournament(string id)
+    {
+        ulong now = App.ProxyMgr.ApplicationProxy.CurrentServerTime;
+        TournamentInfo info = new TournamentInfo { id = id, templateId = "gather", category = TournamentCategory.TOURNAMENT_CATEGORY_PLAYER, openAt = now - 60, closeAt = now + 3600 };
+        info.tierList.Add(new TournamentTier());
+        return info;
+    }
+
+    [Fact]
+    public void TheEventCentresTournamentOpensTheDailyActivitysTournamentsAndOneOpensTheTournamentView()
+    {
+        RpTournamentList list = new RpTournamentList();
+        list.tournamentList.Add(RunningTournament("t1"));
+        App.SocketMgr.FakeDispatch(ResponseId.TOURNAMENT_LIST, list);
+        try
+        {
+            App.EventMgr.PostLuaEvent("eventcenter", null);
+            Tap(Child(Layout("eventCenterLayout"), "tournament"));
+
+            GameObject daily = Layout("dailyActivityLayout");
+            Assert.Null(Layout("eventCenterLayout"));
+            Assert.True(Child(daily, "pageActive").activeSelf);
+            GameObject row = Child(Child(daily, "gridTournament"), "tournamentTemplate(Clone)");
+            Assert.Equal("tournament.gather.name", Text(row, "lblName"));
+            Tap(row);
+            NetTests.RunUntil(() => App.GUIMgr.GetDialog(GUIDialogId.TournamentView) != null, 5);
+            Assert.NotNull(App.GUIMgr.GetDialog(GUIDialogId.TournamentView));
+        }
+        finally
+        {
+            App.GUIMgr.CloseDialog(GUIDialogId.TournamentView);
+            App.GUIMgr.CloseLuaLayout("dailyActivityLayout");
+            App.GUIMgr.CloseLuaLayout("eventCenterLayout");
+            App.SocketMgr.FakeDispatch(ResponseId.TOURNAMENT_LIST, new RpTournamentList());
+            EngineHost.RunFrame();
+        }
+    }
+
+    /// <summary>
+    /// Each Lua screen opens from the post the C# side makes for it, with the arguments it posts.
+    /// </summary>
+    [Theory]
+    [InlineData("dailyActivity", "dailyActivityLayout", "kingdom")]
+    [InlineData("eventcenter", "eventCenterLayout", null)]
+    [InlineData("showOneArmBandit", "oneArmBanditLayout", null)]
+    [InlineData("gotoLuckyTurnTable", "luckyTurnTableLayout", null)]
+    [InlineData("tradePort", "tradePortLayout", null)]
+    [InlineData("luckyDrawShow", "luckyDrawLayout", true)]
+    [InlineData("openTownInfoLayout", "townInfoLayout", 1, 5, -1)]
+    [InlineData("OpenFirstCaptureTownRuleLayout", "firstCaptureTownRuleLayout", 1)]
+    [InlineData("capitalWarArtilleryShow", "capitalWarArtilleryLayout", true, CapitalBuildingType.FORTRESS, 1)]
+    [InlineData("horseRaceLampItemUseShow", "horseRaceLampLayout", "item_horn")]
+    [InlineData("horseRaceLampShowClientMsg", "horseRaceLamp", "dialog.trumpet.camp_war")]
+    public void ALuaScreenOpensFromItsPost(string eventName, string layoutName, params object[] args)
+    {
+        try
+        {
+            App.EventMgr.PostLuaEvent(eventName, args);
+            EngineHost.RunFrame();
+            Assert.NotNull(Layout(layoutName));
+        }
+        finally
+        {
+            App.GUIMgr.CloseLuaLayout(layoutName);
+            EngineHost.RunFrame();
+        }
+    }
+
+    private static void HandToLua(ResponseId id, object message)
+    {
+        MemoryStream bytes = new MemoryStream();
+        ProtoBuf.Serializer.NonGeneric.Serialize(bytes, message);
+        LuaGameManager.instance().GetState().getFunction("OnProtobufCallBack").call((int)id, new SLua.ByteArray(bytes.ToArray()));
+    }
+
+    [Fact]
+    public void TheBanditsMenuShowsWhileTheServerListsTheActivityAndItsScreenShowsTheFreeTurns()
+    {
+        try
+        {
+            HandToLua(ResponseId.BANDIT_LIST, new RpBanditInfoList { name = "spring", endAt = 100 });
+            HandToLua(ResponseId.BANDIT_FREE_LINES, new RpBanditFreeLines { freeTimes = 3 });
+            OneArmBanditMenu menu = App.GUIMgr.MainChrome.GetMenu(MainChrome.kOneArmBanditMenu) as OneArmBanditMenu;
+            Assert.True(menu.isShown);
+            Assert.Equal("slot.spring.name", menu.nameLb.text);
+
+            App.EventMgr.PostLuaEvent("showOneArmBandit", null);
+            GameObject layout = Layout("oneArmBanditLayout");
+            Assert.Equal("slot.spring.name", Text(layout, "lblName"));
+            Assert.Equal("3", Text(layout, "lblFreeTimes"));
+
+            HandToLua(ResponseId.BANDIT_LIST, new RpBanditInfoList());
+            Assert.False(menu.isShown);
+        }
+        finally
+        {
+            App.GUIMgr.CloseLuaLayout("oneArmBanditLayout");
+            EngineHost.RunFrame();
+        }
+    }
+}
