@@ -64,12 +64,12 @@ public class ArenaProxy : Proxy
 
     void OnRpArenaHistoryList(object rp)
     {
-        App.EventMgr.Post(EventId.ArenaHistoryUpdated, rp as RpArenaHistoryList);
+        App.EventMgr.Post(EventId.ArenaHistoryUpdated, (rp as RpArenaHistoryList).historyList);
     }
 
     void OnRpArenaBeChallenged(object rp)
     {
-        App.EventMgr.Post(EventId.ArenaBeChallenged, rp as RpArenaBeChallenged);
+        App.EventMgr.Post(EventId.ArenaBeChallenged);
     }
 
     void OnRpArenaFightInfo(object rp)
@@ -152,17 +152,31 @@ public class ArenaProxy : Proxy
         }
         mArenaTeam.generalList.RemoveAll(general => general.name == generalName);
         mArenaGeneralDic.Remove(generalName);
-        RqUpdateMarchTeam rq = RequestVO.Create<RqUpdateMarchTeam>();
-        rq.cityId = App.ProxyMgr.CityProxy.city.id;
-        rq.marchTeamId = mArenaTeam.marchTeamId;
+        List<ArenaSquadInfo> squads = new List<ArenaSquadInfo>();
         foreach (General general in mArenaTeam.generalList)
         {
+            squads.Add(ArenaSquadInfo.Create(general.name, general.teamPosition, general.unitType, general.unitLevel, (int)general.unitQty));
+        }
+        SaveArenaTeam(squads);
+    }
+
+    /// <summary>
+    /// The arena team is these squads (general, position and troops); the server answers with
+    /// the team saved (ARENA_SQUAD_INFO).
+    /// </summary>
+    public void SaveArenaTeam(List<ArenaSquadInfo> squads)
+    {
+        RqUpdateMarchTeam rq = RequestVO.Create<RqUpdateMarchTeam>();
+        rq.cityId = App.ProxyMgr.CityProxy.city.id;
+        rq.marchTeamId = mArenaTeam != null ? mArenaTeam.marchTeamId : null;
+        foreach (ArenaSquadInfo squad in squads)
+        {
             GeneralInMarchTeam member = new GeneralInMarchTeam();
-            member.generalId = general.id;
-            member.teamPosition = general.teamPosition;
-            member.unitType = general.unitType;
-            member.unitLevel = (uint)general.unitLevel;
-            member.unitQty = (uint)general.unitQty;
+            member.generalId = App.ProxyMgr.GeneralProxy.GetGeneralByName(squad.GeneralName).id;
+            member.teamPosition = squad.pos;
+            member.unitType = squad.TroopType;
+            member.unitLevel = (uint)squad.TroopLevel;
+            member.unitQty = (uint)squad.TroopQuantity;
             rq.generalInMarchTeam.Add(member);
         }
         App.SocketMgr.SendProto(common.RequestId.H_PUT_SAVE_ARENA_SQUAD, rq.rqData.seqNum, rq, true);
@@ -208,11 +222,19 @@ public class ArenaProxy : Proxy
         SendEmpty(common.RequestId.H_GET_ARENA_SQUAD_INFO, true);
     }
 
+    /// <summary>
+    /// A past fight's battle (ARENA_FIGHT_INFO), played back once it comes.
+    /// </summary>
     public void RqBattleInfo(string battleId)
     {
         RqArenaBattleInfo rq = RequestVO.Create<RqArenaBattleInfo>();
         rq.id = battleId;
-        App.SocketMgr.SendProto(common.RequestId.H_GET_ARENA_BATTLE_INFO, rq.rqData.seqNum, rq, true);
+        App.SocketMgr.SendProto(common.RequestId.H_GET_ARENA_BATTLE_INFO, rq.rqData.seqNum, rq, true, PlaybackFight);
+    }
+
+    void PlaybackFight()
+    {
+        GameUtils.PlaybackArenaBattle(arenaFightInfo);
     }
 
     private void SendEmpty(common.RequestId requestId, bool showMask)
@@ -245,7 +267,7 @@ public class ArenaProxy : Proxy
             arenaInfo.Opponents.Add(opponent);
         }
         ArenaInfo = arenaInfo;
-        App.EventMgr.Post(EventId.ArenaInfoUpdated, ArenaInfo);
+        App.EventMgr.Post(EventId.ArenaInfoUpdated);
     }
 
     void OnRpArenaSimpleInfo(object rp)
@@ -269,6 +291,7 @@ public class ArenaProxy : Proxy
         RpArenaMarchTeamList list = rp as RpArenaMarchTeamList;
         mArenaTeam = list.marchTeamList.Count > 0 ? list.marchTeamList[0] : null;
         InitArenaGeneralDic();
+        App.EventMgr.Post(EventId.ArenaTeamReceived);
     }
 
     void OnRpArenaChampionInfo(object rp)
@@ -278,12 +301,16 @@ public class ArenaProxy : Proxy
         ArenaChampionTag = info.championTag;
     }
 
+    /// <summary>
+    /// Challenges the opponent at his rank; the fight's battle (ARENA_FIGHT_INFO) is played back
+    /// once it comes, ending in its result and the new rank.
+    /// </summary>
     public void RqFight(string opponentId, int rank, SocketMgr.FailCallbak failCallback)
     {
         RqArenaFight rq = RequestVO.Create<RqArenaFight>();
         rq.opponentId = opponentId;
         rq.rank = (uint)rank;
-        App.SocketMgr.SendProto(common.RequestId.H_POST_ARENA_FIGHT, rq.rqData.seqNum, rq, true, null, failCallback);
+        App.SocketMgr.SendProto(common.RequestId.H_POST_ARENA_FIGHT, rq.rqData.seqNum, rq, true, PlaybackFight, failCallback);
     }
 
     public void RqBuyArenaShop(int wareId, int count)
@@ -292,6 +319,6 @@ public class ArenaProxy : Proxy
         rq.wareId = wareId;
         rq.count = (uint)count;
         App.SocketMgr.SendProto(common.RequestId.H_PUT_BUY_ARENA_WARE, rq.rqData.seqNum, rq, true,
-            () => App.EventMgr.Post(EventId.ArenaShopOnFinishBuy, wareId));
+            () => App.EventMgr.Post(EventId.ArenaShopOnFinishBuy, new Tupple<int, int>(wareId, count)));
     }
 }

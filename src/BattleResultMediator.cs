@@ -1,7 +1,8 @@
 using proto_structs;
 
 /// <summary>
-/// Opened with (the battle, whether the player won): shows the outcome and both sides; OK closes.
+/// Opened with (the battle, whether the player won): shows the outcome and both sides, and for an
+/// arena fight the rank before and after; OK closes.
 /// </summary>
 public class BattleResultMediator : Mediator<BattleResultDialog>
 {
@@ -10,7 +11,7 @@ public class BattleResultMediator : Mediator<BattleResultDialog>
         base.OnOpen(param);
         var p = (Tupple<Battle, bool>)param;
         Battle battle = p.Item1;
-        View.SetTexts(DI18n.T(p.Item2 ? "dialog.battle_result.win" : "dialog.battle_result.lose"), string.Empty, DI18n.T("button.confirm"));
+        View.SetTexts(DI18n.T(p.Item2 ? "dialog.battle_result.win" : "dialog.battle_result.lose"), ArenaRanks(battle), DI18n.T("button.confirm"));
         View.objWin.SetActive(p.Item2);
         View.objLose.SetActive(!p.Item2);
         View.lblAttacker.text = battle.attacker_name;
@@ -18,5 +19,19 @@ public class BattleResultMediator : Mediator<BattleResultDialog>
         View.lblAttackerFeats.text = battle.attackerGetFeats.ToString();
         View.lblDefenderFeats.text = battle.defenderGetFeats.ToString();
         View.hdlOk = () => View.CloseSelf();
+    }
+
+    /// <summary>
+    /// An arena fight's result tells the rank before it and after.
+    /// </summary>
+    static string ArenaRanks(Battle battle)
+    {
+        AraneBattleResult result = App.ProxyMgr.BattleShareProxy.araneBattleResult;
+        if (battle.type != BattleType.BATTLE_TYPE_ARENA || result == null)
+        {
+            return string.Empty;
+        }
+        var ranks = new System.Collections.Generic.Dictionary<string, object> { { "before_rank", result.beforeRank }, { "last_rank", result.lastRank } };
+        return DI18n.T("dialog.arena.battle_result.rank", ranks);
     }
 }

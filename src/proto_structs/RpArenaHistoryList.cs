@@ -18,6 +18,14 @@ namespace proto_structs
             set { _rpData = value; }
         }
 
+        private readonly List<ArenaHistory> _historyList = new List<ArenaHistory>();
+
+        [ProtoMember(2, Name = @"historyList", DataFormat = DataFormat.Default)]
+        public List<ArenaHistory> historyList
+        {
+            get { return _historyList; }
+        }
+
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)
         { return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
     }

@@ -155,4 +155,50 @@ public class EventJobTests : IClassFixture<GameAgainstServerFixture>, System.IDi
             EngineHost.RunFrame();
         }
     }
+
+    private static T Dialog<T>(GUIDialogId id) where T : Component
+    {
+        NetTests.RunUntil(() => App.GUIMgr.GetDialog(id) != null && App.GUIMgr.GetDialog(id).dialog != null, 5);
+        GUIMgr.GUIDialogItem item = App.GUIMgr.GetDialog(id);
+        return item == null ? null : item.dialog.GetComponent<T>();
+    }
+
+    /// <summary>
+    /// The arena: a challenge with no team opens the team dialog, where a general is put in the
+    /// team and saved; the challenge then is fought, its battle played back, and the win takes
+    /// the opponent's rank.
+    /// </summary>
+    [Fact]
+    public void AChallengeWithoutATeamOpensTheTeamDialogAndWithOneTheBattlePlaysAndTheRankRises()
+    {
+        bool played = false;
+        EventKit.EventMgr.PostDelegate seen = (id, param) => played |= id == EventId.BattleSpectatorPlayback;
+        App.EventMgr.PostHandler += seen;
+        try
+        {
+            App.GUIMgr.OpenDialog(GUIDialogId.Arena, null);
+            ArenaDialog arena = Dialog<ArenaDialog>(GUIDialogId.Arena);
+            Assert.True(NetTests.RunUntil(() => arena.opponentGrid.GetComponentInChildren<ArenaOpponentItem>() != null, 10));
+            Assert.Equal("11", arena.lblRank.text);
+            ArenaOpponentItem opponent = arena.opponentGrid.GetComponentInChildren<ArenaOpponentItem>();
+            Tap(opponent.btnFight.gameObject);
+
+            ArenaTeamDialog team = Dialog<ArenaTeamDialog>(GUIDialogId.ArenaTeam);
+            UIToggle general = team.generalGrid.GetComponentInChildren<UIToggle>();
+            Assert.False(general.value);
+            general.value = true;
+            Tap(team.btnOk.gameObject);
+            Assert.True(NetTests.RunUntil(() => App.ProxyMgr.ArenaProxy.IsArenaTeamReady(), 10));
+
+            Tap(opponent.btnFight.gameObject);
+            Assert.True(NetTests.RunUntil(() => played, 10));
+            Assert.Equal(10u, App.ProxyMgr.ArenaProxy.arenaFightInfo.lastRank);
+        }
+        finally
+        {
+            App.EventMgr.PostHandler -= seen;
+            App.GUIMgr.CloseAllDialogs();
+            EngineHost.RunFor(1f);
+        }
+    }
 }

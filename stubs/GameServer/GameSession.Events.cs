@@ -1,0 +1,247 @@
+// Stand-in for the game server: the event areas' answers. The tournament's summary and ranking
+// from the player's score; the arena: the ladder of arena_robot's robots the player climbs, his
+// opponents spaced as arena_rank says, his team, and his fights, each a closed battle of his team
+// against the robot's squads that the side with more troops wins, a win taking the robot's rank.
+using System;
+using System.Collections.Generic;
+using common;
+using proto_structs;
+
+namespace GameServer
+{
+    public partial class GameSession
+    {
+        private const string ROBOT = "robot_";
+
+        [Answers(RequestId.H_GET_TOURNAMENT_SUMMARY)]
+        private void OnTournamentSummary(RqTournamentSummary rq)
+        {
+            int rank = mPlayer.tournamentScore > 0 ? 1 : 0;
+            Send(ResponseId.TOURNAMENT_SUMMARY, new RpTournamentSummary { score = mPlayer.tournamentScore, tier = 0, tierRank = rank, totalRank = rank });
+        }
+
+        /// <summary>
+        /// The players with a score in the tournament, best first: the player, once he has one.
+        /// </summary>
+        [Answers(RequestId.H_GET_TOURNAMENT_PLAYER_RANK_LIST)]
+        private void OnTournamentPlayerRanks(RqTournamentPlayerRankList rq)
+        {
+            RpTournamentPlayerRankList rp = new RpTournamentPlayerRankList();
+            if (mPlayer.tournamentScore > 0)
+            {
+                rp.rankList.Add(new TournamentPlayerRankInfo { playerId = mPlayer.player.id, name = mPlayer.player.name, campType = mPlayer.player.campType,
+                    level = mPlayer.player.level, rank = 1, score = mPlayer.tournamentScore });
+            }
+            Send(ResponseId.TOURNAMENT_PLAYER_RANK_LIST, rp);
+        }
+
+        private List<string> ArenaLadder()
+        {
+            if (mPlayer.arenaLadder == null)
+            {
+                mPlayer.arenaLadder = new List<string>();
+                foreach (var row in mServer.Table("arena_robot"))
+                {
+                    for (int rank = int.Parse(row["rank_up"]); rank <= int.Parse(row["rank_low"]); rank++)
+                    {
+                        mPlayer.arenaLadder.Add(ROBOT + rank);
+                    }
+                }
+                mPlayer.arenaLadder.Add(mPlayer.player.id);
+            }
+            return mPlayer.arenaLadder;
+        }
+
+        private int ArenaRank(string id)
+        {
+            return ArenaLadder().IndexOf(id) + 1;
+        }
+
+        /// <summary>
+        /// A robot's squads: the first squads of the arena_robot row whose rank range holds the
+        /// rank it had on the ladder at first, at their positions.
+        /// </summary>
+        private TroopInfo RobotTroops(string robotId)
+        {
+            int rank = int.Parse(robotId.Substring(ROBOT.Length));
+            TroopInfo troops = new TroopInfo();
+            foreach (var row in mServer.Table("arena_robot"))
+            {
+                if (rank < int.Parse(row["rank_up"]) || rank > int.Parse(row["rank_low"]))
+                {
+                    continue;
+                }
+                string[] squads = row["squad_a"].Split(';');
+                string[] positions = row["squad_a_positions"].Split(':');
+                for (int i = 0; i < squads.Length; i++)
+                {
+                    string[] squad = squads[i].Split(':');
+                    troops.groups.Add(new UnitGroupInfo { pos = int.Parse(positions[i]), hero_name = squad[0], hero_level = int.Parse(squad[1]),
+                        unit_name = squad[2], unit_level = 1, unit_qty = ulong.Parse(squad[3]) });
+                }
+            }
+            return troops;
+        }
+
+        private TroopInfo ArenaTeamTroops()
+        {
+            TroopInfo troops = new TroopInfo { player_id = mPlayer.player.id };
+            foreach (MarchTeam team in mPlayer.arenaTeam.marchTeamList)
+            {
+                foreach (General general in team.generalList)
+                {
+                    troops.groups.Add(new UnitGroupInfo { pos = general.teamPosition, hero_name = general.name, hero_level = general.level,
+                        hero_evolve = general.evolveTimes, unit_name = general.unitType, unit_level = general.unitLevel, unit_qty = general.unitQty });
+                }
+            }
+            return troops;
+        }
+
+        private static ulong TroopCount(TroopInfo troops)
+        {
+            ulong count = 0;
+            foreach (UnitGroupInfo group in troops.groups)
+            {
+                count += group.unit_qty;
+            }
+            return count;
+        }
+
+        /// <summary>
+        /// The opponents: the ranks above the player's, as far apart as the arena_rank row of his
+        /// rank says (one by default), three of them at most.
+        /// </summary>
+        private void SendArenaInfo()
+        {
+            int rank = ArenaRank(mPlayer.player.id);
+            int spacing = 1;
+            foreach (var row in mServer.Table("arena_rank"))
+            {
+                if (rank >= int.Parse(row["rank_up"]) && rank <= int.Parse(row["rank_low"]))
+                {
+                    spacing = int.Parse(row["area_spacing"]);
+                }
+            }
+            RpArenaInfo info = new RpArenaInfo { rank = (uint)rank, remainTimes = mPlayer.arenaTimes.remainTimes, purchaseTimes = mPlayer.arenaTimes.purchaseTimes,
+                updatedAt = mPlayer.arenaUpdatedAt, lastFightAt = mPlayer.arenaLastFightAt };
+            for (int above = rank - spacing; above >= 1 && info.opponents.Count < 3; above -= spacing)
+            {
+                string id = ArenaLadder()[above - 1];
+                TroopInfo troops = RobotTroops(id);
+                info.opponents.Add(new ArenaPlayerInfo { playerId = id, playerName = id, playerIcon = troops.groups.Count > 0 ? troops.groups[0].hero_name : string.Empty,
+                    level = 1, rank = (uint)above, power = TroopCount(troops) });
+            }
+            Send(ResponseId.ARENA_SIMPLE_INFO, mPlayer.arenaTimes);
+            Send(ResponseId.ARENA_INFO, info);
+        }
+
+        [Answers(RequestId.H_GET_ARENA_INFO, RequestId.H_PUT_CHANGE_ARENA_OPPONENTS)]
+        private void OnArenaInfo(RqData rq)
+        {
+            SendArenaInfo();
+        }
+
+        /// <summary>
+        /// The arena team is the generals the request names, each with the troops it gives him.
+        /// </summary>
+        [Answers(RequestId.H_PUT_SAVE_ARENA_SQUAD)]
+        private void OnSaveArenaSquad(RqUpdateMarchTeam rq)
+        {
+            MarchTeam team = new MarchTeam { marchTeamId = mPlayer.player.id + "_arena" };
+            foreach (GeneralInMarchTeam member in rq.generalInMarchTeam)
+            {
+                General general = mPlayer.generals.generalList.Find(g => g.id == member.generalId);
+                if (general == null)
+                {
+                    throw new Refusal(null, "no general " + member.generalId);
+                }
+                team.generalList.Add(new General { id = general.id, name = general.name, level = general.level, evolveTimes = general.evolveTimes,
+                    enhanseTimes = general.enhanseTimes, teamPosition = member.teamPosition, unitType = member.unitType, unitLevel = (int)member.unitLevel, unitQty = member.unitQty });
+            }
+            mPlayer.arenaTeam.marchTeamList.Clear();
+            if (team.generalList.Count > 0)
+            {
+                mPlayer.arenaTeam.marchTeamList.Add(team);
+            }
+            Send(ResponseId.ARENA_SQUAD_INFO, mPlayer.arenaTeam);
+        }
+
+        [Answers(RequestId.H_POST_ARENA_FIGHT)]
+        private void OnArenaFight(RqArenaFight rq)
+        {
+            int rank = ArenaRank(mPlayer.player.id);
+            if (mPlayer.arenaTeam.marchTeamList.Count == 0)
+            {
+                throw new Refusal(null, "no arena team");
+            }
+            if (mPlayer.arenaTimes.remainTimes == 0)
+            {
+                throw new Refusal(null, "no challenges left");
+            }
+            if (rq.rank < 1 || rq.rank >= rank || ArenaLadder()[(int)rq.rank - 1] != rq.opponentId)
+            {
+                throw new Refusal(null, "no such opponent above");
+            }
+            long now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+            Battle battle = new Battle { id = mPlayer.player.id + "_arena_" + mPlayer.arenaFights.Count, type = BattleType.BATTLE_TYPE_ARENA,
+                status = BattleStatus.BATTLE_STATUS_CLOSED, lastTurn = true, createdAt = (ulong)now,
+                attacker = ArenaTeamTroops(), attacker_name = mPlayer.player.name, defender = RobotTroops(rq.opponentId), defender_name = rq.opponentId };
+            bool won = TroopCount(battle.attacker) > TroopCount(battle.defender);
+            battle.result = new BattleResultInfo { winner_faction_id = won ? 0 : 1 };
+            if (won)
+            {
+                List<string> ladder = ArenaLadder();
+                ladder[rank - 1] = rq.opponentId;
+                ladder[(int)rq.rank - 1] = mPlayer.player.id;
+            }
+            mPlayer.arenaTimes.remainTimes--;
+            mPlayer.arenaLastFightAt = now;
+            mPlayer.arenaUpdatedAt = now;
+
+            RpArenaFightInfo fight = new RpArenaFightInfo { beforeRank = (uint)rank, lastRank = (uint)ArenaRank(mPlayer.player.id), winner = (uint)battle.result.winner_faction_id,
+                attUnitCount = (uint)battle.attacker.groups.Count, defUnitCount = (uint)battle.defender.groups.Count };
+            fight.battleList.Add(battle);
+            mPlayer.arenaFights[battle.id] = fight;
+            mPlayer.arenaHistory.Insert(0, new ArenaHistory { id = battle.id, isAttack = true, attName = mPlayer.player.name, attRank = rank, defName = rq.opponentId,
+                defRank = (int)rq.rank, winner = battle.result.winner_faction_id, createdAt = (ulong)now });
+            Send(ResponseId.ARENA_FIGHT_INFO, fight);
+            SendArenaInfo();
+        }
+
+        [Answers(RequestId.H_GET_ARENA_BATTLE_INFO)]
+        private void OnArenaBattleInfo(RqArenaBattleInfo rq)
+        {
+            RpArenaFightInfo fight;
+            if (!mPlayer.arenaFights.TryGetValue(rq.id ?? string.Empty, out fight))
+            {
+                throw new Refusal(null, "no arena battle " + rq.id);
+            }
+            Send(ResponseId.ARENA_FIGHT_INFO, fight);
+        }
+
+        [Answers(RequestId.H_GET_ARENA_HISTORY_LIST)]
+        private void OnArenaHistory(RqData rq)
+        {
+            RpArenaHistoryList rp = new RpArenaHistoryList();
+            rp.historyList.AddRange(mPlayer.arenaHistory);
+            Send(ResponseId.ARENA_HISTORY_LIST, rp);
+        }
+
+        /// <summary>
+        /// The first ten of the ladder, and the player's rank with his team's troops.
+        /// </summary>
+        [Answers(RequestId.H_GET_ARENA_RANK_LIST)]
+        private void OnArenaRankList(RqData rq)
+        {
+            List<string> ladder = ArenaLadder();
+            RpArenaRankList rp = new RpArenaRankList { rank = ArenaRank(mPlayer.player.id), info = TroopCount(ArenaTeamTroops()).ToString() };
+            for (int i = 0; i < ladder.Count && i < 10; i++)
+            {
+                bool player = ladder[i] == mPlayer.player.id;
+                rp.rankList.Add(new RpPlayerRankInfo { rank = i + 1, playerId = ladder[i], name = player ? mPlayer.player.name : ladder[i],
+                    info = (uint)TroopCount(player ? ArenaTeamTroops() : RobotTroops(ladder[i])) });
+            }
+            Send(ResponseId.ARENA_RANK_LIST, rp);
+        }
+    }
+}
