@@ -414,6 +414,8 @@ public class MailProxy : Proxy
     {
         var result = rp as RpReport;
         var report = new MailVo();
+        report.id = result.reportSummary.id;
+        report.mailType = result.reportSummary.mailType;
         report.subjectTrans = new TranslateHelper(App.ProxyMgr.ApplicationProxy.ApplicationLocale, result.reportSummary.subjectTrans, result.reportSummary.subject);
         report.createdAt = result.reportSummary.createdAt;
         report.ReportContent = result.reportContent;

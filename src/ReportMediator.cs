@@ -7,8 +7,7 @@ using proto_structs;
 /// view of its mail type is attached under the dialog and handed the report (its mediator's
 /// SetCoordModel, SetSharedReport and SetData); a report whose content is not loaded yet is asked
 /// of MailProxy. A lone MailVo is a report shared in chat, as MailProxy brings the chat link's full
-/// report: it comes with its content but no mail type, so its view is the one of the content it
-/// holds, and the view is told it is shared.
+/// report with its content, and the view is told it is shared.
 /// </summary>
 public class ReportMediator : Mediator<ReportDialog>
 {
@@ -68,7 +67,7 @@ public class ReportMediator : Mediator<ReportDialog>
             return;
         }
         GUIViewId viewId;
-        if (!kReportViews.TryGetValue(vo.mailType, out viewId) && !TryGetContentView(vo.ReportContent, out viewId))
+        if (!kReportViews.TryGetValue(vo.mailType, out viewId))
         {
             return;
         }
@@ -79,39 +78,6 @@ public class ReportMediator : Mediator<ReportDialog>
             view.SendMessage("SetSharedReport", _shared, SendMessageOptions.DontRequireReceiver);
             view.SendMessage("SetData", vo, SendMessageOptions.DontRequireReceiver);
         }));
-    }
-
-    /// <summary>
-    /// The view of the kind of content a report holds, for a report that comes without its mail type.
-    /// </summary>
-    static bool TryGetContentView(ReportContent content, out GUIViewId viewId)
-    {
-        if (content.battleReportContent != null)
-        {
-            viewId = GUIViewId.BattleReportView;
-        }
-        else if (content.artilleryAttackContent != null)
-        {
-            viewId = GUIViewId.ArtilleryAttackReportView;
-        }
-        else if (content.gatherReportContent != null)
-        {
-            viewId = GUIViewId.ResourceReportView;
-        }
-        else if (content.spyContent != null)
-        {
-            viewId = GUIViewId.SpyReportView;
-        }
-        else if (content.transportContent != null)
-        {
-            viewId = GUIViewId.TransportReportView;
-        }
-        else
-        {
-            viewId = default(GUIViewId);
-            return false;
-        }
-        return true;
     }
 
     void OnReportContentReceived(object param)

@@ -13,6 +13,8 @@ namespace proto_structs
         private ArtilleryAttackContent _artilleryAttackContent;
         private SpyReportContent _spyContent;
         private TransportReportContent _transportContent;
+        private SpyedReportContent _spyedContent;
+        private TreasureReportContent _treasureContent;
         private IExtension extensionObject;
 
         [ProtoMember(1, IsRequired = false, Name = @"battleReportContent", DataFormat = DataFormat.Default)]
@@ -48,6 +50,20 @@ namespace proto_structs
         {
             get { return _transportContent; }
             set { _transportContent = value; }
+        }
+
+        [ProtoMember(6, IsRequired = false, Name = @"spyedContent", DataFormat = DataFormat.Default)]
+        public SpyedReportContent spyedContent
+        {
+            get { return _spyedContent; }
+            set { _spyedContent = value; }
+        }
+
+        [ProtoMember(7, IsRequired = false, Name = @"treasureContent", DataFormat = DataFormat.Default)]
+        public TreasureReportContent treasureContent
+        {
+            get { return _treasureContent; }
+            set { _treasureContent = value; }
         }
 
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)
