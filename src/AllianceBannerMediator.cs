@@ -1,7 +1,7 @@
 /// <summary>
 /// The banner editor: starts from the alliance's banner (or a random one for a new alliance);
-/// randomize draws another, save posts the banner chosen (AllianceChangeFlagConfirm), cancel posts
-/// AllianceChangeFlagCancel.
+/// randomize draws another, save posts AllianceChangeFlagConfirm (its host reads the banner shown),
+/// cancel posts AllianceChangeFlagCancel.
 /// </summary>
 public class AllianceBannerMediator : ShowHideMediator<AllianceBannerView>
 {
@@ -10,7 +10,7 @@ public class AllianceBannerMediator : ShowHideMediator<AllianceBannerView>
         base.OnRegister();
         View.Init();
         View.hdlBtnRandomize = () => View.SetData(View.banner.GetRandomizedFlagStr());
-        View.hdlBtnSave = () => App.EventMgr.Post(EventId.AllianceChangeFlagConfirm, View.banner.GetFlagStr());
+        View.hdlBtnSave = () => App.EventMgr.Post(EventId.AllianceChangeFlagConfirm, null);
         View.hdlBtnCancel = () => App.EventMgr.Post(EventId.AllianceChangeFlagCancel, null);
     }
 

@@ -12,8 +12,8 @@ public class AllianceBattleReportMediator : ShowHideMediator<AllianceBattleRepor
         View.initList();
         EventDelegate.Add(View.togRaidButton.onChange, () => { if (View.togRaidButton.value) ShowRaids(); });
         EventDelegate.Add(View.togRaidHistroy.onChange, () => { if (View.togRaidHistroy.value) ShowHistory(); });
-        AddListener(EventId.AllianceRaidList, param => View.SetPvpReportList((param as RpAllianceRaidList).raidList));
-        AddListener(EventId.AllianceRaidHistroyList, param => View.SetHistroyReportList((param as RpAllianceRaidHistoryList).historyList));
+        AddListener(EventId.AllianceRaidList, param => View.SetPvpReportList(App.ProxyMgr.AllianceProxy.raidList));
+        AddListener(EventId.AllianceRaidHistroyList, param => View.SetHistroyReportList(App.ProxyMgr.AllianceProxy.raidHistoryList));
     }
 
     public override void OnShow()

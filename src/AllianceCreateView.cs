@@ -1,5 +1,8 @@
+using UnityEngine;
+
 /// <summary>
-/// Founding an alliance: its name and tag, and the create button.
+/// Founding an alliance: its name and tag, the banner editor (attached under bannerRoot), and the
+/// create button.
 /// </summary>
 public class AllianceCreateView : GUIView
 {
@@ -7,4 +10,5 @@ public class AllianceCreateView : GUIView
     public UIInput inputTag;
     public UIButton btnCreate;
     public UILabel lblBtnCreate;
+    public GameObject bannerRoot;
 }

@@ -1,10 +1,13 @@
 /// <summary>
 /// The alliance's info tab: shows the alliance (AllianceProxy) and asks for it again when shown;
 /// its buttons write to all members, open the upgrade and language dialogs, and leave the alliance
-/// after a confirmation.
+/// after a confirmation. A member whose rank may change the banner has the banner editor under the
+/// tab; the banner it saves (AllianceChangeFlagConfirm) is sent to the server.
 /// </summary>
 public class AllianceInfoMediator : ShowHideMediator<AllianceInfoView>
 {
+    private AllianceBannerView mBannerView;
+
     public override void OnRegister()
     {
         base.OnRegister();
@@ -14,11 +17,24 @@ public class AllianceInfoMediator : ShowHideMediator<AllianceInfoView>
         UIEventListener.Get(View.btnQuit.gameObject).onClick = go =>
             App.GUIMgr.OpenDialog(GUIDialogId.DoubleConfirm, new Tupple<string, System.Action>(DI18n.T("popup.alliance.quit"), App.ProxyMgr.AllianceProxy.QuiteAlliance));
         AddListener(EventId.AllianceInfoReceived, param => Refresh());
+        AddListener(EventId.AllianceChangeFlagConfirm, param =>
+        {
+            if (App.ProxyMgr.AllianceProxy.isPlayerHasPurView(AlliancePurview.change_flag))
+            {
+                App.ProxyMgr.AllianceProxy.ChangeAllianceFlag(mBannerView.banner.GetFlagStr());
+            }
+        });
+        App.TaskMgr.Exec(App.GUIMgr.AddSubviewCoroutine(View, View.bannerRoot, GUIViewId.AllianceBannerView, UnityEngine.Vector3.zero, view =>
+        {
+            mBannerView = view as AllianceBannerView;
+            view.GetComponent<AllianceBannerMediator>().Show();
+        }));
     }
 
     public override void OnShow()
     {
         base.OnShow();
+        View.bannerRoot.SetActive(App.ProxyMgr.AllianceProxy.isPlayerHasPurView(AlliancePurview.change_flag));
         Refresh();
         App.ProxyMgr.AllianceProxy.GetAllianceInfo();
     }

@@ -1,9 +1,11 @@
 /// <summary>
 /// The player's alliance: name and tag, leader, level, members and power, and buttons to write to
-/// all members, to raise the alliance, to change its language and to leave it.
+/// all members, to raise the alliance, to change its language and to leave it; the banner editor
+/// (attached under bannerRoot) for a member whose rank may change the banner.
 /// </summary>
 public class AllianceInfoView : GUIView
 {
+    public UnityEngine.GameObject bannerRoot;
     public UILabel lblName;
     public UILabel lblLeader;
     public UILabel lblLevel;

@@ -4,9 +4,9 @@ using proto_structs;
 /// <summary>
 /// The player's alliance: its info, the members' and main halls' map positions, raid reports,
 /// help requests, and the rank rights. ALLIANCE_INFO posts AllianceInfoReceived,
-/// ALLIANCE_MEMBERS_SHORTCUTS AllianceMemberShortCutChanged; the lists asked for page by page
-/// (ALLIANCE_LIST, ALLIANCE_MEMBER_LIST, APPLY_ALLIANCE, ALLIANCE_SUMMARY_INFO) are handed on
-/// with their events as they came.
+/// ALLIANCE_MEMBERS_SHORTCUTS AllianceMemberShortCutChanged, each with no param (the listeners read
+/// what is kept here); the lists asked for page by page (ALLIANCE_LIST, ALLIANCE_MEMBER_LIST,
+/// APPLY_ALLIANCE, ALLIANCE_SUMMARY_INFO) are handed on with their events as they came.
 /// </summary>
 public class AllianceProxy : Proxy
 {
@@ -61,6 +61,11 @@ public class AllianceProxy : Proxy
     public uint totalRaidPage;
     public uint nowRaidHistroyPage;
     public uint totalRaidHistroyPage;
+    /// <summary>
+    /// The last page of raids and of the alliance's history the server sent.
+    /// </summary>
+    public List<AllianceRaid> raidList = new List<AllianceRaid>();
+    public List<AllianceRaidHistory> raidHistoryList = new List<AllianceRaidHistory>();
     /// <summary>
     /// Set by whoever opens a text input over the alliance screens; the next screen tap clears it
     /// instead of acting.
@@ -289,13 +294,13 @@ public class AllianceProxy : Proxy
     void OnRpAllianceInfo(object rp)
     {
         allianceInfo = (rp as RpAllianceInfo).allianceInfo;
-        App.EventMgr.Post(EventId.AllianceInfoReceived, allianceInfo);
+        App.EventMgr.Post(EventId.AllianceInfoReceived, null);
     }
 
     void OnRpAllianceRaidCount(object rp)
     {
         raidCount = (rp as RpAllianceRaidCount).count;
-        App.EventMgr.Post(EventId.AllianceRaidCount, raidCount);
+        App.EventMgr.Post(EventId.AllianceRaidCount, null);
     }
 
     void OnRpAllianceRaidList(object rp)
@@ -303,7 +308,8 @@ public class AllianceProxy : Proxy
         RpAllianceRaidList list = rp as RpAllianceRaidList;
         nowRaidPage = list.page;
         totalRaidPage = list.totalPage;
-        App.EventMgr.Post(EventId.AllianceRaidList, list);
+        raidList = list.raidList;
+        App.EventMgr.Post(EventId.AllianceRaidList, null);
     }
 
     void OnRpAllianceRaidHistory(object rp)
@@ -311,13 +317,14 @@ public class AllianceProxy : Proxy
         RpAllianceRaidHistoryList list = rp as RpAllianceRaidHistoryList;
         nowRaidHistroyPage = list.page;
         totalRaidHistroyPage = list.totalPage;
-        App.EventMgr.Post(EventId.AllianceRaidHistroyList, list);
+        raidHistoryList = list.historyList;
+        App.EventMgr.Post(EventId.AllianceRaidHistroyList, null);
     }
 
     void OnRpAllianceHelp(object rp)
     {
         mAllianceHelpCount = (int)(rp as RpAllianceHelp).helpCount;
-        App.EventMgr.Post(EventId.AllianceHelpUpdated, mAllianceHelpCount);
+        App.EventMgr.Post(EventId.AllianceHelpUpdated, null);
     }
 
     void OnRpAllianceMembersShortcut(object rp)
@@ -325,14 +332,38 @@ public class AllianceProxy : Proxy
         RpAllianceMembersShortcut shortcut = rp as RpAllianceMembersShortcut;
         memberShortCutList = shortcut.members;
         mainHallShortCutList = shortcut.mainHalls;
-        App.EventMgr.Post(EventId.AllianceMemberShortCutChanged, shortcut);
+        App.EventMgr.Post(EventId.AllianceMemberShortCutChanged, null);
     }
 
     void OnRpAllianceGiftList(object rp)
     {
         RpAllianceGiftList list = rp as RpAllianceGiftList;
         mAllianceGiftCount = list.giftList.Count;
-        App.EventMgr.Post(EventId.AllianceGiftOperationUpdate, list);
+        App.EventMgr.Post(EventId.AllianceGiftOperationUpdate, null);
+    }
+
+    /// <summary>
+    /// Founds an alliance of that name, tag and banner; the server answers with the alliance and
+    /// the player as its leader.
+    /// </summary>
+    public void CreateAlliance(string name, string tag, string flag, SocketMgr.SuccessCallback successCallback = null)
+    {
+        RqCreateAlliance rq = RequestVO.Create<RqCreateAlliance>();
+        rq.name = name;
+        rq.tag = tag;
+        rq.flag = flag;
+        App.SocketMgr.SendProto(common.RequestId.H_CREATE_ALLIANCE, rq.rqData.seqNum, rq, true, successCallback);
+    }
+
+    /// <summary>
+    /// Gives the player's alliance a new banner; the server answers with the alliance.
+    /// </summary>
+    public void ChangeAllianceFlag(string flag)
+    {
+        RqAllianceManagement rq = RequestVO.Create<RqAllianceManagement>();
+        rq.type = AllianceManagementType.MANAGEMENT_CHANGE_FLAG;
+        rq.flag = flag;
+        App.SocketMgr.SendProto(common.RequestId.H_ALLIANCE_MANAGEMENT, rq.rqData.seqNum, rq, true);
     }
 
     public void GetAllianceList(AllianceListType type, uint page, string tag = null)

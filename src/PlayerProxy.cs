@@ -37,7 +37,7 @@ public class PlayerProxy : Proxy
         mPlayer = newPlayer;
         if (allianceChanged)
         {
-            App.EventMgr.Post(EventId.OnChangeAlliance, mPlayer.allianceId);
+            App.EventMgr.Post(EventId.OnChangeAlliance, null);
         }
         App.EventMgr.Post(EventId.PlayerUpdate, null);
     }

@@ -1,0 +1,293 @@
+// Stand-in for the game server: the alliance's answers. A player founds an alliance, finds it by
+// its tag or name, joins it (enrolment is open), and its members see one another, give titles
+// within their rank, change its banner, leave it and write to it. No game rules beyond who may do
+// what.
+using System;
+using System.Collections.Generic;
+using common;
+using proto_structs;
+
+namespace GameServer
+{
+    public partial class GameSession
+    {
+        /// <summary>
+        /// Rows a page of the alliance and member lists.
+        /// </summary>
+        private const int ALLIANCE_PAGE_SIZE = 10;
+
+        [Answers(RequestId.H_CREATE_ALLIANCE)]
+        private void OnCreateAlliance(RqCreateAlliance rq)
+        {
+            if (mPlayer.alliance != null)
+            {
+                throw new Refusal(null, "already in an alliance");
+            }
+            string name = (rq.name ?? string.Empty).Trim();
+            string tag = (rq.tag ?? string.Empty).Trim();
+            if (name.Length == 0 || tag.Length == 0)
+            {
+                throw new Refusal(null, "an alliance needs a name and a tag");
+            }
+            List<AllianceState> alliances = AllianceState.Of(mServer.State);
+            foreach (AllianceState other in alliances)
+            {
+                if (string.Equals(other.info.name, name, StringComparison.OrdinalIgnoreCase) || string.Equals(other.info.tag, tag, StringComparison.OrdinalIgnoreCase))
+                {
+                    throw new Refusal(null, "the name or tag is taken");
+                }
+            }
+            AllianceState alliance = new AllianceState();
+            alliance.info = new AllianceInfo { id = "a" + (alliances.Count + 1), name = name, tag = tag, flag = rq.flag, level = 1, camp = mPlayer.player.campType, openEnrollment = true };
+            alliances.Add(alliance);
+            JoinAlliance(alliance, AllianceTitle.ALLIANCE_TITLE_LEADER);
+        }
+
+        [Answers(RequestId.H_ALLIANCE_LIST)]
+        private void OnAllianceList(RqAllianceList rq)
+        {
+            List<AllianceState> found = new List<AllianceState>();
+            foreach (AllianceState alliance in AllianceState.Of(mServer.State))
+            {
+                string tag = rq.tag ?? string.Empty;
+                if (rq.type != AllianceListType.ALLIANCE_LIST_SEARCHED || alliance.info.tag.IndexOf(tag, StringComparison.OrdinalIgnoreCase) >= 0
+                    || alliance.info.name.IndexOf(tag, StringComparison.OrdinalIgnoreCase) >= 0)
+                {
+                    found.Add(alliance);
+                }
+            }
+            if (rq.type == AllianceListType.ALLIANCE_LIST_BOARD)
+            {
+                found.Sort((a, b) => Describe(b).power.CompareTo(Describe(a).power));
+            }
+            RpAllianceList rp = new RpAllianceList { type = rq.type, page = rq.page };
+            foreach (AllianceState alliance in Page(found, rq.page))
+            {
+                rp.allianceList.Add(Describe(alliance));
+            }
+            Send(ResponseId.ALLIANCE_LIST, rp);
+        }
+
+        [Answers(RequestId.H_APPLY_ALLIANCE)]
+        private void OnApplyAlliance(RqApplyAlliance rq)
+        {
+            AllianceState alliance = AllianceState.Of(mServer.State).Find(a => a.info.id == rq.allianceId);
+            if (alliance == null)
+            {
+                throw new Refusal(null, "no such alliance");
+            }
+            if (mPlayer.alliance != null)
+            {
+                throw new Refusal(null, "already in an alliance");
+            }
+            Send(ResponseId.APPLY_ALLIANCE, new RpApplyAlliance { allianceId = alliance.info.id, isDirectlyJoin = true });
+            JoinAlliance(alliance, AllianceTitle.ALLIANCE_TITLE_MEMBER);
+        }
+
+        [Answers(RequestId.H_ALLIANCE_INFO)]
+        private void OnAllianceInfo(RqData rq)
+        {
+            if (mPlayer.alliance != null)
+            {
+                Send(ResponseId.ALLIANCE_INFO, new RpAllianceInfo { allianceInfo = Describe(mPlayer.alliance) });
+            }
+        }
+
+        [Answers(RequestId.H_GET_ALLIANCE_SUMMARY_INFO)]
+        private void OnAllianceSummaryInfo(RqAllianceSummaryInfo rq)
+        {
+            AllianceState alliance = AllianceState.Of(mServer.State).Find(a => a.info.id == rq.allianceId);
+            if (alliance == null)
+            {
+                throw new Refusal(null, "no such alliance");
+            }
+            Send(ResponseId.ALLIANCE_SUMMARY_INFO, new RpAllianceSummaryInfo { info = Describe(alliance) });
+        }
+
+        [Answers(RequestId.H_ALLIANCE_MEMBER_LIST)]
+        private void OnAllianceMemberList(RqAllianceMemberList rq)
+        {
+            AllianceState alliance = MyAlliance();
+            RpAllianceMemberList rp = new RpAllianceMemberList { page = rq.page };
+            foreach (PlayerState member in Page(alliance.members, rq.page))
+            {
+                rp.memberList.Add(new AllianceMember { playerId = member.player.id, playerName = member.player.name, playerIcon = member.player.icon, playerLevel = member.player.level,
+                    power = (uint)member.player.power, title = member.player.allianceTitle, x = (int)member.city.x, y = (int)member.city.y });
+            }
+            Send(ResponseId.ALLIANCE_MEMBER_LIST, rp);
+        }
+
+        [Answers(RequestId.H_GET_ALLIANCE_MEMBERS_SHORTCUT)]
+        private void OnAllianceMembersShortcut(RqData rq)
+        {
+            RpAllianceMembersShortcut rp = new RpAllianceMembersShortcut();
+            foreach (PlayerState member in mPlayer.alliance != null ? mPlayer.alliance.members : new List<PlayerState>())
+            {
+                rp.members.Add(new AllianceMemberShortcut { playerId = member.player.id, x = (int)member.city.x, y = (int)member.city.y });
+            }
+            Send(ResponseId.ALLIANCE_MEMBERS_SHORTCUTS, rp);
+        }
+
+        /// <summary>
+        /// A member gives a title below their own to a member below them, or puts them out.
+        /// </summary>
+        [Answers(RequestId.H_ALLIANCE_MEMBER_MANAGEMENT)]
+        private void OnAllianceMemberManagement(RqAllianceMemberManagement rq)
+        {
+            AllianceState alliance = MyAlliance();
+            PlayerState member = alliance.members.Find(m => m.player.id == rq.playerId);
+            if (member == null)
+            {
+                throw new Refusal(null, "no such member");
+            }
+            AllianceTitle mine = mPlayer.player.allianceTitle;
+            if (!IsTitleHigher(mine, member.player.allianceTitle))
+            {
+                throw new Refusal(null, "the member's rank is not below yours");
+            }
+            switch (rq.type)
+            {
+                case MemberManagementType.MEMBER_MANAGEMENT_CHANGE_TITLE:
+                    if (!IsTitleHigher(mine, rq.title) || rq.title == AllianceTitle.ALLIANCE_TITLE_NONE)
+                    {
+                        throw new Refusal(null, "the title is not below yours");
+                    }
+                    member.player.allianceTitle = rq.title;
+                    break;
+                case MemberManagementType.MEMBER_MANAGEMENT_KICK_OUT:
+                    LeaveAlliance(member);
+                    break;
+                default:
+                    throw new Refusal(null, "not a change the server makes");
+            }
+            mServer.Push(p => p == member, ResponseId.PLAYER, member.player);
+        }
+
+        [Answers(RequestId.H_LEAVE_ALLIANCE)]
+        private void OnLeaveAlliance(RqData rq)
+        {
+            MyAlliance();
+            if (mPlayer.player.allianceTitle == AllianceTitle.ALLIANCE_TITLE_LEADER)
+            {
+                throw new Refusal(null, "the leader cannot leave the alliance");
+            }
+            LeaveAlliance(mPlayer);
+            Send(ResponseId.PLAYER, mPlayer.player);
+        }
+
+        [Answers(RequestId.H_ALLIANCE_MANAGEMENT)]
+        private void OnAllianceManagement(RqAllianceManagement rq)
+        {
+            AllianceState alliance = MyAlliance();
+            if (rq.type != AllianceManagementType.MANAGEMENT_CHANGE_FLAG)
+            {
+                throw new Refusal(null, "not a change the server makes");
+            }
+            if (!IsTitleHigher(mPlayer.player.allianceTitle, AllianceTitle.ALLIANCE_TITLE_OFFICER) || string.IsNullOrEmpty(rq.flag))
+            {
+                throw new Refusal(null, "only the leader and vice leaders change the banner");
+            }
+            alliance.info.flag = rq.flag;
+            RpAllianceInfo rp = new RpAllianceInfo { allianceInfo = Describe(alliance) };
+            mServer.Push(p => p.alliance == alliance, ResponseId.ALLIANCE_INFO, rp);
+        }
+
+        /// <summary>
+        /// A mail to every member of the player's alliance, the writer too.
+        /// </summary>
+        [Answers(RequestId.H_SEND_ALLIANCE_MESSAGE)]
+        private void OnSendAllianceMessage(RqAllianceMessage rq)
+        {
+            AllianceState alliance = MyAlliance();
+            foreach (PlayerState member in alliance.members)
+            {
+                MailSummary mail = new MailSummary { id = member.player.id + "_am" + (member.mails.mailList.Count + 1) + "_" + DateTime.UtcNow.Ticks, mailType = MailType.ALLIANCE_MAIL,
+                    senderId = mPlayer.player.id, senderName = mPlayer.player.name, senderInfo = AllianceMemberInfo(mPlayer), subject = rq.subject, summary = rq.content,
+                    recipientId = member.player.id, createdAt = (ulong)DateTimeOffset.UtcNow.ToUnixTimeSeconds() };
+                member.mails.mailList.Add(mail);
+                mServer.Push(p => p == member, ResponseId.MAIL_LIST, new RpMailList { category = MailCategory.MAIL_CATEGORY_MAILS, mailList = { mail } });
+            }
+        }
+
+        private AllianceState MyAlliance()
+        {
+            if (mPlayer.alliance == null)
+            {
+                throw new Refusal(null, "not in an alliance");
+            }
+            return mPlayer.alliance;
+        }
+
+        /// <summary>
+        /// The player enters the alliance with that title; the player and the alliance go to the
+        /// player, the alliance to its other members.
+        /// </summary>
+        private void JoinAlliance(AllianceState alliance, AllianceTitle title)
+        {
+            alliance.members.Add(mPlayer);
+            mPlayer.alliance = alliance;
+            mPlayer.player.allianceId = alliance.info.id;
+            mPlayer.player.allianceTitle = title;
+            mPlayer.player.alreadyJoinedAlliance = true;
+            Send(ResponseId.PLAYER, mPlayer.player);
+            RpAllianceInfo rp = new RpAllianceInfo { allianceInfo = Describe(alliance) };
+            mServer.Push(p => p.alliance == alliance, ResponseId.ALLIANCE_INFO, rp);
+        }
+
+        private static void LeaveAlliance(PlayerState member)
+        {
+            member.alliance.members.Remove(member);
+            member.alliance = null;
+            member.player.allianceId = null;
+            member.player.allianceTitle = AllianceTitle.ALLIANCE_TITLE_NONE;
+        }
+
+        /// <summary>
+        /// The alliance as the client gets it: its kept info with its members' count and power and
+        /// its leader's name.
+        /// </summary>
+        private static AllianceInfo Describe(AllianceState alliance)
+        {
+            AllianceInfo info = alliance.info;
+            info.memberCount = (uint)alliance.members.Count;
+            info.power = 0;
+            foreach (PlayerState member in alliance.members)
+            {
+                info.power += (uint)member.player.power;
+                if (member.player.allianceTitle == AllianceTitle.ALLIANCE_TITLE_LEADER)
+                {
+                    info.leaderName = member.player.name;
+                }
+            }
+            return info;
+        }
+
+        /// <summary>
+        /// A mail's sender as the mail screens show them: with their alliance's tag, name and banner.
+        /// </summary>
+        private static RpPlayerInfo AllianceMemberInfo(PlayerState player)
+        {
+            AllianceInfo info = player.alliance.info;
+            return new RpPlayerInfo { playerId = player.player.id, playerName = player.player.name, playerIcon = player.player.icon, playerLevel = (int)player.player.level,
+                camp = player.player.campType, allianceId = info.id, allianceName = info.name, allianceTag = info.tag, allianceFlag = info.flag, allianceTitle = player.player.allianceTitle };
+        }
+
+        /// <summary>
+        /// The leader is title 1: a lower number is a higher rank, and any rank is higher than none.
+        /// </summary>
+        private static bool IsTitleHigher(AllianceTitle title, AllianceTitle other)
+        {
+            return title != AllianceTitle.ALLIANCE_TITLE_NONE && (other == AllianceTitle.ALLIANCE_TITLE_NONE || title < other);
+        }
+
+        /// <summary>
+        /// The rows of a page, counted from 1.
+        /// </summary>
+        private static List<T> Page<T>(List<T> rows, uint page)
+        {
+            int from = (int)Math.Max(page, 1) - 1;
+            from *= ALLIANCE_PAGE_SIZE;
+            return from >= rows.Count ? new List<T>() : rows.GetRange(from, Math.Min(ALLIANCE_PAGE_SIZE, rows.Count - from));
+        }
+    }
+}
