@@ -226,6 +226,7 @@ namespace GameServer
         {
             alliance.members.Add(mPlayer);
             mPlayer.alliance = alliance;
+            mPlayer.allianceInfo = new RpAllianceInfo { allianceInfo = alliance.info };
             mPlayer.player.allianceId = alliance.info.id;
             mPlayer.player.allianceTitle = title;
             mPlayer.player.alreadyJoinedAlliance = true;
@@ -238,6 +239,7 @@ namespace GameServer
         {
             member.alliance.members.Remove(member);
             member.alliance = null;
+            member.allianceInfo = null;
             member.player.allianceId = null;
             member.player.allianceTitle = AllianceTitle.ALLIANCE_TITLE_NONE;
         }

@@ -2,6 +2,7 @@
 // player belongs to.
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
+using common;
 using proto_structs;
 
 namespace GameServer
@@ -12,6 +13,12 @@ namespace GameServer
         /// The alliance the player belongs to, or null.
         /// </summary>
         public AllianceState alliance;
+
+        /// <summary>
+        /// The alliance's info, sent at the login of a member; null outside an alliance.
+        /// </summary>
+        [Kept(ResponseId.ALLIANCE_INFO)]
+        public RpAllianceInfo allianceInfo;
     }
 
     /// <summary>
