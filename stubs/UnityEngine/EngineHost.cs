@@ -58,11 +58,21 @@ namespace UnityEngine
             return true;
         }
 
-        // What NGUI's UICamera sends to the object under a tap, the press, the release and the
-        // click: through the UICamera of the NGUI stand-in once it has set TapSender, which hands
-        // copies to its generic handler as well.
+        // A tap on the object. One seen through a scene camera (an enabled camera in its hierarchy
+        // that is not the interface's) is touched through Input at its screen point (its
+        // collider's centre, else its position), pressed one frame and released the next, for the
+        // game's own gesture and ray code to find. Any other gets what NGUI's UICamera sends to the
+        // object under a tap, the press, the release and the click: through the UICamera of the
+        // NGUI stand-in once it has set TapSender, which hands copies to its generic handler as well.
         public static void Tap(GameObject go)
         {
+            Camera camera = SceneCamera(go);
+            if (camera != null)
+            {
+                Collider collider = Array.Find(go.GetComponentsInChildren<Collider>(), c => c.enabled);
+                Input.Touch(camera.WorldToScreenPoint(collider != null ? collider.bounds.center : go.transform.position));
+                return;
+            }
             foreach (var (message, arg) in new (string, object)[] { ("OnPress", true), ("OnPress", false), ("OnClick", null) })
             {
                 if (TapSender != null) TapSender(go, message, arg);
@@ -71,6 +81,16 @@ namespace UnityEngine
         }
 
         internal static Action<GameObject, string, object> TapSender;
+
+        // Whether a root holds the interface (NGUI's event camera), set by the NGUI stand-in.
+        internal static Predicate<GameObject> IsInterface;
+
+        static Camera SceneCamera(GameObject go)
+        {
+            GameObject root = go.transform.root.gameObject;
+            if (IsInterface != null && IsInterface(root)) return null;
+            return Array.Find(root.GetComponentsInChildren<Camera>(), c => c.enabled);
+        }
 
         public static void SendApplicationMessage(string name, object arg)
         {

@@ -1,7 +1,8 @@
 // Stand-in for NGUI's UICamera: the statics that describe the current touch, kept as plain values,
 // and the generic event handler. The engine host's tap comes through here: the tapped object, unless
 // its collider is off, becomes the current touch's object, gets OnPress(true), OnPress(false) and
-// OnClick, and the generic handler gets a copy of each.
+// OnClick, and the generic handler gets a copy of each. A root holding a UICamera is the interface,
+// whose objects the host taps so and not through a scene camera.
 using UnityEngine;
 
 public class UICamera : MonoBehaviour
@@ -21,6 +22,7 @@ public class UICamera : MonoBehaviour
     static UICamera()
     {
         EngineHost.TapSender = Notify;
+        EngineHost.IsInterface = root => root.GetComponentInChildren<UICamera>(true) != null;
     }
 
     static void Notify(GameObject go, string funcName, object arg)

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine: colliders. Nothing collides; a BoxCollider keeps its centre and
-// size and gives its world bounds from its transform.
+// size and gives its world bounds from its transform, which rays are cast against.
 namespace UnityEngine
 {
     public class Collider : Component

@@ -1,5 +1,5 @@
-// Stand-in for the Unity engine: rays, planes and the physics queries. There is no physics scene,
-// so a ray hits no collider; a plane is hit with the real geometry.
+// Stand-in for the Unity engine: rays, planes and the physics queries. A ray hits the colliders the
+// active objects carry, each as its world bounds; a plane is hit with the real geometry.
 namespace UnityEngine
 {
     public struct Ray
@@ -22,7 +22,16 @@ namespace UnityEngine
 
     public static class Physics
     {
-        public static RaycastHit[] RaycastAll(Ray ray) { return new RaycastHit[0]; }
+        // Every enabled collider of an active object whose world bounds the ray passes through,
+        // the nearest first.
+        public static RaycastHit[] RaycastAll(Ray ray)
+        {
+            var hits = new System.Collections.Generic.List<(float distance, Collider collider)>();
+            foreach (Collider c in Object.FindObjectsOfType<Collider>())
+                if (c.enabled && c.bounds.IntersectRay(ray, out float distance)) hits.Add((distance, c));
+            hits.Sort((a, b) => a.distance.CompareTo(b.distance));
+            return hits.ConvertAll(h => new RaycastHit { collider = h.collider }).ToArray();
+        }
     }
 
     public struct Plane
