@@ -64,6 +64,14 @@ namespace GameServer
 
         private readonly string mDataFolder;
 
+        /// <summary>
+        /// The client's data folder (src/Data) the server reads its tables and world map from.
+        /// </summary>
+        public string DataFolder
+        {
+            get { return mDataFolder; }
+        }
+
         public int Port { get; private set; }
 
         public ulong OpenTime { get; private set; }

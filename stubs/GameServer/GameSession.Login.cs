@@ -80,8 +80,8 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The player's data, then LOGIN_DATA (the client's login completes on it) and
-        /// LOGIN_COMPLETE.
+        /// The player's data and the chat lines of their channels, then LOGIN_DATA (the client's
+        /// login completes on it) and LOGIN_COMPLETE.
         /// </summary>
         private void SendLoginData()
         {
@@ -89,6 +89,7 @@ namespace GameServer
             {
                 Send(pair.Key, pair.Value);
             }
+            SendKeptChat();
             Send(ResponseId.LOGIN_DATA, new RpLoginData());
             Send(ResponseId.LOGIN_COMPLETE, new RpLoginComplete());
         }

@@ -23,6 +23,46 @@ namespace GameServer
         public RpPlayerItemList items = new RpPlayerItemList();
         public RpMailList mails = new RpMailList();
         public RpQuests quests = new RpQuests();
+        /// <summary>
+        /// The researches, from the first one the player starts.
+        /// </summary>
+        [Kept(ResponseId.RESEARCH_LIST)]
+        public RpResearchList researches;
+        /// <summary>
+        /// The content of each mail and report in the mailbox, by the mail's id.
+        /// </summary>
+        public Dictionary<string, MailContent> mailContents = new Dictionary<string, MailContent>();
+        public Dictionary<string, ReportContent> reports = new Dictionary<string, ReportContent>();
+
+        /// <summary>
+        /// The player as the other players see them (a mail's sender, a chat line's speaker).
+        /// </summary>
+        public RpPlayerInfo Info()
+        {
+            RpPlayerInfo info = new RpPlayerInfo();
+            info.playerId = player.id;
+            info.playerName = player.name;
+            info.playerIcon = player.icon;
+            info.playerLevel = (int)player.level;
+            info.camp = player.campType;
+            info.featsLevel = (int)player.featsLevel;
+            info.vipExperience = player.vipExperience;
+            info.allianceId = player.allianceId;
+            info.campPosition = player.campPosition;
+            info.capitalPosition = player.capitalPosition;
+            info.cityX = (int)city.x;
+            info.cityY = (int)city.y;
+            return info;
+        }
+
+        /// <summary>
+        /// Puts a mail in the mailbox with its content.
+        /// </summary>
+        public void AddMail(MailSummary mail, MailContent content)
+        {
+            mails.mailList.Add(mail);
+            mailContents[mail.id] = content;
+        }
 
         /// <summary>
         /// The player's data in the order the login sends it.
@@ -80,6 +120,39 @@ namespace GameServer
         private readonly Dictionary<string, Account> mAccounts = new Dictionary<string, Account>();
         private readonly Dictionary<string, Account> mTokens = new Dictionary<string, Account>();
         private int mNextUserId = 0;
+        private int mNextId = 0;
+
+        /// <summary>
+        /// The chat lines said, oldest first.
+        /// </summary>
+        public readonly List<RpChatMessage> chat = new List<RpChatMessage>();
+
+        /// <summary>
+        /// A new id for something the server keeps (a job, a mail, a chat line).
+        /// </summary>
+        public string NextId(string kind)
+        {
+            lock (this)
+            {
+                return kind + (++mNextId);
+            }
+        }
+
+        /// <summary>
+        /// Every player of every account.
+        /// </summary>
+        public List<PlayerState> Players()
+        {
+            lock (this)
+            {
+                var players = new List<PlayerState>();
+                foreach (Account account in mAccounts.Values)
+                {
+                    players.AddRange(account.players.Values);
+                }
+                return players;
+            }
+        }
 
         /// <summary>
         /// The account of the device, made on its first registration, and a new session token for
@@ -140,8 +213,9 @@ namespace GameServer
                 state.generals.generalList.Add(new General { id = state.player.id + "_g1", name = "general_1", level = 1 });
                 state.items.itemList.Add(new PlayerItem { name = "item_1", quantity = 1 });
                 state.mails.category = MailCategory.MAIL_CATEGORY_MAILS;
-                state.mails.mailList.Add(new MailSummary { id = state.player.id + "_m1", mailType = MailType.SYSTEM_MAIL, senderId = "system", senderName = "system",
-                    subject = "welcome", summary = "welcome", recipientId = state.player.id, createdAt = (ulong)state.player.createAt });
+                state.AddMail(new MailSummary { id = state.player.id + "_m1", mailType = MailType.SYSTEM_MAIL, senderId = "system", senderName = "system",
+                    senderInfo = new RpPlayerInfo { playerId = "system", playerName = "system" },
+                    subject = "welcome", summary = "welcome", recipientId = state.player.id, createdAt = (ulong)state.player.createAt }, new MailContent());
                 account.players[realmId] = state;
                 account.user.currentRealmId = realmId;
                 return state;
