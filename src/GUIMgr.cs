@@ -548,6 +548,15 @@ public partial class GUIMgr : MonoBehaviour, IEventListener
         {
             template.HideCloseButton();
         }
+        else
+        {
+            // The template's close button closes the dialog; the tutorial points at it.
+            GameObject close = new GameObject("CloseButton");
+            Utils.AddChildAndReset(templateGo, close);
+            close.AddComponent<BoxCollider>();
+            FTEMask.AddTrigger(FTETriggerDefine.DialogTemplateCloseButton, close);
+            UIEventListener.Get(close).onClick = go => CloseDialog(item.dialogId);
+        }
         template.UpdateStyle(dialog.style);
         UpdateSortingOrders();
 

@@ -61,6 +61,8 @@ public class GeneralItemGrid : MonoBehaviour
             item.SetNew(displayNew && App.ProxyMgr.GeneralProxy.IsNew(general.id));
             item.SetUpgradeFlag(needUpgradeFlag && App.ProxyMgr.GeneralProxy.IsGeneralUpgradable(general.id));
             activeItems[general.id] = item;
+            // The tutorial finds a general by its place in the grid.
+            FTEMask.AddTrigger(FTETriggerDefine.GeneralGridGeneral + row + "_" + col, go);
         };
     }
 

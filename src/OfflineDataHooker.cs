@@ -17,6 +17,7 @@ public static class OfflineDataHooker
     const uint FORTRESS_SLOT = 1;
     const string SENTRY = "sentry";
     const uint SENTRY_SLOT = 3;
+    const string OFFICER_QUARTER = "officerquarter";
     const int MAP_SIZE = 800;
 
     /// <summary>
@@ -45,6 +46,12 @@ public static class OfflineDataHooker
         buildings.buildingList.Add(CreateBuilding(FORTRESS_SLOT, FORTRESS, 1));
         // The sentry stands in every city, unbuilt until the player builds it.
         buildings.buildingList.Add(CreateBuilding(SENTRY_SLOT, SENTRY, 0));
+        // The officer quarter, whose level gives the march teams the player leads, stands at its
+        // city block.
+        foreach (GDSKit.city_block block in GDSKit.city_block.Find(b => b.building.Length > 0 && b.building[0] == OFFICER_QUARTER))
+        {
+            buildings.buildingList.Add(CreateBuilding((uint)block.block, OFFICER_QUARTER, 1));
+        }
         App.SocketMgr.FakeDispatch(ResponseId.BUILDING_LIST, buildings);
 
         FakeTroops(savePoint);
@@ -55,7 +62,10 @@ public static class OfflineDataHooker
             // Quest 1 is claimed: the list is the one its claim gave, with the next quest.
             App.SocketMgr.FakeDispatch(ResponseId.QUESTS, FakeQuests(2, true));
             App.SocketMgr.FakeDispatch(ResponseId.GENERAL_LIST, FakeGeneralList(savePoint, stage));
-            App.SocketMgr.FakeDispatch(ResponseId.MARCH_TEAM_LIST, CreateFakeMarchTeamList(stage));
+            if (stage > 0)
+            {
+                App.SocketMgr.FakeDispatch(ResponseId.MARCH_TEAM_LIST, CreateFakeMarchTeamList(stage));
+            }
         }
         else
         {
@@ -272,12 +282,16 @@ public static class OfflineDataHooker
 
     /// <summary>
     /// The generals the tutorial has given by its stage: the generals of the allied squads of game
-    /// level stage + 1.
+    /// level stage + 1, in no team before the formation (stage 0), else in the march team.
     /// </summary>
     public static RpGeneralList FakeGeneralList(FTEStepSavePoint savePoint, int stage)
     {
         RpGeneralList list = new RpGeneralList();
         list.generalList.AddRange(StageTeam(stage).generalList);
+        if (stage == 0)
+        {
+            list.generalList.ForEach(general => general.teamPosition = -1);
+        }
         return list;
     }
 
@@ -288,7 +302,7 @@ public static class OfflineDataHooker
     {
         MarchTeam team = StageTeam(stage);
         team.marchTeamId = "fte_team";
-        team.position = 1;
+        team.position = 0;
         team.status = MarchTeamStatus.TEAM_IDLE;
         RpMarchTeamList list = new RpMarchTeamList();
         list.marchTeam.Add(team);
