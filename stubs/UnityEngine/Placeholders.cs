@@ -41,10 +41,13 @@ namespace UnityEngine
                     GameObject at = go;
                     foreach (string part in path)
                     {
+                        // "name[i]" is the i-th child of that name (an array's element).
+                        int open = part.IndexOf('['), skip = open > 0 ? int.Parse(part[(open + 1)..^1]) : 0;
+                        string childName = open > 0 ? part.Substring(0, open) : part;
                         Transform child = null;
                         foreach (Transform c in at.transform.m_Children)
-                            if (c.gameObject.name == part) { child = c; break; }
-                        at = child != null ? child.gameObject : Child(at.transform, part);
+                            if (c.gameObject.name == childName && skip-- == 0) { child = c; break; }
+                        at = child != null ? child.gameObject : Child(at.transform, childName);
                     }
                     foreach (string typeName in types)
                     {
