@@ -308,38 +308,40 @@ namespace proto_structs
         ITEM_ALLIANCE_EXP = 19,
         [ProtoEnum(Name=@"ITEM_PLAYER_SOUL", Value=20)]
         ITEM_PLAYER_SOUL = 20,
-        [ProtoEnum(Name=@"CASTLE_SKIN", Value=21)]
-        CASTLE_SKIN = 21,
-        [ProtoEnum(Name=@"LuckyStone", Value=22)]
-        LuckyStone = 22,
-        [ProtoEnum(Name=@"DefenseItem", Value=23)]
-        DefenseItem = 23,
-        [ProtoEnum(Name=@"RelocateCityItem", Value=24)]
-        RelocateCityItem = 24,
-        [ProtoEnum(Name=@"RelocateAlliance", Value=25)]
-        RelocateAlliance = 25,
-        [ProtoEnum(Name=@"ResoureItem", Value=26)]
-        ResoureItem = 26,
-        [ProtoEnum(Name=@"GeneralExp", Value=27)]
-        GeneralExp = 27,
-        [ProtoEnum(Name=@"GeneralGrowthPoint", Value=28)]
-        GeneralGrowthPoint = 28,
-        [ProtoEnum(Name=@"Chest", Value=29)]
-        Chest = 29,
-        [ProtoEnum(Name=@"GiftChest", Value=30)]
-        GiftChest = 30,
-        [ProtoEnum(Name=@"Treasure", Value=31)]
-        Treasure = 31,
-        [ProtoEnum(Name=@"Fateful", Value=32)]
-        Fateful = 32,
-        [ProtoEnum(Name=@"Kart", Value=33)]
-        Kart = 33,
-        [ProtoEnum(Name=@"Buff", Value=34)]
-        Buff = 34,
-        [ProtoEnum(Name=@"Troop", Value=35)]
-        Troop = 35,
-        [ProtoEnum(Name=@"Skin", Value=36)]
-        Skin = 36
+        // The item kinds below are compared with the item table's item_type, so they take its
+        // numbers (those of PlayerItemType): a castle skin and its ticket are both ITEM_TYPE_SKIN.
+        [ProtoEnum(Name=@"CASTLE_SKIN", Value=26)]
+        CASTLE_SKIN = 26,
+        [ProtoEnum(Name=@"LuckyStone", Value=21)]
+        LuckyStone = 21,
+        [ProtoEnum(Name=@"DefenseItem", Value=34)]
+        DefenseItem = 34,
+        [ProtoEnum(Name=@"RelocateCityItem", Value=3)]
+        RelocateCityItem = 3,
+        [ProtoEnum(Name=@"RelocateAlliance", Value=10)]
+        RelocateAlliance = 10,
+        [ProtoEnum(Name=@"ResoureItem", Value=27)]
+        ResoureItem = 27,
+        [ProtoEnum(Name=@"GeneralExp", Value=28)]
+        GeneralExp = 28,
+        [ProtoEnum(Name=@"GeneralGrowthPoint", Value=29)]
+        GeneralGrowthPoint = 29,
+        [ProtoEnum(Name=@"Chest", Value=30)]
+        Chest = 30,
+        [ProtoEnum(Name=@"GiftChest", Value=31)]
+        GiftChest = 31,
+        [ProtoEnum(Name=@"Treasure", Value=32)]
+        Treasure = 32,
+        [ProtoEnum(Name=@"Fateful", Value=33)]
+        Fateful = 33,
+        [ProtoEnum(Name=@"Kart", Value=24)]
+        Kart = 24,
+        [ProtoEnum(Name=@"Buff", Value=23)]
+        Buff = 23,
+        [ProtoEnum(Name=@"Troop", Value=38)]
+        Troop = 38,
+        [ProtoEnum(Name=@"Skin", Value=26)]
+        Skin = 26
     }
 
     /// <summary>
