@@ -1,14 +1,14 @@
 /// <summary>
 /// A battle against a PvE target on the map.
 /// </summary>
-public class ScenePvE : SceneBase
+public class ScenePvE : SceneBattle
 {
     public class PVEWildArg : BattleSceneArg
     {
     }
 
-    protected override string ViewPrefabName
+    protected override BattleV3.WatchType WatchType
     {
-        get { return "BattleViewNew"; }
+        get { return BattleV3.WatchType.PVE_WILD; }
     }
 }

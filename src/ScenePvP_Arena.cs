@@ -1,14 +1,14 @@
 /// <summary>
 /// An arena battle, fought in a city.
 /// </summary>
-public class ScenePvP_Arena : SceneBase
+public class ScenePvP_Arena : SceneBattle
 {
     public class PVPCityArenaArg : BattleSceneArg
     {
     }
 
-    protected override string ViewPrefabName
+    protected override BattleV3.WatchType WatchType
     {
-        get { return "BattleViewNew"; }
+        get { return BattleV3.WatchType.PVP_ARENA; }
     }
 }

@@ -1,14 +1,14 @@
 /// <summary>
 /// A battle between players out on the map.
 /// </summary>
-public class ScenePvP_Wild : SceneBase
+public class ScenePvP_Wild : SceneBattle
 {
     public class PVPWildArg : BattleSceneArg
     {
     }
 
-    protected override string ViewPrefabName
+    protected override BattleV3.WatchType WatchType
     {
-        get { return "BattleViewNew"; }
+        get { return BattleV3.WatchType.PVP_WILD; }
     }
 }

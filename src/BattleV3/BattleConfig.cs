@@ -18,8 +18,11 @@ namespace BattleV3
 
         public const int BATTLE_MAX_DURATION = 180;
 
-        public const int FACTION_ATTACKER = 1;
-        public const int FACTION_DEFENDER = 2;
+        /// <summary>
+        /// The sides as the protocol numbers them (a battle's winner_faction_id).
+        /// </summary>
+        public const int FACTION_ATTACKER = 0;
+        public const int FACTION_DEFENDER = 1;
 
         public const int ATTR_MULTIPLIER = 10000;
 

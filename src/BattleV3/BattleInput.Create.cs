@@ -117,6 +117,13 @@ namespace BattleV3
             data.FactionID = isAttacker ? BattleConfig.FACTION_ATTACKER : BattleConfig.FACTION_DEFENDER;
             data.IsHuman = BattleUtil.IsHumanUnit(troopType);
             data.TroopType = troopType;
+            // A monster shows as the troops of its type, human or not as its row says.
+            if (monster_stats.HasInstance(troopType))
+            {
+                monster_stats monster = monster_stats.GetInstance(troopType);
+                data.IsHuman = monster.ishuman != 0;
+                data.TroopType = monster.monster_type;
+            }
             data.TroopLevel = troopLevel;
             data.TroopQuantity = quantity;
             data.UnitAttr = UnitAttr(troopType, troopLevel);
