@@ -34,7 +34,7 @@ public class CampLeaderInfoSubView : CampLeaderBaseSubView {
 		btn_tip.msg = DI18n.T("hints.camp_info");
 		lbl_announce_title.text = DI18n.T( "dialog.camp_info.notice" );
 		lbl_group_mail.text = DI18n.T( "button.alliance_mail" );
-		if ( App.ProxyMgr.PlayerProxy.player.campPosition == proto_structs.CampPosition.CAMP_POSITION_NONE ) {
+		if ( App.ProxyMgr.PlayerProxy.player.campPosition == proto_structs.CampPosition.POSITION_MASSES ) {
 			Utils.SetActive( btn_send_mail.gameObject, false );
 		} else {
 			Utils.SetActive( btn_send_mail.gameObject, true );

@@ -78,7 +78,7 @@ public class CastleSkinPreview : MonoBehaviour
 
     private void UpdateCampleadership(CampPosition campLeadership)
     {
-        if(campLeadership == CampPosition.CAMP_POSITION_NONE)
+        if(campLeadership == CampPosition.POSITION_MASSES)
         {
             campLeadershipIcon.gameObject.SetActive(false);
         }
@@ -86,7 +86,7 @@ public class CastleSkinPreview : MonoBehaviour
         {
             campLeadershipIcon.gameObject.SetActive(true);
             Sprite2DList spriteList = campLeadershipIcon.GetComponent<Sprite2DList>();
-            // CAMP_POSITION_NONE hides the icon. Other positions index the list at their value
+            // The masses (no office) hide the icon. Other positions index the list at their value
             // minus one, so value 1 maps to sprites[0].
             campLeadershipIcon.sprite = spriteList.sprites[(int)campLeadership - 1];
         }

@@ -1590,7 +1590,7 @@ public class CityProxy:Proxy, EventKit.IEventListener
         CampPosition pos = App.ProxyMgr.PlayerProxy.player.campPosition;
         // Without a camp position, a skin with id -1 is built whose icon follows the fortress
         // display level. Otherwise the camp_leadership row names the fortress model skin.
-        if (pos == CampPosition.CAMP_POSITION_NONE)
+        if (pos == CampPosition.POSITION_MASSES)
         {
             uint fortressLv = App.ProxyMgr.CityProxy.GetBuilding(BuildingType.Fortress.ToString()).level;
             uint skin_level = (uint)BuildingUtils.BuildingLevel2DispLevel("fortress", fortressLv);

@@ -197,7 +197,7 @@ public class MapPrefabDef
             skin skin = skin.GetInstance((int)castleSkin.skinId);
             pfbName = "maptile_part_city_skin_" + skin.skin_icon;
         }
-        else if (campLeadership == CampPosition.CAMP_POSITION_NONE)
+        else if (campLeadership == CampPosition.POSITION_MASSES)
         {
             // The building level is converted to its display level first; a display level of 3
             // gives "maptile_part_city_lv3".
@@ -229,7 +229,7 @@ public class MapPrefabDef
         }
         else
         {
-            if (campLeadership == CampPosition.CAMP_POSITION_NONE)
+            if (campLeadership == CampPosition.POSITION_MASSES)
             {
                 return cityLevel + 1;
             }

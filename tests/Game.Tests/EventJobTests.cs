@@ -201,4 +201,16 @@ public class EventJobTests : IClassFixture<GameAgainstServerFixture>, System.IDi
             EngineHost.RunFor(1f);
         }
     }
+
+    /// <summary>
+    /// "No office" is the protocol's POSITION_MASSES, which the server sends for a player without
+    /// one: his city keeps its level's look and no leader icon, and an office gives the skin.
+    /// </summary>
+    [Fact]
+    public void APlayerOfTheMassesKeepsHisCitysLevelLookAndAnOfficeGivesTheLeadersSkin()
+    {
+        Assert.Equal(6u, MapPrefabDef.GetMapTileCityPfbKey(5, CampPosition.POSITION_MASSES, null));
+        Assert.Equal(1u << 24, MapPrefabDef.GetMapTileCityPfbKey(5, CampPosition.POSITION_LEADER, null));
+        Assert.False(CampLeadershipProxy.IsOffice(CampPosition.POSITION_MASSES));
+    }
 }
