@@ -29,6 +29,8 @@ namespace GameServer
             }
             building.level++;
             RunJob(JobVO.JobType.Building, new { slot = rq.slot }, ResponseId.BUILDING_LIST, mPlayer.buildings);
+            // A building quest may be done now.
+            Send(ResponseId.QUESTS, Quests());
         }
 
         [Answers(RequestId.H_TRAIN_UNIT, RequestId.H_INSTANCE_TRAIN_UNIT)]

@@ -80,15 +80,17 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The player's data and the chat lines of their channels, then LOGIN_DATA (the client's
-        /// login completes on it) and LOGIN_COMPLETE.
+        /// The player's data, the lists the screens wait for and the chat lines of the player's
+        /// channels, then LOGIN_DATA (the client's login completes on it) and LOGIN_COMPLETE.
         /// </summary>
         private void SendLoginData()
         {
+            Quests();
             foreach (var pair in mPlayer.LoginMessages())
             {
                 Send(pair.Key, pair.Value);
             }
+            SendLoginLists();
             SendKeptChat();
             Send(ResponseId.LOGIN_DATA, new RpLoginData());
             Send(ResponseId.LOGIN_COMPLETE, new RpLoginComplete());

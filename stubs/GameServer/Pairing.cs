@@ -44,8 +44,6 @@ namespace GameServer
             { RequestId.H_POST_SMELT_EQUIPMENT, new[] { ResponseId.EQUIPMENT_LIST } },
             // QuestProxy, DailyActivityProxy, DailyKingdomQuestProxy, ActivityLoginProxy, CommentProxy,
             // ActivitySevenGoalRewardMediator, GameLevelProxy
-            { RequestId.H_PUT_CLAIM_QUEST, new[] { ResponseId.QUESTS } },
-            { RequestId.H_POST_AUTO_CLAIME_QUESTS, new[] { ResponseId.AUTO_CLAIMED_QUESTS } },
             { RequestId.H_GET_ACTIVITY_QUEST_LIST, new[] { ResponseId.ACTIVITY_QUESTS } },
             { RequestId.H_PUT_CLAIM_ACTIVITY_QUEST, new[] { ResponseId.ACTIVITY_QUESTS } },
             { RequestId.H_REFRESH_DAILY_KINGDOM_QUEST, new[] { ResponseId.DAILY_KINGDOM_QUEST_LIST } },
@@ -57,12 +55,8 @@ namespace GameServer
             { RequestId.H_SEVEN_GOAL_GET_BIG, new[] { ResponseId.SEVEN_GOAL_LIST } },
             { RequestId.H_POST_CHALLENGE_NEXT_MISSION, new[] { ResponseId.PLAYER_MISSION_INFO } },
             // ArenaProxy
-            { RequestId.H_BUY_ARENA_TIMES, new[] { ResponseId.ARENA_INFO } },
-            { RequestId.H_RESET_ARENA_FIGHT_TIME, new[] { ResponseId.ARENA_INFO } },
-            { RequestId.H_PUT_CHANGE_ARENA_OPPONENTS, new[] { ResponseId.ARENA_INFO } },
             { RequestId.H_BUY_ARENA_WARE_TIMES, new[] { ResponseId.ARENA_BUY_TIMES } },
             { RequestId.H_PUT_BUY_ARENA_WARE, new[] { ResponseId.ARENA_BUY_TIMES } },
-            { RequestId.H_PUT_SAVE_ARENA_SQUAD, new[] { ResponseId.ARENA_SQUAD_INFO } },
             // PveProxy
             { RequestId.H_BUY_SUPER_PVE_TIMES, new[] { ResponseId.SUPER_PVE_BOUGHT_ATK_TIMES } },
             // CampLeadershipProxy
@@ -72,15 +66,11 @@ namespace GameServer
             { RequestId.H_CAMP_LEADER_SHIP_VOTE, new[] { ResponseId.CAMP_LEADER_SHIP_VOTE_INFO } },
             { RequestId.H_CAMP_LEADER_SHIP_SIGN_UP, new[] { ResponseId.CAMP_LEADER_SHIP_CAMPAIGN_INFO } },
             { RequestId.H_GET_CAMP_POSITION_SUITABLE_ROLES, new[] { ResponseId.CAMP_LEADER_SHIP_SUITABLE_ROLES } },
-            { RequestId.H_CAMP_LEADER_SET_UP_POSITION, new[] { ResponseId.CAMP_LEADER_SHIP_INFO } },
-            { RequestId.H_CAMP_LEADER_SET_DOWN_POSITION, new[] { ResponseId.CAMP_LEADER_SHIP_INFO } },
-            { RequestId.H_CAMP_LEADER_SET_ANNOUNCEMENT, new[] { ResponseId.CAMP_LEADER_SHIP_INFO } },
             { RequestId.H_CAMP_LEADER_BAN_TALK, new[] { ResponseId.CAMP_LEADER_SHIP_INFO } },
             // CapitalWarProxy
             { RequestId.H_CAPITAL_DEBUFF_SUIT_ROLES, new[] { ResponseId.CAPITAL_DEBUFF_SUITABLE_ROLES } },
             { RequestId.H_CAPITAL_LEADER_SET_UP_POSITION, new[] { ResponseId.CAPITAL_LEADER_INFO } },
             { RequestId.H_CAPITAL_LEADER_SET_DOWN_POSITION, new[] { ResponseId.CAPITAL_LEADER_INFO } },
-            { RequestId.H_CAPITAL_LEADER_SET_ANNOUNCEMENT, new[] { ResponseId.CAPITAL_LEADER_INFO } },
             { RequestId.H_CAPITAL_LEADER_BAN_TALK, new[] { ResponseId.CAPITAL_LEADER_INFO } },
             { RequestId.H_GET_CAPITAL_BUILDING_BATTLE_LOGS, new[] { ResponseId.CAPITAL_WAR_BUILDING_BATTLE_LOG } },
             { RequestId.H_GET_CAPITAL_WAR_PLAYR_RANK, new[] { ResponseId.CAPITAL_WAR_PLAYER_RANK } },

@@ -29,6 +29,10 @@ namespace GameServer
         [Kept(ResponseId.RESEARCH_LIST)]
         public RpResearchList researches;
         /// <summary>
+        /// The quests the player has claimed.
+        /// </summary>
+        public List<uint> claimedQuests = new List<uint>();
+        /// <summary>
         /// The content of each mail and report in the mailbox, by the mail's id.
         /// </summary>
         public Dictionary<string, MailContent> mailContents = new Dictionary<string, MailContent>();
@@ -126,6 +130,11 @@ namespace GameServer
         /// The chat lines said, oldest first.
         /// </summary>
         public readonly List<RpChatMessage> chat = new List<RpChatMessage>();
+
+        /// <summary>
+        /// The announcement of each camp (by its name) and of the capital ("capital").
+        /// </summary>
+        public readonly Dictionary<string, string> announcements = new Dictionary<string, string>();
 
         /// <summary>
         /// A new id for something the server keeps (a job, a mail, a chat line).
