@@ -1,5 +1,5 @@
 // Stand-in for the game server: the login's answers after the device registration (announcements,
-// realm list, camp list, create or log in a player) and the payment, which it refuses.
+// realm list, camp list, create or log in a player).
 using System;
 using common;
 using proto_structs;
@@ -94,15 +94,6 @@ namespace GameServer
             SendKeptChat();
             Send(ResponseId.LOGIN_DATA, new RpLoginData());
             Send(ResponseId.LOGIN_COMPLETE, new RpLoginComplete());
-        }
-
-        /// <summary>
-        /// The stand-in takes no payment: the request fails and nothing is credited.
-        /// </summary>
-        [Answers(RequestId.H_PUT_FAKE_PAYMENT)]
-        private void OnFakePayment(RqFakePayment rq)
-        {
-            throw new Refusal(null, "no payment is taken");
         }
     }
 }

@@ -71,7 +71,7 @@ namespace GameServer
             MethodInfo answer;
             Answers.TryGetValue(requestId, out answer);
             Type type = answer != null ? answer.GetParameters()[0].ParameterType : null;
-            if (type == null)
+            if (type == null || type == typeof(object))
             {
                 ClientCode.RequestTypes.TryGetValue(requestId, out type);
             }
