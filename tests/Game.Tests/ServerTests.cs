@@ -1,0 +1,122 @@
+using System.Collections.Generic;
+using common;
+using proto_structs;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// Requests the client's own proxies send, in the city the game logs into, against the server
+/// stand-in: a kept change, a content answer, a list and a payment, each answered from what the
+/// server keeps.
+/// </summary>
+public class ServerTests : IClassFixture<GameAgainstServerFixture>
+{
+    private readonly GameAgainstServerFixture mGame;
+
+    public ServerTests(GameAgainstServerFixture game)
+    {
+        mGame = game;
+    }
+
+    private static bool Posted(EventId id, System.Action action, out object param)
+    {
+        object got = null;
+        bool seen = false;
+        EventKit.EventMgr.PostDelegate watch = (posted, value) =>
+        {
+            if (posted == id)
+            {
+                got = value;
+                seen = true;
+            }
+        };
+        App.EventMgr.PostHandler += watch;
+        try
+        {
+            action();
+            NetTests.RunUntil(() => seen);
+        }
+        finally
+        {
+            App.EventMgr.PostHandler -= watch;
+        }
+        param = got;
+        return seen;
+    }
+
+    [Fact]
+    public void AnUpgradeRaisesTheBuildingALevelInTheServersCityAndTheClientsAndItsJobEnds()
+    {
+        Building farm = App.ProxyMgr.CityProxy.GetBuilding("farm");
+        uint level = farm.level;
+        bool done = false;
+
+        App.ProxyMgr.CityProxy.FreeInstanceUpgradeBuilding(farm.slot, () => done = true);
+
+        Assert.True(NetTests.RunUntil(() => done));
+        Assert.Equal(level + 1, App.ProxyMgr.CityProxy.GetBuilding(farm.slot).level);
+        Assert.Equal(level + 1, mGame.Player.buildings.buildingList.Find(b => b.slot == farm.slot).level);
+        Assert.Empty(App.ProxyMgr.JobProxy.GetBuildingJob());
+    }
+
+    [Fact]
+    public void AReportListedFromTheMailboxComesWithTheContentTheServerKeepsForIt()
+    {
+        string id = mGame.Server.State.NextId("report");
+        mGame.Player.mails.mailList.Add(new MailSummary { id = id, mailType = MailType.GATHER_REPORT, subject = "gather", recipientId = mGame.Player.player.id, senderInfo = mGame.Player.Info(),
+            createdAt = (ulong)System.DateTimeOffset.UtcNow.ToUnixTimeSeconds() + 60 });
+        mGame.Player.reports[id] = new ReportContent { gatherReportContent = new GatherReportContent { X = 7, Y = 9, resourceLevel = 2 } };
+        object received;
+        Assert.True(Posted(EventId.MailsReceived, () => App.ProxyMgr.MailProxy.GetMailList(MailCategory.MAIL_CATEGORY_REPORTS), out received));
+
+        Assert.True(Posted(EventId.ReportContentReceived, () => App.ProxyMgr.MailProxy.GetReportContent(id), out received));
+
+        GatherReportContent gather = ((ReportContent)received).gatherReportContent;
+        Assert.Equal(new uint[] { 7, 9, 2 }, new[] { gather.X, gather.Y, gather.resourceLevel });
+    }
+
+    [Fact]
+    public void TheCampsOfficesListThePlayersOfTheCampWhoHoldThem()
+    {
+        string token;
+        GameServer.PlayerState minister = mGame.Server.State.CreatePlayer(mGame.Server.State.Register("server-tests-minister", out token),
+            GameServer.ServerState.REALM_ID, mGame.Player.player.campType);
+        minister.player.campPosition = CampPosition.POSITION_PRIMEMINISTER;
+        GameServer.PlayerState other = mGame.Server.State.CreatePlayer(mGame.Server.State.Register("server-tests-other-camp", out token),
+            GameServer.ServerState.REALM_ID, CampType.CAMP_TYPE_S);
+        other.player.campPosition = CampPosition.POSITION_LEADER;
+        bool done = false;
+
+        App.ProxyMgr.CampLeadershipProxy.RequestCampLeaderShipInfo(() => done = true);
+
+        Assert.True(NetTests.RunUntil(() => done));
+        CampPositions office = Assert.Single(App.ProxyMgr.CampLeadershipProxy.camp_leaders_info.positions);
+        Assert.Equal(new object[] { minister.player.id, minister.player.name, CampPosition.POSITION_PRIMEMINISTER },
+            new object[] { office.playerId, office.name, office.position });
+    }
+
+    [Fact]
+    public void APurchasesOrderStaysUnpaidAndAClaimAPaymentGatesFails()
+    {
+        ulong gold = mGame.Player.player.gold;
+        var errors = new List<string>();
+        Application.LogCallback log = (condition, stackTrace, type) => errors.Add(condition);
+        Application.logMessageReceived += log;
+        bool claimed = false, refused = false;
+        try
+        {
+            App.ProxyMgr.PaymentProxy.BuyCommodity("1monthcard");
+            Assert.True(NetTests.RunUntil(() => errors.Contains("Request error " + RequestId.H_PUT_FAKE_PAYMENT)));
+
+            App.ProxyMgr.PaymentProxy.ClaimFirstRechargeGift(1, () => claimed = true, () => refused = true);
+            Assert.True(NetTests.RunUntil(() => refused));
+        }
+        finally
+        {
+            Application.logMessageReceived -= log;
+        }
+        Assert.False(claimed);
+        Assert.Equal(gold, mGame.Player.player.gold);
+        Assert.Equal(gold, App.ProxyMgr.PlayerProxy.player.gold);
+    }
+}
