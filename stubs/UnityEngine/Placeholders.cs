@@ -41,12 +41,23 @@ namespace UnityEngine
                 foreach (var (path, types) in entries)
                 {
                     GameObject at = go;
+                    bool made = false;
                     foreach (string part in path)
                     {
-                        Transform child = null;
-                        foreach (Transform c in at.transform.m_Children)
-                            if (c.gameObject.name == part) { child = c; break; }
-                        at = child != null ? child.gameObject : Child(at.transform, part);
+                        // "name[i]" is the i-th child of that name (an array's element).
+                        int open = part.IndexOf('['), index = open > 0 ? int.Parse(part[(open + 1)..^1]) : 0;
+                        string childName = open > 0 ? part.Substring(0, open) : part;
+                        Transform child = Find(at.transform, childName, index);
+                        // Under an object just made, a field's blank child of that name beside it
+                        // moves in: the object stands between the field's parent and its child.
+                        if (child == null && made && (child = Find(at.transform.m_Parent, childName, index)) != null)
+                        {
+                            at.transform.m_Parent.m_Children.Remove(child);
+                            child.m_Parent = at.transform;
+                            at.transform.m_Children.Add(child);
+                        }
+                        made = child == null;
+                        at = child != null ? child.gameObject : Child(at.transform, childName);
                     }
                     foreach (string typeName in types)
                     {
@@ -285,6 +296,13 @@ namespace UnityEngine
                     }
                     else f.SetValue(script, Serialization.BlankValue(ft, 0));
                 }
+        }
+
+        static Transform Find(Transform parent, string name, int index = 0)
+        {
+            foreach (Transform c in parent.m_Children)
+                if (c.gameObject.name == name && index-- == 0) return c;
+            return null;
         }
 
         static GameObject Child(Transform parent, string name)
