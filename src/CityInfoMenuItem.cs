@@ -2,8 +2,10 @@ using UnityEngine;
 
 /// <summary>
 /// One button of the city info menu: title, subtitle, icon, a right-hand comment, the gold it
-/// costs and whether it can be pressed; a tap runs the info's handler.
+/// costs and whether it can be pressed; a tap runs the info's handler. The menu stacks the items by
+/// their anchor's height.
 /// </summary>
+[RequireComponent(typeof(GUIAnchor))]
 public class CityInfoMenuItem : MonoBehaviour
 {
     public UILabel lblMenu;

@@ -29,6 +29,9 @@ public class FTEStepTraining : FTEStepBase
 		var trainType = TrainJobBehavior.JOB_ID_TRAIN_INFANTRY;
 		var duration = 1;
 
+        // The camp's slot is shown and tapped, as the building step does, which opens its city info.
+        _steps.Add(new FTEStepCitySlotFocus(slotId));
+        _steps.Add(new FTEStepCitySlotClick(slotId));
         if (step_logId > 0)
         {
             _steps.Add(new FTEStepAction(() => FTEModule.SendFteEventLog(step_logId, 0, true)));

@@ -17,7 +17,7 @@ public static class OfflineDataHooker
     const uint FORTRESS_SLOT = 1;
     const string SENTRY = "sentry";
     const uint SENTRY_SLOT = 3;
-    const string OFFICER_QUARTER = "officerquarter";
+    static readonly string[] BUILT = { "officerquarter", "infantrycamp" };
     const int MAP_SIZE = 800;
 
     /// <summary>
@@ -46,11 +46,11 @@ public static class OfflineDataHooker
         buildings.buildingList.Add(CreateBuilding(FORTRESS_SLOT, FORTRESS, 1));
         // The sentry stands in every city, unbuilt until the player builds it.
         buildings.buildingList.Add(CreateBuilding(SENTRY_SLOT, SENTRY, 0));
-        // The officer quarter, whose level gives the march teams the player leads, stands at its
-        // city block.
-        foreach (GDSKit.city_block block in GDSKit.city_block.Find(b => b.building.Length > 0 && b.building[0] == OFFICER_QUARTER))
+        // The officer quarter, whose level gives the march teams the player leads, and the infantry
+        // camp the tutorial trains in stand at their city blocks.
+        foreach (GDSKit.city_block block in GDSKit.city_block.Find(b => b.building.Length > 0 && System.Array.IndexOf(BUILT, b.building[0]) >= 0))
         {
-            buildings.buildingList.Add(CreateBuilding((uint)block.block, OFFICER_QUARTER, 1));
+            buildings.buildingList.Add(CreateBuilding((uint)block.block, block.building[0], 1));
         }
         App.SocketMgr.FakeDispatch(ResponseId.BUILDING_LIST, buildings);
 
