@@ -2,8 +2,10 @@ using proto_structs;
 
 /// <summary>
 /// Opened with (slot, details only). Shows the building in that slot and its next level from the
-/// city_building table; upgrade and instant upgrade ask CityProxy and close the dialog once the
-/// server agrees. A new building list refreshes it.
+/// city_building table. The upgrade finishes at once when its time fits the VIP free time, as the
+/// building list's does, else starts a job; instant upgrade pays gold; both close the dialog once
+/// the server agrees. While the building's job runs, the free button finishes it and the speed-up
+/// button opens the instant finish dialog. A new building list or job refreshes it.
 /// </summary>
 public class BuildingDetailMediator : Mediator<BuildingDetailDialog>
 {
@@ -16,12 +18,36 @@ public class BuildingDetailMediator : Mediator<BuildingDetailDialog>
         var p = (Tupple<uint, bool>)param;
         _slot = p.Item1;
         _infoOnly = p.Item2;
-        UIEventListener.Get(View.btnUpgrade.gameObject).onClick = go =>
-            App.ProxyMgr.CityProxy.UpgradeBuilding(_slot, () => View.CloseSelf());
+        UIEventListener.Get(View.btnUpgrade.gameObject).onClick = go => Upgrade();
         UIEventListener.Get(View.btnInstantUpgrade.gameObject).onClick = go =>
             App.ProxyMgr.CityProxy.InstanceUpgradeBuilding(_slot, () => View.CloseSelf());
+        UIEventListener.Get(View.btnFree.gameObject).onClick = go =>
+            App.ProxyMgr.JobProxy.RequestInstantJob(App.ProxyMgr.JobProxy.GetJobBySlotId(_slot).JobID, () => View.CloseSelf());
+        UIEventListener.Get(View.btnSpeedUp.gameObject).onClick = go =>
+            App.GUIMgr.OpenDialog(GUIDialogId.InstantFinish, new Tupple<string, System.Action>(App.ProxyMgr.JobProxy.GetJobBySlotId(_slot).JobID, Refresh),
+                null, null, GUIMgr.GUIDialogWaitOption.Inherited);
+        FTEMask.AddTrigger("BuildingDialogBuildButton", View.btnUpgrade.gameObject);
+        FTEMask.AddTrigger("BuildingDialogFreeButton", View.btnFree.gameObject);
+        FTEMask.AddTrigger("BuildingDialogSpeedUpButton", View.btnSpeedUp.gameObject);
         AddListener(EventId.BuildingListReceived, param1 => Refresh());
+        AddListener(EventId.OneJobAdded, param1 => Refresh());
+        AddListener(EventId.OneJobRemoving, param1 => Refresh());
         Refresh();
+    }
+
+    void Upgrade()
+    {
+        Building b = App.ProxyMgr.CityProxy.GetBuilding(_slot);
+        GDSKit.city_building next = GDSKit.city_building.GetInstance(b.name, (int)b.level + 1);
+        if (App.ProxyMgr.CityProxy.GetBuildingNeedTime(next) <= App.ProxyMgr.VIPProxy.GetJobFreeTime())
+        {
+            App.ProxyMgr.CityProxy.FreeInstanceUpgradeBuilding(_slot, () => View.CloseSelf());
+            App.GUIMgr.ShowTextToaster(DI18n.T("toaster.upgrade_job_finish"));
+        }
+        else
+        {
+            App.ProxyMgr.CityProxy.UpgradeBuilding(_slot, () => View.CloseSelf());
+        }
     }
 
     void Refresh()
@@ -35,6 +61,6 @@ public class BuildingDetailMediator : Mediator<BuildingDetailDialog>
         GDSKit.city_building next = GDSKit.city_building.HasInstance(b.name, nextLv) ? GDSKit.city_building.GetInstance(b.name, nextLv) : null;
         int needTime = next != null ? App.ProxyMgr.CityProxy.GetBuildingNeedTime(next) : 0;
         int gold = next != null ? App.ProxyMgr.CityProxy.GetInstantBuildRuby(b.name, nextLv) : 0;
-        View.SetData(b.name, b.level, next, needTime, gold, !_infoOnly, App.ProxyMgr.CityProxy.IsBuildingUpgradable(_slot));
+        View.SetData(b.name, b.level, next, needTime, gold, !_infoOnly, App.ProxyMgr.CityProxy.IsBuildingUpgradable(_slot), App.ProxyMgr.JobProxy.GetJobBySlotId(_slot));
     }
 }

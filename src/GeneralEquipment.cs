@@ -34,7 +34,7 @@ public class GeneralEquipment : MonoBehaviour
             int position = i + 1;
             rows[i].Init();
             Equipment equipment;
-            if (worn.TryGetValue((EquipmentPostion)position, out equipment))
+            if (worn != null && worn.TryGetValue((EquipmentPostion)position, out equipment))
                 rows[i].SetData(equipment);
             else
                 rows[i].ShowNullStatue(position, false);

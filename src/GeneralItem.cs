@@ -15,7 +15,10 @@ public class GeneralItem : Draggable
     public GameObject objNew;
     public GameObject objSelected;
     public GameObject objUpgrade;
-    public Color[] qualityColor;
+    /// <summary>
+    /// The colour of each quality, from quality 1.
+    /// </summary>
+    public Color[] qualityColor = { Utils.getQualityColor(1), Utils.getQualityColor(2), Utils.getQualityColor(3), Utils.getQualityColor(4), Utils.getQualityColor(5) };
 
     private General mGeneral;
 

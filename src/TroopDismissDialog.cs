@@ -1,10 +1,9 @@
 /// <summary>
-/// Dismissing troops of one kind and level: how many may go, and the number picked.
+/// Dismissing troops of one kind and level: how many may go, and the number typed.
 /// </summary>
 public class TroopDismissDialog : PlainDialog
 {
     public UILabel lblTroop;
     public UILabel lblMax;
-    public UILabel lblQuantity;
-    public UISlider sliderQuantity;
+    public UIInput inputQuantity;
 }

@@ -1,9 +1,8 @@
 using System.Collections.Generic;
-using UnityEngine;
 
 /// <summary>
-/// Opened with [troop name, level]: shows how many of it may be dismissed and the number picked on
-/// the slider; OK closes.
+/// Opened with [troop name, level]: shows how many of it may be dismissed; OK, enabled for a typed
+/// number from 1 to that, sends the dismissal through TroopProxy and closes once the server agrees.
 /// </summary>
 public class TroopDismissMediator : Mediator<TroopDismissDialog>
 {
@@ -17,8 +16,14 @@ public class TroopDismissMediator : Mediator<TroopDismissDialog>
         View.SetTexts(DI18n.T("dialog.troop_dismiss.title"), DI18n.T("dialog.troop_dismiss.desc"), DI18n.T("button.confirm"));
         View.lblTroop.text = App.ProxyMgr.TroopProxy.GetDi18nTroopName(name, level);
         View.lblMax.text = max.ToString();
-        EventDelegate.Add(View.sliderQuantity.onChange, () => View.lblQuantity.text = ((ulong)Mathf.RoundToInt(View.sliderQuantity.value * max)).ToString());
-        View.lblQuantity.text = "0";
-        View.hdlOk = () => View.CloseSelf();
+        EventDelegate.Add(View.inputQuantity.onChange, () => View.btnOk.isEnabled = Quantity() >= 1 && Quantity() <= max);
+        View.inputQuantity.value = string.Empty;
+        View.hdlOk = () => App.ProxyMgr.TroopProxy.RequestTraining(common.RequestId.H_DISSMISS_UNIT, name, level, Quantity(), () => View.CloseSelf());
+    }
+
+    ulong Quantity()
+    {
+        ulong quantity;
+        return ulong.TryParse(View.inputQuantity.value, out quantity) ? quantity : 0;
     }
 }

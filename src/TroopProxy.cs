@@ -88,6 +88,31 @@ public class TroopProxy : Proxy
         }
     }
 
+    /// <summary>
+    /// Troops a camp trains at once: the train capacity of the camp of that name at its highest
+    /// level; 0 while it is not built.
+    /// </summary>
+    public ulong GetTrainCapacity(string campName)
+    {
+        Building camp = App.ProxyMgr.CityProxy.MaxLevelBuidingByBuildName(campName);
+        if (camp == null || camp.level == 0)
+        {
+            return 0;
+        }
+        switch (campName)
+        {
+            case "infantrycamp":
+                return (ulong)GDSKit.building_infantrycamp.GetInstance((int)camp.level).train_capacity;
+            case "pikemancamp":
+                return (ulong)GDSKit.building_pikemancamp.GetInstance((int)camp.level).train_capacity;
+            case "archercamp":
+                return (ulong)GDSKit.building_archercamp.GetInstance((int)camp.level).train_capacity;
+            case "cavalrycamp":
+                return (ulong)GDSKit.building_cavalrycamp.GetInstance((int)camp.level).train_capacity;
+        }
+        return 0;
+    }
+
     private void SetAvailable(TroopType type, int level, ulong quantity)
     {
         Dictionary<int, ulong> levels;
@@ -133,6 +158,20 @@ public class TroopProxy : Proxy
             }
         }
         return maxLevel;
+    }
+
+    /// <summary>
+    /// Sends a training (H_TRAIN_UNIT or H_INSTANCE_TRAIN_UNIT) or a dismissal (H_DISSMISS_UNIT) of
+    /// quantity troops of the type and level; the server answers with the troop list.
+    /// </summary>
+    public void RequestTraining(common.RequestId requestId, string type, int level, ulong quantity, SocketMgr.SuccessCallback callback = null)
+    {
+        RqTraining rq = RequestVO.Create<RqTraining>();
+        rq.type = type;
+        rq.level = level;
+        rq.quantity = quantity;
+        rq.cityId = App.ProxyMgr.CityProxy.city.id;
+        App.SocketMgr.SendProto(requestId, rq.rqData.seqNum, rq, true, callback);
     }
 
     public string GetDi18nTroopName(string typeName, int troopLevel)
