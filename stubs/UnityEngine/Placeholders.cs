@@ -2,7 +2,9 @@
 // there. It is a template outside the scene (Instantiate makes the live copy): a GameObject of the
 // prefab's name carrying the script of that name where one is loaded, whose public and
 // [SerializeField] fields of GameObject and component types hold blank child objects named after
-// the fields (the scripts on those are filled the same way, a script type not twice on one path).
+// the fields (the scripts on those are filled the same way, a script type not twice on one path);
+// as in Unity, a field the serializer skips ([NonSerialized]) is left as the script's code sets
+// it, and one the inspector hides ([HideInInspector]) refers to no object.
 // What the prefab holds beyond that (components on children that the code asks for, a script of
 // another name, the concrete type of an abstract field, the length of an array the code indexes,
 // the clips an Animator has, the values it sets, the handlers its buttons call) is listed in the data folder's
@@ -39,12 +41,23 @@ namespace UnityEngine
                 foreach (var (path, types) in entries)
                 {
                     GameObject at = go;
+                    bool made = false;
                     foreach (string part in path)
                     {
-                        Transform child = null;
-                        foreach (Transform c in at.transform.m_Children)
-                            if (c.gameObject.name == part) { child = c; break; }
-                        at = child != null ? child.gameObject : Child(at.transform, part);
+                        // "name[i]" is the i-th child of that name (an array's element).
+                        int open = part.IndexOf('['), index = open > 0 ? int.Parse(part[(open + 1)..^1]) : 0;
+                        string childName = open > 0 ? part.Substring(0, open) : part;
+                        Transform child = Find(at.transform, childName, index);
+                        // Under an object just made, a field's blank child of that name beside it
+                        // moves in: the object stands between the field's parent and its child.
+                        if (child == null && made && (child = Find(at.transform.m_Parent, childName, index)) != null)
+                        {
+                            at.transform.m_Parent.m_Children.Remove(child);
+                            child.m_Parent = at.transform;
+                            at.transform.m_Children.Add(child);
+                        }
+                        made = child == null;
+                        at = child != null ? child.gameObject : Child(at.transform, childName);
                     }
                     foreach (string typeName in types)
                     {
@@ -270,7 +283,7 @@ namespace UnityEngine
                 {
                     if (!Serialization.IsSerialized(f) || f.GetValue(script) != null) continue;
                     Type ft = f.FieldType;
-                    if (typeof(Object).IsAssignableFrom(ft) && path == null) continue;
+                    if (typeof(Object).IsAssignableFrom(ft) && (path == null || f.IsDefined(typeof(HideInInspector), true))) continue;
                     if (ft == typeof(GameObject)) f.SetValue(script, Child(((Component)script).transform, f.Name));
                     else if (ft == typeof(Transform)) f.SetValue(script, Child(((Component)script).transform, f.Name).transform);
                     else if (typeof(Component).IsAssignableFrom(ft))
@@ -283,6 +296,13 @@ namespace UnityEngine
                     }
                     else f.SetValue(script, Serialization.BlankValue(ft, 0));
                 }
+        }
+
+        static Transform Find(Transform parent, string name, int index = 0)
+        {
+            foreach (Transform c in parent.m_Children)
+                if (c.gameObject.name == name && index-- == 0) return c;
+            return null;
         }
 
         static GameObject Child(Transform parent, string name)
