@@ -21,6 +21,7 @@ public class ProxyMgr : MonoBehaviour
     public BattleProxy BattleProxy { get; private set; }
     public BattleShareProxy BattleShareProxy { get; private set; }
     public BattleUIProxy BattleUIProxy { get; private set; }
+    public BookmarkProxy BookmarkProxy { get; private set; }
     public BorderFortressProxy BorderFortressProxy { get; private set; }
     public BuffDataProxy BuffDataProxy { get; private set; }
     public CampLeadershipProxy CampLeadershipProxy { get; private set; }
@@ -98,6 +99,7 @@ public class ProxyMgr : MonoBehaviour
         BattleProxy = Create<BattleProxy>(mNonGDSDependent);
         BattleShareProxy = Create<BattleShareProxy>(mNonGDSDependent);
         BattleUIProxy = Create<BattleUIProxy>(mNonGDSDependent);
+        BookmarkProxy = Create<BookmarkProxy>(mNonGDSDependent);
         BorderFortressProxy = Create<BorderFortressProxy>(mGDSDependent);
         BuffDataProxy = Create<BuffDataProxy>(mGDSDependent);
         CampLeadershipProxy = Create<CampLeadershipProxy>(mNonGDSDependent);
@@ -195,6 +197,7 @@ public class ProxyMgr : MonoBehaviour
         BattleProxy = null;
         BattleShareProxy = null;
         BattleUIProxy = null;
+        BookmarkProxy = null;
         BorderFortressProxy = null;
         BuffDataProxy = null;
         CampLeadershipProxy = null;

@@ -18,6 +18,15 @@ namespace proto_structs
             set { _coord = value; }
         }
 
+        [ProtoMember(2, IsRequired = false, Name = @"id", DataFormat = DataFormat.Default)]
+        public string id { get; set; }
+
+        [ProtoMember(3, IsRequired = false, Name = @"name", DataFormat = DataFormat.Default)]
+        public string name { get; set; }
+
+        [ProtoMember(4, IsRequired = false, Name = @"category", DataFormat = DataFormat.TwosComplement)]
+        public BookmarkCategory category { get; set; }
+
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)
         { return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
     }

@@ -18,6 +18,9 @@ namespace proto_structs
             set { _rpData = value; }
         }
 
+        [ProtoMember(2, IsRequired = false, Name = @"bookmark", DataFormat = DataFormat.Default)]
+        public Bookmark bookmark { get; set; }
+
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)
         { return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
     }

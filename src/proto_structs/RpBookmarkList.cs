@@ -18,6 +18,9 @@ namespace proto_structs
             set { _rpData = value; }
         }
 
+        [ProtoMember(2, IsRequired = false, Name = @"bookmarks", DataFormat = DataFormat.Default)]
+        public List<Bookmark> bookmarks { get; } = new List<Bookmark>();
+
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)
         { return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
     }
