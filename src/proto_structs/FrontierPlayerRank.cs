@@ -10,6 +10,15 @@ namespace proto_structs
     {
         private IExtension extensionObject;
 
+        [ProtoMember(1, IsRequired = false, Name = @"name", DataFormat = DataFormat.Default)]
+        public string name { get; set; }
+
+        [ProtoMember(2, IsRequired = false, Name = @"allianceName", DataFormat = DataFormat.Default)]
+        public string allianceName { get; set; }
+
+        [ProtoMember(3, IsRequired = false, Name = @"score", DataFormat = DataFormat.TwosComplement)]
+        public int score { get; set; }
+
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)
         { return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
     }

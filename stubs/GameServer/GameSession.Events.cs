@@ -1,7 +1,9 @@
 // Stand-in for the game server: the event areas' answers. The tournament's summary and ranking
 // from the player's score; the arena: the ladder of arena_robot's robots the player climbs, his
 // opponents spaced as arena_rank says, his team, and his fights, each a closed battle of his team
-// against the robot's squads that the side with more troops wins, a win taking the robot's rank.
+// against the robot's squads that the side with more troops wins, a win taking the robot's rank;
+// the camp's offices (appointed by its leader among its players without one) and its players'
+// border fortress war scores, whose reward boxes open at their scores.
 using System;
 using System.Collections.Generic;
 using common;
@@ -242,6 +244,134 @@ namespace GameServer
                     info = (uint)TroopCount(player ? ArenaTeamTroops() : RobotTroops(ladder[i])) });
             }
             Send(ResponseId.ARENA_RANK_LIST, rp);
+        }
+    
+        private Camp MyCamp()
+        {
+            return Camp.Of(mServer.State, mPlayer);
+        }
+
+        /// <summary>
+        /// The player's office changed: his player message goes to him where he is online.
+        /// </summary>
+        private void SendOffice(PlayerState player)
+        {
+            if (player == mPlayer)
+            {
+                Send(ResponseId.PLAYER, player.player);
+            }
+            else
+            {
+                mServer.Push(other => other == player, ResponseId.PLAYER, player.player);
+            }
+        }
+
+        [Answers(RequestId.H_GET_CAMP_LEADER_SHIP_INFO)]
+        private void OnCampLeadershipInfo(RqData rq)
+        {
+            CampPosition before = mPlayer.player.campPosition;
+            Camp camp = MyCamp();
+            if (mPlayer.player.campPosition != before)
+            {
+                SendOffice(mPlayer);
+            }
+            Send(ResponseId.CAMP_LEADER_SHIP_INFO, camp.offices);
+        }
+
+        [Answers(RequestId.H_GET_CAMP_POSITION_SUITABLE_ROLES)]
+        private void OnCampSuitableRoles(RqData rq)
+        {
+            RpCampPositionSuitableRoles rp = new RpCampPositionSuitableRoles();
+            foreach (PlayerState member in MyCamp().members)
+            {
+                if (!CampLeadershipOffice(member))
+                {
+                    rp.roles.Add(new CampPositionSuitableRole { playerId = member.player.id, name = member.player.name, level = member.player.level });
+                }
+            }
+            Send(ResponseId.CAMP_LEADER_SHIP_SUITABLE_ROLES, rp);
+        }
+
+        private static bool CampLeadershipOffice(PlayerState player)
+        {
+            return player.player.campPosition != CampPosition.POSITION_MASSES;
+        }
+
+        [Answers(RequestId.H_CAMP_LEADER_SET_UP_POSITION)]
+        private void OnCampAppoint(RqCampLeaderSetUpPosition rq)
+        {
+            Camp camp = MyCamp();
+            PlayerState member = camp.Member(rq.pid);
+            if (mPlayer.player.campPosition != CampPosition.POSITION_LEADER)
+            {
+                throw new Refusal(null, "only the leader appoints");
+            }
+            if (member == null || CampLeadershipOffice(member) || camp.offices.positions.Exists(office => office.position == rq.position))
+            {
+                throw new Refusal(null, "no such player without office, or the office is held");
+            }
+            camp.Appoint(member, rq.position);
+            SendOffice(member);
+            Send(ResponseId.CAMP_LEADER_SHIP_INFO, camp.offices);
+        }
+
+        [Answers(RequestId.H_CAMP_LEADER_SET_DOWN_POSITION)]
+        private void OnCampDepose(RqCampLeaderSetDownPosition rq)
+        {
+            Camp camp = MyCamp();
+            CampPositions office = camp.offices.positions.Find(held => held.position == rq.position);
+            if (mPlayer.player.campPosition != CampPosition.POSITION_LEADER || office == null || rq.position == CampPosition.POSITION_LEADER)
+            {
+                throw new Refusal(null, "only the leader deposes, from a held office below his");
+            }
+            camp.offices.positions.Remove(office);
+            PlayerState member = camp.Member(office.playerId);
+            member.player.campPosition = CampPosition.POSITION_MASSES;
+            SendOffice(member);
+            Send(ResponseId.CAMP_LEADER_SHIP_INFO, camp.offices);
+        }
+
+        [Answers(RequestId.H_CAMP_LEADER_SET_ANNOUNCEMENT)]
+        private void OnCampAnnouncement(RqCampLeaderSetAnnouncement rq)
+        {
+            Camp camp = MyCamp();
+            if (mPlayer.player.campPosition != CampPosition.POSITION_LEADER)
+            {
+                throw new Refusal(null, "only the leader sets the notice");
+            }
+            camp.offices.Announcement = rq.announcement;
+            Send(ResponseId.CAMP_LEADER_SHIP_INFO, camp.offices);
+        }
+
+        /// <summary>
+        /// The player's score and claimed boxes, and the camp's players by score.
+        /// </summary>
+        [Answers(RequestId.H_GET_FRONTIER_FORTRESS_SCORE_INFO)]
+        private void OnFortressScoreInfo(RqData rq)
+        {
+            RpFrontierFortressScoreInfo rp = new RpFrontierFortressScoreInfo { score = mPlayer.fortressScore };
+            rp.claimedReward.AddRange(mPlayer.fortressRewardsClaimed);
+            List<PlayerState> members = new List<PlayerState>(MyCamp().members);
+            members.Sort((a, b) => b.fortressScore.CompareTo(a.fortressScore));
+            foreach (PlayerState member in members)
+            {
+                rp.frontierPlayerRank.Add(new FrontierPlayerRank { name = member.player.name, score = member.fortressScore });
+            }
+            Send(ResponseId.FFORTRESS_SCORE_INFO, rp);
+        }
+
+        [Answers(RequestId.H_POST_CLAIM_FRONTIER_FORTRESS_SCORE_REWARD)]
+        private void OnFortressClaimReward(RqClaimFrontierFortressReward rq)
+        {
+            var row = mServer.Table("border_fortress_reward").Find(reward => reward["reward_id"] == rq.rewardId && reward["is_rank_reward"] == "0");
+            if (row == null || mPlayer.fortressScore < int.Parse(row["score_needed"]) || mPlayer.fortressRewardsClaimed.Contains(rq.rewardId))
+            {
+                throw new Refusal(null, "the box is not open or is claimed");
+            }
+            mPlayer.fortressRewardsClaimed.Add(rq.rewardId);
+            RpClaimFrontierFortressReward rp = new RpClaimFrontierFortressReward();
+            rp.rewardIds.AddRange(mPlayer.fortressRewardsClaimed);
+            Send(ResponseId.FFORTRESS_SCORE_REWARD_INFO, rp);
         }
     }
 }

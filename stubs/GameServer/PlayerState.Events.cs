@@ -1,8 +1,10 @@
 // Stand-in for the game server: what it keeps of a player for the event areas: the tournaments
-// the realm runs as the player sees them, and his arena (the ladder he climbs, his team, fights
-// and their battles).
+// the realm runs as the player sees them, his arena (the ladder he climbs, his team, fights and
+// their battles), the border fortress war as he sees it and his score in it; and, for the realm,
+// its camps' offices.
 using System;
 using System.Collections.Generic;
+using System.Runtime.CompilerServices;
 using common;
 using proto_structs;
 
@@ -33,9 +35,27 @@ namespace GameServer
         public Dictionary<string, RpArenaFightInfo> arenaFights = new Dictionary<string, RpArenaFightInfo>();
 
         /// <summary>
+        /// The border fortress war as the player is made: its fortress, held by no camp yet, has its
+        /// next round on the next full hour.
+        /// </summary>
+        [Kept(ResponseId.FFORTRESS_SIMPLE_STATUS)]
+        public RpFrontierFortressSimpleInfo fortresses = NewFortresses();
+
+        public int fortressScore;
+        public List<string> fortressRewardsClaimed = new List<string>();
+
+        /// <summary>
         /// The challenges a day gives.
         /// </summary>
         public const uint ARENA_DAILY_TIMES = 5;
+
+        private static RpFrontierFortressSimpleInfo NewFortresses()
+        {
+            ulong now = (ulong)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+            RpFrontierFortressSimpleInfo info = new RpFrontierFortressSimpleInfo();
+            info.simpleInfo.Add(new FrontierFortressSimple { ffPos = new FFortressPos(), takenBy = CampType.CAMP_TYPE_NEUTRAL, roundTime = now - now % 3600 + 3600 });
+            return info;
+        }
 
         private static RpTournamentList NewTournaments()
         {
@@ -59,6 +79,52 @@ namespace GameServer
             RpTournamentList list = new RpTournamentList();
             list.tournamentList.Add(info);
             return list;
+        }
+    }
+
+    /// <summary>
+    /// A camp of a realm: its offices and the players the server has seen in it (those who looked
+    /// at its leadership or its war). No election has run on the stand-in, so the first of them
+    /// leads it.
+    /// </summary>
+    public class Camp
+    {
+        public RpCampLeaderShipInfo offices = new RpCampLeaderShipInfo();
+        public List<PlayerState> members = new List<PlayerState>();
+
+        private static readonly ConditionalWeakTable<ServerState, Dictionary<CampType, Camp>> sCamps = new ConditionalWeakTable<ServerState, Dictionary<CampType, Camp>>();
+
+        /// <summary>
+        /// The player's camp, with him among its members.
+        /// </summary>
+        public static Camp Of(ServerState realm, PlayerState player)
+        {
+            Dictionary<CampType, Camp> camps = sCamps.GetOrCreateValue(realm);
+            Camp camp;
+            if (!camps.TryGetValue(player.player.campType, out camp))
+            {
+                camp = camps[player.player.campType] = new Camp();
+            }
+            if (!camp.members.Contains(player))
+            {
+                camp.members.Add(player);
+                if (camp.offices.positions.Count == 0)
+                {
+                    camp.Appoint(player, CampPosition.POSITION_LEADER);
+                }
+            }
+            return camp;
+        }
+
+        public void Appoint(PlayerState player, CampPosition position)
+        {
+            player.player.campPosition = position;
+            offices.positions.Add(new CampPositions { position = position, playerId = player.player.id, name = player.player.name, level = player.player.level });
+        }
+
+        public PlayerState Member(string playerId)
+        {
+            return members.Find(member => member.player.id == playerId);
         }
     }
 }

@@ -213,4 +213,61 @@ public class EventJobTests : IClassFixture<GameAgainstServerFixture>, System.IDi
         Assert.Equal(1u << 24, MapPrefabDef.GetMapTileCityPfbKey(5, CampPosition.POSITION_LEADER, null));
         Assert.False(CampLeadershipProxy.IsOffice(CampPosition.POSITION_MASSES));
     }
+
+    [Fact]
+    public void TheCampWarHallShowsTheCampsRankingAndItsRankRewards()
+    {
+        try
+        {
+            App.GUIMgr.OpenDialog(GUIDialogId.CampWar, false);
+            CampWarDialog hall = Dialog<CampWarDialog>(GUIDialogId.CampWar);
+            Assert.True(NetTests.RunUntil(() => hall.scoreView.rankList.GetComponentInChildren<CampWarRankItem>() != null, 10));
+            Assert.Equal(App.ProxyMgr.PlayerProxy.player.name, hall.scoreView.rankList.GetComponentInChildren<CampWarRankItem>().lblName.text);
+            Assert.Equal("dialog.camp_war.state.nearopen", hall.lblState.text);
+
+            Tap(hall.btnRankReward.gameObject);
+            CampWarRankRewardDialog rewards = Dialog<CampWarRankRewardDialog>(GUIDialogId.CampWarRankReward);
+            Assert.Equal(2, rewards.rewardGrid.GetComponentsInChildren<CampWarRankRewardItem>().Length);
+        }
+        finally
+        {
+            App.GUIMgr.CloseAllDialogs();
+            EngineHost.RunFor(1f);
+        }
+    }
+
+    /// <summary>
+    /// The camp's first player to look at its leadership leads it; he appoints another of its
+    /// players to an office, who then holds it.
+    /// </summary>
+    [Fact]
+    public void TheCampsLeaderAppointsAnotherOfItsPlayersToAnOffice()
+    {
+        try
+        {
+            App.ProxyMgr.CampLeadershipProxy.RequestCampLeaderShipInfo();
+            Assert.True(NetTests.RunUntil(() => App.ProxyMgr.CampLeadershipProxy.IsLeader(), 10));
+            string token;
+            GameServer.PlayerState other = mGame.Server.State.CreatePlayer(mGame.Server.State.Register("event-tests-other", out token), GameServer.ServerState.REALM_ID, CampType.CAMP_TYPE_N);
+            lock (mGame.Server.State)
+            {
+                GameServer.Camp.Of(mGame.Server.State, other);
+            }
+
+            App.GUIMgr.OpenDialog(GUIDialogId.AppointPosition, new Tupple<string, int>("camp", (int)CampPosition.POSITION_PRIMEMINISTER));
+            CampPositionAppointDialog appoint = Dialog<CampPositionAppointDialog>(GUIDialogId.AppointPosition);
+            Assert.True(NetTests.RunUntil(() => appoint.grid_view.GetComponentInChildren<CampPositionCandidateItem>() != null, 10));
+            Tap(appoint.grid_view.GetComponentInChildren<CampPositionCandidateItem>().gameObject);
+            Tap(appoint.btn_confirm.gameObject);
+            Tap(Dialog<DoubleConfirmDialogTemp>(GUIDialogId.DoubleConfirm).btnConfirm.gameObject);
+
+            Assert.True(NetTests.RunUntil(() => App.ProxyMgr.CampLeadershipProxy.camp_leaders_info.positions.Count == 2, 10));
+            Assert.Equal(CampPosition.POSITION_PRIMEMINISTER, other.player.campPosition);
+        }
+        finally
+        {
+            App.GUIMgr.CloseAllDialogs();
+            EngineHost.RunFor(1f);
+        }
+    }
 }
