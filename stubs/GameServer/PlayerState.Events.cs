@@ -41,6 +41,12 @@ namespace GameServer
         [Kept(ResponseId.FFORTRESS_SIMPLE_STATUS)]
         public RpFrontierFortressSimpleInfo fortresses = NewFortresses();
 
+        /// <summary>
+        /// The capital war as the player is made: it opens on the next full hour.
+        /// </summary>
+        [Kept(ResponseId.CAPITAL_WAR_EVENT_INFO)]
+        public RpCapitalWarEventInfo capitalWar = new RpCapitalWarEventInfo { openAt = NextHour() };
+
         public int fortressScore;
         public List<string> fortressRewardsClaimed = new List<string>();
 
@@ -51,10 +57,15 @@ namespace GameServer
 
         private static RpFrontierFortressSimpleInfo NewFortresses()
         {
-            ulong now = (ulong)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
             RpFrontierFortressSimpleInfo info = new RpFrontierFortressSimpleInfo();
-            info.simpleInfo.Add(new FrontierFortressSimple { ffPos = new FFortressPos(), takenBy = CampType.CAMP_TYPE_NEUTRAL, roundTime = now - now % 3600 + 3600 });
+            info.simpleInfo.Add(new FrontierFortressSimple { ffPos = new FFortressPos(), takenBy = CampType.CAMP_TYPE_NEUTRAL, roundTime = (ulong)NextHour() });
             return info;
+        }
+
+        private static long NextHour()
+        {
+            long now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+            return now - now % 3600 + 3600;
         }
 
         private static RpTournamentList NewTournaments()

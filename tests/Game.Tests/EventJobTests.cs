@@ -103,6 +103,7 @@ public class EventJobTests : IClassFixture<GameAgainstServerFixture>, System.IDi
     [InlineData("gotoLuckyTurnTable", "luckyTurnTableLayout", null)]
     [InlineData("tradePort", "tradePortLayout", null)]
     [InlineData("luckyDrawShow", "luckyDrawLayout", true)]
+    [InlineData("plotShow", "plotLayout", true)]
     [InlineData("openTownInfoLayout", "townInfoLayout", 1, 5, -1)]
     [InlineData("OpenFirstCaptureTownRuleLayout", "firstCaptureTownRuleLayout", 1)]
     [InlineData("capitalWarArtilleryShow", "capitalWarArtilleryLayout", true, CapitalBuildingType.FORTRESS, 1)]
