@@ -90,7 +90,6 @@ namespace GameServer
             {
                 Send(pair.Key, pair.Value);
             }
-            SendLoginLists();
             SendKeptChat();
             Send(ResponseId.LOGIN_DATA, new RpLoginData());
             Send(ResponseId.LOGIN_COMPLETE, new RpLoginComplete());

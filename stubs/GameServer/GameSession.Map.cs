@@ -29,24 +29,6 @@ namespace GameServer
             return BitConverter.ToUInt32(sMapTiles, (y * MAP_SIDE + x) * 4);
         }
 
-        /// <summary>
-        /// The tiles of the world map file of the type (y * 800 + x each).
-        /// </summary>
-        private List<int> MapTilesOfType(MapTileType type)
-        {
-            var tiles = new List<int>();
-            MapTileVO vo = new MapTileVO();
-            for (int tile = 0; tile < MAP_SIDE * MAP_SIDE; tile++)
-            {
-                Coord coord = new Coord(tile % MAP_SIDE, tile / MAP_SIDE);
-                if (MapTileVO.TileDecodeLocal(MapTile(coord.x, coord.y), coord, vo).type == type)
-                {
-                    tiles.Add(tile);
-                }
-            }
-            return tiles;
-        }
-
         [Answers(RequestId.H_GET_MAP)]
         private void OnGetMap(RqMap rq)
         {

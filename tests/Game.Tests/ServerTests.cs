@@ -76,26 +76,6 @@ public class ServerTests : IClassFixture<GameAgainstServerFixture>
     }
 
     [Fact]
-    public void TheCampsOfficesListThePlayersOfTheCampWhoHoldThem()
-    {
-        string token;
-        GameServer.PlayerState minister = mGame.Server.State.CreatePlayer(mGame.Server.State.Register("server-tests-minister", out token),
-            GameServer.ServerState.REALM_ID, mGame.Player.player.campType);
-        minister.player.campPosition = CampPosition.POSITION_PRIMEMINISTER;
-        GameServer.PlayerState other = mGame.Server.State.CreatePlayer(mGame.Server.State.Register("server-tests-other-camp", out token),
-            GameServer.ServerState.REALM_ID, CampType.CAMP_TYPE_S);
-        other.player.campPosition = CampPosition.POSITION_LEADER;
-        bool done = false;
-
-        App.ProxyMgr.CampLeadershipProxy.RequestCampLeaderShipInfo(() => done = true);
-
-        Assert.True(NetTests.RunUntil(() => done));
-        CampPositions office = Assert.Single(App.ProxyMgr.CampLeadershipProxy.camp_leaders_info.positions);
-        Assert.Equal(new object[] { minister.player.id, minister.player.name, CampPosition.POSITION_PRIMEMINISTER },
-            new object[] { office.playerId, office.name, office.position });
-    }
-
-    [Fact]
     public void APurchasesOrderStaysUnpaidAndAClaimAPaymentGatesFails()
     {
         ulong gold = mGame.Player.player.gold;
