@@ -76,6 +76,24 @@ public class ServerTests : IClassFixture<GameAgainstServerFixture>
     }
 
     [Fact]
+    public void TheQuestsListedAreThoseTheClaimedOnesOpenAndADoneOneIsClaimedOnce()
+    {
+        // The first quest (a game level's) was claimed before: the build quest it opens is done,
+        // the farm standing at its level.
+        mGame.Player.claimedQuests.Add(1);
+        bool refused = false;
+        object claimed;
+
+        Assert.True(Posted(EventId.QuestAutoClaimedReceived, () => App.ProxyMgr.QuestProxy.OneKeyClaimReward(), out claimed));
+        NetTests.RunUntil(() => App.ProxyMgr.QuestProxy.GetAllQuests().Count == 0);
+        App.ProxyMgr.QuestProxy.ClaimReward(2, null, () => refused = true);
+
+        Assert.Equal(new uint[] { 2 }, ((RpClaimedQuests)claimed).list);
+        Assert.Empty(App.ProxyMgr.QuestProxy.GetAllQuests());
+        Assert.True(NetTests.RunUntil(() => refused));
+    }
+
+    [Fact]
     public void APurchasesOrderStaysUnpaidAndAClaimAPaymentGatesFails()
     {
         ulong gold = mGame.Player.player.gold;
