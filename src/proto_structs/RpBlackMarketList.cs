@@ -12,6 +12,7 @@ namespace proto_structs
         private int _currentRefreshTimes = default(int);
         private int _freeTimes = default(int);
         private ulong _lastRefreshTime = default(ulong);
+        private readonly List<ArenaShopRecord> _wares = new List<ArenaShopRecord>();
         private IExtension extensionObject;
 
         [ProtoMember(1, IsRequired = false, Name = @"rpData", DataFormat = DataFormat.Default)]
@@ -43,6 +44,16 @@ namespace proto_structs
         {
             get { return _lastRefreshTime; }
             set { _lastRefreshTime = value; }
+        }
+
+        /// <summary>
+        /// The wares on offer: each its mystery_shop ware_id and how many times it was bought since
+        /// the offer was made.
+        /// </summary>
+        [ProtoMember(5, Name = @"wares", DataFormat = DataFormat.Default)]
+        public List<ArenaShopRecord> wares
+        {
+            get { return _wares; }
         }
 
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)

@@ -1,0 +1,242 @@
+// Stand-in for the game server: the item answers. Buying from the shop (shop's off_price in gold),
+// using an item from the bag (its effect by the item table's item_type: a resource item adds its
+// resource to the city, a buff item starts its buff), buying and using at once, and the mystery
+// shop: its offer (every ware of mystery_shop), the free refreshes that come back one an interval,
+// the refreshes paid in gold by mystery_shop_refresh, and buying a ware once an offer.
+using System;
+using System.Collections.Generic;
+using common;
+using proto_structs;
+
+namespace GameServer
+{
+    public partial class GameSession
+    {
+        // The item table's item_type of the items with an effect here (PlayerItemType).
+        private const int ITEM_TYPE_BUFF = 23;
+        private const int ITEM_TYPE_RESOURCE = 27;
+
+        [Answers(RequestId.H_BUY_ITEM)]
+        private void OnBuyItem(RqBuyItem rq)
+        {
+            Pay(ItemType.ITEM_GOLD, ShopPrice(rq.name, rq.quantity));
+            AddItem(rq.name, rq.quantity);
+            Send(ResponseId.PLAYER, mPlayer.player);
+            Send(ResponseId.PLAYER_ITEM_LIST, mPlayer.items);
+        }
+
+        [Answers(RequestId.H_USE_ITEM)]
+        private void OnUseItem(RqUseItem rq)
+        {
+            Dictionary<string, string> item = TableRow("item", "item_name", rq.name);
+            PlayerItem owned = mPlayer.items.itemList.Find(i => i.name == rq.name);
+            if (rq.qty == 0 || owned == null || owned.quantity < rq.qty)
+            {
+                throw new Refusal(null, "not enough " + rq.name);
+            }
+            UseItem(item, rq.qty);
+            owned.quantity -= (int)rq.qty;
+            if (owned.quantity == 0)
+            {
+                mPlayer.items.itemList.Remove(owned);
+            }
+            Send(ResponseId.PLAYER_ITEM_LIST, mPlayer.items);
+        }
+
+        [Answers(RequestId.H_BUY_AND_USE_ITEM)]
+        private void OnBuyAndUseItem(RqUseItem rq)
+        {
+            Dictionary<string, string> item = TableRow("item", "item_name", rq.name);
+            Pay(ItemType.ITEM_GOLD, ShopPrice(rq.name, (int)rq.qty));
+            UseItem(item, rq.qty);
+            Send(ResponseId.PLAYER, mPlayer.player);
+            Send(ResponseId.PLAYER_ITEM_LIST, mPlayer.items);
+        }
+
+        [Answers(RequestId.H_GET_BLACKMARKET_ITEMS)]
+        private void OnBlackMarketItems(RqData rq)
+        {
+            Send(ResponseId.BLACKMARKET_GET_ITEMS, BlackMarket());
+        }
+
+        /// <summary>
+        /// A new offer: a free refresh while one is left, else one paid in gold at the price of the
+        /// day's next paid refresh (refused past the last price).
+        /// </summary>
+        [Answers(RequestId.H_PUT_BLACKMARKET_REFRESH_ITEMS)]
+        private void OnBlackMarketRefresh(RqData rq)
+        {
+            RpBlackMarketList market = BlackMarket();
+            if (market.freeTimes > 0)
+            {
+                market.freeTimes--;
+            }
+            else
+            {
+                Dictionary<string, string> price = mServer.Table("mystery_shop_refresh").Find(r => int.Parse(r["refresh_counts"]) == market.currentRefreshTimes + 1);
+                if (price == null)
+                {
+                    throw new Refusal(null, "no refresh left");
+                }
+                Pay(ItemType.ITEM_GOLD, ulong.Parse(price["refresh_price"]));
+                market.currentRefreshTimes++;
+                Send(ResponseId.PLAYER, mPlayer.player);
+            }
+            foreach (ArenaShopRecord ware in market.wares)
+            {
+                ware.times = 0;
+            }
+            Send(ResponseId.BLACKMARKET_REFRESH_ITEMS, market);
+        }
+
+        /// <summary>
+        /// A ware of the offer (its ware_id as the key), once an offer, paid in the ware's
+        /// coin_price_type (gold or soul) at its off_price.
+        /// </summary>
+        [Answers(RequestId.H_PUT_BLACKMARKET_BUY_ITEMS)]
+        private void OnBlackMarketBuy(RqBuyBlackMarketItems rq)
+        {
+            RpBlackMarketList market = BlackMarket();
+            ArenaShopRecord ware = market.wares.Find(w => w.id.ToString() == rq.key);
+            if (ware == null || ware.times > 0)
+            {
+                throw new Refusal(null, "ware " + rq.key + " is not on offer");
+            }
+            Dictionary<string, string> row = TableRow("mystery_shop", "ware_id", rq.key);
+            string[] content = row["tempArr1"].Split(':');
+            Pay((ItemType)int.Parse(row["coin_price_type"]), ulong.Parse(row["off_price"]));
+            AddItem(content[1], int.Parse(content[2]));
+            ware.times++;
+            Send(ResponseId.PLAYER, mPlayer.player);
+            Send(ResponseId.PLAYER_ITEM_LIST, mPlayer.items);
+            Send(ResponseId.BLACKMARKET_BUY_ITEMS, market);
+        }
+
+        private Dictionary<string, string> TableRow(string table, string key, string value)
+        {
+            Dictionary<string, string> row = mServer.Table(table).Find(r => r[key] == value);
+            if (row == null)
+            {
+                throw new Refusal(null, "no " + table + " " + value);
+            }
+            return row;
+        }
+
+        private ulong ShopPrice(string itemName, int quantity)
+        {
+            if (quantity <= 0)
+            {
+                throw new Refusal(null, "no quantity");
+            }
+            return ulong.Parse(TableRow("shop", "item_name", itemName)["off_price"]) * (ulong)quantity;
+        }
+
+        /// <summary>
+        /// Takes the price from the player's gold or soul; refused where he has less.
+        /// </summary>
+        private void Pay(ItemType currency, ulong price)
+        {
+            if (currency == ItemType.ITEM_PLAYER_SOUL)
+            {
+                if ((ulong)mPlayer.player.soul < price)
+                {
+                    throw new Refusal(null, "not enough soul");
+                }
+                mPlayer.player.soul -= (long)price;
+                return;
+            }
+            if (mPlayer.player.gold < price)
+            {
+                throw new Refusal(ErrorId.E_GOLD_NOT_SATISFIED, "not enough gold");
+            }
+            mPlayer.player.gold -= price;
+        }
+
+        private void AddItem(string name, int quantity)
+        {
+            PlayerItem owned = mPlayer.items.itemList.Find(i => i.name == name);
+            if (owned == null)
+            {
+                mPlayer.items.itemList.Add(owned = new PlayerItem { name = name });
+            }
+            owned.quantity += quantity;
+        }
+
+        /// <summary>
+        /// The effect of qty of the item: a resource item adds parameter_2 a piece of the resource
+        /// parameter_1 names (ResourceType) to the city, or to the gold; a buff item starts the buff
+        /// parameter_1 names, for the time its other parameter gives, or lengthens it. Other items
+        /// have no effect here and are refused.
+        /// </summary>
+        private void UseItem(Dictionary<string, string> item, uint qty)
+        {
+            switch (int.Parse(item["item_type"]))
+            {
+                case ITEM_TYPE_RESOURCE:
+                    ulong amount = ulong.Parse(item["parameter_2"]) * qty;
+                    switch ((ResourceType)int.Parse(item["parameter_1"]))
+                    {
+                        case ResourceType.RES_FOOD: mPlayer.city.food += amount; break;
+                        case ResourceType.RES_WOOD: mPlayer.city.wood += amount; break;
+                        case ResourceType.RES_SILVER: mPlayer.city.silver += amount; break;
+                        default:
+                            mPlayer.player.gold += amount;
+                            Send(ResponseId.PLAYER, mPlayer.player);
+                            return;
+                    }
+                    Send(ResponseId.CITY, mPlayer.city);
+                    return;
+                case ITEM_TYPE_BUFF:
+                    string[] time = item["other_parameterArr"].Split(':');
+                    long now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+                    PlayerItemBuffInfo buff = mPlayer.itemBuffs.bufflists.Find(b => b.buffid == long.Parse(item["parameter_1"]));
+                    if (buff == null || buff.startat + buff.duration <= now)
+                    {
+                        mPlayer.itemBuffs.bufflists.Remove(buff);
+                        buff = new PlayerItemBuffInfo { buffid = long.Parse(item["parameter_1"]), startat = now, typ = int.Parse(time[0]) };
+                        mPlayer.itemBuffs.bufflists.Add(buff);
+                    }
+                    buff.duration += long.Parse(time[1]) * qty;
+                    Send(ResponseId.UPDATE_PLAYER_ITEM_BUFF_INFO, new RpPlayerItemBuffUpdate { buffinfo = buff });
+                    return;
+                default:
+                    throw new Refusal(null, item["item_name"] + " has no use here");
+            }
+        }
+
+        /// <summary>
+        /// The player's mystery shop, made on his first look at it: every ware of mystery_shop,
+        /// all the free refreshes of a day; a free refresh comes back each interval it has been
+        /// left unused.
+        /// </summary>
+        private RpBlackMarketList BlackMarket()
+        {
+            ulong now = (ulong)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+            int freeTimes = int.Parse(Parameter("mystery_shop_free_refresh_times", "10"));
+            ulong interval = ulong.Parse(Parameter("mystery_shop_free_refresh_interval", "21600"));
+            if (mPlayer.blackMarket == null)
+            {
+                mPlayer.blackMarket = new RpBlackMarketList { freeTimes = freeTimes, lastRefreshTime = now };
+                foreach (var row in mServer.Table("mystery_shop"))
+                {
+                    mPlayer.blackMarket.wares.Add(new ArenaShopRecord { id = int.Parse(row["ware_id"]) });
+                }
+            }
+            RpBlackMarketList market = mPlayer.blackMarket;
+            for (; now - market.lastRefreshTime >= interval; market.lastRefreshTime += interval)
+            {
+                market.freeTimes = Math.Min(freeTimes, market.freeTimes + 1);
+            }
+            return market;
+        }
+
+        /// <summary>
+        /// A value of the parameter table, or the one the client also takes where it has none.
+        /// </summary>
+        private string Parameter(string name, string fallback)
+        {
+            Dictionary<string, string> row = mServer.Table("parameter").Find(r => r["parameter_name"] == name);
+            return row != null ? row["parameter_value"] : fallback;
+        }
+    }
+}
