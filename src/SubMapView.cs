@@ -33,12 +33,17 @@ public class SubMapView : MonoBehaviour
     public void Retire()
     {
         inUse = false;
+        RecycleShells();
+        ObjectPoolManager.Instance().ReturnObject(MapPrefabDef.MAP_SUB_VIEW, gameObject);
+    }
+
+    private void RecycleShells()
+    {
         List<Coord> coords = new List<Coord>(mShells.Keys);
         for (int i = 0; i < coords.Count; i++)
         {
             RecycleShell(coords[i]);
         }
-        ObjectPoolManager.Instance().ReturnObject(MapPrefabDef.MAP_SUB_VIEW, gameObject);
     }
 
     /// <summary>
@@ -121,11 +126,12 @@ public class SubMapView : MonoBehaviour
     }
 
     /// <summary>
-    /// The block's data came anew: every tile takes the shell its data now asks for.
+    /// The block's data came anew: every tile takes the shell its data now asks for, the view
+    /// staying in use.
     /// </summary>
     public void OnMapDataUpdate()
     {
-        Retire();
+        RecycleShells();
         Serve(mBlockCoord.x, mBlockCoord.y);
         RefreshTileEffects();
     }

@@ -51,6 +51,42 @@ public class MapJobTests : IClassFixture<GameAgainstServerFixture>, System.IDisp
         return rows;
     }
 
+    private static Transform Menu(string name)
+    {
+        return App.GUIMgr.MainChrome.transform.Find(name + "(Clone)");
+    }
+
+    /// <summary>
+    /// The world map opens from the city's map button at the player's city, whose tile a tap opens
+    /// the info of.
+    /// </summary>
+    [Fact]
+    public void TheMapOpensAtTheCityWhoseTileATapShows()
+    {
+        try
+        {
+            Tap(Menu("MapMenu").Find("btnSwitchSceneMap").gameObject);
+            Assert.True(NetTests.RunUntil(() => MapView.Current != null && MapView.Current.GetComponentInChildren<MapTileShellCity>() != null, 10));
+            EngineHost.RunFor(1f);
+            Assert.Equal(App.ProxyMgr.CityProxy.city.Coord(), MapView.Current.At);
+
+            Tap(MapView.Current.GetComponentInChildren<MapTileShellCity>().gameObject);
+            MapCityInfoView info = App.GUIMgr.MainChrome.GetComponentInChildren<MapCityInfoView>();
+            Assert.NotNull(info);
+            Assert.Equal("X:" + mGame.Player.city.x + " Y:" + mGame.Player.city.y, info.lblCoord.text);
+            App.GUIMgr.MainChrome.CloseCityInfoView();
+        }
+        finally
+        {
+            if (App.SceneMgr.IsInMapScene)
+            {
+                GameUtils.SwitchToCityScene();
+                NetTests.RunUntil(() => App.SceneMgr.IsInCityScene, 10);
+                EngineHost.RunFor(1f);
+            }
+        }
+    }
+
     /// <summary>
     /// A bookmark made in the bookmark dialog under a category is kept by the server and listed
     /// under that category's tab only; deleted from the list, it goes from the server too.
