@@ -117,6 +117,7 @@ public class ArenaDialog : GUIDialog
         var rows = UIGridItems.Fill<RankInfoItem>(rankGrid, "RankInfoItem", rankList.Count);
         for (int i = 0; i < rows.Count; i++)
         {
+            rows[i].AddListener();
             rows[i].SetData(rankList[i]);
         }
     }
