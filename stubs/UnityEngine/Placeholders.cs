@@ -44,17 +44,20 @@ namespace UnityEngine
                     bool made = false;
                     foreach (string part in path)
                     {
-                        Transform child = Find(at.transform, part);
+                        // "name[i]" is the i-th child of that name (an array's element).
+                        int open = part.IndexOf('['), index = open > 0 ? int.Parse(part[(open + 1)..^1]) : 0;
+                        string childName = open > 0 ? part.Substring(0, open) : part;
+                        Transform child = Find(at.transform, childName, index);
                         // Under an object just made, a field's blank child of that name beside it
                         // moves in: the object stands between the field's parent and its child.
-                        if (child == null && made && (child = Find(at.transform.m_Parent, part)) != null)
+                        if (child == null && made && (child = Find(at.transform.m_Parent, childName, index)) != null)
                         {
                             at.transform.m_Parent.m_Children.Remove(child);
                             child.m_Parent = at.transform;
                             at.transform.m_Children.Add(child);
                         }
                         made = child == null;
-                        at = child != null ? child.gameObject : Child(at.transform, part);
+                        at = child != null ? child.gameObject : Child(at.transform, childName);
                     }
                     foreach (string typeName in types)
                     {
@@ -295,10 +298,10 @@ namespace UnityEngine
                 }
         }
 
-        static Transform Find(Transform parent, string name)
+        static Transform Find(Transform parent, string name, int index = 0)
         {
             foreach (Transform c in parent.m_Children)
-                if (c.gameObject.name == name) return c;
+                if (c.gameObject.name == name && index-- == 0) return c;
             return null;
         }
 
