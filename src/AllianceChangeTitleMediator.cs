@@ -3,8 +3,8 @@ using proto_structs;
 
 /// <summary>
 /// Opened with the member (RpPlayerInfo). Offers the ranks lower than the player's own, the
-/// member's chosen; confirm sends the rank change to AllianceProxy and closes once the server
-/// agrees.
+/// member's chosen; confirm sends the rank change to AllianceProxy, and once the server agrees
+/// closes and has the member lists load again.
 /// </summary>
 public class AllianceChangeTitleMediator : Mediator<AllianceChangeTitle>
 {
@@ -18,7 +18,11 @@ public class AllianceChangeTitleMediator : Mediator<AllianceChangeTitle>
         _title = _member.allianceTitle;
         View.SetTexts(DI18n.T("dialog.alliance.change_title.title"), DI18n.T("dialog.alliance.change_title.desc"), DI18n.T("button.confirm"));
         View.lblMember.text = _member.playerName;
-        View.hdlOk = () => App.ProxyMgr.AllianceProxy.AllianceMemberManagement(MemberManagementType.MEMBER_MANAGEMENT_CHANGE_TITLE, _member.playerId, _title, () => View.CloseSelf());
+        View.hdlOk = () => App.ProxyMgr.AllianceProxy.AllianceMemberManagement(MemberManagementType.MEMBER_MANAGEMENT_CHANGE_TITLE, _member.playerId, _title, () =>
+        {
+            View.CloseSelf();
+            App.EventMgr.Post(EventId.AllianceRefreshMemberList);
+        });
         ShowTitles();
     }
 
