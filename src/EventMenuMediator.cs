@@ -17,6 +17,7 @@ public class EventMenuMediator : Mediator<EventMenuClick>
         CampLeaderShip,
         Item,
         TroopTraining,
+        RankList,
     }
 
     static readonly Dictionary<EventMenuChannel, GUIViewId> kChannelViews = new Dictionary<EventMenuChannel, GUIViewId>()
@@ -29,6 +30,7 @@ public class EventMenuMediator : Mediator<EventMenuClick>
         { EventMenuChannel.CampLeaderShip, GUIViewId.CampLeadershipView },
         { EventMenuChannel.Item, GUIViewId.ItemShopView },
         { EventMenuChannel.TroopTraining, GUIViewId.TroopTrainingView },
+        { EventMenuChannel.RankList, GUIViewId.RankListView },
     };
 
     public override void OnOpen(object param)
@@ -56,6 +58,12 @@ public class EventMenuMediator : Mediator<EventMenuClick>
         EventMenuChannel channel = (EventMenuChannel)para;
         if (View.subViewID == kChannelViews[channel] || View.ActivingDeactiving)
         {
+            return;
+        }
+        // The rank lists open from the level the parameter table gives, as MainChrome.OpenEventMenu has it.
+        if (channel == EventMenuChannel.RankList && !App.ProxyMgr.RankListProxy.IsFuncUnlocked)
+        {
+            App.ProxyMgr.RankListProxy.ShowUnlockedToaster();
             return;
         }
         View.SwitchView(kChannelViews[channel], true, kChannelViews[channel], null, false);

@@ -85,12 +85,24 @@ public class RankListView : GUIView
 
     public void SetPlayerRanks(List<RpPlayerRankInfo> ranks)
     {
-        ShowRanks<RankInfoItem, RankAllianceInfoItem, RpPlayerRankInfo>(ranks, (row, rank) => row.SetData(rank));
+        ShowRanks<RankInfoItem, RankAllianceInfoItem, RpPlayerRankInfo>(ranks, (row, rank) =>
+        {
+            row.AddListener();
+            row.SetData(rank);
+        });
     }
 
     public void SetAllianceRanks(List<AllianceRankInfo> ranks)
     {
-        ShowRanks<RankAllianceInfoItem, RankInfoItem, AllianceRankInfo>(ranks, (row, rank) => row.SetData(rank));
+        // A row makes its banner once, the first time it is filled.
+        ShowRanks<RankAllianceInfoItem, RankInfoItem, AllianceRankInfo>(ranks, (row, rank) =>
+        {
+            if (row.bannerRoot.transform.childCount == 0)
+            {
+                row.InitBanner();
+            }
+            row.SetData(rank);
+        });
     }
 
     // The rows of the other kind are hidden; one row a rank of this kind.
