@@ -1,34 +1,26 @@
-using UnityEngine;
-
 /// <summary>
 /// The alliance creation tab: the name and tag to give, and the banner, drawn at random until one
-/// is saved in the banner editor under the tab (AllianceChangeFlagConfirm). Create refuses an empty
-/// name or tag, else asks AllianceProxy to found the alliance; the server's answer (the player as
-/// its leader) turns the alliance screen to the alliance's own tabs.
+/// is saved in the banner editor its banner button opens (AllianceChangeFlagConfirm). Create
+/// refuses an empty name or tag, else asks AllianceProxy to found the alliance; the server's answer
+/// (the player as its leader) turns the alliance screen to the alliance's own tabs.
 /// </summary>
 public class AllianceCreateMediator : ShowHideMediator<AllianceCreateView>
 {
-    private AllianceBannerView mBannerView;
-    private string mFlag;
-
     public override void OnRegister()
     {
         base.OnRegister();
         View.lblBtnCreate.text = DI18n.T("button.create");
+        View.banner.SetFlagStr(View.banner.GetRandomizedFlagStr());
         UIEventListener.Get(View.btnCreate.gameObject).onClick = go => Create();
+        UIEventListener.Get(View.btnBanner.gameObject).onClick = go => AllianceBannerMediator.Edit(View, View.bannerRoot, View.banner.GetFlagStr());
         AddListener(EventId.AllianceChangeFlagConfirm, param =>
         {
-            if (!App.ProxyMgr.AllianceProxy.HasAlliance())
+            string flag = AllianceBannerMediator.EditedFlag(View.bannerRoot);
+            if (flag != null)
             {
-                mFlag = mBannerView.banner.GetFlagStr();
+                View.banner.SetFlagStr(flag);
             }
         });
-        App.TaskMgr.Exec(App.GUIMgr.AddSubviewCoroutine(View, View.bannerRoot, GUIViewId.AllianceBannerView, Vector3.zero, view =>
-        {
-            mBannerView = view as AllianceBannerView;
-            view.GetComponent<AllianceBannerMediator>().Show();
-            mFlag = mBannerView.banner.GetFlagStr();
-        }));
     }
 
     void Create()
@@ -40,7 +32,7 @@ public class AllianceCreateMediator : ShowHideMediator<AllianceCreateView>
             App.GUIMgr.ShowTextToaster(DI18n.T("toaster.alliance.name_and_tag"));
             return;
         }
-        App.ProxyMgr.AllianceProxy.CreateAlliance(name, tag, mFlag, () =>
+        App.ProxyMgr.AllianceProxy.CreateAlliance(name, tag, View.banner.GetFlagStr(), () =>
             App.GUIMgr.ShowTextToaster(DI18n.T("toaster.create_alliance_successfully")));
     }
 }

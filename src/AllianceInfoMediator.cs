@@ -1,13 +1,11 @@
 /// <summary>
 /// The alliance's info tab: shows the alliance (AllianceProxy) and asks for it again when shown;
 /// its buttons write to all members, open the upgrade and language dialogs, and leave the alliance
-/// after a confirmation. A member whose rank may change the banner has the banner editor under the
-/// tab; the banner it saves (AllianceChangeFlagConfirm) is sent to the server.
+/// after a confirmation. A member whose rank may change the banner has a button that opens the banner
+/// editor; the banner it saves (AllianceChangeFlagConfirm) is sent to the server.
 /// </summary>
 public class AllianceInfoMediator : ShowHideMediator<AllianceInfoView>
 {
-    private AllianceBannerView mBannerView;
-
     public override void OnRegister()
     {
         base.OnRegister();
@@ -17,24 +15,21 @@ public class AllianceInfoMediator : ShowHideMediator<AllianceInfoView>
         UIEventListener.Get(View.btnQuit.gameObject).onClick = go =>
             App.GUIMgr.OpenDialog(GUIDialogId.DoubleConfirm, new Tupple<string, System.Action>(DI18n.T("popup.alliance.quit"), App.ProxyMgr.AllianceProxy.QuiteAlliance));
         AddListener(EventId.AllianceInfoReceived, param => Refresh());
+        UIEventListener.Get(View.btnBanner.gameObject).onClick = go => AllianceBannerMediator.Edit(View, View.bannerRoot, App.ProxyMgr.AllianceProxy.allianceInfo.flag);
         AddListener(EventId.AllianceChangeFlagConfirm, param =>
         {
-            if (App.ProxyMgr.AllianceProxy.isPlayerHasPurView(AlliancePurview.change_flag))
+            string flag = AllianceBannerMediator.EditedFlag(View.bannerRoot);
+            if (flag != null)
             {
-                App.ProxyMgr.AllianceProxy.ChangeAllianceFlag(mBannerView.banner.GetFlagStr());
+                App.ProxyMgr.AllianceProxy.ChangeAllianceFlag(flag);
             }
         });
-        App.TaskMgr.Exec(App.GUIMgr.AddSubviewCoroutine(View, View.bannerRoot, GUIViewId.AllianceBannerView, UnityEngine.Vector3.zero, view =>
-        {
-            mBannerView = view as AllianceBannerView;
-            view.GetComponent<AllianceBannerMediator>().Show();
-        }));
     }
 
     public override void OnShow()
     {
         base.OnShow();
-        View.bannerRoot.SetActive(App.ProxyMgr.AllianceProxy.isPlayerHasPurView(AlliancePurview.change_flag));
+        View.btnBanner.gameObject.SetActive(App.ProxyMgr.AllianceProxy.isPlayerHasPurView(AlliancePurview.change_flag));
         Refresh();
         App.ProxyMgr.AllianceProxy.GetAllianceInfo();
     }
@@ -51,5 +46,6 @@ public class AllianceInfoMediator : ShowHideMediator<AllianceInfoView>
         View.lblLevel.text = info.level.ToString();
         View.lblMembers.text = info.memberCount.ToString();
         View.lblPower.text = info.power.ToString();
+        View.banner.SetFlagStr(info.flag);
     }
 }
