@@ -77,3 +77,27 @@ static class TestSupport
         return App.GUIMgr;
     }
 }
+
+/// <summary>
+/// The errors and exceptions the game logs from its making to its disposal.
+/// </summary>
+class LoggedErrors : IDisposable
+{
+    public readonly System.Collections.Generic.List<string> errors = new System.Collections.Generic.List<string>();
+
+    public LoggedErrors()
+    {
+        UnityEngine.Application.logMessageReceived += OnLog;
+    }
+
+    private void OnLog(string condition, string stackTrace, UnityEngine.LogType type)
+    {
+        if (type != UnityEngine.LogType.Log && type != UnityEngine.LogType.Warning)
+            errors.Add(type + ": " + condition + "\n" + stackTrace);
+    }
+
+    public void Dispose()
+    {
+        UnityEngine.Application.logMessageReceived -= OnLog;
+    }
+}

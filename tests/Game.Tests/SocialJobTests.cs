@@ -1,0 +1,249 @@
+using System;
+using System.Collections.Generic;
+using proto_structs;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The social jobs in the city the game logs into against the server stand-in: mail and reports,
+/// chat, the alliance and the rankings. No error is logged along any of them.
+/// </summary>
+public class SocialJobTests : IClassFixture<GameAgainstServerFixture>, IDisposable
+{
+    private readonly GameAgainstServerFixture mGame;
+    private readonly LoggedErrors mErrors = new LoggedErrors();
+
+    public SocialJobTests(GameAgainstServerFixture game)
+    {
+        mGame = game;
+    }
+
+    public void Dispose()
+    {
+        App.GUIMgr.CloseAllDialogs();
+        CloseEventMenu();
+        mErrors.Dispose();
+        Assert.True(mErrors.errors.Count == 0, string.Join("\n", mErrors.errors));
+    }
+
+    /// <summary>
+    /// Closes the event menu and waits until it is gone, as the chrome takes a tap only then.
+    /// </summary>
+    internal static void CloseEventMenu()
+    {
+        App.GUIMgr.MainChrome.CloseEventMenu();
+        NetTests.RunUntil(() => !App.GUIMgr.MainChrome.eventMenu.Activated && !App.GUIMgr.MainChrome.isEventMenuAnimating, 5);
+        EngineHost.RunFor(0.5f);
+    }
+
+    internal static T Shown<T>(Func<T> find) where T : class
+    {
+        T found = null;
+        NetTests.RunUntil(() => (found = find()) != null, 5);
+        return found;
+    }
+
+    internal static void Tap(Component button)
+    {
+        EngineHost.Tap(button.gameObject);
+        EngineHost.RunFor(0.5f);
+    }
+
+    /// <summary>
+    /// A mail of the server's mailbox, listed by the client as the mail box lists it.
+    /// </summary>
+    private MailVo ListedMail(MailSummary mail, MailContent content)
+    {
+        mail.recipientId = mGame.Player.player.id;
+        mail.createdAt = (ulong)DateTimeOffset.UtcNow.ToUnixTimeSeconds() + 1;
+        mail.senderInfo = new RpPlayerInfo { playerName = "system" };
+        mGame.Player.AddMail(mail, content);
+        MailCategory category = MailProxy.kMailTypeToMailCategory[mail.mailType];
+        App.ProxyMgr.MailProxy.GetMailList(category);
+        Assert.True(NetTests.RunUntil(() => App.ProxyMgr.MailProxy.GetMailSummary(mail.id) != null, 5));
+        return App.ProxyMgr.MailProxy.GenerateDataFromServerData(App.ProxyMgr.MailProxy.GetMailSummary(mail.id));
+    }
+
+    /// <summary>
+    /// A mail with an attachment shows the attachment once the server's content answer comes, and
+    /// its collect button claims it on the server.
+    /// </summary>
+    [Fact]
+    public void AMailShowsItsAttachmentOnceItsContentComesAndCollectsIt()
+    {
+        MailVo vo = ListedMail(new MailSummary { id = "gift", mailType = MailType.SYSTEM_MAIL, subject = "gift", summary = "a gift", hasAttachment = true },
+            new MailContent { attachments = { new MailAttachment { type = ItemType.ITEM_NORMAL, name = "item_1", quantity = 2 } } });
+        App.GUIMgr.OpenDialog(GUIDialogId.Mail, vo);
+        MailDialog dialog = Shown(() => UnityEngine.Object.FindObjectOfType<MailDialog>());
+        DropItem item = Shown(() => dialog.gridAttachment.GetComponentInChildren<DropItem>());
+        Assert.Equal("x2", item.count.text);
+        Assert.Equal("a gift", dialog.lblMailContent.text);
+
+        Tap(dialog.btnCollectAll);
+        Assert.True(NetTests.RunUntil(() => mGame.Player.mails.mailList.Find(m => m.id == "gift").attachmentClaimed, 5));
+    }
+
+    /// <summary>
+    /// A gather report opens in the report dialog's gather view, which shows the tile, its place and
+    /// what the march brought back once the server's content answer comes.
+    /// </summary>
+    [Fact]
+    public void AReportShowsItsContentInTheViewOfItsKind()
+    {
+        MailVo vo = ListedMail(new MailSummary { id = "gather", mailType = MailType.GATHER_REPORT, subject = "gathered" }, new MailContent());
+        mGame.Player.reports[vo.id] = new ReportContent { gatherReportContent = new GatherReportContent { resourceType = ResourceType.RES_WOOD, resourceLevel = 3, X = 20, Y = 21,
+            hijackInfo = new HijackInfo { food = 120, itemList = { new Reward { type = ItemType.ITEM_NORMAL, name = "item_1", num = 1 } } } } };
+        MailList reports = App.ProxyMgr.MailProxy.SelectTotalMessageByTypeAndPage(MailCategory.MAIL_CATEGORY_REPORTS, 1);
+        App.GUIMgr.OpenDialog(GUIDialogId.Report, new Tupple<MailList, string> { Item1 = reports, Item2 = vo.id });
+        ResourceReportView view = Shown(() => UnityEngine.Object.FindObjectOfType<ResourceReportView>());
+        Assert.Equal(DI18n.T("common.wood"), view.lblResource.text);
+        Assert.Equal("3", view.lblResourceLevel.text);
+        Assert.Equal("(20, 21)", view.coordAnchor.GetComponentInChildren<BattleReportCoord>().lblCoord.text);
+        Assert.Equal("120", view.lblFood.text);
+        Assert.Single(view.itemGrid.GetComponentsInChildren<DropItem>());
+    }
+
+    /// <summary>
+    /// A mail written to another player is refused without a body and, with one, lands in that
+    /// player's mailbox.
+    /// </summary>
+    [Fact]
+    public void AMailToAPlayerIsRefusedWithoutABodyAndLandsInTheirMailbox()
+    {
+        string token;
+        GameServer.PlayerState other = mGame.Server.State.CreatePlayer(mGame.Server.State.Register("social-mail-other", out token), GameServer.ServerState.REALM_ID, CampType.CAMP_TYPE_N);
+        App.GUIMgr.OpenDialog(GUIDialogId.NewMail, other.Info());
+        NewMailDialog dialog = Shown(() => UnityEngine.Object.FindObjectOfType<NewMailDialog>());
+        dialog.subjectInput.value = "Hello";
+        Tap(dialog.btnSend);
+        ConfirmationDialog refused = Shown(() => UnityEngine.Object.FindObjectOfType<ConfirmationDialog>());
+        Assert.Equal(DI18n.T("popup.no_content_for_new_mail"), refused.lblConfirm.text);
+        Assert.DoesNotContain(other.mails.mailList, m => m.subject == "Hello");
+
+        dialog.bodyInput.value = "Meet at X:1 Y:2";
+        Tap(dialog.btnSend);
+        Assert.True(NetTests.RunUntil(() => other.mails.mailList.Exists(m => m.subject == "Hello" && m.summary == "Meet at X:1 Y:2"), 5));
+    }
+
+    /// <summary>
+    /// A line sent from the full chat comes back from the server and shows in the chat list.
+    /// </summary>
+    [Fact]
+    public void AChatLineSentShowsInTheFullChatList()
+    {
+        EngineHost.Tap(App.GUIMgr.MainChrome.transform.Find("ChatMenu(Clone)").gameObject);
+        ChatFullMenu chat = Shown(() => UnityEngine.Object.FindObjectOfType<ChatFullMenu>());
+        EngineHost.RunFor(0.5f);
+        chat.chatInput.value = "hello all";
+        Tap(chat.btnSend);
+        Assert.True(NetTests.RunUntil(() => Array.Exists(chat.chatList.GetComponentsInChildren<ChatItem>(), i => i.msg_chat.text == "hello all"), 5));
+        Tap(chat.btnReturn);
+    }
+
+    /// <summary>
+    /// The creation tab refuses an empty name; with a name and tag the alliance is founded with the
+    /// player as its leader, who then gives a member a title below their own.
+    /// </summary>
+    [Fact]
+    public void AnAllianceIsFoundedAndItsLeaderGivesAMemberATitle()
+    {
+        App.GUIMgr.MainChrome.OpenEventMenu(new object[] { GUIViewId.AllianceView, null, false, (int)AllianceFuncMenuId.Create });
+        AllianceCreateView create = Shown(() => UnityEngine.Object.FindObjectOfType<AllianceCreateView>());
+        create.inputTag.value = "KNT";
+        Tap(create.btnCreate);
+        Assert.Empty(GameServer.AllianceState.Of(mGame.Server.State));
+
+        create.inputName.value = "Knights";
+        Tap(create.btnCreate);
+        Assert.True(NetTests.RunUntil(() => !string.IsNullOrEmpty(App.ProxyMgr.PlayerProxy.player.allianceId), 5));
+        GameServer.AllianceState alliance = Assert.Single(GameServer.AllianceState.Of(mGame.Server.State));
+        Assert.Equal("Knights", alliance.info.name);
+        Assert.Equal(AllianceTitle.ALLIANCE_TITLE_LEADER, App.ProxyMgr.PlayerProxy.player.allianceTitle);
+
+        string token;
+        GameServer.PlayerState member = mGame.Server.State.CreatePlayer(mGame.Server.State.Register("social-member", out token), GameServer.ServerState.REALM_ID, CampType.CAMP_TYPE_N);
+        member.alliance = alliance;
+        member.player.allianceId = alliance.info.id;
+        member.player.allianceTitle = AllianceTitle.ALLIANCE_TITLE_MEMBER;
+        alliance.members.Add(member);
+        RpPlayerInfo info = member.Info();
+        info.allianceTitle = AllianceTitle.ALLIANCE_TITLE_MEMBER;
+        App.GUIMgr.OpenDialog(GUIDialogId.AllianceChangeTitle, info);
+        AllianceChangeTitle dialog = Shown(() => UnityEngine.Object.FindObjectOfType<AllianceChangeTitle>());
+        EngineHost.RunFor(0.5f);
+        AllianceTitleChoiceItem officer = Array.Find(dialog.titleGrid.GetComponentsInChildren<AllianceTitleChoiceItem>(), i => i.lblName.text == AllianceProxy.getTitle(AllianceTitle.ALLIANCE_TITLE_OFFICER));
+        Tap(officer);
+        Tap(dialog.btnOk);
+        Assert.True(NetTests.RunUntil(() => member.player.allianceTitle == AllianceTitle.ALLIANCE_TITLE_OFFICER, 5));
+    }
+
+    /// <summary>
+    /// The event menu's rank list channel shows the lock toaster below the unlock level the
+    /// parameter table gives, and from that level the server's ranking of the players.
+    /// </summary>
+    [Fact]
+    public void TheRankListChannelIsLockedBelowItsLevelAndThenListsThePlayers()
+    {
+        App.GUIMgr.MainChrome.OpenEventMenu(new object[] { GUIViewId.AllianceView, null, false });
+        EventMenuItem channel = Shown(() => Array.Find(UnityEngine.Object.FindObjectsOfType<EventMenuItem>(), i => i.menuInfo.channel == EventMenuMediator.EventMenuChannel.RankList));
+        Assert.True(mGame.Player.player.level < App.ProxyMgr.RankListProxy.FuncUnlockedLevel);
+        NetTests.RunUntil(() => !App.GUIMgr.MainChrome.isEventMenuAnimating, 5);
+        Tap(channel);
+        Assert.Equal(DI18n.T("toaster.guide_book.lock"), Shown(() => UnityEngine.Object.FindObjectOfType<TextToaster>()).lblDesc.text);
+        Assert.Null(UnityEngine.Object.FindObjectOfType<RankListView>());
+
+        // The unlock level as if the table gave the player's own.
+        var unlock = typeof(RankListProxy).GetField("funcUnlockedLevel", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+        unlock.SetValue(App.ProxyMgr.RankListProxy, (int)mGame.Player.player.level);
+        Tap(channel);
+        RankListView view = Shown(() => UnityEngine.Object.FindObjectOfType<RankListView>());
+        RankInfoItem row = Shown(() => view.rankGrid.GetComponentInChildren<RankInfoItem>());
+        Assert.Equal(mGame.Player.player.name, row.lblName.text);
+        Assert.Equal(mGame.Player.player.level.ToString(), row.lblInfo.text);
+        unlock.SetValue(App.ProxyMgr.RankListProxy, int.MinValue);
+    }
+}
+
+/// <summary>
+/// Joining an alliance another player founded, from a device outside any alliance.
+/// </summary>
+public class AllianceJoinTests : IClassFixture<GameAgainstServerFixture>
+{
+    private readonly GameAgainstServerFixture mGame;
+
+    public AllianceJoinTests(GameAgainstServerFixture game)
+    {
+        mGame = game;
+    }
+
+    /// <summary>
+    /// The search tab lists the alliance another player founded; its join button takes the player in,
+    /// and the members tab then lists both.
+    /// </summary>
+    [Fact]
+    public void AnAllianceFoundByTheSearchIsJoinedAndListsItsMembers()
+    {
+        string token;
+        GameServer.PlayerState founder = mGame.Server.State.CreatePlayer(mGame.Server.State.Register("social-founder", out token), GameServer.ServerState.REALM_ID, CampType.CAMP_TYPE_N);
+        var alliance = new GameServer.AllianceState { info = new AllianceInfo { id = "a1", name = "Knights", tag = "KNT", level = 1, openEnrollment = true } };
+        alliance.members.Add(founder);
+        founder.alliance = alliance;
+        founder.player.allianceId = "a1";
+        founder.player.allianceTitle = AllianceTitle.ALLIANCE_TITLE_LEADER;
+        GameServer.AllianceState.Of(mGame.Server.State).Add(alliance);
+
+        App.GUIMgr.MainChrome.OpenEventMenu(new object[] { GUIViewId.AllianceView, null, false, (int)AllianceFuncMenuId.Search });
+        AllianceSearchView search = SocialJobTests.Shown(() => UnityEngine.Object.FindObjectOfType<AllianceSearchView>());
+        AllianceListItem row = SocialJobTests.Shown(() => search.GetComponentInChildren<AllianceListItem>());
+        Assert.Equal("[KNT]Knights", row.lblName.text);
+        SocialJobTests.Tap(row.btnJoin);
+        Assert.True(NetTests.RunUntil(() => App.ProxyMgr.PlayerProxy.player.allianceId == "a1", 5));
+        Assert.Equal(2, alliance.members.Count);
+
+        EngineHost.RunFor(1f);
+        SocialJobTests.Tap(Array.Find(UnityEngine.Object.FindObjectsOfType<AllianceFuncMenuItem>(), i => i.menuId == AllianceFuncMenuId.Members));
+        AllianceMembersView members = SocialJobTests.Shown(() => UnityEngine.Object.FindObjectOfType<AllianceMembersView>());
+        Assert.True(NetTests.RunUntil(() => members.GetComponentsInChildren<AllianceMemberListItem>().Length == 2, 5));
+        SocialJobTests.CloseEventMenu();
+    }
+}
