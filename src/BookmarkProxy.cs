@@ -57,7 +57,7 @@ public class BookmarkProxy : Proxy
         rq.id = bookmark.id;
         App.SocketMgr.SendProto(RequestId.H_DELETE_BOOKMARK, rq.rqData.seqNum, rq, true, () =>
         {
-            bookmarks.Remove(bookmark);
+            bookmarks.RemoveAll(kept => kept.id == bookmark.id);
             App.EventMgr.Post(EventId.BookmarkRemoved, null);
         });
     }
