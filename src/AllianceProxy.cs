@@ -53,7 +53,11 @@ public class AllianceProxy : Proxy
         { AlliancePurview.territory_award_cadre_rights, AllianceTitle.ALLIANCE_TITLE_LEADER },
     };
 
-    public AllianceInfo allianceInfo;
+    /// <summary>
+    /// The player's alliance; a blank one, with no id, outside an alliance or before its info
+    /// comes, as MarchProxy reads its id with every march list.
+    /// </summary>
+    public AllianceInfo allianceInfo = new AllianceInfo();
     public List<AllianceMemberShortcut> memberShortCutList = new List<AllianceMemberShortcut>();
     public List<AllianceMainHall> mainHallShortCutList = new List<AllianceMainHall>();
     public uint raidCount;
@@ -134,7 +138,7 @@ public class AllianceProxy : Proxy
     /// </summary>
     public void ClearCacheData()
     {
-        allianceInfo = null;
+        allianceInfo = new AllianceInfo();
         memberShortCutList.Clear();
         mainHallShortCutList.Clear();
         raidCount = 0;
