@@ -20,6 +20,6 @@ public class MarchTeamVO
 
     public string cityId;
     public string marchTeamId;
-    public int position;
+    public uint position;
     public List<TeamConfiguration> teamConfiguration = new List<TeamConfiguration>();
 }

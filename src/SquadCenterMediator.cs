@@ -104,9 +104,9 @@ public class SquadCenterMediator : Mediator<SquadCenterView>
         }
         MarchTeamVO vo = new MarchTeamVO();
         vo.cityId = App.ProxyMgr.CityProxy.city.id;
-        vo.position = (int)_position;
+        vo.position = _position;
         MarchTeam team = new MarchTeam();
-        team.position = (int)_position;
+        team.position = _position;
         if (_team != null)
         {
             vo.marchTeamId = _team.marchTeamId;

@@ -10,7 +10,7 @@ namespace proto_structs
     {
         private readonly List<General> _generalList = new List<General>();
         private string _marchTeamId;
-        private int _position = default(int);
+        private uint _position = default(uint);
         private ulong _power = default(ulong);
         private int _speed = default(int);
         private MarchTeamStatus _status;
@@ -30,8 +30,8 @@ namespace proto_structs
         }
 
         [ProtoMember(3, IsRequired = false, Name = @"position", DataFormat = DataFormat.TwosComplement)]
-        [DefaultValue(default(int))]
-        public int position
+        [DefaultValue(default(uint))]
+        public uint position
         {
             get { return _position; }
             set { _position = value; }

@@ -11,7 +11,7 @@ namespace proto_structs
         private RqData _rqData;
         private string _cityId;
         private readonly List<GeneralInMarchTeam> _generalInMarchTeam = new List<GeneralInMarchTeam>();
-        private int _position = default(int);
+        private uint _position = default(uint);
         private IExtension extensionObject;
 
         [ProtoMember(1, IsRequired = true, Name = @"rqData", DataFormat = DataFormat.Default)]
@@ -35,8 +35,8 @@ namespace proto_structs
         }
 
         [ProtoMember(4, IsRequired = false, Name = @"position", DataFormat = DataFormat.TwosComplement)]
-        [DefaultValue(default(int))]
-        public int position
+        [DefaultValue(default(uint))]
+        public uint position
         {
             get { return _position; }
             set { _position = value; }

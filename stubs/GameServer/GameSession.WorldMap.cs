@@ -1,5 +1,18 @@
 // Stand-in for the game server: the world map areas' answers: the bookmarks the player keeps, each
-// given an id of its own when made, and the capital's buildings, which no camp holds.
+// given an id of its own when made; the capital's buildings, which no camp holds; the march teams
+// the player makes of his generals; and marches. A march goes from its tile to its target in the
+// time the march speed rule of the tables gives (the slowest troop's move speed in tiles an hour,
+// times common_march_speed_coefficient_a, plus common_march_speed_coefficient_c seconds; a march
+// without troops moves at the 50 tiles an hour MarchTeamProxy gives transports), does there what
+// its kind does, and comes back as long: a gathering march gathers what its troops carry (each
+// troop_stats txt_load) at the field's collect_speed an hour and brings it home; an attack on a city
+// is fought at once by the troops of both sides, the side with more winning; a spy reports the
+// city it reaches; a reinforcement stays at the city it reaches; a treasure march digs for its
+// treasure's digging_time. Recalled, a march turns back from where it is. Each arrival sends the
+// player his marches and teams again, and a report to his mailbox.
+using System;
+using System.Collections.Generic;
+using System.Threading;
 using common;
 using proto_structs;
 
@@ -20,7 +33,7 @@ namespace GameServer
         private void OnCreateBookmark(RqCreateBookmark rq)
         {
             Bookmark bookmark = rq.bookmark;
-            bookmark.id = "bookmark_" + ++mPlayer.bookmarksMade;
+            bookmark.id = mServer.State.NextId("bookmark");
             mPlayer.bookmarks.bookmarks.Add(bookmark);
             Send(ResponseId.BOOKMARK, new RpBookmark { bookmark = bookmark });
         }
@@ -32,6 +45,438 @@ namespace GameServer
             {
                 throw new Refusal(null, "no bookmark " + rq.id);
             }
+        }
+
+        // ---- march teams ----
+
+        [Answers(RequestId.H_CREATE_MARCH_TEAM)]
+        private void OnCreateMarchTeam(RqCreateMarchTeam rq)
+        {
+            if (mPlayer.marchTeams.marchTeam.Exists(t => t.position == rq.position))
+            {
+                throw new Refusal(null, "a team stands at " + rq.position);
+            }
+            MarchTeam team = new MarchTeam { marchTeamId = mServer.State.NextId("team"), position = rq.position, status = MarchTeamStatus.TEAM_IDLE };
+            SetTeamGenerals(team, rq.generalInMarchTeam);
+            mPlayer.marchTeams.marchTeam.Add(team);
+            Send(ResponseId.GENERAL_LIST, mPlayer.generals);
+            Send(ResponseId.MARCH_TEAM_LIST, mPlayer.marchTeams);
+        }
+
+        [Answers(RequestId.H_UPDATE_MARCH_TEAM)]
+        private void OnUpdateMarchTeam(RqUpdateMarchTeam rq)
+        {
+            MarchTeam team = Team(rq.marchTeamId);
+            if (team.status != MarchTeamStatus.TEAM_IDLE)
+            {
+                throw new Refusal(null, "the team is out");
+            }
+            SetTeamGenerals(team, rq.generalInMarchTeam);
+            Send(ResponseId.GENERAL_LIST, mPlayer.generals);
+            Send(ResponseId.MARCH_TEAM_LIST, mPlayer.marchTeams);
+        }
+
+        /// <summary>
+        /// The team's generals are those the request names, each with the troops it gives him and
+        /// standing at his place in it; a general it leaves is in no team (place -1).
+        /// </summary>
+        private void SetTeamGenerals(MarchTeam team, List<GeneralInMarchTeam> members)
+        {
+            foreach (General member in team.generalList)
+            {
+                mPlayer.generals.generalList.Find(g => g.id == member.id).teamPosition = -1;
+            }
+            team.generalList.Clear();
+            foreach (GeneralInMarchTeam member in members)
+            {
+                General general = mPlayer.generals.generalList.Find(g => g.id == member.generalId);
+                if (general == null)
+                {
+                    throw new Refusal(null, "no general " + member.generalId);
+                }
+                general.teamPosition = member.teamPosition;
+                team.generalList.Add(new General { id = general.id, name = general.name, level = general.level, evolveTimes = general.evolveTimes,
+                    enhanseTimes = general.enhanseTimes, teamPosition = member.teamPosition, unitType = member.unitType, unitLevel = (int)member.unitLevel, unitQty = member.unitQty });
+            }
+        }
+
+        private MarchTeam Team(string marchTeamId)
+        {
+            MarchTeam team = mPlayer.marchTeams.marchTeam.Find(t => t.marchTeamId == marchTeamId);
+            if (team == null)
+            {
+                throw new Refusal(null, "no march team " + marchTeamId);
+            }
+            return team;
+        }
+
+        // ---- marches ----
+
+        [Answers(RequestId.H_POST_MINING_MARCH)]
+        private void OnMiningMarch(RqMiningMarch rq)
+        {
+            StartMarch(rq.marchTeamId, MarchType.MINING_MARCH, MarchSubType.RES_GATHER_MARCH, MarchLineModel.MARCH_LINE_GATHER_MARCHING, rq.fromX, rq.fromY, rq.toX, rq.toY);
+        }
+
+        [Answers(RequestId.H_POST_TREASURE_MARCH)]
+        private void OnTreasureMarch(RqMiningMarch rq)
+        {
+            StartMarch(rq.marchTeamId, MarchType.TREASURE_MARCH, MarchSubType.RES_GATHER_MARCH, MarchLineModel.MARCH_LINE_GATHER_MARCHING, rq.fromX, rq.fromY, rq.toX, rq.toY);
+        }
+
+        [Answers(RequestId.H_POST_ATTACK_MARCH)]
+        private void OnAttackMarch(RqAttackMarch rq)
+        {
+            StartMarch(rq.marchTeamId, MarchType.ATTACK_MARCH, MarchSubType.PVP_MARCH, MarchLineModel.MARCH_LINE_ATTACK_MARCHING, rq.fromX, rq.fromY, rq.toX, rq.toY);
+        }
+
+        [Answers(RequestId.H_PUT_REINFORCE_MARCH)]
+        private void OnReinforceMarch(RqReinforceMarch rq)
+        {
+            StartMarch(rq.marchTeamId, MarchType.REINFORCE_MARCH, MarchSubType.PVP_MARCH, MarchLineModel.MARCH_LINE_REINFORCE, rq.fromX, rq.fromY, rq.toX, rq.toY);
+        }
+
+        /// <summary>
+        /// A spy goes to the city without troops; its report comes when it gets there.
+        /// </summary>
+        [Answers(RequestId.H_GET_SPY_INFO)]
+        private void OnSpy(RqSpy rq)
+        {
+            StartMarch(null, MarchType.SPY_MARCH, MarchSubType.PVP_MARCH, MarchLineModel.MARCH_LINE_ATTACK_MARCHING, mPlayer.city.x, mPlayer.city.y, rq.x, rq.y);
+        }
+
+        [Answers(RequestId.H_RECALL_MARCH_TEAM)]
+        private void OnRecallMarchTeam(RqRecallMarchTeam rq)
+        {
+            MarchInfo march = mPlayer.marches.marches.Find(m => m.marchTeamId == rq.marchTeamId);
+            if (march == null || march.marchStatus == MarchStatus.MARCH_STATUS_RETREAT)
+            {
+                throw new Refusal(null, "the team is on no march it can turn back from");
+            }
+            long now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+            long back = march.marchStatus == MarchStatus.MARCH_STATUS_MARCHING ? now - (long)march.jobParams.startAt : mPlayer.marchCargo[march.id].travel;
+            Retreat(mPlayer, march, now, back);
+            SendMarches(mPlayer);
+        }
+
+        private void StartMarch(string marchTeamId, MarchType type, MarchSubType subType, MarchLineModel line, uint fromX, uint fromY, uint toX, uint toY)
+        {
+            MarchTeam team = marchTeamId == null ? null : Team(marchTeamId);
+            if (team != null && (team.status != MarchTeamStatus.TEAM_IDLE || team.generalList.Count == 0))
+            {
+                throw new Refusal(null, "the team cannot march");
+            }
+            long now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+            MarchInfo march = new MarchInfo();
+            march.id = mServer.State.NextId("march");
+            march.marchType = type;
+            march.subMarchType = subType;
+            march.marchLineModel = line;
+            march.marchTeamId = marchTeamId ?? string.Empty;
+            march.from = new proto_structs.Coord { x = fromX, y = fromY };
+            march.to = new proto_structs.Coord { x = toX, y = toY };
+            march.playerInfo = new MarchPlayerInfo { rpPlayerInfo = mPlayer.Info(), marchTeamId = march.marchTeamId };
+            march.marchStatus = MarchStatus.MARCH_STATUS_MARCHING;
+            int seconds = MarchSeconds(team, march);
+            march.jobParams = new JobParams { startAt = (ulong)now, duration = (ulong)seconds, endAt = (ulong)(now + seconds) };
+            mPlayer.marches.marches.Add(march);
+            mPlayer.marchCargo[march.id] = new MarchCargo { team = team, travel = seconds };
+            if (team != null)
+            {
+                team.status = MarchTeamStatus.TEAM_MARCHING;
+            }
+            SendMarches(mPlayer);
+            StartMarchClock(mPlayer);
+        }
+
+        /// <summary>
+        /// The seconds a march takes from its tile to its target.
+        /// </summary>
+        private int MarchSeconds(MarchTeam team, MarchInfo march)
+        {
+            int speed = 50;
+            if (team != null)
+            {
+                speed = int.MaxValue;
+                foreach (General general in team.generalList)
+                {
+                    Dictionary<string, string> stats = mServer.Table("troop_stats").Find(row => row["troop_name"] == general.unitType && row["troop_level"] == general.unitLevel.ToString());
+                    speed = Math.Min(speed, stats == null ? 1 : Math.Max(1, int.Parse(stats["txt_movespeed"])));
+                }
+            }
+            speed *= int.Parse(Parameter("common_march_speed_coefficient_a"));
+            return (int)Math.Ceiling(3600.0 * TileDistance(march.from, march.to) / speed) + int.Parse(Parameter("common_march_speed_coefficient_c"));
+        }
+
+        private string Parameter(string name)
+        {
+            return mServer.Table("parameter").Find(row => row["parameter_name"] == name)["parameter_value"];
+        }
+
+        /// <summary>
+        /// The steps between two tiles of the map, whose odd rows stand half a tile to the left.
+        /// </summary>
+        private static int TileDistance(proto_structs.Coord a, proto_structs.Coord b)
+        {
+            int qa = (int)a.x - ((int)a.y + ((int)a.y & 1)) / 2, qb = (int)b.x - ((int)b.y + ((int)b.y & 1)) / 2;
+            int dq = qa - qb, dr = (int)a.y - (int)b.y;
+            return (Math.Abs(dq) + Math.Abs(dr) + Math.Abs(dq + dr)) / 2;
+        }
+
+        private void SendMarches(PlayerState player)
+        {
+            mServer.Push(p => p == player, ResponseId.MARCHES, player.marches);
+            mServer.Push(p => p == player, ResponseId.MARCH_TEAM_LIST, player.marchTeams);
+        }
+
+        private void StartMarchClock(PlayerState player)
+        {
+            if (player.marchClock == null)
+            {
+                player.marchClock = new Timer(state => OnMarchClock(player), null, 500, 500);
+            }
+        }
+
+        /// <summary>
+        /// The marches whose time has come move on: an arrival does what its march is for, a march
+        /// back home ends.
+        /// </summary>
+        private void OnMarchClock(PlayerState player)
+        {
+            lock (mServer.State)
+            {
+                long now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+                bool changed = false;
+                foreach (MarchInfo march in player.marches.marches.ToArray())
+                {
+                    if (march.marchStatus == MarchStatus.MARCH_STATUS_ENCAMP || (long)march.jobParams.endAt > now)
+                    {
+                        continue;
+                    }
+                    changed = true;
+                    if (march.marchStatus == MarchStatus.MARCH_STATUS_RETREAT)
+                    {
+                        ComeHome(player, march);
+                    }
+                    else if (march.marchStatus == MarchStatus.MARCH_STATUS_MINING)
+                    {
+                        Retreat(player, march, now, player.marchCargo[march.id].travel);
+                    }
+                    else
+                    {
+                        Arrive(player, march, now);
+                    }
+                }
+                if (changed)
+                {
+                    SendMarches(player);
+                }
+            }
+        }
+
+        private void Arrive(PlayerState player, MarchInfo march, long now)
+        {
+            MarchCargo cargo = player.marchCargo[march.id];
+            PlayerState target = mServer.State.Players().Find(p => p.city.x == march.to.x && p.city.y == march.to.y);
+            switch (march.marchType)
+            {
+                case MarchType.MINING_MARCH:
+                    Gather(player, march, cargo, now);
+                    return;
+                case MarchType.TREASURE_MARCH:
+                    Dig(player, march, now);
+                    return;
+                case MarchType.REINFORCE_MARCH:
+                    march.marchStatus = MarchStatus.MARCH_STATUS_ENCAMP;
+                    cargo.team.status = MarchTeamStatus.TEAM_REINFORCE;
+                    return;
+                case MarchType.ATTACK_MARCH:
+                    if (target != null)
+                    {
+                        Fight(player, march, cargo, target, now);
+                    }
+                    break;
+                case MarchType.SPY_MARCH:
+                    if (target != null)
+                    {
+                        Spy(player, march, target, now);
+                    }
+                    break;
+            }
+            Retreat(player, march, now, cargo.travel);
+        }
+
+        /// <summary>
+        /// The march turns back home, taking that long; a gathering one brings what it has gathered
+        /// so far, the share of its gathering time gone.
+        /// </summary>
+        private static void Retreat(PlayerState player, MarchInfo march, long now, long seconds)
+        {
+            MarchCargo cargo = player.marchCargo[march.id];
+            if (march.marchType == MarchType.MINING_MARCH && march.marchStatus == MarchStatus.MARCH_STATUS_MINING)
+            {
+                ulong gone = (ulong)Math.Min(now - (long)march.jobParams.startAt, (long)march.jobParams.duration);
+                ulong gathered = march.jobParams.duration == 0 ? cargo.gathering : cargo.gathering * gone / march.jobParams.duration;
+                switch (cargo.resource)
+                {
+                    case ResourceType.RES_FOOD: cargo.food = gathered; break;
+                    case ResourceType.RES_WOOD: cargo.wood = gathered; break;
+                    default: cargo.silver = gathered; break;
+                }
+            }
+            march.marchStatus = MarchStatus.MARCH_STATUS_RETREAT;
+            march.jobParams = new JobParams { startAt = (ulong)now, duration = (ulong)seconds, endAt = (ulong)(now + seconds) };
+            if (cargo.team != null)
+            {
+                cargo.team.status = MarchTeamStatus.TEAM_RETREAT;
+            }
+            if (march.marchType == MarchType.MINING_MARCH)
+            {
+                march.marchLineModel = cargo.food + cargo.wood + cargo.silver > 0 ? MarchLineModel.MARCH_LINE_GATHER_FULL : MarchLineModel.MARCH_LINE_GATHER_EMPTY;
+            }
+            else if (march.marchType == MarchType.REINFORCE_MARCH)
+            {
+                march.marchLineModel = MarchLineModel.MARCH_LINE_REINFORCE_RETREAT;
+            }
+        }
+
+        /// <summary>
+        /// Home: the team is idle again and what the march brought is the city's.
+        /// </summary>
+        private void ComeHome(PlayerState player, MarchInfo march)
+        {
+            MarchCargo cargo = player.marchCargo[march.id];
+            player.marches.marches.Remove(march);
+            player.marchCargo.Remove(march.id);
+            if (cargo.team != null)
+            {
+                cargo.team.status = MarchTeamStatus.TEAM_IDLE;
+            }
+            player.city.food += cargo.food;
+            player.city.wood += cargo.wood;
+            player.city.silver += cargo.silver;
+            foreach (Reward reward in cargo.items)
+            {
+                PlayerItem item = player.items.itemList.Find(i => i.name == reward.name);
+                if (item == null)
+                {
+                    player.items.itemList.Add(item = new PlayerItem { name = reward.name });
+                }
+                item.quantity += (int)reward.num;
+            }
+            mServer.Push(p => p == player, ResponseId.CITY, player.city);
+            if (cargo.items.Count > 0)
+            {
+                mServer.Push(p => p == player, ResponseId.PLAYER_ITEM_LIST, player.items);
+            }
+        }
+
+        /// <summary>
+        /// The troops gather what they carry, as fast as the field gives.
+        /// </summary>
+        private void Gather(PlayerState player, MarchInfo march, MarchCargo cargo, long now)
+        {
+            MapResource field = MapBlock(MapBlockData.TileCoord2BlockId((int)march.to.x, (int)march.to.y)).mapResources.Find(r => r.x == march.to.x && r.y == march.to.y);
+            if (field == null)
+            {
+                Retreat(player, march, now, cargo.travel);
+                return;
+            }
+            Dictionary<string, string> row = mServer.Table("resource_tile").Find(r => r["resource_tile_name"] == MapProxy.getMapResourceKey(field.resourceType)
+                && r["resource_field_level"] == field.resourceLevel.ToString());
+            ulong load = 0;
+            foreach (General general in cargo.team.generalList)
+            {
+                Dictionary<string, string> stats = mServer.Table("troop_stats").Find(r => r["troop_name"] == general.unitType && r["troop_level"] == general.unitLevel.ToString());
+                load += general.unitQty * (stats == null ? 0 : ulong.Parse(stats["txt_load"]));
+            }
+            ulong amount = Math.Min(load, field.resourceRemain);
+            long seconds = (long)Math.Ceiling(3600.0 * amount / Math.Max(1, int.Parse(row["collect_speed"])));
+            cargo.resource = field.resourceType;
+            cargo.gathering = amount;
+            march.marchStatus = MarchStatus.MARCH_STATUS_MINING;
+            march.jobParams = new JobParams { startAt = (ulong)now, duration = (ulong)seconds, endAt = (ulong)(now + seconds) };
+            cargo.team.status = MarchTeamStatus.TEAM_MINING;
+            GatherReportContent report = new GatherReportContent { marchTeamId = march.marchTeamId, startAt = now, endAt = now + seconds, duration = (uint)seconds,
+                resourceType = field.resourceType, resourceLevel = field.resourceLevel, X = march.to.x, Y = march.to.y, fromX = march.from.x, fromY = march.from.y };
+            Report(player, MailType.GATHER_REPORT, "gather", new ReportContent { gatherReportContent = report });
+        }
+
+        /// <summary>
+        /// The treasure's digging_time, then home with what it drops.
+        /// </summary>
+        private void Dig(PlayerState player, MarchInfo march, long now)
+        {
+            MapTreasure treasure = MapBlock(MapBlockData.TileCoord2BlockId((int)march.to.x, (int)march.to.y)).mapTreasures.Find(t => t.x == march.to.x && t.y == march.to.y);
+            Dictionary<string, string> row = treasure == null ? null : mServer.Table("treasure").Find(r => r["treasure_id"] == treasure.tid.ToString());
+            if (row == null)
+            {
+                Retreat(player, march, now, player.marchCargo[march.id].travel);
+                return;
+            }
+            long seconds = long.Parse(row["digging_time"]);
+            march.marchStatus = MarchStatus.MARCH_STATUS_MINING;
+            march.jobParams = new JobParams { startAt = (ulong)now, duration = (ulong)seconds, endAt = (ulong)(now + seconds) };
+            player.marchCargo[march.id].team.status = MarchTeamStatus.TEAM_MINING;
+        }
+
+        /// <summary>
+        /// The attack is fought at once, the attacking team against the city's defence team, and
+        /// both sides get its report.
+        /// </summary>
+        private void Fight(PlayerState player, MarchInfo march, MarchCargo cargo, PlayerState target, long now)
+        {
+            MarchTeam defence = target.marchTeams.marchTeam.Find(t => t.marchTeamId == target.city.defenseTeamId);
+            Battle battle = new Battle { id = mServer.State.NextId("battle"), type = BattleType.BATTLE_TYPE_CITY, status = BattleStatus.BATTLE_STATUS_CLOSED, lastTurn = true,
+                createdAt = (ulong)now, x = march.to.x, y = march.to.y, attacker = TeamTroops(player, cargo.team), attacker_name = player.player.name,
+                defender = TeamTroops(target, defence), defender_name = target.player.name, defender_camp = (uint)target.player.campType };
+            bool won = TroopCount(battle.attacker) > TroopCount(battle.defender);
+            battle.result = new BattleResultInfo { winner_faction_id = won ? 0 : 1 };
+            march.marchLineModel = won ? MarchLineModel.MARCH_LINE_ATTACK_WIN : MarchLineModel.MARCH_LINE_ATTACK_LOSS;
+            BattleReportContent content = new BattleReportContent { attacker_x = march.from.x, attacker_y = march.from.y, defender_x = march.to.x, defender_y = march.to.y };
+            content.battleList.Add(battle);
+            foreach (PlayerState side in new[] { player, target })
+            {
+                Report(side, MailType.PVP_BATTLE_REPORT, won == (side == player) ? "battle_win" : "battle_lose", new ReportContent { battleReportContent = content });
+            }
+        }
+
+        private static TroopInfo TeamTroops(PlayerState player, MarchTeam team)
+        {
+            TroopInfo troops = new TroopInfo { player_id = player.player.id };
+            foreach (General general in team == null ? new List<General>() : team.generalList)
+            {
+                troops.groups.Add(new UnitGroupInfo { pos = general.teamPosition, hero_name = general.name, hero_level = general.level,
+                    hero_evolve = general.evolveTimes, unit_name = general.unitType, unit_level = general.unitLevel, unit_qty = general.unitQty });
+            }
+            return troops;
+        }
+
+        /// <summary>
+        /// What the spy saw of the city: its resources and its defence.
+        /// </summary>
+        private void Spy(PlayerState player, MarchInfo march, PlayerState target, long now)
+        {
+            MarchTeam defence = target.marchTeams.marchTeam.Find(t => t.marchTeamId == target.city.defenseTeamId);
+            SpyReportContent spy = new SpyReportContent { food = target.city.food, silver = target.city.silver, wood = target.city.wood, X = march.to.x, Y = march.to.y,
+                target_name = target.player.name, player_info = target.Info(), def_team = defence, max_city_defence = (int)target.city.maxCityDefenceVal, cur_city_defence = (int)target.city.curCityDefenceVal };
+            Report(player, MailType.SPY_MAIL, "spy", new ReportContent { spyContent = spy });
+        }
+
+        /// <summary>
+        /// A report in the player's mailbox, sent to him where he is on line.
+        /// </summary>
+        private void Report(PlayerState player, MailType type, string subject, ReportContent content)
+        {
+            MailSummary mail = new MailSummary { id = mServer.State.NextId("report"), mailType = type, senderId = "system", senderName = "system", recipientId = player.player.id,
+                senderInfo = new RpPlayerInfo { playerId = "system", playerName = "system" },
+                subject = subject, summary = subject, createdAt = (ulong)DateTimeOffset.UtcNow.ToUnixTimeSeconds() };
+            mail.reportContentId = mail.id;
+            player.mails.mailList.Add(mail);
+            player.reports[mail.id] = content;
+            RpMailList pushed = new RpMailList { category = MailCategory.MAIL_CATEGORY_REPORTS };
+            pushed.mailList.Add(mail);
+            mServer.Push(p => p == player, ResponseId.MAIL_LIST, pushed);
         }
     }
 }

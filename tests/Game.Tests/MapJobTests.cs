@@ -65,9 +65,7 @@ public class MapJobTests : IClassFixture<GameAgainstServerFixture>, System.IDisp
     {
         try
         {
-            Tap(Menu("MapMenu").Find("btnSwitchSceneMap").gameObject);
-            Assert.True(NetTests.RunUntil(() => MapView.Current != null && MapView.Current.GetComponentInChildren<MapTileShellCity>() != null, 10));
-            EngineHost.RunFor(1f);
+            EnterMap();
             Assert.Equal(App.ProxyMgr.CityProxy.city.Coord(), MapView.Current.At);
 
             Tap(MapView.Current.GetComponentInChildren<MapTileShellCity>().gameObject);
@@ -78,12 +76,85 @@ public class MapJobTests : IClassFixture<GameAgainstServerFixture>, System.IDisp
         }
         finally
         {
-            if (App.SceneMgr.IsInMapScene)
-            {
-                GameUtils.SwitchToCityScene();
-                NetTests.RunUntil(() => App.SceneMgr.IsInCityScene, 10);
-                EngineHost.RunFor(1f);
-            }
+            LeaveMap();
+        }
+    }
+
+    private static void EnterMap()
+    {
+        Tap(Menu("MapMenu").Find("btnSwitchSceneMap").gameObject);
+        Assert.True(NetTests.RunUntil(() => MapView.Current != null && MapView.Current.GetComponentInChildren<MapTileShellCity>() != null, 10));
+        EngineHost.RunFor(1f);
+    }
+
+    private static void LeaveMap()
+    {
+        if (App.SceneMgr.IsInMapScene)
+        {
+            GameUtils.SwitchToCityScene();
+            NetTests.RunUntil(() => App.SceneMgr.IsInCityScene, 10);
+            EngineHost.RunFor(1f);
+        }
+    }
+
+    /// <summary>
+    /// A team made of the player's general with his troops, through the squad's request.
+    /// </summary>
+    private MarchTeam MakeTeam()
+    {
+        // The city's officer quarter opens the first team's slot.
+        if (!mGame.Player.buildings.buildingList.Exists(b => b.name == "officerquarter"))
+        {
+            mGame.Player.buildings.buildingList.Add(new Building { id = "oq", name = "officerquarter", level = 1, slot = 4 });
+            mGame.Server.Push(p => p == mGame.Player, common.ResponseId.BUILDING_LIST, mGame.Player.buildings);
+            EngineHost.RunFor(1f);
+        }
+        General general = App.ProxyMgr.GeneralProxy.GetGeneralListForMarchteam().Find(g => true) ?? App.ProxyMgr.GeneralProxy.GeneralList.generalList[0];
+        MarchTeamVO vo = new MarchTeamVO { cityId = App.ProxyMgr.CityProxy.city.id, position = 0 };
+        vo.teamConfiguration.Add(new MarchTeamVO.TeamConfiguration { generalId = general.id, unitType = "infantry", unitLevel = 1, unitQty = 10, teamPosition = 1 });
+        App.ProxyMgr.MarchTeamProxy.CreateMarchTeam(vo);
+        Assert.True(NetTests.RunUntil(() => App.ProxyMgr.MarchTeamProxy.GetAvailableTeam() != null, 5));
+        return App.ProxyMgr.MarchTeamProxy.GetAvailableTeam();
+    }
+
+    /// <summary>
+    /// The gather offered by a resource field's info sends the team there; it gathers, is recalled
+    /// while at it and comes home with the food gathered so far, less than its troops carry.
+    /// </summary>
+    [Fact]
+    public void AGatherMarchRecalledComesHomeWithWhatItGathered()
+    {
+        try
+        {
+            EnterMap();
+            MarchTeam team = MakeTeam();
+            Coord city = App.ProxyMgr.CityProxy.city.Coord();
+            MapTileShellResource field = null;
+            foreach (MapTileShellResource shell in MapView.Current.GetComponentsInChildren<MapTileShellResource>())
+                if (field == null || App.ProxyMgr.MapProxy.GetLoopCountBetweenTwoPos(shell.coord.x, shell.coord.y, city.x, city.y) < App.ProxyMgr.MapProxy.GetLoopCountBetweenTwoPos(field.coord.x, field.coord.y, city.x, city.y))
+                    field = shell;
+            ulong food = mGame.Player.city.food;
+
+            MapView.Current.DoClickOnTile(field.coord);
+            EngineHost.RunFor(1f);
+            MapResourceInfoView info = App.GUIMgr.MainChrome.GetComponentInChildren<MapResourceInfoView>();
+            CityInfoMenuItem gather = info.menuGo.GetComponentInChildren<CityInfoMenuItem>();
+            Assert.Equal("button.gather", gather.lblMenu.text);
+            Tap(gather.btnMenu.gameObject);
+            Assert.True(NetTests.RunUntil(() => App.ProxyMgr.MarchTeamProxy.GetMarchTeamById(team.marchTeamId).status == MarchTeamStatus.TEAM_MINING, 20));
+            // The server's clock counts whole seconds of gathering.
+            System.Threading.Thread.Sleep(2000);
+
+            App.ProxyMgr.MarchTeamProxy.RecallMarchTeam(team.marchTeamId);
+            Assert.True(NetTests.RunUntil(() => App.ProxyMgr.MarchTeamProxy.GetMarchTeamById(team.marchTeamId).status == MarchTeamStatus.TEAM_IDLE, 20));
+            EngineHost.RunFor(0.5f);
+            Assert.Empty(App.ProxyMgr.MarchProxy.Marches);
+            ulong gathered = App.ProxyMgr.CityProxy.city.food - food;
+            Assert.InRange(gathered, 1UL, 99UL);
+        }
+        finally
+        {
+            LeaveMap();
         }
     }
 
