@@ -3,7 +3,8 @@ using proto_structs;
 
 /// <summary>
 /// Opened with (view id, coordinate, MapCity, march id). Shows the city; for another player's city
-/// the menu attacks it with the team picked, spies on it, or shows its owner.
+/// the menu attacks it with the team picked or spies on it once the sentry lets him, for an alliance
+/// member's sends the team picked to reinforce it, and shows its owner.
 /// </summary>
 public class MapCityInfoMediator : MapTileInfoMediator<MapCityInfoView>
 {
@@ -25,12 +26,20 @@ public class MapCityInfoMediator : MapTileInfoMediator<MapCityInfoView>
         var menus = new List<CityInfoMenu.CityInfoMenuItemInfo>();
         if (_city.playerId != App.ProxyMgr.PlayerProxy.playerId)
         {
-            menus.Add(new CityInfoMenu.CityInfoMenuItemInfo("button.attack", "icon_menu_attack", null, () => SendMarch(App.ProxyMgr.MarchProxy.RequestAttackCityMarch)));
-            menus.Add(new CityInfoMenu.CityInfoMenuItemInfo("button.spy", "icon_menu_spy", null, () =>
+            if (App.ProxyMgr.AllianceProxy.HasAlliance() && _city.allianceId == App.ProxyMgr.PlayerProxy.player.allianceId)
             {
-                App.GUIMgr.MainChrome.CloseCityInfoView();
-                App.ProxyMgr.MarchProxy.RequestSpy(_city.x, _city.y, _city.playerId);
-            }));
+                menus.Add(new CityInfoMenu.CityInfoMenuItemInfo("button.reinforce", "icon_menu_reinforce", null, () => SendMarch(App.ProxyMgr.MarchProxy.RequestReinforceMarch)));
+            }
+            else
+            {
+                menus.Add(new CityInfoMenu.CityInfoMenuItemInfo("button.attack", "icon_menu_attack", null, () => SendMarch(App.ProxyMgr.MarchProxy.RequestAttackCityMarch)));
+                string spyRefusal = App.ProxyMgr.MarchProxy.AbleToSpy(_city.x, _city.y);
+                menus.Add(new CityInfoMenu.CityInfoMenuItemInfo("button.spy", "icon_menu_spy", spyRefusal, () =>
+                {
+                    App.GUIMgr.MainChrome.CloseCityInfoView();
+                    App.ProxyMgr.MarchProxy.RequestSpy(_city.x, _city.y, _city.playerId);
+                }, null, spyRefusal == null));
+            }
             menus.Add(new CityInfoMenu.CityInfoMenuItemInfo("button.player_info", "icon_menu_info", null, () =>
                 App.GUIMgr.OpenDialog(GUIDialogId.PlayerOperate, _city.playerId)));
             OpenSquadMenu();

@@ -159,6 +159,39 @@ public class MapJobTests : IClassFixture<GameAgainstServerFixture>, System.IDisp
     }
 
     /// <summary>
+    /// A PvE battle's report replays in the PvE battle scene, which plays it to its result: the
+    /// attacker, the player, won, as its winner_faction_id 0 says; the result's confirm takes him
+    /// back to the city.
+    /// </summary>
+    [Fact]
+    public void APvEBattleReportReplaysInThePvEBattleSceneToItsResult()
+    {
+        Battle battle = new Battle { id = "pve_replay", type = BattleType.BATTLE_TYPE_PVE_BOSS, status = BattleStatus.BATTLE_STATUS_CLOSED, lastTurn = true,
+            attacker = new TroopInfo { player_id = App.ProxyMgr.PlayerProxy.playerId }, defender = new TroopInfo(), result = new BattleResultInfo { winner_faction_id = 0 } };
+        battle.attacker.groups.Add(new UnitGroupInfo { pos = 1, hero_name = "general_1", hero_level = 1, unit_name = "infantry", unit_level = 1, unit_qty = 10 });
+        battle.defender.groups.Add(new UnitGroupInfo { pos = 1, hero_name = "general_1", hero_level = 1, unit_name = "npc_infantry1", unit_level = 1, unit_qty = 5 });
+        BattleReportContent report = new BattleReportContent();
+        report.battleList.Add(battle);
+        try
+        {
+            GameUtils.PlaybackCommonBattle(report);
+            Assert.True(NetTests.RunUntil(() => App.SceneMgr.CurrentSceneId == SceneId.scn_pve_wild && BattleV3.BattleViewNew.Instance != null, 10));
+            Assert.Equal(BattleV3.WatchType.PVE_WILD, BattleV3.BattleViewNew.Instance.WatchType);
+            Assert.True(NetTests.RunUntil(() => App.GUIMgr.GetDialog(GUIDialogId.BattleResult) != null, 240));
+            BattleResultDialog result = Dialog<BattleResultDialog>(GUIDialogId.BattleResult);
+            EngineHost.RunFor(1f);
+            Assert.True(result.objWin.activeSelf);
+            Tap(result.btnOk.gameObject);
+            Assert.True(NetTests.RunUntil(() => App.SceneMgr.IsInCityScene, 10));
+        }
+        finally
+        {
+            App.GUIMgr.CloseAllDialogs();
+            EngineHost.RunFor(1f);
+        }
+    }
+
+    /// <summary>
     /// A bookmark made in the bookmark dialog under a category is kept by the server and listed
     /// under that category's tab only; deleted from the list, it goes from the server too.
     /// </summary>
