@@ -570,7 +570,6 @@ public class BuildingManager
 						BuildingGameObjectDict.Add(slotId, building);
 					}															
 
-					slot.AddEffect(instance);
 					if (removeLeftTime.Contains(slotId))
 					{
 						building.PlayCompleteAnim();

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 /// The player's own city. Entering sets up the city view (its building manager, taps and zombies)
 /// and has it load the buildings the city holds and its static buildings, with the scaffold of
 /// each building job; the building manager announces the loaded scene when they are in. A new
-/// building list reloads the buildings it changed.
+/// building list reloads the buildings it changed; a building job's end takes its scaffold away.
 /// </summary>
 public class SceneCity : SceneBase, EventKit.IEventListener
 {
@@ -13,6 +13,11 @@ public class SceneCity : SceneBase, EventKit.IEventListener
     /// dictionary it compares each new list against.
     /// </summary>
     private Dictionary<uint, proto_structs.Building> mBuildings = new Dictionary<uint, proto_structs.Building>();
+    /// <summary>
+    /// The building jobs by slot, kept as one dictionary so that a load still running sees a job
+    /// that has ended since it started.
+    /// </summary>
+    private Dictionary<uint, JobVO> mJobs = new Dictionary<uint, JobVO>();
 
     protected override string ViewPrefabName
     {
@@ -26,13 +31,16 @@ public class SceneCity : SceneBase, EventKit.IEventListener
         view.InitInteractive();
         view.InitZombieManager();
         FillBuildings();
-        view.buildingManager.LoadAllBuildings(mBuildings, BuildingJobs());
+        FillJobs();
+        view.buildingManager.LoadAllBuildings(mBuildings, mJobs);
         App.EventMgr.Register(EventId.BuildingListReceived, this);
+        App.EventMgr.Register(EventId.OneJobRemoving, this);
     }
 
     protected override void OnLeave()
     {
         App.EventMgr.Remove(EventId.BuildingListReceived, this);
+        App.EventMgr.Remove(EventId.OneJobRemoving, this);
     }
 
     public void OnEvent(EventId eventId, object param)
@@ -40,6 +48,16 @@ public class SceneCity : SceneBase, EventKit.IEventListener
         BuildingManager manager = CityView.Current != null ? CityView.Current.buildingManager : null;
         if (manager == null || manager.LoadingBuilding)
         {
+            return;
+        }
+        FillJobs();
+        if (eventId == EventId.OneJobRemoving)
+        {
+            JobVO job = (JobVO)param;
+            if (job.IsBuildingJob)
+            {
+                manager.UnloadScaffold(job.GetSlotId());
+            }
             return;
         }
         FillBuildings();
@@ -50,7 +68,7 @@ public class SceneCity : SceneBase, EventKit.IEventListener
         {
             reload[slot] = mBuildings[slot];
         }
-        manager.LoadBuildingList(reload, BuildingJobs(), false);
+        manager.LoadBuildingList(reload, mJobs, false);
     }
 
     void FillBuildings()
@@ -66,13 +84,12 @@ public class SceneCity : SceneBase, EventKit.IEventListener
         }
     }
 
-    static Dictionary<uint, JobVO> BuildingJobs()
+    void FillJobs()
     {
-        Dictionary<uint, JobVO> jobs = new Dictionary<uint, JobVO>();
+        mJobs.Clear();
         foreach (JobVO job in App.ProxyMgr.JobProxy.GetBuildingJob())
         {
-            jobs[job.GetSlotId()] = job;
+            mJobs[job.GetSlotId()] = job;
         }
-        return jobs;
     }
 }

@@ -1,8 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// Gives the one live component of type T: the one already in the scene, or else a new object
-/// named after T that carries it. A destroyed instance is replaced on the next call.
+/// Gives the one live component of type T in the scene, or null while there is none (the callers
+/// test it so: the tutorial's mask is there only while a tutorial runs). A destroyed instance is
+/// looked for again on the next call.
 /// </summary>
 public static class SingleInstanceComponent<T> where T : Component
 {
@@ -13,11 +14,6 @@ public static class SingleInstanceComponent<T> where T : Component
         if (mInstance == null)
         {
             mInstance = Object.FindObjectOfType<T>();
-            if (mInstance == null)
-            {
-                GameObject go = new GameObject(typeof(T).Name);
-                mInstance = go.AddComponent<T>();
-            }
         }
         return mInstance;
     }
