@@ -109,6 +109,6 @@ public class ResearchProxy : Proxy
         {
             mResearchLevels[research.name] = (int)research.level;
         }
-        App.EventMgr.Post(EventId.ResearchDataReceived, list);
+        App.EventMgr.Post(EventId.ResearchDataReceived, null);
     }
 }
