@@ -1,0 +1,224 @@
+using System;
+using System.Collections.Generic;
+using common;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The city jobs in the city the game logs into against the server stand-in, by taps on the city's
+/// slots and on the screens they open: building, upgrading, training, dismissing, researching.
+/// </summary>
+public class CityJobTests : IClassFixture<GameAgainstServerFixture>, IDisposable
+{
+    private readonly GameAgainstServerFixture mGame;
+    private readonly List<string> mErrors = new List<string>();
+    private readonly List<RequestId> mRequests = new List<RequestId>();
+
+    public CityJobTests(GameAgainstServerFixture game)
+    {
+        mGame = game;
+        Application.logMessageReceived += OnLog;
+        App.EventMgr.PostHandler += OnPost;
+    }
+
+    private void OnLog(string condition, string stackTrace, LogType type)
+    {
+        if (type != LogType.Log && type != LogType.Warning)
+            mErrors.Add(type + ": " + condition + "\n" + stackTrace);
+    }
+
+    private void OnPost(EventId eventId, object param)
+    {
+        if (eventId == EventId.SocketRequest)
+            mRequests.Add((RequestId)param);
+    }
+
+    public void Dispose()
+    {
+        App.EventMgr.PostHandler -= OnPost;
+        Application.logMessageReceived -= OnLog;
+        App.GUIMgr.CloseAllDialogs();
+        App.GUIMgr.MainChrome.CloseEventMenu(null);
+        App.GUIMgr.MainChrome.CloseCityInfoView();
+        EngineHost.RunFor(1f);
+        Assert.True(mErrors.Count == 0, string.Join("\n", mErrors));
+    }
+
+    private static void Tap(GameObject go)
+    {
+        EngineHost.Tap(go);
+        EngineHost.RunFor(0.5f);
+    }
+
+    private static CityBuildingSlot Slot(uint slot)
+    {
+        return CityView.Current.GetSlot((int)slot);
+    }
+
+    private static T Dialog<T>(GUIDialogId id) where T : GUIDialog
+    {
+        NetTests.RunUntil(() => App.GUIMgr.GetDialog(id) != null, 3);
+        return App.GUIMgr.GetDialog(id).dialog as T;
+    }
+
+    private static BaseBuildingInfoView InfoMenu()
+    {
+        return App.GUIMgr.MainChrome.cityInfoMenu.GetComponentInChildren<BaseBuildingInfoView>();
+    }
+
+    private static GameObject InfoMenuButton(int index)
+    {
+        return InfoMenu().menuGo.transform.Find("BuildingInfoMenu_" + index + "/btnMenu").gameObject;
+    }
+
+    private static T EventMenuView<T>() where T : Component
+    {
+        NetTests.RunUntil(() => App.GUIMgr.MainChrome.GetComponentInChildren<T>() != null, 3);
+        return App.GUIMgr.MainChrome.GetComponentInChildren<T>();
+    }
+
+    /// <summary>
+    /// Taps the slot, and on the detail dialog it opens (the info menu's upgrade, for a building
+    /// that stands) the upgrade; waits for the building the server sends back to stand.
+    /// </summary>
+    private static void Upgrade(uint slot)
+    {
+        uint level = App.ProxyMgr.CityProxy.GetBuilding(slot).level;
+        Tap(Slot(slot).gameObject);
+        if (level > 0)
+        {
+            Tap(InfoMenuButton(1));
+        }
+        Tap(Dialog<BuildingDetailDialog>(GUIDialogId.BuildingDetail).btnUpgrade.gameObject);
+        Assert.True(NetTests.RunUntil(() => Standing(slot) != null && Standing(slot).building.level == level + 1, 5));
+    }
+
+    /// <summary>
+    /// The building model standing in the slot, the one the building manager keeps for it.
+    /// </summary>
+    private static CityBuilding Standing(uint slot)
+    {
+        foreach (CityBuilding building in CityView.Current.buildingManager.BuildingGameObjects)
+            if (building != null && building.building.slot == slot && building.transform.parent == Slot(slot).transform)
+                return building;
+        return null;
+    }
+
+    [Fact]
+    public void AnEmptyBlockIsBuiltOnByItsTapAndItsBuildingStandsInItsPlace()
+    {
+        Assert.Equal(0u, App.ProxyMgr.CityProxy.GetBuilding(31).level);
+
+        Upgrade(31);
+        EngineHost.RunFor(3f);
+
+        CityBuilding building = Standing(31);
+        Assert.Equal("loggingcamp", building.building.name);
+        Assert.Equal("building_loggingcamp_1_1(Clone)", building.name);
+        Assert.Single(Slot(31).GetComponentsInChildren<CityBuilding>());
+        Assert.Contains(RequestId.H_FREE_UPGRADE_BUILDING, mRequests);
+    }
+
+    [Fact]
+    public void TheFarmsInfoShowsItsLevelAndItsUpgradeAfterTheFortresssRaisesIt()
+    {
+        uint farm = App.ProxyMgr.CityProxy.MaxLevelBuidingByBuildName("farm").slot;
+        if (App.ProxyMgr.CityProxy.GetBuilding(farm).level == 0)
+        {
+            Upgrade(farm);
+        }
+        uint level = App.ProxyMgr.CityProxy.GetBuilding(farm).level;
+        Tap(Slot(farm).gameObject);
+        Assert.Equal(level.ToString(), InfoMenu().basicBuildingInfoView.lblLevel.text);
+        Tap(InfoMenuButton(1));
+        // The farm goes no higher than the fortress: while the fortress is at its level, its
+        // upgrade cannot be pressed, and a tap on it sends nothing.
+        BuildingDetailDialog detail = Dialog<BuildingDetailDialog>(GUIDialogId.BuildingDetail);
+        Assert.False(detail.btnUpgrade.isEnabled);
+        Tap(detail.btnUpgrade.gameObject);
+        Assert.DoesNotContain(RequestId.H_FREE_UPGRADE_BUILDING, mRequests);
+        Assert.DoesNotContain(RequestId.H_PUT_UPGRADE_BUILDING, mRequests);
+        App.GUIMgr.CloseDialog(GUIDialogId.BuildingDetail);
+        EngineHost.RunFor(0.5f);
+
+        Upgrade(1);
+        Upgrade(farm);
+
+        Tap(Slot(farm).gameObject);
+        Assert.Equal((level + 1).ToString(), InfoMenu().basicBuildingInfoView.lblLevel.text);
+        Assert.Equal("building_farm_" + (level + 1) + "_1(Clone)", Standing(farm).name);
+        Assert.Single(Slot(farm).GetComponentsInChildren<CityBuilding>());
+    }
+
+    [Fact]
+    public void ABlockLockedBelowItsFortressLevelTellsTheLevelAndIsNotBuilt()
+    {
+        int toasters = App.GUIMgr.toasterContainer.transform.childCount;
+
+        Tap(Slot(32).gameObject);
+
+        Assert.Equal(toasters + 1, App.GUIMgr.toasterContainer.transform.childCount);
+        Assert.Null(App.GUIMgr.GetDialog(GUIDialogId.BuildingDetail));
+        Assert.DoesNotContain(RequestId.H_PUT_BULIDING_UNLOCK, mRequests);
+        Assert.DoesNotContain(RequestId.H_FREE_UPGRADE_BUILDING, mRequests);
+    }
+
+    [Fact]
+    public void TheTroopFlagShowsTheArmyAndTrainsTheTypedCountWhichCanBeDismissed()
+    {
+        if (App.ProxyMgr.CityProxy.GetBuilding(12).level == 0)
+        {
+            Upgrade(12);
+        }
+        ulong before = App.ProxyMgr.TroopProxy.GetMaxCanDismissTroopCount("infantry", 1);
+
+        Tap(Slot(102).gameObject);
+        Dialog<MilitaryOverviewDialog>(GUIDialogId.MilitaryOverview);
+        App.GUIMgr.CloseDialog(GUIDialogId.MilitaryOverview);
+        TroopTrainingView view = EventMenuView<TroopTrainingView>();
+        // More than the camp trains at once cannot be sent; a count it can is.
+        view.inputQuantity.value = "500";
+        Assert.False(view.btnTrain.isEnabled);
+        view.inputQuantity.value = "25";
+        Tap(view.btnTrain.gameObject);
+        Assert.True(NetTests.RunUntil(() => view.lblOwn.text == (before + 25).ToString(), 5));
+        App.GUIMgr.MainChrome.CloseEventMenu(null);
+        EngineHost.RunFor(1f);
+
+        Tap(Slot(102).gameObject);
+        MilitaryOverviewDialog overview = Dialog<MilitaryOverviewDialog>(GUIDialogId.MilitaryOverview);
+        TroopOverviewItem row = overview.troopList.GetComponentInChildren<TroopOverviewItem>();
+        Assert.Equal((before + 25).ToString(), row.ownCount.text);
+        Tap(row.btnDismiss.gameObject);
+        TroopDismissDialog dismiss = Dialog<TroopDismissDialog>(GUIDialogId.TroopDismiss);
+        dismiss.inputQuantity.value = "10";
+        Tap(dismiss.btnOk.gameObject);
+        Assert.True(NetTests.RunUntil(() => App.ProxyMgr.TroopProxy.GetMaxCanDismissTroopCount("infantry", 1) == before + 15, 5));
+        Assert.True(NetTests.RunUntil(() => App.GUIMgr.GetDialog(GUIDialogId.TroopDismiss) == null, 3));
+    }
+
+    [Fact]
+    public void TheResearchCentreBuiltOffersItsResearchesAndOneResearchedShowsItsLevel()
+    {
+        // The new city leaves the research centre's block (2) empty, as the tutorial's research
+        // guide expects; the stand-in's may hold a farm there.
+        mGame.Player.buildings.buildingList.RemoveAll(b => b.slot == 2 && b.name != "researchcenter");
+        App.SocketMgr.FakeDispatch(ResponseId.BUILDING_LIST, ProtoBuf.Serializer.DeepClone(mGame.Player.buildings));
+        EngineHost.RunFor(1f);
+        if (App.ProxyMgr.CityProxy.GetBuilding(2).level == 0)
+        {
+            Upgrade(2);
+        }
+
+        Tap(Slot(2).gameObject);
+        Tap(InfoMenuButton(2));
+        ResearchView view = EventMenuView<ResearchView>();
+        ResearchSlotItem slot = view.slotGrid.GetComponentInChildren<ResearchSlotItem>();
+        Assert.Equal("0/3", slot.lblLevel.text);
+        Tap(slot.gameObject);
+        Tap(Dialog<ResearchInfoDialog>(GUIDialogId.ResearchInfo).buttonResearch.gameObject);
+
+        Assert.True(NetTests.RunUntil(() => App.ProxyMgr.ResearchProxy.GetResearchLevel("research_1") == 1, 5));
+        Assert.Equal("1/3", view.slotGrid.GetComponentInChildren<ResearchSlotItem>().lblLevel.text);
+    }
+}
