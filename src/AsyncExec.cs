@@ -3,17 +3,20 @@ using System.Collections;
 
 /// <summary>
 /// A tutorial sub-step made of actions: the first runs as the step starts, the second (when given)
-/// one frame later, after what the first set going has had a frame to take effect.
+/// once the event waited for comes, or with none one frame later, after what the first set going
+/// has had a frame to take effect.
 /// </summary>
 public class AsyncExec : FTEStepBase
 {
     private Action mFirst;
     private Action mSecond;
+    private EventId mWaitEventId;
 
-    public AsyncExec(Action first, Action second = null)
+    public AsyncExec(Action first, Action second = null, EventId waitEventId = EventId.None)
     {
         mFirst = first;
         mSecond = second;
+        mWaitEventId = waitEventId;
     }
 
     public override IEnumerator Exec()
@@ -21,7 +24,15 @@ public class AsyncExec : FTEStepBase
         mFirst();
         if (mSecond != null)
         {
-            yield return null;
+            if (mWaitEventId != EventId.None)
+            {
+                SetWaitEventId(mWaitEventId);
+                yield return WaitEventId();
+            }
+            else
+            {
+                yield return null;
+            }
             mSecond();
         }
     }

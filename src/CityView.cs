@@ -34,23 +34,30 @@ public class CityView : MonoBehaviour, EventKit.IEventListener
     {
         App.EventMgr.Register(EventId.CityViewInteractiveFocusToSlot, this);
         App.EventMgr.Register(EventId.CityViewInteractiveClickTheSlot, this);
+        App.EventMgr.Register(EventId.CityViewInteractiveTweenCameraTo, this);
     }
 
     private void OnDisable()
     {
         App.EventMgr.Remove(EventId.CityViewInteractiveFocusToSlot, this);
         App.EventMgr.Remove(EventId.CityViewInteractiveClickTheSlot, this);
+        App.EventMgr.Remove(EventId.CityViewInteractiveTweenCameraTo, this);
     }
 
     /// <summary>
     /// The focus on a slot and the click on it that the tutorial, the quest guide and the building
-    /// list post go to the city's interactive.
+    /// list post go to the city's interactive, as does the tutorial's camera move.
     /// </summary>
     public void OnEvent(EventId eventId, object param)
     {
         if (eventId == EventId.CityViewInteractiveFocusToSlot)
         {
             this.cityviewInteractive.FocusToSlot((uint)param);
+        }
+        else if (eventId == EventId.CityViewInteractiveTweenCameraTo)
+        {
+            var move = (Tupple<Vector3, float>)param;
+            this.cityviewInteractive.TweenCameraTo(move.Item1, move.Item2);
         }
         else
         {

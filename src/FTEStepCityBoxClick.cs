@@ -32,7 +32,7 @@ public class FTEStepCityBoxClick : FTEStepBase
                 // Gift-box pickup is allowed only while the arrow points at the box. The next
                 // sub-step turns it off again.
                 view.SetZombieManagerCanPickUpGiftBox(true);
-            }
+            }, EventId.DropZombieGiftBox
         ));
 
         // stop picking up the gift_box
@@ -48,7 +48,7 @@ public class FTEStepCityBoxClick : FTEStepBase
                 SingleInstanceComponent<FTEMask>.Get().SetMask(true);
 
                 FTEModule.SendFteEventLog(21, 0, true);
-            }
+            }, EventId.PickUpZombieGiftBox
        ));
 
         _steps.Add(new AsyncExec(delegate ()

@@ -1,11 +1,16 @@
+using System.Collections;
 using UnityEngine;
 
 /// <summary>
 /// The tutorial's zombie raid on the city (the "ZombieManagerFTE" prefab): the zombies come, die
 /// under the wall's guns and drop a gift box that the player picks up when the tutorial allows it.
+/// Told to wait, they raid the wall a moment later and die under its guns a moment after.
 /// </summary>
 public class ZombieManagerFTE : MonoBehaviour
 {
+    private const float WAIT_TIME = 1f;
+    private const float RAID_TIME = 2f;
+
     public GameObject zombies;
     public GameObject giftBox;
     public GameObject wallGunEffect;
@@ -34,12 +39,19 @@ public class ZombieManagerFTE : MonoBehaviour
         switch (mState)
         {
             case ZombieRaidStateFte.CreatZombie:
+                zombies.SetActive(true);
+                break;
             case ZombieRaidStateFte.Wait:
+                zombies.SetActive(true);
+                StartCoroutine(Raid());
+                break;
             case ZombieRaidStateFte.Raid:
                 zombies.SetActive(true);
+                SetWallGunEffect(true);
                 break;
             case ZombieRaidStateFte.ZombieDie:
                 zombies.SetActive(false);
+                SetWallGunEffect(false);
                 giftBox.SetActive(true);
                 App.EventMgr.Post(EventId.DropZombieGiftBox);
                 break;
@@ -47,6 +59,14 @@ public class ZombieManagerFTE : MonoBehaviour
                 zombies.SetActive(false);
                 break;
         }
+    }
+
+    private IEnumerator Raid()
+    {
+        yield return new WaitForSeconds(WAIT_TIME);
+        ChangeStatus(ZombieRaidStateFte.Raid);
+        yield return new WaitForSeconds(RAID_TIME);
+        ChangeStatus(ZombieRaidStateFte.ZombieDie);
     }
 
     public GameObject GetGiftBox()
@@ -66,6 +86,7 @@ public class ZombieManagerFTE : MonoBehaviour
 
     public void Clean()
     {
+        StopAllCoroutines();
         mCanPickUpGiftBox = false;
         ChangeStatus(ZombieRaidStateFte.None);
         giftBox.SetActive(false);

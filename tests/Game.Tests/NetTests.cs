@@ -4,6 +4,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Text;
 using System.Threading;
 using common;
@@ -453,7 +454,6 @@ public class LoginTests : IClassFixture<GameAgainstServerFixture>
 public class TutorialTests : IDisposable
 {
     private readonly GameServer.GameServer mServer = new GameServer.GameServer();
-    private readonly List<int> mSlotsClicked = new List<int>();
     private readonly List<string> mErrors = new List<string>();
 
     public TutorialTests()
@@ -476,7 +476,7 @@ public class TutorialTests : IDisposable
         App.OnApplicationQuit();
         mServer.Stop();
         Environment.SetEnvironmentVariable(ApplicationProxy.SERVER_SETTING, null);
-        // The tutorial's flags as a fresh process has them, since this one stops halfway.
+        // The tutorial's flags as a fresh process has them, where a run stopped halfway.
         AppEnv.IsFTE = false;
         AppEnv.IsFTEFakeFode = false;
         AppEnv.SuppressHUD = false;
@@ -491,95 +491,80 @@ public class TutorialTests : IDisposable
     }
 
     /// <summary>
-    /// One tap, every few frames, on what the tutorial waits on.
+    /// One tap every half second, as a user gives them, on what the tutorial shows: the battle's
+    /// result, what its arrow points at (a trigger, the zombies' gift box, or else the place its
+    /// hollow opens), its narration or guide, the camp dialog, or else its mask (a toaster on it).
     /// </summary>
     private static void TapTheTutorial()
     {
-        if (Time.frameCount % 6 != 0)
+        FTEMask mask = UnityEngine.Object.FindObjectOfType<FTEMask>();
+        if (Time.frameCount % 15 != 0 || mask == null)
             return;
-        FTEMask mask = SingleInstanceComponent<FTEMask>.Get();
         ChooseCampDialog camp = UnityEngine.Object.FindObjectOfType<ChooseCampDialog>();
-        if (mask.narration.gameObject.activeInHierarchy)
+        BattleResultDialog result = UnityEngine.Object.FindObjectOfType<BattleResultDialog>();
+        GameObject box = GameObject.Find("ZombieManagerFTE/giftBox");
+        if (result != null)
+            EngineHost.Tap(result.btnOk.gameObject);
+        else if (mask.arrow.gameObject.activeInHierarchy)
+            EngineHost.Tap(box ?? PointedAt(mask) ?? mask.hollow.gameObject);
+        else if (mask.narration.gameObject.activeInHierarchy)
             EngineHost.Tap(mask.narration.gameObject);
         else if (mask.npc.gameObject.activeInHierarchy)
             EngineHost.Tap(mask.npc.gameObject);
         else if (camp != null && !mask.comicsMask.gameObject.activeInHierarchy)
             EngineHost.Tap(camp.btnRandom.gameObject);
-        else if (mask.hollow.gameObject.activeInHierarchy)
-            EngineHost.Tap(mask.hollow.gameObject);
+        else if (mask.mask.activeInHierarchy)
+            EngineHost.Tap(mask.mask);
+    }
+
+    /// <summary>
+    /// The trigger the running step waits on a tap of, if any: the one the arrow points at (the
+    /// blank prefabs put every trigger at one place, so the step names it).
+    /// </summary>
+    private static GameObject PointedAt(FTEMask mask)
+    {
+        const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance;
+        object step = UnityEngine.Object.FindObjectOfType<FTEModule>();
+        for (object inner = step; inner != null; inner = inner.GetType().GetField("_curStep", Private)?.GetValue(inner))
+            step = inner;
+        FTETrigger trigger = step is FTEStepUIClick_Trigger
+            ? mask.GetTrigger((string)typeof(FTEStepUIClick_Trigger).GetField("triggerName", Private).GetValue(step)) : null;
+        return trigger != null ? trigger.gameObject : null;
     }
 
     [Fact]
-    public void ANewDeviceTapsThroughTheTutorialsOpeningIntoTheCityAndToItsFirstGameLevel()
+    public void ANewDeviceTapsThroughTheWholeTutorialIntoTheCityInPlaying()
     {
+        Application.logMessageReceived += OnLog;
         TapWhenShown("GUIMgr(Clone)/uiRoot/LoginView(Clone)/btnLogin");
         TapWhenShown("GUIMgr(Clone)/dialogContainer/DialogTemplate_Empty(Clone)/DefaultRealmDialog(Clone)/btnStart");
+        var passed = new List<string>();
         App.EventMgr.PostHandler += (id, param) =>
         {
-            if (id == EventId.CityViewInteractiveClickTheSlot)
-                mSlotsClicked.Add((int)param);
+            if (id == EventId.CityViewInteractiveClickTheSlot || id == EventId.DialogOpened || id == EventId.PickUpZombieGiftBox ||
+                id == EventId.FTEGamelevelBattleEnd || id == EventId.FTECreateUserEnd || id == EventId.FTEFinish)
+                passed.Add((id + " " + param).Trim());
         };
 
         Assert.True(NetTests.RunUntil(() =>
         {
-            if (GStatusMgr.Instant.CurrentStatus == GStatusId.Fte)
-                TapTheTutorial();
-            return mSlotsClicked.Count > 0;
-        }, 20));
-
-        Assert.Equal(GStatusId.Fte, GStatusMgr.Instant.CurrentStatus);
-        Assert.Equal(SceneId.scn_city, App.SceneMgr.CurrentSceneId);
-        Assert.NotNull(App.GUIMgr.MainChrome);
-        Assert.Equal(App.ProxyMgr.LoginProxy.CampList.recommended, App.ProxyMgr.LoginProxy.CurrentCampType);
-        Assert.Equal(new List<int> { 113 }, mSlotsClicked);
-
-        // The combat centre opens the game level screen, whose challenge button the tutorial
-        // points at and waits on; the city and its chrome log no error meanwhile.
-        Application.logMessageReceived += OnLog;
-        FTETrigger challenge = null;
-        Assert.True(NetTests.RunUntil(() =>
-            (challenge = SingleInstanceComponent<FTEMask>.Get().GetTrigger("GameLevelChallengeButton")) != null, 5));
-        Assert.NotNull(App.GUIMgr.uiRoot.transform.Find("GameLevelLayout(Clone)"));
-        EngineHost.RunFor(0.5f);
-        Assert.False(SingleInstanceComponent<FTEMask>.Get().npc.gameObject.activeInHierarchy);
-        Assert.Empty(mErrors);
-        EngineHost.Tap(challenge.gameObject);
-        // The tap opens the squad dialog on the level with its NPC team and moves the tutorial on:
-        // the guide speaks of the level, then points at the dialog's attack button.
-        Assert.True(NetTests.RunUntil(() => SingleInstanceComponent<FTEMask>.Get().npc.gameObject.activeInHierarchy, 5));
-        Assert.NotNull(App.GUIMgr.GetDialog(GUIDialogId.PVESquadInfo));
-        Assert.False(App.GUIMgr.uiRoot.transform.Find("GameLevelLayout(Clone)").gameObject.activeSelf);
-        Assert.True(NetTests.RunUntil(() =>
-        {
-            FTEMask mask = SingleInstanceComponent<FTEMask>.Get();
             TapTheTutorial();
-            return !mask.npc.gameObject.activeInHierarchy && mask.hollow.gameObject.activeInHierarchy &&
-                mask.GetTrigger("PveSpaceInfoDialogAttackButton") != null;
-        }, 8));
-        // The attack button's tap answers the level's battle, won, and asks for its playback.
-        bool playback = false;
-        App.EventMgr.PostHandler += (id, param) => playback |= id == EventId.BattleSpectatorPlayback;
-        EngineHost.Tap(SingleInstanceComponent<FTEMask>.Get().GetTrigger("PveSpaceInfoDialogAttackButton").gameObject);
-        Assert.True(NetTests.RunUntil(() => playback, 2));
-        Assert.Empty(mErrors);
-        // The dialogs close, the game level screen shows again as the one copy it was, and the
-        // replay starts: the cloud covers the city and the battle scene is entered.
-        Assert.True(NetTests.RunUntil(() => App.SceneMgr.CurrentSceneId == SceneId.scn_pvp_city, 5));
-        Assert.Null(App.GUIMgr.GetDialog(GUIDialogId.PVESquadInfo));
-        var layouts = new List<Transform>();
-        foreach (Transform child in App.GUIMgr.uiRoot.transform)
-            if (child.name == "GameLevelLayout(Clone)")
-                layouts.Add(child);
-        Assert.Single(layouts);
-        Assert.True(layouts[0].gameObject.activeSelf);
-        Assert.Empty(mErrors);
-        // The replay plays the level's battle, won, and shows its result, whose confirm goes back
-        // to the city, where the tutorial hears the battle's end.
-        bool battleEnd = false;
-        App.EventMgr.PostHandler += (id, param) => battleEnd |= id == EventId.FTEGamelevelBattleEnd;
-        TapWhenShown("GUIMgr(Clone)/dialogContainer/DialogTemplate_Empty(Clone)/BattleResultDialog(Clone)/btnOk");
-        Assert.True(NetTests.RunUntil(() => battleEnd, 8));
+            return passed.Contains("FTEFinish");
+        }, 60), string.Join(", ", passed) + "\n" + string.Join("\n", mErrors));
+
+        // The opening, the camp, the city and its gift box, the first level, the quest, the
+        // formation, the farm, the training and the second level, where the user is created.
+        Assert.Equal(new List<string> { "DialogOpened ChooseCamp", "PickUpZombieGiftBox", "CityViewInteractiveClickTheSlot 113",
+            "DialogOpened PVESquadInfo", "DialogOpened BattleResult", "FTEGamelevelBattleEnd", "DialogOpened SquadCenter",
+            "CityViewInteractiveClickTheSlot 29", "DialogOpened BuildingDetail", "CityViewInteractiveClickTheSlot 12",
+            "CityViewInteractiveClickTheSlot 113", "DialogOpened PVESquadInfo", "DialogOpened BattleResult", "FTECreateUserEnd",
+            "FTEGamelevelBattleEnd", "FTEFinish" }, passed);
+        EngineHost.RunFor(1f);
+        Assert.Equal(GStatusId.Playing, GStatusMgr.Instant.CurrentStatus);
         Assert.Equal(SceneId.scn_city, App.SceneMgr.CurrentSceneId);
+        Assert.Null(UnityEngine.Object.FindObjectOfType<FTEModule>());
+        Assert.Equal(Assert.Single(mServer.State.Register(App.ProxyMgr.ApplicationProxy.mobileId, out _).players.Values).player.id,
+            App.ProxyMgr.PlayerProxy.player.id);
         Assert.Empty(mErrors);
     }
 }
