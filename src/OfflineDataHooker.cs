@@ -35,6 +35,7 @@ public static class OfflineDataHooker
     {
         RpPlayer player = new RpPlayer();
         player.id = FTE_PLAYER_ID;
+        player.realmId = App.ProxyMgr.LoginProxy.CurrentCreatingRealmId;
         player.level = 1;
         player.campType = FTEUtils.campType;
         player.completedChapter = CompletedChapter(savePoint);
@@ -56,6 +57,9 @@ public static class OfflineDataHooker
 
         FakeTroops(savePoint);
 
+        // No generals yet: the main chrome's hints read the empty list, as does the power of the
+        // stage's team.
+        App.SocketMgr.FakeDispatch(ResponseId.GENERAL_LIST, new RpGeneralList());
         int stage = GeneralStage(savePoint);
         if (stage >= 0)
         {
@@ -66,11 +70,6 @@ public static class OfflineDataHooker
             {
                 App.SocketMgr.FakeDispatch(ResponseId.MARCH_TEAM_LIST, CreateFakeMarchTeamList(stage));
             }
-        }
-        else
-        {
-            // No generals yet: the main chrome's hints read the empty list.
-            App.SocketMgr.FakeDispatch(ResponseId.GENERAL_LIST, new RpGeneralList());
         }
     }
 

@@ -532,11 +532,18 @@ public class TutorialTests : IDisposable
         return trigger != null ? trigger.gameObject : null;
     }
 
-    [Fact]
-    public void ANewDeviceTapsThroughTheWholeTutorialIntoTheCityInPlaying()
+    /// <summary>
+    /// From the login view, with the save point chosen, taps through the tutorial to its end and
+    /// gives the places it went through.
+    /// </summary>
+    private List<string> TapThroughTheTutorialFrom(string savePoint)
     {
         Application.logMessageReceived += OnLog;
-        TapWhenShown("GUIMgr(Clone)/uiRoot/LoginView(Clone)/btnLogin");
+        LoginView login = null;
+        Assert.True(NetTests.RunUntil(() => (login = UnityEngine.Object.FindObjectOfType<LoginView>()) != null && login.btnLogin.isEnabled, 30));
+        while (login.lblFteSavePoint.text != savePoint)
+            EngineHost.Tap(login.btnFteSavePoint.gameObject);
+        EngineHost.Tap(login.btnLogin.gameObject);
         TapWhenShown("GUIMgr(Clone)/dialogContainer/DialogTemplate_Empty(Clone)/DefaultRealmDialog(Clone)/btnStart");
         var passed = new List<string>();
         App.EventMgr.PostHandler += (id, param) =>
@@ -545,26 +552,53 @@ public class TutorialTests : IDisposable
                 id == EventId.FTEGamelevelBattleEnd || id == EventId.FTECreateUserEnd || id == EventId.FTEFinish)
                 passed.Add((id + " " + param).Trim());
         };
-
         Assert.True(NetTests.RunUntil(() =>
         {
             TapTheTutorial();
             return passed.Contains("FTEFinish");
         }, 60), string.Join(", ", passed) + "\n" + string.Join("\n", mErrors));
+        EngineHost.RunFor(1f);
+        Assert.Empty(mErrors);
+        return passed;
+    }
 
+    private void AssertInTheCityAsTheCreatedPlayer()
+    {
+        Assert.Equal(GStatusId.Playing, GStatusMgr.Instant.CurrentStatus);
+        Assert.Equal(SceneId.scn_city, App.SceneMgr.CurrentSceneId);
+        Assert.Null(UnityEngine.Object.FindObjectOfType<FTEModule>());
+        Assert.Equal(Assert.Single(mServer.State.Register(App.ProxyMgr.ApplicationProxy.mobileId, out _).players.Values).player.id,
+            App.ProxyMgr.PlayerProxy.player.id);
+    }
+
+    [Fact]
+    public void ANewDeviceTapsThroughTheWholeTutorialIntoTheCityInPlaying()
+    {
         // The opening, the camp, the city and its gift box, the first level, the quest, the
         // formation, the farm, the training and the second level, where the user is created.
         Assert.Equal(new List<string> { "DialogOpened ChooseCamp", "PickUpZombieGiftBox", "CityViewInteractiveClickTheSlot 113",
             "DialogOpened PVESquadInfo", "DialogOpened BattleResult", "FTEGamelevelBattleEnd", "DialogOpened SquadCenter",
             "CityViewInteractiveClickTheSlot 29", "DialogOpened BuildingDetail", "CityViewInteractiveClickTheSlot 12",
             "CityViewInteractiveClickTheSlot 113", "DialogOpened PVESquadInfo", "DialogOpened BattleResult", "FTECreateUserEnd",
-            "FTEGamelevelBattleEnd", "FTEFinish" }, passed);
-        EngineHost.RunFor(1f);
-        Assert.Equal(GStatusId.Playing, GStatusMgr.Instant.CurrentStatus);
-        Assert.Equal(SceneId.scn_city, App.SceneMgr.CurrentSceneId);
-        Assert.Null(UnityEngine.Object.FindObjectOfType<FTEModule>());
-        Assert.Equal(Assert.Single(mServer.State.Register(App.ProxyMgr.ApplicationProxy.mobileId, out _).players.Values).player.id,
-            App.ProxyMgr.PlayerProxy.player.id);
-        Assert.Empty(mErrors);
+            "FTEGamelevelBattleEnd", "FTEFinish" }, TapThroughTheTutorialFrom("NONE"));
+        AssertInTheCityAsTheCreatedPlayer();
+    }
+
+    [Fact]
+    public void TheSavePointChosenStartsTheTutorialThere()
+    {
+        // From the quest's general on: the formation (no team yet, the generals in none), the
+        // farm, the training and the second level, where the user is created.
+        Assert.Equal(new List<string> { "DialogOpened SquadCenter", "CityViewInteractiveClickTheSlot 29", "DialogOpened BuildingDetail",
+            "CityViewInteractiveClickTheSlot 12", "CityViewInteractiveClickTheSlot 113", "DialogOpened PVESquadInfo",
+            "DialogOpened BattleResult", "FTECreateUserEnd", "FTEGamelevelBattleEnd", "FTEFinish" },
+            TapThroughTheTutorialFrom("GETGENERALQUEST"));
+        AssertInTheCityAsTheCreatedPlayer();
+    }
+
+    [Fact]
+    public void ASavePointPastTheTutorialEndsItWithNoError()
+    {
+        Assert.Equal(new List<string> { "FTEFinish" }, TapThroughTheTutorialFrom("End"));
     }
 }
