@@ -121,7 +121,8 @@ namespace UnityEngine
 
         // "member=value": the field or property of that name, on the transform or the first
         // component at that path having it, takes the value the prefab gives it (a number, a word,
-        // a vector as its numbers apart by spaces, or null for a field the prefab leaves empty).
+        // a vector as its numbers apart by spaces, null for a field the prefab leaves empty, or for a
+        // component field the path from the prefab's root to the object whose component it holds).
         static void Value(string prefab, GameObject at, string entry)
         {
             int eq = entry.IndexOf('=');
@@ -141,6 +142,13 @@ namespace UnityEngine
                     value = type == typeof(Vector3) ? new Vector3(n[0], n[1], n[2]) : (object)new Vector2(n[0], n[1]);
                 }
                 else if (text == "null" && !type.IsValueType) value = null;
+                else if (typeof(Component).IsAssignableFrom(type))
+                {
+                    Transform t = at.transform;
+                    while (t.m_Parent != null) t = t.m_Parent;
+                    foreach (string part in text.Split('/')) t = Find(t, part);
+                    value = t.GetComponent(type);
+                }
                 else value = Convert.ChangeType(text, type, System.Globalization.CultureInfo.InvariantCulture);
                 if (f != null) f.SetValue(owner, value); else p.SetValue(owner, value);
                 return;
