@@ -173,7 +173,8 @@ namespace UnityEngine
 
         // "field[N]": the array or list field of that name on a script at that path holds N blank
         // children named after the field, carrying its element type; or N blank assets named after
-        // the field, for an element type of asset such as Sprite.
+        // the field, for an element type of asset such as Sprite; or N default values, for an array
+        // of values such as Color.
         static void Elements(string prefab, GameObject at, string entry)
         {
             int open = entry.IndexOf('[');
@@ -186,6 +187,11 @@ namespace UnityEngine
                         if (f == null) continue;
                         Type ft = f.FieldType;
                         Type et = ft.IsArray ? ft.GetElementType() : ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>) ? ft.GetGenericArguments()[0] : null;
+                        if (et != null && et.IsValueType && ft.IsArray)
+                        {
+                            f.SetValue(script, Array.CreateInstance(et, count));
+                            return;
+                        }
                         if (et == null || !typeof(Object).IsAssignableFrom(et) || et.IsAbstract) break;
                         IList items = ft.IsArray ? Array.CreateInstance(et, count) : (IList)Activator.CreateInstance(ft);
                         for (int i = 0; i < count; i++)
