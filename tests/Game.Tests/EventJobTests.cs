@@ -82,6 +82,9 @@ public class EventJobTests : IClassFixture<GameAgainstServerFixture>, System.IDi
             Tap(row);
             NetTests.RunUntil(() => App.GUIMgr.GetDialog(GUIDialogId.TournamentView) != null, 5);
             Assert.NotNull(App.GUIMgr.GetDialog(GUIDialogId.TournamentView));
+            Tap(Child(daily, "btnClose"));
+            Assert.True(NetTests.RunUntil(() => App.GUIMgr.GetDialog(GUIDialogId.TournamentView) == null, 5));
+            Assert.Null(Layout("dailyActivityLayout"));
         }
         finally
         {

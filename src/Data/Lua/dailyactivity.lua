@@ -4,6 +4,7 @@
 -- "kingdom" (the kingdom quests' stars and how many are taken). The event centre hands the page
 -- as pageType in a dictionary.
 local NAME = "dailyActivityLayout"
+local IF_FAIL_IGNORE = 1 -- GUIMgr.GUIDialogWaitOption
 local page = "active"
 
 local refresh = Layout.WhileOpen(NAME, function(layout)
@@ -37,7 +38,7 @@ CSEventHandlers.dailyActivity = function(args)
         Layout.OnClick(layout, "btnTglActive", function() showPage("active") end)
         Layout.OnClick(layout, "btnTglQuest", function() showPage("kingdom") end)
         Layout.OnClick(layout, "btnClose", function()
-            App.GUIMgr:CloseDialog(GUIDialogId.TournamentView)
+            App.GUIMgr:CloseDialog(GUIDialogId.TournamentView, nil, IF_FAIL_IGNORE)
             App.GUIMgr:CloseLuaLayout(NAME)
         end)
         LuaUtils.RequestDailyActivity()
