@@ -88,7 +88,8 @@ public class EventJobTests : IClassFixture<GameAgainstServerFixture>, System.IDi
         }
         finally
         {
-            App.GUIMgr.CloseDialog(GUIDialogId.TournamentView);
+            if (App.GUIMgr.GetDialog(GUIDialogId.TournamentView) != null)
+                App.GUIMgr.CloseDialog(GUIDialogId.TournamentView);
             App.GUIMgr.CloseLuaLayout("dailyActivityLayout");
             App.GUIMgr.CloseLuaLayout("eventCenterLayout");
             App.SocketMgr.FakeDispatch(ResponseId.TOURNAMENT_LIST, new RpTournamentList());
