@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 /// <summary>
 /// Opened with the reward's id, or {reward: id, type: "campwar"} for a camp war box. Shows what the
-/// box holds; collect claims it from the daily activity, or from the camp war for a camp war box,
+/// box holds (a daily activity reward's content, a camp war box's border fortress rewards); collect claims it from the daily activity, or from the camp war for a camp war box,
 /// and closes once the server agrees.
 /// </summary>
 public class DailyActivityCollectMediator : Mediator<DailyActivityCollectDialog>
@@ -21,7 +21,14 @@ public class DailyActivityCollectMediator : Mediator<DailyActivityCollectDialog>
         }
         View.SetTexts(DI18n.T("dialog.daily_activity.collect.title"), DI18n.T("dialog.daily_activity.collect.desc"), DI18n.T("button.collect"));
         var drops = new List<DropItemVO>();
-        GDSKit.dailyactivity_reward gds = GDSKit.dailyactivity_reward.GetInstance(rewardId);
+        if (campWar)
+        {
+            foreach (var reward in GDSKit.border_fortress_reward.GetInstance(rewardId).rewards)
+            {
+                drops.Add(DropItemVO.CreatDropItemVO((proto_structs.ItemType)reward.type, reward.id, reward.number, DropItemVO.DropStyle.CountBelowIcon));
+            }
+        }
+        GDSKit.dailyactivity_reward gds = campWar ? null : GDSKit.dailyactivity_reward.GetInstance(rewardId);
         if (gds != null)
         {
             foreach (var content in gds.dailyactivity_reward_content)
