@@ -82,10 +82,14 @@ public class EventJobTests : IClassFixture<GameAgainstServerFixture>, System.IDi
             Tap(row);
             NetTests.RunUntil(() => App.GUIMgr.GetDialog(GUIDialogId.TournamentView) != null, 5);
             Assert.NotNull(App.GUIMgr.GetDialog(GUIDialogId.TournamentView));
+            Tap(Child(daily, "btnClose"));
+            Assert.True(NetTests.RunUntil(() => App.GUIMgr.GetDialog(GUIDialogId.TournamentView) == null, 5));
+            Assert.Null(Layout("dailyActivityLayout"));
         }
         finally
         {
-            App.GUIMgr.CloseDialog(GUIDialogId.TournamentView);
+            if (App.GUIMgr.GetDialog(GUIDialogId.TournamentView) != null)
+                App.GUIMgr.CloseDialog(GUIDialogId.TournamentView);
             App.GUIMgr.CloseLuaLayout("dailyActivityLayout");
             App.GUIMgr.CloseLuaLayout("eventCenterLayout");
             App.SocketMgr.FakeDispatch(ResponseId.TOURNAMENT_LIST, new RpTournamentList());
