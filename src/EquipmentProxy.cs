@@ -153,6 +153,19 @@ public class EquipmentProxy : Proxy
     }
 
     /// <summary>
+    /// Puts the piece on the general (wearing) or takes it off him; the server answers with the
+    /// equipment list.
+    /// </summary>
+    public void RqSwitchEquipmentState(string equipmentId, string generalId, bool wearing)
+    {
+        RqSwitchEquipmentState rq = RequestVO.Create<RqSwitchEquipmentState>();
+        rq.eqid = equipmentId;
+        rq.gid = generalId;
+        rq.isWearing = wearing;
+        App.SocketMgr.SendProto(common.RequestId.H_POST_SWITCH_EQUIPMENT_STATE, rq.rqData.seqNum, rq, true);
+    }
+
+    /// <summary>
     /// The pieces the player has now count as seen.
     /// </summary>
     public void SaveNewFlags()
@@ -274,7 +287,7 @@ public class EquipmentProxy : Proxy
         RpEquipmentList list = rp as RpEquipmentList;
         mEquipments = list.equipmentList;
         mCacheData.Clear();
-        App.EventMgr.Post(EventId.EquipmentListUpdated, list);
+        App.EventMgr.Post(EventId.EquipmentListUpdated, null);
     }
 
     void OnRpEquipmentFragmentList(object rp)
@@ -286,6 +299,6 @@ public class EquipmentProxy : Proxy
         {
             mFragments[fragment.name] = fragment.quantity;
         }
-        App.EventMgr.Post(EventId.EquipmentFragmentListUpdated, list);
+        App.EventMgr.Post(EventId.EquipmentFragmentListUpdated, null);
     }
 }

@@ -1,9 +1,7 @@
 /// <summary>
-/// How to order the equipment list: by quality, by level or by place worn, one toggle each.
+/// How to order the equipment list: one toggle for each EquipmentSorting, in its order.
 /// </summary>
 public class EquipmentSortDialog : PlainDialog
 {
-    public UIToggle toggleQuality;
-    public UIToggle toggleLevel;
-    public UIToggle togglePosition;
+    public UIToggle[] toggles;
 }

@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Shows the equipment order kept under SortKey (quality by default); OK keeps the order picked and
-/// closes.
+/// Shows the equipment order kept under SortKey (new pieces first by default), one toggle on at a
+/// time; OK keeps the order picked and closes.
 /// </summary>
 public class EquipmentSortMediator : Mediator<EquipmentSortDialog>
 {
@@ -12,13 +12,30 @@ public class EquipmentSortMediator : Mediator<EquipmentSortDialog>
     {
         base.OnOpen(param);
         View.SetTexts(DI18n.T("dialog.equipment_sort.title"), string.Empty, DI18n.T("button.confirm"));
-        int sort = PlayerPrefs.GetInt(SortKey, 0);
-        View.toggleQuality.value = sort == 0;
-        View.toggleLevel.value = sort == 1;
-        View.togglePosition.value = sort == 2;
+        int sort = PlayerPrefs.GetInt(SortKey, (int)EquipmentSorting.NewOld);
+        for (int i = 0; i < View.toggles.Length; i++)
+        {
+            UIToggle toggle = View.toggles[i];
+            toggle.value = i == sort;
+            // One order at a time: the toggle turned on turns the others off.
+            EventDelegate.Add(toggle.onChange, () =>
+            {
+                if (toggle.value)
+                {
+                    foreach (UIToggle other in View.toggles)
+                    {
+                        if (other != toggle)
+                        {
+                            other.value = false;
+                        }
+                    }
+                }
+            });
+        }
         View.hdlOk = () =>
         {
-            PlayerPrefs.SetInt(SortKey, View.toggleLevel.value ? 1 : View.togglePosition.value ? 2 : 0);
+            int picked = System.Array.FindIndex(View.toggles, toggle => toggle.value);
+            PlayerPrefs.SetInt(SortKey, picked < 0 ? sort : picked);
             View.CloseSelf();
         };
     }

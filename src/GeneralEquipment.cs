@@ -4,18 +4,27 @@ using proto_structs;
 
 /// <summary>
 /// The equipment tab of the generals' hall: the general's places for equipment (slots, by position
-/// from 1), each with the piece it wears.
+/// from 1), each with the piece it wears. A tap on a place lists the pieces of that position nobody
+/// wears; one tapped is chosen, and the put-on button puts it on the general.
 /// </summary>
 public class GeneralEquipment : MonoBehaviour
 {
     public UIGrid slotGrid;
     public int slotCount = 6;
     public Dictionary<int, GeneralEquipmentSlot> slots = new Dictionary<int, GeneralEquipmentSlot>();
+    public UIGrid candidateGrid;
+    public UIButton btnPutOn;
 
     private General mGeneral;
+    private int mPosition;
+    private Equipment mSelected;
 
     public void SetData(General general, GeneralProxy.GeneralFinalInfo info)
     {
+        if (mGeneral == null || mGeneral.id != general.id)
+        {
+            mPosition = 0;
+        }
         mGeneral = general;
         RefreshView();
     }
@@ -38,7 +47,50 @@ public class GeneralEquipment : MonoBehaviour
                 rows[i].SetData(equipment);
             else
                 rows[i].ShowNullStatue(position, false);
+            rows[i].SetSelect(position == mPosition);
+            UIEventListener.Get(rows[i].gameObject).onClick = go => SelectPosition(position);
             slots[position] = rows[i];
         }
+        UIEventListener.Get(btnPutOn.gameObject).onClick = go => App.ProxyMgr.EquipmentProxy.RqSwitchEquipmentState(mSelected.id, mGeneral.id, true);
+        FTEMask.AddTrigger("EquipmentPutonButton", btnPutOn.gameObject);
+        mSelected = null;
+        ShowCandidates();
+    }
+
+    void SelectPosition(int position)
+    {
+        mPosition = position;
+        mSelected = null;
+        foreach (var slot in slots)
+        {
+            slot.Value.SetSelect(slot.Key == position);
+        }
+        ShowCandidates();
+    }
+
+    /// <summary>
+    /// The pieces of the chosen position nobody wears, the chosen one marked.
+    /// </summary>
+    void ShowCandidates()
+    {
+        List<Equipment> candidates = App.ProxyMgr.EquipmentProxy.EquipmentList.FindAll(equipment =>
+            string.IsNullOrEmpty(equipment.equipedOn) && (int)equipment.position == mPosition);
+        var rows = UIGridItems.Fill<EquipmentItem>(candidateGrid, "EquipmentItem", candidates.Count);
+        for (int i = 0; i < rows.Count; i++)
+        {
+            Equipment equipment = candidates[i];
+            rows[i].SetData(equipment);
+            rows[i].IsSelected = equipment == mSelected;
+            UIEventListener.Get(rows[i].gameObject).onClick = go =>
+            {
+                mSelected = equipment;
+                ShowCandidates();
+            };
+        }
+        if (rows.Count > 0)
+        {
+            FTEMask.AddTrigger("EquipmentSelectButton", rows[0].gameObject);
+        }
+        btnPutOn.isEnabled = mSelected != null;
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using common;
+using proto_structs;
 using UnityEngine;
 using Xunit;
 
@@ -220,5 +221,55 @@ public class CityJobTests : IClassFixture<GameAgainstServerFixture>, IDisposable
 
         Assert.True(NetTests.RunUntil(() => App.ProxyMgr.ResearchProxy.GetResearchLevel("research_1") == 1, 5));
         Assert.Equal("1/3", view.slotGrid.GetComponentInChildren<ResearchSlotItem>().lblLevel.text);
+    }
+
+    [Fact]
+    public void TheMetalSmithSmeltsAPieceIntoAnotherAndAGeneralPutsOneOn()
+    {
+        Tap(Slot(112).gameObject);
+        EquipmentDialog smith = Dialog<EquipmentDialog>(GUIDialogId.Equipment);
+        EngineHost.RunFor(1f);
+        Tap(smith.listView.gridEquipments.GetComponentInChildren<EquipmentItem>().gameObject);
+        Tap(smith.transDetailParent.GetComponentInChildren<EquipmentDetail>().buttonSmelt.gameObject);
+        string target = smith.smeltView.targetItem.Equipment.id;
+        uint level = smith.smeltView.targetItem.Equipment.level;
+        Tap(smith.smeltView.materialGrid.GetComponentInChildren<EquipmentItem>().gameObject);
+        Tap(smith.smeltView.btnSmelt.gameObject);
+        Assert.True(NetTests.RunUntil(() => App.ProxyMgr.EquipmentProxy.EquipmentList.Find(e => e.id == target).level == level + 1, 5));
+        App.GUIMgr.CloseDialog(GUIDialogId.Equipment);
+        EngineHost.RunFor(1f);
+
+        App.GUIMgr.MainChrome.OpenEventMenu(new object[] { GUIViewId.GeneralView, new Tupple<string, string, string> { Item1 = "general_equipment" } });
+        GeneralEquipment tab = EventMenuView<GeneralManageView>().generalEquipment;
+        Equipment piece = App.ProxyMgr.EquipmentProxy.EquipmentList.Find(e => string.IsNullOrEmpty(e.equipedOn));
+        Tap(tab.slots[(int)piece.position].gameObject);
+        // Nothing is chosen yet, so the put-on button cannot be pressed.
+        Assert.False(tab.btnPutOn.isEnabled);
+        Tap(tab.candidateGrid.GetComponentInChildren<EquipmentItem>().gameObject);
+        Tap(tab.btnPutOn.gameObject);
+        string general = App.ProxyMgr.GeneralProxy.GetGeneralByName("general_1").id;
+        Assert.True(NetTests.RunUntil(() => App.ProxyMgr.EquipmentProxy.GetEquipmentGeneralWear(general) != null, 5));
+        Assert.Equal(piece.position, tab.slots[(int)piece.position].equipmentItem.Equipment.position);
+    }
+
+    [Fact]
+    public void TheEquipmentListIsOrderedByTheSortPickedPiecesAlikeKeepingTheirArrival()
+    {
+        var a = new Equipment { id = "a", level = 1, quality = 1 };
+        var b = new Equipment { id = "b", level = 3, quality = 2, equipedOn = "g" };
+        var c = new Equipment { id = "c", level = 3, quality = 1 };
+        var list = new List<Equipment> { a, b, c };
+
+        EquipmentListView.Sort(list, EquipmentSorting.NewOld);
+        Assert.Equal(new[] { c, b, a }, list);
+        list = new List<Equipment> { a, b, c };
+        EquipmentListView.Sort(list, EquipmentSorting.Level);
+        Assert.Equal(new[] { b, c, a }, list);
+        list = new List<Equipment> { a, b, c };
+        EquipmentListView.Sort(list, EquipmentSorting.Equiped);
+        Assert.Equal(new[] { b, a, c }, list);
+        list = new List<Equipment> { c, a, b };
+        EquipmentListView.Sort(list, EquipmentSorting.CreatTime);
+        Assert.Equal(new[] { c, a, b }, list);
     }
 }

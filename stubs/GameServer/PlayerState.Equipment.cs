@@ -1,0 +1,23 @@
+// Stand-in for the game server: what it keeps of a player for the equipment area: his pieces of
+// equipment, each with the general it is on, its level and its lock. A new player holds two
+// helmets and a weapon of the lowest quality, none worn.
+using common;
+using proto_structs;
+
+namespace GameServer
+{
+    public partial class PlayerState
+    {
+        [Kept(ResponseId.EQUIPMENT_LIST)]
+        public RpEquipmentList equipments = NewEquipments();
+
+        private static RpEquipmentList NewEquipments()
+        {
+            RpEquipmentList list = new RpEquipmentList();
+            list.equipmentList.Add(new Equipment { id = "equipment_1", position = EquipmentPostion.HELMET, quality = 1, level = 1 });
+            list.equipmentList.Add(new Equipment { id = "equipment_2", position = EquipmentPostion.HELMET, quality = 1, level = 1 });
+            list.equipmentList.Add(new Equipment { id = "equipment_3", position = EquipmentPostion.WEAPON, quality = 1, level = 1 });
+            return list;
+        }
+    }
+}
