@@ -186,6 +186,12 @@ public partial class GUIMgr : MonoBehaviour, IEventListener
         // NGUIEvent; OpenNGUIEventListener turns that off while a squad dialog is up, and on again.
         UICamera.genericEventHandler = gameObject;
         App.EventMgr.Register(EventId.OpenNGUIEventListener, this);
+        // The confirmation the start's errors ask for (App.ShowConfirm, a retry) opens before
+        // InitGUITask registers the dialogs after the load, which registers it again.
+        RegisterDialogTemplate(new GUIDialogTemplateInfo { templateId = GUIDialogTemplateId.FadeInAndOut, prefabName = "DialogTemplate_FadeInAndOut" });
+        RegisterDialog(new GUIDialogInfo { dialogId = GUIDialogId.Confirmation, templateId = GUIDialogTemplateId.FadeInAndOut,
+            mediatorType = typeof(ConfirmationMediator), prefabName = "ConfirmationDialog", paramType = null,
+            waitOption = GUIDialogWaitOption.WaitUntilAllClosed, topOfAll = true, hasCloseButton = false });
     }
 
     public void OnEvent(EventId eventId, object param)
@@ -217,7 +223,8 @@ public partial class GUIMgr : MonoBehaviour, IEventListener
 
     public void RegisterDialog(GUIDialogInfo info)
     {
-        if (_dialogInfos.ContainsKey(info.dialogId))
+        GUIDialogInfo registered;
+        if (_dialogInfos.TryGetValue(info.dialogId, out registered) && registered.prefabName != info.prefabName)
         {
             DebugLogger.LogError("dialog registered twice: " + info.dialogId, DebuggerType.Common);
         }

@@ -601,4 +601,20 @@ public class TutorialTests : IDisposable
     {
         Assert.Equal(new List<string> { "FTEFinish" }, TapThroughTheTutorialFrom("End"));
     }
+
+    [Fact]
+    public void StartedWithNoServerTheStartAsksToRetryAndTheRetryGoesOnOnceTheServerIsUp()
+    {
+        int port = mServer.Port;
+        mServer.Stop();
+        TapWhenShown("GUIMgr(Clone)/uiRoot/LoginView(Clone)/btnLogin");
+        GameObject retry = null;
+        Assert.True(NetTests.RunUntil(() => (retry = GameObject.Find(
+            "GUIMgr(Clone)/dialogContainer/DialogTemplate_FadeInAndOut(Clone)/ConfirmationDialog(Clone)/btnConfirm")) != null, 30));
+
+        mServer.Start(port);
+        EngineHost.Tap(retry);
+        TapWhenShown("GUIMgr(Clone)/dialogContainer/DialogTemplate_Empty(Clone)/DefaultRealmDialog(Clone)/btnStart");
+        Assert.True(NetTests.RunUntil(() => GStatusMgr.Instant.CurrentStatus == GStatusId.Fte, 5));
+    }
 }
