@@ -7,6 +7,7 @@ using UnityEngine;
 public class BuffDataInfoView : MonoBehaviour
 {
     public ListView buff_list_view;
+    public float itemHeight = 120f;
     public BuffItemInfoView.HeartBeatDelegate heart_beat_handler;
 
     private List<proto_structs.PlayerItemBuffInfo> _buffs = new List<proto_structs.PlayerItemBuffInfo>();
@@ -19,7 +20,9 @@ public class BuffDataInfoView : MonoBehaviour
             _inited = true;
             GameObject template = App.ResMgr.LoadSync<GameObject>("BuffDataItem");
             buff_list_view.getItemCountHandler = () => _buffs.Count;
+            buff_list_view.getItemHeightHandler = index => itemHeight;
             buff_list_view.getItemHandler = index => Instantiate(template) as GameObject;
+            buff_list_view.returnItemHandler = (go, index) => Destroy(go);
             buff_list_view.updateItemDataHandler = (go, index) => go.GetComponent<BuffDataItem>().SetData(_buffs[index]);
             heart_beat_handler = () => buff_list_view.ReloadData();
         }

@@ -49,7 +49,7 @@ public class BuffItem : MonoBehaviour
         long left = 0;
         foreach (var buff in App.ProxyMgr.BuffDataProxy.item_buff_dic.Values)
         {
-            if (buff.typ == mVO.item.item_type)
+            if (buff.buffid == mVO.item.parameter_1)
             {
                 left = Math.Max(left, buff.startat + buff.duration - (long)App.ProxyMgr.ApplicationProxy.CurrentServerTime);
             }
