@@ -4,15 +4,37 @@ using proto_structs;
 /// <summary>
 /// The login reward: one reward a day of login, counted by the player record (accCounts, and
 /// claimedAcc once today's is taken). ACC_REWARDS brings the rewards and posts
-/// ActivityLoginReward.
+/// ActivityLoginReward. Listed in the activity dialog as the login reward, always open, with a
+/// notice while today's reward is not taken.
 /// </summary>
-public class ActivityLoginProxy : Proxy
+public class ActivityLoginProxy : UntimedActivityProxy
 {
     private RpAccRewards mRewards;
 
     public override void DoInit()
     {
+        ActivityDataManager.GetInstance().RegisterActivityProxy(ActivityType.LoginReward, this);
         App.SocketMgr.AddListener(common.ResponseId.ACC_REWARDS, OnRpAccRewards);
+    }
+
+    public override bool IsOpen()
+    {
+        return true;
+    }
+
+    public override bool HasNotify()
+    {
+        return !IsTodayClaimed();
+    }
+
+    public override ActivityData GetActivityData()
+    {
+        return new ActivityData(ActivityType.LoginReward)
+        {
+            icon = "icon_activity_login",
+            name = DI18n.T("activity.login_reward.title"),
+            subViewID = GUIViewId.ActivityLoginRewardView
+        };
     }
 
     public override void DoDestroy()
@@ -48,7 +70,7 @@ public class ActivityLoginProxy : Proxy
     void OnRpAccRewards(object rp)
     {
         mRewards = rp as RpAccRewards;
-        App.EventMgr.Post(EventId.ActivityLoginReward, mRewards);
+        App.EventMgr.Post(EventId.ActivityLoginReward);
     }
 
     public int GetRewardCount()

@@ -72,6 +72,7 @@ public class ProxyMgr : MonoBehaviour
     public ActivityPlainTextProxy ActivityPlainTextProxy { get; private set; }
 
     private ActivityFirstPayProxy _activityFirstPayProxy;
+    private ActivitySevenDayProxy _activitySevenDayProxy;
     private ActivityLoopChargeProxy _activityLoopChargeProxy;
     private ActivityMysteryShopProxy _activityMysteryShopProxy;
     private ActivityOnlineTimeProxy _activityOnlineTimeProxy;
@@ -149,6 +150,7 @@ public class ProxyMgr : MonoBehaviour
         ActivityLoginProxy = Create<ActivityLoginProxy>(mLoginDependent);
         ActivityPlainTextProxy = Create<ActivityPlainTextProxy>(mLoginDependent);
         _activityFirstPayProxy = Create<ActivityFirstPayProxy>(mLoginDependent);
+        _activitySevenDayProxy = Create<ActivitySevenDayProxy>(mLoginDependent);
         _activityLoopChargeProxy = Create<ActivityLoopChargeProxy>(mLoginDependent);
         _activityMysteryShopProxy = Create<ActivityMysteryShopProxy>(mLoginDependent);
         _activityOnlineTimeProxy = Create<ActivityOnlineTimeProxy>(mLoginDependent);

@@ -9,7 +9,7 @@ namespace proto_structs
     public class RankActivityInfo : IExtensible
     {
         private ulong _endat = default(ulong);
-        private string _typ;
+        private RankActivityType _typ = RankActivityType.PlayerLevel;
         private IExtension extensionObject;
 
         [ProtoMember(1, IsRequired = false, Name = @"endat", DataFormat = DataFormat.TwosComplement)]
@@ -20,8 +20,12 @@ namespace proto_structs
             set { _endat = value; }
         }
 
-        [ProtoMember(2, IsRequired = false, Name = @"typ", DataFormat = DataFormat.Default)]
-        public string typ
+        /// <summary>
+        /// The ranking the end time is for, which the ranking proxies compare with theirs.
+        /// </summary>
+        [ProtoMember(2, IsRequired = false, Name = @"typ", DataFormat = DataFormat.TwosComplement)]
+        [DefaultValue(RankActivityType.PlayerLevel)]
+        public RankActivityType typ
         {
             get { return _typ; }
             set { _typ = value; }

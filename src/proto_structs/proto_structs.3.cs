@@ -523,8 +523,9 @@ namespace proto_structs
 		[global::ProtoBuf.ProtoEnum(Name=@"CLAIMED", Value=2)]
 		CLAIMED = 2,
 		
-		[global::ProtoBuf.ProtoEnum(Name=@"NOT_PAYED", Value=3)]
-		NOT_PAYED = 3
+		// A tier not paid up to yet, which PaymentProxy.GetFirstRechargeStatus gives as NOT_EXISTS.
+		[global::ProtoBuf.ProtoEnum(Name=@"NOT_PAYED", Value=0)]
+		NOT_PAYED = 0
 	}
 	
 	[global::ProtoBuf.ProtoContract(Name=@"GenderType")]

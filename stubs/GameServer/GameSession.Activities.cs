@@ -1,0 +1,112 @@
+// Stand-in for the game server: the activities' answers. The login reward: a day of sevendays_login
+// is a day's reward; the player's login days (accCounts) count the days he looks at it, today's
+// reward is taken once (claimedAcc) and credited: an item to the bag, a resource to the city, gold.
+// The open server's level ranking: the realm's players by level.
+using System;
+using System.Collections.Generic;
+using common;
+using proto_structs;
+
+namespace GameServer
+{
+    public partial class GameSession
+    {
+        [Answers(RequestId.H_GET_ACC_REWARDS)]
+        private void OnAccRewards(RqData rq)
+        {
+            CountLoginDay();
+            Send(ResponseId.ACC_REWARDS, AccRewards());
+        }
+
+        [Answers(RequestId.H_CLAIM_ACC_REWARD)]
+        private void OnClaimAccReward(RqData rq)
+        {
+            CountLoginDay();
+            RpAccRewards rewards = AccRewards();
+            if (mPlayer.player.claimedAcc || mPlayer.player.accCounts > rewards.rewards.Count)
+            {
+                throw new Refusal(null, "no login reward to take today");
+            }
+            Credit(rewards.rewards[(int)mPlayer.player.accCounts - 1]);
+            mPlayer.player.claimedAcc = true;
+            Send(ResponseId.PLAYER, mPlayer.player);
+            Send(ResponseId.ACC_REWARDS, rewards);
+        }
+
+        /// <summary>
+        /// The realm's players, highest level first (the earlier made first among equals), with the
+        /// player's own rank.
+        /// </summary>
+        [Answers(RequestId.H_GET_RANK_ACTIVITY_INFO)]
+        private void OnRankActivityInfo(RqRankActivityInfo rq)
+        {
+            List<PlayerState> players = mServer.State.Players();
+            players.Sort((x, y) => x.player.level != y.player.level ? y.player.level.CompareTo(x.player.level) : x.player.createAt.CompareTo(y.player.createAt));
+            RpPlayerLvRkAcInfo rp = new RpPlayerLvRkAcInfo();
+            for (int i = 0; i < players.Count; i++)
+            {
+                RpPlayer p = players[i].player;
+                rp.rankList.Add(new PlayerLvRkAc { rank = (uint)i + 1, name = p.name, level = p.level, icon = p.icon, allianceTag = string.Empty });
+                if (players[i] == mPlayer)
+                {
+                    rp.rank = (uint)i + 1;
+                }
+            }
+            Send(ResponseId.PLAYER_LV_RK_ACTIVITY_INFO, rp);
+        }
+
+        /// <summary>
+        /// A new day counts one login day more, its reward not taken.
+        /// </summary>
+        private void CountLoginDay()
+        {
+            long today = DateTimeOffset.UtcNow.ToUnixTimeSeconds() / (24 * 3600);
+            if (mPlayer.loginRewardDay != today)
+            {
+                mPlayer.loginRewardDay = today;
+                mPlayer.player.accCounts++;
+                mPlayer.player.claimedAcc = false;
+                Send(ResponseId.PLAYER, mPlayer.player);
+            }
+        }
+
+        /// <summary>
+        /// A reward a login day, in the days' order: each day's first reward of sevendays_login.
+        /// </summary>
+        private RpAccRewards AccRewards()
+        {
+            List<Dictionary<string, string>> days = new List<Dictionary<string, string>>(mServer.Table("sevendays_login"));
+            days.Sort((x, y) => int.Parse(x["login_day"]).CompareTo(int.Parse(y["login_day"])));
+            RpAccRewards rp = new RpAccRewards();
+            foreach (var day in days)
+            {
+                string[] reward = day["col1"].Split(';')[0].Split(':');
+                rp.rewards.Add(new Reward { type = (ItemType)int.Parse(reward[0]), name = reward[1], num = uint.Parse(reward[2]) });
+            }
+            return rp;
+        }
+
+        /// <summary>
+        /// Gives the player a reward: an item to the bag, food, wood or silver to the city, gold.
+        /// </summary>
+        private void Credit(Reward reward)
+        {
+            switch (reward.type)
+            {
+                case ItemType.ITEM_NORMAL:
+                    AddItem(reward.name, (int)reward.num);
+                    Send(ResponseId.PLAYER_ITEM_LIST, mPlayer.items);
+                    return;
+                case ItemType.ITEM_FOOD: mPlayer.city.food += reward.num; break;
+                case ItemType.ITEM_WOOD: mPlayer.city.wood += reward.num; break;
+                case ItemType.ITEM_SILVER: mPlayer.city.silver += reward.num; break;
+                case ItemType.ITEM_GOLD:
+                    mPlayer.player.gold += reward.num;
+                    return;
+                default:
+                    throw new Refusal(null, "no reward of type " + reward.type);
+            }
+            Send(ResponseId.CITY, mPlayer.city);
+        }
+    }
+}
