@@ -943,6 +943,8 @@ public partial class GUIMgr : MonoBehaviour, IEventListener
         _shownToasters.Remove(toaster);
         NGUITools.Destroy(go);
         App.EventMgr.Post(EventId.ToasterHided);
+        // A rating reward's toaster gone, the rating's follow-up dialog opens.
+        App.ProxyMgr.CommentProxy.CheckShouldPopGoToCommentDialog();
         if (_playerLevelup && _shownToasters.Count == 0 && _toasterQueue.Count == 0)
         {
             _playerLevelup = false;

@@ -1,7 +1,8 @@
 // Stand-in for the game server: the activities' answers. The login reward: a day of sevendays_login
 // is a day's reward; the player's login days (accCounts) count the days he looks at it, today's
 // reward is taken once (claimedAcc) and credited: an item to the bag, a resource to the city, gold.
-// The open server's level ranking: the realm's players by level.
+// The open server's level ranking: the realm's players by level. The rating's reward: the gold of
+// the comment_reward parameter, once.
 using System;
 using System.Collections.Generic;
 using common;
@@ -53,6 +54,22 @@ namespace GameServer
                 }
             }
             Send(ResponseId.PLAYER_LV_RK_ACTIVITY_INFO, rp);
+        }
+
+        /// <summary>
+        /// The first rating gives its reward (success); a later one has none to give.
+        /// </summary>
+        [Answers(RequestId.H_CLAIM_RATE_REWARD)]
+        private void OnClaimRateReward(RqData rq)
+        {
+            bool first = !mPlayer.rated;
+            if (first)
+            {
+                mPlayer.rated = true;
+                mPlayer.player.gold += ulong.Parse(Parameter("comment_reward", "0"));
+                Send(ResponseId.PLAYER, mPlayer.player);
+            }
+            Send(ResponseId.RATE_REWARD, new RpRateReward { success = first });
         }
 
         /// <summary>

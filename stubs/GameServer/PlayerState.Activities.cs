@@ -1,7 +1,7 @@
 // Stand-in for the game server: what it keeps of a player's activities, each sent at the login:
 // the first recharge (nothing recharged, no tier taken), the open server's level ranking (its
-// week from the player's start), the growth fund (not activated), and the login days counted for
-// the login reward.
+// week from the player's start), the growth fund (not activated), the login days counted for
+// the login reward, and whether he took the rating's reward.
 using System;
 using common;
 using proto_structs;
@@ -28,6 +28,11 @@ namespace GameServer
         /// The day (days since 1970, UTC) the login reward last counted.
         /// </summary>
         public long loginRewardDay;
+
+        /// <summary>
+        /// Whether the player has taken the rating's reward.
+        /// </summary>
+        public bool rated;
 
         private static RpRkActivityShow NewRankActivities()
         {
