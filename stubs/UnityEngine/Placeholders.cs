@@ -121,7 +121,8 @@ namespace UnityEngine
 
         // "member=value": the field or property of that name, on the transform or the first
         // component at that path having it, takes the value the prefab gives it (a number, a word,
-        // a vector as its numbers apart by spaces, or null for a field the prefab leaves empty).
+        // a vector as its numbers apart by spaces, null for a field the prefab leaves empty, or for a
+        // component field the path from the prefab's root to the object whose component it holds).
         static void Value(string prefab, GameObject at, string entry)
         {
             int eq = entry.IndexOf('=');
@@ -141,6 +142,13 @@ namespace UnityEngine
                     value = type == typeof(Vector3) ? new Vector3(n[0], n[1], n[2]) : (object)new Vector2(n[0], n[1]);
                 }
                 else if (text == "null" && !type.IsValueType) value = null;
+                else if (typeof(Component).IsAssignableFrom(type))
+                {
+                    Transform t = at.transform;
+                    while (t.m_Parent != null) t = t.m_Parent;
+                    foreach (string part in text.Split('/')) t = Find(t, part);
+                    value = t.GetComponent(type);
+                }
                 else value = Convert.ChangeType(text, type, System.Globalization.CultureInfo.InvariantCulture);
                 if (f != null) f.SetValue(owner, value); else p.SetValue(owner, value);
                 return;
@@ -165,7 +173,8 @@ namespace UnityEngine
 
         // "field[N]": the array or list field of that name on a script at that path holds N blank
         // children named after the field, carrying its element type; or N blank assets named after
-        // the field, for an element type of asset such as Sprite.
+        // the field, for an element type of asset such as Sprite; or N default values, for an array
+        // of values such as Color.
         static void Elements(string prefab, GameObject at, string entry)
         {
             int open = entry.IndexOf('[');
@@ -178,6 +187,11 @@ namespace UnityEngine
                         if (f == null) continue;
                         Type ft = f.FieldType;
                         Type et = ft.IsArray ? ft.GetElementType() : ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>) ? ft.GetGenericArguments()[0] : null;
+                        if (et != null && et.IsValueType && ft.IsArray)
+                        {
+                            f.SetValue(script, Array.CreateInstance(et, count));
+                            return;
+                        }
                         if (et == null || !typeof(Object).IsAssignableFrom(et) || et.IsAbstract) break;
                         IList items = ft.IsArray ? Array.CreateInstance(et, count) : (IList)Activator.CreateInstance(ft);
                         for (int i = 0; i < count; i++)
