@@ -395,6 +395,17 @@ public class PlayerInfoDialog:GUIDialog
 	{
 		App.GUIMgr.OpenDialog(GUIDialogId.VIPDetail);
 	}
+
+	/// <summary>
+	/// The own profile opens the settings, in the event menu.
+	/// </summary>
+	public void OnBtnSettingClicked()
+	{
+		if(App.ProxyMgr.PlayerProxy.player.id == mPlayerId){
+			CloseSelf();
+			App.GUIMgr.MainChrome.OpenEventMenu(new object[] { GUIViewId.GameSettingView, null });
+		}
+	}
 }
 
 /// <summary>

@@ -483,11 +483,26 @@ public class TutorialTests : IDisposable
         AppEnv.SceneGestureEnabled = true;
     }
 
+    private const string CONFIRM =
+        "GUIMgr(Clone)/dialogContainer/DialogTemplate_FadeInAndOut(Clone)/ConfirmationDialog(Clone)/btnConfirm";
+
     private static void TapWhenShown(string path)
     {
         GameObject go = null;
         Assert.True(NetTests.RunUntil(() => (go = GameObject.Find(path)) != null, 30));
         EngineHost.Tap(go);
+    }
+
+    /// <summary>
+    /// With the server down, waits for the confirmation the game shows and taps it once the server
+    /// is back on its port.
+    /// </summary>
+    private void ConfirmOnceTheServerIsBack(int port)
+    {
+        GameObject confirm = null;
+        Assert.True(NetTests.RunUntil(() => (confirm = GameObject.Find(CONFIRM)) != null, 30));
+        mServer.Start(port);
+        EngineHost.Tap(confirm);
     }
 
     /// <summary>
@@ -582,6 +597,35 @@ public class TutorialTests : IDisposable
             "CityViewInteractiveClickTheSlot 113", "DialogOpened PVESquadInfo", "DialogOpened BattleResult", "FTECreateUserEnd",
             "FTEGamelevelBattleEnd", "FTEFinish" }, TapThroughTheTutorialFrom("NONE"));
         AssertInTheCityAsTheCreatedPlayer();
+
+        // The server stops: the restart confirm shows; accepted once the server is back, the game
+        // starts again and logs the device's player in, into its city.
+        int port = mServer.Port;
+        mServer.Stop();
+        ConfirmOnceTheServerIsBack(port);
+        TapWhenShown("GUIMgr(Clone)/uiRoot/LoginView(Clone)/btnLogin");
+        TapWhenShown("GUIMgr(Clone)/dialogContainer/DialogTemplate_Empty(Clone)/DefaultRealmDialog(Clone)/btnStart");
+        Assert.True(NetTests.RunUntil(() => GStatusMgr.Instant.CurrentStatus == GStatusId.Playing && App.SceneMgr.CurrentSceneId == SceneId.scn_city, 30));
+        AssertInTheCityAsTheCreatedPlayer();
+
+        // The player's head opens the player's info, whose settings button (once it shows the
+        // player) opens the settings; shown a frame, its music switch is tapped off.
+        bool music = App.GameSettingMgr.BgmOpened;
+        TapWhenShown("GUIMgr(Clone)/chromeContainer/MainChrome(Clone)/PlayerInfoMenu(Clone)/playerHead");
+        PlayerInfoDialog info = null;
+        Assert.True(NetTests.RunUntil(() => (info = UnityEngine.Object.FindObjectOfType<PlayerInfoDialog>()) != null &&
+            info.lblPlayerName.text == App.ProxyMgr.PlayerProxy.player.name, 5));
+        TapWhenShown("GUIMgr(Clone)/dialogContainer/DialogTemplate_FadeInAndOut(Clone)/PlayerInfoDialog(Clone)/btnSetting");
+        Assert.True(NetTests.RunUntil(() => UnityEngine.Object.FindObjectOfType<GameSettingView>() != null, 5));
+        EngineHost.RunFrame();
+        TapWhenShown("GUIMgr(Clone)/chromeContainer/MainChrome(Clone)/EventMenuClick(Clone)/subViewContent/GameSettingView(Clone)/" +
+            "scrollRegion/gameSettingGroupTemplate(Clone)/rowRoot/rowTemplate(Clone)/toggle");
+        Assert.Equal(!music, App.GameSettingMgr.BgmOpened);
+
+        // The back key (as Game hands on Escape) asks whether to leave, and the confirm quits.
+        App.OnAndroidEscape();
+        TapWhenShown(CONFIRM);
+        Assert.True(NetTests.RunUntil(() => EngineHost.QuitRequested, 2));
     }
 
     [Fact]
@@ -608,12 +652,7 @@ public class TutorialTests : IDisposable
         int port = mServer.Port;
         mServer.Stop();
         TapWhenShown("GUIMgr(Clone)/uiRoot/LoginView(Clone)/btnLogin");
-        GameObject retry = null;
-        Assert.True(NetTests.RunUntil(() => (retry = GameObject.Find(
-            "GUIMgr(Clone)/dialogContainer/DialogTemplate_FadeInAndOut(Clone)/ConfirmationDialog(Clone)/btnConfirm")) != null, 30));
-
-        mServer.Start(port);
-        EngineHost.Tap(retry);
+        ConfirmOnceTheServerIsBack(port);
         TapWhenShown("GUIMgr(Clone)/dialogContainer/DialogTemplate_Empty(Clone)/DefaultRealmDialog(Clone)/btnStart");
         Assert.True(NetTests.RunUntil(() => GStatusMgr.Instant.CurrentStatus == GStatusId.Fte, 5));
     }
