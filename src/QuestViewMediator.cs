@@ -15,8 +15,8 @@ public class QuestViewMediator : Mediator<QuestView>
     public override void OnOpen(object param)
     {
         // param must be an object array whose second element is the quest to open on; its type
-        // selects the initial tab. With no quest (the list is empty) the tab stays as it was, and
-        // OnQuestsReceived closes the menu for want of quests.
+        // selects the initial tab. With no quest (the list is empty) the tab stays as it was and
+        // the list shows empty.
         View.curQuest = (param as object[])[1] as Quest;
         if (View.curQuest != null)
             View.curType = View.curQuest.type;

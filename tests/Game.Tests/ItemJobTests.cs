@@ -1,0 +1,296 @@
+using System.Collections.Generic;
+using common;
+using proto_structs;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The item, player, quest, activity, payment and rating jobs in the city the game logs into
+/// against the server stand-in, each through the screens' taps as a user makes them.
+/// </summary>
+public class ItemJobTests : IClassFixture<GameAgainstServerFixture>, System.IDisposable
+{
+    private readonly GameAgainstServerFixture mGame;
+    private readonly List<string> mErrors = new List<string>();
+
+    public ItemJobTests(GameAgainstServerFixture game)
+    {
+        mGame = game;
+        Application.logMessageReceived += OnLog;
+        mGame.Player.player.gold = 1000;
+        Push(ResponseId.PLAYER, mGame.Player.player);
+        // The player has had the bag's guide, which the shop's first opening starts.
+        App.ProxyMgr.ApplicationProxy.SaveTriggerFTE(TriggerFTE.Inventory.ToString());
+    }
+
+    private void OnLog(string condition, string stackTrace, LogType type)
+    {
+        if (type != LogType.Log && type != LogType.Warning)
+            mErrors.Add(type + ": " + condition + "\n" + stackTrace);
+    }
+
+    public void Dispose()
+    {
+        App.GUIMgr.CloseAllDialogs();
+        App.GUIMgr.MainChrome.CloseEventMenu();
+        EngineHost.RunFor(1f);
+        Application.logMessageReceived -= OnLog;
+        Assert.True(mErrors.Count == 0, string.Join("\n", mErrors));
+    }
+
+    private void Push(ResponseId responseId, object message)
+    {
+        mGame.Server.Push(p => p == mGame.Player, responseId, message);
+        EngineHost.RunFor(0.5f);
+    }
+
+    private static void Tap(GameObject go)
+    {
+        EngineHost.Tap(go);
+        EngineHost.RunFor(0.5f);
+    }
+
+    /// <summary>
+    /// The active object at a path of names below root, waited for; a step name#N is the Nth
+    /// active child of that name, as the player's commands name it.
+    /// </summary>
+    private static GameObject Find(Transform root, string path)
+    {
+        GameObject found = null;
+        NetTests.RunUntil(() => (found = Active(root, path)) != null, 5);
+        return found;
+    }
+
+    private static GameObject Active(Transform at, string path)
+    {
+        foreach (string step in path.Split('/'))
+        {
+            int hash = step.IndexOf('#');
+            string name = hash < 0 ? step : step.Substring(0, hash);
+            int nth = hash < 0 ? 1 : int.Parse(step.Substring(hash + 1));
+            Transform next = null;
+            foreach (Transform child in at)
+                if (child.name == name && child.gameObject.activeInHierarchy && --nth == 0) { next = child; break; }
+            if (next == null)
+                return null;
+            at = next;
+        }
+        return at.gameObject;
+    }
+
+    private static GameObject Chrome(string path)
+    {
+        return Find(App.GUIMgr.MainChrome.transform, path);
+    }
+
+    private static T Dialog<T>(GUIDialogId id) where T : Component
+    {
+        NetTests.RunUntil(() => App.GUIMgr.GetDialog(id) != null && App.GUIMgr.GetDialog(id).dialog != null, 5);
+        GUIMgr.GUIDialogItem item = App.GUIMgr.GetDialog(id);
+        return item == null ? null : item.dialog.GetComponent<T>();
+    }
+
+    private ItemShopView OpenShop()
+    {
+        Tap(Chrome("MapMenu(Clone)/btnShop"));
+        return Chrome("EventMenuClick(Clone)/subViewContent/ItemShopView(Clone)").GetComponent<ItemShopView>();
+    }
+
+    private int Owned(string item)
+    {
+        PlayerItem owned = mGame.Player.items.itemList.Find(i => i.name == item);
+        return owned == null ? 0 : owned.quantity;
+    }
+
+    [Fact]
+    public void AWareBoughtInTheStoreTakesItsPriceAndOneUsedFromTheBagGrowsTheCity()
+    {
+        ulong gold = mGame.Player.player.gold, food = mGame.Player.city.food;
+        int owned = Owned("food_1000");
+        ItemShopView shop = OpenShop();
+        Tap(Find(shop.itemListView.listView.transform, "itemListItemTmp(Clone)/btnBuy"));
+        Tap(Dialog<ItemOperationDialog>(GUIDialogId.ItemOperation).btnFunction);
+        Assert.True(NetTests.RunUntil(() => App.ProxyMgr.PlayerProxy.player.gold == gold - 80, 5));
+        Assert.Equal(gold - 80, mGame.Player.player.gold);
+        Assert.Equal(owned + 1, Owned("food_1000"));
+
+        // The bag: one owned is used at once.
+        mGame.Player.items.itemList.Find(i => i.name == "food_1000").quantity = 1;
+        Push(ResponseId.PLAYER_ITEM_LIST, mGame.Player.items);
+        Tap(shop.typeMenus[(int)ItemFilterType.Inventory].toggle.gameObject);
+        Tap(Find(shop.itemListView.listView.transform, "itemListItemTmp(Clone)/btnUse"));
+        Assert.True(NetTests.RunUntil(() => App.ProxyMgr.CityProxy.city.food == food + 1000, 5));
+        Assert.Equal(0, Owned("food_1000"));
+    }
+
+    /// <summary>
+    /// The count dialog's use switches on PlayerItemType, the bag's direct use on ItemType: a
+    /// resource item goes the same way through both.
+    /// </summary>
+    [Fact]
+    public void ManyOfAResourceItemAreUsedThroughTheCountDialogAsOneIsUsedDirectly()
+    {
+        ulong food = mGame.Player.city.food;
+        mGame.Player.items.itemList.RemoveAll(i => i.name == "food_1000");
+        mGame.Player.items.itemList.Add(new PlayerItem { name = "food_1000", quantity = 2 });
+        Push(ResponseId.PLAYER_ITEM_LIST, mGame.Player.items);
+        ItemShopView shop = OpenShop();
+        Tap(shop.typeMenus[(int)ItemFilterType.Inventory].toggle.gameObject);
+        Tap(Find(shop.itemListView.listView.transform, "itemListItemTmp(Clone)/btnUse"));
+        ItemOperationDialog count = Dialog<ItemOperationDialog>(GUIDialogId.ItemOperation);
+        Assert.Equal("button.use", count.lblBtnFunction.text);
+        Tap(count.btnFunction);
+        Assert.True(NetTests.RunUntil(() => App.ProxyMgr.CityProxy.city.food == food + 2000, 5));
+        Assert.Equal(0, Owned("food_1000"));
+    }
+
+    [Fact]
+    public void TheMysteryShopSellsAWareOnceAnOfferAndARefreshOffersItAgain()
+    {
+        ulong gold = mGame.Player.player.gold;
+        int owned = Owned("food_1000");
+        ItemShopView shop = OpenShop();
+        Tap(shop.typeMenus[(int)ItemFilterType.MysteryShop].toggle.gameObject);
+        Transform grid = shop.blackMarketView.gridView.transform;
+        BlackMarketShopItem ware = Find(grid, "ShopMenuItem_0_0").GetComponent<BlackMarketShopItem>();
+        Assert.Equal("item.food_1000.name", ware.lblName.text);
+        Tap(ware.btnBuy.gameObject);
+        Assert.True(NetTests.RunUntil(() => Owned("food_1000") == owned + 1, 5));
+        Assert.Equal(gold - 60, mGame.Player.player.gold);
+        Assert.True(NetTests.RunUntil(() => Find(grid, "ShopMenuItem_0_0").GetComponent<BlackMarketShopItem>().lblBuy.text == "button.bought", 5));
+        Assert.False(Find(grid, "ShopMenuItem_0_0").GetComponent<BlackMarketShopItem>().btnBuy.isEnabled);
+
+        int freeTimes = mGame.Player.blackMarket.freeTimes;
+        Tap(shop.blackMarketView.refreshBtn.gameObject);
+        Assert.True(NetTests.RunUntil(() => Find(grid, "ShopMenuItem_0_0").GetComponent<BlackMarketShopItem>().btnBuy.isEnabled, 5));
+        Assert.Equal(freeTimes - 1, mGame.Player.blackMarket.freeTimes);
+        Assert.Equal(gold - 60, mGame.Player.player.gold);
+    }
+
+    [Fact]
+    public void ABuffItemBoughtAndUsedShowsItsBuffWithItsTimeLeft()
+    {
+        App.GUIMgr.OpenDialog(GUIDialogId.BuffItemShop);
+        BuffItemDialog dialog = Dialog<BuffItemDialog>(GUIDialogId.BuffItemShop);
+        Tap(Find(dialog.buff_item_view.filter_anchor.transform, "filter_item_template(Clone)#2"));
+        BuffItem ware = Find(dialog.buff_item_view.item_list_view.transform, "buff_item_template(Clone)").GetComponent<BuffItem>();
+        Assert.Equal("item.buff_gather_1.name", ware.lblName.text);
+        Tap(ware.btnUse.gameObject);
+        Assert.True(NetTests.RunUntil(() => App.ProxyMgr.BuffDataProxy.item_buff_dic.ContainsKey(1), 5));
+        EngineHost.RunFor(1.5f);
+        Assert.True(ware.lblRemainTime.gameObject.activeSelf);
+
+        Tap(dialog.statusCatalog.gameObject);
+        BuffDataItem inForce = Find(dialog.buff_data_view.buff_list_view.transform, "BuffDataItem(Clone)").GetComponent<BuffDataItem>();
+        Assert.Equal("item_buff.1.name", inForce.lblName.text);
+    }
+
+    [Fact]
+    public void TheRenameRefusesAnEmptyNameAndChangesToACheckedOne()
+    {
+        Tap(Chrome("PlayerInfoMenu(Clone)/playerHead"));
+        PlayerInfoDialog info = Dialog<PlayerInfoDialog>(GUIDialogId.PlayerInfo);
+        Assert.True(NetTests.RunUntil(() => info.lblPlayerName.text == mGame.Player.player.name, 5));
+        Tap(info.btnRename.gameObject);
+        PlayerRenameDialog rename = Dialog<PlayerRenameDialog>(GUIDialogId.PlayerRename);
+        EngineHost.RunFor(1f);
+        rename.inputPlayerName.value = "";
+        rename.inputPlayerName.Submit();
+        EngineHost.RunFor(0.5f);
+        Assert.True(rename.lblNoInput.gameObject.activeSelf);
+        Assert.False(rename.btnRename.isEnabled);
+
+        rename.inputPlayerName.value = "Renamed";
+        rename.inputPlayerName.Submit();
+        Assert.True(NetTests.RunUntil(() => rename.btnRename.isEnabled, 5));
+        Tap(rename.btnRename.gameObject);
+        Tap(Dialog<DoubleConfirmDialogTemp>(GUIDialogId.DoubleConfirm).btnConfirm.gameObject);
+        Assert.True(NetTests.RunUntil(() => App.ProxyMgr.PlayerProxy.player.name == "Renamed", 5));
+        Assert.Equal("Renamed", mGame.Player.player.name);
+        Assert.True(NetTests.RunUntil(() => App.GUIMgr.GetDialog(GUIDialogId.PlayerRename) == null, 5));
+    }
+
+    [Fact]
+    public void ADoneQuestIsClaimedFromTheQuestViewAndItsRewardShown()
+    {
+        if (!mGame.Player.claimedQuests.Contains(1))
+            mGame.Player.claimedQuests.Add(1);
+        mGame.Player.claimedQuests.Remove(2);
+        RpQuests quests = new RpQuests();
+        quests.completedQuests.Add(2);
+        Push(ResponseId.QUESTS, quests);
+        Tap(Chrome("QuestMenu(Clone)/showQuestLookObj"));
+        QuestView view = Chrome("EventMenuClick(Clone)/subViewContent/QuestView(Clone)").GetComponent<QuestView>();
+        Assert.Equal((uint)2, view.curQuest.questId);
+        Tap(view.btnClaim.gameObject);
+        Assert.True(NetTests.RunUntil(() => mGame.Player.claimedQuests.Contains(2), 5));
+        Assert.True(NetTests.RunUntil(() => App.GUIMgr.toasterContainer.GetComponentInChildren<RewardToaster>() != null, 5));
+        Tap(App.GUIMgr.toasterContainer.GetComponentInChildren<RewardToaster>().gameObject);
+        Assert.True(NetTests.RunUntil(() => App.GUIMgr.toasterContainer.GetComponentInChildren<RewardToaster>() == null, 5));
+    }
+
+    [Fact]
+    public void TheQuestViewOpenedWithNoQuestShowsAnEmptyList()
+    {
+        Push(ResponseId.QUESTS, new RpQuests());
+        Tap(Chrome("QuestMenu(Clone)/showQuestLookObj"));
+        QuestView view = Chrome("EventMenuClick(Clone)/subViewContent/QuestView(Clone)").GetComponent<QuestView>();
+        Assert.Null(view.curQuest);
+        Assert.Empty(view.quests);
+    }
+
+    [Fact]
+    public void TheActivityDialogListsTheServersActivitiesAndTheLoginRewardIsTakenOnceADay()
+    {
+        ulong food = mGame.Player.city.food;
+        App.GUIMgr.OpenDialog(GUIDialogId.ActivityDialog, ActivityType.LoginReward);
+        ActivityDialog dialog = Dialog<ActivityDialog>(GUIDialogId.ActivityDialog);
+        EngineHost.RunFor(1f);
+        var names = new List<string>();
+        foreach (ActivityTabItem tab in dialog.tabGrid.GetComponentsInChildren<ActivityTabItem>())
+            names.Add(tab.lblName.text);
+        Assert.Equal(new[] { "button.first_payment", "monthly_card.title", "activity.growth_fund.title", "button.sevendaylogin",
+            "activity.login_reward.title", "button.new_tournament.player_level" }, names);
+
+        ActivityLoginRewardView view = Find(dialog.content.transform, "ActivityLoginRewardView(Clone)").GetComponent<ActivityLoginRewardView>();
+        Assert.True(NetTests.RunUntil(() => view.gridItems.GetComponentsInChildren<ActivityLoginRewardItem>().Length == 7, 5));
+        Tap(view.btnGet.gameObject);
+        Assert.True(NetTests.RunUntil(() => App.ProxyMgr.PlayerProxy.player.claimedAcc, 5));
+        Assert.Equal(food + 1000, mGame.Player.city.food);
+        Assert.False(view.btnGet.isEnabled);
+    }
+
+    [Fact]
+    public void APackBoughtFromTheFirstPaymentIsRefusedAndNothingIsCredited()
+    {
+        ulong gold = mGame.Player.player.gold, vip = mGame.Player.player.vipExperience;
+        App.GUIMgr.OpenDialog(GUIDialogId.ActivityDialog, ActivityType.FirstPay);
+        ActivityDialog dialog = Dialog<ActivityDialog>(GUIDialogId.ActivityDialog);
+        Tap(Find(dialog.content.transform, "ActivityFirstPayView(Clone)/listView/firstPayItemTemplate(Clone)/btnStatusPay"));
+        PaymentDialog payment = Dialog<PaymentDialog>(GUIDialogId.Payment);
+        Tap(Find(payment.scroll_view.transform, "item_template(Clone)/btnBuyCard"));
+        Assert.Equal(gold, mGame.Player.player.gold);
+        Assert.Equal(vip, mGame.Player.player.vipExperience);
+        Assert.Equal(gold, App.ProxyMgr.PlayerProxy.player.gold);
+        // The refused request is the one error the client logs.
+        Assert.True(NetTests.RunUntil(() => mErrors.Count > 0, 5));
+        Assert.Single(mErrors, e => e.Contains("H_PUT_FAKE_PAYMENT"));
+        mErrors.Clear();
+    }
+
+    [Fact]
+    public void TheRatingAnsweredGivesItsRewardWithItsToasterAndThenTheFollowUp()
+    {
+        ulong gold = mGame.Player.player.gold;
+        PlayerPrefs.DeleteKey("CommentDialogPopped");
+        App.GUIMgr.IsShouldPopComment();
+        Tap(Find(Dialog<CommentDialog>(GUIDialogId.CommentDialog).transform, "btnPositive"));
+        Assert.True(NetTests.RunUntil(() => App.GUIMgr.toasterContainer.GetComponentInChildren<MailRewardToaster>() != null, 5));
+        Assert.Equal(gold + 100, mGame.Player.player.gold);
+        // The follow-up opens once the toaster is tapped away.
+        Assert.Null(App.GUIMgr.GetDialog(GUIDialogId.GoToCommentDialog));
+        EngineHost.RunFor(1f);
+        Tap(App.GUIMgr.toasterContainer.GetComponentInChildren<MailRewardToaster>().gameObject);
+        Assert.NotNull(Dialog<GoToCommentDialog>(GUIDialogId.GoToCommentDialog));
+    }
+}
