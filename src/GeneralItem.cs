@@ -18,7 +18,7 @@ public class GeneralItem : Draggable
     /// <summary>
     /// The colour of each quality, from quality 1.
     /// </summary>
-    public Color[] qualityColor = { Utils.getQualityColor(1), Utils.getQualityColor(2), Utils.getQualityColor(3), Utils.getQualityColor(4), Utils.getQualityColor(5) };
+    public Color[] qualityColor;
 
     private General mGeneral;
 
@@ -37,7 +37,7 @@ public class GeneralItem : Draggable
         mGeneral = general;
         general_stats stat = general_stats.GetInstance(general.name);
         sprHead.spriteName = "gnr_icon_" + stat.general_icon.ToLower();
-        sprFrame.color = qualityColor != null && stat.general_quality < qualityColor.Length ? qualityColor[stat.general_quality] : Utils.getQualityColor(stat.general_quality);
+        sprFrame.color = qualityColor[stat.general_quality - 1];
         lblLevel.text = general.level.ToString();
         stars.SetData(general.evolveTimes);
     }

@@ -7,7 +7,8 @@
 // it, and one the inspector hides ([HideInInspector]) refers to no object.
 // What the prefab holds beyond that (components on children that the code asks for, a script of
 // another name, the concrete type of an abstract field, the length of an array the code indexes,
-// the clips an Animator has, the values it sets, the handlers its buttons call) is listed in the data folder's
+// the clips an Animator has, the values it sets, the objects its fields point at, the handlers its
+// buttons call) is listed in the data folder's
 // PlaceholderPrefabs.txt; its top says the format.
 using System;
 using System.Collections;
@@ -44,9 +45,7 @@ namespace UnityEngine
                     bool made = false;
                     foreach (string part in path)
                     {
-                        // "name[i]" is the i-th child of that name (an array's element).
-                        int open = part.IndexOf('['), index = open > 0 ? int.Parse(part[(open + 1)..^1]) : 0;
-                        string childName = open > 0 ? part.Substring(0, open) : part;
+                        string childName = Step(part, out int index);
                         Transform child = Find(at.transform, childName, index);
                         // Under an object just made, a field's blank child of that name beside it
                         // moves in: the object stands between the field's parent and its child.
@@ -121,8 +120,10 @@ namespace UnityEngine
 
         // "member=value": the field or property of that name, on the transform or the first
         // component at that path having it, takes the value the prefab gives it (a number, a word,
-        // a vector as its numbers apart by spaces, null for a field the prefab leaves empty, or for a
-        // component field the path from the prefab's root to the object whose component it holds).
+        // a vector or colour as its numbers apart by spaces, an array of values apart by ';', null
+        // for a field the prefab leaves empty, or, for an object field, the path from the prefab's
+        // root to the object it refers to, whose component of the field's type it takes; for a list
+        // or array of objects, their paths apart by spaces). The blank child the field held is gone.
         static void Value(string prefab, GameObject at, string entry)
         {
             int eq = entry.IndexOf('=');
@@ -135,29 +136,67 @@ namespace UnityEngine
                 PropertyInfo p = f == null ? owner.GetType().GetProperty(member, BindingFlags.Instance | BindingFlags.Public) : null;
                 Type type = f != null ? f.FieldType : p != null && p.CanWrite ? p.PropertyType : null;
                 if (type == null) continue;
+                Type et = ElementType(type);
+                Transform root = at.transform;
+                while (root.m_Parent != null) root = root.m_Parent;
                 object value;
-                if (type == typeof(Vector3) || type == typeof(Vector2))
+                if (text == "null" && !type.IsValueType) value = null;
+                else if (et != null)
                 {
-                    float[] n = Array.ConvertAll(text.Split(' ', StringSplitOptions.RemoveEmptyEntries), x => float.Parse(x, System.Globalization.CultureInfo.InvariantCulture));
-                    value = type == typeof(Vector3) ? new Vector3(n[0], n[1], n[2]) : (object)new Vector2(n[0], n[1]);
+                    string[] items = typeof(Object).IsAssignableFrom(et) ? text.Split(' ', StringSplitOptions.RemoveEmptyEntries) : text.Split(';');
+                    IList list = type.IsArray ? Array.CreateInstance(et, items.Length) : (IList)Activator.CreateInstance(type);
+                    for (int i = 0; i < items.Length; i++)
+                    {
+                        object item = typeof(Object).IsAssignableFrom(et) ? Reference(root, items[i], et) : Parse(items[i].Trim(), et);
+                        if (type.IsArray) list[i] = item; else list.Add(item);
+                    }
+                    value = list;
                 }
-                else if (text == "null" && !type.IsValueType) value = null;
-                else if (typeof(Component).IsAssignableFrom(type))
-                {
-                    Transform t = at.transform;
-                    while (t.m_Parent != null) t = t.m_Parent;
-                    foreach (string part in text.Split('/')) t = Find(t, part);
-                    value = t.GetComponent(type);
-                }
-                else value = Convert.ChangeType(text, type, System.Globalization.CultureInfo.InvariantCulture);
+                else if (typeof(Object).IsAssignableFrom(type)) value = Reference(root, text, type);
+                else value = Parse(text, type);
+                object old = f != null ? f.GetValue(owner) : null;
                 if (f != null) f.SetValue(owner, value); else p.SetValue(owner, value);
+                Transform blank = old is GameObject g ? g.transform : (old as Component)?.transform;
+                if (blank != null && blank.m_Parent == at.transform && blank.gameObject.name == member && !ReferenceEquals(old, value))
+                {
+                    at.transform.m_Children.Remove(blank);
+                    blank.m_Parent = null;
+                }
                 return;
             }
             Debug.LogError(ManifestFile + ": nothing has " + member + " at " + string.Join("/", prefab, at.name));
         }
 
+        // The object at a path of names from the prefab's root, as the type asks it: the GameObject,
+        // or its component of that type.
+        static object Reference(Transform root, string path, Type type)
+        {
+            Transform t = root;
+            foreach (string part in path.Split('/'))
+                if (t != null) t = Find(t, Step(part, out int index), index);
+            if (t == null) Debug.LogError(ManifestFile + ": no object at " + root.gameObject.name + "/" + path);
+            return t == null ? null : type == typeof(GameObject) ? t.gameObject : (object)t.GetComponent(type);
+        }
+
+        static object Parse(string text, Type type)
+        {
+            float[] n = type == typeof(Vector3) || type == typeof(Vector2) || type == typeof(Color)
+                ? Array.ConvertAll(text.Split(' ', StringSplitOptions.RemoveEmptyEntries), x => float.Parse(x, System.Globalization.CultureInfo.InvariantCulture)) : null;
+            if (type == typeof(Vector3)) return new Vector3(n[0], n[1], n[2]);
+            if (type == typeof(Vector2)) return new Vector2(n[0], n[1]);
+            if (type == typeof(Color)) return new Color(n[0], n[1], n[2], n.Length > 3 ? n[3] : 1f);
+            return Convert.ChangeType(text, type, System.Globalization.CultureInfo.InvariantCulture);
+        }
+
+        // The element type of an array or list type, else null.
+        static Type ElementType(Type type)
+        {
+            return type.IsArray ? type.GetElementType() : type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>) ? type.GetGenericArguments()[0] : null;
+        }
+
         // A component listed on a child named after an empty field of its parent's script fills
-        // that field: the concrete type of a field the blank cannot fill (an abstract UIRect).
+        // that field: the concrete type of a field the blank cannot fill (an abstract UIRect); on
+        // the i-th child named after a list or array field, its empty i-th element.
         static void Bind(GameObject at, Component added)
         {
             Transform parent = at.transform.m_Parent;
@@ -166,15 +205,22 @@ namespace UnityEngine
                 for (Type t = script.GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
                 {
                     FieldInfo f = t.GetField(at.name, Fields);
-                    if (f != null && f.GetValue(script) == null && f.FieldType.IsInstanceOfType(added))
+                    object held = f?.GetValue(script);
+                    if (f != null && held == null && f.FieldType.IsInstanceOfType(added))
                         f.SetValue(script, added);
+                    else if (held is IList items && ElementType(f.FieldType).IsInstanceOfType(added))
+                    {
+                        int i = parent.m_Children.FindAll(c => c.gameObject.name == at.name).IndexOf(at.transform);
+                        if (i < items.Count && items[i] == null) items[i] = added;
+                    }
                 }
         }
 
         // "field[N]": the array or list field of that name on a script at that path holds N blank
-        // children named after the field, carrying its element type; or N blank assets named after
-        // the field, for an element type of asset such as Sprite; or N default values, for an array
-        // of values such as Color.
+        // children named after the field, carrying its element type (none for an abstract one,
+        // whose elements a line at field[i] gives); or N blank assets named after the field, for an
+        // element type of asset such as Sprite; or N default values, for an array of values such
+        // as Color.
         static void Elements(string prefab, GameObject at, string entry)
         {
             int open = entry.IndexOf('[');
@@ -186,13 +232,13 @@ namespace UnityEngine
                         FieldInfo f = t.GetField(field, Fields);
                         if (f == null) continue;
                         Type ft = f.FieldType;
-                        Type et = ft.IsArray ? ft.GetElementType() : ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>) ? ft.GetGenericArguments()[0] : null;
+                        Type et = ElementType(ft);
                         if (et != null && et.IsValueType && ft.IsArray)
                         {
                             f.SetValue(script, Array.CreateInstance(et, count));
                             return;
                         }
-                        if (et == null || !typeof(Object).IsAssignableFrom(et) || et.IsAbstract) break;
+                        if (et == null || !typeof(Object).IsAssignableFrom(et)) break;
                         IList items = ft.IsArray ? Array.CreateInstance(et, count) : (IList)Activator.CreateInstance(ft);
                         for (int i = 0; i < count; i++)
                         {
@@ -206,7 +252,7 @@ namespace UnityEngine
                             else
                             {
                                 GameObject go = Child(script.transform, field);
-                                item = et == typeof(GameObject) ? go : go.AddComponent(et);
+                                item = et == typeof(GameObject) ? go : et.IsAbstract ? null : go.AddComponent(et);
                             }
                             if (item is MonoBehaviour element) Fill(element, new HashSet<Type> { et });
                             if (ft.IsArray) items[i] = item; else items.Add(item);
@@ -310,6 +356,14 @@ namespace UnityEngine
                     }
                     else f.SetValue(script, Serialization.BlankValue(ft, 0));
                 }
+        }
+
+        // A path step's name; "name[i]" is the i-th child of that name (an array's element).
+        static string Step(string part, out int index)
+        {
+            int open = part.IndexOf('[');
+            index = open > 0 ? int.Parse(part[(open + 1)..^1]) : 0;
+            return open > 0 ? part.Substring(0, open) : part;
         }
 
         static Transform Find(Transform parent, string name, int index = 0)

@@ -39,6 +39,28 @@ public class TapTests : IDisposable
         Assert.True(ui.parent.gameObject.activeSelf);
         Assert.False(ui.btnShowGeneralHead.gameObject.activeSelf);
     }
+
+    /// <summary>
+    /// A tab shows the panel its prefab points it at and hides the one of the tab it turns off; a
+    /// field the prefab leaves empty has no blank child.
+    /// </summary>
+    [Fact]
+    public void ATappedTabShowsThePanelItsPrefabPointsItAt()
+    {
+        var resMgr = new GameObject("ResMgr").AddComponent<ResMgr>();
+        resMgr.InitResources();
+        Assert.Null(resMgr.LoadSync<GameObject>("GeneralView").transform.Find("generalManageView"));
+        GameObject prefab = resMgr.LoadSync<GameObject>("GeneralManageView");
+        GeneralManageView view = ((GameObject)UnityEngine.Object.Instantiate(prefab)).GetComponent<GeneralManageView>();
+        view.tglInfo.value = true;
+        EngineHost.RunFrame();
+        Assert.True(view.generalInfoAnchor.activeSelf);
+        Assert.False(view.generalSkillsAnchor.activeSelf);
+
+        EngineHost.Tap(view.tglSkill.gameObject);
+        Assert.True(view.generalSkillsAnchor.activeSelf);
+        Assert.False(view.generalInfoAnchor.activeSelf);
+    }
 }
 
 /// <summary>
