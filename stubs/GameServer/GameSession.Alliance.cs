@@ -201,11 +201,8 @@ namespace GameServer
             AllianceState alliance = MyAlliance();
             foreach (PlayerState member in alliance.members)
             {
-                MailSummary mail = new MailSummary { id = member.player.id + "_am" + (member.mails.mailList.Count + 1) + "_" + DateTime.UtcNow.Ticks, mailType = MailType.ALLIANCE_MAIL,
-                    senderId = mPlayer.player.id, senderName = mPlayer.player.name, senderInfo = AllianceMemberInfo(mPlayer), subject = rq.subject, summary = rq.content,
-                    recipientId = member.player.id, createdAt = (ulong)DateTimeOffset.UtcNow.ToUnixTimeSeconds() };
-                member.mails.mailList.Add(mail);
-                mServer.Push(p => p == member, ResponseId.MAIL_LIST, new RpMailList { category = MailCategory.MAIL_CATEGORY_MAILS, mailList = { mail } });
+                Deliver(member, new MailSummary { mailType = MailType.ALLIANCE_MAIL, senderId = mPlayer.player.id, senderName = mPlayer.player.name, senderInfo = mPlayer.Info(),
+                    subject = rq.subject, summary = rq.content }, new MailContent());
             }
         }
 
@@ -229,10 +226,36 @@ namespace GameServer
             mPlayer.allianceInfo = new RpAllianceInfo { allianceInfo = alliance.info };
             mPlayer.player.allianceId = alliance.info.id;
             mPlayer.player.allianceTitle = title;
+            if (!mPlayer.player.alreadyJoinedAlliance)
+            {
+                FirstJoinRewardMail();
+            }
             mPlayer.player.alreadyJoinedAlliance = true;
             Send(ResponseId.PLAYER, mPlayer.player);
             RpAllianceInfo rp = new RpAllianceInfo { allianceInfo = Describe(alliance) };
             mServer.Push(p => p.alliance == alliance, ResponseId.ALLIANCE_INFO, rp);
+        }
+
+        /// <summary>
+        /// The reward of a player's first alliance, first_join_alliance's first row (each entry a
+        /// reward type, 0 a general and 1 a material, a name and a quantity), comes as a system
+        /// mail whose attachments the player collects.
+        /// </summary>
+        private void FirstJoinRewardMail()
+        {
+            List<Dictionary<string, string>> rows = mServer.Table("first_join_alliance");
+            if (rows.Count == 0)
+            {
+                return;
+            }
+            MailContent content = new MailContent();
+            foreach (string entry in rows[0]["col1"].Split(';'))
+            {
+                string[] reward = entry.Split(':');
+                content.attachments.Add(new MailAttachment { type = reward[0] == "0" ? ItemType.ITEM_GENERAL : ItemType.ITEM_NORMAL, name = reward[1], quantity = ulong.Parse(reward[2]) });
+            }
+            Deliver(mPlayer, new MailSummary { mailType = MailType.SYSTEM_MAIL, senderId = "system", senderName = "system", senderInfo = new RpPlayerInfo { playerId = "system", playerName = "system" },
+                subject = "First alliance", summary = "The reward of your first alliance." }, content);
         }
 
         private static void LeaveAlliance(PlayerState member)
@@ -262,16 +285,6 @@ namespace GameServer
                 }
             }
             return info;
-        }
-
-        /// <summary>
-        /// A mail's sender as the mail screens show them: with their alliance's tag, name and banner.
-        /// </summary>
-        private static RpPlayerInfo AllianceMemberInfo(PlayerState player)
-        {
-            AllianceInfo info = player.alliance.info;
-            return new RpPlayerInfo { playerId = player.player.id, playerName = player.player.name, playerIcon = player.player.icon, playerLevel = (int)player.player.level,
-                camp = player.player.campType, allianceId = info.id, allianceName = info.name, allianceTag = info.tag, allianceFlag = info.flag, allianceTitle = player.player.allianceTitle };
         }
 
         /// <summary>

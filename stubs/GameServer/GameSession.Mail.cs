@@ -1,6 +1,7 @@
 // Stand-in for the game server: the mailbox. The mail list by category, a mail's or report's
-// content from the mailbox, the marks the client puts on mails, and a player's mail, kept in the
-// recipient's mailbox and sent to them where they are on line.
+// content from the mailbox, the marks the client puts on mails, a mail's attachments credited as
+// they are claimed, and a player's mail, kept in the recipient's mailbox and sent to them where
+// they are on line.
 using System;
 using common;
 using proto_structs;
@@ -103,6 +104,13 @@ namespace GameServer
                         break;
                     case MailOperation.CLAIM_ATTACHMENT:
                     case MailOperation.CLAIM_ALL_ATTACHMENT:
+                        if (mail.hasAttachment && !mail.attachmentClaimed)
+                        {
+                            foreach (MailAttachment attachment in mPlayer.mailContents[mail.id].attachments)
+                            {
+                                Credit(new Reward { type = attachment.type, name = attachment.name, num = (uint)attachment.quantity });
+                            }
+                        }
                         mail.attachmentClaimed = true;
                         break;
                     default:
@@ -111,6 +119,11 @@ namespace GameServer
                         mPlayer.reports.Remove(mail.id);
                         break;
                 }
+            }
+            if (rq.operation == MailOperation.CLAIM_ATTACHMENT || rq.operation == MailOperation.CLAIM_ALL_ATTACHMENT)
+            {
+                Send(ResponseId.PLAYER, mPlayer.player);
+                Send(ResponseId.CLAIM_MAIL_ATTACHMENT_LIST, new RpClaimMailRewards());
             }
         }
 
@@ -127,21 +140,27 @@ namespace GameServer
                 throw new Refusal(null, "no player " + (string.IsNullOrEmpty(rq.recipientId) ? rq.recipientName : rq.recipientId));
             }
             MailSummary mail = new MailSummary();
-            mail.id = mServer.State.NextId("mail");
             mail.mailType = MailType.PLAYER_MAIL;
             mail.senderId = mPlayer.player.id;
             mail.senderName = mPlayer.player.name;
             mail.senderInfo = mPlayer.Info();
-            mail.recipientId = recipient.player.id;
             mail.subject = rq.subject;
             mail.summary = rq.content;
-            mail.createdAt = (ulong)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
-            recipient.AddMail(mail, new MailContent());
+            Deliver(recipient, mail, new MailContent());
+        }
 
-            RpMailList pushed = new RpMailList();
-            pushed.category = MailCategory.MAIL_CATEGORY_MAILS;
-            pushed.mailList.Add(mail);
-            mServer.Push(p => p == recipient, ResponseId.MAIL_LIST, pushed);
+        /// <summary>
+        /// Puts a mail in the recipient's mailbox with its content and sends it to them where they
+        /// are on line.
+        /// </summary>
+        private void Deliver(PlayerState recipient, MailSummary mail, MailContent content)
+        {
+            mail.id = mServer.State.NextId("mail");
+            mail.recipientId = recipient.player.id;
+            mail.createdAt = (ulong)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+            mail.hasAttachment = content.attachments.Count > 0;
+            recipient.AddMail(mail, content);
+            mServer.Push(p => p == recipient, ResponseId.MAIL_LIST, new RpMailList { category = MailCategory.MAIL_CATEGORY_MAILS, mailList = { mail } });
         }
     }
 }

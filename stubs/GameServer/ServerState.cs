@@ -39,7 +39,8 @@ namespace GameServer
         public Dictionary<string, ReportContent> reports = new Dictionary<string, ReportContent>();
 
         /// <summary>
-        /// The player as the other players see them (a mail's sender, a chat line's speaker).
+        /// The player as the other players see them (a mail's sender, a chat line's speaker), with
+        /// their alliance's title, name, tag and banner.
         /// </summary>
         public RpPlayerInfo Info()
         {
@@ -52,6 +53,13 @@ namespace GameServer
             info.featsLevel = (int)player.featsLevel;
             info.vipExperience = player.vipExperience;
             info.allianceId = player.allianceId;
+            info.allianceTitle = player.allianceTitle;
+            if (alliance != null)
+            {
+                info.allianceName = alliance.info.name;
+                info.allianceTag = alliance.info.tag;
+                info.allianceFlag = alliance.info.flag;
+            }
             info.campPosition = player.campPosition;
             info.capitalPosition = player.capitalPosition;
             info.cityX = (int)city.x;

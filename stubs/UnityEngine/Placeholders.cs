@@ -2,7 +2,8 @@
 // there. It is a template outside the scene (Instantiate makes the live copy): a GameObject of the
 // prefab's name carrying the script of that name where one is loaded, whose public and
 // [SerializeField] fields of GameObject and component types hold blank child objects named after
-// the fields (the scripts on those are filled the same way, a script type not twice on one path);
+// the fields (the scripts on those are filled the same way, a script type not twice on one path),
+// and whose fields of a ScriptableObject type the asset of the type's name, as Resources loads it;
 // as in Unity, a field the serializer skips ([NonSerialized]) is left as the script's code sets
 // it, and one the inspector hides ([HideInInspector]) refers to no object.
 // What the prefab holds beyond that (components on children that the code asks for, a script of
@@ -353,6 +354,11 @@ namespace UnityEngine
                         f.SetValue(script, c);
                         if (c is MonoBehaviour && path.Count < MaxDepth && !path.Contains(ft))
                             Fill(c, new HashSet<Type>(path) { ft });
+                    }
+                    else if (typeof(ScriptableObject).IsAssignableFrom(ft))
+                    {
+                        // An asset field points at the asset of its type's name, as loaded (blank).
+                        if (!ft.IsAbstract) f.SetValue(script, Resources.Load(ft.Name, ft));
                     }
                     else f.SetValue(script, Serialization.BlankValue(ft, 0));
                 }

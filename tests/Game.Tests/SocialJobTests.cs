@@ -55,7 +55,12 @@ public class SocialJobTests : IClassFixture<GameAgainstServerFixture>, IDisposab
     private MailVo ListedMail(MailSummary mail, MailContent content)
     {
         mail.recipientId = mGame.Player.player.id;
-        mail.createdAt = (ulong)DateTimeOffset.UtcNow.ToUnixTimeSeconds() + 1;
+        // After every mail listed already, as the list asks for the mails since the last one.
+        foreach (MailSummary listed in mGame.Player.mails.mailList)
+        {
+            mail.createdAt = Math.Max(mail.createdAt, listed.createdAt);
+        }
+        mail.createdAt = Math.Max(mail.createdAt, (ulong)DateTimeOffset.UtcNow.ToUnixTimeSeconds()) + 1;
         mail.senderInfo = new RpPlayerInfo { playerName = "system" };
         mGame.Player.AddMail(mail, content);
         MailCategory category = MailProxy.kMailTypeToMailCategory[mail.mailType];
@@ -65,8 +70,9 @@ public class SocialJobTests : IClassFixture<GameAgainstServerFixture>, IDisposab
     }
 
     /// <summary>
-    /// A mail with an attachment shows the attachment once the server's content answer comes, and
-    /// its collect button claims it on the server.
+    /// A mail with an attachment shows the attachment once the server's content answer comes; its
+    /// collect button claims it, the server credits it, and the dialog reads it claimed once the
+    /// server's claim answer comes.
     /// </summary>
     [Fact]
     public void AMailShowsItsAttachmentOnceItsContentComesAndCollectsIt()
@@ -79,8 +85,10 @@ public class SocialJobTests : IClassFixture<GameAgainstServerFixture>, IDisposab
         Assert.Equal("x2", item.count.text);
         Assert.Equal("a gift", dialog.lblMailContent.text);
 
+        int owned = mGame.Player.items.itemList.Find(i => i.name == "item_1").quantity;
         Tap(dialog.btnCollectAll);
-        Assert.True(NetTests.RunUntil(() => mGame.Player.mails.mailList.Find(m => m.id == "gift").attachmentClaimed, 5));
+        Assert.True(NetTests.RunUntil(() => dialog.lblBtnCollect.text == DI18n.T("button.claimed"), 5));
+        Assert.Equal(owned + 2, mGame.Player.items.itemList.Find(i => i.name == "item_1").quantity);
     }
 
     /// <summary>
@@ -141,8 +149,47 @@ public class SocialJobTests : IClassFixture<GameAgainstServerFixture>, IDisposab
     }
 
     /// <summary>
-    /// The creation tab refuses an empty name; with a name and tag the alliance is founded with the
-    /// player as its leader, who then gives a member a title below their own.
+    /// An emoji picked from the full chat's emoji picker goes into the chat input.
+    /// </summary>
+    [Fact]
+    public void AnEmojiPickedGoesIntoTheChatInput()
+    {
+        EngineHost.Tap(App.GUIMgr.MainChrome.transform.Find("ChatMenu(Clone)").gameObject);
+        ChatFullMenu chat = Shown(() => UnityEngine.Object.FindObjectOfType<ChatFullMenu>());
+        EngineHost.RunFor(0.5f);
+        Tap(chat.btnEmoji);
+        UISprite emoji = Shown(() => chat.emojiSelector.emojiGrid.GetComponentInChildren<UISprite>());
+        Assert.Equal("emoji_smile", emoji.spriteName);
+        Tap(emoji);
+        Assert.Equal("[#smile]", chat.chatInput.value);
+        chat.chatInput.value = string.Empty;
+        Tap(chat.btnReturn);
+    }
+
+    /// <summary>
+    /// A battle report lists its battle in a row with both sides, coloured as the player's own or
+    /// the opponent's.
+    /// </summary>
+    [Fact]
+    public void ABattleReportListsItsBattleWithBothSides()
+    {
+        MailVo vo = ListedMail(new MailSummary { id = "battle", mailType = MailType.PVP_BATTLE_REPORT, subject = "battle" }, new MailContent());
+        Battle battle = new Battle { id = "b1", type = BattleType.BATTLE_TYPE_CITY, status = BattleStatus.BATTLE_STATUS_CLOSED, lastTurn = true, x = 30, y = 31,
+            attacker = new TroopInfo { player_id = mGame.Player.player.id }, attacker_name = mGame.Player.player.name, defender = new TroopInfo { player_id = "other" }, defender_name = "other",
+            result = new BattleResultInfo { winner_faction_id = 0, battleStatics = new BattleStatics() } };
+        mGame.Player.reports[vo.id] = new ReportContent { battleReportContent = new BattleReportContent { attacker_x = 1, attacker_y = 2, defender_x = 30, defender_y = 31, battleList = { battle } } };
+        MailList reports = App.ProxyMgr.MailProxy.SelectTotalMessageByTypeAndPage(MailCategory.MAIL_CATEGORY_REPORTS, 1);
+        App.GUIMgr.OpenDialog(GUIDialogId.Report, new Tupple<MailList, string> { Item1 = reports, Item2 = vo.id });
+        BattleReportView view = Shown(() => UnityEngine.Object.FindObjectOfType<BattleReportView>());
+        BattleReportListItem row = Shown(() => view.reportList.GetComponentInChildren<BattleReportListItem>());
+        Assert.EndsWith(mGame.Player.player.name, row.attackerSideItem.labelName.text);
+        Assert.Equal(row.attackerSideItem.colorConfig.ally, row.attackerSideItem.spriteColor.color);
+    }
+
+    /// <summary>
+    /// The creation tab refuses an empty name; with a name and tag the alliance is founded, with the
+    /// banner drawn at random in the banner editor, and the player as its leader, who then gives a
+    /// member a title below their own.
     /// </summary>
     [Fact]
     public void AnAllianceIsFoundedAndItsLeaderGivesAMemberATitle()
@@ -153,11 +200,24 @@ public class SocialJobTests : IClassFixture<GameAgainstServerFixture>, IDisposab
         Tap(create.btnCreate);
         Assert.Empty(GameServer.AllianceState.Of(mGame.Server.State));
 
+        Tap(create.btnBanner);
+        AllianceBannerView editor = Shown(() => create.bannerRoot.GetComponentInChildren<AllianceBannerView>());
+        string drawn;
+        do
+        {
+            Tap(editor.btnRandomize);
+            drawn = editor.banner.GetFlagStr();
+        }
+        while (drawn == create.banner.GetFlagStr());
+        Tap(editor.btnSave);
+        Assert.Equal(drawn, create.banner.GetFlagStr());
+
         create.inputName.value = "Knights";
         Tap(create.btnCreate);
         Assert.True(NetTests.RunUntil(() => !string.IsNullOrEmpty(App.ProxyMgr.PlayerProxy.player.allianceId), 5));
         GameServer.AllianceState alliance = Assert.Single(GameServer.AllianceState.Of(mGame.Server.State));
         Assert.Equal("Knights", alliance.info.name);
+        Assert.Equal(drawn, alliance.info.flag);
         Assert.Equal(AllianceTitle.ALLIANCE_TITLE_LEADER, App.ProxyMgr.PlayerProxy.player.allianceTitle);
 
         string token;
@@ -217,8 +277,9 @@ public class AllianceJoinTests : IClassFixture<GameAgainstServerFixture>
     }
 
     /// <summary>
-    /// The search tab lists the alliance another player founded; its join button takes the player in,
-    /// and the members tab then lists both.
+    /// The search tab lists the alliance another player founded by the tag typed in; its join button
+    /// takes the player in, the first alliance's reward comes as a mail with its attachments, and
+    /// the members tab then lists both, a member's menu showing the member's alliance.
     /// </summary>
     [Fact]
     public void AnAllianceFoundByTheSearchIsJoinedAndListsItsMembers()
@@ -234,16 +295,25 @@ public class AllianceJoinTests : IClassFixture<GameAgainstServerFixture>
 
         App.GUIMgr.MainChrome.OpenEventMenu(new object[] { GUIViewId.AllianceView, null, false, (int)AllianceFuncMenuId.Search });
         AllianceSearchView search = SocialJobTests.Shown(() => UnityEngine.Object.FindObjectOfType<AllianceSearchView>());
+        search.input.value = "KN";
+        EngineHost.Tap(search.transform.Find("btnSearch").gameObject);
         AllianceListItem row = SocialJobTests.Shown(() => search.GetComponentInChildren<AllianceListItem>());
         Assert.Equal("[KNT]Knights", row.lblName.text);
         SocialJobTests.Tap(row.btnJoin);
         Assert.True(NetTests.RunUntil(() => App.ProxyMgr.PlayerProxy.player.allianceId == "a1", 5));
         Assert.Equal(2, alliance.members.Count);
+        MailSummary reward = mGame.Player.mails.mailList.Find(m => m.mailType == MailType.SYSTEM_MAIL && m.hasAttachment);
+        Assert.Equal(2, mGame.Player.mailContents[reward.id].attachments.Count);
+        Assert.True(NetTests.RunUntil(() => App.ProxyMgr.MailProxy.GetMailSummary(reward.id) != null, 5));
 
         EngineHost.RunFor(1f);
         SocialJobTests.Tap(Array.Find(UnityEngine.Object.FindObjectsOfType<AllianceFuncMenuItem>(), i => i.menuId == AllianceFuncMenuId.Members));
         AllianceMembersView members = SocialJobTests.Shown(() => UnityEngine.Object.FindObjectOfType<AllianceMembersView>());
         Assert.True(NetTests.RunUntil(() => members.GetComponentsInChildren<AllianceMemberListItem>().Length == 2, 5));
+        SocialJobTests.Tap(Array.Find(members.GetComponentsInChildren<AllianceMemberListItem>(), i => i.lblName.text == founder.player.name));
+        PlayerOperateDialog menu = SocialJobTests.Shown(() => UnityEngine.Object.FindObjectOfType<PlayerOperateDialog>());
+        Assert.True(NetTests.RunUntil(() => menu.lblAlliance.text == "[KNT]Knights", 5));
+        App.GUIMgr.CloseAllDialogs();
         SocialJobTests.CloseEventMenu();
     }
 }

@@ -1,5 +1,5 @@
 // Stand-in for NGUI's UIAtlas and its symbol entries (BMSymbol). No atlas art ships, so an atlas
-// holds no sprites and GetSprite finds none.
+// holds only the sprites its placeholder prefab names (spriteNames) and GetSprite finds those.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -12,6 +12,12 @@ public class UISpriteData
 public class UIAtlas : MonoBehaviour
 {
     [SerializeField] List<UISpriteData> mSprites = new List<UISpriteData>();
+
+    // The names of the atlas's sprites, as a placeholder prefab lists them.
+    public string[] spriteNames
+    {
+        set { mSprites = new List<UISpriteData>(); foreach (string name in value) mSprites.Add(new UISpriteData { name = name }); }
+    }
 
     public UISpriteData GetSprite(string name)
     {
