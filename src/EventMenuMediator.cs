@@ -66,7 +66,9 @@ public class EventMenuMediator : Mediator<EventMenuClick>
             App.ProxyMgr.RankListProxy.ShowUnlockedToaster();
             return;
         }
-        View.SwitchView(kChannelViews[channel], true, kChannelViews[channel], null, false);
+        // The camp leadership reads its parameter as the information's sub view to show: none from the bar.
+        object param = channel == EventMenuChannel.CampLeaderShip ? (object)(int)CampLeaderElectView.SubViewType.none : null;
+        View.SwitchView(kChannelViews[channel], true, kChannelViews[channel], param, false);
     }
 
     void OnEventMenuSwitch(object param)

@@ -682,10 +682,11 @@ public partial class GUIMgr : MonoBehaviour, IEventListener
             App.Game.AttachMediator(info.mediatorType, go, args);
             loaded = true;
         });
-        while (!loaded)
+        // The view is handed on from the next frame, as a load takes one: its objects have started.
+        do
         {
             yield return null;
-        }
+        } while (!loaded);
         if (onLoaded != null)
         {
             onLoaded(view);

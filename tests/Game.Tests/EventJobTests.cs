@@ -242,16 +242,17 @@ public class EventJobTests : IClassFixture<GameAgainstServerFixture>, System.IDi
     }
 
     /// <summary>
-    /// The camp's first player to look at its leadership leads it; he appoints another of its
-    /// players to an office, who then holds it.
+    /// The camp's first player to look at its leadership leads it; in its information's offices he
+    /// taps a free office's plus and appoints another of its players, who then holds it.
     /// </summary>
     [Fact]
     public void TheCampsLeaderAppointsAnotherOfItsPlayersToAnOffice()
     {
         try
         {
-            App.ProxyMgr.CampLeadershipProxy.RequestCampLeaderShipInfo();
-            Assert.True(NetTests.RunUntil(() => App.ProxyMgr.CampLeadershipProxy.IsLeader(), 10));
+            App.GUIMgr.MainChrome.OpenEventMenu(new object[] { GUIViewId.CampLeadershipView, CampLeaderElectView.SubViewType.information });
+            CampLeaderInfoSubView offices = null;
+            Assert.True(NetTests.RunUntil(() => (offices = App.GUIMgr.MainChrome.GetComponentInChildren<CampLeaderInfoSubView>()) != null && App.ProxyMgr.CampLeadershipProxy.IsLeader(), 10));
             string token;
             GameServer.PlayerState other = mGame.Server.State.CreatePlayer(mGame.Server.State.Register("event-tests-other", out token), GameServer.ServerState.REALM_ID, CampType.CAMP_TYPE_N);
             lock (mGame.Server.State)
@@ -259,19 +260,21 @@ public class EventJobTests : IClassFixture<GameAgainstServerFixture>, System.IDi
                 GameServer.Camp.Of(mGame.Server.State, other);
             }
 
-            App.GUIMgr.OpenDialog(GUIDialogId.AppointPosition, new Tupple<string, int>("camp", (int)CampPosition.POSITION_PRIMEMINISTER));
+            CampLeaderInfoItem office = offices.drag_content.GetComponentsInChildren<CampLeaderInfoItem>()[1];
+            Tap(office.btn_plus.gameObject);
             CampPositionAppointDialog appoint = Dialog<CampPositionAppointDialog>(GUIDialogId.AppointPosition);
             Assert.True(NetTests.RunUntil(() => appoint.grid_view.GetComponentInChildren<CampPositionCandidateItem>() != null, 10));
             Tap(appoint.grid_view.GetComponentInChildren<CampPositionCandidateItem>().gameObject);
             Tap(appoint.btn_confirm.gameObject);
             Tap(Dialog<DoubleConfirmDialogTemp>(GUIDialogId.DoubleConfirm).btnConfirm.gameObject);
 
-            Assert.True(NetTests.RunUntil(() => App.ProxyMgr.CampLeadershipProxy.camp_leaders_info.positions.Count == 2, 10));
+            Assert.True(NetTests.RunUntil(() => office.lbl_name.text == other.player.name, 10));
             Assert.Equal(CampPosition.POSITION_PRIMEMINISTER, other.player.campPosition);
         }
         finally
         {
             App.GUIMgr.CloseAllDialogs();
+            App.GUIMgr.MainChrome.CloseEventMenu(null);
             EngineHost.RunFor(1f);
         }
     }

@@ -85,7 +85,7 @@ public class SceneTapTests : IClassFixture<GameAgainstServerFixture>
         Assert.True(NetTests.RunUntil(() => posted.Count >= 2, 2));
         Assert.Equal(new (EventId, object)[] { (EventId.SceneClick, SceneClickType.CityBuilding), (EventId.CityViewInteractiveFocusToSlot, 2u) }, posted);
         BaseBuildingInfoView info = null;
-        Assert.True(NetTests.RunUntil(() => (info = UnityEngine.Object.FindObjectOfType<BaseBuildingInfoView>()) != null, 2));
+        Assert.True(NetTests.RunUntil(() => (info = UnityEngine.Object.FindObjectOfType<BaseBuildingInfoView>()) != null && info.basicBuildingInfoView.lblName.text != "", 2));
         Assert.Equal(DI18n.T("building.farm.name"), info.basicBuildingInfoView.lblName.text);
 
         // The ground beside the slots, tapped once the farm's click effect is over.
