@@ -16,7 +16,7 @@ public class GrowthFundQuestItem : MonoBehaviour
         lblDesc.text = DI18n.T("activity.growth_fund.quest" + quest.questId);
         bool done = quest.status == GrowthFundQuestStatus.GROWTHFUND_STATUS_COMPLTED;
         btnClaim.isEnabled = done;
-        lblBtnClaim.text = DI18n.T(done ? "button.claim" : "button.claimed");
+        lblBtnClaim.text = DI18n.T(quest.status == GrowthFundQuestStatus.GROWTHFUND_STATUS_CLAIMED ? "button.claimed" : "button.claim");
         UIEventListener.Get(btnClaim.gameObject).onClick = go => onClaim(quest);
     }
 }

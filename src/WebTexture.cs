@@ -28,7 +28,7 @@ public class WebTexture : UITexture
         yield return www;
         if (!string.IsNullOrEmpty(www.error))
         {
-            DebugLogger.LogError("WebTexture " + url + ": " + www.error, DebuggerType.Common);
+            DebugLogger.LogWarning("WebTexture " + url + ": " + www.error, DebuggerType.Common);
             yield break;
         }
         Texture2D tex = www.texture;

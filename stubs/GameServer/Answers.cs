@@ -21,6 +21,16 @@ namespace GameServer
     }
 
     /// <summary>
+    /// Marks a GameSession method, taking nothing, that the login calls before it sends the
+    /// player's data: it sends what it makes from the tables and the realm's players, or sets the
+    /// player's [Kept] fields, which are sent after it.
+    /// </summary>
+    [AttributeUsage(AttributeTargets.Method)]
+    public class AtLoginAttribute : Attribute
+    {
+    }
+
+    /// <summary>
     /// Thrown by an answer that refuses its request: the request gets the RE, after an ERROR with
     /// the message where an error id is given.
     /// </summary>

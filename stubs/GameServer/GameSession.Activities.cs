@@ -2,7 +2,9 @@
 // is a day's reward; the player's login days (accCounts) count the days he looks at it, today's
 // reward is taken once (claimedAcc) and credited: an item to the bag, a resource to the city, gold.
 // The open server's level ranking: the realm's players by level. The rating's reward: the gold of
-// the comment_reward parameter, once.
+// the comment_reward parameter, once. At the login: the growth fund's quests (a growth_fund row
+// each, done once the fortress has its level) and the gift offers (payment's gift rows, on sale
+// for the day, once a day).
 using System;
 using System.Collections.Generic;
 using common;
@@ -70,6 +72,48 @@ namespace GameServer
                 Send(ResponseId.PLAYER, mPlayer.player);
             }
             Send(ResponseId.RATE_REWARD, new RpRateReward { success = first });
+        }
+
+        /// <summary>
+        /// The growth fund's quests, a row of growth_fund each (its fortress level as the quest's
+        /// id): done where the fortress has the level, else unfinished (none is claimed: the claim
+        /// is paid for).
+        /// </summary>
+        [AtLogin]
+        private void GrowthFundQuests()
+        {
+            Building fortress = mPlayer.buildings.buildingList.Find(b => b.name == "fortress");
+            mPlayer.growthFund.quests.Clear();
+            foreach (var row in mServer.Table("growth_fund"))
+            {
+                uint level = uint.Parse(row["fortress_lv"]);
+                mPlayer.growthFund.quests.Add(new GrowthFundQuest { questId = level, status = fortress != null && fortress.level >= level
+                    ? GrowthFundQuestStatus.GROWTHFUND_STATUS_COMPLTED : GrowthFundQuestStatus.GROWTHFUND_STATUS_UNFINISHED });
+            }
+        }
+
+        /// <summary>
+        /// The gift offers: each gift row of payment (neither recharge nor month card) is on sale
+        /// today, once, at its own price, its gold and its alliance gift; the extra gold is its
+        /// discount in percent.
+        /// </summary>
+        [AtLogin]
+        private void GiftOffers()
+        {
+            long today = DateTimeOffset.UtcNow.ToUnixTimeSeconds() / (24 * 3600) * (24 * 3600);
+            RpOfferList rp = new RpOfferList();
+            foreach (var row in mServer.Table("payment"))
+            {
+                int type = int.Parse(row["payment_type"]), gold = int.Parse(row["gold"]);
+                if (type != 1 && type != 2)
+                {
+                    string id = row["internal_id"];
+                    rp.offerList.Add(new Offer { id = id, startTime = today, endTime = today + 24 * 3600, giftName = "payment." + id + ".name",
+                        discribe = "payment." + id + ".desc", offerPrice = id, offerType = (uint)type, buyLimit = 1, bigBgImage = string.Empty,
+                        paymentImage = string.Empty, discount = gold > 0 ? (uint)(int.Parse(row["extra_gold"]) * 100 / gold) : 0 });
+                }
+            }
+            Send(ResponseId.OFFER_LIST, rp);
         }
 
         /// <summary>

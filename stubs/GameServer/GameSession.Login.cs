@@ -1,6 +1,7 @@
 // Stand-in for the game server: the login's answers after the device registration (announcements,
 // realm list, camp list, create or log in a player).
 using System;
+using System.Reflection;
 using common;
 using proto_structs;
 
@@ -80,12 +81,20 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The player's data, the lists the screens wait for and the chat lines of the player's
-        /// channels, then LOGIN_DATA (the client's login completes on it) and LOGIN_COMPLETE.
+        /// What the areas' [AtLogin] methods make, the player's data, the lists the screens wait for
+        /// and the chat lines of the player's channels, then LOGIN_DATA (the client's login
+        /// completes on it) and LOGIN_COMPLETE.
         /// </summary>
         private void SendLoginData()
         {
             Quests();
+            foreach (MethodInfo method in typeof(GameSession).GetMethods(BindingFlags.NonPublic | BindingFlags.Instance))
+            {
+                if (method.GetCustomAttribute<AtLoginAttribute>() != null)
+                {
+                    method.Invoke(this, null);
+                }
+            }
             foreach (var pair in mPlayer.LoginMessages())
             {
                 Send(pair.Key, pair.Value);

@@ -261,6 +261,23 @@ public class ItemJobTests : IClassFixture<GameAgainstServerFixture>, System.IDis
     }
 
     [Fact]
+    public void TheLoginBringsTheGrowthFundsQuestsAndTheGiftOffersToTheirScreens()
+    {
+        App.GUIMgr.OpenDialog(GUIDialogId.ActivityDialog, ActivityType.GrowthFund);
+        ActivityDialog dialog = Dialog<ActivityDialog>(GUIDialogId.ActivityDialog);
+        ActivityGrowthFundView fund = Find(dialog.content.transform, "ActivityGrowthFundView(Clone)").GetComponent<ActivityGrowthFundView>();
+        GrowthFundQuestItem[] quests = fund.questGrid.GetComponentsInChildren<GrowthFundQuestItem>();
+        // The fortress stands at level 1: the first row's quest is done, the second's not.
+        Assert.Equal(2, quests.Length);
+        Assert.True(quests[0].btnClaim.isEnabled);
+        Assert.False(quests[1].btnClaim.isEnabled);
+
+        App.GUIMgr.OpenDialog(GUIDialogId.Payment);
+        PaymentDialog payment = Dialog<PaymentDialog>(GUIDialogId.Payment);
+        Assert.Equal("payment.gift_offer_1.name", Find(payment.scroll_view.transform, "offer_item_template(Clone)").GetComponent<PaymentOfferItem>().lbl_title.text);
+    }
+
+    [Fact]
     public void APackBoughtFromTheFirstPaymentIsRefusedAndNothingIsCredited()
     {
         ulong gold = mGame.Player.player.gold, vip = mGame.Player.player.vipExperience;
