@@ -148,7 +148,8 @@ namespace GameServer
         }
 
         /// <summary>
-        /// Gives the player a reward: an item to the bag, food, wood or silver to the city, gold.
+        /// Gives the player a reward: an item to the bag, a general he has not yet to his generals,
+        /// food, wood or silver to the city, gold.
         /// </summary>
         private void Credit(Reward reward)
         {
@@ -157,6 +158,13 @@ namespace GameServer
                 case ItemType.ITEM_NORMAL:
                     AddItem(reward.name, (int)reward.num);
                     Send(ResponseId.PLAYER_ITEM_LIST, mPlayer.items);
+                    return;
+                case ItemType.ITEM_GENERAL:
+                    if (!mPlayer.generals.generalList.Exists(g => g.name == reward.name))
+                    {
+                        mPlayer.generals.generalList.Add(new General { id = mServer.State.NextId(mPlayer.player.id + "_g"), name = reward.name, level = 1, teamPosition = -1 });
+                        Send(ResponseId.GENERAL_LIST, mPlayer.generals);
+                    }
                     return;
                 case ItemType.ITEM_FOOD: mPlayer.city.food += reward.num; break;
                 case ItemType.ITEM_WOOD: mPlayer.city.wood += reward.num; break;

@@ -1,7 +1,8 @@
 // Stand-in for the game server: the lists the screens wait for, each from the design tables and
 // the players it keeps. The quests of quest.csv the player has opened (a quest opens once the
 // quest it depends on is claimed; a build quest is done once its building has the level it
-// names); the capital's offices (the players holding them) and announcement. The login sends the
+// names, a game level quest once the player has cleared that level), a claim giving the quest's
+// rewards and exp; the capital's offices (the players holding them) and announcement. The login sends the
 // quests with the player's data.
 using System;
 using System.Collections.Generic;
@@ -38,7 +39,11 @@ namespace GameServer
                     Building building = mPlayer.buildings.buildingList.Find(b => b.name == row["quest_target"]);
                     progress = building != null ? building.level : 0;
                 }
-                if (row["quest_type"] == "build" && progress >= target)
+                else if (row["quest_type"] == "game_level")
+                {
+                    progress = mPlayer.player.completedChapter;
+                }
+                if ((row["quest_type"] == "build" || row["quest_type"] == "game_level") && progress >= target)
                 {
                     quests.completedQuests.Add(id);
                 }
@@ -57,7 +62,7 @@ namespace GameServer
             {
                 throw new Refusal(null, "quest " + rq.id + " is not done");
             }
-            mPlayer.claimedQuests.Add(rq.id);
+            ClaimQuest(rq.id);
             Send(ResponseId.QUESTS, Quests());
         }
 
@@ -66,9 +71,33 @@ namespace GameServer
         {
             RpClaimedQuests claimed = new RpClaimedQuests();
             claimed.list.AddRange(Quests().completedQuests);
-            mPlayer.claimedQuests.AddRange(claimed.list);
+            claimed.list.ForEach(ClaimQuest);
             Send(ResponseId.AUTO_CLAIMED_QUESTS, claimed);
             Send(ResponseId.QUESTS, Quests());
+        }
+
+        /// <summary>
+        /// The player takes a done quest's rewards: each drop of its row (type:name:quantity) and
+        /// its exp, his level the highest of player_level his exp reaches.
+        /// </summary>
+        private void ClaimQuest(uint id)
+        {
+            Dictionary<string, string> row = TableRow("quest", "quest_id", id.ToString());
+            mPlayer.claimedQuests.Add(id);
+            foreach (string drop in row["col13"].Split(';', StringSplitOptions.RemoveEmptyEntries))
+            {
+                string[] reward = drop.Split(':');
+                Credit(new Reward { type = (ItemType)int.Parse(reward[0]), name = reward[1], num = uint.Parse(reward[2]) });
+            }
+            mPlayer.player.exp += ulong.Parse(row["quest_reward_exp"]);
+            foreach (var level in mServer.Table("player_level"))
+            {
+                if (ulong.Parse(level["player_exp"]) <= mPlayer.player.exp)
+                {
+                    mPlayer.player.level = Math.Max(mPlayer.player.level, uint.Parse(level["level"]));
+                }
+            }
+            Send(ResponseId.PLAYER, mPlayer.player);
         }
 
         [Answers(RequestId.H_CAPITAL_LEADER_INFO)]

@@ -211,8 +211,9 @@ public class ItemJobTests : IClassFixture<GameAgainstServerFixture>, System.IDis
     }
 
     [Fact]
-    public void ADoneQuestIsClaimedFromTheQuestViewAndItsRewardShown()
+    public void ADoneQuestIsClaimedFromTheQuestViewItsRewardCreditedAndShown()
     {
+        ulong food = mGame.Player.city.food;
         if (!mGame.Player.claimedQuests.Contains(1))
             mGame.Player.claimedQuests.Add(1);
         mGame.Player.claimedQuests.Remove(2);
@@ -221,9 +222,13 @@ public class ItemJobTests : IClassFixture<GameAgainstServerFixture>, System.IDis
         Push(ResponseId.QUESTS, quests);
         Tap(Chrome("QuestMenu(Clone)/showQuestLookObj"));
         QuestView view = Chrome("EventMenuClick(Clone)/subViewContent/QuestView(Clone)").GetComponent<QuestView>();
+        // The type tabs start a frame after the view and pick the quest anew.
+        Assert.True(NetTests.RunUntil(() => view.curQuest != null, 5));
         Assert.Equal((uint)2, view.curQuest.questId);
         Tap(view.btnClaim.gameObject);
         Assert.True(NetTests.RunUntil(() => mGame.Player.claimedQuests.Contains(2), 5));
+        // Quest 2's row gives 100 food.
+        Assert.True(NetTests.RunUntil(() => App.ProxyMgr.CityProxy.city.food == food + 100, 5));
         Assert.True(NetTests.RunUntil(() => App.GUIMgr.toasterContainer.GetComponentInChildren<RewardToaster>() != null, 5));
         Tap(App.GUIMgr.toasterContainer.GetComponentInChildren<RewardToaster>().gameObject);
         Assert.True(NetTests.RunUntil(() => App.GUIMgr.toasterContainer.GetComponentInChildren<RewardToaster>() == null, 5));
