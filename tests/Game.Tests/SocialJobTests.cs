@@ -40,6 +40,8 @@ public class SocialJobTests : IClassFixture<GameAgainstServerFixture>, IDisposab
     {
         T found = null;
         NetTests.RunUntil(() => (found = find()) != null, 5);
+        // A sub view is handed its data on the frame after it is loaded.
+        EngineHost.RunFor(0.2f);
         return found;
     }
 
