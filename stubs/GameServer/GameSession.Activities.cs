@@ -2,7 +2,9 @@
 // is a day's reward; the player's login days (accCounts) count the days he looks at it, today's
 // reward is taken once (claimedAcc) and credited: an item to the bag, a resource to the city, gold.
 // The open server's level ranking: the realm's players by level. The rating's reward: the gold of
-// the comment_reward parameter, once.
+// the comment_reward parameter, once. At the login: the growth fund's quests (a growth_fund row
+// each, done once the fortress has its level) and the gift offers (payment's gift rows, on sale
+// for the day, once a day).
 using System;
 using System.Collections.Generic;
 using common;
@@ -73,6 +75,48 @@ namespace GameServer
         }
 
         /// <summary>
+        /// The growth fund's quests, a row of growth_fund each (its fortress level as the quest's
+        /// id): done where the fortress has the level, else unfinished (none is claimed: the claim
+        /// is paid for).
+        /// </summary>
+        [AtLogin]
+        private void GrowthFundQuests()
+        {
+            Building fortress = mPlayer.buildings.buildingList.Find(b => b.name == "fortress");
+            mPlayer.growthFund.quests.Clear();
+            foreach (var row in mServer.Table("growth_fund"))
+            {
+                uint level = uint.Parse(row["fortress_lv"]);
+                mPlayer.growthFund.quests.Add(new GrowthFundQuest { questId = level, status = fortress != null && fortress.level >= level
+                    ? GrowthFundQuestStatus.GROWTHFUND_STATUS_COMPLTED : GrowthFundQuestStatus.GROWTHFUND_STATUS_UNFINISHED });
+            }
+        }
+
+        /// <summary>
+        /// The gift offers: each gift row of payment (neither recharge nor month card) is on sale
+        /// today, once, at its own price, its gold and its alliance gift; the extra gold is its
+        /// discount in percent.
+        /// </summary>
+        [AtLogin]
+        private void GiftOffers()
+        {
+            long today = DateTimeOffset.UtcNow.ToUnixTimeSeconds() / (24 * 3600) * (24 * 3600);
+            RpOfferList rp = new RpOfferList();
+            foreach (var row in mServer.Table("payment"))
+            {
+                int type = int.Parse(row["payment_type"]), gold = int.Parse(row["gold"]);
+                if (type != 1 && type != 2)
+                {
+                    string id = row["internal_id"];
+                    rp.offerList.Add(new Offer { id = id, startTime = today, endTime = today + 24 * 3600, giftName = "payment." + id + ".name",
+                        discribe = "payment." + id + ".desc", offerPrice = id, offerType = (uint)type, buyLimit = 1, bigBgImage = string.Empty,
+                        paymentImage = string.Empty, discount = gold > 0 ? (uint)(int.Parse(row["extra_gold"]) * 100 / gold) : 0 });
+                }
+            }
+            Send(ResponseId.OFFER_LIST, rp);
+        }
+
+        /// <summary>
         /// A new day counts one login day more, its reward not taken.
         /// </summary>
         private void CountLoginDay()
@@ -104,7 +148,8 @@ namespace GameServer
         }
 
         /// <summary>
-        /// Gives the player a reward: an item to the bag, food, wood or silver to the city, gold.
+        /// Gives the player a reward: an item to the bag, a general he has not yet to his generals,
+        /// food, wood or silver to the city, gold.
         /// </summary>
         private void Credit(Reward reward)
         {
@@ -113,6 +158,13 @@ namespace GameServer
                 case ItemType.ITEM_NORMAL:
                     AddItem(reward.name, (int)reward.num);
                     Send(ResponseId.PLAYER_ITEM_LIST, mPlayer.items);
+                    return;
+                case ItemType.ITEM_GENERAL:
+                    if (!mPlayer.generals.generalList.Exists(g => g.name == reward.name))
+                    {
+                        mPlayer.generals.generalList.Add(new General { id = mServer.State.NextId(mPlayer.player.id + "_g"), name = reward.name, level = 1, teamPosition = -1 });
+                        Send(ResponseId.GENERAL_LIST, mPlayer.generals);
+                    }
                     return;
                 case ItemType.ITEM_FOOD: mPlayer.city.food += reward.num; break;
                 case ItemType.ITEM_WOOD: mPlayer.city.wood += reward.num; break;

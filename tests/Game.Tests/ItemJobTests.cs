@@ -211,8 +211,9 @@ public class ItemJobTests : IClassFixture<GameAgainstServerFixture>, System.IDis
     }
 
     [Fact]
-    public void ADoneQuestIsClaimedFromTheQuestViewAndItsRewardShown()
+    public void ADoneQuestIsClaimedFromTheQuestViewItsRewardCreditedAndShown()
     {
+        ulong food = mGame.Player.city.food;
         if (!mGame.Player.claimedQuests.Contains(1))
             mGame.Player.claimedQuests.Add(1);
         mGame.Player.claimedQuests.Remove(2);
@@ -221,9 +222,13 @@ public class ItemJobTests : IClassFixture<GameAgainstServerFixture>, System.IDis
         Push(ResponseId.QUESTS, quests);
         Tap(Chrome("QuestMenu(Clone)/showQuestLookObj"));
         QuestView view = Chrome("EventMenuClick(Clone)/subViewContent/QuestView(Clone)").GetComponent<QuestView>();
+        // The type tabs start a frame after the view and pick the quest anew.
+        Assert.True(NetTests.RunUntil(() => view.curQuest != null, 5));
         Assert.Equal((uint)2, view.curQuest.questId);
         Tap(view.btnClaim.gameObject);
         Assert.True(NetTests.RunUntil(() => mGame.Player.claimedQuests.Contains(2), 5));
+        // Quest 2's row gives 100 food.
+        Assert.True(NetTests.RunUntil(() => App.ProxyMgr.CityProxy.city.food == food + 100, 5));
         Assert.True(NetTests.RunUntil(() => App.GUIMgr.toasterContainer.GetComponentInChildren<RewardToaster>() != null, 5));
         Tap(App.GUIMgr.toasterContainer.GetComponentInChildren<RewardToaster>().gameObject);
         Assert.True(NetTests.RunUntil(() => App.GUIMgr.toasterContainer.GetComponentInChildren<RewardToaster>() == null, 5));
@@ -258,6 +263,23 @@ public class ItemJobTests : IClassFixture<GameAgainstServerFixture>, System.IDis
         Assert.True(NetTests.RunUntil(() => App.ProxyMgr.PlayerProxy.player.claimedAcc, 5));
         Assert.Equal(food + 1000, mGame.Player.city.food);
         Assert.False(view.btnGet.isEnabled);
+    }
+
+    [Fact]
+    public void TheLoginBringsTheGrowthFundsQuestsAndTheGiftOffersToTheirScreens()
+    {
+        App.GUIMgr.OpenDialog(GUIDialogId.ActivityDialog, ActivityType.GrowthFund);
+        ActivityDialog dialog = Dialog<ActivityDialog>(GUIDialogId.ActivityDialog);
+        ActivityGrowthFundView fund = Find(dialog.content.transform, "ActivityGrowthFundView(Clone)").GetComponent<ActivityGrowthFundView>();
+        GrowthFundQuestItem[] quests = fund.questGrid.GetComponentsInChildren<GrowthFundQuestItem>();
+        // The fortress stands at level 1: the first row's quest is done, the second's not.
+        Assert.Equal(2, quests.Length);
+        Assert.True(quests[0].btnClaim.isEnabled);
+        Assert.False(quests[1].btnClaim.isEnabled);
+
+        App.GUIMgr.OpenDialog(GUIDialogId.Payment);
+        PaymentDialog payment = Dialog<PaymentDialog>(GUIDialogId.Payment);
+        Assert.Equal("payment.gift_offer_1.name", Find(payment.scroll_view.transform, "offer_item_template(Clone)").GetComponent<PaymentOfferItem>().lbl_title.text);
     }
 
     [Fact]
