@@ -9,6 +9,7 @@ namespace proto_structs
     public class RpLuckDrawRecords : IExtensible
     {
         private RpData _rpData;
+        private readonly List<Reward> _rewards = new List<Reward>();
         private IExtension extensionObject;
 
         [ProtoMember(1, IsRequired = false, Name = @"rpData", DataFormat = DataFormat.Default)]
@@ -16,6 +17,15 @@ namespace proto_structs
         {
             get { return _rpData; }
             set { _rpData = value; }
+        }
+
+        /// <summary>
+        /// What each draw gave, in the draws' order.
+        /// </summary>
+        [ProtoMember(2, Name = @"rewards", DataFormat = DataFormat.Default)]
+        public List<Reward> rewards
+        {
+            get { return _rewards; }
         }
 
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)

@@ -2,10 +2,13 @@
 // using an item from the bag (its effect by the item table's item_type: a resource item adds its
 // resource to the city, a buff item starts its buff), buying and using at once, and the mystery
 // shop: its offer (every ware of mystery_shop), the free refreshes that come back one an interval,
-// the refreshes paid in gold by mystery_shop_refresh, and buying a ware once an offer.
+// the refreshes paid in gold by mystery_shop_refresh, and buying a ware once an offer. The lucky
+// draw: its pond (lucky_draw's row) draws from its drop list (item_droplist, by weight), free while
+// a free draw of the day is left and its countdown over, else paid at the pond's price a draw.
 using System;
 using System.Collections.Generic;
 using common;
+using ProtoBuf;
 using proto_structs;
 
 namespace GameServer
@@ -110,6 +113,65 @@ namespace GameServer
             Send(ResponseId.PLAYER, mPlayer.player);
             Send(ResponseId.PLAYER_ITEM_LIST, mPlayer.items);
             Send(ResponseId.BLACKMARKET_BUY_ITEMS, market);
+        }
+
+        /// <summary>
+        /// A draw of the lucky draw's pond, or ten: each credited and listed in the draw's records.
+        /// </summary>
+        [Answers(RequestId.H_DRAW_LUCKY)]
+        private void OnDrawLucky(RqDrawLucky rq)
+        {
+            Dictionary<string, string> row = mServer.Table("lucky_draw")[0];
+            LuckyDrawPondInfo pond = LuckyDrawPonds().pondInfoList[0];
+            ulong now = (ulong)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+            if (rq.times == 1 && pond.freeTimes > 0 && pond.nextFreeAt <= now)
+            {
+                pond.freeTimes--;
+                pond.nextFreeAt = now + ulong.Parse(row["free_countdown"]);
+            }
+            else
+            {
+                string[] price = row["tempArr7"].Split(':');
+                Pay((ItemType)int.Parse(price[0]), ulong.Parse(price[2]) * Math.Max(rq.times, 1));
+            }
+            string[] drops = TableRow("item_droplist", "drop_id", row["luckydraw_id"])["drop_contentArr"].Split(';');
+            int total = 0;
+            foreach (string drop in drops)
+            {
+                total += int.Parse(drop.Split(':')[3]);
+            }
+            RpLuckDrawRecords records = new RpLuckDrawRecords();
+            for (uint i = 0; i < Math.Max(rq.times, 1); i++)
+            {
+                int weight = Random.Shared.Next(total);
+                string[] drop = Array.Find(drops, d => (weight -= int.Parse(d.Split(':')[3])) < 0).Split(':');
+                Reward reward = new Reward { type = (ItemType)int.Parse(drop[0]), name = drop[1], num = uint.Parse(drop[2]) };
+                Credit(reward);
+                records.rewards.Add(reward);
+            }
+            Send(ResponseId.PLAYER, mPlayer.player);
+            Send(ResponseId.LUCKY_DRAW_RECORDS, records);
+            Send(ResponseId.LUCKY_DRAW_POND_LIST, mPlayer.luckyDrawPonds);
+        }
+
+        /// <summary>
+        /// The player's lucky draw ponds, a row of lucky_draw each, sent with the login: each day
+        /// gives its free draws (free_time_day) anew.
+        /// </summary>
+        [AtLogin]
+        private RpLuckyDrawPondInfoList LuckyDrawPonds()
+        {
+            long today = DateTimeOffset.UtcNow.ToUnixTimeSeconds() / (24 * 3600);
+            if (mPlayer.luckyDrawPonds == null || mPlayer.luckyDrawDay != today)
+            {
+                mPlayer.luckyDrawDay = today;
+                mPlayer.luckyDrawPonds = new RpLuckyDrawPondInfoList();
+                foreach (var row in mServer.Table("lucky_draw"))
+                {
+                    mPlayer.luckyDrawPonds.pondInfoList.Add(new LuckyDrawPondInfo { freeTimes = uint.Parse(row["free_time_day"]) });
+                }
+            }
+            return mPlayer.luckyDrawPonds;
         }
 
         private Dictionary<string, string> TableRow(string table, string key, string value)
@@ -238,5 +300,18 @@ namespace GameServer
             Dictionary<string, string> row = mServer.Table("parameter").Find(r => r["parameter_name"] == name);
             return row != null ? row["parameter_value"] : fallback;
         }
+    }
+
+    /// <summary>
+    /// The lucky draw's request as the Lua layer writes it: the draws asked for, one or ten.
+    /// </summary>
+    [ProtoContract]
+    public class RqDrawLucky
+    {
+        [ProtoMember(1)]
+        public RqData rqData;
+
+        [ProtoMember(2)]
+        public uint times;
     }
 }

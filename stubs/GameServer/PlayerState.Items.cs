@@ -1,5 +1,5 @@
 // Stand-in for the game server: what it keeps of a player's items beyond the bag: the buffs his
-// items started, and his mystery shop.
+// items started, his mystery shop and his lucky draw ponds.
 using common;
 using proto_structs;
 
@@ -14,5 +14,13 @@ namespace GameServer
         /// The mystery shop's offer and refreshes, made on the player's first look at it.
         /// </summary>
         public RpBlackMarketList blackMarket;
+
+        [Kept(ResponseId.LUCKY_DRAW_POND_LIST)]
+        public RpLuckyDrawPondInfoList luckyDrawPonds;
+
+        /// <summary>
+        /// The day (days since 1970, UTC) the lucky draw's free draws were given.
+        /// </summary>
+        public long luckyDrawDay;
     }
 }

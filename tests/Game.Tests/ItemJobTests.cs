@@ -186,6 +186,21 @@ public class ItemJobTests : IClassFixture<GameAgainstServerFixture>, System.IDis
     }
 
     [Fact]
+    public void AFreeLuckyDrawShowsWhatItDrew()
+    {
+        ulong gold = mGame.Player.player.gold;
+        GameUtils.ShowLuckDraw(true);
+        Transform layout = Find(App.GUIMgr.uiContainer.transform, "luckyDrawLayout(Clone)").transform;
+        Tap(Find(layout, "pageDraw/btnDrawFree"));
+        DropItem drawn = Find(layout, "pageDraw/objResult/gridResult/dropItemTemplate(Clone)").GetComponent<DropItem>();
+        // One of the pond's drop list, taken from the day's free draw.
+        Assert.Contains(drawn.lblName.text, new[] { "item.food_1000.name", "item.buff_gather_1.name", "general.general_2.name" });
+        Assert.Equal(0u, mGame.Player.luckyDrawPonds.pondInfoList[0].freeTimes);
+        Assert.Equal(gold, mGame.Player.player.gold);
+        App.GUIMgr.CloseLuaLayout("luckyDrawLayout");
+    }
+
+    [Fact]
     public void TheRenameRefusesAnEmptyNameAndChangesToACheckedOne()
     {
         Tap(Chrome("PlayerInfoMenu(Clone)/playerHead"));

@@ -3,9 +3,10 @@
 -- draw page draws one (free while the pond has a free draw) or ten, and goes back to the ponds.
 -- The guides tap through it by its triggers, and post the open button's tap (luckyDrawFTE), the
 -- draws (luckyDrawFTEDraw, luckyDrawFTEDrawTen) and, before their assistant speaks over the
--- drawn result, luckyDrawFTENPC, which puts the result away.
+-- drawn result, luckyDrawFTENPC, which puts the result away. What a draw gave comes in
+-- LUCKY_DRAW_RECORDS (its rewards: name, number, type), shown as drop items in the result.
 local NAME = "luckyDrawLayout"
-local H_DRAW_LUCKY = 3100
+local H_DRAW_LUCKY, LUCKY_DRAW_RECORDS = 3100, 66
 
 local function showPage(layout, draw)
     Layout.Show(layout, "pagePond", not draw)
@@ -17,6 +18,13 @@ local function draw(times)
     pb.send(H_DRAW_LUCKY, { { 2, times } })
     Layout.Show(Layout.Find(NAME), "objResult", true)
 end
+
+ProtobufHandlers[LUCKY_DRAW_RECORDS] = Layout.WhileOpen(NAME, function(layout, bytes)
+    Layout.Fill(layout, "gridResult", "dropItemTemplate", pb.list(pb.decode(bytes), 2), function(row, reward)
+        LuaUtils.GetComponent(row, "DropItem"):SetData(DropItemVO.CreatDropItemVO(pb.get(reward, 3, 0), pb.get(reward, 1, ""),
+            pb.get(reward, 2, 0), DropItemVO.DropStyle.LuckyDraw, true, true))
+    end)
+end)
 
 CSEventHandlers.luckyDrawShow = function(args)
     local layout, made = Layout.Open(NAME)
