@@ -1,11 +1,15 @@
 // Stand-in for the Unity engine: Resources, loading assets by path. The art and prefabs are not
 // there: a text asset is read from the data folder (path plus .txt, .csv, .json, .bytes, .lua or
-// .xml); a prefab is a blank placeholder (see Placeholders); any other asset type is a blank object
-// of that type. A loaded asset is kept until unloaded, so loading it again gives the same object.
+// .xml); a prefab is a blank placeholder (see Placeholders); a ScriptableObject is a blank one
+// holding the values its data file (path plus .json, as JsonUtility writes the object) gives; any
+// other asset type is a blank object of that type. A loaded asset is kept until unloaded, so
+// loading it again gives the same object.
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using System.Runtime.CompilerServices;
+using System.Text.Json;
 
 namespace UnityEngine
 {
@@ -86,6 +90,8 @@ namespace UnityEngine
             {
                 ScriptableObject blank = ScriptableObject.CreateInstance(type);
                 Placeholders.Blank(blank);
+                string values = FindText(path);
+                if (values != null) Overwrite(blank, File.ReadAllText(values));
                 blank.name = name;
                 return blank;
             }
@@ -98,6 +104,17 @@ namespace UnityEngine
             }
             asset.name = name;
             return asset;
+        }
+
+        // Each field the JSON object names takes its value, as JsonUtility.FromJsonOverwrite does.
+        static void Overwrite(Object asset, string json)
+        {
+            var options = new JsonSerializerOptions { IncludeFields = true };
+            foreach (JsonProperty p in JsonDocument.Parse(json).RootElement.EnumerateObject())
+            {
+                FieldInfo f = asset.GetType().GetField(p.Name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+                if (f != null) f.SetValue(asset, p.Value.Deserialize(f.FieldType, options));
+            }
         }
 
         // The data file for a resource path, its letter case ignored as Unity does.
