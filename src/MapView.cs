@@ -187,6 +187,9 @@ public class MapView : MonoBehaviour
         {
             mCurrent = null;
         }
+        // The mediator hears the map's events only while the map stands (a battle watched from
+        // the map leaves it).
+        App.Game.RemoveMediator(gameObject);
     }
 
     // ---- camera ----

@@ -22,7 +22,7 @@ public abstract class SceneBattle : SceneBase
         App.EventMgr.Post(EventId.SceneLoaded, mSceneId);
         if (battleArg.retp == BattleV3.RunType.REALTIME)
         {
-            App.EventMgr.Post(EventId.RealtimeBattleReadyToPlay, mSceneId);
+            App.EventMgr.Post(EventId.RealtimeBattleReadyToPlay);
         }
     }
 

@@ -105,6 +105,18 @@ public class SubMapView : MonoBehaviour
         go.transform.localPosition = layout.HexCenter(c);
         shell.SetPitch(MapView.Current.CameraPitch);
         mShells[c] = shell;
+        // A stronghold hears its fortress's camp until it is recycled; a boss shows its level,
+        // model and life.
+        MapTileStrongholdShell stronghold = shell as MapTileStrongholdShell;
+        MapTileShellPVEBoss boss = shell as MapTileShellPVEBoss;
+        if (stronghold != null)
+        {
+            stronghold.InitTile();
+        }
+        else if (boss != null)
+        {
+            boss.SetData(App.ProxyMgr.MapProxy.GetTileData(c).bossPveData, true);
+        }
     }
 
     private void RecycleShell(Coord c)

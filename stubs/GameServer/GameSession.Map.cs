@@ -1,8 +1,9 @@
 // Stand-in for the game server: the world map. A block it is asked for holds the cities of the
 // players it keeps, and what the design tables place by region (a row's map_region is the tile
 // level, its camp_region the tile camp, as the world map file mapuint16.bytes gives them): one
-// resource field of each resource_tile row and one treasure of each treasure row, each on a free
-// tile of its region in the block, the same tile each time it is asked.
+// resource field of each resource_tile row, one world boss of each world_boss_configuration row
+// (in any region) and one treasure of each treasure row, each on a free tile of its region in the
+// block, the same tile each time it is asked.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -99,6 +100,25 @@ namespace GameServer
                     map.mapResources.Add(resource);
                 }
             }
+            // A world boss of each world_boss_configuration row, its power its troops.
+            var bosses = mServer.Table("world_boss_configuration");
+            for (int i = 0; i < bosses.Count; i++)
+            {
+                int tile = PlaceInBlock(left, top, bosses[i], (int)blockId * 41 + i, taken);
+                if (tile >= 0)
+                {
+                    MapBossPve boss = new MapBossPve { bossId = int.Parse(bosses[i]["world_boss_id"]), level = uint.Parse(bosses[i]["world_boss_level"]), x = tile % MAP_SIDE, y = tile / MAP_SIDE };
+                    foreach (UnitGroupInfo group in Monsters(bosses[i]["squad"], bosses[i]["positions"]))
+                    {
+                        boss.allPower += (int)group.unit_qty;
+                    }
+                    foreach (uint troops in BossTroops(boss))
+                    {
+                        boss.currentPower += (int)troops;
+                    }
+                    map.mapBossPve.Add(boss);
+                }
+            }
             var treasures = mServer.Table("treasure");
             for (int i = 0; i < treasures.Count; i++)
             {
@@ -126,8 +146,11 @@ namespace GameServer
         /// </summary>
         private int PlaceInBlock(int left, int top, Dictionary<string, string> row, int seed, HashSet<int> taken)
         {
-            int level, camp;
-            if (!int.TryParse(row["map_region"], out level) || !int.TryParse(row["camp_region"], out camp))
+            // A row that names no region (a world boss) stands in any.
+            string levelCell, campCell;
+            int level = -1, camp = -1;
+            bool anyRegion = !row.TryGetValue("map_region", out levelCell) & !row.TryGetValue("camp_region", out campCell);
+            if (!anyRegion && (!int.TryParse(levelCell, out level) || !int.TryParse(campCell, out camp)))
             {
                 return -1;
             }
@@ -139,7 +162,7 @@ namespace GameServer
                     MapTileVO vo = MapTileVO.TileDecodeLocal(MapTile(x, y), new Coord(x, y));
                     if ((int)vo.type < (int)MapTileType.Block || vo.type == MapTileType.Camp)
                     {
-                        if (vo.level == level && vo.camp == camp && !taken.Contains(y * MAP_SIDE + x))
+                        if ((anyRegion || vo.level == level && vo.camp == camp) && !taken.Contains(y * MAP_SIDE + x))
                         {
                             free.Add(y * MAP_SIDE + x);
                         }

@@ -6,12 +6,15 @@
 // without troops moves at the 50 tiles an hour MarchTeamProxy gives transports), does there what
 // its kind does, and comes back as long: a gathering march gathers what its troops carry (each
 // troop_stats txt_load) at the field's collect_speed an hour and brings it home; an attack on a city
-// is fought at once by the troops of both sides, the side with more winning; a spy reports the
-// city it reaches; a reinforcement stays at the city it reaches; a treasure march digs for its
+// is fought at once by the troops of both sides, the side with more winning; an attack on a PvE
+// space (a tile of the world map file) or a world boss fights its monsters for as long as the battle
+// view plays a battle, which the player may watch, and reports it when it ends (a space won counts
+// as raided, a boss keeps the troops it has left until it falls); a spy reports the city it reaches; a reinforcement stays at the city it reaches; a treasure march digs for its
 // treasure's digging_time. Recalled, a march turns back from where it is. Each arrival sends the
 // player his marches and teams again, and a report to his mailbox.
 using System;
 using System.Collections.Generic;
+using System.Runtime.CompilerServices;
 using System.Threading;
 using common;
 using proto_structs;
@@ -20,6 +23,11 @@ namespace GameServer
 {
     public partial class GameSession
     {
+        /// <summary>
+        /// The troops each world boss of a server has left, by its tile.
+        /// </summary>
+        private static readonly ConditionalWeakTable<ServerState, Dictionary<string, uint[]>> sBossTroops = new ConditionalWeakTable<ServerState, Dictionary<string, uint[]>>();
+
         /// <summary>
         /// The full map shows the camp holding the capital: none has taken it.
         /// </summary>
@@ -77,14 +85,21 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The team's generals are those the request names, each with the troops it gives him and
-        /// standing at his place in it; a general it leaves is in no team (place -1).
+        /// The team's generals are those the request names, each standing at his place in it with
+        /// troops taken from the city's (the unit list holds those in no team, as the military
+        /// overview reads it): those the request gives him, as many as the city has, or where it
+        /// names none, as many of his recommended troop as he leads, of its highest level the city
+        /// has. A general it leaves is in no team (place -1) and his troops go back to the city.
         /// </summary>
         private void SetTeamGenerals(MarchTeam team, List<GeneralInMarchTeam> members)
         {
             foreach (General member in team.generalList)
             {
                 mPlayer.generals.generalList.Find(g => g.id == member.id).teamPosition = -1;
+                if (member.unitQty > 0)
+                {
+                    Troops(new RqTraining { type = member.unitType, level = member.unitLevel }).count += member.unitQty;
+                }
             }
             team.generalList.Clear();
             foreach (GeneralInMarchTeam member in members)
@@ -95,9 +110,35 @@ namespace GameServer
                     throw new Refusal(null, "no general " + member.generalId);
                 }
                 general.teamPosition = member.teamPosition;
-                team.generalList.Add(new General { id = general.id, name = general.name, level = general.level, evolveTimes = general.evolveTimes,
-                    enhanseTimes = general.enhanseTimes, teamPosition = member.teamPosition, unitType = member.unitType, unitLevel = (int)member.unitLevel, unitQty = member.unitQty });
+                General joined = new General { id = general.id, name = general.name, level = general.level, evolveTimes = general.evolveTimes,
+                    enhanseTimes = general.enhanseTimes, teamPosition = member.teamPosition, unitType = member.unitType, unitLevel = (int)member.unitLevel, unitQty = member.unitQty };
+                if (member.unitQty == 0)
+                {
+                    Dictionary<string, string> stats = mServer.Table("general_stats").Find(row => row["general_name"] == general.name);
+                    LevelInfo best = null;
+                    if (stats != null)
+                    {
+                        joined.unitType = stats["recommend_troop"];
+                        joined.unitQty = (ulong)new HardcodeGameFormula().CalculateGeneralBaseLeadership(int.Parse(stats["initial_leadership"]),
+                            double.Parse(stats["coefficient_leadership"], System.Globalization.CultureInfo.InvariantCulture), int.Parse(stats["general_quality"]), general.level);
+                        foreach (Dictionary<string, string> row in mServer.Table("troop_stats").FindAll(r => r["troop_name"] == joined.unitType))
+                        {
+                            LevelInfo level = Troops(new RqTraining { type = joined.unitType, level = int.Parse(row["troop_level"]) });
+                            best = level.count > 0 && (best == null || level.Level > best.Level) ? level : best;
+                        }
+                    }
+                    joined.unitLevel = best == null ? 0 : best.Level;
+                    joined.unitQty = best == null ? 0 : Math.Min(joined.unitQty, best.count);
+                }
+                if (joined.unitQty > 0)
+                {
+                    LevelInfo troops = Troops(new RqTraining { type = joined.unitType, level = joined.unitLevel });
+                    joined.unitQty = Math.Min(joined.unitQty, troops.count);
+                    troops.count -= joined.unitQty;
+                }
+                team.generalList.Add(joined);
             }
+            Send(ResponseId.UNIT_LIST, mPlayer.units);
         }
 
         private MarchTeam Team(string marchTeamId)
@@ -128,6 +169,12 @@ namespace GameServer
         private void OnAttackMarch(RqAttackMarch rq)
         {
             StartMarch(rq.marchTeamId, MarchType.ATTACK_MARCH, MarchSubType.PVP_MARCH, MarchLineModel.MARCH_LINE_ATTACK_MARCHING, rq.fromX, rq.fromY, rq.toX, rq.toY);
+        }
+
+        [Answers(RequestId.H_POST_PVE_BOSS_ATTACK_MARCH)]
+        private void OnBossAttackMarch(RqAttackMarch rq)
+        {
+            StartMarch(rq.marchTeamId, MarchType.ATTACK_MARCH, MarchSubType.PVE_MARCH, MarchLineModel.MARCH_LINE_ATTACK_MARCHING, rq.fromX, rq.fromY, rq.toX, rq.toY);
         }
 
         [Answers(RequestId.H_PUT_REINFORCE_MARCH)]
@@ -262,6 +309,10 @@ namespace GameServer
                     {
                         Retreat(player, march, now, player.marchCargo[march.id].travel);
                     }
+                    else if (march.marchStatus == MarchStatus.MARCH_STATUS_BATTLE)
+                    {
+                        EndBattle(player, march, now);
+                    }
                     else
                     {
                         Arrive(player, march, now);
@@ -294,6 +345,10 @@ namespace GameServer
                     if (target != null)
                     {
                         Fight(player, march, cargo, target, now);
+                    }
+                    else if (FightMonsters(player, march, cargo, now))
+                    {
+                        return;
                     }
                     break;
                 case MarchType.SPY_MARCH:
@@ -441,12 +496,193 @@ namespace GameServer
             }
         }
 
+        /// <summary>
+        /// At a PvE space its monsters, the formation its raids so far pick (as the squad dialog
+        /// shows them), at a boss the troops it has left, fight the march: the side with more troops
+        /// wins, and the march stays in the battle as long as the battle view plays one (its turns
+        /// and the view's 320 more, at 30 a second), while the player may watch it. False where no
+        /// monsters stand.
+        /// </summary>
+        private bool FightMonsters(PlayerState player, MarchInfo march, MarchCargo cargo, long now)
+        {
+            MapTileVO tile = MapTileVO.TileDecodeLocal(MapTile((int)march.to.x, (int)march.to.y), new Coord((int)march.to.x, (int)march.to.y));
+            MapBossPve boss = MapBlock(MapBlockData.TileCoord2BlockId((int)march.to.x, (int)march.to.y)).mapBossPve.Find(b => b.x == march.to.x && b.y == march.to.y);
+            TroopInfo monsters = new TroopInfo();
+            if (boss != null)
+            {
+                Dictionary<string, string> row = mServer.Table("world_boss_configuration").Find(r => r["world_boss_id"] == boss.bossId.ToString());
+                uint[] left = BossTroops(boss);
+                foreach (UnitGroupInfo group in Monsters(row["squad"], row["positions"]))
+                {
+                    group.unit_qty = left[group.pos - 1];
+                    monsters.groups.Add(group);
+                }
+            }
+            else if (tile.type == MapTileType.PVE)
+            {
+                RaidRecord raid = player.raids.recList.Find(r => r.x == march.to.x && r.y == march.to.y);
+                string team = ((raid == null ? 0 : raid.raidTimes) % 3 + 1).ToString();
+                Dictionary<string, string> row = mServer.Table("pve_unitformation").Find(r => r["tile_name"] == "pvetile" + tile.pveLevel
+                    && r["tile_level"] == tile.pveLevel.ToString() && r["team_index"] == team);
+                monsters.groups.AddRange(Monsters(row["squad"], row["col4"]));
+            }
+            else
+            {
+                return false;
+            }
+            Battle battle = new Battle { id = mServer.State.NextId("battle"), type = boss != null ? BattleType.BATTLE_TYPE_PVE_BOSS : BattleType.BATTLE_TYPE_PRIVATE_RAID,
+                status = BattleStatus.BATTLE_STATUS_FIGHTING, lastTurn = true, createdAt = (ulong)now, startedAt = (ulong)now, x = march.to.x, y = march.to.y,
+                attacker = TeamTroops(player, cargo.team), attacker_name = player.player.name, defender = monsters, defender_camp = (uint)CampType.CAMP_TYPE_NEUTRAL };
+            battle.result = new BattleResultInfo { winner_faction_id = TroopCount(battle.attacker) > TroopCount(monsters) ? 0 : 1 };
+            long seconds = ((long)battle.result.total_turns + 320 + 29) / 30;
+            march.marchStatus = MarchStatus.MARCH_STATUS_BATTLE;
+            march.jobParams = new JobParams { startAt = (ulong)now, duration = (ulong)seconds, endAt = (ulong)(now + seconds) };
+            cargo.team.status = MarchTeamStatus.TEAM_BATTLE;
+            cargo.battle = battle;
+            player.battles.battleList.Add(battle);
+            mServer.Push(p => p == player, ResponseId.BATTLE_LIST, player.battles);
+            return true;
+        }
+
+        /// <summary>
+        /// The monsters a squad cell names (general:level:troop:quantity entries), each at the place
+        /// the positions cell gives it (a team position, from 0), as a battle numbers its groups
+        /// (from 1).
+        /// </summary>
+        private static List<UnitGroupInfo> Monsters(string squad, string positions)
+        {
+            var groups = new List<UnitGroupInfo>();
+            string[] entries = squad.Split(';'), places = positions.Split(':');
+            for (int i = 0; i < entries.Length; i++)
+            {
+                string[] parts = entries[i].Split(':');
+                groups.Add(new UnitGroupInfo { pos = int.Parse(places[i]) + 1, hero_name = parts[0], hero_level = int.Parse(parts[1]), unit_name = parts[2], unit_level = 1, unit_qty = ulong.Parse(parts[3]) });
+            }
+            return groups;
+        }
+
+        /// <summary>
+        /// The battle is over: it leaves the player's battles, its report comes, a space won counts
+        /// as raided once more, a boss loses the troops the march had (and, falling, stands again
+        /// whole), and the march turns home.
+        /// </summary>
+        private void EndBattle(PlayerState player, MarchInfo march, long now)
+        {
+            MarchCargo cargo = player.marchCargo[march.id];
+            Battle battle = cargo.battle;
+            bool won = battle.result.winner_faction_id == 0;
+            battle.status = BattleStatus.BATTLE_STATUS_CLOSED;
+            player.battles.battleList.Remove(battle);
+            mServer.Push(p => p == player, ResponseId.BATTLE_LIST, player.battles);
+            march.marchLineModel = won ? MarchLineModel.MARCH_LINE_ATTACK_WIN : MarchLineModel.MARCH_LINE_ATTACK_LOSS;
+            if (battle.type == BattleType.BATTLE_TYPE_PVE_BOSS)
+            {
+                MapBossPve boss = MapBlock(MapBlockData.TileCoord2BlockId((int)battle.x, (int)battle.y)).mapBossPve.Find(b => b.x == battle.x && b.y == battle.y);
+                uint[] left = BossTroops(boss);
+                ulong damage = TroopCount(battle.attacker);
+                for (int i = 0; i < left.Length; i++)
+                {
+                    uint lost = (uint)Math.Min(damage, left[i]);
+                    left[i] -= lost;
+                    damage -= lost;
+                }
+                if (won)
+                {
+                    sBossTroops.GetOrCreateValue(mServer.State).Remove(BossKey(boss));
+                }
+            }
+            else if (won)
+            {
+                MapTileVO tile = MapTileVO.TileDecodeLocal(MapTile((int)battle.x, (int)battle.y), new Coord((int)battle.x, (int)battle.y));
+                RaidRecord raid = player.raids.recList.Find(r => r.x == battle.x && r.y == battle.y);
+                if (raid == null)
+                {
+                    player.raids.recList.Add(raid = new RaidRecord { x = battle.x, y = battle.y, level = tile.pveLevel, type = PveType.COMMON_PVE });
+                }
+                raid.raidTimes++;
+                raid.createdAt = (ulong)now;
+                mServer.Push(p => p == player, ResponseId.RAID_RECORD_LIST, player.raids);
+            }
+            BattleReportContent content = new BattleReportContent { attacker_x = march.from.x, attacker_y = march.from.y, defender_x = battle.x, defender_y = battle.y };
+            content.battleList.Add(battle);
+            Report(player, MailType.PVE_BATTLE_REPORT, won ? "battle_win" : "battle_lose", new ReportContent { battleReportContent = content });
+            Retreat(player, march, now, cargo.travel);
+        }
+
+        /// <summary>
+        /// The troops a boss has left at each of its places (0 to 9), whole until it is fought.
+        /// </summary>
+        private uint[] BossTroops(MapBossPve boss)
+        {
+            Dictionary<string, uint[]> bosses = sBossTroops.GetOrCreateValue(mServer.State);
+            uint[] left;
+            if (!bosses.TryGetValue(BossKey(boss), out left))
+            {
+                Dictionary<string, string> row = mServer.Table("world_boss_configuration").Find(r => r["world_boss_id"] == boss.bossId.ToString());
+                left = new uint[10];
+                foreach (UnitGroupInfo group in Monsters(row["squad"], row["positions"]))
+                {
+                    left[group.pos - 1] = (uint)group.unit_qty;
+                }
+                bosses[BossKey(boss)] = left;
+            }
+            return left;
+        }
+
+        private static string BossKey(MapBossPve boss)
+        {
+            return boss.x + "," + boss.y;
+        }
+
+        /// <summary>
+        /// The troops the boss on the tile has left, by place.
+        /// </summary>
+        [Answers(RequestId.H_GET_PVE_BOSS_TEAM_LIST)]
+        private void OnPveBossTeam(RqTile rq)
+        {
+            MapBossPve boss = MapBlock(MapBlockData.TileCoord2BlockId((int)rq.x, (int)rq.y)).mapBossPve.Find(b => b.x == rq.x && b.y == rq.y);
+            if (boss == null)
+            {
+                throw new Refusal(null, "no boss at " + rq.x + "," + rq.y);
+            }
+            RpPveBossTeam rp = new RpPveBossTeam();
+            rp.unitQty.AddRange(BossTroops(boss));
+            Send(ResponseId.PVE_BOSS_TEAM_LIST, rp);
+        }
+
+        /// <summary>
+        /// A battle running, by its id, a team fighting in it, or its tile: the player's own, else
+        /// any player's; none where nothing fights.
+        /// </summary>
+        [Answers(RequestId.H_GET_BATTLE_INFO)]
+        private void OnBattleInfo(RqBattle rq)
+        {
+            Battle found = null;
+            foreach (PlayerState player in mServer.State.Players())
+            {
+                foreach (MarchInfo march in player.marches.marches)
+                {
+                    Battle battle = player.marchCargo[march.id].battle;
+                    if (battle != null && battle.status == BattleStatus.BATTLE_STATUS_FIGHTING && (found == null || player == mPlayer)
+                        && (battle.id == rq.battleId || (!string.IsNullOrEmpty(rq.teamId) && march.marchTeamId == rq.teamId) || (battle.x == rq.x && battle.y == rq.y && string.IsNullOrEmpty(rq.battleId + rq.teamId))))
+                    {
+                        found = battle;
+                    }
+                }
+            }
+            Send(ResponseId.BATTLE_INFO, new RpBattleInfo { info = found });
+        }
+
+        /// <summary>
+        /// A team's generals with their troops, each group at his team position (from 0) as a
+        /// battle numbers them (from 1).
+        /// </summary>
         private static TroopInfo TeamTroops(PlayerState player, MarchTeam team)
         {
             TroopInfo troops = new TroopInfo { player_id = player.player.id };
             foreach (General general in team == null ? new List<General>() : team.generalList)
             {
-                troops.groups.Add(new UnitGroupInfo { pos = general.teamPosition, hero_name = general.name, hero_level = general.level,
+                troops.groups.Add(new UnitGroupInfo { pos = general.teamPosition + 1, hero_name = general.name, hero_level = general.level,
                     hero_evolve = general.evolveTimes, unit_name = general.unitType, unit_level = general.unitLevel, unit_qty = general.unitQty });
             }
             return troops;

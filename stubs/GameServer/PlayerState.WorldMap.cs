@@ -1,5 +1,6 @@
 // Stand-in for the game server: what it keeps of a player for the world map areas: his bookmarks,
-// his march teams and the marches they are on, and the clock that moves the marches on.
+// his march teams and the marches they are on, the battles they fight, the PvE spaces he has
+// raided, and the clock that moves the marches on.
 using System.Collections.Generic;
 using System.Threading;
 using common;
@@ -19,6 +20,18 @@ namespace GameServer
         public RpMarches marches = new RpMarches();
 
         /// <summary>
+        /// The battles the player's marches are fighting.
+        /// </summary>
+        [Kept(ResponseId.BATTLE_LIST)]
+        public RpBattleList battles = new RpBattleList();
+
+        /// <summary>
+        /// The PvE spaces he has raided.
+        /// </summary>
+        [Kept(ResponseId.RAID_RECORD_LIST)]
+        public RpRaidRecordList raids = new RpRaidRecordList();
+
+        /// <summary>
         /// What a march has with it besides its MarchInfo, by march id.
         /// </summary>
         public Dictionary<string, MarchCargo> marchCargo = new Dictionary<string, MarchCargo>();
@@ -30,11 +43,13 @@ namespace GameServer
     }
 
     /// <summary>
-    /// A march's team, the seconds it takes one way, what it gathers (of what) and what it brings.
+    /// A march's team, the seconds it takes one way, the battle it fights, what it gathers (of
+    /// what) and what it brings.
     /// </summary>
     public class MarchCargo
     {
         public MarchTeam team;
+        public Battle battle;
         public long travel;
         public ResourceType resource;
         public ulong gathering;

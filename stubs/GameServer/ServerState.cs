@@ -219,7 +219,7 @@ namespace GameServer
                 state.buildings.buildingList.Add(new Building { id = state.player.id + "_b2", name = "farm", level = 1, slot = 2 });
                 // The sentry stands in every city, unbuilt (level 0) until the player builds it.
                 state.buildings.buildingList.Add(new Building { id = state.player.id + "_b3", name = "sentry", level = 0, slot = 3 });
-                state.generals.generalList.Add(new General { id = state.player.id + "_g1", name = "general_1", level = 1 });
+                state.generals.generalList.Add(new General { id = state.player.id + "_g1", name = "general_1", level = 1, teamPosition = -1 });
                 state.items.itemList.Add(new PlayerItem { name = "item_1", quantity = 1 });
                 state.mails.category = MailCategory.MAIL_CATEGORY_MAILS;
                 state.AddMail(new MailSummary { id = state.player.id + "_m1", mailType = MailType.SYSTEM_MAIL, senderId = "system", senderName = "system",

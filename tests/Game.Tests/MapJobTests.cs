@@ -109,6 +109,9 @@ public class MapJobTests : IClassFixture<GameAgainstServerFixture>, System.IDisp
             mGame.Server.Push(p => p == mGame.Player, common.ResponseId.BUILDING_LIST, mGame.Player.buildings);
             EngineHost.RunFor(1f);
         }
+        // The team takes its troops from the city's.
+        App.ProxyMgr.TroopProxy.RequestTraining(common.RequestId.H_TRAIN_UNIT, "infantry", 1, 10);
+        EngineHost.RunFor(1f);
         General general = App.ProxyMgr.GeneralProxy.GetGeneralListForMarchteam().Find(g => true) ?? App.ProxyMgr.GeneralProxy.GeneralList.generalList[0];
         MarchTeamVO vo = new MarchTeamVO { cityId = App.ProxyMgr.CityProxy.city.id, position = 0 };
         vo.teamConfiguration.Add(new MarchTeamVO.TeamConfiguration { generalId = general.id, unitType = "infantry", unitLevel = 1, unitQty = 10, teamPosition = 1 });
