@@ -319,3 +319,59 @@ public class AllianceJoinTests : IClassFixture<GameAgainstServerFixture>
         SocialJobTests.CloseEventMenu();
     }
 }
+
+/// <summary>
+/// A member's jobs in an alliance another player leads, the device joining it first where it is
+/// outside.
+/// </summary>
+public class AllianceMemberTests : IClassFixture<GameAgainstServerFixture>, IDisposable
+{
+    private readonly GameAgainstServerFixture mGame;
+    private readonly GameServer.AllianceState mAlliance;
+    private readonly LoggedErrors mErrors = new LoggedErrors();
+
+    public AllianceMemberTests(GameAgainstServerFixture game)
+    {
+        mGame = game;
+        if (mGame.Player.alliance == null)
+        {
+            string token;
+            GameServer.PlayerState leader = mGame.Server.State.CreatePlayer(mGame.Server.State.Register("social-leader", out token), GameServer.ServerState.REALM_ID, CampType.CAMP_TYPE_N);
+            var alliance = new GameServer.AllianceState { info = new AllianceInfo { id = "g1", name = "Guards", tag = "GRD", level = 1, openEnrollment = true } };
+            alliance.members.Add(leader);
+            leader.alliance = alliance;
+            leader.player.allianceId = "g1";
+            leader.player.allianceTitle = AllianceTitle.ALLIANCE_TITLE_LEADER;
+            GameServer.AllianceState.Of(mGame.Server.State).Add(alliance);
+            App.ProxyMgr.AllianceProxy.ApplyAlliance("g1");
+            Assert.True(NetTests.RunUntil(() => App.ProxyMgr.AllianceProxy.HasAlliance(), 5));
+        }
+        mAlliance = mGame.Player.alliance;
+    }
+
+    public void Dispose()
+    {
+        SocialJobTests.CloseEventMenu();
+        mErrors.Dispose();
+        Assert.True(mErrors.errors.Count == 0, string.Join("\n", mErrors.errors));
+    }
+
+    /// <summary>
+    /// The shop's alliance tab lists the wares of the alliance shop, one locked below its alliance
+    /// level.
+    /// </summary>
+    [Fact]
+    public void TheShopsAllianceTabListsTheAllianceWares()
+    {
+        // The player has had the bag's guide, which the shop's first opening starts.
+        App.ProxyMgr.ApplicationProxy.SaveTriggerFTE(TriggerFTE.Inventory.ToString());
+        EngineHost.Tap(App.GUIMgr.MainChrome.transform.Find("MapMenu(Clone)/btnShop").gameObject);
+        ItemShopView shop = SocialJobTests.Shown(() => UnityEngine.Object.FindObjectOfType<ItemShopView>());
+        EngineHost.RunFor(0.5f);
+        SocialJobTests.Tap(shop.typeMenus[(int)ItemFilterType.AllianceShop].toggle);
+        AllianceShopItem[] wares = null;
+        Assert.True(NetTests.RunUntil(() => (wares = shop.gvAllianceShopItems.GetComponentsInChildren<AllianceShopItem>()).Length == 2, 5));
+        Assert.True(wares[0].btnBuy.isEnabled);
+        Assert.False(wares[1].btnBuy.isEnabled);
+    }
+}
