@@ -279,6 +279,22 @@ public class AllianceJoinTests : IClassFixture<GameAgainstServerFixture>
     }
 
     /// <summary>
+    /// An alliance the server keeps, founded by a new player of that device, its leader.
+    /// </summary>
+    internal static GameServer.AllianceState Founded(GameAgainstServerFixture game, string device, AllianceInfo info)
+    {
+        string token;
+        GameServer.PlayerState founder = game.Server.State.CreatePlayer(game.Server.State.Register(device, out token), GameServer.ServerState.REALM_ID, CampType.CAMP_TYPE_N);
+        var alliance = new GameServer.AllianceState { info = info };
+        alliance.members.Add(founder);
+        founder.alliance = alliance;
+        founder.player.allianceId = info.id;
+        founder.player.allianceTitle = AllianceTitle.ALLIANCE_TITLE_LEADER;
+        GameServer.AllianceState.Of(game.Server.State).Add(alliance);
+        return alliance;
+    }
+
+    /// <summary>
     /// The search tab lists the alliance another player founded by the tag typed in; its join button
     /// takes the player in, the first alliance's reward comes as a mail with its attachments, and
     /// the members tab then lists both, a member's menu showing the member's alliance.
@@ -286,14 +302,8 @@ public class AllianceJoinTests : IClassFixture<GameAgainstServerFixture>
     [Fact]
     public void AnAllianceFoundByTheSearchIsJoinedAndListsItsMembers()
     {
-        string token;
-        GameServer.PlayerState founder = mGame.Server.State.CreatePlayer(mGame.Server.State.Register("social-founder", out token), GameServer.ServerState.REALM_ID, CampType.CAMP_TYPE_N);
-        var alliance = new GameServer.AllianceState { info = new AllianceInfo { id = "a1", name = "Knights", tag = "KNT", level = 1, openEnrollment = true } };
-        alliance.members.Add(founder);
-        founder.alliance = alliance;
-        founder.player.allianceId = "a1";
-        founder.player.allianceTitle = AllianceTitle.ALLIANCE_TITLE_LEADER;
-        GameServer.AllianceState.Of(mGame.Server.State).Add(alliance);
+        GameServer.AllianceState alliance = Founded(mGame, "social-founder", new AllianceInfo { id = "a1", name = "Knights", tag = "KNT", level = 1, openEnrollment = true });
+        GameServer.PlayerState founder = alliance.members[0];
 
         App.GUIMgr.MainChrome.OpenEventMenu(new object[] { GUIViewId.AllianceView, null, false, (int)AllianceFuncMenuId.Search });
         AllianceSearchView search = SocialJobTests.Shown(() => UnityEngine.Object.FindObjectOfType<AllianceSearchView>());
@@ -335,14 +345,7 @@ public class AllianceMemberTests : IClassFixture<GameAgainstServerFixture>, IDis
         mGame = game;
         if (mGame.Player.alliance == null)
         {
-            string token;
-            GameServer.PlayerState leader = mGame.Server.State.CreatePlayer(mGame.Server.State.Register("social-leader", out token), GameServer.ServerState.REALM_ID, CampType.CAMP_TYPE_N);
-            var alliance = new GameServer.AllianceState { info = new AllianceInfo { id = "g1", name = "Guards", tag = "GRD", level = 1, openEnrollment = true } };
-            alliance.members.Add(leader);
-            leader.alliance = alliance;
-            leader.player.allianceId = "g1";
-            leader.player.allianceTitle = AllianceTitle.ALLIANCE_TITLE_LEADER;
-            GameServer.AllianceState.Of(mGame.Server.State).Add(alliance);
+            AllianceJoinTests.Founded(mGame, "social-leader", new AllianceInfo { id = "g1", name = "Guards", tag = "GRD", level = 1, openEnrollment = true });
             App.ProxyMgr.AllianceProxy.ApplyAlliance("g1");
             Assert.True(NetTests.RunUntil(() => App.ProxyMgr.AllianceProxy.HasAlliance(), 5));
         }
