@@ -18,7 +18,6 @@ namespace GameServer
             { RequestId.H_AUTOBUILDING, new[] { ResponseId.AUTOBUILDING_STATUS } },
             { RequestId.H_BUY_AUTOBUILDING, new[] { ResponseId.AUTOBUILDING_STATUS } },
             { RequestId.H_CHANGE_CASTLE_SKIN, new[] { ResponseId.CASLE_SKIN } },
-            { RequestId.H_GATHER_RES_BY_TYPE, new[] { ResponseId.CITY } },
             { RequestId.H_REPAIRE_CITY, new[] { ResponseId.CITY } },
             { RequestId.H_REBUILD_CITY, new[] { ResponseId.CITY } },
             // PlayerItemProxy
@@ -32,11 +31,7 @@ namespace GameServer
             { RequestId.H_PUT_BUY_ENERGY_TIMES, new[] { ResponseId.ENERGY_BUY_TIMES } },
             // GeneralProxy, GeneralFragmentProxy
             { RequestId.H_ENGAGE_GENERAL, new[] { ResponseId.GENERAL_LIST } },
-            { RequestId.H_UPGRADE_GENERAL, new[] { ResponseId.GENERAL_LIST } },
-            { RequestId.H_PUT_ENHANCE_GENERAL, new[] { ResponseId.GENERAL_LIST } },
             { RequestId.H_PUT_ENVOLE_GENERAL, new[] { ResponseId.GENERAL_LIST } },
-            { RequestId.H_PUT_REBORN_GENERAL, new[] { ResponseId.GENERAL_LIST } },
-            { RequestId.H_PUT_UPGRADE_GENERAL_SKILL, new[] { ResponseId.GENERAL_LIST } },
             { RequestId.H_PUT_COMPOSITE_GENERAL, new[] { ResponseId.GENERAL_FRAGMENT_LIST, ResponseId.GENERAL_LIST } },
             { RequestId.H_PUT_DECOMPOSITE_GENERAL, new[] { ResponseId.GENERAL_FRAGMENT_LIST } },
             // EquipmentProxy, EquipmentSmeltView

@@ -81,6 +81,10 @@ namespace GameServer
             yield return new KeyValuePair<ResponseId, object>(ResponseId.PLAYER_ITEM_LIST, items);
             yield return new KeyValuePair<ResponseId, object>(ResponseId.MAIL_LIST, mails);
             yield return new KeyValuePair<ResponseId, object>(ResponseId.QUESTS, quests);
+            foreach (Job job in jobs.Values)
+            {
+                yield return new KeyValuePair<ResponseId, object>(ResponseId.JOB_INFO, job.info);
+            }
             foreach (FieldInfo field in GetType().GetFields())
             {
                 KeptAttribute kept = field.GetCustomAttribute<KeptAttribute>();
@@ -208,6 +212,9 @@ namespace GameServer
                 state.player.realmId = realmId;
                 state.player.campType = camp;
                 state.player.createAt = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+                // The growth points of a general's first enhancement, which the tutorial's
+                // enhancement guide has the player make.
+                state.player.growthPoint = 10;
 
                 state.city.id = state.player.id + "_city";
                 state.city.playerId = state.player.id;
@@ -215,10 +222,16 @@ namespace GameServer
                 state.city.x = (uint)(100 + mNextUserId * 3);
                 state.city.y = (uint)(100 + mNextUserId * 5);
                 state.city.food = state.city.silver = state.city.wood = 1000;
+                // The city the tutorial's offline one is: the fortress, the sentry unbuilt (level 0)
+                // until the player builds it, the officer quarter; with the farm on its block, making
+                // food from now, and the storehouse (slot 6) that holds the resources. The research
+                // centre's block (2) is left for the player to build on.
                 state.buildings.buildingList.Add(new Building { id = state.player.id + "_b1", name = "fortress", level = 1, slot = 1 });
-                state.buildings.buildingList.Add(new Building { id = state.player.id + "_b2", name = "farm", level = 1, slot = 2 });
-                // The sentry stands in every city, unbuilt (level 0) until the player builds it.
                 state.buildings.buildingList.Add(new Building { id = state.player.id + "_b3", name = "sentry", level = 0, slot = 3 });
+                state.buildings.buildingList.Add(new Building { id = state.player.id + "_b4", name = "officerquarter", level = 1, slot = 4 });
+                state.buildings.buildingList.Add(new Building { id = state.player.id + "_b6", name = "storehouse", level = 1, slot = 6 });
+                state.buildings.buildingList.Add(new Building { id = state.player.id + "_b29", name = "farm", level = 1, slot = 29 });
+                state.resBuildings.resBuildingList.Add(new ResBuilding { slot = 29, lastUpdatedAt = state.player.createAt });
                 state.generals.generalList.Add(new General { id = state.player.id + "_g1", name = "general_1", level = 1 });
                 state.items.itemList.Add(new PlayerItem { name = "item_1", quantity = 1 });
                 state.mails.category = MailCategory.MAIL_CATEGORY_MAILS;

@@ -180,32 +180,31 @@ public class CityJobTests : IClassFixture<GameAgainstServerFixture>, IDisposable
         // More than the camp trains at once cannot be sent; a count it can is.
         view.inputQuantity.value = "500";
         Assert.False(view.btnTrain.isEnabled);
-        view.inputQuantity.value = "25";
+        view.inputQuantity.value = "3";
         Tap(view.btnTrain.gameObject);
-        Assert.True(NetTests.RunUntil(() => view.lblOwn.text == (before + 25).ToString(), 5));
+        // The training lasts its troops' time, a second each, its speed-up offered meanwhile.
+        Assert.True(NetTests.RunUntil(() => view.btnSpeedUp.gameObject.activeSelf, 3));
+        Assert.Equal(before.ToString(), view.lblOwn.text);
+        Assert.True(NetTests.RunUntil(() => view.lblOwn.text == (before + 3).ToString(), 10));
+        Assert.False(view.btnSpeedUp.gameObject.activeSelf);
         App.GUIMgr.MainChrome.CloseEventMenu(null);
         EngineHost.RunFor(1f);
 
         Tap(Slot(102).gameObject);
         MilitaryOverviewDialog overview = Dialog<MilitaryOverviewDialog>(GUIDialogId.MilitaryOverview);
         TroopOverviewItem row = overview.troopList.GetComponentInChildren<TroopOverviewItem>();
-        Assert.Equal((before + 25).ToString(), row.ownCount.text);
+        Assert.Equal((before + 3).ToString(), row.ownCount.text);
         Tap(row.btnDismiss.gameObject);
         TroopDismissDialog dismiss = Dialog<TroopDismissDialog>(GUIDialogId.TroopDismiss);
-        dismiss.inputQuantity.value = "10";
+        dismiss.inputQuantity.value = "2";
         Tap(dismiss.btnOk.gameObject);
-        Assert.True(NetTests.RunUntil(() => App.ProxyMgr.TroopProxy.GetMaxCanDismissTroopCount("infantry", 1) == before + 15, 5));
+        Assert.True(NetTests.RunUntil(() => App.ProxyMgr.TroopProxy.GetMaxCanDismissTroopCount("infantry", 1) == before + 1, 5));
         Assert.True(NetTests.RunUntil(() => App.GUIMgr.GetDialog(GUIDialogId.TroopDismiss) == null, 3));
     }
 
     [Fact]
-    public void TheResearchCentreBuiltOffersItsResearchesAndOneResearchedShowsItsLevel()
+    public void TheResearchCentreBuiltOffersItsResearchesAndOneResearchedShowsItsLevelOnceItsFreeFinishEndsIt()
     {
-        // The new city leaves the research centre's block (2) empty, as the tutorial's research
-        // guide expects; the stand-in's may hold a farm there.
-        mGame.Player.buildings.buildingList.RemoveAll(b => b.slot == 2 && b.name != "researchcenter");
-        App.SocketMgr.FakeDispatch(ResponseId.BUILDING_LIST, ProtoBuf.Serializer.DeepClone(mGame.Player.buildings));
-        EngineHost.RunFor(1f);
         if (App.ProxyMgr.CityProxy.GetBuilding(2).level == 0)
         {
             Upgrade(2);
@@ -218,9 +217,73 @@ public class CityJobTests : IClassFixture<GameAgainstServerFixture>, IDisposable
         Assert.Equal("0/3", slot.lblLevel.text);
         Tap(slot.gameObject);
         Tap(Dialog<ResearchInfoDialog>(GUIDialogId.ResearchInfo).buttonResearch.gameObject);
+        // The research lasts its minute; as that is within the free time, its free finish ends it.
+        Assert.True(NetTests.RunUntil(() => App.GUIMgr.GetDialog(GUIDialogId.ResearchInfo) == null, 3));
+        Assert.Equal(0, App.ProxyMgr.ResearchProxy.GetResearchLevel("research_1"));
+        Tap(view.slotGrid.GetComponentInChildren<ResearchSlotItem>().gameObject);
+        Tap(Dialog<ResearchInfoDialog>(GUIDialogId.ResearchInfo).buttonFree.gameObject);
+        Tap(Dialog<InstantFinishDialog>(GUIDialogId.InstantFinish).btnFree.gameObject);
 
         Assert.True(NetTests.RunUntil(() => App.ProxyMgr.ResearchProxy.GetResearchLevel("research_1") == 1, 5));
         Assert.Equal("1/3", view.slotGrid.GetComponentInChildren<ResearchSlotItem>().lblLevel.text);
+    }
+
+    [Fact]
+    public void TheFarmsCollectTakesWhatItMadeIntoTheCityUnlessTheStoreIsFull()
+    {
+        uint farm = App.ProxyMgr.CityProxy.MaxLevelBuidingByBuildName("farm").slot;
+        // The farm has made food these five minutes.
+        mGame.Player.resBuildings.resBuildingList.Find(r => r.slot == farm).lastUpdatedAt -= 300;
+        App.SocketMgr.FakeDispatch(ResponseId.RES_BUILDING_LIST, ProtoBuf.Serializer.DeepClone(mGame.Player.resBuildings));
+        int made = App.ProxyMgr.CityProxy.GetResCollectable(farm);
+        ulong food = App.ProxyMgr.CityProxy.GetResource(CityProxy.ResType.FOOD);
+        Assert.True(made >= 300);
+
+        CityView.Current.buildingManager.OnResourceCollectClicked(farm);
+
+        Assert.True(NetTests.RunUntil(() => App.ProxyMgr.CityProxy.GetResource(CityProxy.ResType.FOOD) >= food + 300
+            && App.ProxyMgr.CityProxy.GetResCollectable(farm) < made, 5));
+
+        // With the store full, the collect tells so and sends nothing.
+        mGame.Player.resBuildings.resBuildingList.Find(r => r.slot == farm).lastUpdatedAt -= 300;
+        App.SocketMgr.FakeDispatch(ResponseId.RES_BUILDING_LIST, ProtoBuf.Serializer.DeepClone(mGame.Player.resBuildings));
+        RpCity full = ProtoBuf.Serializer.DeepClone(mGame.Player.city);
+        full.food = App.ProxyMgr.CityProxy.GetResourceCapacity(CityProxy.ResType.FOOD);
+        App.SocketMgr.FakeDispatch(ResponseId.CITY, full);
+        mRequests.Clear();
+        CityView.Current.buildingManager.OnResourceCollectClicked(farm);
+        EngineHost.RunFor(1f);
+        Assert.NotNull(App.GUIMgr.GetDialog(GUIDialogId.Confirmation));
+        Assert.DoesNotContain(RequestId.H_GATHER_RES_BY_TYPE, mRequests);
+        App.SocketMgr.FakeDispatch(ResponseId.CITY, ProtoBuf.Serializer.DeepClone(mGame.Player.city));
+    }
+
+    [Fact]
+    public void AGeneralGrownByAnEnhancementIsRebornToNoneWithMostOfItsGrowthBack()
+    {
+        string general = App.ProxyMgr.GeneralProxy.GetGeneralByName("general_1").id;
+        App.GUIMgr.MainChrome.OpenEventMenu(new object[] { GUIViewId.GeneralView, null });
+        GeneralManageView view = EventMenuView<GeneralManageView>();
+        EngineHost.RunFor(1f);
+        Tap(view.tglCombo.gameObject);
+        // Not grown yet, he is not reborn: a toaster tells so.
+        int toasters = App.GUIMgr.toasterContainer.transform.childCount;
+        Tap(view.generalStatus.btnRebirth.gameObject);
+        Assert.Equal(toasters + 1, App.GUIMgr.toasterContainer.transform.childCount);
+        Assert.Null(App.GUIMgr.GetDialog(GUIDialogId.GeneralReBirth));
+
+        // The new player's growth points pay his first enhancement.
+        long growth = App.ProxyMgr.PlayerProxy.player.growthPoint;
+        App.ProxyMgr.GeneralProxy.EnhanceGeneral(general);
+        Assert.True(NetTests.RunUntil(() => App.ProxyMgr.GeneralProxy.GetGeneral(general).enhanseTimes == 1, 5));
+        Assert.Equal(growth - 10, App.ProxyMgr.PlayerProxy.player.growthPoint);
+
+        Tap(view.generalStatus.btnRebirth.gameObject);
+        Tap(Dialog<GeneralReBirthDialog>(GUIDialogId.GeneralReBirth).btnReBirth.gameObject);
+        Tap(Dialog<DoubleConfirmDialogTemp>(GUIDialogId.DoubleConfirm).btnConfirm.gameObject);
+
+        Assert.True(NetTests.RunUntil(() => App.ProxyMgr.GeneralProxy.GetGeneral(general).enhanseTimes == 0, 5));
+        Assert.Equal(growth - 10 + 8, App.ProxyMgr.PlayerProxy.player.growthPoint);
     }
 
     [Fact]

@@ -60,6 +60,24 @@ public class ServerTests : IClassFixture<GameAgainstServerFixture>
     }
 
     [Fact]
+    public void ATrainingLastsItsTroopsTimeUntilItsSpeedUpEndsItForTheGoldItsTimeLeftCosts()
+    {
+        mGame.Player.player.gold = 10;
+        ulong before = App.ProxyMgr.TroopProxy.GetMaxCanDismissTroopCount("cavalry", 1);
+
+        App.ProxyMgr.TroopProxy.RequestTraining(RequestId.H_TRAIN_UNIT, "cavalry", 1, 120);
+        Assert.True(NetTests.RunUntil(() => App.ProxyMgr.JobProxy.TrainingJobs.Count == 1));
+        JobVO job = App.ProxyMgr.JobProxy.TrainingJobs[0];
+        Assert.Equal(120ul, job.Duration);
+        App.ProxyMgr.JobProxy.RequestInstantJob(job.JobID);
+
+        Assert.True(NetTests.RunUntil(() => App.ProxyMgr.JobProxy.TrainingJobs.Count == 0));
+        Assert.Equal(before + 120, App.ProxyMgr.TroopProxy.GetMaxCanDismissTroopCount("cavalry", 1));
+        // Two minutes left cost two gold.
+        Assert.Equal(8ul, App.ProxyMgr.PlayerProxy.player.gold);
+    }
+
+    [Fact]
     public void AReportListedFromTheMailboxComesWithTheContentTheServerKeepsForIt()
     {
         string id = mGame.Server.State.NextId("report");

@@ -78,12 +78,12 @@ public class SceneTapTests : IClassFixture<GameAgainstServerFixture>
                 posted.Add((id, param));
         };
         Transform slots = CityView.Current.transform.Find("BuildingsRoot");
-        Transform farm = slots.Find("Slot_2");
-        Assert.Equal("farm", App.ProxyMgr.CityProxy.bdlist[2].name);
+        Transform farm = slots.Find("Slot_29");
+        Assert.Equal("farm", App.ProxyMgr.CityProxy.bdlist[29].name);
 
         EngineHost.Tap(farm.gameObject);
         Assert.True(NetTests.RunUntil(() => posted.Count >= 2, 2));
-        Assert.Equal(new (EventId, object)[] { (EventId.SceneClick, SceneClickType.CityBuilding), (EventId.CityViewInteractiveFocusToSlot, 2u) }, posted);
+        Assert.Equal(new (EventId, object)[] { (EventId.SceneClick, SceneClickType.CityBuilding), (EventId.CityViewInteractiveFocusToSlot, 29u) }, posted);
         BaseBuildingInfoView info = null;
         Assert.True(NetTests.RunUntil(() => (info = UnityEngine.Object.FindObjectOfType<BaseBuildingInfoView>()) != null && info.basicBuildingInfoView.lblName.text != "", 2));
         Assert.Equal(DI18n.T("building.farm.name"), info.basicBuildingInfoView.lblName.text);
