@@ -110,8 +110,12 @@ public class MapJobTests : IClassFixture<GameAgainstServerFixture>, System.IDisp
             EngineHost.RunFor(1f);
         }
         // The team takes its troops from the city's.
+        // The training lasts its troops' time: the team waits for it, sped up.
         App.ProxyMgr.TroopProxy.RequestTraining(common.RequestId.H_TRAIN_UNIT, "infantry", 1, 10);
-        EngineHost.RunFor(1f);
+        Assert.True(NetTests.RunUntil(() => App.ProxyMgr.JobProxy.TrainingJobs.Count == 1));
+        mGame.Player.player.gold += 10;
+        App.ProxyMgr.JobProxy.RequestInstantJob(App.ProxyMgr.JobProxy.TrainingJobs[0].JobID);
+        Assert.True(NetTests.RunUntil(() => App.ProxyMgr.JobProxy.TrainingJobs.Count == 0));
         General general = App.ProxyMgr.GeneralProxy.GetGeneralListForMarchteam().Find(g => true) ?? App.ProxyMgr.GeneralProxy.GeneralList.generalList[0];
         MarchTeamVO vo = new MarchTeamVO { cityId = App.ProxyMgr.CityProxy.city.id, position = 0 };
         vo.teamConfiguration.Add(new MarchTeamVO.TeamConfiguration { generalId = general.id, unitType = "infantry", unitLevel = 1, unitQty = 10, teamPosition = 1 });
