@@ -51,11 +51,20 @@ static class TestSupport
     public static void StartGame(string persistent, UnityEngine.Application.LogCallback log = null)
     {
         CloseAppDumpers();
+        NoTutorial();
         typeof(GStatusMgr).GetField("mInstant", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         UnloadTable(typeof(GDSKit.city_building));
         UnityEngine.EngineHost.Configure(DataFolder(), persistent);
         UnityEngine.Application.logMessageReceived += log;
         new UnityEngine.GameObject("Startup", typeof(Startup));
+    }
+
+    /// <summary>
+    /// No tutorial or guide running, as in a fresh process: a test before may have left one.
+    /// </summary>
+    static void NoTutorial()
+    {
+        AppEnv.IsFTE = AppEnv.IsTriggerFTE = AppEnv.IsFTEFakeFode = false;
     }
 
     /// <summary>
@@ -65,6 +74,7 @@ static class TestSupport
     public static GUIMgr StartGUI(string persistent)
     {
         UnityEngine.EngineHost.Configure(DataFolder(), persistent);
+        NoTutorial();
         _ = GStatusMgr.Instant;
         App.EventMgr = new EventKit.EventMgr();
         CloseAppDumpers();
