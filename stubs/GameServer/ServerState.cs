@@ -39,7 +39,8 @@ namespace GameServer
         public Dictionary<string, ReportContent> reports = new Dictionary<string, ReportContent>();
 
         /// <summary>
-        /// The player as the other players see them (a mail's sender, a chat line's speaker).
+        /// The player as the other players see them (a mail's sender, a chat line's speaker), with
+        /// their alliance's title, name, tag and banner.
         /// </summary>
         public RpPlayerInfo Info()
         {
@@ -52,6 +53,13 @@ namespace GameServer
             info.featsLevel = (int)player.featsLevel;
             info.vipExperience = player.vipExperience;
             info.allianceId = player.allianceId;
+            info.allianceTitle = player.allianceTitle;
+            if (alliance != null)
+            {
+                info.allianceName = alliance.info.name;
+                info.allianceTag = alliance.info.tag;
+                info.allianceFlag = alliance.info.flag;
+            }
             info.campPosition = player.campPosition;
             info.capitalPosition = player.capitalPosition;
             info.cityX = (int)city.x;
@@ -232,7 +240,7 @@ namespace GameServer
                 state.buildings.buildingList.Add(new Building { id = state.player.id + "_b6", name = "storehouse", level = 1, slot = 6 });
                 state.buildings.buildingList.Add(new Building { id = state.player.id + "_b29", name = "farm", level = 1, slot = 29 });
                 state.resBuildings.resBuildingList.Add(new ResBuilding { slot = 29, lastUpdatedAt = state.player.createAt });
-                state.generals.generalList.Add(new General { id = state.player.id + "_g1", name = "general_1", level = 1 });
+                state.generals.generalList.Add(new General { id = state.player.id + "_g1", name = "general_1", level = 1, teamPosition = -1 });
                 state.items.itemList.Add(new PlayerItem { name = "item_1", quantity = 1 });
                 state.mails.category = MailCategory.MAIL_CATEGORY_MAILS;
                 state.AddMail(new MailSummary { id = state.player.id + "_m1", mailType = MailType.SYSTEM_MAIL, senderId = "system", senderName = "system",
