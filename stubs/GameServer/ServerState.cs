@@ -231,13 +231,15 @@ namespace GameServer
                 state.city.y = (uint)(100 + mNextUserId * 5);
                 state.city.food = state.city.silver = state.city.wood = 1000;
                 // The city the tutorial's offline one is: the fortress, the sentry unbuilt (level 0)
-                // until the player builds it, the officer quarter; with the farm on its block, making
-                // food from now, and the storehouse (slot 6) that holds the resources. The research
-                // centre's block (2) is left for the player to build on.
+                // until the player builds it, the officer quarter, the infantry camp the tutorial
+                // trains in; with the farm on its block, making food from now, and the storehouse
+                // (slot 6) that holds the resources. The research centre's block (2) is left for the
+                // player to build on.
                 state.buildings.buildingList.Add(new Building { id = state.player.id + "_b1", name = "fortress", level = 1, slot = 1 });
                 state.buildings.buildingList.Add(new Building { id = state.player.id + "_b3", name = "sentry", level = 0, slot = 3 });
                 state.buildings.buildingList.Add(new Building { id = state.player.id + "_b4", name = "officerquarter", level = 1, slot = 4 });
                 state.buildings.buildingList.Add(new Building { id = state.player.id + "_b6", name = "storehouse", level = 1, slot = 6 });
+                state.buildings.buildingList.Add(new Building { id = state.player.id + "_b12", name = "infantrycamp", level = 1, slot = 12 });
                 state.buildings.buildingList.Add(new Building { id = state.player.id + "_b29", name = "farm", level = 1, slot = 29 });
                 state.resBuildings.resBuildingList.Add(new ResBuilding { slot = 29, lastUpdatedAt = state.player.createAt });
                 state.generals.generalList.Add(new General { id = state.player.id + "_g1", name = "general_1", level = 1, teamPosition = -1 });
