@@ -102,6 +102,8 @@ public class MapJobTests : IClassFixture<GameAgainstServerFixture>, System.IDisp
     /// </summary>
     private MarchTeam MakeTeam()
     {
+        if (App.ProxyMgr.MarchTeamProxy.GetAvailableTeam() != null)
+            return App.ProxyMgr.MarchTeamProxy.GetAvailableTeam();
         // The city's officer quarter opens the first team's slot.
         if (!mGame.Player.buildings.buildingList.Exists(b => b.name == "officerquarter"))
         {
@@ -161,6 +163,40 @@ public class MapJobTests : IClassFixture<GameAgainstServerFixture>, System.IDisp
         }
         finally
         {
+            LeaveMap();
+        }
+    }
+
+    /// <summary>
+    /// A PvE space's attack, from its tile's info through the squad dialog, sends the team; the
+    /// team's row in the console, tapped while it fights, plays the battle in the PvE battle scene
+    /// to its result, and the battle's report comes to the mailbox.
+    /// </summary>
+    [Fact]
+    public void APvESpaceAttackedFromItsTileIsWatchedToItsResultAndReported()
+    {
+        try
+        {
+            EnterMap();
+            MarchTeam team = MakeTeam();
+            MapView.Current.DoClickOnTile(MapView.Current.GetComponentInChildren<MapTileShellPVE>().coord);
+            EngineHost.RunFor(1f);
+            Tap(App.GUIMgr.MainChrome.GetComponentInChildren<MapPVESpaceInfoView>().menuGo.GetComponentInChildren<CityInfoMenuItem>().btnMenu.gameObject);
+            Tap(Dialog<PVESquadInfoDialog>(GUIDialogId.PVESquadInfo).btnAttack.gameObject);
+            Assert.True(NetTests.RunUntil(() => App.ProxyMgr.MarchTeamProxy.GetMarchTeamById(team.marchTeamId).status == MarchTeamStatus.TEAM_BATTLE, 30));
+
+            Menu("ConsoleMenu").Find("marchTeamMenu/ConsoleNavigationTeamMenuItem(Clone)").GetComponent<ConsoleNavigationTeamMenuItem>().OnMenuClick();
+            Assert.True(NetTests.RunUntil(() => App.SceneMgr.CurrentSceneId == SceneId.scn_pve_wild, 10));
+            Assert.True(NetTests.RunUntil(() => App.GUIMgr.GetDialog(GUIDialogId.BattleResult) != null, 60));
+            Assert.True(NetTests.RunUntil(() => mGame.Player.mails.mailList.Exists(m => m.mailType == MailType.PVE_BATTLE_REPORT)
+                && App.ProxyMgr.MailProxy.GetMailSummary(mGame.Player.mails.mailList.FindLast(m => m.mailType == MailType.PVE_BATTLE_REPORT).id) != null, 30));
+            Tap(Dialog<BattleResultDialog>(GUIDialogId.BattleResult).btnOk.gameObject);
+            Assert.True(NetTests.RunUntil(() => App.SceneMgr.IsInMapScene, 10));
+            Assert.True(NetTests.RunUntil(() => App.ProxyMgr.MarchTeamProxy.GetMarchTeamById(team.marchTeamId).status == MarchTeamStatus.TEAM_IDLE, 30));
+        }
+        finally
+        {
+            App.GUIMgr.CloseAllDialogs();
             LeaveMap();
         }
     }
