@@ -1212,11 +1212,12 @@ public class MarchTeamProxy : Proxy
             case MarchType.PVE_BOSS:
                 return App.ProxyMgr.BuffDataProxy.GetMarchSpeedBuff("pve_raiding");
             case MarchType.ATTACK_MARCH:
-                if (subType == MarchSubType.PVE_MARCH)
+                // A mass's time (MassTimeSelectMediator) asks with the boss or tile sub type.
+                if (subType == MarchSubType.PVE_MARCH || subType == MarchSubType.BOSS_MARCH)
                 {
                     return App.ProxyMgr.BuffDataProxy.GetMarchSpeedBuff("pve_raiding");
                 }
-                else if (subType == MarchSubType.PVP_MARCH)
+                else if (subType == MarchSubType.PVP_MARCH || subType == MarchSubType.TILE_MARCH)
                 {
                     return App.ProxyMgr.BuffDataProxy.GetMarchSpeedBuff("siege");
                 }

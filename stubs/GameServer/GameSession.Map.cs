@@ -3,7 +3,7 @@
 // level, its camp_region the tile camp, as the world map file mapuint16.bytes gives them): one
 // resource field of each resource_tile row, one world boss of each world_boss_configuration row
 // (in any region) and one treasure of each treasure row, each on a free tile of its region in the
-// block, the same tile each time it is asked.
+// block, the same tile each time it is asked (where it was first placed, cities coming later).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -17,6 +17,11 @@ namespace GameServer
         private const int MAP_SIDE = 800;
 
         private static byte[] sMapTiles;
+
+        /// <summary>
+        /// Each block's placed resources, bosses and treasures, by server.
+        /// </summary>
+        private static readonly System.Runtime.CompilerServices.ConditionalWeakTable<ServerState, Dictionary<uint, RpMap>> sPlaced = new System.Runtime.CompilerServices.ConditionalWeakTable<ServerState, Dictionary<uint, RpMap>>();
 
         /// <summary>
         /// The tile word of the world map file at x, y (4 bytes a tile, little-endian, row by row).
@@ -80,6 +85,25 @@ namespace GameServer
                     }
                 }
             }
+            // What the tables place stays where it was first placed, as cities come.
+            RpMap placed;
+            Dictionary<uint, RpMap> blocks = sPlaced.GetOrCreateValue(mServer.State);
+            if (blocks.TryGetValue(blockId, out placed))
+            {
+                map.mapResources.AddRange(placed.mapResources);
+                map.mapTreasures.AddRange(placed.mapTreasures);
+                foreach (MapBossPve boss in placed.mapBossPve)
+                {
+                    boss.currentPower = 0;
+                    foreach (uint troops in BossTroops(boss))
+                    {
+                        boss.currentPower += (int)troops;
+                    }
+                    map.mapBossPve.Add(boss);
+                }
+                return map;
+            }
+            blocks[blockId] = map;
 
             var resources = mServer.Table("resource_tile");
             for (int i = 0; i < resources.Count; i++)

@@ -192,6 +192,81 @@ namespace GameServer
             StartMarch(null, MarchType.SPY_MARCH, MarchSubType.PVP_MARCH, MarchLineModel.MARCH_LINE_ATTACK_MARCHING, mPlayer.city.x, mPlayer.city.y, rq.x, rq.y);
         }
 
+        /// <summary>
+        /// A mass the player leads waits at his city for the time he picked, then sets out on its
+        /// target (a boss, else a city) as one march.
+        /// </summary>
+        [Answers(RequestId.H_CREATE_MASS_MARCH)]
+        private void OnCreateMassMarch(RqCreateMassMarch rq)
+        {
+            if (mPlayer.alliance == null)
+            {
+                throw new Refusal(null, "a mass is led in an alliance");
+            }
+            bool boss = MapBlock(MapBlockData.TileCoord2BlockId((int)rq.toX, (int)rq.toY)).mapBossPve.Exists(b => b.x == rq.toX && b.y == rq.toY);
+            StartMarch(rq.marchTeamId, boss ? MarchType.PVE_BOSS : MarchType.ATTACK_MARCH, MarchSubType.MASTER_MASS_MARCH, MarchLineModel.MARCH_LINE_ATTACK_MARCHING,
+                rq.fromX, rq.fromY, rq.toX, rq.toY, rq.duration);
+            SendMassCounts();
+        }
+
+        /// <summary>
+        /// The masses of the player's alliance (attack), or those on its members' cities (defence).
+        /// </summary>
+        [Answers(RequestId.H_GET_MASS_MARCH_LIST)]
+        private void OnMassMarchList(RqGetMassMarchList rq)
+        {
+            RpMassMarchList rp = new RpMassMarchList { type = rq.type };
+            rp.massMarchList.AddRange(Masses(mPlayer, rq.type));
+            Send(ResponseId.MASS_MARCH_LIST, rp);
+        }
+
+        private List<MarchInfo> Masses(PlayerState viewer, MassMarchType type)
+        {
+            var masses = new List<MarchInfo>();
+            foreach (PlayerState player in mServer.State.Players())
+            {
+                foreach (MarchInfo march in player.marches.marches)
+                {
+                    PlayerState target = mServer.State.Players().Find(p => p.city.x == march.to.x && p.city.y == march.to.y);
+                    bool ours = viewer.alliance != null && player.alliance == viewer.alliance;
+                    if (march.massType == MassType.MASS_MASTER && march.marchStatus != MarchStatus.MARCH_STATUS_RETREAT && (type == MassMarchType.MASS_MARCH_TYPE_ATTACK ? ours
+                        : !ours && target != null && (target == viewer || viewer.alliance != null && target.alliance == viewer.alliance)))
+                    {
+                        masses.Add(march);
+                    }
+                }
+            }
+            return masses;
+        }
+
+        /// <summary>
+        /// Each player's count of his alliance's masses and of those on its cities.
+        /// </summary>
+        private void SendMassCounts()
+        {
+            foreach (PlayerState player in mServer.State.Players())
+            {
+                mServer.Push(p => p == player, ResponseId.MASS_MARCH_COUNT, new RpMassMarchCount { activeMassMarchCount = (uint)Masses(player, MassMarchType.MASS_MARCH_TYPE_ATTACK).Count,
+                    passiveMassMarchCount = (uint)Masses(player, MassMarchType.MASS_MARCH_TYPE_DEFENSE).Count });
+            }
+        }
+
+        /// <summary>
+        /// The leader calls off his mass while it waits: the team is home at once.
+        /// </summary>
+        [Answers(RequestId.H_DISMISS_MASS_MARCH)]
+        private void OnDismissMassMarch(RqDismissMassMarch rq)
+        {
+            MarchInfo march = mPlayer.marches.marches.Find(m => m.id == rq.marchId && m.marchStatus == MarchStatus.MARCH_STATUS_WAIT_MASS);
+            if (march == null)
+            {
+                throw new Refusal(null, "no mass of yours waits: " + rq.marchId);
+            }
+            Retreat(mPlayer, march, DateTimeOffset.UtcNow.ToUnixTimeSeconds(), 0);
+            SendMarches(mPlayer);
+            OnMassMarchList(new RqGetMassMarchList { type = MassMarchType.MASS_MARCH_TYPE_ATTACK });
+        }
+
         [Answers(RequestId.H_RECALL_MARCH_TEAM)]
         private void OnRecallMarchTeam(RqRecallMarchTeam rq)
         {
@@ -201,12 +276,17 @@ namespace GameServer
                 throw new Refusal(null, "the team is on no march it can turn back from");
             }
             long now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
-            long back = march.marchStatus == MarchStatus.MARCH_STATUS_MARCHING ? now - (long)march.jobParams.startAt : mPlayer.marchCargo[march.id].travel;
+            long back = march.marchStatus == MarchStatus.MARCH_STATUS_MARCHING ? now - (long)march.jobParams.startAt
+                : march.marchStatus == MarchStatus.MARCH_STATUS_WAIT_MASS ? 0 : mPlayer.marchCargo[march.id].travel;
             Retreat(mPlayer, march, now, back);
             SendMarches(mPlayer);
         }
 
-        private void StartMarch(string marchTeamId, MarchType type, MarchSubType subType, MarchLineModel line, uint fromX, uint fromY, uint toX, uint toY)
+        /// <summary>
+        /// A march of the team (none for a spy) from its tile to its target; a mass (wait seconds
+        /// given) first waits that long as its leader's mass of one member.
+        /// </summary>
+        private void StartMarch(string marchTeamId, MarchType type, MarchSubType subType, MarchLineModel line, uint fromX, uint fromY, uint toX, uint toY, uint wait = 0)
         {
             MarchTeam team = marchTeamId == null ? null : Team(marchTeamId);
             if (team != null && (team.status != MarchTeamStatus.TEAM_IDLE || team.generalList.Count == 0))
@@ -231,6 +311,17 @@ namespace GameServer
             if (team != null)
             {
                 team.status = MarchTeamStatus.TEAM_MARCHING;
+            }
+            if (wait > 0)
+            {
+                march.massType = MassType.MASS_MASTER;
+                march.marchStatus = MarchStatus.MARCH_STATUS_WAIT_MASS;
+                march.jobParams = new JobParams { startAt = (ulong)now, duration = wait, endAt = (ulong)now + wait };
+                march.massMarchInfo = new MassMarchInfo { endAt = (long)march.jobParams.endAt, totalPower = (long)TroopCount(TeamTroops(mPlayer, team)) };
+                march.massMarchInfo.memberList.Add(new MassMarchMember { playerInfo = march.playerInfo, marchId = march.id, marchStatus = march.marchStatus, marchTeam = team, jobParams = march.jobParams });
+                MapBossPve boss = MapBlock(MapBlockData.TileCoord2BlockId((int)toX, (int)toY)).mapBossPve.Find(b => b.x == toX && b.y == toY);
+                march.targetInfo = boss == null ? null : new MarchTargetInfo { pveBossInfo = new MarchTargetPveBossInfo { bossid = boss.bossId } };
+                team.status = MarchTeamStatus.TEAM_WAIT_MASS;
             }
             SendMarches(mPlayer);
             StartMarchClock(mPlayer);
@@ -313,6 +404,14 @@ namespace GameServer
                     {
                         EndBattle(player, march, now);
                     }
+                    else if (march.marchStatus == MarchStatus.MARCH_STATUS_WAIT_MASS)
+                    {
+                        // The mass sets out.
+                        long travel = player.marchCargo[march.id].travel;
+                        march.marchStatus = MarchStatus.MARCH_STATUS_MARCHING;
+                        march.jobParams = new JobParams { startAt = (ulong)now, duration = (ulong)travel, endAt = (ulong)(now + travel) };
+                        player.marchCargo[march.id].team.status = MarchTeamStatus.TEAM_MARCHING;
+                    }
                     else
                     {
                         Arrive(player, march, now);
@@ -342,6 +441,7 @@ namespace GameServer
                     cargo.team.status = MarchTeamStatus.TEAM_REINFORCE;
                     return;
                 case MarchType.ATTACK_MARCH:
+                case MarchType.PVE_BOSS:
                     if (target != null)
                     {
                         Fight(player, march, cargo, target, now);
@@ -410,6 +510,10 @@ namespace GameServer
             player.city.food += cargo.food;
             player.city.wood += cargo.wood;
             player.city.silver += cargo.silver;
+            if (march.massType == MassType.MASS_MASTER)
+            {
+                SendMassCounts();
+            }
             foreach (Reward reward in cargo.items)
             {
                 PlayerItem item = player.items.itemList.Find(i => i.name == reward.name);

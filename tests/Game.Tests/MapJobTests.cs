@@ -51,6 +51,17 @@ public class MapJobTests : IClassFixture<GameAgainstServerFixture>, System.IDisp
         return rows;
     }
 
+    /// <summary>
+    /// The first menu item of the tile info view of type T, once it shows.
+    /// </summary>
+    private static CityInfoMenuItem InfoMenuItem<T>(System.Func<T, GameObject> menu) where T : Component
+    {
+        System.Func<CityInfoMenuItem> item = () => App.GUIMgr.MainChrome.GetComponentInChildren<T>() == null ? null
+            : menu(App.GUIMgr.MainChrome.GetComponentInChildren<T>()).GetComponentInChildren<CityInfoMenuItem>();
+        Assert.True(NetTests.RunUntil(() => item() != null, 5));
+        return item();
+    }
+
     private static Transform Menu(string name)
     {
         return App.GUIMgr.MainChrome.transform.Find(name + "(Clone)");
@@ -102,8 +113,11 @@ public class MapJobTests : IClassFixture<GameAgainstServerFixture>, System.IDisp
     /// </summary>
     private MarchTeam MakeTeam()
     {
-        if (App.ProxyMgr.MarchTeamProxy.GetAvailableTeam() != null)
+        if (App.ProxyMgr.MarchTeamProxy.marchTeamList.marchTeam.Count > 0)
+        {
+            Assert.True(NetTests.RunUntil(() => App.ProxyMgr.MarchTeamProxy.GetAvailableTeam() != null, 30));
             return App.ProxyMgr.MarchTeamProxy.GetAvailableTeam();
+        }
         // The city's officer quarter opens the first team's slot.
         if (!mGame.Player.buildings.buildingList.Exists(b => b.name == "officerquarter"))
         {
@@ -180,10 +194,10 @@ public class MapJobTests : IClassFixture<GameAgainstServerFixture>, System.IDisp
             EnterMap();
             MarchTeam team = MakeTeam();
             MapView.Current.DoClickOnTile(MapView.Current.GetComponentInChildren<MapTileShellPVE>().coord);
-            EngineHost.RunFor(1f);
-            Tap(App.GUIMgr.MainChrome.GetComponentInChildren<MapPVESpaceInfoView>().menuGo.GetComponentInChildren<CityInfoMenuItem>().btnMenu.gameObject);
+            Tap(InfoMenuItem<MapPVESpaceInfoView>(v => v.menuGo).btnMenu.gameObject);
             Tap(Dialog<PVESquadInfoDialog>(GUIDialogId.PVESquadInfo).btnAttack.gameObject);
             Assert.True(NetTests.RunUntil(() => App.ProxyMgr.MarchTeamProxy.GetMarchTeamById(team.marchTeamId).status == MarchTeamStatus.TEAM_BATTLE, 30));
+            EngineHost.RunFor(1f);
 
             Menu("ConsoleMenu").Find("marchTeamMenu/ConsoleNavigationTeamMenuItem(Clone)").GetComponent<ConsoleNavigationTeamMenuItem>().OnMenuClick();
             Assert.True(NetTests.RunUntil(() => App.SceneMgr.CurrentSceneId == SceneId.scn_pve_wild, 10));
@@ -193,6 +207,46 @@ public class MapJobTests : IClassFixture<GameAgainstServerFixture>, System.IDisp
             Tap(Dialog<BattleResultDialog>(GUIDialogId.BattleResult).btnOk.gameObject);
             Assert.True(NetTests.RunUntil(() => App.SceneMgr.IsInMapScene, 10));
             Assert.True(NetTests.RunUntil(() => App.ProxyMgr.MarchTeamProxy.GetMarchTeamById(team.marchTeamId).status == MarchTeamStatus.TEAM_IDLE, 30));
+        }
+        finally
+        {
+            App.GUIMgr.CloseAllDialogs();
+            LeaveMap();
+        }
+    }
+
+    /// <summary>
+    /// In an alliance, a level 5 boss's mass, from its tile through the squad and mass time
+    /// dialogs, waits with the team in it, counted and listed in the mass list; called off, the
+    /// team is home.
+    /// </summary>
+    [Fact]
+    public void ABossMassWaitsListedTillCalledOff()
+    {
+        GameServer.AllianceState alliance = AllianceJoinTests.Founded(mGame, "map-ally", new AllianceInfo { id = "map_alliance", name = "Maps", tag = "MAP", level = 1 });
+        alliance.members.Add(mGame.Player);
+        mGame.Player.alliance = alliance;
+        mGame.Player.player.allianceId = alliance.info.id;
+        mGame.Server.Push(p => p == mGame.Player, common.ResponseId.PLAYER, mGame.Player.player);
+        try
+        {
+            EnterMap();
+            MarchTeam team = MakeTeam();
+            MapTileShellPVEBoss boss = System.Array.Find(MapView.Current.GetComponentsInChildren<MapTileShellPVEBoss>(), b => App.ProxyMgr.MapProxy.GetTileData(b.coord).bossPveData.level == 5);
+            MapView.Current.DoClickOnTile(boss.coord);
+            CityInfoMenuItem mass = InfoMenuItem<MapBossPVESpaceInfoView>(v => v.menuGo);
+            Assert.Equal("button.mass", mass.lblMenu.text);
+            Tap(mass.btnMenu.gameObject);
+            Tap(Dialog<PVESquadInfoDialog>(GUIDialogId.PVESquadInfo).btnAttack.gameObject);
+            Tap(Dialog<MassTimeSelectDialog>(GUIDialogId.MassTimeSelect).btnMass.gameObject);
+            Assert.True(NetTests.RunUntil(() => App.ProxyMgr.MarchTeamProxy.GetMarchTeamById(team.marchTeamId).status == MarchTeamStatus.TEAM_WAIT_MASS, 5));
+            Assert.Equal(1U, App.ProxyMgr.MarchProxy.MassAttackCount);
+            App.GUIMgr.OpenDialog(GUIDialogId.MassList, MassMarchType.MASS_MARCH_TYPE_ATTACK);
+            MassListDialog list = Dialog<MassListDialog>(GUIDialogId.MassList);
+            Assert.True(NetTests.RunUntil(() => list.massItemListView.GetComponentsInChildren<MassListItem>().Length == 1, 5));
+
+            App.ProxyMgr.MarchProxy.RequestDismissMassMarch(App.ProxyMgr.MarchProxy.MassMarchList[0].id);
+            Assert.True(NetTests.RunUntil(() => App.ProxyMgr.MarchTeamProxy.GetMarchTeamById(team.marchTeamId).status == MarchTeamStatus.TEAM_IDLE, 5));
         }
         finally
         {
