@@ -9,7 +9,7 @@
 // is fought at once by the troops of both sides, the side with more winning; an attack on a PvE
 // space (a tile of the world map file) or a world boss fights its monsters for as long as the battle
 // view plays a battle, which the player may watch, and reports it when it ends (a space won counts
-// as raided, a boss keeps the troops it has left until it falls); a spy reports the city it reaches; a reinforcement stays at the city it reaches; a treasure march digs for its
+// as raided, a boss keeps the troops it has left until it falls); a spy's report comes at once; a reinforcement stays at the city it reaches; a treasure march digs for its
 // treasure's digging_time. Recalled, a march turns back from where it is. Each arrival sends the
 // player his marches and teams again, and a report to his mailbox.
 using System;
@@ -184,12 +184,18 @@ namespace GameServer
         }
 
         /// <summary>
-        /// A spy goes to the city without troops; its report comes when it gets there.
+        /// A spy's report of the city comes at once: the client waits for no march of it, and
+        /// names none of its own spy marches in the march list (MarchVO, ConsoleMenuMediator).
         /// </summary>
         [Answers(RequestId.H_GET_SPY_INFO)]
         private void OnSpy(RqSpy rq)
         {
-            StartMarch(null, MarchType.SPY_MARCH, MarchSubType.PVP_MARCH, MarchLineModel.MARCH_LINE_ATTACK_MARCHING, mPlayer.city.x, mPlayer.city.y, rq.x, rq.y);
+            PlayerState target = mServer.State.Players().Find(p => p.city.x == rq.x && p.city.y == rq.y);
+            if (target == null)
+            {
+                throw new Refusal(null, "no city at " + rq.x + "," + rq.y);
+            }
+            Spy(mPlayer, new MarchInfo { to = new proto_structs.Coord { x = rq.x, y = rq.y } }, target, DateTimeOffset.UtcNow.ToUnixTimeSeconds());
         }
 
         /// <summary>
@@ -449,12 +455,6 @@ namespace GameServer
                     else if (FightMonsters(player, march, cargo, now))
                     {
                         return;
-                    }
-                    break;
-                case MarchType.SPY_MARCH:
-                    if (target != null)
-                    {
-                        Spy(player, march, target, now);
                     }
                     break;
             }
