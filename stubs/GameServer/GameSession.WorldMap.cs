@@ -590,7 +590,7 @@ namespace GameServer
                 createdAt = (ulong)now, x = march.to.x, y = march.to.y, attacker = TeamTroops(player, cargo.team), attacker_name = player.player.name,
                 defender = TeamTroops(target, defence), defender_name = target.player.name, defender_camp = (uint)target.player.campType };
             bool won = TroopCount(battle.attacker) > TroopCount(battle.defender);
-            battle.result = new BattleResultInfo { winner_faction_id = won ? 0 : 1 };
+            battle.result = Outcome(battle);
             march.marchLineModel = won ? MarchLineModel.MARCH_LINE_ATTACK_WIN : MarchLineModel.MARCH_LINE_ATTACK_LOSS;
             BattleReportContent content = new BattleReportContent { attacker_x = march.from.x, attacker_y = march.from.y, defender_x = march.to.x, defender_y = march.to.y };
             content.battleList.Add(battle);
@@ -636,8 +636,9 @@ namespace GameServer
             }
             Battle battle = new Battle { id = mServer.State.NextId("battle"), type = boss != null ? BattleType.BATTLE_TYPE_PVE_BOSS : BattleType.BATTLE_TYPE_PRIVATE_RAID,
                 status = BattleStatus.BATTLE_STATUS_FIGHTING, lastTurn = true, createdAt = (ulong)now, startedAt = (ulong)now, x = march.to.x, y = march.to.y,
-                attacker = TeamTroops(player, cargo.team), attacker_name = player.player.name, defender = monsters, defender_camp = (uint)CampType.CAMP_TYPE_NEUTRAL };
-            battle.result = new BattleResultInfo { winner_faction_id = TroopCount(battle.attacker) > TroopCount(monsters) ? 0 : 1 };
+                attacker = TeamTroops(player, cargo.team), attacker_name = player.player.name, defender = monsters, defender_camp = (uint)CampType.CAMP_TYPE_NEUTRAL,
+                defender_name = boss != null ? boss.bossId.ToString() : string.Empty };
+            battle.result = Outcome(battle);
             long seconds = ((long)battle.result.total_turns + 320 + 29) / 30;
             march.marchStatus = MarchStatus.MARCH_STATUS_BATTLE;
             march.jobParams = new JobParams { startAt = (ulong)now, duration = (ulong)seconds, endAt = (ulong)(now + seconds) };
@@ -649,9 +650,33 @@ namespace GameServer
         }
 
         /// <summary>
+        /// The side with more troops wins (0 the attacker), keeping of each group its share of what
+        /// the loser lacked, the loser keeping none; each group did its share of the other side's
+        /// losses in damage.
+        /// </summary>
+        private static BattleResultInfo Outcome(Battle battle)
+        {
+            ulong attackers = TroopCount(battle.attacker), defenders = TroopCount(battle.defender);
+            BattleResultInfo result = new BattleResultInfo { winner_faction_id = attackers > defenders ? 0 : 1, battleStatics = new BattleStatics() };
+            foreach (bool attacking in new[] { true, false })
+            {
+                TroopInfo side = attacking ? battle.attacker : battle.defender;
+                ulong own = attacking ? attackers : defenders, other = attacking ? defenders : attackers;
+                bool won = attacking == (result.winner_faction_id == 0);
+                foreach (UnitGroupInfo group in side.groups)
+                {
+                    (attacking ? result.attacker_remains : result.defender_remains).Add(new SimpleUnit { pos = group.pos, quantity = won ? group.unit_qty - group.unit_qty * other / own : 0 });
+                    (attacking ? result.battleStatics.attacker : result.battleStatics.defender).Add(new UnitStatics { pos = group.pos, damage = (uint)(group.unit_qty * (won ? other : own) / Math.Max(own, 1)) });
+                }
+            }
+            return result;
+        }
+
+        /// <summary>
         /// The monsters a squad cell names (general:level:troop:quantity entries), each at the place
         /// the positions cell gives it (a team position, from 0), as a battle numbers its groups
-        /// (from 1).
+        /// (from 1); a monster (npc_infantry1) is the troop and level it names (infantry, 1), as the
+        /// client reads a formation (MarchTeamProxy) and a PvE report's defenders.
         /// </summary>
         private static List<UnitGroupInfo> Monsters(string squad, string positions)
         {
@@ -660,7 +685,8 @@ namespace GameServer
             for (int i = 0; i < entries.Length; i++)
             {
                 string[] parts = entries[i].Split(':');
-                groups.Add(new UnitGroupInfo { pos = int.Parse(places[i]) + 1, hero_name = parts[0], hero_level = int.Parse(parts[1]), unit_name = parts[2], unit_level = 1, unit_qty = ulong.Parse(parts[3]) });
+                groups.Add(new UnitGroupInfo { pos = int.Parse(places[i]) + 1, hero_name = parts[0], hero_level = int.Parse(parts[1]), unit_name = parts[2].Substring(4, parts[2].Length - 5),
+                    unit_level = int.Parse(parts[2].Substring(parts[2].Length - 1)), unit_qty = ulong.Parse(parts[3]) });
             }
             return groups;
         }

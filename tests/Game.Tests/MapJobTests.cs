@@ -256,22 +256,29 @@ public class MapJobTests : IClassFixture<GameAgainstServerFixture>, System.IDisp
     }
 
     /// <summary>
-    /// A PvE battle's report replays in the PvE battle scene, which plays it to its result: the
-    /// attacker, the player, won, as its winner_faction_id 0 says; the result's confirm takes him
-    /// back to the city.
+    /// A PvE battle's report, opened from the mailbox, replays from its replay button in the PvE
+    /// battle scene, which plays it to its result: the attacker, the player, won, as its
+    /// winner_faction_id 0 says; the result's confirm takes him back to the city.
     /// </summary>
     [Fact]
     public void APvEBattleReportReplaysInThePvEBattleSceneToItsResult()
     {
         Battle battle = new Battle { id = "pve_replay", type = BattleType.BATTLE_TYPE_PVE_BOSS, status = BattleStatus.BATTLE_STATUS_CLOSED, lastTurn = true,
-            attacker = new TroopInfo { player_id = App.ProxyMgr.PlayerProxy.playerId }, defender = new TroopInfo(), result = new BattleResultInfo { winner_faction_id = 0 } };
+            attacker = new TroopInfo { player_id = App.ProxyMgr.PlayerProxy.playerId }, defender = new TroopInfo(), defender_name = "1",
+            result = new BattleResultInfo { winner_faction_id = 0, battleStatics = new BattleStatics(), defender_remains = { new SimpleUnit { pos = 1, quantity = 0 } } } };
         battle.attacker.groups.Add(new UnitGroupInfo { pos = 1, hero_name = "general_1", hero_level = 1, unit_name = "infantry", unit_level = 1, unit_qty = 10 });
-        battle.defender.groups.Add(new UnitGroupInfo { pos = 1, hero_name = "general_1", hero_level = 1, unit_name = "npc_infantry1", unit_level = 1, unit_qty = 5 });
-        BattleReportContent report = new BattleReportContent();
-        report.battleList.Add(battle);
+        battle.defender.groups.Add(new UnitGroupInfo { pos = 1, hero_name = "general_1", hero_level = 1, unit_name = "infantry", unit_level = 1, unit_qty = 5 });
+        MailSummary mail = new MailSummary { id = "pve_report", mailType = MailType.PVE_BATTLE_REPORT, subject = "battle_win", recipientId = mGame.Player.player.id,
+            senderInfo = new RpPlayerInfo { playerName = "system" }, createdAt = (ulong)System.DateTimeOffset.UtcNow.ToUnixTimeSeconds() + 100 };
+        mGame.Player.AddMail(mail, new MailContent());
+        mGame.Player.reports[mail.id] = new ReportContent { battleReportContent = new BattleReportContent { battleList = { battle } } };
         try
         {
-            GameUtils.PlaybackCommonBattle(report);
+            App.ProxyMgr.MailProxy.GetMailList(MailCategory.MAIL_CATEGORY_REPORTS);
+            Assert.True(NetTests.RunUntil(() => App.ProxyMgr.MailProxy.GetMailSummary(mail.id) != null, 5));
+            App.GUIMgr.OpenDialog(GUIDialogId.Report, new Tupple<MailList, string> { Item1 = App.ProxyMgr.MailProxy.SelectTotalMessageByTypeAndPage(MailCategory.MAIL_CATEGORY_REPORTS, 1), Item2 = mail.id });
+            Assert.True(NetTests.RunUntil(() => Object.FindObjectOfType<BattleReportView>() != null && Object.FindObjectOfType<BattleReportView>().lblHeaderSubject.text == "battle_win", 5));
+            Tap(Object.FindObjectOfType<BattleReportView>().btnReplay.gameObject);
             Assert.True(NetTests.RunUntil(() => App.SceneMgr.CurrentSceneId == SceneId.scn_pve_wild && BattleV3.BattleViewNew.Instance != null, 10));
             Assert.Equal(BattleV3.WatchType.PVE_WILD, BattleV3.BattleViewNew.Instance.WatchType);
             Assert.True(NetTests.RunUntil(() => App.GUIMgr.GetDialog(GUIDialogId.BattleResult) != null, 240));
