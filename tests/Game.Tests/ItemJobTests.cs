@@ -194,10 +194,20 @@ public class ItemJobTests : IClassFixture<GameAgainstServerFixture>, System.IDis
         Tap(Find(layout, "pageDraw/btnDrawFree"));
         DropItem drawn = Find(layout, "pageDraw/objResult/gridResult/dropItemTemplate(Clone)").GetComponent<DropItem>();
         // One of the pond's drop list, taken from the day's free draw.
-        Assert.Contains(drawn.lblName.text, new[] { "item.food_1000.name", "item.buff_gather_1.name", "general.general_2.name" });
+        Assert.Contains(drawn.lblName.text, new[] { "item.food_1000.name", "item.buff_gather_1.name", "general.general_2.name", "general.general_3.name" });
         Assert.Equal(0u, mGame.Player.luckyDrawPonds.pondInfoList[0].freeTimes);
         Assert.Equal(gold, mGame.Player.player.gold);
+        TapGeneralToasters();
         App.GUIMgr.CloseLuaLayout("luckyDrawLayout");
+    }
+
+    /// <summary>
+    /// Taps away the drawn generals' toasters, one after another as they show.
+    /// </summary>
+    private static void TapGeneralToasters()
+    {
+        for (int i = 0; i < 20 && NetTests.RunUntil(() => App.GUIMgr.toasterContainer.GetComponentInChildren<GainGeneralToaster>() != null, 1); i++)
+            Tap(App.GUIMgr.toasterContainer.GetComponentInChildren<GainGeneralToaster>().gameObject);
     }
 
     [Fact]
@@ -315,12 +325,27 @@ public class ItemJobTests : IClassFixture<GameAgainstServerFixture>, System.IDis
         mErrors.Clear();
     }
 
+    /// <summary>
+    /// The rating dialog pops with the first quality 4 general's toaster: general_3, whom the
+    /// lucky draw's drop list gives, drawn ten at a time until he comes. Its answer gives the
+    /// reward with its toaster, then the follow-up.
+    /// </summary>
     [Fact]
-    public void TheRatingAnsweredGivesItsRewardWithItsToasterAndThenTheFollowUp()
+    public void AQualityFourGeneralDrawnOpensTheRatingWhoseAnswerGivesItsRewardAndTheFollowUp()
     {
-        ulong gold = mGame.Player.player.gold;
         PlayerPrefs.DeleteKey("CommentDialogPopped");
-        App.GUIMgr.IsShouldPopComment();
+        mGame.Player.player.gold = 100000;
+        GameUtils.ShowLuckDraw(true);
+        Transform layout = Find(App.GUIMgr.uiContainer.transform, "luckyDrawLayout(Clone)").transform;
+        for (int i = 0; i < 10 && App.GUIMgr.GetDialog(GUIDialogId.CommentDialog) == null; i++)
+        {
+            Tap(Find(layout, "pageDraw/btnDrawTen"));
+            EngineHost.RunFor(1f);
+            TapGeneralToasters();
+        }
+        Assert.Contains(mGame.Player.generals.generalList, g => g.name == "general_3");
+        App.GUIMgr.CloseLuaLayout("luckyDrawLayout");
+        ulong gold = mGame.Player.player.gold;
         Tap(Find(Dialog<CommentDialog>(GUIDialogId.CommentDialog).transform, "btnPositive"));
         Assert.True(NetTests.RunUntil(() => App.GUIMgr.toasterContainer.GetComponentInChildren<MailRewardToaster>() != null, 5));
         Assert.Equal(gold + 100, mGame.Player.player.gold);

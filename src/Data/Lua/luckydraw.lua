@@ -4,7 +4,8 @@
 -- The guides tap through it by its triggers, and post the open button's tap (luckyDrawFTE), the
 -- draws (luckyDrawFTEDraw, luckyDrawFTEDrawTen) and, before their assistant speaks over the
 -- drawn result, luckyDrawFTENPC, which puts the result away. What a draw gave comes in
--- LUCKY_DRAW_RECORDS (its rewards: name, number, type), shown as drop items in the result.
+-- LUCKY_DRAW_RECORDS (its rewards: name, number, type), shown as drop items in the result, a
+-- general drawn also with his toaster.
 local NAME = "luckyDrawLayout"
 local H_DRAW_LUCKY, LUCKY_DRAW_RECORDS = 3100, 66
 
@@ -19,10 +20,16 @@ local function draw(times)
     Layout.Show(Layout.Find(NAME), "objResult", true)
 end
 
+local ITEM_GENERAL = 2
+
 ProtobufHandlers[LUCKY_DRAW_RECORDS] = Layout.WhileOpen(NAME, function(layout, bytes)
     Layout.Fill(layout, "gridResult", "dropItemTemplate", pb.list(pb.decode(bytes), 2), function(row, reward)
-        LuaUtils.GetComponent(row, "DropItem"):SetData(DropItemVO.CreatDropItemVO(pb.get(reward, 3, 0), pb.get(reward, 1, ""),
+        local rewardType, name = pb.get(reward, 3, 0), pb.get(reward, 1, "")
+        LuaUtils.GetComponent(row, "DropItem"):SetData(DropItemVO.CreatDropItemVO(rewardType, name,
             pb.get(reward, 2, 0), DropItemVO.DropStyle.LuckyDraw, true, true))
+        if rewardType == ITEM_GENERAL then
+            App.GUIMgr:ShowToaster(GainGeneralToaster.GainGeneralToasterInfo(name), false)
+        end
     end)
 end)
 
