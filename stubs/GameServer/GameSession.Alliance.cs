@@ -1,9 +1,11 @@
 // Stand-in for the game server: the alliance's answers. A player founds an alliance, finds it by
 // its tag or name, joins it (enrolment is open), and its members see one another, give titles
-// within their rank, change its banner, leave it and write to it. No game rules beyond who may do
-// what.
+// within their rank, change its banner, leave it, write to it and help with one another's building
+// and research jobs, each member told how many he may help with as that changes; a player's first
+// alliance gives its reward by mail. No game rules beyond who may do what.
 using System;
 using System.Collections.Generic;
+using System.Threading;
 using common;
 using proto_structs;
 
@@ -15,6 +17,13 @@ namespace GameServer
         /// Rows a page of the alliance and member lists.
         /// </summary>
         private const int ALLIANCE_PAGE_SIZE = 10;
+
+        /// <summary>
+        /// The least a help takes off a job, in seconds, and how often the members' help counts are
+        /// looked at, in milliseconds.
+        /// </summary>
+        private const ulong HELP_LEAST_SECONDS = 60;
+        private const int HELP_CLOCK_MS = 1000;
 
         [Answers(RequestId.H_CREATE_ALLIANCE)]
         private void OnCreateAlliance(RqCreateAlliance rq)
@@ -206,6 +215,76 @@ namespace GameServer
             }
         }
 
+        /// <summary>
+        /// The player helps with every job of the other members that needs help and has not had
+        /// his: each takes a hundredth of its time off its end, a minute at least, and goes to its
+        /// owner anew.
+        /// </summary>
+        [Answers(RequestId.H_PUT_DO_ALLIANCE_HELP)]
+        private void OnDoAllianceHelp(RqData rq)
+        {
+            AllianceState alliance = MyAlliance();
+            ulong now = (ulong)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+            foreach (PlayerState member in alliance.members)
+            {
+                foreach (Job job in HelpWanted(mServer, member, mPlayer, now))
+                {
+                    AllianceState.sHelpers.GetOrCreateValue(job).Add(mPlayer);
+                    job.info.runAt = Math.Max(now, job.info.runAt - Math.Max(HELP_LEAST_SECONDS, job.info.duration / 100));
+                    mServer.Push(p => p == member, ResponseId.JOB_INFO, job.info);
+                }
+            }
+            TellHelpCounts(mServer, alliance);
+        }
+
+        /// <summary>
+        /// The jobs of the owner the helper may help with: the owner's running building and research
+        /// jobs (the helper's own aside) that have had fewer helps than the owner's fortress level
+        /// takes (building_fortress' receive_help_time) and none from the helper.
+        /// </summary>
+        private static List<Job> HelpWanted(GameServer server, PlayerState owner, PlayerState helper, ulong now)
+        {
+            List<Job> wanted = new List<Job>();
+            if (owner == helper)
+            {
+                return wanted;
+            }
+            Building fortress = owner.buildings.buildingList.Find(b => b.name == "fortress");
+            Dictionary<string, string> row = fortress == null ? null : server.Table("building_fortress").Find(r => r["fortress_lv"] == fortress.level.ToString());
+            int limit = row == null ? 0 : int.Parse(row["receive_help_time"]);
+            foreach (Job job in owner.jobs.Values)
+            {
+                JobVO.JobType type = (JobVO.JobType)job.info.type;
+                List<PlayerState> helpers = AllianceState.sHelpers.GetOrCreateValue(job);
+                if ((type == JobVO.JobType.Building || type == JobVO.JobType.Research) && job.info.runAt > now && helpers.Count < limit && !helpers.Contains(helper))
+                {
+                    wanted.Add(job);
+                }
+            }
+            return wanted;
+        }
+
+        /// <summary>
+        /// Tells each member of the alliance his help count where it is not what he was last told.
+        /// </summary>
+        private static void TellHelpCounts(GameServer server, AllianceState alliance)
+        {
+            ulong now = (ulong)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+            foreach (PlayerState helper in alliance.members)
+            {
+                uint count = 0;
+                foreach (PlayerState owner in alliance.members)
+                {
+                    count += (uint)HelpWanted(server, owner, helper, now).Count;
+                }
+                if (helper.allianceHelp != null && helper.allianceHelp.helpCount != count)
+                {
+                    helper.allianceHelp = new RpAllianceHelp { helpCount = count };
+                    server.Push(p => p == helper, ResponseId.ALLIANCE_HELP, helper.allianceHelp);
+                }
+            }
+        }
+
         private AllianceState MyAlliance()
         {
             if (mPlayer.alliance == null)
@@ -231,6 +310,18 @@ namespace GameServer
                 FirstJoinRewardMail();
             }
             mPlayer.player.alreadyJoinedAlliance = true;
+            mPlayer.allianceHelp = new RpAllianceHelp();
+            if (alliance.helpClock == null)
+            {
+                GameServer server = mServer;
+                alliance.helpClock = new Timer(state =>
+                {
+                    lock (server.State)
+                    {
+                        TellHelpCounts(server, alliance);
+                    }
+                }, null, HELP_CLOCK_MS, HELP_CLOCK_MS);
+            }
             Send(ResponseId.PLAYER, mPlayer.player);
             RpAllianceInfo rp = new RpAllianceInfo { allianceInfo = Describe(alliance) };
             mServer.Push(p => p.alliance == alliance, ResponseId.ALLIANCE_INFO, rp);
@@ -258,11 +349,16 @@ namespace GameServer
                 subject = "First alliance", summary = "The reward of your first alliance." }, content);
         }
 
-        private static void LeaveAlliance(PlayerState member)
+        /// <summary>
+        /// The member is out of the alliance, with nothing left to help with.
+        /// </summary>
+        private void LeaveAlliance(PlayerState member)
         {
             member.alliance.members.Remove(member);
             member.alliance = null;
             member.allianceInfo = null;
+            member.allianceHelp = null;
+            mServer.Push(p => p == member, ResponseId.ALLIANCE_HELP, new RpAllianceHelp());
             member.player.allianceId = null;
             member.player.allianceTitle = AllianceTitle.ALLIANCE_TITLE_NONE;
         }

@@ -377,4 +377,30 @@ public class AllianceMemberTests : IClassFixture<GameAgainstServerFixture>, IDis
         Assert.True(wares[0].btnBuy.isEnabled);
         Assert.False(wares[1].btnBuy.isEnabled);
     }
+
+    /// <summary>
+    /// Another member's building job needs help: the help menu counts it, and its tap helps, which
+    /// takes a minute off the job's end and leaves nothing to help with.
+    /// </summary>
+    [Fact]
+    public void AMemberHelpsWithAnotherMembersBuildingJob()
+    {
+        GameServer.PlayerState other = mAlliance.members.Find(m => m != mGame.Player);
+        ulong end = (ulong)DateTimeOffset.UtcNow.ToUnixTimeSeconds() + 1800;
+        var job = new GameServer.Job { info = new RpJobInfo { id = "job-help", type = (int)JobVO.JobType.Building, args = "{\"slot\":1}", duration = 1800, runAt = end },
+            end = () => { }, changed = new common.ResponseId[0] };
+        lock (mGame.Server.State)
+        {
+            other.jobs[job.info.id] = job;
+        }
+        AllianceHelpMenu menu = SocialJobTests.Shown(() => UnityEngine.Object.FindObjectOfType<AllianceHelpMenu>());
+        Assert.True(NetTests.RunUntil(() => menu.btnAllianceHelp.activeInHierarchy && menu.lblCount.text == "1", 5));
+        SocialJobTests.Tap(menu.btnAllianceHelp.GetComponent<UIButton>());
+        Assert.Equal(end - 60, job.info.runAt);
+        Assert.True(NetTests.RunUntil(() => App.ProxyMgr.AllianceProxy.GetAllianceHelpCount() == 0, 5));
+        lock (mGame.Server.State)
+        {
+            other.jobs.Remove(job.info.id);
+        }
+    }
 }
