@@ -246,9 +246,18 @@ namespace GameServer
             Send(ResponseId.ARENA_RANK_LIST, rp);
         }
     
+        /// <summary>
+        /// The player's camp; where taking him in made him its leader, his player message says so.
+        /// </summary>
         private Camp MyCamp()
         {
-            return Camp.Of(mServer.State, mPlayer);
+            CampPosition before = mPlayer.player.campPosition;
+            Camp camp = Camp.Of(mServer.State, mPlayer);
+            if (mPlayer.player.campPosition != before)
+            {
+                SendOffice(mPlayer);
+            }
+            return camp;
         }
 
         /// <summary>
@@ -269,13 +278,17 @@ namespace GameServer
         [Answers(RequestId.H_GET_CAMP_LEADER_SHIP_INFO)]
         private void OnCampLeadershipInfo(RqData rq)
         {
-            CampPosition before = mPlayer.player.campPosition;
-            Camp camp = MyCamp();
-            if (mPlayer.player.campPosition != before)
-            {
-                SendOffice(mPlayer);
-            }
-            Send(ResponseId.CAMP_LEADER_SHIP_INFO, camp.offices);
+            Send(ResponseId.CAMP_LEADER_SHIP_INFO, MyCamp().offices);
+        }
+
+        /// <summary>
+        /// No election runs here: the camp's sign-up waits for the capital war, which the player's
+        /// realm has not yet fought.
+        /// </summary>
+        [Answers(RequestId.H_GET_CAMP_LEADER_SHIP_CAMPAIGN_INFO)]
+        private void OnCampLeadershipCampaignInfo(RqData rq)
+        {
+            Send(ResponseId.CAMP_LEADER_SHIP_CAMPAIGN_INFO, new RpCampLeaderShipCampaignInfo { status = CampLeaderShipStatus.WAITING });
         }
 
         [Answers(RequestId.H_GET_CAMP_POSITION_SUITABLE_ROLES)]

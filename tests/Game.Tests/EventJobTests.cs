@@ -229,6 +229,8 @@ public class EventJobTests : IClassFixture<GameAgainstServerFixture>, System.IDi
             Assert.True(NetTests.RunUntil(() => hall.scoreView.rankList.GetComponentInChildren<CampWarRankItem>() != null, 10));
             Assert.Equal(App.ProxyMgr.PlayerProxy.player.name, hall.scoreView.rankList.GetComponentInChildren<CampWarRankItem>().lblName.text);
             Assert.Equal("dialog.camp_war.state.nearopen", hall.lblState.text);
+            // The ranking took the player into his camp first, as its leader, and he is told so.
+            Assert.True(App.ProxyMgr.CampLeadershipProxy.IsLeader());
 
             Tap(hall.btnRankReward.gameObject);
             CampWarRankRewardDialog rewards = Dialog<CampWarRankRewardDialog>(GUIDialogId.CampWarRankReward);
