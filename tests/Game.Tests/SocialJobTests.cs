@@ -22,6 +22,8 @@ public class SocialJobTests : IClassFixture<GameAgainstServerFixture>, IDisposab
     {
         App.GUIMgr.CloseAllDialogs();
         CloseEventMenu();
+        // Each test's chat line goes out, the last one's cooldown aside.
+        App.ProxyMgr.ChatProxy.LastMsgTimestamp = 0;
         mErrors.Dispose();
         Assert.True(mErrors.errors.Count == 0, string.Join("\n", mErrors.errors));
     }
@@ -170,10 +172,11 @@ public class SocialJobTests : IClassFixture<GameAgainstServerFixture>, IDisposab
 
     /// <summary>
     /// A battle report lists its battle in a row with both sides, coloured as the player's own or
-    /// the opponent's.
+    /// the opponent's; its share button opens the share dialog once, which sends it to the world
+    /// chat.
     /// </summary>
     [Fact]
-    public void ABattleReportListsItsBattleWithBothSides()
+    public void ABattleReportListsItsBattleWithBothSidesAndIsSharedToTheChat()
     {
         MailVo vo = ListedMail(new MailSummary { id = "battle", mailType = MailType.PVP_BATTLE_REPORT, subject = "battle" }, new MailContent());
         Battle battle = new Battle { id = "b1", type = BattleType.BATTLE_TYPE_CITY, status = BattleStatus.BATTLE_STATUS_CLOSED, lastTurn = true, x = 30, y = 31,
@@ -186,6 +189,13 @@ public class SocialJobTests : IClassFixture<GameAgainstServerFixture>, IDisposab
         BattleReportListItem row = Shown(() => view.reportList.GetComponentInChildren<BattleReportListItem>());
         Assert.EndsWith(mGame.Player.player.name, row.attackerSideItem.labelName.text);
         Assert.Equal(row.attackerSideItem.colorConfig.ally, row.attackerSideItem.spriteColor.color);
+
+        Tap(view.btnShare.GetComponent<UIButton>());
+        ChatShareDialog share = Shown(() => UnityEngine.Object.FindObjectOfType<ChatShareDialog>());
+        Assert.Single(UnityEngine.Object.FindObjectsOfType<ChatShareDialog>());
+        Tap(share.transform.Find("btnWorld").GetComponent<UIButton>());
+        Tap(share.transform.Find("btnSend").GetComponent<UIButton>());
+        Assert.True(NetTests.RunUntil(() => mGame.Server.State.chat.Exists(l => l.messageInfo.shareInfo != null && l.messageInfo.shareInfo.shareId == vo.id), 5));
     }
 
     /// <summary>
