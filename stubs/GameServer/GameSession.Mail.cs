@@ -1,7 +1,7 @@
 // Stand-in for the game server: the mailbox. The mail list by category, a mail's or report's
-// content from the mailbox, the marks the client puts on mails, a mail's attachments credited as
-// they are claimed, and a player's mail, kept in the recipient's mailbox and sent to them where
-// they are on line.
+// content from the mailbox (a report shared in chat from its owner's), the marks the client puts
+// on mails, a mail's attachments credited as they are claimed, and a player's mail, kept in the
+// recipient's mailbox and sent to them where they are on line.
 using System;
 using common;
 using proto_structs;
@@ -69,16 +69,23 @@ namespace GameServer
             Send(ResponseId.REPORT_CONTENT, new RpReportContent { reportNotificationId = id, isShare = rq.isShare, reportContent = content });
         }
 
+        /// <summary>
+        /// A report shared in chat, with its mail, from the mailbox of the player who has it.
+        /// </summary>
         [Answers(RequestId.H_GET_REPORT)]
         private void OnReport(RqGetReport rq)
         {
-            MailSummary mail = FindMail(rq.reportNotificationId);
-            ReportContent content;
-            if (!mPlayer.reports.TryGetValue(mail.id, out content))
+            foreach (PlayerState owner in mServer.State.Players())
             {
-                throw new Refusal(null, "no report " + mail.id);
+                MailSummary mail = owner.mails.mailList.Find(m => m.id == rq.reportNotificationId);
+                ReportContent content;
+                if (mail != null && owner.reports.TryGetValue(mail.id, out content))
+                {
+                    Send(ResponseId.REPORT, new RpReport { reportSummary = mail, reportContent = content });
+                    return;
+                }
             }
-            Send(ResponseId.REPORT, new RpReport { reportSummary = mail, reportContent = content });
+            throw new Refusal(null, "no report " + rq.reportNotificationId);
         }
 
         [Answers(RequestId.H_BULK_UPDATE_MAILS)]

@@ -199,6 +199,21 @@ public class SocialJobTests : IClassFixture<GameAgainstServerFixture>, IDisposab
     }
 
     /// <summary>
+    /// A battle report another player shared in chat opens from the share, the server finding it in
+    /// that player's mailbox.
+    /// </summary>
+    [Fact]
+    public void ABattleReportAnotherPlayerSharedOpensFromTheShare()
+    {
+        string token;
+        GameServer.PlayerState sharer = mGame.Server.State.CreatePlayer(mGame.Server.State.Register("social-sharer", out token), GameServer.ServerState.REALM_ID, CampType.CAMP_TYPE_N);
+        sharer.mails.mailList.Add(new MailSummary { id = "shared", mailType = MailType.PVP_BATTLE_REPORT, subject = "shared battle" });
+        sharer.reports["shared"] = new ReportContent { battleReportContent = new BattleReportContent() };
+        ChatShareUtils.ClickShare(new ShareInfo { type = ChatMsgType.SHARE_BATTLEREPORT, id = "shared", battleType = BattleType.BATTLE_TYPE_CITY, sharePlayerId = sharer.player.id });
+        Assert.Equal("shared battle", Shown(() => UnityEngine.Object.FindObjectOfType<ReportDialog>()).lblTitle.text);
+    }
+
+    /// <summary>
     /// The creation tab refuses an empty name; with a name and tag the alliance is founded, with the
     /// banner drawn at random in the banner editor, and the player as its leader, who then gives a
     /// member a title below their own.
