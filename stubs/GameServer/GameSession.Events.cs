@@ -3,7 +3,8 @@
 // opponents spaced as arena_rank says, his team, and his fights, each a closed battle of his team
 // against the robot's squads that the side with more troops wins, a win taking the robot's rank;
 // the camp's offices (appointed by its leader among its players without one) and its players'
-// border fortress war scores, whose reward boxes open at their scores.
+// border fortress war scores, whose reward boxes open at their scores; the border fortresses, the
+// strongholds of the map file, in the player's fortress war.
 using System;
 using System.Collections.Generic;
 using common;
@@ -371,6 +372,34 @@ namespace GameServer
                 rp.frontierPlayerRank.Add(new FrontierPlayerRank { name = member.player.name, score = member.fortressScore });
             }
             Send(ResponseId.FFORTRESS_SCORE_INFO, rp);
+        }
+
+        /// <summary>
+        /// The border fortresses of the blocks asked for: each stronghold the map file puts there,
+        /// in the round and held by the camp of the fortress war the player keeps.
+        /// </summary>
+        [Answers(RequestId.H_GET_FRONTIER_FORTRESS_WARFARE_INFO)]
+        private void OnFortressWarfareInfo(RqFrontierFortressWarfareInfo rq)
+        {
+            FrontierFortressSimple war = mPlayer.fortresses.simpleInfo[0];
+            RpFrontierFortressWarfareInfo rp = new RpFrontierFortressWarfareInfo();
+            int side = MapBlockData.TILES_PER_BLOCK_SIDE;
+            foreach (uint blockId in rq.blockid)
+            {
+                int left = (int)(blockId % MapBlockData.BLOCKS_PER_ROW) * side, top = (int)(blockId / MapBlockData.BLOCKS_PER_ROW) * side;
+                for (int y = top; y < top + side; y++)
+                {
+                    for (int x = left; x < left + side; x++)
+                    {
+                        if (MapTileVO.TileDecodeLocal(MapTile(x, y), new Coord(x, y)).type == MapTileType.Stronghold)
+                        {
+                            rp.frontierFortress.Add(new FrontierFortress { ffPos = new FFortressPos { blockid = blockId, x = x, y = y },
+                                roundBegin = war.roundBegin, roundTime = war.roundTime, takenBy = war.takenBy });
+                        }
+                    }
+                }
+            }
+            Send(ResponseId.FFORTRESS_WARFARE_INFO, rp);
         }
 
         [Answers(RequestId.H_POST_CLAIM_FRONTIER_FORTRESS_SCORE_REWARD)]

@@ -243,6 +243,28 @@ public class EventJobTests : IClassFixture<GameAgainstServerFixture>, System.IDi
         }
     }
 
+    [Fact]
+    public void TheStrongholdsTileTellsWhenItsFortressRoundStarts()
+    {
+        try
+        {
+            Tap(App.GUIMgr.MainChrome.transform.Find("MapMenu(Clone)/btnSwitchSceneMap").gameObject);
+            MapTileStrongholdShell stronghold = null;
+            Assert.True(NetTests.RunUntil(() => MapView.Current != null && (stronghold = MapView.Current.GetComponentInChildren<MapTileStrongholdShell>()) != null, 10));
+            EngineHost.RunFor(1f);
+            MapView.Current.DoClickOnTile(stronghold.coord);
+            FortressInfoView info = null;
+            Assert.True(NetTests.RunUntil(() => (info = App.GUIMgr.MainChrome.GetComponentInChildren<FortressInfoView>()) != null && info.lbNotOccRemindTime.text.Contains("border_fortress.tile.start_in"), 10));
+        }
+        finally
+        {
+            App.GUIMgr.MainChrome.CloseCityInfoView();
+            GameUtils.SwitchToCityScene();
+            NetTests.RunUntil(() => App.SceneMgr.IsInCityScene, 10);
+            EngineHost.RunFor(1f);
+        }
+    }
+
     /// <summary>
     /// The camp's first player to look at its leadership leads it; in its information's offices he
     /// taps a free office's plus and appoints another of its players, who then holds it.
