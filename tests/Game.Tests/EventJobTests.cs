@@ -284,7 +284,9 @@ public class EventJobTests : IClassFixture<GameAgainstServerFixture>, System.IDi
                 GameServer.Camp.Of(mGame.Server.State, other);
             }
 
-            CampLeaderInfoItem office = offices.drag_content.GetComponentsInChildren<CampLeaderInfoItem>()[1];
+            CampLeaderInfoItem[] items = offices.drag_content.GetComponentsInChildren<CampLeaderInfoItem>();
+            Assert.True(NetTests.RunUntil(() => items[0].set_data_status, 10));
+            CampLeaderInfoItem office = items[1];
             Tap(office.btn_plus.gameObject);
             CampPositionAppointDialog appoint = Dialog<CampPositionAppointDialog>(GUIDialogId.AppointPosition);
             Assert.True(NetTests.RunUntil(() => appoint.grid_view.GetComponentInChildren<CampPositionCandidateItem>() != null, 10));

@@ -396,7 +396,7 @@ public class AllianceMemberTests : IClassFixture<GameAgainstServerFixture>, IDis
         AllianceHelpMenu menu = SocialJobTests.Shown(() => UnityEngine.Object.FindObjectOfType<AllianceHelpMenu>());
         Assert.True(NetTests.RunUntil(() => menu.btnAllianceHelp.activeInHierarchy && menu.lblCount.text == "1", 5));
         SocialJobTests.Tap(menu.btnAllianceHelp.GetComponent<UIButton>());
-        Assert.Equal(end - 60, job.info.runAt);
+        Assert.True(NetTests.RunUntil(() => job.info.runAt == end - 60, 5));
         Assert.True(NetTests.RunUntil(() => App.ProxyMgr.AllianceProxy.GetAllianceHelpCount() == 0, 5));
         lock (mGame.Server.State)
         {
