@@ -105,6 +105,9 @@ public class ItemJobTests : IClassFixture<GameAgainstServerFixture>, System.IDis
     [Fact]
     public void AWareBoughtInTheStoreTakesItsPriceAndOneUsedFromTheBagGrowsTheCity()
     {
+        // The bag holds nothing before (other tests draw items).
+        mGame.Player.items.itemList.Clear();
+        Push(ResponseId.PLAYER_ITEM_LIST, mGame.Player.items);
         ulong gold = mGame.Player.player.gold, food = mGame.Player.city.food;
         int owned = Owned("food_1000");
         ItemShopView shop = OpenShop();
