@@ -375,7 +375,6 @@ public partial class GUIMgr : MonoBehaviour, IEventListener
     {
         OpenDialog(GUIDialogId.Confirmation, new Tupple<string, string, Action>(DI18n.T("popup.gold_not_enough"), DI18n.T("button.go_to"), () =>
         {
-            CloseDialog(GUIDialogId.Confirmation);
             OpenDialog(GUIDialogId.Payment, null, null, null, GUIDialogWaitOption.WaitUntilAllClosed);
         }));
     }

@@ -123,6 +123,19 @@ public class ItemJobTests : IClassFixture<GameAgainstServerFixture>, System.IDis
         Assert.Equal(0, Owned("food_1000"));
     }
 
+    [Fact]
+    public void AWareWithoutTheGoldForItLeadsToThePaymentAndIsNotBought()
+    {
+        mGame.Player.player.gold = 0;
+        Push(ResponseId.PLAYER, mGame.Player.player);
+        int owned = Owned("food_1000");
+        ItemShopView shop = OpenShop();
+        Tap(Find(shop.itemListView.listView.transform, "itemListItemTmp(Clone)/btnBuy"));
+        Tap(Find(Dialog<ConfirmationDialog>(GUIDialogId.Confirmation).transform, "btnConfirm"));
+        Assert.NotNull(Dialog<PaymentDialog>(GUIDialogId.Payment));
+        Assert.Equal(owned, Owned("food_1000"));
+    }
+
     /// <summary>
     /// The count dialog's use switches on PlayerItemType, the bag's direct use on ItemType: a
     /// resource item goes the same way through both.
