@@ -123,6 +123,25 @@ public class ItemJobTests : IClassFixture<GameAgainstServerFixture>, System.IDis
         Assert.Equal(0, Owned("food_1000"));
     }
 
+    /// <summary>
+    /// The shop's first opening guides the player to the bag: the assistant speaks, points at the
+    /// bag's button and, once it is tapped, speaks again.
+    /// </summary>
+    [Fact]
+    public void TheShopsFirstOpeningGuidesToTheBag()
+    {
+        PlayerPrefs.DeleteKey("TriggerFTE_" + App.ProxyMgr.ApplicationProxy.mobileId + "_" + TriggerFTE.Inventory);
+        ItemShopView shop = OpenShop();
+        FTEMask mask = null;
+        Assert.True(NetTests.RunUntil(() => (mask = SingleInstanceComponent<FTEMask>.Get()) != null, 5));
+        // The assistant's lines go on at a tap each.
+        System.Func<bool> talk = () => { if (Time.frameCount % 15 == 0 && mask.npc.gameObject.activeInHierarchy) EngineHost.Tap(mask.npc.gameObject); return false; };
+        Assert.True(NetTests.RunUntil(() => talk() || mask.hollow.gameObject.activeInHierarchy, 10));
+        Tap(shop.btnInventory);
+        Assert.True(NetTests.RunUntil(() => talk() || SingleInstanceComponent<FTEMask>.Get() == null, 10));
+        Assert.True(App.ProxyMgr.ApplicationProxy.CheckTriggerFTERecord(TriggerFTE.Inventory.ToString()));
+    }
+
     [Fact]
     public void AWareWithoutTheGoldForItLeadsToThePaymentAndIsNotBought()
     {
