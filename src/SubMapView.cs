@@ -75,6 +75,8 @@ public class SubMapView : MonoBehaviour
                 return MapPrefabDef.MAP_TILE_SUPERPVE;
             case MapTileType.Stronghold:
                 return MapPrefabDef.MAP_TILE_SHELL_STRONGHOLD;
+            case MapTileType.TownUnit:
+                return vo.index == 1 ? MapPrefabDef.TownMainUnitTilePfb : MapPrefabDef.TownUnitTilePfb;
             default:
                 return string.Empty;
         }

@@ -244,7 +244,7 @@ public class EventJobTests : IClassFixture<GameAgainstServerFixture>, System.IDi
     }
 
     [Fact]
-    public void TheStrongholdsTileTellsWhenItsFortressRoundStarts()
+    public void TheStrongholdsTileTellsWhenItsFortressRoundStartsAndTheTownsTileOpensItsInformation()
     {
         try
         {
@@ -255,6 +255,13 @@ public class EventJobTests : IClassFixture<GameAgainstServerFixture>, System.IDi
             MapView.Current.DoClickOnTile(stronghold.coord);
             FortressInfoView info = null;
             Assert.True(NetTests.RunUntil(() => (info = App.GUIMgr.MainChrome.GetComponentInChildren<FortressInfoView>()) != null && info.lbNotOccRemindTime.text.Contains("border_fortress.tile.start_in"), 10));
+            // The town's main unit stands on its tile, whose tap opens the town's information.
+            EngineHost.RunFor(3f);
+            MapTileShellTownMainUnit town = MapView.Current.GetComponentInChildren<MapTileShellTownMainUnit>();
+            MapView.Current.DoClickOnTile(town.coord);
+            MapCityWarBuildingInfoView townInfo = null;
+            Assert.True(NetTests.RunUntil(() => (townInfo = App.GUIMgr.MainChrome.GetComponentInChildren<MapCityWarBuildingInfoView>()) != null, 10));
+            Assert.Equal("city_war.name.1 Lv1", townInfo.lblTownName.text);
         }
         finally
         {
