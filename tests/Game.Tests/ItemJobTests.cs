@@ -127,6 +127,38 @@ public class ItemJobTests : IClassFixture<GameAgainstServerFixture>, System.IDis
     }
 
     /// <summary>
+    /// The shop's first opening guides the player to the bag: the assistant speaks, points at the
+    /// bag's button and, once it is tapped, speaks again.
+    /// </summary>
+    [Fact]
+    public void TheShopsFirstOpeningGuidesToTheBag()
+    {
+        PlayerPrefs.DeleteKey("TriggerFTE_" + App.ProxyMgr.ApplicationProxy.mobileId + "_" + TriggerFTE.Inventory);
+        ItemShopView shop = OpenShop();
+        FTEMask mask = null;
+        Assert.True(NetTests.RunUntil(() => (mask = SingleInstanceComponent<FTEMask>.Get()) != null, 5));
+        // The assistant's lines go on at a tap each.
+        System.Func<bool> talk = () => { if (Time.frameCount % 15 == 0 && mask.npc.gameObject.activeInHierarchy) EngineHost.Tap(mask.npc.gameObject); return false; };
+        Assert.True(NetTests.RunUntil(() => talk() || mask.hollow.gameObject.activeInHierarchy, 10));
+        Tap(shop.btnInventory);
+        Assert.True(NetTests.RunUntil(() => talk() || SingleInstanceComponent<FTEMask>.Get() == null, 10));
+        Assert.True(App.ProxyMgr.ApplicationProxy.CheckTriggerFTERecord(TriggerFTE.Inventory.ToString()));
+    }
+
+    [Fact]
+    public void AWareWithoutTheGoldForItLeadsToThePaymentAndIsNotBought()
+    {
+        mGame.Player.player.gold = 0;
+        Push(ResponseId.PLAYER, mGame.Player.player);
+        int owned = Owned("food_1000");
+        ItemShopView shop = OpenShop();
+        Tap(Find(shop.itemListView.listView.transform, "itemListItemTmp(Clone)/btnBuy"));
+        Tap(Find(Dialog<ConfirmationDialog>(GUIDialogId.Confirmation).transform, "btnConfirm"));
+        Assert.NotNull(Dialog<PaymentDialog>(GUIDialogId.Payment));
+        Assert.Equal(owned, Owned("food_1000"));
+    }
+
+    /// <summary>
     /// The count dialog's use switches on PlayerItemType, the bag's direct use on ItemType: a
     /// resource item goes the same way through both.
     /// </summary>
