@@ -294,6 +294,28 @@ public class ItemJobTests : IClassFixture<GameAgainstServerFixture>, System.IDis
         Assert.True(NetTests.RunUntil(() => App.GUIMgr.toasterContainer.GetComponentInChildren<RewardToaster>() == null, 5));
     }
 
+    /// <summary>
+    /// The combat centre's next game level, challenged, plays its battle to the result; won, it
+    /// completes the chapter, and the game level quest becomes claimable from the quest menu.
+    /// </summary>
+    [Fact]
+    public void AGameLevelWonFromTheCombatCentreMakesTheGameLevelQuestClaimable()
+    {
+        mGame.Player.player.completedChapter = 0;
+        mGame.Player.claimedQuests.Remove(1);
+        Push(ResponseId.PLAYER, mGame.Player.player);
+        EngineHost.Tap(CityView.Current.transform.Find("BuildingsRoot/Slot_113").gameObject);
+        Tap(Find(App.GUIMgr.uiRoot.transform, "GameLevelLayout(Clone)/btnChallenge"));
+        Tap(Dialog<PVESquadInfoDialog>(GUIDialogId.PVESquadInfo).btnAttack.gameObject);
+        Assert.True(NetTests.RunUntil(() => App.GUIMgr.GetDialog(GUIDialogId.BattleResult) != null, 60));
+        Assert.Equal(SceneId.scn_pvp_city, App.SceneMgr.CurrentSceneId);
+        Tap(Dialog<BattleResultDialog>(GUIDialogId.BattleResult).btnOk.gameObject);
+        Assert.True(NetTests.RunUntil(() => App.SceneMgr.CurrentSceneId == SceneId.scn_city && CityView.Current != null, 30));
+        Assert.Equal(1u, App.ProxyMgr.PlayerProxy.player.completedChapter);
+        Tap(Chrome("QuestMenu(Clone)/btnClaim"));
+        Assert.True(NetTests.RunUntil(() => mGame.Player.claimedQuests.Contains(1), 5));
+    }
+
     [Fact]
     public void TheQuestViewOpenedWithNoQuestShowsAnEmptyList()
     {
