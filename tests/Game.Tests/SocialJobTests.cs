@@ -22,6 +22,8 @@ public class SocialJobTests : IClassFixture<GameAgainstServerFixture>, IDisposab
     {
         App.GUIMgr.CloseAllDialogs();
         CloseEventMenu();
+        // Each test's chat line goes out, the last one's cooldown aside.
+        App.ProxyMgr.ChatProxy.LastMsgTimestamp = 0;
         mErrors.Dispose();
         Assert.True(mErrors.errors.Count == 0, string.Join("\n", mErrors.errors));
     }
@@ -170,10 +172,11 @@ public class SocialJobTests : IClassFixture<GameAgainstServerFixture>, IDisposab
 
     /// <summary>
     /// A battle report lists its battle in a row with both sides, coloured as the player's own or
-    /// the opponent's.
+    /// the opponent's; its share button opens the share dialog once, which sends it to the world
+    /// chat.
     /// </summary>
     [Fact]
-    public void ABattleReportListsItsBattleWithBothSides()
+    public void ABattleReportListsItsBattleWithBothSidesAndIsSharedToTheChat()
     {
         MailVo vo = ListedMail(new MailSummary { id = "battle", mailType = MailType.PVP_BATTLE_REPORT, subject = "battle" }, new MailContent());
         Battle battle = new Battle { id = "b1", type = BattleType.BATTLE_TYPE_CITY, status = BattleStatus.BATTLE_STATUS_CLOSED, lastTurn = true, x = 30, y = 31,
@@ -186,6 +189,28 @@ public class SocialJobTests : IClassFixture<GameAgainstServerFixture>, IDisposab
         BattleReportListItem row = Shown(() => view.reportList.GetComponentInChildren<BattleReportListItem>());
         Assert.EndsWith(mGame.Player.player.name, row.attackerSideItem.labelName.text);
         Assert.Equal(row.attackerSideItem.colorConfig.ally, row.attackerSideItem.spriteColor.color);
+
+        Tap(view.btnShare.GetComponent<UIButton>());
+        ChatShareDialog share = Shown(() => UnityEngine.Object.FindObjectOfType<ChatShareDialog>());
+        Assert.Single(UnityEngine.Object.FindObjectsOfType<ChatShareDialog>());
+        Tap(share.transform.Find("btnWorld").GetComponent<UIButton>());
+        Tap(share.transform.Find("btnSend").GetComponent<UIButton>());
+        Assert.True(NetTests.RunUntil(() => mGame.Server.State.chat.Exists(l => l.messageInfo.shareInfo != null && l.messageInfo.shareInfo.shareId == vo.id), 5));
+    }
+
+    /// <summary>
+    /// A battle report another player shared in chat opens from the share, the server finding it in
+    /// that player's mailbox.
+    /// </summary>
+    [Fact]
+    public void ABattleReportAnotherPlayerSharedOpensFromTheShare()
+    {
+        string token;
+        GameServer.PlayerState sharer = mGame.Server.State.CreatePlayer(mGame.Server.State.Register("social-sharer", out token), GameServer.ServerState.REALM_ID, CampType.CAMP_TYPE_N);
+        sharer.mails.mailList.Add(new MailSummary { id = "shared", mailType = MailType.PVP_BATTLE_REPORT, subject = "shared battle" });
+        sharer.reports["shared"] = new ReportContent { battleReportContent = new BattleReportContent() };
+        ChatShareUtils.ClickShare(new ShareInfo { type = ChatMsgType.SHARE_BATTLEREPORT, id = "shared", battleType = BattleType.BATTLE_TYPE_CITY, sharePlayerId = sharer.player.id });
+        Assert.Equal("shared battle", Shown(() => UnityEngine.Object.FindObjectOfType<ReportDialog>()).lblTitle.text);
     }
 
     /// <summary>
@@ -376,5 +401,31 @@ public class AllianceMemberTests : IClassFixture<GameAgainstServerFixture>, IDis
         Assert.True(NetTests.RunUntil(() => (wares = shop.gvAllianceShopItems.GetComponentsInChildren<AllianceShopItem>()).Length == 2, 5));
         Assert.True(wares[0].btnBuy.isEnabled);
         Assert.False(wares[1].btnBuy.isEnabled);
+    }
+
+    /// <summary>
+    /// Another member's building job needs help: the help menu counts it, and its tap helps, which
+    /// takes a minute off the job's end and leaves nothing to help with.
+    /// </summary>
+    [Fact]
+    public void AMemberHelpsWithAnotherMembersBuildingJob()
+    {
+        GameServer.PlayerState other = mAlliance.members.Find(m => m != mGame.Player);
+        ulong end = (ulong)DateTimeOffset.UtcNow.ToUnixTimeSeconds() + 1800;
+        var job = new GameServer.Job { info = new RpJobInfo { id = "job-help", type = (int)JobVO.JobType.Building, args = "{\"slot\":1}", duration = 1800, runAt = end },
+            end = () => { }, changed = new common.ResponseId[0] };
+        lock (mGame.Server.State)
+        {
+            other.jobs[job.info.id] = job;
+        }
+        AllianceHelpMenu menu = SocialJobTests.Shown(() => UnityEngine.Object.FindObjectOfType<AllianceHelpMenu>());
+        Assert.True(NetTests.RunUntil(() => menu.btnAllianceHelp.activeInHierarchy && menu.lblCount.text == "1", 5));
+        SocialJobTests.Tap(menu.btnAllianceHelp.GetComponent<UIButton>());
+        Assert.True(NetTests.RunUntil(() => job.info.runAt == end - 60, 5));
+        Assert.True(NetTests.RunUntil(() => App.ProxyMgr.AllianceProxy.GetAllianceHelpCount() == 0, 5));
+        lock (mGame.Server.State)
+        {
+            other.jobs.Remove(job.info.id);
+        }
     }
 }
