@@ -229,6 +229,8 @@ public class EventJobTests : IClassFixture<GameAgainstServerFixture>, System.IDi
             Assert.True(NetTests.RunUntil(() => hall.scoreView.rankList.GetComponentInChildren<CampWarRankItem>() != null, 10));
             Assert.Equal(App.ProxyMgr.PlayerProxy.player.name, hall.scoreView.rankList.GetComponentInChildren<CampWarRankItem>().lblName.text);
             Assert.Equal("dialog.camp_war.state.nearopen", hall.lblState.text);
+            // The ranking took the player into his camp first, as its leader, and he is told so.
+            Assert.True(App.ProxyMgr.CampLeadershipProxy.IsLeader());
 
             Tap(hall.btnRankReward.gameObject);
             CampWarRankRewardDialog rewards = Dialog<CampWarRankRewardDialog>(GUIDialogId.CampWarRankReward);
@@ -237,6 +239,35 @@ public class EventJobTests : IClassFixture<GameAgainstServerFixture>, System.IDi
         finally
         {
             App.GUIMgr.CloseAllDialogs();
+            EngineHost.RunFor(1f);
+        }
+    }
+
+    [Fact]
+    public void TheStrongholdsTileTellsWhenItsFortressRoundStartsAndTheTownsTileOpensItsInformation()
+    {
+        try
+        {
+            Tap(App.GUIMgr.MainChrome.transform.Find("MapMenu(Clone)/btnSwitchSceneMap").gameObject);
+            MapTileStrongholdShell stronghold = null;
+            Assert.True(NetTests.RunUntil(() => MapView.Current != null && (stronghold = MapView.Current.GetComponentInChildren<MapTileStrongholdShell>()) != null, 10));
+            EngineHost.RunFor(1f);
+            MapView.Current.DoClickOnTile(stronghold.coord);
+            FortressInfoView info = null;
+            Assert.True(NetTests.RunUntil(() => (info = App.GUIMgr.MainChrome.GetComponentInChildren<FortressInfoView>()) != null && info.lbNotOccRemindTime.text.Contains("border_fortress.tile.start_in"), 10));
+            // The town's main unit stands on its tile, whose tap opens the town's information.
+            EngineHost.RunFor(3f);
+            MapTileShellTownMainUnit town = MapView.Current.GetComponentInChildren<MapTileShellTownMainUnit>();
+            MapView.Current.DoClickOnTile(town.coord);
+            MapCityWarBuildingInfoView townInfo = null;
+            Assert.True(NetTests.RunUntil(() => (townInfo = App.GUIMgr.MainChrome.GetComponentInChildren<MapCityWarBuildingInfoView>()) != null, 10));
+            Assert.Equal("city_war.name.1 Lv1", townInfo.lblTownName.text);
+        }
+        finally
+        {
+            App.GUIMgr.MainChrome.CloseCityInfoView();
+            GameUtils.SwitchToCityScene();
+            NetTests.RunUntil(() => App.SceneMgr.IsInCityScene, 10);
             EngineHost.RunFor(1f);
         }
     }
@@ -260,7 +291,9 @@ public class EventJobTests : IClassFixture<GameAgainstServerFixture>, System.IDi
                 GameServer.Camp.Of(mGame.Server.State, other);
             }
 
-            CampLeaderInfoItem office = offices.drag_content.GetComponentsInChildren<CampLeaderInfoItem>()[1];
+            CampLeaderInfoItem[] items = offices.drag_content.GetComponentsInChildren<CampLeaderInfoItem>();
+            Assert.True(NetTests.RunUntil(() => items[0].set_data_status, 10));
+            CampLeaderInfoItem office = items[1];
             Tap(office.btn_plus.gameObject);
             CampPositionAppointDialog appoint = Dialog<CampPositionAppointDialog>(GUIDialogId.AppointPosition);
             Assert.True(NetTests.RunUntil(() => appoint.grid_view.GetComponentInChildren<CampPositionCandidateItem>() != null, 10));

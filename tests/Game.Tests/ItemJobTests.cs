@@ -105,6 +105,9 @@ public class ItemJobTests : IClassFixture<GameAgainstServerFixture>, System.IDis
     [Fact]
     public void AWareBoughtInTheStoreTakesItsPriceAndOneUsedFromTheBagGrowsTheCity()
     {
+        // The bag holds nothing before (other tests draw items).
+        mGame.Player.items.itemList.Clear();
+        Push(ResponseId.PLAYER_ITEM_LIST, mGame.Player.items);
         ulong gold = mGame.Player.player.gold, food = mGame.Player.city.food;
         int owned = Owned("food_1000");
         ItemShopView shop = OpenShop();
@@ -121,6 +124,38 @@ public class ItemJobTests : IClassFixture<GameAgainstServerFixture>, System.IDis
         Tap(Find(shop.itemListView.listView.transform, "itemListItemTmp(Clone)/btnUse"));
         Assert.True(NetTests.RunUntil(() => App.ProxyMgr.CityProxy.city.food == food + 1000, 5));
         Assert.Equal(0, Owned("food_1000"));
+    }
+
+    /// <summary>
+    /// The shop's first opening guides the player to the bag: the assistant speaks, points at the
+    /// bag's button and, once it is tapped, speaks again.
+    /// </summary>
+    [Fact]
+    public void TheShopsFirstOpeningGuidesToTheBag()
+    {
+        PlayerPrefs.DeleteKey("TriggerFTE_" + App.ProxyMgr.ApplicationProxy.mobileId + "_" + TriggerFTE.Inventory);
+        ItemShopView shop = OpenShop();
+        FTEMask mask = null;
+        Assert.True(NetTests.RunUntil(() => (mask = SingleInstanceComponent<FTEMask>.Get()) != null, 5));
+        // The assistant's lines go on at a tap each.
+        System.Func<bool> talk = () => { if (Time.frameCount % 15 == 0 && mask.npc.gameObject.activeInHierarchy) EngineHost.Tap(mask.npc.gameObject); return false; };
+        Assert.True(NetTests.RunUntil(() => talk() || mask.hollow.gameObject.activeInHierarchy, 10));
+        Tap(shop.btnInventory);
+        Assert.True(NetTests.RunUntil(() => talk() || SingleInstanceComponent<FTEMask>.Get() == null, 10));
+        Assert.True(App.ProxyMgr.ApplicationProxy.CheckTriggerFTERecord(TriggerFTE.Inventory.ToString()));
+    }
+
+    [Fact]
+    public void AWareWithoutTheGoldForItLeadsToThePaymentAndIsNotBought()
+    {
+        mGame.Player.player.gold = 0;
+        Push(ResponseId.PLAYER, mGame.Player.player);
+        int owned = Owned("food_1000");
+        ItemShopView shop = OpenShop();
+        Tap(Find(shop.itemListView.listView.transform, "itemListItemTmp(Clone)/btnBuy"));
+        Tap(Find(Dialog<ConfirmationDialog>(GUIDialogId.Confirmation).transform, "btnConfirm"));
+        Assert.NotNull(Dialog<PaymentDialog>(GUIDialogId.Payment));
+        Assert.Equal(owned, Owned("food_1000"));
     }
 
     /// <summary>
@@ -194,10 +229,20 @@ public class ItemJobTests : IClassFixture<GameAgainstServerFixture>, System.IDis
         Tap(Find(layout, "pageDraw/btnDrawFree"));
         DropItem drawn = Find(layout, "pageDraw/objResult/gridResult/dropItemTemplate(Clone)").GetComponent<DropItem>();
         // One of the pond's drop list, taken from the day's free draw.
-        Assert.Contains(drawn.lblName.text, new[] { "item.food_1000.name", "item.buff_gather_1.name", "general.general_2.name" });
+        Assert.Contains(drawn.lblName.text, new[] { "item.food_1000.name", "item.buff_gather_1.name", "general.general_2.name", "general.general_3.name" });
         Assert.Equal(0u, mGame.Player.luckyDrawPonds.pondInfoList[0].freeTimes);
         Assert.Equal(gold, mGame.Player.player.gold);
+        TapGeneralToasters();
         App.GUIMgr.CloseLuaLayout("luckyDrawLayout");
+    }
+
+    /// <summary>
+    /// Taps away the drawn generals' toasters, one after another as they show.
+    /// </summary>
+    private static void TapGeneralToasters()
+    {
+        for (int i = 0; i < 20 && NetTests.RunUntil(() => App.GUIMgr.toasterContainer.GetComponentInChildren<GainGeneralToaster>() != null, 1); i++)
+            Tap(App.GUIMgr.toasterContainer.GetComponentInChildren<GainGeneralToaster>().gameObject);
     }
 
     [Fact]
@@ -247,6 +292,28 @@ public class ItemJobTests : IClassFixture<GameAgainstServerFixture>, System.IDis
         Assert.True(NetTests.RunUntil(() => App.GUIMgr.toasterContainer.GetComponentInChildren<RewardToaster>() != null, 5));
         Tap(App.GUIMgr.toasterContainer.GetComponentInChildren<RewardToaster>().gameObject);
         Assert.True(NetTests.RunUntil(() => App.GUIMgr.toasterContainer.GetComponentInChildren<RewardToaster>() == null, 5));
+    }
+
+    /// <summary>
+    /// The combat centre's next game level, challenged, plays its battle to the result; won, it
+    /// completes the chapter, and the game level quest becomes claimable from the quest menu.
+    /// </summary>
+    [Fact]
+    public void AGameLevelWonFromTheCombatCentreMakesTheGameLevelQuestClaimable()
+    {
+        mGame.Player.player.completedChapter = 0;
+        mGame.Player.claimedQuests.Remove(1);
+        Push(ResponseId.PLAYER, mGame.Player.player);
+        EngineHost.Tap(CityView.Current.transform.Find("BuildingsRoot/Slot_113").gameObject);
+        Tap(Find(App.GUIMgr.uiRoot.transform, "GameLevelLayout(Clone)/btnChallenge"));
+        Tap(Dialog<PVESquadInfoDialog>(GUIDialogId.PVESquadInfo).btnAttack.gameObject);
+        Assert.True(NetTests.RunUntil(() => App.GUIMgr.GetDialog(GUIDialogId.BattleResult) != null, 60));
+        Assert.Equal(SceneId.scn_pvp_city, App.SceneMgr.CurrentSceneId);
+        Tap(Dialog<BattleResultDialog>(GUIDialogId.BattleResult).btnOk.gameObject);
+        Assert.True(NetTests.RunUntil(() => App.SceneMgr.CurrentSceneId == SceneId.scn_city && CityView.Current != null, 30));
+        Assert.Equal(1u, App.ProxyMgr.PlayerProxy.player.completedChapter);
+        Tap(Chrome("QuestMenu(Clone)/btnClaim"));
+        Assert.True(NetTests.RunUntil(() => mGame.Player.claimedQuests.Contains(1), 5));
     }
 
     [Fact]
@@ -315,12 +382,27 @@ public class ItemJobTests : IClassFixture<GameAgainstServerFixture>, System.IDis
         mErrors.Clear();
     }
 
+    /// <summary>
+    /// The rating dialog pops with the first quality 4 general's toaster: general_3, whom the
+    /// lucky draw's drop list gives, drawn ten at a time until he comes. Its answer gives the
+    /// reward with its toaster, then the follow-up.
+    /// </summary>
     [Fact]
-    public void TheRatingAnsweredGivesItsRewardWithItsToasterAndThenTheFollowUp()
+    public void AQualityFourGeneralDrawnOpensTheRatingWhoseAnswerGivesItsRewardAndTheFollowUp()
     {
-        ulong gold = mGame.Player.player.gold;
         PlayerPrefs.DeleteKey("CommentDialogPopped");
-        App.GUIMgr.IsShouldPopComment();
+        mGame.Player.player.gold = 100000;
+        GameUtils.ShowLuckDraw(true);
+        Transform layout = Find(App.GUIMgr.uiContainer.transform, "luckyDrawLayout(Clone)").transform;
+        for (int i = 0; i < 10 && App.GUIMgr.GetDialog(GUIDialogId.CommentDialog) == null; i++)
+        {
+            Tap(Find(layout, "pageDraw/btnDrawTen"));
+            EngineHost.RunFor(1f);
+            TapGeneralToasters();
+        }
+        Assert.Contains(mGame.Player.generals.generalList, g => g.name == "general_3");
+        App.GUIMgr.CloseLuaLayout("luckyDrawLayout");
+        ulong gold = mGame.Player.player.gold;
         Tap(Find(Dialog<CommentDialog>(GUIDialogId.CommentDialog).transform, "btnPositive"));
         Assert.True(NetTests.RunUntil(() => App.GUIMgr.toasterContainer.GetComponentInChildren<MailRewardToaster>() != null, 5));
         Assert.Equal(gold + 100, mGame.Player.player.gold);
