@@ -52,10 +52,11 @@ public class MapJobTests : IClassFixture<GameAgainstServerFixture>, System.IDisp
     }
 
     /// <summary>
-    /// The first menu item of the tile info view of type T, once it shows.
+    /// The first menu item of the info view of type T the tile's tap opens, once it shows.
     /// </summary>
-    private static CityInfoMenuItem InfoMenuItem<T>(System.Func<T, GameObject> menu) where T : Component
+    private static CityInfoMenuItem TileMenuItem<T>(Coord tile, System.Func<T, GameObject> menu) where T : Component
     {
+        MapView.Current.DoClickOnTile(tile);
         System.Func<CityInfoMenuItem> item = () => App.GUIMgr.MainChrome.GetComponentInChildren<T>() == null ? null
             : menu(App.GUIMgr.MainChrome.GetComponentInChildren<T>()).GetComponentInChildren<CityInfoMenuItem>();
         Assert.True(NetTests.RunUntil(() => item() != null, 5));
@@ -193,14 +194,19 @@ public class MapJobTests : IClassFixture<GameAgainstServerFixture>, System.IDisp
         {
             EnterMap();
             MarchTeam team = MakeTeam();
-            MapView.Current.DoClickOnTile(MapView.Current.GetComponentInChildren<MapTileShellPVE>().coord);
-            Tap(InfoMenuItem<MapPVESpaceInfoView>(v => v.menuGo).btnMenu.gameObject);
+            Tap(TileMenuItem<MapPVESpaceInfoView>(MapView.Current.GetComponentInChildren<MapTileShellPVE>().coord, v => v.menuGo).btnMenu.gameObject);
             Tap(Dialog<PVESquadInfoDialog>(GUIDialogId.PVESquadInfo).btnAttack.gameObject);
             Assert.True(NetTests.RunUntil(() => App.ProxyMgr.MarchTeamProxy.GetMarchTeamById(team.marchTeamId).status == MarchTeamStatus.TEAM_BATTLE, 30));
-            EngineHost.RunFor(1f);
 
-            Menu("ConsoleMenu").Find("marchTeamMenu/ConsoleNavigationTeamMenuItem(Clone)").GetComponent<ConsoleNavigationTeamMenuItem>().OnMenuClick();
-            Assert.True(NetTests.RunUntil(() => App.SceneMgr.CurrentSceneId == SceneId.scn_pve_wild, 10));
+            // A row the tile's info raised may lower at a tap: the user taps it again.
+            ConsoleNavigationTeamMenuItem row = Menu("ConsoleMenu").Find("marchTeamMenu/ConsoleNavigationTeamMenuItem(Clone)").GetComponent<ConsoleNavigationTeamMenuItem>();
+            for (int tap = 0; tap < 3 && App.SceneMgr.CurrentSceneId != SceneId.scn_pve_wild; tap++)
+            {
+                EngineHost.RunFor(1f);
+                row.OnMenuClick();
+                NetTests.RunUntil(() => App.SceneMgr.CurrentSceneId == SceneId.scn_pve_wild, 4);
+            }
+            Assert.Equal(SceneId.scn_pve_wild, App.SceneMgr.CurrentSceneId);
             Assert.True(NetTests.RunUntil(() => App.GUIMgr.GetDialog(GUIDialogId.BattleResult) != null, 60));
             Assert.True(NetTests.RunUntil(() => mGame.Player.mails.mailList.Exists(m => m.mailType == MailType.PVE_BATTLE_REPORT)
                 && App.ProxyMgr.MailProxy.GetMailSummary(mGame.Player.mails.mailList.FindLast(m => m.mailType == MailType.PVE_BATTLE_REPORT).id) != null, 30));
@@ -233,8 +239,7 @@ public class MapJobTests : IClassFixture<GameAgainstServerFixture>, System.IDisp
             EnterMap();
             MarchTeam team = MakeTeam();
             MapTileShellPVEBoss boss = System.Array.Find(MapView.Current.GetComponentsInChildren<MapTileShellPVEBoss>(), b => App.ProxyMgr.MapProxy.GetTileData(b.coord).bossPveData.level == 5);
-            MapView.Current.DoClickOnTile(boss.coord);
-            CityInfoMenuItem mass = InfoMenuItem<MapBossPVESpaceInfoView>(v => v.menuGo);
+            CityInfoMenuItem mass = TileMenuItem<MapBossPVESpaceInfoView>(boss.coord, v => v.menuGo);
             Assert.Equal("button.mass", mass.lblMenu.text);
             Tap(mass.btnMenu.gameObject);
             Tap(Dialog<PVESquadInfoDialog>(GUIDialogId.PVESquadInfo).btnAttack.gameObject);
@@ -247,6 +252,30 @@ public class MapJobTests : IClassFixture<GameAgainstServerFixture>, System.IDisp
 
             App.ProxyMgr.MarchProxy.RequestDismissMassMarch(App.ProxyMgr.MarchProxy.MassMarchList[0].id);
             Assert.True(NetTests.RunUntil(() => App.ProxyMgr.MarchTeamProxy.GetMarchTeamById(team.marchTeamId).status == MarchTeamStatus.TEAM_IDLE, 5));
+        }
+        finally
+        {
+            App.GUIMgr.CloseAllDialogs();
+            LeaveMap();
+        }
+    }
+
+    /// <summary>
+    /// A treasure's tile opens its info, whose treasure march sends the team to dig it.
+    /// </summary>
+    [Fact]
+    public void ATreasureOpensFromItsTileAndItsMarchDigsIt()
+    {
+        try
+        {
+            EnterMap();
+            MarchTeam team = MakeTeam();
+            CityInfoMenuItem dig = TileMenuItem<MapTreasureView>(MapView.Current.GetComponentInChildren<MapTileTreasureShell>().coord, v => v.menuGo);
+            Assert.Equal("button.treasure_march", dig.lblMenu.text);
+            Tap(dig.btnMenu.gameObject);
+            Assert.True(NetTests.RunUntil(() => App.ProxyMgr.MarchTeamProxy.GetMarchTeamById(team.marchTeamId).status == MarchTeamStatus.TEAM_MINING, 30));
+            Assert.Equal(MarchType.TREASURE_MARCH, App.ProxyMgr.MarchProxy.GetMarchByMarchTeamId(team.marchTeamId).MarchInfo.marchType);
+            App.ProxyMgr.MarchTeamProxy.RecallMarchTeam(team.marchTeamId);
         }
         finally
         {
