@@ -1,10 +1,11 @@
-// Stand-in for the game server: the event areas' answers. The tournament's summary and ranking
-// from the player's score; the arena: the ladder of arena_robot's robots the player climbs, his
-// opponents spaced as arena_rank says, his team, and his fights, each a closed battle of his team
-// against the robot's squads that the side with more troops wins, a win taking the robot's rank;
-// the camp's offices (appointed by its leader among its players without one) and its players'
-// border fortress war scores, whose reward boxes open at their scores; the border fortresses, the
-// strongholds of the map file, in the player's fortress war.
+// Stand-in for the game server: the event areas' answers. The tournament's summary and ranking from
+// the player's score, which each gathering march home raises by tournament_rule_gather; the arena:
+// the ladder of arena_robot's robots the player climbs, his opponents spaced as arena_rank says,
+// his team, and his fights, each a closed battle of his team against the robot's squads that the
+// side with more troops wins, a win taking the robot's rank; the camp's offices (appointed by its
+// leader among its players without one) and its players' border fortress war scores, whose reward
+// boxes open at their scores; the border fortresses, the strongholds of the map file, in the
+// player's fortress war.
 using System;
 using System.Collections.Generic;
 using common;
@@ -36,6 +37,34 @@ namespace GameServer
                     level = mPlayer.player.level, rank = 1, score = mPlayer.tournamentScore });
             }
             Send(ResponseId.TOURNAMENT_PLAYER_RANK_LIST, rp);
+        }
+
+        /// <summary>
+        /// A gathering march home: each running tournament that scores gathering gives the player,
+        /// by its rule of tournament_rule_gather, its score for each resource the march brought.
+        /// </summary>
+        private void ScoreGathering(PlayerState player, MarchInfo march, MarchCargo cargo)
+        {
+            if (march.marchType != MarchType.MINING_MARCH)
+            {
+                return;
+            }
+            ulong now = (ulong)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+            foreach (TournamentInfo tournament in player.tournaments.tournamentList)
+            {
+                if (now < tournament.openAt || now >= tournament.closeAt)
+                {
+                    continue;
+                }
+                foreach (TournamentRules rule in tournament.scroeRules)
+                {
+                    Dictionary<string, string> row = mServer.Table("tournament_rule_gather").Find(r => r["rule_id"] == rule.id);
+                    if (rule.type == TournamentRuleType.TOURNAMENT_RULE_TYPE_GATHERING && row != null)
+                    {
+                        player.tournamentScore += (int)(cargo.food * ulong.Parse(row["score_food"]) + cargo.wood * ulong.Parse(row["score_wood"]) + cargo.silver * ulong.Parse(row["score_silver"]));
+                    }
+                }
+            }
         }
 
         private List<string> ArenaLadder()

@@ -510,6 +510,7 @@ namespace GameServer
             player.city.food += cargo.food;
             player.city.wood += cargo.wood;
             player.city.silver += cargo.silver;
+            ScoreGathering(player, march, cargo);
             if (march.massType == MassType.MASS_MASTER)
             {
                 SendMassCounts();

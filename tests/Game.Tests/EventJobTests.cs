@@ -243,14 +243,30 @@ public class EventJobTests : IClassFixture<GameAgainstServerFixture>, System.IDi
         }
     }
 
+    /// <summary>
+    /// The map, once a shell of the kind asked stands on it: the first.
+    /// </summary>
+    private static T EnterMapWith<T>() where T : MapTileShellBase
+    {
+        Tap(App.GUIMgr.MainChrome.transform.Find("MapMenu(Clone)/btnSwitchSceneMap").gameObject);
+        T shell = null;
+        Assert.True(NetTests.RunUntil(() => MapView.Current != null && (shell = MapView.Current.GetComponentInChildren<T>()) != null, 10));
+        return shell;
+    }
+
+    private static void LeaveMap()
+    {
+        GameUtils.SwitchToCityScene();
+        NetTests.RunUntil(() => App.SceneMgr.IsInCityScene, 10);
+        EngineHost.RunFor(1f);
+    }
+
     [Fact]
     public void TheStrongholdsTileTellsWhenItsFortressRoundStartsAndTheTownsTileOpensItsInformation()
     {
         try
         {
-            Tap(App.GUIMgr.MainChrome.transform.Find("MapMenu(Clone)/btnSwitchSceneMap").gameObject);
-            MapTileStrongholdShell stronghold = null;
-            Assert.True(NetTests.RunUntil(() => MapView.Current != null && (stronghold = MapView.Current.GetComponentInChildren<MapTileStrongholdShell>()) != null, 10));
+            MapTileStrongholdShell stronghold = EnterMapWith<MapTileStrongholdShell>();
             EngineHost.RunFor(1f);
             MapView.Current.DoClickOnTile(stronghold.coord);
             FortressInfoView info = null;
@@ -266,9 +282,50 @@ public class EventJobTests : IClassFixture<GameAgainstServerFixture>, System.IDi
         finally
         {
             App.GUIMgr.MainChrome.CloseCityInfoView();
-            GameUtils.SwitchToCityScene();
-            NetTests.RunUntil(() => App.SceneMgr.IsInCityScene, 10);
-            EngineHost.RunFor(1f);
+            LeaveMap();
+        }
+    }
+
+    /// <summary>
+    /// A team the server keeps gathers at a field of the map, is recalled and comes home: the
+    /// tournament scores what it brought by its gathering rule, and its ranking lists the player
+    /// with that score.
+    /// </summary>
+    [Fact]
+    public void AGatheringMarchHomeScoresInTheTournamentsRanking()
+    {
+        try
+        {
+            MapTileShellResource field = EnterMapWith<MapTileShellResource>();
+            MarchTeam team = new MarchTeam { marchTeamId = "event-tests-gatherers", position = 0, status = MarchTeamStatus.TEAM_IDLE };
+            lock (mGame.Server.State)
+            {
+                General general = ProtoBuf.Serializer.DeepClone(mGame.Player.generals.generalList[0]);
+                general.unitType = "infantry";
+                general.unitLevel = 1;
+                general.unitQty = 10;
+                team.generalList.Add(general);
+                mGame.Player.marchTeams.marchTeam.Add(team);
+            }
+            mGame.Server.Push(p => p == mGame.Player, ResponseId.MARCH_TEAM_LIST, mGame.Player.marchTeams);
+            Assert.True(NetTests.RunUntil(() => App.ProxyMgr.MarchTeamProxy.GetMarchTeamById(team.marchTeamId) != null, 5));
+            App.ProxyMgr.MarchProxy.RequestMiningMarch(App.ProxyMgr.CityProxy.city.Coord(), field.coord, team.marchTeamId, MarchStartPositionType.POSITION_NONE);
+            Assert.True(NetTests.RunUntil(() => team.status == MarchTeamStatus.TEAM_MINING, 30));
+            System.Threading.Thread.Sleep(2000);
+            App.ProxyMgr.MarchTeamProxy.RecallMarchTeam(team.marchTeamId);
+            Assert.True(NetTests.RunUntil(() => team.status == MarchTeamStatus.TEAM_IDLE, 30));
+
+            App.GUIMgr.OpenDialog(GUIDialogId.TournamentPlayerRanks, new Tupple<string, bool> { Item1 = mGame.Player.tournaments.tournamentList[0].id, Item2 = false });
+            TournamentPlayerRankDialog ranks = Dialog<TournamentPlayerRankDialog>(GUIDialogId.TournamentPlayerRanks);
+            TournamentPlayerRankListItem row = null;
+            Assert.True(NetTests.RunUntil(() => (row = ranks.lsvPlayerRank.GetComponentInChildren<TournamentPlayerRankListItem>()) != null, 10));
+            Assert.True(mGame.Player.tournamentScore > 0);
+            Assert.Equal(mGame.Player.tournamentScore.ToString(), row.lblScore.text);
+        }
+        finally
+        {
+            App.GUIMgr.CloseAllDialogs();
+            LeaveMap();
         }
     }
 
