@@ -35,8 +35,8 @@ namespace GameServer
                 battle.defender = TeamTroops(mPlayer, team);
                 battle.defender_name = mPlayer.player.name;
             }
-            bool won = TroopCount(battle.defender) >= TroopCount(battle.attacker);
-            battle.result = new BattleResultInfo { winner_faction_id = won ? 1 : 0 };
+            battle.result = Outcome(battle);
+            bool won = battle.result.winner_faction_id == 1;
             RpBattleList list = new RpBattleList();
             list.battleList.Add(battle);
             Send(ResponseId.BATTLE_LIST, list);
