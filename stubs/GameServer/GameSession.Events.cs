@@ -1,11 +1,11 @@
 // Stand-in for the game server: the event areas' answers. The tournament's summary and ranking from
-// the player's score, which each gathering march home raises by tournament_rule_gather; the arena:
-// the ladder of arena_robot's robots the player climbs, his opponents spaced as arena_rank says,
-// his team, and his fights, each a closed battle of his team against the robot's squads that the
-// side with more troops wins, a win taking the robot's rank; the camp's offices (appointed by its
-// leader among its players without one) and its players' border fortress war scores, whose reward
-// boxes open at their scores; the border fortresses, the strongholds of the map file, in the
-// player's fortress war.
+// the player's score, which each gathering march home raises by tournament_rule_gather; a horn's
+// message on every player's marquee; the arena: the ladder of arena_robot's robots the player
+// climbs, his opponents spaced as arena_rank says, his team, and his fights, each a closed battle
+// of his team against the robot's squads that the side with more troops wins, a win taking the
+// robot's rank; the camp's offices (appointed by its leader among its players without one) and its
+// players' border fortress war scores, whose reward boxes open at their scores; the border
+// fortresses, the strongholds of the map file, in the player's fortress war.
 using System;
 using System.Collections.Generic;
 using common;
@@ -65,6 +65,26 @@ namespace GameServer
                     }
                 }
             }
+        }
+
+        /// <summary>
+        /// A horn's message runs on the marquee (the Lua layer's horse race lamp) of every player
+        /// on line; the horn is used up.
+        /// </summary>
+        [Answers(RequestId.H_PUT_PAOMADENG)]
+        private void OnPaomadeng(RqPaomadeng rq)
+        {
+            PlayerItem horn = mPlayer.items.itemList.Find(i => i.name == rq.name);
+            if (horn == null || horn.quantity < 1)
+            {
+                throw new Refusal(null, "no " + rq.name + " to send a message with");
+            }
+            if (--horn.quantity == 0)
+            {
+                mPlayer.items.itemList.Remove(horn);
+            }
+            Send(ResponseId.PLAYER_ITEM_LIST, mPlayer.items);
+            mServer.Push(p => true, ResponseId.PAOMADENG, new RqPaomadeng { msg = rq.msg, name = rq.name });
         }
 
         private List<string> ArenaLadder()

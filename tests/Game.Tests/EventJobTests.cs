@@ -128,6 +128,46 @@ public class EventJobTests : IClassFixture<GameAgainstServerFixture>, System.IDi
         }
     }
 
+    /// <summary>
+    /// A horn used from the bag opens the horse race lamp's message screen; the message sent takes
+    /// the horn and runs on the marquee.
+    /// </summary>
+    [Fact]
+    public void AHornUsedFromTheBagRunsItsMessageOnTheMarquee()
+    {
+        try
+        {
+            lock (mGame.Server.State)
+            {
+                mGame.Player.items.itemList.Add(new PlayerItem { name = "item_horn", quantity = 1 });
+            }
+            mGame.Server.Push(p => p == mGame.Player, ResponseId.PLAYER_ITEM_LIST, mGame.Player.items);
+            // The bag is opened in the city, where a battle played before may have left the game.
+            EngineHost.RunFor(5f);
+            BackToTheCity();
+            Tap(App.GUIMgr.MainChrome.transform.Find("MapMenu(Clone)/btnShop").gameObject);
+            ItemShopView shop = null;
+            Assert.True(NetTests.RunUntil(() => (shop = App.GUIMgr.MainChrome.GetComponentInChildren<ItemShopView>()) != null, 5));
+            Tap(shop.typeMenus[(int)ItemFilterType.Inventory].toggle.gameObject);
+            Tap(System.Array.Find(shop.itemFilterView.GetComponentsInChildren<ItemFilterItem>(), f => f.lblTitle.text == "common.item_general").gameObject);
+            ItemListItem horn = null;
+            Assert.True(NetTests.RunUntil(() => (horn = System.Array.Find(shop.itemListView.listView.GetComponentsInChildren<ItemListItem>(), i => i.lblTitle.text == "item.item_horn.name")) != null, 5));
+            Tap(horn.btnUse.gameObject);
+
+            GameObject send = Layout("horseRaceLampLayout");
+            Child(send, "inputMsg").GetComponent<UIInput>().value = "to arms";
+            Tap(Child(send, "btnSend"));
+            Assert.True(NetTests.RunUntil(() => Layout("horseRaceLamp") != null && Text(Layout("horseRaceLamp"), "lblMsg") == "to arms", 5));
+            Assert.DoesNotContain(mGame.Player.items.itemList, i => i.name == "item_horn");
+        }
+        finally
+        {
+            App.GUIMgr.CloseLuaLayout("horseRaceLamp");
+            App.GUIMgr.MainChrome.CloseEventMenu();
+            EngineHost.RunFor(1f);
+        }
+    }
+
     private static void HandToLua(ResponseId id, object message)
     {
         MemoryStream bytes = new MemoryStream();
@@ -254,7 +294,7 @@ public class EventJobTests : IClassFixture<GameAgainstServerFixture>, System.IDi
         return shell;
     }
 
-    private static void LeaveMap()
+    private static void BackToTheCity()
     {
         GameUtils.SwitchToCityScene();
         NetTests.RunUntil(() => App.SceneMgr.IsInCityScene, 10);
@@ -282,7 +322,7 @@ public class EventJobTests : IClassFixture<GameAgainstServerFixture>, System.IDi
         finally
         {
             App.GUIMgr.MainChrome.CloseCityInfoView();
-            LeaveMap();
+            BackToTheCity();
         }
     }
 
@@ -325,7 +365,7 @@ public class EventJobTests : IClassFixture<GameAgainstServerFixture>, System.IDi
         finally
         {
             App.GUIMgr.CloseAllDialogs();
-            LeaveMap();
+            BackToTheCity();
         }
     }
 
