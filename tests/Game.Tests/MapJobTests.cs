@@ -52,10 +52,11 @@ public class MapJobTests : IClassFixture<GameAgainstServerFixture>, System.IDisp
     }
 
     /// <summary>
-    /// The first menu item of the tile info view of type T, once it shows.
+    /// The first menu item of the info view of type T the tile's tap opens, once it shows.
     /// </summary>
-    private static CityInfoMenuItem InfoMenuItem<T>(System.Func<T, GameObject> menu) where T : Component
+    private static CityInfoMenuItem TileMenuItem<T>(Coord tile, System.Func<T, GameObject> menu) where T : Component
     {
+        MapView.Current.DoClickOnTile(tile);
         System.Func<CityInfoMenuItem> item = () => App.GUIMgr.MainChrome.GetComponentInChildren<T>() == null ? null
             : menu(App.GUIMgr.MainChrome.GetComponentInChildren<T>()).GetComponentInChildren<CityInfoMenuItem>();
         Assert.True(NetTests.RunUntil(() => item() != null, 5));
@@ -193,14 +194,19 @@ public class MapJobTests : IClassFixture<GameAgainstServerFixture>, System.IDisp
         {
             EnterMap();
             MarchTeam team = MakeTeam();
-            MapView.Current.DoClickOnTile(MapView.Current.GetComponentInChildren<MapTileShellPVE>().coord);
-            Tap(InfoMenuItem<MapPVESpaceInfoView>(v => v.menuGo).btnMenu.gameObject);
+            Tap(TileMenuItem<MapPVESpaceInfoView>(MapView.Current.GetComponentInChildren<MapTileShellPVE>().coord, v => v.menuGo).btnMenu.gameObject);
             Tap(Dialog<PVESquadInfoDialog>(GUIDialogId.PVESquadInfo).btnAttack.gameObject);
             Assert.True(NetTests.RunUntil(() => App.ProxyMgr.MarchTeamProxy.GetMarchTeamById(team.marchTeamId).status == MarchTeamStatus.TEAM_BATTLE, 30));
-            EngineHost.RunFor(1f);
 
-            Menu("ConsoleMenu").Find("marchTeamMenu/ConsoleNavigationTeamMenuItem(Clone)").GetComponent<ConsoleNavigationTeamMenuItem>().OnMenuClick();
-            Assert.True(NetTests.RunUntil(() => App.SceneMgr.CurrentSceneId == SceneId.scn_pve_wild, 10));
+            // A row the tile's info raised may lower at a tap: the user taps it again.
+            ConsoleNavigationTeamMenuItem row = Menu("ConsoleMenu").Find("marchTeamMenu/ConsoleNavigationTeamMenuItem(Clone)").GetComponent<ConsoleNavigationTeamMenuItem>();
+            for (int tap = 0; tap < 3 && App.SceneMgr.CurrentSceneId != SceneId.scn_pve_wild; tap++)
+            {
+                EngineHost.RunFor(1f);
+                row.OnMenuClick();
+                NetTests.RunUntil(() => App.SceneMgr.CurrentSceneId == SceneId.scn_pve_wild, 4);
+            }
+            Assert.Equal(SceneId.scn_pve_wild, App.SceneMgr.CurrentSceneId);
             Assert.True(NetTests.RunUntil(() => App.GUIMgr.GetDialog(GUIDialogId.BattleResult) != null, 60));
             Assert.True(NetTests.RunUntil(() => mGame.Player.mails.mailList.Exists(m => m.mailType == MailType.PVE_BATTLE_REPORT)
                 && App.ProxyMgr.MailProxy.GetMailSummary(mGame.Player.mails.mailList.FindLast(m => m.mailType == MailType.PVE_BATTLE_REPORT).id) != null, 30));
@@ -233,8 +239,7 @@ public class MapJobTests : IClassFixture<GameAgainstServerFixture>, System.IDisp
             EnterMap();
             MarchTeam team = MakeTeam();
             MapTileShellPVEBoss boss = System.Array.Find(MapView.Current.GetComponentsInChildren<MapTileShellPVEBoss>(), b => App.ProxyMgr.MapProxy.GetTileData(b.coord).bossPveData.level == 5);
-            MapView.Current.DoClickOnTile(boss.coord);
-            CityInfoMenuItem mass = InfoMenuItem<MapBossPVESpaceInfoView>(v => v.menuGo);
+            CityInfoMenuItem mass = TileMenuItem<MapBossPVESpaceInfoView>(boss.coord, v => v.menuGo);
             Assert.Equal("button.mass", mass.lblMenu.text);
             Tap(mass.btnMenu.gameObject);
             Tap(Dialog<PVESquadInfoDialog>(GUIDialogId.PVESquadInfo).btnAttack.gameObject);
@@ -256,22 +261,53 @@ public class MapJobTests : IClassFixture<GameAgainstServerFixture>, System.IDisp
     }
 
     /// <summary>
-    /// A PvE battle's report replays in the PvE battle scene, which plays it to its result: the
-    /// attacker, the player, won, as its winner_faction_id 0 says; the result's confirm takes him
-    /// back to the city.
+    /// A treasure's tile opens its info, whose treasure march sends the team to dig it.
+    /// </summary>
+    [Fact]
+    public void ATreasureOpensFromItsTileAndItsMarchDigsIt()
+    {
+        try
+        {
+            EnterMap();
+            MarchTeam team = MakeTeam();
+            CityInfoMenuItem dig = TileMenuItem<MapTreasureView>(MapView.Current.GetComponentInChildren<MapTileTreasureShell>().coord, v => v.menuGo);
+            Assert.Equal("button.treasure_march", dig.lblMenu.text);
+            Tap(dig.btnMenu.gameObject);
+            Assert.True(NetTests.RunUntil(() => App.ProxyMgr.MarchTeamProxy.GetMarchTeamById(team.marchTeamId).status == MarchTeamStatus.TEAM_MINING, 30));
+            Assert.Equal(MarchType.TREASURE_MARCH, App.ProxyMgr.MarchProxy.GetMarchByMarchTeamId(team.marchTeamId).MarchInfo.marchType);
+            App.ProxyMgr.MarchTeamProxy.RecallMarchTeam(team.marchTeamId);
+        }
+        finally
+        {
+            App.GUIMgr.CloseAllDialogs();
+            LeaveMap();
+        }
+    }
+
+    /// <summary>
+    /// A PvE battle's report, opened from the mailbox, replays from its replay button in the PvE
+    /// battle scene, which plays it to its result: the attacker, the player, won, as its
+    /// winner_faction_id 0 says; the result's confirm takes him back to the city.
     /// </summary>
     [Fact]
     public void APvEBattleReportReplaysInThePvEBattleSceneToItsResult()
     {
         Battle battle = new Battle { id = "pve_replay", type = BattleType.BATTLE_TYPE_PVE_BOSS, status = BattleStatus.BATTLE_STATUS_CLOSED, lastTurn = true,
-            attacker = new TroopInfo { player_id = App.ProxyMgr.PlayerProxy.playerId }, defender = new TroopInfo(), result = new BattleResultInfo { winner_faction_id = 0 } };
+            attacker = new TroopInfo { player_id = App.ProxyMgr.PlayerProxy.playerId }, defender = new TroopInfo(), defender_name = "1",
+            result = new BattleResultInfo { winner_faction_id = 0, battleStatics = new BattleStatics(), defender_remains = { new SimpleUnit { pos = 1, quantity = 0 } } } };
         battle.attacker.groups.Add(new UnitGroupInfo { pos = 1, hero_name = "general_1", hero_level = 1, unit_name = "infantry", unit_level = 1, unit_qty = 10 });
-        battle.defender.groups.Add(new UnitGroupInfo { pos = 1, hero_name = "general_1", hero_level = 1, unit_name = "npc_infantry1", unit_level = 1, unit_qty = 5 });
-        BattleReportContent report = new BattleReportContent();
-        report.battleList.Add(battle);
+        battle.defender.groups.Add(new UnitGroupInfo { pos = 1, hero_name = "general_1", hero_level = 1, unit_name = "infantry", unit_level = 1, unit_qty = 5 });
+        MailSummary mail = new MailSummary { id = "pve_report", mailType = MailType.PVE_BATTLE_REPORT, subject = "battle_win", recipientId = mGame.Player.player.id,
+            senderInfo = new RpPlayerInfo { playerName = "system" }, createdAt = (ulong)System.DateTimeOffset.UtcNow.ToUnixTimeSeconds() + 100 };
+        mGame.Player.AddMail(mail, new MailContent());
+        mGame.Player.reports[mail.id] = new ReportContent { battleReportContent = new BattleReportContent { battleList = { battle } } };
         try
         {
-            GameUtils.PlaybackCommonBattle(report);
+            App.ProxyMgr.MailProxy.GetMailList(MailCategory.MAIL_CATEGORY_REPORTS);
+            Assert.True(NetTests.RunUntil(() => App.ProxyMgr.MailProxy.GetMailSummary(mail.id) != null, 5));
+            App.GUIMgr.OpenDialog(GUIDialogId.Report, new Tupple<MailList, string> { Item1 = App.ProxyMgr.MailProxy.SelectTotalMessageByTypeAndPage(MailCategory.MAIL_CATEGORY_REPORTS, 1), Item2 = mail.id });
+            Assert.True(NetTests.RunUntil(() => Object.FindObjectOfType<BattleReportView>() != null && Object.FindObjectOfType<BattleReportView>().lblHeaderSubject.text == "battle_win", 5));
+            Tap(Object.FindObjectOfType<BattleReportView>().btnReplay.gameObject);
             Assert.True(NetTests.RunUntil(() => App.SceneMgr.CurrentSceneId == SceneId.scn_pve_wild && BattleV3.BattleViewNew.Instance != null, 10));
             Assert.Equal(BattleV3.WatchType.PVE_WILD, BattleV3.BattleViewNew.Instance.WatchType);
             Assert.True(NetTests.RunUntil(() => App.GUIMgr.GetDialog(GUIDialogId.BattleResult) != null, 240));
