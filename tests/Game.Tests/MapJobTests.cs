@@ -245,7 +245,7 @@ public class MapJobTests : IClassFixture<GameAgainstServerFixture>, System.IDisp
             Tap(Dialog<PVESquadInfoDialog>(GUIDialogId.PVESquadInfo).btnAttack.gameObject);
             Tap(Dialog<MassTimeSelectDialog>(GUIDialogId.MassTimeSelect).btnMass.gameObject);
             Assert.True(NetTests.RunUntil(() => App.ProxyMgr.MarchTeamProxy.GetMarchTeamById(team.marchTeamId).status == MarchTeamStatus.TEAM_WAIT_MASS, 5));
-            Assert.Equal(1U, App.ProxyMgr.MarchProxy.MassAttackCount);
+            Assert.True(NetTests.RunUntil(() => App.ProxyMgr.MarchProxy.MassAttackCount == 1, 5));
             App.GUIMgr.OpenDialog(GUIDialogId.MassList, MassMarchType.MASS_MARCH_TYPE_ATTACK);
             MassListDialog list = Dialog<MassListDialog>(GUIDialogId.MassList);
             Assert.True(NetTests.RunUntil(() => list.massItemListView.GetComponentsInChildren<MassListItem>().Length == 1, 5));
