@@ -1,8 +1,9 @@
 using proto_structs;
 
 /// <summary>
-/// Opened with the member (RpPlayerInfo): shows the member and the city's place; OK asks
-/// AllianceProxy for the transport to that member and closes once the server agrees.
+/// Opened with the member (RpPlayerInfo): shows the member, the city's place and the march's time
+/// (CityProxy's path to it); OK sends the resources typed, none more than the city has, on a
+/// transport march to that member and closes once the server agrees.
 /// </summary>
 public class AllianceTransportMediator : Mediator<AllianceTransportDialog>
 {
@@ -13,6 +14,25 @@ public class AllianceTransportMediator : Mediator<AllianceTransportDialog>
         View.SetTexts(DI18n.T("dialog.alliance.transport.title"), DI18n.T("dialog.alliance.transport.desc"), DI18n.T("button.transport"));
         View.lblMember.text = member.playerName;
         View.lblCoord.text = "X:" + member.cityX + " Y:" + member.cityY;
-        View.hdlOk = () => App.ProxyMgr.AllianceProxy.AllianceMemberManagement(MemberManagementType.MEMBER_MANAGEMENT_TRANSPORT, member.playerId, member.allianceTitle, () => View.CloseSelf());
+        AddListener(EventId.AllianceTransportTimeEnd, time => View.lblTime.text = (string)time);
+        App.ProxyMgr.CityProxy.getTransportTime(new Coord { x = member.cityX, y = member.cityY });
+        View.hdlOk = () =>
+        {
+            RpCity city = App.ProxyMgr.CityProxy.city;
+            RqTransportMarch rq = RequestVO.Create<RqTransportMarch>();
+            rq.playerId = member.playerId;
+            ulong.TryParse(View.inputFood.value, out ulong food);
+            ulong.TryParse(View.inputWood.value, out ulong wood);
+            ulong.TryParse(View.inputSilver.value, out ulong silver);
+            rq.food = food;
+            rq.wood = wood;
+            rq.silver = silver;
+            if (food + wood + silver == 0 || food > city.food || wood > city.wood || silver > city.silver)
+            {
+                App.GUIMgr.ShowTextToaster(DI18n.T("dialog.alliance.transport.resource_wrong"));
+                return;
+            }
+            App.SocketMgr.SendProto(common.RequestId.H_PUT_TRANSPORT_MARCH, rq.rqData.seqNum, rq, true, () => View.CloseSelf());
+        };
     }
 }

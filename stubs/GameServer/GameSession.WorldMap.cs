@@ -10,7 +10,7 @@
 // space (a tile of the world map file) or a world boss fights its monsters for as long as the battle
 // view plays a battle, which the player may watch, and reports it when it ends (a space won counts
 // as raided, a boss keeps the troops it has left until it falls); a spy's report comes at once; a reinforcement stays at the city it reaches; a treasure march digs for its
-// treasure's digging_time. Recalled, a march turns back from where it is. Each arrival sends the
+// treasure's digging_time; a transport unloads (GameSession.Transport.cs). Recalled, a march turns back from where it is. Each arrival sends the
 // player his marches and teams again, and a report to his mailbox.
 using System;
 using System.Collections.Generic;
@@ -292,7 +292,7 @@ namespace GameServer
         /// A march of the team (none for a spy) from its tile to its target; a mass (wait seconds
         /// given) first waits that long as its leader's mass of one member.
         /// </summary>
-        private void StartMarch(string marchTeamId, MarchType type, MarchSubType subType, MarchLineModel line, uint fromX, uint fromY, uint toX, uint toY, uint wait = 0)
+        private MarchInfo StartMarch(string marchTeamId, MarchType type, MarchSubType subType, MarchLineModel line, uint fromX, uint fromY, uint toX, uint toY, uint wait = 0)
         {
             MarchTeam team = marchTeamId == null ? null : Team(marchTeamId);
             if (team != null && (team.status != MarchTeamStatus.TEAM_IDLE || team.generalList.Count == 0))
@@ -331,6 +331,7 @@ namespace GameServer
             }
             SendMarches(mPlayer);
             StartMarchClock(mPlayer);
+            return march;
         }
 
         /// <summary>
@@ -446,6 +447,12 @@ namespace GameServer
                     march.marchStatus = MarchStatus.MARCH_STATUS_ENCAMP;
                     cargo.team.status = MarchTeamStatus.TEAM_REINFORCE;
                     return;
+                case MarchType.TRANSPORT_MARCH:
+                    if (target != null)
+                    {
+                        Unload(player, march, cargo, target);
+                    }
+                    break;
                 case MarchType.ATTACK_MARCH:
                 case MarchType.PVE_BOSS:
                     if (target != null)

@@ -261,6 +261,38 @@ public class MapJobTests : IClassFixture<GameAgainstServerFixture>, System.IDisp
     }
 
     /// <summary>
+    /// The transport dialog, opened with an alliance member as the member's player info opens it,
+    /// refuses more food than the city has; sent, the food leaves the city on a transport march to
+    /// the member's city and becomes the member's.
+    /// </summary>
+    [Fact]
+    public void ATransportMarchCarriesFoodToAnAllianceMember()
+    {
+        GameServer.AllianceState alliance = AllianceJoinTests.Founded(mGame, "map-transport", new AllianceInfo { id = "map_transport", name = "Carts", tag = "CRT", level = 1 });
+        GameServer.PlayerState member = alliance.members[0];
+        alliance.members.Add(mGame.Player);
+        mGame.Player.alliance = alliance;
+        ulong food = mGame.Player.city.food, memberFood = member.city.food;
+        try
+        {
+            App.GUIMgr.OpenDialog(GUIDialogId.AllianceTransport, member.Info());
+            AllianceTransportDialog dialog = Dialog<AllianceTransportDialog>(GUIDialogId.AllianceTransport);
+            dialog.inputFood.value = (food + 1).ToString();
+            Tap(dialog.btnOk.gameObject);
+            Assert.Equal(food, mGame.Player.city.food);
+            dialog.inputFood.value = "100";
+            Tap(dialog.btnOk.gameObject);
+            Assert.True(NetTests.RunUntil(() => System.Linq.Enumerable.Any(App.ProxyMgr.MarchProxy.Marches.Values, m => m.MarchInfo.marchType == MarchType.TRANSPORT_MARCH), 5));
+            Assert.Equal(food - 100, App.ProxyMgr.CityProxy.city.food);
+            Assert.True(NetTests.RunUntil(() => member.city.food == memberFood + 100, 10));
+        }
+        finally
+        {
+            App.GUIMgr.CloseAllDialogs();
+        }
+    }
+
+    /// <summary>
     /// A treasure's tile opens its info, whose treasure march sends the team to dig it.
     /// </summary>
     [Fact]
