@@ -240,6 +240,9 @@ namespace UnityEngine
 
         internal static void Frame()
         {
+            // A load asked for between two frames (a host's tap), whose coroutines wait from the
+            // frame before, is the one before's too: the scene loads before this frame's scripts.
+            RunSceneLoad();
             s_Behaviours.RemoveAll(mb => mb.m_Destroyed);
             RunStarts();
             Each("Update", mb => mb.m_Started && mb.isActiveAndEnabled);

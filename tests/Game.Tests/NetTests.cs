@@ -453,7 +453,7 @@ public class LoginTests : IClassFixture<GameAgainstServerFixture>
 /// </summary>
 public class TutorialTests : IDisposable
 {
-    private readonly GameServer.GameServer mServer = new GameServer.GameServer();
+    private GameServer.GameServer mServer = new GameServer.GameServer();
     private readonly List<string> mErrors = new List<string>();
 
     public TutorialTests()
@@ -494,13 +494,14 @@ public class TutorialTests : IDisposable
     }
 
     /// <summary>
-    /// With the server down, waits for the confirmation the game shows and taps it once the server
-    /// is back on its port.
+    /// With the server down, waits for the confirmation the game shows and taps it once a server
+    /// started anew, which knows no device, is on its port.
     /// </summary>
     private void ConfirmOnceTheServerIsBack(int port)
     {
         GameObject confirm = null;
         Assert.True(NetTests.RunUntil(() => (confirm = GameObject.Find(CONFIRM)) != null, 30));
+        mServer = new GameServer.GameServer();
         mServer.Start(port);
         EngineHost.Tap(confirm);
     }
@@ -553,7 +554,9 @@ public class TutorialTests : IDisposable
     /// </summary>
     private List<string> TapThroughTheTutorialFrom(string savePoint)
     {
+        Application.logMessageReceived -= OnLog;
         Application.logMessageReceived += OnLog;
+        mErrors.Clear();
         LoginView login = null;
         Assert.True(NetTests.RunUntil(() => (login = UnityEngine.Object.FindObjectOfType<LoginView>()) != null && login.btnLogin.isEnabled, 30));
         while (login.lblFteSavePoint.text != savePoint)
@@ -598,14 +601,14 @@ public class TutorialTests : IDisposable
             "FTEGamelevelBattleEnd", "FTEFinish" }, TapThroughTheTutorialFrom("NONE"));
         AssertInTheCityAsTheCreatedPlayer();
 
-        // The server stops: the restart confirm shows; accepted once the server is back, the game
-        // starts again and logs the device's player in, into its city.
+        // The server stops: the restart confirm shows; accepted once a new server is up, the game
+        // starts again, and the device, which the new server does not know, goes on from its save
+        // point (the training) straight into the tutorial's second level, where it is created.
         int port = mServer.Port;
         mServer.Stop();
         ConfirmOnceTheServerIsBack(port);
-        TapWhenShown("GUIMgr(Clone)/uiRoot/LoginView(Clone)/btnLogin");
-        TapWhenShown("GUIMgr(Clone)/dialogContainer/DialogTemplate_Empty(Clone)/DefaultRealmDialog(Clone)/btnStart");
-        Assert.True(NetTests.RunUntil(() => GStatusMgr.Instant.CurrentStatus == GStatusId.Playing && App.SceneMgr.CurrentSceneId == SceneId.scn_city, 30));
+        Assert.Equal(new List<string> { "CityViewInteractiveClickTheSlot 113", "DialogOpened PVESquadInfo", "DialogOpened BattleResult",
+            "FTECreateUserEnd", "FTEGamelevelBattleEnd", "FTEFinish" }, TapThroughTheTutorialFrom("NONE"));
         AssertInTheCityAsTheCreatedPlayer();
 
         // The player's head opens the player's info, whose settings button (once it shows the
