@@ -15,7 +15,7 @@ public class GameSettingGroup : MonoBehaviour
 
     public void SetData(string groupName, List<GameSettingMgr.GameSettingInfo> infos)
     {
-        lblTitle.text = groupName;
+        lblTitle.text = DI18n.T(groupName);
         RefreshGroupData(infos);
     }
 

@@ -601,6 +601,13 @@ public class TutorialTests : IDisposable
             "FTEGamelevelBattleEnd", "FTEFinish" }, TapThroughTheTutorialFrom("NONE"));
         AssertInTheCityAsTheCreatedPlayer();
 
+        // In the settings, the notifications' category opens their page, where the switch of an
+        // attack on the city is tapped off.
+        GameSettingView settings = OpenTheSettings();
+        EngineHost.Tap(Array.Find(settings.menuList.GetComponentsInChildren<CategoryItem>(), c => c.lblTroop.text == "Notifications").gameObject);
+        Assert.True(settings.notificationSubView.activeSelf);
+        EngineHost.Tap(AttackSwitch(settings).gameObject);
+
         // The server stops: the restart confirm shows; accepted once a new server is up, the game
         // starts again, and the device, which the new server does not know, goes on from its save
         // point (the training) straight into the tutorial's second level, where it is created.
@@ -611,16 +618,10 @@ public class TutorialTests : IDisposable
             "FTECreateUserEnd", "FTEGamelevelBattleEnd", "FTEFinish" }, TapThroughTheTutorialFrom("NONE"));
         AssertInTheCityAsTheCreatedPlayer();
 
-        // The player's head opens the player's info, whose settings button (once it shows the
-        // player) opens the settings; shown a frame, its music switch is tapped off.
+        // The settings, opened after the restart, keep the notification off; the music switch is
+        // tapped off.
         bool music = App.GameSettingMgr.BgmOpened;
-        TapWhenShown("GUIMgr(Clone)/chromeContainer/MainChrome(Clone)/PlayerInfoMenu(Clone)/playerHead");
-        PlayerInfoDialog info = null;
-        Assert.True(NetTests.RunUntil(() => (info = UnityEngine.Object.FindObjectOfType<PlayerInfoDialog>()) != null &&
-            info.lblPlayerName.text == App.ProxyMgr.PlayerProxy.player.name, 5));
-        TapWhenShown("GUIMgr(Clone)/dialogContainer/DialogTemplate_FadeInAndOut(Clone)/PlayerInfoDialog(Clone)/btnSetting");
-        Assert.True(NetTests.RunUntil(() => UnityEngine.Object.FindObjectOfType<GameSettingView>() != null, 5));
-        EngineHost.RunFrame();
+        Assert.False(AttackSwitch(OpenTheSettings()).value);
         TapWhenShown("GUIMgr(Clone)/chromeContainer/MainChrome(Clone)/EventMenuClick(Clone)/subViewContent/GameSettingView(Clone)/" +
             "scrollRegion/gameSettingGroupTemplate(Clone)/rowRoot/rowTemplate(Clone)/toggle");
         Assert.Equal(!music, App.GameSettingMgr.BgmOpened);
@@ -629,6 +630,29 @@ public class TutorialTests : IDisposable
         App.OnAndroidEscape();
         TapWhenShown(CONFIRM);
         Assert.True(NetTests.RunUntil(() => EngineHost.QuitRequested, 2));
+    }
+
+    /// <summary>
+    /// The player's head opens the player's info, whose settings button (once it shows the player)
+    /// opens the settings, shown a frame.
+    /// </summary>
+    private static GameSettingView OpenTheSettings()
+    {
+        TapWhenShown("GUIMgr(Clone)/chromeContainer/MainChrome(Clone)/PlayerInfoMenu(Clone)/playerHead");
+        PlayerInfoDialog info = null;
+        Assert.True(NetTests.RunUntil(() => (info = UnityEngine.Object.FindObjectOfType<PlayerInfoDialog>()) != null &&
+            info.lblPlayerName.text == App.ProxyMgr.PlayerProxy.player.name, 5));
+        TapWhenShown("GUIMgr(Clone)/dialogContainer/DialogTemplate_FadeInAndOut(Clone)/PlayerInfoDialog(Clone)/btnSetting");
+        GameSettingView settings = null;
+        Assert.True(NetTests.RunUntil(() => (settings = UnityEngine.Object.FindObjectOfType<GameSettingView>()) != null, 5));
+        EngineHost.RunFrame();
+        return settings;
+    }
+
+    private static UIToggle AttackSwitch(GameSettingView settings)
+    {
+        return Array.Find(settings.scrollRegionNotification.GetComponentsInChildren<UILabel>(), l => l.text == "Your city is attacked")
+            .transform.parent.GetComponentInChildren<UIToggle>();
     }
 
     [Fact]
