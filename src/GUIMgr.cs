@@ -466,8 +466,9 @@ public partial class GUIMgr : MonoBehaviour, IEventListener
 
     /// <summary>
     /// Runs the first request whose wait option lets it run now. A run holds the animation lock,
-    /// and the requests are looked at again when it ends. An open of a dialog already open and a
-    /// close of one not open are dropped; the latter is logged unless it asked to be ignored.
+    /// and the requests are looked at again when it ends. An open of a dialog already open is
+    /// dropped and logged; a close of one not open is dropped, as the code asks such a close where a
+    /// dialog may or may not be open.
     /// </summary>
     void ProcessRequests()
     {
@@ -494,10 +495,6 @@ public partial class GUIMgr : MonoBehaviour, IEventListener
             }
             if (item == null || item.closing)
             {
-                if (request.waitOption != GUIDialogWaitOption.IfFailIgnore)
-                {
-                    DebugLogger.LogError("close of a dialog not open: " + request.dialogId, DebuggerType.Common);
-                }
                 continue;
             }
             StartCoroutine(CloseDialogCo(item, request.closeRequest));

@@ -320,13 +320,13 @@ public class GuiDialogTests : IDisposable
     }
 
     [Fact]
-    public void ClosingADialogThatIsNotOpenIsLoggedUnlessAskedToIgnoreIt()
+    public void ClosingADialogThatIsNotOpenDoesNothingAndLogsNoError()
     {
-        mGui.CloseDialog(GUIDialogId.PromptError, null, GUIMgr.GUIDialogWaitOption.IfFailIgnore);
-        Assert.Empty(mErrors);
-
         mGui.CloseDialog(GUIDialogId.PromptError);
-        Assert.Single(mErrors);
+        EngineHost.RunFor(0.5f);
+
+        Assert.Empty(mEvents);
+        Assert.Empty(mErrors);
     }
 
     [Fact]
