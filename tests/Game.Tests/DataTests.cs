@@ -106,28 +106,6 @@ public class DataTests
     }
 
     [Fact]
-    public void RealmListOfTheLoginRoundTripsThroughProtobuf()
-    {
-        var list = new RpRealmList { rpData = new RpData { seqNum = 7 } };
-        var realm = new Realm { id = 3, name = "realm", status = RealmStatus.REALM_STATUS_FULL, hasPlayer = true };
-        realm.playerList.Add(new RealmPlayer { playerId = "p1" });
-        list.realmList.Add(realm);
-
-        var stream = new MemoryStream();
-        Serializer.Serialize(stream, list);
-        stream.Position = 0;
-        RpRealmList back = Serializer.Deserialize<RpRealmList>(stream);
-
-        Assert.Equal(7u, back.rpData.seqNum);
-        Realm r = Assert.Single(back.realmList);
-        Assert.Equal(3u, r.id);
-        Assert.Equal("realm", r.name);
-        Assert.Equal(RealmStatus.REALM_STATUS_FULL, r.status);
-        Assert.True(r.hasPlayer);
-        Assert.Equal("p1", Assert.Single(r.playerList).playerId);
-    }
-
-    [Fact]
     public void EveryProtocolMessageRoundTripsThroughProtobuf()
     {
         var messages = typeof(RpData).Assembly.GetTypes()

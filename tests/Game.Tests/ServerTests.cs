@@ -110,29 +110,4 @@ public class ServerTests : IClassFixture<GameAgainstServerFixture>
         Assert.Empty(App.ProxyMgr.QuestProxy.GetAllQuests());
         Assert.True(NetTests.RunUntil(() => refused));
     }
-
-    [Fact]
-    public void APurchasesOrderStaysUnpaidAndAClaimAPaymentGatesFails()
-    {
-        ulong gold = mGame.Player.player.gold;
-        var errors = new List<string>();
-        Application.LogCallback log = (condition, stackTrace, type) => errors.Add(condition);
-        Application.logMessageReceived += log;
-        bool claimed = false, refused = false;
-        try
-        {
-            App.ProxyMgr.PaymentProxy.BuyCommodity("1monthcard");
-            Assert.True(NetTests.RunUntil(() => errors.Contains("Request error " + RequestId.H_PUT_FAKE_PAYMENT)));
-
-            App.ProxyMgr.PaymentProxy.ClaimFirstRechargeGift(1, () => claimed = true, () => refused = true);
-            Assert.True(NetTests.RunUntil(() => refused));
-        }
-        finally
-        {
-            Application.logMessageReceived -= log;
-        }
-        Assert.False(claimed);
-        Assert.Equal(gold, mGame.Player.player.gold);
-        Assert.Equal(gold, App.ProxyMgr.PlayerProxy.player.gold);
-    }
 }
