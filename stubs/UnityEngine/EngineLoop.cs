@@ -1,7 +1,8 @@
 // Stand-in for the Unity engine: the scene and the player loop. It keeps the root objects, the
 // awake scripts, the running coroutines and delayed calls, and the objects to destroy, and runs
 // one frame in Unity's order: Start, Update, Invoke calls, coroutines, LateUpdate, OnGUI,
-// end-of-frame coroutines, then destroys and a requested scene load.
+// end-of-frame coroutines, then destroys and a requested scene load (one asked for between two
+// frames loads before the next).
 using System;
 using System.Collections;
 using System.Collections.Generic;
