@@ -3,7 +3,9 @@ using proto_structs;
 
 /// <summary>
 /// The alliance bosses summoned and still open: each BOSS_SUMMON_STRONGHOLD_LIST replaces the
-/// list and posts AllianceBossRevBossList. Also names the bosses of the boss table.
+/// list and posts AllianceBossRevBossList. The boss page, the damage ranking and the bosses' drops
+/// are posted as they come (AllianceBossIndexPageRecv, AllianceBossRankRecv,
+/// AllianceBossDropItemRecv). Also names the bosses of the boss table.
 /// </summary>
 public class AllianceBossProxy : Proxy
 {
@@ -12,11 +14,17 @@ public class AllianceBossProxy : Proxy
     public override void DoInit()
     {
         App.SocketMgr.AddListener(common.ResponseId.BOSS_SUMMON_STRONGHOLD_LIST, OnRpBossSummonStrongHoldList);
+        App.SocketMgr.AddListener(common.ResponseId.BOSS_SUMMON_INDEX_PAGE, OnRpBossSummonIndexPage);
+        App.SocketMgr.AddListener(common.ResponseId.BOSS_SUMMON_RANK, OnRpBossSummonRank);
+        App.SocketMgr.AddListener(common.ResponseId.BOSS_SUMMON_DROP_ITEMS, OnRpBossDropItems);
     }
 
     public override void DoDestroy()
     {
         App.SocketMgr.RmListener(common.ResponseId.BOSS_SUMMON_STRONGHOLD_LIST, OnRpBossSummonStrongHoldList);
+        App.SocketMgr.RmListener(common.ResponseId.BOSS_SUMMON_INDEX_PAGE, OnRpBossSummonIndexPage);
+        App.SocketMgr.RmListener(common.ResponseId.BOSS_SUMMON_RANK, OnRpBossSummonRank);
+        App.SocketMgr.RmListener(common.ResponseId.BOSS_SUMMON_DROP_ITEMS, OnRpBossDropItems);
         mMyOpenBoss = null;
     }
 
@@ -24,6 +32,21 @@ public class AllianceBossProxy : Proxy
     {
         mMyOpenBoss = rp as RpBossSummonStrongHoldList;
         App.EventMgr.Post(EventId.AllianceBossRevBossList, mMyOpenBoss);
+    }
+
+    void OnRpBossSummonIndexPage(object rp)
+    {
+        App.EventMgr.Post(EventId.AllianceBossIndexPageRecv, rp);
+    }
+
+    void OnRpBossSummonRank(object rp)
+    {
+        App.EventMgr.Post(EventId.AllianceBossRankRecv, rp);
+    }
+
+    void OnRpBossDropItems(object rp)
+    {
+        App.EventMgr.Post(EventId.AllianceBossDropItemRecv, rp);
     }
 
     /// <summary>

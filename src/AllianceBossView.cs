@@ -1,8 +1,8 @@
 using System;
 
 /// <summary>
-/// The alliance's boss tab: buttons to call a boss, to see the bosses summoned, the damage ranking
-/// and the items dropped.
+/// The alliance's boss tab: the boss the next summon calls and how many are open; buttons to call a
+/// boss, to see the bosses summoned, the damage ranking and the items dropped.
 /// </summary>
 public class AllianceBossView : GUIView
 {
@@ -11,4 +11,6 @@ public class AllianceBossView : GUIView
     public UIButton btnRank;
     public UIButton btnDrop;
     public UILabel lblDesc;
+    public UILabel lblNext;
+    public UILabel lblOpen;
 }

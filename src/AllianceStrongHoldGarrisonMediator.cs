@@ -3,7 +3,8 @@ using proto_structs;
 
 /// <summary>
 /// Opened with [the stronghold (AllianceTerritory), the page]: shows the troops in it against its
-/// limit and, on the garrison page, its teams with their generals; OK closes.
+/// limit and, on the garrison page, its teams with their generals; OK closes, on the troop page
+/// opening the dismissal of the player's troops in it.
 /// </summary>
 public class AllianceStrongHoldGarrisonMediator : Mediator<AllianceStrongHoldGarrisonDialog>
 {
@@ -14,7 +15,8 @@ public class AllianceStrongHoldGarrisonMediator : Mediator<AllianceStrongHoldGar
         AllianceTerritory territory = (AllianceTerritory)args[0];
         var page = (AllianceStrongHoldGarrisonDialog.PageType)args[1];
         AllianceTerritoryProxy proxy = App.ProxyMgr.AllianceTerritoryProxy;
-        View.SetTexts(AllianceTerritoryProxy.GetAllianceBuildingName(territory.type), DI18n.T("alliance.stronghold.page." + page.ToString().ToLower()), DI18n.T("button.confirm"));
+        View.SetTexts(AllianceTerritoryProxy.GetAllianceBuildingName(territory.type), DI18n.T("alliance.stronghold.page." + page.ToString().ToLower()),
+            DI18n.T(page == AllianceStrongHoldGarrisonDialog.PageType.Troop ? "button.dismiss" : "button.confirm"));
         View.lblCount.text = proxy.CountTotalStrongHoldArmyNum(territory.stronghold) + "/" + proxy.GetStrongHoldGarrisonArmLimit();
         var generals = new List<General>();
         if (page == AllianceStrongHoldGarrisonDialog.PageType.Garrision && territory.stronghold != null)
@@ -26,6 +28,13 @@ public class AllianceStrongHoldGarrisonMediator : Mediator<AllianceStrongHoldGar
         {
             rows[i].SetData(generals[i]);
         }
-        View.hdlOk = () => View.CloseSelf();
+        View.hdlOk = () =>
+        {
+            View.CloseSelf();
+            if (page == AllianceStrongHoldGarrisonDialog.PageType.Troop)
+            {
+                App.GUIMgr.OpenDialog(GUIDialogId.AllianceStrongHoldTroopDismiss, new List<object> { territory });
+            }
+        };
     }
 }

@@ -134,19 +134,13 @@ public class AllianceTerritoryProxy : Proxy
     /// </summary>
     public string GetStationMarchTeam(AllianceTerritory territory)
     {
-        foreach (var tile in App.ProxyMgr.MarchProxy.TileMarches)
+        foreach (MarchVO vo in App.ProxyMgr.MarchProxy.Marches.Values)
         {
-            if ((int)tile.Key.x != territory.x || (int)tile.Key.y != territory.y)
+            MarchInfo march = vo.MarchInfo;
+            if (march.to.x == territory.x && march.to.y == territory.y && march.marchType == MarchType.ALLIANCE_TERRITORY_MARCH
+                && march.marchStatus == MarchStatus.MARCH_STATUS_ENCAMP)
             {
-                continue;
-            }
-            foreach (MarchInfo march in tile.Value)
-            {
-                if (march.marchType == MarchType.ALLIANCE_TERRITORY_MARCH && march.marchStatus == MarchStatus.MARCH_STATUS_ENCAMP &&
-                    App.ProxyMgr.MarchProxy.IsMine(march.id))
-                {
-                    return march.marchTeamId;
-                }
+                return march.marchTeamId;
             }
         }
         return string.Empty;
@@ -242,7 +236,7 @@ public class AllianceTerritoryProxy : Proxy
         {
             mTerritories[territory.id] = territory;
         }
-        App.EventMgr.Post(EventId.AllianceTrerritoryListUpdate, list);
+        App.EventMgr.Post(EventId.AllianceTrerritoryListUpdate);
     }
 
     void OnRpAllianceTerritoryRankInfo(object rp)
@@ -257,9 +251,9 @@ public class AllianceTerritoryProxy : Proxy
     }
 
     /// <summary>
-    /// Troops in the stronghold, over all the teams garrisoned there.
+    /// Troops in the stronghold, over all the teams garrisoned there, or the player's own only.
     /// </summary>
-    public ulong CountTotalStrongHoldArmyNum(AllianceStronghold stronghold)
+    public ulong CountTotalStrongHoldArmyNum(AllianceStronghold stronghold, bool mineOnly = false)
     {
         ulong count = 0;
         if (stronghold == null)
@@ -268,6 +262,10 @@ public class AllianceTerritoryProxy : Proxy
         }
         foreach (MarchTeam team in stronghold.teams)
         {
+            if (mineOnly && App.ProxyMgr.MarchTeamProxy.GetMarchTeamById(team.marchTeamId) == null)
+            {
+                continue;
+            }
             foreach (General general in team.generalList)
             {
                 count += general.unitQty;
@@ -294,6 +292,18 @@ public class AllianceTerritoryProxy : Proxy
             }
         }
         return count;
+    }
+
+    /// <summary>
+    /// Builds a building of the type where the player chose (buildBuildingPos).
+    /// </summary>
+    public void ReqCreateBuilding(string type, SocketMgr.SuccessCallback sc)
+    {
+        RqCreateAllianceTerritory rq = RequestVO.Create<RqCreateAllianceTerritory>();
+        rq.type = type;
+        rq.x = (uint)buildBuildingPos.x;
+        rq.y = (uint)buildBuildingPos.y;
+        App.SocketMgr.SendProto(common.RequestId.H_POST_CREATE_ALLIANCE_TERRITORY, rq.rqData.seqNum, rq, true, sc);
     }
 
     public void ReqDeleteBuilding(string territoryId, uint x, uint y)

@@ -3,7 +3,7 @@ using proto_structs;
 
 /// <summary>
 /// The alliance's territory tab: the flags placed, whether the player stands inside the territory,
-/// and whether a territory ranking reward waits.
+/// whether a territory ranking reward waits, and the stronghold to build where the player chose.
 /// </summary>
 public class AllianceTerritoryView : GUIView
 {
@@ -20,4 +20,6 @@ public class AllianceTerritoryView : GUIView
     public UILabel lblFlagCount;
     public UILabel lblInArea;
     public UnityEngine.GameObject objRewardNotify;
+    public UIButton btnBuild;
+    public UILabel lblBuild;
 }

@@ -87,6 +87,10 @@ public class MapDataCache
         {
             Tile((int)territory.terr.x, (int)territory.terr.y).allianceTerritoryData = territory;
         }
+        foreach (var boss in map.mapBossSummonStrongHolds)
+        {
+            Tile((int)boss.x, (int)boss.y).allianceBossData = boss;
+        }
         foreach (var superResource in map.mapSuperResources)
         {
             Tile((int)superResource.x, (int)superResource.y).superResourceData = superResource;

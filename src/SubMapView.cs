@@ -59,7 +59,7 @@ public class SubMapView : MonoBehaviour
             if (d.resourceData != null) return MapPrefabDef.MAP_TILE_SHELL_RESOURCE;
             if (d.allianceBossData != null) return MapPrefabDef.MAP_TILE_SHELL_ALLIANCEBOSS;
             if (d.treasureData != null) return MapPrefabDef.MAP_TILE_SHELL_TREASURE;
-            if (d.allianceTerritoryData != null) return MapPrefabDef.MAP_TILE_TERRITORY;
+            if (d.allianceTerritoryData != null) return App.ProxyMgr.AllianceTerritoryProxy.IsStrongHoldType(d.allianceTerritoryData.terr.type) ? MapPrefabDef.MAP_TILE_ALLIANCE_STRONGHOLD : MapPrefabDef.MAP_TILE_TERRITORY;
             if (d.superResourceData != null) return MapPrefabDef.MAP_TILE_SUPER_RESOURCE_FOOD;
             if (d.bossPveData != null) return MapPrefabDef.MAP_TILE_PVE_BOSS;
             if (d.capitalBuildingData != null) return MapPrefabDef.MAP_TILE_CAPITAL;
@@ -108,7 +108,7 @@ public class SubMapView : MonoBehaviour
         shell.SetPitch(MapView.Current.CameraPitch);
         mShells[c] = shell;
         // A stronghold hears its fortress's camp until it is recycled; a boss shows its level,
-        // model and life.
+        // model and life; an alliance's stronghold and boss show their alliance.
         MapTileStrongholdShell stronghold = shell as MapTileStrongholdShell;
         MapTileShellPVEBoss boss = shell as MapTileShellPVEBoss;
         if (stronghold != null)
@@ -118,6 +118,14 @@ public class SubMapView : MonoBehaviour
         else if (boss != null)
         {
             boss.SetData(App.ProxyMgr.MapProxy.GetTileData(c).bossPveData, true);
+        }
+        else if (shell is MapTileAllianceStrongholdShell)
+        {
+            ((MapTileAllianceStrongholdShell)shell).SetTerrData(App.ProxyMgr.MapProxy.GetTileData(c).allianceTerritoryData);
+        }
+        else if (shell is MapTileAllianceBossShell)
+        {
+            ((MapTileAllianceBossShell)shell).SetData(App.ProxyMgr.MapProxy.GetTileData(c).allianceBossData);
         }
     }
 

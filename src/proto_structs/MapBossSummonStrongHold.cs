@@ -44,6 +44,12 @@ namespace proto_structs
             set { _monsterId = value; }
         }
 
+        [ProtoMember(5, IsRequired = false, Name = @"x", DataFormat = DataFormat.TwosComplement)]
+        public uint x { get; set; }
+
+        [ProtoMember(6, IsRequired = false, Name = @"y", DataFormat = DataFormat.TwosComplement)]
+        public uint y { get; set; }
+
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)
         { return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
     }

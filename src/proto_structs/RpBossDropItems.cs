@@ -18,6 +18,9 @@ namespace proto_structs
             set { _rpData = value; }
         }
 
+        [ProtoMember(2, Name = @"items", DataFormat = DataFormat.Default)]
+        public List<Reward> items { get; } = new List<Reward>();
+
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)
         { return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
     }

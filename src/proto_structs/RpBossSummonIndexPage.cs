@@ -18,6 +18,12 @@ namespace proto_structs
             set { _rpData = value; }
         }
 
+        [ProtoMember(2, Name = @"strongHoldList", DataFormat = DataFormat.Default)]
+        public List<BossSummonStrongHold> strongHoldList { get; } = new List<BossSummonStrongHold>();
+
+        [ProtoMember(3, IsRequired = false, Name = @"nextMonsterId", DataFormat = DataFormat.TwosComplement)]
+        public int nextMonsterId { get; set; }
+
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)
         { return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
     }

@@ -18,6 +18,9 @@ namespace proto_structs
             set { _rpData = value; }
         }
 
+        [ProtoMember(2, Name = @"rankList", DataFormat = DataFormat.Default)]
+        public List<RpPlayerRankInfo> rankList { get; } = new List<RpPlayerRankInfo>();
+
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)
         { return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
     }

@@ -57,6 +57,8 @@ namespace GameServer
             rp.mapCity = block.mapCities.Find(city => city.x == rq.x && city.y == rq.y);
             rp.mapResource = block.mapResources.Find(resource => resource.x == rq.x && resource.y == rq.y);
             rp.mapTreasure = block.mapTreasures.Find(treasure => treasure.x == rq.x && treasure.y == rq.y);
+            rp.mapAllianceTerritory = block.mapAllianceTerritories.Find(territory => territory.terr.x == rq.x && territory.terr.y == rq.y);
+            rp.mapBossSummonStrongHold = block.mapBossSummonStrongHolds.Find(boss => boss.x == rq.x && boss.y == rq.y);
             Send(ResponseId.MAP_TILE, rp);
         }
 
@@ -85,6 +87,7 @@ namespace GameServer
                     }
                 }
             }
+            AddAllianceLands(map, taken);
             // What the tables place stays where it was first placed, as cities come.
             RpMap placed;
             Dictionary<uint, RpMap> blocks = sPlaced.GetOrCreateValue(mServer.State);

@@ -453,6 +453,15 @@ namespace GameServer
                         Unload(player, march, cargo, target);
                     }
                     break;
+                case MarchType.ALLIANCE_TERRITORY_MARCH:
+                    if (Station(player, march, cargo, now))
+                    {
+                        return;
+                    }
+                    break;
+                case MarchType.BOSS_SUMMON_MARCH:
+                    FightAllianceBoss(player, march, cargo, now);
+                    break;
                 case MarchType.ATTACK_MARCH:
                 case MarchType.PVE_BOSS:
                     if (target != null)

@@ -7,7 +7,7 @@ using Xunit;
 /// The world map jobs in the city the game logs into against the server stand-in: the map and its
 /// tiles, bookmarks, marches, PvE and the battle scenes.
 /// </summary>
-public class MapJobTests : IClassFixture<GameAgainstServerFixture>, System.IDisposable
+public partial class MapJobTests : IClassFixture<GameAgainstServerFixture>, System.IDisposable
 {
     private readonly GameAgainstServerFixture mGame;
     private readonly List<string> mErrors = new List<string>();
@@ -127,18 +127,25 @@ public class MapJobTests : IClassFixture<GameAgainstServerFixture>, System.IDisp
             EngineHost.RunFor(1f);
         }
         // The team takes its troops from the city's.
-        // The training lasts its troops' time: the team waits for it, sped up.
-        App.ProxyMgr.TroopProxy.RequestTraining(common.RequestId.H_TRAIN_UNIT, "infantry", 1, 10);
-        Assert.True(NetTests.RunUntil(() => App.ProxyMgr.JobProxy.TrainingJobs.Count == 1));
-        mGame.Player.player.gold += 10;
-        App.ProxyMgr.JobProxy.RequestInstantJob(App.ProxyMgr.JobProxy.TrainingJobs[0].JobID);
-        Assert.True(NetTests.RunUntil(() => App.ProxyMgr.JobProxy.TrainingJobs.Count == 0));
+        TrainInfantry();
         General general = App.ProxyMgr.GeneralProxy.GetGeneralListForMarchteam().Find(g => true) ?? App.ProxyMgr.GeneralProxy.GeneralList.generalList[0];
         MarchTeamVO vo = new MarchTeamVO { cityId = App.ProxyMgr.CityProxy.city.id, position = 0 };
         vo.teamConfiguration.Add(new MarchTeamVO.TeamConfiguration { generalId = general.id, unitType = "infantry", unitLevel = 1, unitQty = 10, teamPosition = 1 });
         App.ProxyMgr.MarchTeamProxy.CreateMarchTeam(vo);
         Assert.True(NetTests.RunUntil(() => App.ProxyMgr.MarchTeamProxy.GetAvailableTeam() != null, 5));
         return App.ProxyMgr.MarchTeamProxy.GetAvailableTeam();
+    }
+
+    /// <summary>
+    /// Ten infantry trained in the city: the training lasts its troops' time, so it is sped up.
+    /// </summary>
+    private void TrainInfantry()
+    {
+        App.ProxyMgr.TroopProxy.RequestTraining(common.RequestId.H_TRAIN_UNIT, "infantry", 1, 10);
+        Assert.True(NetTests.RunUntil(() => App.ProxyMgr.JobProxy.TrainingJobs.Count == 1));
+        mGame.Player.player.gold += 10;
+        App.ProxyMgr.JobProxy.RequestInstantJob(App.ProxyMgr.JobProxy.TrainingJobs[0].JobID);
+        Assert.True(NetTests.RunUntil(() => App.ProxyMgr.JobProxy.TrainingJobs.Count == 0));
     }
 
     /// <summary>
