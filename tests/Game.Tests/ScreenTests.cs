@@ -120,6 +120,7 @@ public class ScreenTests : IDisposable
             case GUIDialogId.PlayerInfo: return "member";
             case GUIDialogId.CommonCollect: return new CommonRewardOpenParam { mRewardList = new proto_structs.Reward[0], ClaimState = "CanClaim" };
             case GUIDialogId.AllianceBuildingInfoDialog: return new AllianceTerritoryView.AllianceBuilding { building_status = new proto_structs.AllianceTerritory { type = AllianceTerritoryProxy.STRONGHOLD_TYPE }, building_cfg = GDSKit.alliance_building.GetInstance(AllianceTerritoryProxy.STRONGHOLD_TYPE) };
+            case GUIDialogId.AllianceStrongHoldTroopDismiss: return new List<object> { new proto_structs.AllianceTerritory { stronghold = new proto_structs.AllianceStronghold() } };
             case GUIDialogId.CapitalSkillUse: return new proto_structs.RpCapitalBuildingInfo { skill = new proto_structs.CapitalwarSkill() };
             case GUIDialogId.RealmList: return App.ProxyMgr.LoginProxy.realmList;
             case GUIDialogId.ChooseCamp: return App.ProxyMgr.LoginProxy.CurrentCreatingRealmId;
