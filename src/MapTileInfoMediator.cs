@@ -22,6 +22,7 @@ public class MapTileInfoMediator<T> : Mediator<T> where T : GUIView
     {
         base.OnRemove();
         App.EventMgr.Post(EventId.LowerMarchTeamNavMenu, null);
+        App.EventMgr.Post(EventId.CloseAllSubMenus, null);
         if (MapView.Current != null)
         {
             MapView.Current.HideHighlight(mCoord);

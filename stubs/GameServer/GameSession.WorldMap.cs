@@ -14,6 +14,7 @@
 // player his marches and teams again, and a report to his mailbox.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Threading;
 using common;
@@ -405,6 +406,10 @@ namespace GameServer
                     }
                     else if (march.marchStatus == MarchStatus.MARCH_STATUS_MINING)
                     {
+                        if (march.marchType == MarchType.TREASURE_MARCH)
+                        {
+                            Dug(player, march, now);
+                        }
                         Retreat(player, march, now, player.marchCargo[march.id].travel);
                     }
                     else if (march.marchStatus == MarchStatus.MARCH_STATUS_BATTLE)
@@ -585,6 +590,43 @@ namespace GameServer
             march.marchStatus = MarchStatus.MARCH_STATUS_MINING;
             march.jobParams = new JobParams { startAt = (ulong)now, duration = (ulong)seconds, endAt = (ulong)(now + seconds) };
             player.marchCargo[march.id].team.status = MarchTeamStatus.TEAM_MINING;
+            treasure.pid = player.player.id;
+            treasure.playerName = player.player.name;
+            treasure.takenAt = now;
+        }
+
+        /// <summary>
+        /// The digging is done: the treasure leaves the map, its drop (droplist_round draws by
+        /// weight from each of its item_droplist rows) goes home with the march, and its report
+        /// comes.
+        /// </summary>
+        private void Dug(PlayerState player, MarchInfo march, long now)
+        {
+            uint blockId = MapBlockData.TileCoord2BlockId((int)march.to.x, (int)march.to.y);
+            MapTreasure treasure = MapBlock(blockId).mapTreasures.Find(t => t.x == march.to.x && t.y == march.to.y);
+            if (treasure == null)
+            {
+                return;
+            }
+            sPlaced.GetOrCreateValue(mServer.State)[blockId].mapTreasures.Remove(treasure);
+            Dictionary<string, string> row = mServer.Table("treasure").Find(r => r["treasure_id"] == treasure.tid.ToString());
+            MarchCargo cargo = player.marchCargo[march.id];
+            for (int round = 0; round < int.Parse(row["droplist_round"]); round++)
+            {
+                foreach (string dropId in row["col8"].Split(';'))
+                {
+                    string[] drops = mServer.Table("item_droplist").Find(r => r["drop_id"] == dropId)["drop_contentArr"].Split(';');
+                    int weight = Random.Shared.Next(Array.ConvertAll(drops, d => int.Parse(d.Split(':')[3])).Sum());
+                    string[] drop = Array.Find(drops, d => (weight -= int.Parse(d.Split(':')[3])) < 0).Split(':');
+                    cargo.items.Add(new Reward { type = (ItemType)int.Parse(drop[0]), name = drop[1], num = uint.Parse(drop[2]) });
+                }
+            }
+            HijackInfo gain = new HijackInfo();
+            gain.itemList.AddRange(cargo.items);
+            TreasureReportContent report = new TreasureReportContent { marchTeamId = march.marchTeamId, startAt = (long)march.jobParams.startAt, endAt = now,
+                duration = (uint)march.jobParams.duration, tid = treasure.tid, X = march.to.x, Y = march.to.y, hijackInfo = gain, playerInfo = player.Info(), fromX = march.from.x, fromY = march.from.y };
+            Report(player, MailType.TREASURE_REPORT, "treasure", new ReportContent { treasureContent = report });
+            mServer.Push(p => true, ResponseId.MAP, MapBlock(blockId));
         }
 
         /// <summary>
@@ -660,7 +702,8 @@ namespace GameServer
         /// <summary>
         /// The side with more troops wins (0 the attacker), keeping of each group its share of what
         /// the loser lacked, the loser keeping none; each group did its share of the other side's
-        /// losses in damage.
+        /// losses in damage. The battle lasts a turn for each troop that falls, the battle view's
+        /// longest battle at most.
         /// </summary>
         private static BattleResultInfo Outcome(Battle battle)
         {
@@ -673,7 +716,9 @@ namespace GameServer
                 bool won = attacking == (result.winner_faction_id == 0);
                 foreach (UnitGroupInfo group in side.groups)
                 {
-                    (attacking ? result.attacker_remains : result.defender_remains).Add(new SimpleUnit { pos = group.pos, quantity = won ? group.unit_qty - group.unit_qty * other / own : 0 });
+                    SimpleUnit remains = new SimpleUnit { pos = group.pos, quantity = won ? group.unit_qty - group.unit_qty * other / own : 0 };
+                    (attacking ? result.attacker_remains : result.defender_remains).Add(remains);
+                    result.total_turns = Math.Min(result.total_turns + group.unit_qty - remains.quantity, (ulong)(BattleV3.BattleConfig.BATTLE_MAX_DURATION * BattleV3.BattleConfig.FRAME_RATE));
                     (attacking ? result.battleStatics.attacker : result.battleStatics.defender).Add(new UnitStatics { pos = group.pos, damage = (uint)(group.unit_qty * (won ? other : own) / Math.Max(own, 1)) });
                 }
             }

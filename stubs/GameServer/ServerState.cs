@@ -227,8 +227,10 @@ namespace GameServer
                 state.city.id = state.player.id + "_city";
                 state.city.playerId = state.player.id;
                 state.city.name = state.player.name;
-                state.city.x = (uint)(100 + mNextUserId * 3);
-                state.city.y = (uint)(100 + mNextUserId * 5);
+                // Each account's city has its own tile, from the account's own number.
+                int number = int.Parse(account.user.id.Substring(1));
+                state.city.x = (uint)(100 + number * 3);
+                state.city.y = (uint)(100 + number * 5);
                 state.city.food = state.city.silver = state.city.wood = 1000;
                 // The city the tutorial's offline one is: the fortress, the sentry unbuilt (level 0)
                 // until the player builds it, the officer quarter, the infantry camp the tutorial

@@ -110,6 +110,24 @@ public class MapJobTests : IClassFixture<GameAgainstServerFixture>, System.IDisp
     }
 
     /// <summary>
+    /// Frames at the clock's pace, as the player host runs them, until done: the client's server
+    /// clock, by which a battle's end is reckoned, runs on the frames' time.
+    /// </summary>
+    private static bool RunInRealTime(System.Func<bool> done, double seconds)
+    {
+        var clock = System.Diagnostics.Stopwatch.StartNew();
+        float start = Time.realtimeSinceStartup;
+        while (!done() && clock.Elapsed.TotalSeconds < seconds)
+        {
+            if (Time.realtimeSinceStartup - start < clock.Elapsed.TotalSeconds)
+                EngineHost.RunFrame();
+            else
+                System.Threading.Thread.Sleep(2);
+        }
+        return done();
+    }
+
+    /// <summary>
     /// A team made of the player's general with his troops, through the squad's request.
     /// </summary>
     private MarchTeam MakeTeam()
@@ -187,7 +205,7 @@ public class MapJobTests : IClassFixture<GameAgainstServerFixture>, System.IDisp
     /// team's row in the console, tapped while it fights, plays the battle in the PvE battle scene
     /// to its result, and the battle's report comes to the mailbox.
     /// </summary>
-    [Fact(Skip = "flaky: about one run in eight the watched battle is already over (BattleProxy.IsBattleExpired) or the row's tap does nothing, and the scene stays the map")]
+    [Fact]
     public void APvESpaceAttackedFromItsTileIsWatchedToItsResultAndReported()
     {
         try
@@ -196,22 +214,53 @@ public class MapJobTests : IClassFixture<GameAgainstServerFixture>, System.IDisp
             MarchTeam team = MakeTeam();
             Tap(TileMenuItem<MapPVESpaceInfoView>(MapView.Current.GetComponentInChildren<MapTileShellPVE>().coord, v => v.menuGo).btnMenu.gameObject);
             Tap(Dialog<PVESquadInfoDialog>(GUIDialogId.PVESquadInfo).btnAttack.gameObject);
-            Assert.True(NetTests.RunUntil(() => App.ProxyMgr.MarchTeamProxy.GetMarchTeamById(team.marchTeamId).status == MarchTeamStatus.TEAM_BATTLE, 30));
+            Assert.True(RunInRealTime(() => App.ProxyMgr.MarchTeamProxy.GetMarchTeamById(team.marchTeamId).status == MarchTeamStatus.TEAM_BATTLE, 30));
+            // The battle lasts a turn for each troop that falls: the team's ten and as many monsters.
+            Assert.Equal(20UL, mGame.Player.battles.battleList[0].result.total_turns);
 
-            // A row the tile's info raised may lower at a tap: the user taps it again.
-            ConsoleNavigationTeamMenuItem row = Menu("ConsoleMenu").Find("marchTeamMenu/ConsoleNavigationTeamMenuItem(Clone)").GetComponent<ConsoleNavigationTeamMenuItem>();
-            for (int tap = 0; tap < 3 && App.SceneMgr.CurrentSceneId != SceneId.scn_pve_wild; tap++)
-            {
-                EngineHost.RunFor(1f);
-                row.OnMenuClick();
-                NetTests.RunUntil(() => App.SceneMgr.CurrentSceneId == SceneId.scn_pve_wild, 4);
-            }
-            Assert.Equal(SceneId.scn_pve_wild, App.SceneMgr.CurrentSceneId);
+            RunInRealTime(() => false, 1);
+            Menu("ConsoleMenu").Find("marchTeamMenu/ConsoleNavigationTeamMenuItem(Clone)").GetComponent<ConsoleNavigationTeamMenuItem>().OnMenuClick();
+            Assert.True(RunInRealTime(() => App.SceneMgr.CurrentSceneId == SceneId.scn_pve_wild, 5));
             Assert.True(NetTests.RunUntil(() => App.GUIMgr.GetDialog(GUIDialogId.BattleResult) != null, 60));
             Assert.True(NetTests.RunUntil(() => mGame.Player.mails.mailList.Exists(m => m.mailType == MailType.PVE_BATTLE_REPORT)
                 && App.ProxyMgr.MailProxy.GetMailSummary(mGame.Player.mails.mailList.FindLast(m => m.mailType == MailType.PVE_BATTLE_REPORT).id) != null, 30));
             Tap(Dialog<BattleResultDialog>(GUIDialogId.BattleResult).btnOk.gameObject);
             Assert.True(NetTests.RunUntil(() => App.SceneMgr.IsInMapScene, 10));
+            Assert.True(NetTests.RunUntil(() => App.ProxyMgr.MarchTeamProxy.GetMarchTeamById(team.marchTeamId).status == MarchTeamStatus.TEAM_IDLE, 30));
+        }
+        finally
+        {
+            App.GUIMgr.CloseAllDialogs();
+            LeaveMap();
+        }
+    }
+
+    /// <summary>
+    /// Two devices registered before either has a city get cities on tiles of their own; the
+    /// attack from the other's city tile sends the team there, and the battle's report comes to
+    /// both before the team is home.
+    /// </summary>
+    [Fact]
+    public void CitiesMadeTogetherStandApartAndOneAttacksTheOther()
+    {
+        string token;
+        GameServer.Account first = mGame.Server.State.Register("map-rival-1", out token), second = mGame.Server.State.Register("map-rival-2", out token);
+        GameServer.PlayerState rival = mGame.Server.State.CreatePlayer(second, GameServer.ServerState.REALM_ID, CampType.CAMP_TYPE_N);
+        GameServer.PlayerState other = mGame.Server.State.CreatePlayer(first, GameServer.ServerState.REALM_ID, CampType.CAMP_TYPE_N);
+        Assert.NotEqual(rival.city.x * 1000 + rival.city.y, other.city.x * 1000 + other.city.y);
+        try
+        {
+            EnterMap();
+            MarchTeam team = MakeTeam();
+            Coord city = new Coord((int)rival.city.x, (int)rival.city.y);
+            App.ProxyMgr.MapProxy.MoveTo(city);
+            Assert.True(NetTests.RunUntil(() => App.ProxyMgr.MapProxy.GetTileData(city) != null && App.ProxyMgr.MapProxy.GetTileData(city).cityData != null, 10));
+            CityInfoMenuItem attack = TileMenuItem<MapCityInfoView>(city, v => v.menuGo);
+            Assert.Equal("button.attack", attack.lblMenu.text);
+            Tap(attack.btnMenu.gameObject);
+            Assert.True(NetTests.RunUntil(() => rival.mails.mailList.Exists(m => m.mailType == MailType.PVP_BATTLE_REPORT), 30));
+            MailSummary report = mGame.Player.mails.mailList.FindLast(m => m.mailType == MailType.PVP_BATTLE_REPORT);
+            Assert.Equal(rival.player.name, mGame.Player.reports[report.id].battleReportContent.battleList[0].defender_name);
             Assert.True(NetTests.RunUntil(() => App.ProxyMgr.MarchTeamProxy.GetMarchTeamById(team.marchTeamId).status == MarchTeamStatus.TEAM_IDLE, 30));
         }
         finally
@@ -293,21 +342,30 @@ public class MapJobTests : IClassFixture<GameAgainstServerFixture>, System.IDisp
     }
 
     /// <summary>
-    /// A treasure's tile opens its info, whose treasure march sends the team to dig it.
+    /// A treasure's tile opens its info, whose treasure march sends the team to dig it; dug, the
+    /// treasure is gone from the map, its report comes and its drop (item_1) is in the bag once
+    /// the team is home.
     /// </summary>
     [Fact]
-    public void ATreasureOpensFromItsTileAndItsMarchDigsIt()
+    public void ATreasureOpensFromItsTileAndItsMarchDigsItForItsDrop()
     {
         try
         {
             EnterMap();
             MarchTeam team = MakeTeam();
-            CityInfoMenuItem dig = TileMenuItem<MapTreasureView>(MapView.Current.GetComponentInChildren<MapTileTreasureShell>().coord, v => v.menuGo);
+            Coord tile = MapView.Current.GetComponentInChildren<MapTileTreasureShell>().coord;
+            int items = App.ProxyMgr.PlayerItemProxy.GetItemCount("item_1");
+            CityInfoMenuItem dig = TileMenuItem<MapTreasureView>(tile, v => v.menuGo);
             Assert.Equal("button.treasure_march", dig.lblMenu.text);
             Tap(dig.btnMenu.gameObject);
             Assert.True(NetTests.RunUntil(() => App.ProxyMgr.MarchTeamProxy.GetMarchTeamById(team.marchTeamId).status == MarchTeamStatus.TEAM_MINING, 30));
             Assert.Equal(MarchType.TREASURE_MARCH, App.ProxyMgr.MarchProxy.GetMarchByMarchTeamId(team.marchTeamId).MarchInfo.marchType);
-            App.ProxyMgr.MarchTeamProxy.RecallMarchTeam(team.marchTeamId);
+
+            Assert.True(NetTests.RunUntil(() => App.ProxyMgr.MarchTeamProxy.GetMarchTeamById(team.marchTeamId).status == MarchTeamStatus.TEAM_IDLE, 60));
+            Assert.True(App.ProxyMgr.MapProxy.GetTileData(tile) == null || App.ProxyMgr.MapProxy.GetTileData(tile).treasureData == null);
+            Assert.True(NetTests.RunUntil(() => App.ProxyMgr.PlayerItemProxy.GetItemCount("item_1") == items + 1, 5));
+            MailSummary report = mGame.Player.mails.mailList.FindLast(m => m.mailType == MailType.TREASURE_REPORT);
+            Assert.Equal("item_1", mGame.Player.reports[report.id].treasureContent.hijackInfo.itemList[0].name);
         }
         finally
         {
