@@ -4,7 +4,8 @@ using proto_structs;
 /// <summary>
 /// Opened with (view id, coordinate, MapCity, march id). Shows the city; for another player's city
 /// the menu attacks it with the team picked or spies on it once the sentry lets him, for an alliance
-/// member's sends the team picked to reinforce it, and shows its owner.
+/// member's sends the team picked to reinforce it or, opened with the member's mass (the mass list's
+/// way to it), to join the mass, and shows its owner.
 /// </summary>
 public class MapCityInfoMediator : MapTileInfoMediator<MapCityInfoView>
 {
@@ -29,6 +30,12 @@ public class MapCityInfoMediator : MapTileInfoMediator<MapCityInfoView>
             if (App.ProxyMgr.AllianceProxy.HasAlliance() && _city.allianceId == App.ProxyMgr.PlayerProxy.player.allianceId)
             {
                 menus.Add(new CityInfoMenu.CityInfoMenuItemInfo("button.reinforce", "icon_menu_reinforce", null, () => SendMarch(App.ProxyMgr.MarchProxy.RequestReinforceMarch)));
+                string massId = args.Length > 3 ? args[3] as string : null;
+                if (massId != null)
+                {
+                    menus.Add(new CityInfoMenu.CityInfoMenuItemInfo("button.JoinMass", "icon_btn_joinmass", null,
+                        () => SendMarch((from, to, team, type) => App.ProxyMgr.MarchProxy.RequestJoinMassMarch(from, team, massId, type))));
+                }
             }
             else
             {

@@ -45,7 +45,7 @@ public class TreasureProxy : Proxy
         // Coordinates are cast to uint, so a negative value wraps, e.g. -1 becomes 4294967295.
         req.x = (uint)c.x;
         req.y = (uint)c.y;
-        App.SocketMgr.SendProto(RequestId.H_GET_TREASURE_INFO, req.rpData.seqNum, req , showMask, scb, fcb);
+        App.SocketMgr.SendProto(RequestId.H_GET_TREASURE_INFO, req.rqData.seqNum, req , showMask, scb, fcb);
     }
     /// <summary>
     /// Own treasures are merged into the cache and also announced with TreasureInfoUpdate. A

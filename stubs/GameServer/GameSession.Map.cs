@@ -60,6 +60,50 @@ namespace GameServer
             Send(ResponseId.MAP_TILE, rp);
         }
 
+        /// <summary>
+        /// The treasure on the tile, dug by whom since when, as the treasure list keeps its own.
+        /// </summary>
+        [Answers(RequestId.H_GET_TREASURE_INFO)]
+        private void OnTreasureInfo(RqTreasureInfo rq)
+        {
+            MapTreasure treasure = MapBlock(MapBlockData.TileCoord2BlockId((int)rq.x, (int)rq.y)).mapTreasures.Find(t => t.x == rq.x && t.y == rq.y);
+            if (treasure == null)
+            {
+                throw new Refusal(null, "no treasure at " + rq.x + "," + rq.y);
+            }
+            Send(ResponseId.TREASURE_INFO, new RpTreasureInfo { info = new TreasureInfo { id = treasure.id, tid = treasure.tid, x = (int)treasure.x, y = (int)treasure.y,
+                createdAt = treasure.createdAt, takenAt = treasure.takenAt, playerId = treasure.pid, status = TreasureStatus.TREASURE_MINING } });
+        }
+
+        /// <summary>
+        /// The middle area's tile nearest the player's city (x * 10000 + y): a free tile of his
+        /// city's camp region one level up, where no city stands, as the tutorial's move to the
+        /// middle area looks for one; 0 where the map has none.
+        /// </summary>
+        [Answers(RequestId.H_GET_PROPER_POS)]
+        private void OnProperPos(RqGetProperPos rq)
+        {
+            MapTileVO home = MapTileVO.TileDecodeLocal(MapTile((int)mPlayer.city.x, (int)mPlayer.city.y), new Coord((int)mPlayer.city.x, (int)mPlayer.city.y));
+            proto_structs.Coord city = new proto_structs.Coord { x = mPlayer.city.x, y = mPlayer.city.y };
+            RpGetProperPos rp = new RpGetProperPos();
+            int best = int.MaxValue;
+            for (uint y = 0; y < MAP_SIDE; y++)
+            {
+                for (uint x = 0; x < MAP_SIDE; x++)
+                {
+                    MapTileVO tile = MapTileVO.TileDecodeLocal(MapTile((int)x, (int)y), new Coord((int)x, (int)y));
+                    int distance = TileDistance(city, new proto_structs.Coord { x = x, y = y });
+                    if (tile.type == 0 && tile.blockType == MapBlockType.Empty && tile.camp == home.camp && tile.level == home.level + 1 && distance < best
+                        && !mServer.State.Players().Exists(p => p.city.x == x && p.city.y == y))
+                    {
+                        best = distance;
+                        rp.pos = x * 10000 + y;
+                    }
+                }
+            }
+            Send(ResponseId.PROPER_POS, rp);
+        }
+
         private RpMap MapBlock(uint blockId)
         {
             RpMap map = new RpMap();

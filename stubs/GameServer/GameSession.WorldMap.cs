@@ -185,6 +185,25 @@ namespace GameServer
         }
 
         /// <summary>
+        /// The teams of other players that reinforce the player's city, encamped there, one entry
+        /// each, as the reinforce hall counts them.
+        /// </summary>
+        [Answers(RequestId.H_GET_REINFORCE_TEAMS)]
+        private void OnReinforceTeams(RqData rq)
+        {
+            RpReinforceTeams rp = new RpReinforceTeams();
+            foreach (PlayerState player in mServer.State.Players())
+            {
+                foreach (MarchInfo march in player.marches.marches.FindAll(m => m.marchType == MarchType.REINFORCE_MARCH && m.marchStatus == MarchStatus.MARCH_STATUS_ENCAMP
+                    && m.to.x == mPlayer.city.x && m.to.y == mPlayer.city.y))
+                {
+                    rp.teams.Add(new RpReinforceTeam());
+                }
+            }
+            Send(ResponseId.REINFORCE_TEAMS, rp);
+        }
+
+        /// <summary>
         /// A spy's report of the city comes at once: the client waits for no march of it, and
         /// names none of its own spy marches in the march list (MarchVO, ConsoleMenuMediator).
         /// </summary>
@@ -259,6 +278,108 @@ namespace GameServer
         }
 
         /// <summary>
+        /// A mass by its march id, as the mass list shows it, and its leader.
+        /// </summary>
+        [Answers(RequestId.H_GET_MASS_MARCH_INFO)]
+        private void OnMassMarchInfo(RqGetMassMarchInfo rq)
+        {
+            PlayerState leader;
+            Send(ResponseId.MASS_MARCH_INFO, new RpMassMarchInfo { massMarchInfo = Mass(rq.marchId, out leader) });
+        }
+
+        private MarchInfo Mass(string marchId, out PlayerState leader)
+        {
+            foreach (PlayerState player in mServer.State.Players())
+            {
+                MarchInfo mass = player.marches.marches.Find(m => m.id == marchId && m.massType == MassType.MASS_MASTER);
+                if (mass != null)
+                {
+                    leader = player;
+                    return mass;
+                }
+            }
+            throw new Refusal(null, "no mass " + marchId);
+        }
+
+        /// <summary>
+        /// A member of the leader's alliance joins his waiting mass: the team marches to the
+        /// leader's city (JOIN_MASS), waits there with the mass, a member of it, and sets out with it
+        /// on its target.
+        /// </summary>
+        [Answers(RequestId.H_JOIN_MASS_MARCH)]
+        private void OnJoinMassMarch(RqJoinMassMarch rq)
+        {
+            PlayerState leader;
+            MarchInfo mass = Mass(rq.marchId, out leader);
+            if (mass.marchStatus != MarchStatus.MARCH_STATUS_WAIT_MASS || leader == mPlayer || mPlayer.alliance == null || leader.alliance != mPlayer.alliance)
+            {
+                throw new Refusal(null, "the mass " + rq.marchId + " takes no member of yours");
+            }
+            MarchInfo march = StartMarch(rq.marchTeamId, mass.marchType, MarchSubType.SLAVE_MASS_MARCH, MarchLineModel.MARCH_LINE_ATTACK_MARCHING, rq.fromX, rq.fromY, mass.from.x, mass.from.y);
+            MarchCargo cargo = mPlayer.marchCargo[march.id];
+            march.massType = MassType.MASS_SLAVE;
+            march.marchStatus = MarchStatus.MARCH_STATUS_JOIN_MASS;
+            march.targetInfo = mass.targetInfo;
+            cargo.team.status = MarchTeamStatus.TEAM_JOIN_MASS;
+            mass.massMarchInfo.memberList.Add(new MassMarchMember { playerInfo = march.playerInfo, marchId = march.id, marchStatus = march.marchStatus, marchTeam = cargo.team, jobParams = march.jobParams });
+            mass.massMarchInfo.totalPower += (long)TroopCount(TeamTroops(mPlayer, cargo.team));
+            SendMarches(mPlayer);
+            SendMass(mass);
+        }
+
+        /// <summary>
+        /// The member is at the leader's city: he waits with the mass, and sets out when it does,
+        /// from there on its target, as long as it; where the mass is gone, he turns home.
+        /// </summary>
+        private void ReachMass(PlayerState player, MarchInfo march, long now)
+        {
+            string massId = FindMass(march.id);
+            if (massId == null)
+            {
+                Retreat(player, march, now, player.marchCargo[march.id].travel);
+                return;
+            }
+            PlayerState leader;
+            MarchInfo mass = Mass(massId, out leader);
+            march.from = mass.from;
+            march.to = mass.to;
+            march.marchStatus = MarchStatus.MARCH_STATUS_WAIT_MASS;
+            long endAt = Math.Max(now, (long)mass.jobParams.endAt);
+            march.jobParams = new JobParams { startAt = (ulong)now, duration = (ulong)(endAt - now), endAt = (ulong)endAt };
+            player.marchCargo[march.id].team.status = MarchTeamStatus.TEAM_WAIT_MASS;
+            player.marchCargo[march.id].travel = leader.marchCargo[mass.id].travel;
+            MassMarchMember member = mass.massMarchInfo.memberList.Find(m => m.marchId == march.id);
+            member.marchStatus = march.marchStatus;
+            member.jobParams = march.jobParams;
+            SendMass(mass);
+        }
+
+        /// <summary>
+        /// The id of the mass the member's march is in.
+        /// </summary>
+        private string FindMass(string marchId)
+        {
+            foreach (PlayerState player in mServer.State.Players())
+            {
+                MarchInfo mass = player.marches.marches.Find(m => m.massType == MassType.MASS_MASTER && m.massMarchInfo.memberList.Exists(member => member.marchId == marchId));
+                if (mass != null)
+                {
+                    return mass.id;
+                }
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// The mass as it stands now, to each member of its alliance on line.
+        /// </summary>
+        private void SendMass(MarchInfo mass)
+        {
+            PlayerState leader = mServer.State.Players().Find(p => p.player.id == mass.playerInfo.rpPlayerInfo.playerId);
+            mServer.Push(p => p.alliance != null && p.alliance == leader.alliance, ResponseId.MASS_MARCH_INFO, new RpMassMarchInfo { massMarchInfo = mass });
+        }
+
+        /// <summary>
         /// The leader calls off his mass while it waits: the team is home at once.
         /// </summary>
         [Answers(RequestId.H_DISMISS_MASS_MARCH)]
@@ -269,8 +390,20 @@ namespace GameServer
             {
                 throw new Refusal(null, "no mass of yours waits: " + rq.marchId);
             }
-            Retreat(mPlayer, march, DateTimeOffset.UtcNow.ToUnixTimeSeconds(), 0);
+            long now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+            Retreat(mPlayer, march, now, 0);
             SendMarches(mPlayer);
+            // Its members turn home from where they are.
+            foreach (MassMarchMember member in march.massMarchInfo.memberList.FindAll(m => m.marchId != march.id))
+            {
+                PlayerState joined = FindPlayer(member.playerInfo.rpPlayerInfo.playerId);
+                MarchInfo joining = joined.marches.marches.Find(m => m.id == member.marchId);
+                if (joining != null)
+                {
+                    Retreat(joined, joining, now, joining.marchStatus == MarchStatus.MARCH_STATUS_JOIN_MASS ? now - (long)joining.jobParams.startAt : joined.marchCargo[joining.id].travel);
+                    SendMarches(joined);
+                }
+            }
             OnMassMarchList(new RqGetMassMarchList { type = MassMarchType.MASS_MARCH_TYPE_ATTACK });
         }
 
@@ -283,8 +416,8 @@ namespace GameServer
                 throw new Refusal(null, "the team is on no march it can turn back from");
             }
             long now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
-            long back = march.marchStatus == MarchStatus.MARCH_STATUS_MARCHING ? now - (long)march.jobParams.startAt
-                : march.marchStatus == MarchStatus.MARCH_STATUS_WAIT_MASS ? 0 : mPlayer.marchCargo[march.id].travel;
+            long back = march.marchStatus == MarchStatus.MARCH_STATUS_MARCHING || march.marchStatus == MarchStatus.MARCH_STATUS_JOIN_MASS ? now - (long)march.jobParams.startAt
+                : march.marchStatus == MarchStatus.MARCH_STATUS_WAIT_MASS && march.massType == MassType.MASS_MASTER ? 0 : mPlayer.marchCargo[march.id].travel;
             Retreat(mPlayer, march, now, back);
             SendMarches(mPlayer);
         }
@@ -415,6 +548,10 @@ namespace GameServer
                     else if (march.marchStatus == MarchStatus.MARCH_STATUS_BATTLE)
                     {
                         EndBattle(player, march, now);
+                    }
+                    else if (march.marchStatus == MarchStatus.MARCH_STATUS_JOIN_MASS)
+                    {
+                        ReachMass(player, march, now);
                     }
                     else if (march.marchStatus == MarchStatus.MARCH_STATUS_WAIT_MASS)
                     {

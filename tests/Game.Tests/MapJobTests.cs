@@ -298,6 +298,10 @@ public class MapJobTests : IClassFixture<GameAgainstServerFixture>, System.IDisp
             App.GUIMgr.OpenDialog(GUIDialogId.MassList, MassMarchType.MASS_MARCH_TYPE_ATTACK);
             MassListDialog list = Dialog<MassListDialog>(GUIDialogId.MassList);
             Assert.True(NetTests.RunUntil(() => list.massItemListView.GetComponentsInChildren<MassListItem>().Length == 1, 5));
+            bool info = false;
+            App.ProxyMgr.MarchProxy.RequestMassMarchInfo(App.ProxyMgr.MarchProxy.MassMarchList[0].id, MassMarchType.MASS_MARCH_TYPE_ATTACK, () => info = true, null);
+            Assert.True(NetTests.RunUntil(() => info, 5));
+            Assert.Equal(team.marchTeamId, App.ProxyMgr.MarchProxy.MassMarchList[0].massMarchInfo.memberList[0].marchTeam.marchTeamId);
 
             App.ProxyMgr.MarchProxy.RequestDismissMassMarch(App.ProxyMgr.MarchProxy.MassMarchList[0].id);
             Assert.True(NetTests.RunUntil(() => App.ProxyMgr.MarchTeamProxy.GetMarchTeamById(team.marchTeamId).status == MarchTeamStatus.TEAM_IDLE, 5));
@@ -360,6 +364,9 @@ public class MapJobTests : IClassFixture<GameAgainstServerFixture>, System.IDisp
             Tap(dig.btnMenu.gameObject);
             Assert.True(NetTests.RunUntil(() => App.ProxyMgr.MarchTeamProxy.GetMarchTeamById(team.marchTeamId).status == MarchTeamStatus.TEAM_MINING, 30));
             Assert.Equal(MarchType.TREASURE_MARCH, App.ProxyMgr.MarchProxy.GetMarchByMarchTeamId(team.marchTeamId).MarchInfo.marchType);
+            // Being dug, the treasure's info makes it the player's own.
+            App.ProxyMgr.TreasureProxy.ReqTreasureInfo(tile);
+            Assert.True(NetTests.RunUntil(() => App.ProxyMgr.TreasureProxy.FindMyTreasure((uint)tile.x, (uint)tile.y) != null, 5));
 
             Assert.True(NetTests.RunUntil(() => App.ProxyMgr.MarchTeamProxy.GetMarchTeamById(team.marchTeamId).status == MarchTeamStatus.TEAM_IDLE, 60));
             Assert.True(App.ProxyMgr.MapProxy.GetTileData(tile) == null || App.ProxyMgr.MapProxy.GetTileData(tile).treasureData == null);
