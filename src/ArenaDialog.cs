@@ -100,7 +100,9 @@ public class ArenaDialog : GUIDialog
         var rows = UIGridItems.Fill<ArenaOpponentItem>(opponentGrid, "ArenaOpponentItem", opponents.Count);
         for (int i = 0; i < rows.Count; i++)
         {
-            rows[i].SetData(opponents[i], CallbackFight);
+            rows[i].Init();
+            rows[i].CallbackFight = CallbackFight;
+            rows[i].SetData(opponents[i]);
         }
         _lastSeenUpdate = info.UpdatedAt;
         UpdateCD();
@@ -164,6 +166,10 @@ public class ArenaDialog : GUIDialog
 
     public void Dispose()
     {
+        foreach (ArenaOpponentItem row in opponentGrid.GetComponentsInChildren<ArenaOpponentItem>(true))
+        {
+            row.Dispose();
+        }
         CallbackFight = null;
         CallbackReplay = null;
         CallbackShare = null;

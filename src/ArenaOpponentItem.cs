@@ -1,25 +1,45 @@
-using System;
 using UnityEngine;
+using proto_structs;
 
-/// <summary>
-/// One opponent the arena offers: name, level, rank and power, and the fight button.
-/// </summary>
 public class ArenaOpponentItem : MonoBehaviour
 {
-    public UILabel lblName;
-    public UILabel lblLevel;
-    public UILabel lblRank;
-    public UILabel lblPower;
-    public UISprite sprIcon;
-    public UIButton btnFight;
+    public System.Action<ArenaOpponent> CallbackFight;
+    public UISprite spritePlayer;
+    public UILabel labelRank;
+    public UILabel labelName;
+    public UILabel labelPower;
+    public UILabel labelLevel;
+    public UISprite spriteCamp;
+    public UIButton buttonFight;
 
-    public void SetData(ArenaOpponent opponent, Action<ArenaOpponent> onFight)
-    {
-        lblName.text = opponent.name;
-        lblLevel.text = opponent.Level.ToString();
-        lblRank.text = opponent.Rank.ToString();
-        lblPower.text = opponent.Power.ToString();
-        sprIcon.spriteName = opponent.Icon;
-        UIEventListener.Get(btnFight.gameObject).onClick = go => onFight(opponent);
+    private ArenaOpponent opponent;
+
+    public void Init() {
+        // These lookups replace any assigned references, so Init must run before SetData.
+        labelLevel = transform.FindChild("spritePlayer/level/Label").GetComponent<UILabel>();
+        spriteCamp = transform.FindChild("spritePlayer/camp").GetComponent<UISprite>();
+        UIEventListener.Get(buttonFight.gameObject).onClick = OnButtonFightClicked;
+    }
+   
+    public void SetData(ArenaOpponent opponent) {
+        this.opponent = opponent;
+        // An empty id marks a robot: it gets a fixed icon, the localized robot name, level 100 and
+        // no camp icon.
+        bool isRobot = string.IsNullOrEmpty(opponent.id);
+        spritePlayer.spriteName = isRobot ? "gnr_icon_valysca" : App.ProxyMgr.PlayerInfoProxy.GetPlayerIconSpriteName(PlayerIconType.Head, opponent.Icon);
+        labelName.text = isRobot ? DI18n.T("dialog.arena.robot.name") : opponent.name;
+        labelRank.text = "[c4b596]" + DI18n.T("common.order") + "[f0c067]" + opponent.Rank.ToString();
+        labelPower.text = opponent.Power.ToString();
+        labelLevel.text = isRobot ? "100" : opponent.Level.ToString();
+        // The camp enum value is used directly as an index into CampIcon.
+        spriteCamp.spriteName = isRobot ? string.Empty : RankListProxy.CampIcon[(int)opponent.camp];
+    }
+
+    public void Dispose() {
+        UIEventListener.Get(buttonFight.gameObject).onClick = null;
+    }
+
+    private void OnButtonFightClicked(GameObject go) {
+        CallbackFight(opponent);
     }
 }

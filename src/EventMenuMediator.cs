@@ -1,8 +1,9 @@
 using System.Collections.Generic;
 
 /// <summary>
-/// Fills the event menu's channel bar and shows the view of the channel picked (with the arguments OpenEventMenu gives a view: its id, a
-/// parameter, false), either on the bar
+/// Fills the event menu's channel bar and shows the view of the channel picked (with its id and a
+/// parameter, as OpenEventMenu's callers give a view; the general view reads a third as its
+/// tutorial), either on the bar
 /// or by MainChrome.OpenEventMenu while the menu is open (the EventMenuSwitch event).
 /// </summary>
 public class EventMenuMediator : Mediator<EventMenuClick>
@@ -68,12 +69,12 @@ public class EventMenuMediator : Mediator<EventMenuClick>
         }
         // The camp leadership reads its parameter as the information's sub view to show: none from the bar.
         object param = channel == EventMenuChannel.CampLeaderShip ? (object)(int)CampLeaderElectView.SubViewType.none : null;
-        View.SwitchView(kChannelViews[channel], true, kChannelViews[channel], param, false);
+        View.SwitchView(kChannelViews[channel], true, kChannelViews[channel], param);
     }
 
     void OnEventMenuSwitch(object param)
     {
         var data = (Tupple<EventMenuChannel, object>)param;
-        View.SwitchView(kChannelViews[data.Item1], true, kChannelViews[data.Item1], data.Item2, false);
+        View.SwitchView(kChannelViews[data.Item1], true, kChannelViews[data.Item1], data.Item2);
     }
 }

@@ -5,7 +5,8 @@ using proto_structs;
 /// <summary>
 /// The equipment tab of the generals' hall: the general's places for equipment (slots, by position
 /// from 1), each with the piece it wears. A tap on a place lists the pieces of that position nobody
-/// wears; one tapped is chosen, and the put-on button puts it on the general.
+/// wears; one tapped is chosen, and the put-on button puts it on the general. The take-off button
+/// takes off the piece he wears at the tapped place.
 /// </summary>
 public class GeneralEquipment : MonoBehaviour
 {
@@ -14,6 +15,7 @@ public class GeneralEquipment : MonoBehaviour
     public Dictionary<int, GeneralEquipmentSlot> slots = new Dictionary<int, GeneralEquipmentSlot>();
     public UIGrid candidateGrid;
     public UIButton btnPutOn;
+    public UIButton btnTakeOff;
 
     private General mGeneral;
     private int mPosition;
@@ -52,6 +54,7 @@ public class GeneralEquipment : MonoBehaviour
             slots[position] = rows[i];
         }
         UIEventListener.Get(btnPutOn.gameObject).onClick = go => App.ProxyMgr.EquipmentProxy.RqSwitchEquipmentState(mSelected.id, mGeneral.id, true);
+        UIEventListener.Get(btnTakeOff.gameObject).onClick = go => App.ProxyMgr.EquipmentProxy.RqSwitchEquipmentState(slots[mPosition].mEquipment.id, mGeneral.id, false);
         FTEMask.AddTrigger("EquipmentPutonButton", btnPutOn.gameObject);
         mSelected = null;
         ShowCandidates();
@@ -92,5 +95,6 @@ public class GeneralEquipment : MonoBehaviour
             FTEMask.AddTrigger("EquipmentSelectButton", rows[0].gameObject);
         }
         btnPutOn.isEnabled = mSelected != null;
+        btnTakeOff.isEnabled = slots.ContainsKey(mPosition) && slots[mPosition].mEquipment != null;
     }
 }

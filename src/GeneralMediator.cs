@@ -50,6 +50,7 @@ public class GeneralMediator : Mediator<GeneralView>
             fteFlag = (TriggerFTE)pms[2];
         }
 
+        View.onToggleChangedHandler = () => View.OnMenuChanged(View.tglGenerals.value);
         View.Init(generalId, prevPage);
 
         AddListener(EventId.GeneralComposeAnimDone, OnComposeAnimDone);

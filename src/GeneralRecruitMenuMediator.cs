@@ -8,7 +8,7 @@ public class GeneralRecruitMenuMediator : Mediator<GeneralRecruitMenu>
         base.OnOpen(param);
         UIEventListener.Get(View.btnRecruit.gameObject).onClick = go =>
         {
-            App.GUIMgr.MainChrome.OpenEventMenu(GUIViewId.GeneralView);
+            App.GUIMgr.MainChrome.OpenEventMenu(GUIViewId.GeneralView, null);
         };
         View.isShown = true;
         App.GUIMgr.MainChrome.LayoutTopLeftIconMenus();

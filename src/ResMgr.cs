@@ -40,14 +40,14 @@ public class ResMgr : MonoBehaviour, IResourceProvider
     }
 
     /// <summary>
-    /// The callbacks run from a coroutine of the owner, which an inactive owner cannot start; an owner
-    /// that is no component has the coroutine run here. The caller may yield the coroutine to wait
-    /// for the load.
+    /// The callbacks run from a coroutine of the owner; an owner that is no component, or is inactive
+    /// (a view hidden with its menu, which cannot start one), has the coroutine run here. The caller
+    /// may yield the coroutine to wait for the load.
     /// </summary>
     public Coroutine LoadAsync<T>(object owner, string name, Action<T> sc, OnAssetLoadedFailed fc = null) where T : UnityEngine.Object
     {
         MonoBehaviour runner = owner as MonoBehaviour;
-        return (runner != null ? runner : this).StartCoroutine(LoadAsyncCo(name, typeof(T), asset =>
+        return (runner != null && runner.gameObject.activeInHierarchy ? runner : this).StartCoroutine(LoadAsyncCo(name, typeof(T), asset =>
         {
             if (sc != null)
             {

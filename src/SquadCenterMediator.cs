@@ -7,7 +7,8 @@ using proto_structs;
 /// makes it the city's defence team, or stops that for the defence team. New teams refresh it.
 /// A general dragged from the list onto an empty slot joins the team there (the team is created
 /// with him when the position has none); the tutorial drags with FTEDragGeneralStart and End, and
-/// names the slot its drag may light with FTESquadCenterHighLightSquad.
+/// names the slot its drag may light with FTESquadCenterHighLightSquad. A general tapped in his
+/// slot leaves the team.
 /// </summary>
 public class SquadCenterMediator : Mediator<SquadCenterView>
 {
@@ -45,6 +46,11 @@ public class SquadCenterMediator : Mediator<SquadCenterView>
         _position = pair != null ? pair.Item1 : System.Convert.ToUInt32(param);
         UIEventListener.Get(View.btnDefence.gameObject).onClick = go => ToggleDefence();
         View.InitSquadUnits();
+        foreach (SquadUnit unit in View.squadUnitList)
+        {
+            SquadUnit tapped = unit;
+            UIEventListener.Get(unit.gameObject).onClick = go => TakeOut(tapped);
+        }
         // A general tapped takes the first slot free.
         View.generalItemGrid.InitGridView(general => PutGeneral(general, View.squadUnitList.Find(unit => !unit.isLock && string.IsNullOrEmpty(unit.generalName))));
         View.generalItemGrid.gridView.afterAddItemHandler = (item, row, col) =>
@@ -136,6 +142,27 @@ public class SquadCenterMediator : Mediator<SquadCenterView>
         _team = team;
         _free.RemoveAll(g => g.id == general.id);
         ShowFormation();
+    }
+
+    /// <summary>
+    /// The general of the tapped slot leaves the team, asked of the server; an empty slot does
+    /// nothing.
+    /// </summary>
+    void TakeOut(SquadUnit unit)
+    {
+        General general = _team != null ? MarchTeamProxy.GetMarchTeamGeneralByPos(_team, unit.position) : null;
+        if (general == null)
+        {
+            return;
+        }
+        MarchTeamVO vo = new MarchTeamVO();
+        vo.cityId = App.ProxyMgr.CityProxy.city.id;
+        vo.marchTeamId = _team.marchTeamId;
+        vo.position = _position;
+        MarchTeamVO.TeamConfiguration config = new MarchTeamVO.TeamConfiguration();
+        config.generalId = general.id;
+        vo.teamConfiguration.Add(config);
+        App.ProxyMgr.MarchTeamProxy.DismissGeneralInMarchTeam(vo);
     }
 
     void ToggleDefence()

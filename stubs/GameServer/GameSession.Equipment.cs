@@ -1,6 +1,8 @@
 // Stand-in for the game server: the equipment area's answers. A piece is put on one of the
 // player's generals (taking off the piece he wears in its place) or taken off; a smelt melts the
-// pieces named into the target, a level for each.
+// pieces named into the target, a level for each; a compose makes a piece of each fragment kind's
+// equipment_stats number of fragments (equipment_exchange_fragment of the quality of the piece the
+// kind makes, equipment_list_fragment), as many as there are fragments for.
 using common;
 using proto_structs;
 
@@ -45,6 +47,29 @@ namespace GameServer
             mPlayer.equipments.equipmentList.RemoveAll(piece => rq.materialIds.Contains(piece.id));
             target.level += (uint)rq.materialIds.Count;
             Send(ResponseId.EQUIPMENT_LIST, mPlayer.equipments);
+        }
+
+        [Answers(RequestId.H_POST_COMPOSITE_EQUIPMENT_FRAGMENT)]
+        private void OnCompositeEquipmentFragment(RqData rq)
+        {
+            int made = mPlayer.equipments.equipmentList.Count;
+            foreach (EquipmentFragment fragment in mPlayer.equipmentFragments.fragmentList.ToArray())
+            {
+                var piece = TableRow("equipment_list", "equipment_name", TableRow("equipment_list_fragment", "equipment_fragment_name", fragment.name)["equipment_fragment_corresponding_equipment_name"]);
+                int need = int.Parse(TableRow("equipment_stats", "equipment_quality", piece["equipment_quality"])["equipment_exchange_fragment"]);
+                for (; fragment.quantity >= need; fragment.quantity -= need)
+                {
+                    mPlayer.equipments.equipmentList.Add(new Equipment { id = mServer.State.NextId(mPlayer.player.id + "_equipment"), quality = int.Parse(piece["equipment_quality"]),
+                        position = (EquipmentPostion)int.Parse(piece["equipment_part"]), level = 1 });
+                }
+            }
+            if (made == mPlayer.equipments.equipmentList.Count)
+            {
+                throw new Refusal(null, "too few fragments for any piece");
+            }
+            mPlayer.equipmentFragments.fragmentList.RemoveAll(fragment => fragment.quantity == 0);
+            Send(ResponseId.EQUIPMENT_LIST, mPlayer.equipments);
+            Send(ResponseId.EQUIPMENT_FRAGMENT_LIST, mPlayer.equipmentFragments);
         }
 
         private Equipment Piece(string id)

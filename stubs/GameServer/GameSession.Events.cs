@@ -1,7 +1,8 @@
 // Stand-in for the game server: the event areas' answers. The tournament's summary and ranking from
 // the player's score, which each gathering march home raises by tournament_rule_gather; a horn's
 // message on every player's marquee; the arena: the ladder of arena_robot's robots the player
-// climbs, his opponents spaced as arena_rank says, his team, and his fights, each a closed battle
+// climbs, his opponents spaced as arena_rank says (robots, sent with an empty id and name, as the
+// client knows one), his team, and his fights, each a closed battle
 // of his team against the robot's squads that the side with more troops wins, a win taking the
 // robot's rank; the camp's offices (appointed by its leader among its players without one) and its
 // players' border fortress war scores, whose reward boxes open at their scores; the border
@@ -166,28 +167,27 @@ namespace GameServer
         private void SendArenaInfo()
         {
             int rank = ArenaRank(mPlayer.player.id);
-            int spacing = 1;
-            foreach (var row in mServer.Table("arena_rank"))
-            {
-                if (rank >= int.Parse(row["rank_up"]) && rank <= int.Parse(row["rank_low"]))
-                {
-                    spacing = int.Parse(row["area_spacing"]);
-                }
-            }
+            var rankRow = ArenaRankRow(rank);
+            int spacing = rankRow != null ? int.Parse(rankRow["area_spacing"]) : 1;
             RpArenaInfo info = new RpArenaInfo { rank = (uint)rank, remainTimes = mPlayer.arenaTimes.remainTimes, purchaseTimes = mPlayer.arenaTimes.purchaseTimes,
-                updatedAt = mPlayer.arenaUpdatedAt, lastFightAt = mPlayer.arenaLastFightAt };
-            for (int above = rank - spacing; above >= 1 && info.opponents.Count < 3; above -= spacing)
+                updatedAt = mPlayer.arenaUpdatedAt, lastFightAt = mPlayer.arenaLastFightAt, score = mPlayer.arenaScore };
+            // Each change of opponents offers the three above those offered before, back to the
+            // nearest past the top; each is a robot, which the client knows by its empty id.
+            if (rank - spacing * (1 + 3 * mPlayer.arenaOpponentChanges) < 1)
             {
-                string id = ArenaLadder()[above - 1];
-                TroopInfo troops = RobotTroops(id);
-                info.opponents.Add(new ArenaPlayerInfo { playerId = id, playerName = id, playerIcon = troops.groups.Count > 0 ? troops.groups[0].hero_name : string.Empty,
+                mPlayer.arenaOpponentChanges = 0;
+            }
+            for (int above = rank - spacing * (1 + 3 * mPlayer.arenaOpponentChanges); above >= 1 && info.opponents.Count < 3; above -= spacing)
+            {
+                TroopInfo troops = RobotTroops(ArenaLadder()[above - 1]);
+                info.opponents.Add(new ArenaPlayerInfo { playerId = string.Empty, playerName = string.Empty, playerIcon = troops.groups.Count > 0 ? troops.groups[0].hero_name : string.Empty,
                     level = 1, rank = (uint)above, power = TroopCount(troops) });
             }
             Send(ResponseId.ARENA_SIMPLE_INFO, mPlayer.arenaTimes);
             Send(ResponseId.ARENA_INFO, info);
         }
 
-        [Answers(RequestId.H_GET_ARENA_INFO, RequestId.H_PUT_CHANGE_ARENA_OPPONENTS)]
+        [Answers(RequestId.H_GET_ARENA_INFO)]
         private void OnArenaInfo(RqData rq)
         {
             SendArenaInfo();
@@ -230,20 +230,22 @@ namespace GameServer
             {
                 throw new Refusal(null, "no challenges left");
             }
-            if (rq.rank < 1 || rq.rank >= rank || ArenaLadder()[(int)rq.rank - 1] != rq.opponentId)
+            // A robot, sent with an empty id and shown by its empty name, is named by its rank.
+            if (rq.rank < 1 || rq.rank >= rank || !string.IsNullOrEmpty(rq.opponentId) && ArenaLadder()[(int)rq.rank - 1] != rq.opponentId)
             {
                 throw new Refusal(null, "no such opponent above");
             }
+            string opponent = ArenaLadder()[(int)rq.rank - 1];
             long now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
             Battle battle = new Battle { id = mPlayer.player.id + "_arena_" + mPlayer.arenaFights.Count, type = BattleType.BATTLE_TYPE_ARENA,
                 status = BattleStatus.BATTLE_STATUS_CLOSED, lastTurn = true, createdAt = (ulong)now,
-                attacker = ArenaTeamTroops(), attacker_name = mPlayer.player.name, defender = RobotTroops(rq.opponentId), defender_name = rq.opponentId };
+                attacker = ArenaTeamTroops(), attacker_name = mPlayer.player.name, defender = RobotTroops(opponent), defender_name = string.Empty };
             bool won = TroopCount(battle.attacker) > TroopCount(battle.defender);
             battle.result = new BattleResultInfo { winner_faction_id = won ? 0 : 1 };
             if (won)
             {
                 List<string> ladder = ArenaLadder();
-                ladder[rank - 1] = rq.opponentId;
+                ladder[rank - 1] = opponent;
                 ladder[(int)rq.rank - 1] = mPlayer.player.id;
             }
             mPlayer.arenaTimes.remainTimes--;
@@ -251,11 +253,12 @@ namespace GameServer
             mPlayer.arenaUpdatedAt = now;
 
             RpArenaFightInfo fight = new RpArenaFightInfo { beforeRank = (uint)rank, lastRank = (uint)ArenaRank(mPlayer.player.id), winner = (uint)battle.result.winner_faction_id,
-                attUnitCount = (uint)battle.attacker.groups.Count, defUnitCount = (uint)battle.defender.groups.Count };
+                attUnitCount = (uint)battle.attacker.groups.Count, defUnitCount = (uint)battle.defender.groups.Count, rewardGold = won ? ArenaRankRewards((int)rq.rank) : 0 };
             fight.battleList.Add(battle);
             mPlayer.arenaFights[battle.id] = fight;
-            mPlayer.arenaHistory.Insert(0, new ArenaHistory { id = battle.id, isAttack = true, attName = mPlayer.player.name, attRank = rank, defName = rq.opponentId,
+            mPlayer.arenaHistory.Insert(0, new ArenaHistory { id = battle.id, isAttack = true, attName = mPlayer.player.name, attRank = rank, defName = string.Empty,
                 defRank = (int)rq.rank, winner = battle.result.winner_faction_id, createdAt = (ulong)now });
+            Send(ResponseId.PLAYER, mPlayer.player);
             Send(ResponseId.ARENA_FIGHT_INFO, fight);
             SendArenaInfo();
         }

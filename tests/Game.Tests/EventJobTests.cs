@@ -226,7 +226,7 @@ public class EventJobTests : IClassFixture<GameAgainstServerFixture>, System.IDi
             Assert.True(NetTests.RunUntil(() => arena.opponentGrid.GetComponentInChildren<ArenaOpponentItem>() != null, 10));
             Assert.Equal("11", arena.lblRank.text);
             ArenaOpponentItem opponent = arena.opponentGrid.GetComponentInChildren<ArenaOpponentItem>();
-            Tap(opponent.btnFight.gameObject);
+            Tap(opponent.buttonFight.gameObject);
 
             ArenaTeamDialog team = Dialog<ArenaTeamDialog>(GUIDialogId.ArenaTeam);
             UIToggle general = team.generalGrid.GetComponentInChildren<UIToggle>();
@@ -235,7 +235,7 @@ public class EventJobTests : IClassFixture<GameAgainstServerFixture>, System.IDi
             Tap(team.btnOk.gameObject);
             Assert.True(NetTests.RunUntil(() => App.ProxyMgr.ArenaProxy.IsArenaTeamReady(), 10));
 
-            Tap(opponent.btnFight.gameObject);
+            Tap(opponent.buttonFight.gameObject);
             Assert.True(NetTests.RunUntil(() => played, 10));
             Assert.Equal(10u, App.ProxyMgr.ArenaProxy.arenaFightInfo.lastRank);
         }
@@ -245,6 +245,65 @@ public class EventJobTests : IClassFixture<GameAgainstServerFixture>, System.IDi
             App.GUIMgr.CloseAllDialogs();
             EngineHost.RunFor(1f);
         }
+    }
+
+    /// <summary>
+    /// The arena lists its robots through its opponent rows as robots and offers the next ones on
+    /// a change; a win gives the rank's gold, which ends the fight cooldown, and its arena tokens,
+    /// which buy a ware at the arena shop.
+    /// </summary>
+    [Fact]
+    public void TheArenasRobotsChangeAndAWinsGoldEndsTheCooldownAndItsTokensBuyAWare()
+    {
+        ArenaProxy proxy = App.ProxyMgr.ArenaProxy;
+        App.GUIMgr.OpenDialog(GUIDialogId.Arena, null);
+        ArenaDialog arena = Dialog<ArenaDialog>(GUIDialogId.Arena);
+        Assert.True(NetTests.RunUntil(() => arena.opponentGrid.GetComponentInChildren<ArenaOpponentItem>() != null, 10));
+        ArenaOpponentItem robot = arena.opponentGrid.GetComponentInChildren<ArenaOpponentItem>();
+        Assert.Equal(DI18n.T("dialog.arena.robot.name"), robot.labelName.text);
+        Assert.Equal("100", robot.labelLevel.text);
+        string rank = robot.labelRank.text;
+        Tap(arena.btnRefresh.gameObject);
+        Assert.True(NetTests.RunUntil(() => robot.labelRank.text != rank, 5));
+
+        if (!proxy.IsArenaTeamReady())
+        {
+            Tap(arena.btnSquad.gameObject);
+            ArenaTeamDialog team = Dialog<ArenaTeamDialog>(GUIDialogId.ArenaTeam);
+            team.generalGrid.GetComponentInChildren<UIToggle>().value = true;
+            Tap(team.btnOk.gameObject);
+            Assert.True(NetTests.RunUntil(() => proxy.IsArenaTeamReady(), 10));
+        }
+        // A fight of a test before this one has its cooldown ended first.
+        if (proxy.GetChallengeCD() > 0)
+            EndArenaCooldown(arena);
+        ulong gold = App.ProxyMgr.PlayerProxy.player.gold;
+        int score = proxy.ArenaInfo.Score;
+        Tap(robot.buttonFight.gameObject);
+        Assert.True(NetTests.RunUntil(() => proxy.ArenaInfo.Score == score + 20, 10));
+        Assert.Equal(gold + 20, App.ProxyMgr.PlayerProxy.player.gold);
+        Tap(Dialog<BattleResultDialog>(GUIDialogId.BattleResult).btnOk.gameObject);
+        arena = Dialog<ArenaDialog>(GUIDialogId.Arena);
+        EndArenaCooldown(arena);
+        Assert.Equal(gold + 20 - 10, App.ProxyMgr.PlayerProxy.player.gold);
+
+        score = proxy.ArenaInfo.Score;
+        Tap(arena.btnShop.gameObject);
+        ArenaShopListItem ware = null;
+        Assert.True(NetTests.RunUntil(() => (ware = App.GUIMgr.MainChrome.GetComponentInChildren<ArenaShopListItem>()) != null, 20));
+        int books = App.ProxyMgr.PlayerItemProxy.GetSkillBookCount();
+        Tap(ware.btnBuy.gameObject);
+        Tap(Dialog<ItemOperationDialog>(GUIDialogId.ItemOperation).btnFunction);
+        Assert.True(NetTests.RunUntil(() => App.ProxyMgr.PlayerItemProxy.GetSkillBookCount() == books + 1 && proxy.ArenaInfo.Score == score - 10, 5));
+        App.GUIMgr.MainChrome.CloseEventMenu(null);
+        EngineHost.RunFor(1f);
+    }
+
+    private static void EndArenaCooldown(ArenaDialog arena)
+    {
+        Tap(arena.btnResetCD.gameObject);
+        Tap(Dialog<GoldFinishDialog>(GUIDialogId.GoldFinish).buttonBuy.gameObject);
+        Assert.True(NetTests.RunUntil(() => App.ProxyMgr.ArenaProxy.GetChallengeCD() == 0, 5));
     }
 
     /// <summary>
@@ -296,7 +355,8 @@ public class EventJobTests : IClassFixture<GameAgainstServerFixture>, System.IDi
 
     private static void BackToTheCity()
     {
-        GameUtils.SwitchToCityScene();
+        if (!App.SceneMgr.IsInCityScene)
+            GameUtils.SwitchToCityScene();
         NetTests.RunUntil(() => App.SceneMgr.IsInCityScene, 10);
         EngineHost.RunFor(1f);
     }

@@ -1,0 +1,165 @@
+using System;
+using System.Collections.Generic;
+using proto_structs;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The generals' jobs in the city the game logs into against the server stand-in, by taps: the
+/// generals' view and its recruit, a general's growth in and out of his team, his equipment.
+/// </summary>
+public class GeneralJobTests : IClassFixture<GameAgainstServerFixture>, IDisposable
+{
+    private readonly List<string> mErrors = new List<string>();
+
+    public GeneralJobTests(GameAgainstServerFixture game)
+    {
+        Application.logMessageReceived += OnLog;
+    }
+
+    private void OnLog(string condition, string stackTrace, LogType type)
+    {
+        if (type != LogType.Log && type != LogType.Warning)
+            mErrors.Add(type + ": " + condition + "\n" + stackTrace);
+    }
+
+    public void Dispose()
+    {
+        Application.logMessageReceived -= OnLog;
+        CloseAll();
+        Assert.True(mErrors.Count == 0, string.Join("\n", mErrors));
+    }
+
+    private static void CloseAll()
+    {
+        App.GUIMgr.CloseAllDialogs();
+        App.GUIMgr.MainChrome.CloseEventMenu(null);
+        EngineHost.RunFor(1f);
+    }
+
+    private static void Tap(GameObject go)
+    {
+        EngineHost.Tap(go);
+        EngineHost.RunFor(0.5f);
+    }
+
+    private static T Dialog<T>(GUIDialogId id) where T : GUIDialog
+    {
+        NetTests.RunUntil(() => App.GUIMgr.GetDialog(id) != null, 3);
+        return App.GUIMgr.GetDialog(id).dialog as T;
+    }
+
+    private static T EventMenuView<T>() where T : Component
+    {
+        NetTests.RunUntil(() => App.GUIMgr.MainChrome.GetComponentInChildren<T>() != null, 3);
+        EngineHost.RunFor(1f);
+        return App.GUIMgr.MainChrome.GetComponentInChildren<T>();
+    }
+
+    private static General General1()
+    {
+        return App.ProxyMgr.GeneralProxy.GetGeneralByName("general_1");
+    }
+
+    /// <summary>
+    /// The console's first team opens the squad centre (a team with generals through its raised
+    /// squad menu), where the action is tapped; it closes again.
+    /// </summary>
+    private static void InSquadCentre(Action<SquadCenterView> tap)
+    {
+        CloseAll();
+        ConsoleNavigationTeamMenuItem team = App.GUIMgr.MainChrome.GetComponentInChildren<ConsoleNavigationTeamMenuItem>();
+        team.OnMenuClick();
+        EngineHost.RunFor(0.5f);
+        if (App.GUIMgr.GetDialog(GUIDialogId.SquadCenter) == null)
+            Tap(team.subMenus.GetComponentInChildren<ConsoleNavigationSubMenu>().gameObject);
+        tap(Dialog<SquadCenterView>(GUIDialogId.SquadCenter));
+        CloseAll();
+    }
+
+    private static GeneralManageView GeneralView(string tab)
+    {
+        App.GUIMgr.MainChrome.OpenEventMenu(GUIViewId.GeneralView, new Tupple<string, string, string> { Item1 = tab });
+        return EventMenuView<GeneralManageView>();
+    }
+
+    [Fact]
+    public void TheRecruitIconsGeneralViewOffersRecruitOnItsGeneralsTabAndDecomposeOnItsFragmentsTab()
+    {
+        Tap(App.GUIMgr.MainChrome.GetComponentInChildren<GeneralRecruitMenu>().btnRecruit.gameObject);
+        GeneralView view = EventMenuView<GeneralView>();
+        Assert.True(view.btnRecruit.gameObject.activeSelf);
+        Assert.False(view.btnDecompose.gameObject.activeSelf);
+        Tap(view.tglFragments.gameObject);
+        Assert.True(view.btnDecompose.gameObject.activeSelf);
+        Assert.False(view.btnRecruit.gameObject.activeSelf);
+        Tap(view.tglGenerals.gameObject);
+        Tap(view.btnRecruit.gameObject);
+        Assert.True(NetTests.RunUntil(() => App.GUIMgr.uiRoot.transform.Find("luckyDrawLayout(Clone)") != null, 5));
+        App.GUIMgr.CloseLuaLayout("luckyDrawLayout");
+    }
+
+    /// <summary>
+    /// A general enhanced in his team evolves, which unlocks his first skill; the skill is levelled.
+    /// In his team he is not reborn; taken out of it, he is, evolves and enhancements undone.
+    /// </summary>
+    [Fact]
+    public void AGeneralEnhancedInATeamEvolvesHisSkillIsLevelledAndTakenOutOfTheTeamHeIsReborn()
+    {
+        InSquadCentre(squad => Tap(squad.generalItemGrid.GetComponentInChildren<GeneralItem>().gameObject));
+        Assert.True(NetTests.RunUntil(() => General1().teamPosition >= 0, 5));
+
+        GeneralManageView view = GeneralView("general_enhance_level");
+        Tap(view.generalEnhancement.btnEnhance.gameObject);
+        Assert.True(NetTests.RunUntil(() => General1().enhanseTimes == 1, 5));
+        Tap(view.generalEnhancement.btnEvolve.gameObject);
+        Tap(Dialog<DoubleConfirmDialogTemp>(GUIDialogId.DoubleConfirm).btnConfirm.gameObject);
+        Assert.True(NetTests.RunUntil(() => General1().evolveTimes == 1, 5));
+
+        Tap(view.tglSkill.gameObject);
+        GeneralSkillItem skill = view.generalSkills.generalSkillList.GetItem(0);
+        Assert.True(skill.btnLevelup.isEnabled);
+        Tap(skill.btnLevelup.gameObject);
+        Assert.True(NetTests.RunUntil(() => General1().skillInfos.Exists(s => s.pos == 0 && s.level == 1), 5));
+
+        Tap(view.tglCombo.gameObject);
+        Tap(view.generalStatus.btnRebirth.gameObject);
+        Assert.Null(App.GUIMgr.GetDialog(GUIDialogId.GeneralReBirth));
+        InSquadCentre(squad => Tap(squad.squadUnitList[General1().teamPosition].gameObject));
+        Assert.True(NetTests.RunUntil(() => General1().teamPosition < 0, 5));
+
+        view = GeneralView("general_info");
+        Tap(view.generalStatus.btnRebirth.gameObject);
+        Tap(Dialog<GeneralReBirthDialog>(GUIDialogId.GeneralReBirth).btnReBirth.gameObject);
+        Tap(Dialog<DoubleConfirmDialogTemp>(GUIDialogId.DoubleConfirm).btnConfirm.gameObject);
+        Assert.True(NetTests.RunUntil(() => General1().evolveTimes == 0 && General1().enhanseTimes == 0, 5));
+    }
+
+    /// <summary>
+    /// The metal smith forges the new player's weapon fragments into a weapon, which a general puts
+    /// on and takes off.
+    /// </summary>
+    [Fact]
+    public void FragmentsForgedAtTheMetalSmithMakeAPieceAGeneralPutsOnAndTakesOff()
+    {
+        int pieces = App.ProxyMgr.EquipmentProxy.EquipmentList.Count;
+        Tap(CityView.Current.GetSlot(112).gameObject);
+        EquipmentDialog smith = Dialog<EquipmentDialog>(GUIDialogId.Equipment);
+        EngineHost.RunFor(1f);
+        Tap(smith.toggleFragment.gameObject);
+        Tap(smith.fragmentView.buttonCompose.gameObject);
+        Assert.True(NetTests.RunUntil(() => App.ProxyMgr.EquipmentProxy.EquipmentList.Count == pieces + 1, 5));
+        Assert.Empty(App.ProxyMgr.EquipmentProxy.EquipmentFragmentList);
+        CloseAll();
+
+        GeneralEquipment tab = GeneralView("general_equipment").generalEquipment;
+        Tap(tab.slots[(int)EquipmentPostion.WEAPON].gameObject);
+        Assert.False(tab.btnTakeOff.isEnabled);
+        Tap(tab.candidateGrid.GetComponentInChildren<EquipmentItem>().gameObject);
+        Tap(tab.btnPutOn.gameObject);
+        Assert.True(NetTests.RunUntil(() => App.ProxyMgr.EquipmentProxy.GetEquipmentGeneralWear(General1().id) != null, 5));
+        Assert.True(tab.btnTakeOff.isEnabled);
+        Tap(tab.btnTakeOff.gameObject);
+        Assert.True(NetTests.RunUntil(() => App.ProxyMgr.EquipmentProxy.GetEquipmentGeneralWear(General1().id) == null, 5));
+    }
+}
