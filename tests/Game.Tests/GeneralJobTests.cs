@@ -136,6 +136,21 @@ public class GeneralJobTests : IClassFixture<GameAgainstServerFixture>, IDisposa
     }
 
     /// <summary>
+    /// The player's info shows his best general, whose detail the server sends (by the general's
+    /// id) and the shared detail dialog shows.
+    /// </summary>
+    [Fact]
+    public void APlayersBestGeneralTappedInHisInfoShowsHisDetail()
+    {
+        Tap(App.GUIMgr.MainChrome.GetComponentInChildren<PlayerInfoMenu>().playerHead);
+        PlayerInfoDialog info = Dialog<PlayerInfoDialog>(GUIDialogId.PlayerInfo);
+        Assert.True(NetTests.RunUntil(() => info.topFiveGeneralSlots[0].transform.childCount > 0, 5));
+        Tap(info.topFiveGeneralSlots[0].transform.GetChild(0).gameObject);
+        SharedGeneralDetailDialog detail = Dialog<SharedGeneralDetailDialog>(GUIDialogId.SharedGeneralDetail);
+        Assert.True(NetTests.RunUntil(() => detail.gameObject.activeInHierarchy && detail.generalName.text == "general.general_1.name", 5));
+    }
+
+    /// <summary>
     /// The metal smith forges the new player's weapon fragments into a weapon, which a general puts
     /// on and takes off.
     /// </summary>
