@@ -163,8 +163,8 @@ public class GeneralJobTests : IClassFixture<GameAgainstServerFixture>, IDisposa
         EngineHost.RunFor(1f);
         Tap(smith.toggleFragment.gameObject);
         Tap(smith.fragmentView.buttonCompose.gameObject);
-        Assert.True(NetTests.RunUntil(() => App.ProxyMgr.EquipmentProxy.EquipmentList.Count == pieces + 1, 5));
-        Assert.Empty(App.ProxyMgr.EquipmentProxy.EquipmentFragmentList);
+        Assert.True(NetTests.RunUntil(() => App.ProxyMgr.EquipmentProxy.EquipmentList.Count == pieces + 1
+            && App.ProxyMgr.EquipmentProxy.EquipmentFragmentList.Count == 0, 5));
         CloseAll();
 
         GeneralEquipment tab = GeneralView("general_equipment").generalEquipment;
