@@ -89,6 +89,64 @@ public class LuaUtils
     }
 
     /// <summary>
+    /// The daily activity's quests as the server last listed them: name, times done, times it
+    /// counts and claim state (ClaimButtonStatus), each as text.
+    /// </summary>
+    public static string[][] GetActivityQuests()
+    {
+        List<string[]> list = new List<string[]>();
+        foreach (ActivityQuest quest in App.ProxyMgr.DailyActivityProxy.allquests)
+        {
+            list.Add(new string[] { quest.name, quest.count.ToString(), GDSKit.dailyactivity_quest.GetInstance(quest.name).dailyactivity_maxcount.ToString(),
+                ((int)quest.claimState).ToString() });
+        }
+        return list.ToArray();
+    }
+
+    /// <summary>
+    /// The kingdom quests as the server last listed them: id, position, status
+    /// (DailyKingdomQuestStatus), progress and target, each as text.
+    /// </summary>
+    public static string[][] GetKingdomQuests()
+    {
+        List<string[]> list = new List<string[]>();
+        RpDailyKingdomQuests info = App.ProxyMgr.DailyKingdomQuestProxy.questInfo;
+        foreach (DailyKingdomQuest quest in info != null ? info.quests : new List<DailyKingdomQuest>())
+        {
+            list.Add(new string[] { quest.questId, quest.position.ToString(), ((int)quest.status).ToString(), quest.curProcess.ToString(), quest.maxProcess.ToString() });
+        }
+        return list.ToArray();
+    }
+
+    /// <summary>
+    /// The kingdom quests' star boxes: name, the stars it needs and its state
+    /// (DailyKingdomQuestProxy.RewardState), each as text.
+    /// </summary>
+    public static string[][] GetKingdomStars()
+    {
+        List<string[]> list = new List<string[]>();
+        foreach (GDSKit.daily_quest_stars box in App.ProxyMgr.DailyKingdomQuestProxy.GetAllRewardInfo())
+        {
+            list.Add(new string[] { box.quest_stars_name, box.quest_stars.ToString(), ((int)App.ProxyMgr.DailyKingdomQuestProxy.GetRewardState(box.quest_stars_name)).ToString() });
+        }
+        return list.ToArray();
+    }
+
+    /// <summary>
+    /// The kingdom quests still offered drawn anew, free while a free refresh is left, else paid;
+    /// with none offered the proxy says there is nothing to refresh.
+    /// </summary>
+    public static void RefreshKingdomQuests()
+    {
+        DailyKingdomQuestProxy kingdom = App.ProxyMgr.DailyKingdomQuestProxy;
+        if (kingdom.KingdomQuestCanRefresh())
+        {
+            kingdom.RefreshDailyKingdomQuest(kingdom.GetKingdomFreeRefreshTimes() > 0
+                ? DailyKingdomQuestRefreshType.DAILY_KINGDOM_QUEST_REFRESH_TYPE_FREE : DailyKingdomQuestRefreshType.DAILY_KINGDOM_QUEST_REFRESH_TYPE_NORMAL);
+        }
+    }
+
+    /// <summary>
     /// The event centre's border fortress: the camp war hall, with its flag as the fortress war
     /// keeps it.
     /// </summary>
@@ -117,6 +175,21 @@ public class LuaUtils
             return null;
         }
         return new int[] { config.story_id, App.ProxyMgr.PlotProxy.GetCurrentCompletedMissionCount(config.story_id), config.quest_id.Count };
+    }
+
+    /// <summary>
+    /// The chapter's quests, each its name and progress: an open quest's as it stands, a done
+    /// one's at its target.
+    /// </summary>
+    public static string[][] GetPlotQuests(int storyId)
+    {
+        List<string[]> list = new List<string[]>();
+        foreach (int id in App.ProxyMgr.PlotProxy.GetPlotConfig(storyId).quest_id)
+        {
+            Quest quest = App.ProxyMgr.QuestProxy.GetOpenQuest((uint)id) ?? App.ProxyMgr.QuestProxy.GetQuest((uint)id);
+            list.Add(new string[] { QuestHelper.GetQuestNameByID(id), quest.progress });
+        }
+        return list.ToArray();
     }
 
     /// <summary>

@@ -105,6 +105,53 @@ public class Lua_LuaUtils : LuaObject {
 		}
 	}
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
+	static public int GetActivityQuests_s(IntPtr l) {
+		try {
+			var ret=LuaUtils.GetActivityQuests();
+			pushValue(l,true);
+			pushValue(l,ret);
+			return 2;
+		}
+		catch(Exception e) {
+			return error(l,e);
+		}
+	}
+	[MonoPInvokeCallback(typeof(LuaCSFunction))]
+	static public int GetKingdomQuests_s(IntPtr l) {
+		try {
+			var ret=LuaUtils.GetKingdomQuests();
+			pushValue(l,true);
+			pushValue(l,ret);
+			return 2;
+		}
+		catch(Exception e) {
+			return error(l,e);
+		}
+	}
+	[MonoPInvokeCallback(typeof(LuaCSFunction))]
+	static public int GetKingdomStars_s(IntPtr l) {
+		try {
+			var ret=LuaUtils.GetKingdomStars();
+			pushValue(l,true);
+			pushValue(l,ret);
+			return 2;
+		}
+		catch(Exception e) {
+			return error(l,e);
+		}
+	}
+	[MonoPInvokeCallback(typeof(LuaCSFunction))]
+	static public int RefreshKingdomQuests_s(IntPtr l) {
+		try {
+			LuaUtils.RefreshKingdomQuests();
+			pushValue(l,true);
+			return 1;
+		}
+		catch(Exception e) {
+			return error(l,e);
+		}
+	}
+	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	static public int OpenCampWar_s(IntPtr l) {
 		try {
 			LuaUtils.OpenCampWar();
@@ -160,6 +207,20 @@ public class Lua_LuaUtils : LuaObject {
 		}
 	}
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
+	static public int GetPlotQuests_s(IntPtr l) {
+		try {
+			int a1;
+			checkType(l,1,out a1);
+			var ret=LuaUtils.GetPlotQuests(a1);
+			pushValue(l,true);
+			pushValue(l,ret);
+			return 2;
+		}
+		catch(Exception e) {
+			return error(l,e);
+		}
+	}
+	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	static public int ClaimPlotRewards_s(IntPtr l) {
 		try {
 			int a1;
@@ -193,9 +254,14 @@ public class Lua_LuaUtils : LuaObject {
 		addMember(l,ShowTournament_s);
 		addMember(l,GetDailyActivity_s);
 		addMember(l,RequestDailyActivity_s);
+		addMember(l,GetActivityQuests_s);
+		addMember(l,GetKingdomQuests_s);
+		addMember(l,GetKingdomStars_s);
+		addMember(l,RefreshKingdomQuests_s);
 		addMember(l,OpenCampWar_s);
 		addMember(l,PostFortuneWheelData_s);
 		addMember(l,GetPlot_s);
+		addMember(l,GetPlotQuests_s);
 		addMember(l,StartPlotConversation_s);
 		addMember(l,ClaimPlotRewards_s);
 		addMember(l,GetCapitalWarProxy_s);

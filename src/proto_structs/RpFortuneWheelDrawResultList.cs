@@ -18,6 +18,12 @@ namespace proto_structs
             set { _rpData = value; }
         }
 
+        /// <summary>
+        /// What the turn gave.
+        /// </summary>
+        [ProtoMember(2, Name = @"rewards", DataFormat = DataFormat.Default)]
+        public List<Reward> rewards { get; } = new List<Reward>();
+
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)
         { return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
     }

@@ -134,18 +134,10 @@ namespace GameServer
                 string[] price = row["tempArr7"].Split(':');
                 Pay((ItemType)int.Parse(price[0]), ulong.Parse(price[2]) * Math.Max(rq.times, 1));
             }
-            string[] drops = TableRow("item_droplist", "drop_id", row["luckydraw_id"])["drop_contentArr"].Split(';');
-            int total = 0;
-            foreach (string drop in drops)
-            {
-                total += int.Parse(drop.Split(':')[3]);
-            }
             RpLuckDrawRecords records = new RpLuckDrawRecords();
             for (uint i = 0; i < Math.Max(rq.times, 1); i++)
             {
-                int weight = Random.Shared.Next(total);
-                string[] drop = Array.Find(drops, d => (weight -= int.Parse(d.Split(':')[3])) < 0).Split(':');
-                Reward reward = new Reward { type = (ItemType)int.Parse(drop[0]), name = drop[1], num = uint.Parse(drop[2]) };
+                Reward reward = Drop(row["luckydraw_id"]);
                 Credit(reward);
                 records.rewards.Add(reward);
             }
@@ -172,6 +164,23 @@ namespace GameServer
                 }
             }
             return mPlayer.luckyDrawPonds;
+        }
+
+        /// <summary>
+        /// A draw from a drop list (item_droplist's row): one of its entries (type:name:quantity:
+        /// weight), each as likely as its weight.
+        /// </summary>
+        private Reward Drop(string dropId)
+        {
+            string[] drops = TableRow("item_droplist", "drop_id", dropId)["drop_contentArr"].Split(';');
+            int total = 0;
+            foreach (string drop in drops)
+            {
+                total += int.Parse(drop.Split(':')[3]);
+            }
+            int weight = Random.Shared.Next(total);
+            string[] picked = Array.Find(drops, d => (weight -= int.Parse(d.Split(':')[3])) < 0).Split(':');
+            return new Reward { type = (ItemType)int.Parse(picked[0]), name = picked[1], num = uint.Parse(picked[2]) };
         }
 
         private Dictionary<string, string> TableRow(string table, string key, string value)

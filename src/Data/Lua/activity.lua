@@ -44,6 +44,7 @@ local function turnActivity(menu, listId, freeTimesId, onList, onFreeTimes)
         return self.activities[1]
     end)
     manager.freeTimes = 0
+    manager.menu = menu
     function manager:IsActivityOpening() return self:IsOpen() end
     function manager:GetActivityName() return self:GetName() end
     function manager:GetFreeTimes() return self.freeTimes end
@@ -85,40 +86,49 @@ end
 FortuneWheelDataManager = turnActivity("LuckyTurnTableMenu", FORTUNE_WHEEL_LIST, FORTUNE_WHEEL_FREE_TIMES, postFortuneWheel, postFortuneWheel)
 
 -- The screen of a turn activity: its name, the free turns left, and the turn button, which sends
--- the turn request; the free turns the server sends after it show as they come.
-local function turnScreen(name, manager, nameKey, turnRequestId)
+-- the turn request; the free turns the server sends after it show as they come, and what the turn
+-- gave (its result's rewards) in the result grid.
+local function turnScreen(name, manager, nameKey, turnRequestId, resultId)
     local refresh = Layout.WhileOpen(name, function(layout)
         local self = manager.Instance()
         Layout.Text(layout, "lblName", DI18n.T(string.format(nameKey, self:GetActivityName())))
         Layout.Text(layout, "lblFreeTimes", self:GetFreeTimes())
     end)
+    ProtobufHandlers[resultId] = Layout.WhileOpen(name, function(layout, bytes)
+        Layout.Rewards(layout, pb.list(pb.decode(bytes), 2))
+    end)
     return function()
         local layout, made = Layout.Open(name)
         if made then
             Layout.OnClick(layout, "btnTurn", function() pb.send(turnRequestId) end)
+            Layout.Show(layout, "dropItemTemplate", false)
         end
         refresh()
     end, refresh
 end
 
 local H_POST_DRAW_BANDIT_REWARD, H_POST_DRAW_FORTUNE_WHEEL = 3089, 3620
+local BANDIT_DRAW, FORTUNE_WHEEL_REWARDS_RESULT_LIST = 227, 211
 local refreshBandit, refreshFortuneWheel
-CSEventHandlers.showOneArmBandit, refreshBandit = turnScreen("oneArmBanditLayout", OneArmBanditDataManager, "slot.%s.name", H_POST_DRAW_BANDIT_REWARD)
-CSEventHandlers.gotoLuckyTurnTable, refreshFortuneWheel = turnScreen("luckyTurnTableLayout", FortuneWheelDataManager, "Turntable.%s.name", H_POST_DRAW_FORTUNE_WHEEL)
+CSEventHandlers.showOneArmBandit, refreshBandit = turnScreen("oneArmBanditLayout", OneArmBanditDataManager, "slot.%s.name",
+    H_POST_DRAW_BANDIT_REWARD, BANDIT_DRAW)
+CSEventHandlers.gotoLuckyTurnTable, refreshFortuneWheel = turnScreen("luckyTurnTableLayout", FortuneWheelDataManager, "Turntable.%s.name",
+    H_POST_DRAW_FORTUNE_WHEEL, FORTUNE_WHEEL_REWARDS_RESULT_LIST)
 ListenCSEvent(EventId.OneArmBanditDataUpdate, refreshBandit)
 ListenCSEvent(EventId.OneArmBanditFreeTimesUpdate, refreshBandit)
 ListenCSEvent(EventId.FortuneWheelDataUpdate, refreshFortuneWheel)
 
--- The free turns left are asked for once the player is in the city (firstEnterCity, after the
--- login) and again after a reconnection, for the activities that run.
+-- Once the player is in the city (firstEnterCity, after the login) and again after a
+-- reconnection, each activity that runs shows its menu in the main chrome, which the login's list
+-- came before, and its free turns left are asked for.
 local H_GET_FORTUNE_WHEEL_FREE_TIMES, H_GET_BANDIT_FREELINES = 3619, 3900
 
 local function requestFreeTimes()
-    if FortuneWheelDataManager.Instance():IsActivityOpening() then
-        pb.send(H_GET_FORTUNE_WHEEL_FREE_TIMES, nil, false)
-    end
-    if OneArmBanditDataManager.Instance():IsActivityOpening() then
-        pb.send(H_GET_BANDIT_FREELINES, nil, false)
+    for _, activity in ipairs({ { FortuneWheelDataManager, H_GET_FORTUNE_WHEEL_FREE_TIMES }, { OneArmBanditDataManager, H_GET_BANDIT_FREELINES } }) do
+        if activity[1].Instance():IsActivityOpening() then
+            LuaEventManager.Post(EventId.ShowMainChromeMenu, activity[1].menu)
+            pb.send(activity[2], nil, false)
+        end
     end
 end
 CSEventHandlers.firstEnterCity = requestFreeTimes

@@ -68,6 +68,20 @@ function Layout.Fill(root, gridName, templateName, entries, fillRow)
     end
 end
 
+-- What a draw or turn gave (a list of Reward messages: name, number, type) as drop items in the
+-- layout's gridResult, a general also with his toaster.
+local ITEM_GENERAL = 2
+function Layout.Rewards(layout, rewards)
+    Layout.Fill(layout, "gridResult", "dropItemTemplate", rewards, function(row, reward)
+        local rewardType, name = pb.get(reward, 3, 0), pb.get(reward, 1, "")
+        LuaUtils.GetComponent(row, "DropItem"):SetData(DropItemVO.CreatDropItemVO(rewardType, name,
+            pb.get(reward, 2, 0), DropItemVO.DropStyle.LuckyDraw, true, true))
+        if rewardType == ITEM_GENERAL then
+            App.GUIMgr:ShowToaster(GainGeneralToaster.GainGeneralToasterInfo(name), false)
+        end
+    end)
+end
+
 -- The connection lost, the screens go with what they asked the server.
 CSEventHandlers.OnConnectLost = function()
     for name in pairs(opened) do

@@ -20,17 +20,8 @@ local function draw(times)
     Layout.Show(Layout.Find(NAME), "objResult", true)
 end
 
-local ITEM_GENERAL = 2
-
 ProtobufHandlers[LUCKY_DRAW_RECORDS] = Layout.WhileOpen(NAME, function(layout, bytes)
-    Layout.Fill(layout, "gridResult", "dropItemTemplate", pb.list(pb.decode(bytes), 2), function(row, reward)
-        local rewardType, name = pb.get(reward, 3, 0), pb.get(reward, 1, "")
-        LuaUtils.GetComponent(row, "DropItem"):SetData(DropItemVO.CreatDropItemVO(rewardType, name,
-            pb.get(reward, 2, 0), DropItemVO.DropStyle.LuckyDraw, true, true))
-        if rewardType == ITEM_GENERAL then
-            App.GUIMgr:ShowToaster(GainGeneralToaster.GainGeneralToasterInfo(name), false)
-        end
-    end)
+    Layout.Rewards(layout, pb.list(pb.decode(bytes), 2))
 end)
 
 CSEventHandlers.luckyDrawShow = function(args)
