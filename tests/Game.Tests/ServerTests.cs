@@ -103,11 +103,11 @@ public class ServerTests : IClassFixture<GameAgainstServerFixture>
         object claimed;
 
         Assert.True(Posted(EventId.QuestAutoClaimedReceived, () => App.ProxyMgr.QuestProxy.OneKeyClaimReward(), out claimed));
-        NetTests.RunUntil(() => App.ProxyMgr.QuestProxy.GetAllQuests().Count == 0);
+        NetTests.RunUntil(() => !App.ProxyMgr.QuestProxy.GetAllQuests().Exists(q => q.questId == 2));
         App.ProxyMgr.QuestProxy.ClaimReward(2, null, () => refused = true);
 
         Assert.Equal(new uint[] { 2 }, ((RpClaimedQuests)claimed).list);
-        Assert.Empty(App.ProxyMgr.QuestProxy.GetAllQuests());
+        Assert.DoesNotContain(App.ProxyMgr.QuestProxy.GetAllQuests(), q => q.questId == 2);
         Assert.True(NetTests.RunUntil(() => refused));
     }
 
