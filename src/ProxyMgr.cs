@@ -70,6 +70,7 @@ public class ProxyMgr : MonoBehaviour
     public ActivityLevelGiftProxy ActivityLevelGiftProxy { get; private set; }
     public ActivityLoginProxy ActivityLoginProxy { get; private set; }
     public ActivityPlainTextProxy ActivityPlainTextProxy { get; private set; }
+    public ActivitySevenGoalProxy ActivitySevenGoalProxy { get; private set; }
 
     private ActivityFirstPayProxy _activityFirstPayProxy;
     private ActivitySevenDayProxy _activitySevenDayProxy;
@@ -149,6 +150,7 @@ public class ProxyMgr : MonoBehaviour
         ActivityLevelGiftProxy = Create<ActivityLevelGiftProxy>(mLoginDependent);
         ActivityLoginProxy = Create<ActivityLoginProxy>(mLoginDependent);
         ActivityPlainTextProxy = Create<ActivityPlainTextProxy>(mLoginDependent);
+        ActivitySevenGoalProxy = Create<ActivitySevenGoalProxy>(mLoginDependent);
         _activityFirstPayProxy = Create<ActivityFirstPayProxy>(mLoginDependent);
         _activitySevenDayProxy = Create<ActivitySevenDayProxy>(mLoginDependent);
         _activityLoopChargeProxy = Create<ActivityLoopChargeProxy>(mLoginDependent);
@@ -248,6 +250,7 @@ public class ProxyMgr : MonoBehaviour
         ActivityLevelGiftProxy = null;
         ActivityLoginProxy = null;
         ActivityPlainTextProxy = null;
+        ActivitySevenGoalProxy = null;
         _activityFirstPayProxy = null;
         _activityLoopChargeProxy = null;
         _activityMysteryShopProxy = null;

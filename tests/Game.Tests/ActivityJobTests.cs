@@ -168,6 +168,40 @@ public class ActivityJobTests : IClassFixture<GameAgainstServerFixture>, System.
     }
 
     /// <summary>
+    /// The seven goals run from the player's start, listed in the activity dialog: the goals
+    /// reached (the officer quarter from the start) earn the score rewards up to their count, each
+    /// claimed from its dialog; one beyond the score is refused.
+    /// </summary>
+    [Fact]
+    public void TheSevenGoalsReachedEarnTheirScoreRewardFromItsDialog()
+    {
+        App.GUIMgr.OpenDialog(GUIDialogId.ActivityDialog, ActivityType.SevenGoal);
+        NetTests.RunUntil(() => Object.FindObjectOfType<ActivitySevenGoalView>() != null, 5);
+        ActivitySevenGoalView view = Object.FindObjectOfType<ActivitySevenGoalView>();
+        // The goals the view asks for as it opens.
+        EngineHost.RunFor(1f);
+        // At least the goal reached from the start; the story's test may have raised the fortress.
+        int score = 0;
+        Assert.True(NetTests.RunUntil(() => (score = App.ProxyMgr.ActivitySevenGoalProxy.Score) >= 1 && view.lblScore.text == score + "/3", 5));
+        ulong food = mGame.Player.city.food;
+        foreach (DailyActivityRewardItem box in view.boxGrid.GetComponentsInChildren<DailyActivityRewardItem>())
+        {
+            Tap(box.gameObject);
+            NetTests.RunUntil(() => App.GUIMgr.GetDialog(GUIDialogId.ActivitySevenGoalReward) != null, 5);
+            Tap(App.GUIMgr.GetDialog(GUIDialogId.ActivitySevenGoalReward).dialog.GetComponent<ActivitySevenGoalRewardDialog>().btnOk.gameObject);
+            if (int.Parse(box.lblScore.text) > score)
+            {
+                Refused("H_SEVEN_GOAL_GET_BIG");
+                continue;
+            }
+            Assert.True(NetTests.RunUntil(() => App.GUIMgr.GetDialog(GUIDialogId.ActivitySevenGoalReward) == null, 5));
+            Assert.True(box.objCollected.activeSelf);
+        }
+        // The first score reward holds 1000 food.
+        Assert.Equal(food + 1000, mGame.Player.city.food);
+    }
+
+    /// <summary>
     /// The chapter's quest (the farm at level 2) done, the story screen lists it done and its claim
     /// gives the chapter's reward and completes it.
     /// </summary>
