@@ -89,8 +89,7 @@ public class ActivityJobTests : IClassFixture<GameAgainstServerFixture>, System.
         Assert.Equal("Turntable.fortune_wheel.name", Text(layout, "lblName"));
         Assert.Equal("1", Text(layout, "lblFreeTimes"));
         Tap(Utils.FindChild(layout, "btnTurn"));
-        Assert.True(NetTests.RunUntil(() => Utils.FindChild(layout, "gridResult").transform.childCount == 1, 5));
-        Assert.Equal("0", Text(layout, "lblFreeTimes"));
+        Assert.True(NetTests.RunUntil(() => Utils.FindChild(layout, "gridResult").transform.childCount == 1 && Text(layout, "lblFreeTimes") == "0", 5));
         Assert.False(wheel.hasNotify);
 
         Tap(Utils.FindChild(layout, "btnTurn"));
@@ -111,8 +110,7 @@ public class ActivityJobTests : IClassFixture<GameAgainstServerFixture>, System.
         GameObject port = Layout("tradePortLayout");
         Assert.True(NetTests.RunUntil(() => Text(port, "lblFreeTimes") == "1", 5));
         Tap(Utils.FindChild(port, "btnDraw"));
-        Assert.True(NetTests.RunUntil(() => Utils.FindChild(port, "gridResult").transform.childCount == 1, 5));
-        Assert.Equal("0", Text(port, "lblFreeTimes"));
+        Assert.True(NetTests.RunUntil(() => Utils.FindChild(port, "gridResult").transform.childCount == 1 && Text(port, "lblFreeTimes") == "0", 5));
         // The next draw is paid for, at tap_resource_price's first row.
         Assert.Equal("10", Text(port, "lblPrice"));
 
@@ -225,9 +223,10 @@ public class ActivityJobTests : IClassFixture<GameAgainstServerFixture>, System.
         Tap(App.GUIMgr.MainChrome.GetMenu(MainChrome.kQuestMenu).GetComponent<QuestMenu>().buttonPlotLocked.gameObject);
         plot = Layout("plotLayout");
         Assert.True(NetTests.RunUntil(() => Text(plot, "lblProgress") == "1/1", 5));
+        int items = mGame.Player.items.itemList.Find(i => i.name == "item_1").quantity;
         Tap(Utils.FindChild(plot, "btnClaim"));
         Assert.True(NetTests.RunUntil(() => App.ProxyMgr.PlayerProxy.player.completedChapter == 1, 5));
         // Story 1's reward is an item_1.
-        Assert.Equal(2, mGame.Player.items.itemList.Find(i => i.name == "item_1").quantity);
+        Assert.Equal(items + 1, mGame.Player.items.itemList.Find(i => i.name == "item_1").quantity);
     }
 }

@@ -336,7 +336,7 @@ public class ItemJobTests : IClassFixture<GameAgainstServerFixture>, System.IDis
         var names = new List<string>();
         foreach (ActivityTabItem tab in dialog.tabGrid.GetComponentsInChildren<ActivityTabItem>())
             names.Add(tab.lblName.text);
-        Assert.Equal(new[] { "button.first_payment", "monthly_card.title", "activity.growth_fund.title", "button.sevendaylogin",
+        Assert.Equal(new[] { "activity.seven_goal.title", "button.first_payment", "monthly_card.title", "activity.growth_fund.title", "button.sevendaylogin",
             "activity.login_reward.title", "button.new_tournament.player_level" }, names);
 
         ActivityLoginRewardView view = Find(dialog.content.transform, "ActivityLoginRewardView(Clone)").GetComponent<ActivityLoginRewardView>();

@@ -132,6 +132,7 @@ public class ScreenTests : IDisposable
             case GUIDialogId.SkillPoint: return new BuyPointInfo();
             case GUIDialogId.FortressBattleDialog: return "fortress_1";
             case GUIDialogId.TreasureItemDilog: return "treasure_1";
+            case GUIDialogId.ActivitySevenGoalReward: return 1;
             case GUIDialogId.MassTimeSelect: return new Tupple<Coord, string>(new Coord(10, 10), "team");
             case GUIDialogId.MassSquadInfo: return new Tupple<List<proto_structs.General>, bool>(new List<proto_structs.General>(), true);
             case GUIDialogId.ResearchInfo: return new ResearchGraphVO { name = "research_1", maxLevel = 1, nextLevelGDS = GDSKit.research.GetInstance("research_1", 1) };
