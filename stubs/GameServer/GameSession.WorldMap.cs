@@ -761,10 +761,7 @@ namespace GameServer
             {
                 foreach (string dropId in row["col8"].Split(';'))
                 {
-                    string[] drops = mServer.Table("item_droplist").Find(r => r["drop_id"] == dropId)["drop_contentArr"].Split(';');
-                    int weight = Random.Shared.Next(Array.ConvertAll(drops, d => int.Parse(d.Split(':')[3])).Sum());
-                    string[] drop = Array.Find(drops, d => (weight -= int.Parse(d.Split(':')[3])) < 0).Split(':');
-                    cargo.items.Add(new Reward { type = (ItemType)int.Parse(drop[0]), name = drop[1], num = uint.Parse(drop[2]) });
+                    cargo.items.Add(Drop(dropId));
                 }
             }
             HijackInfo gain = new HijackInfo();
