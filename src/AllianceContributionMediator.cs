@@ -1,5 +1,6 @@
 /// <summary>
-/// The alliance's contribution tab: asks for the donation list and the player's points when shown.
+/// The alliance's contribution tab: asks for the player's contribution points when shown and shows
+/// them.
 /// </summary>
 public class AllianceContributionMediator : ShowHideMediator<AllianceContributionView>
 {
@@ -7,7 +8,6 @@ public class AllianceContributionMediator : ShowHideMediator<AllianceContributio
     {
         base.OnShow();
         View.lblDesc.text = DI18n.T("alliance.contribute.desc");
-        ScreenRequests.SendEmpty(common.RequestId.H_GET_ALLIANCE_DONATE_LIST);
-        ScreenRequests.SendEmpty(common.RequestId.H_GET_ALLIANCE_PLAYER_DONATE_POINTS);
+        ScreenRequests.SendEmpty(common.RequestId.H_GET_ALLIANCE_PLAYER_DONATE_POINTS, () => View.lblPoints.text = App.ProxyMgr.AllianceProxy.donatePoints.ToString());
     }
 }

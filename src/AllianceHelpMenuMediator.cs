@@ -8,8 +8,7 @@ public class AllianceHelpMenuMediator : Mediator<AllianceHelpMenu>
 	{
 		base.OnRegister();
 		View.hdlBtnAllianceClicked = OnBtnAllianceHelpClicked;
-		// The count is read only here at registration; this mediator has no listener to refresh
-		// it.
+		AddListener(EventId.AllianceHelpUpdated, param => Refresh());
 		Refresh();
 	}
 	

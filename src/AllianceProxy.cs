@@ -6,7 +6,8 @@ using proto_structs;
 /// help requests, and the rank rights. ALLIANCE_INFO posts AllianceInfoReceived,
 /// ALLIANCE_MEMBERS_SHORTCUTS AllianceMemberShortCutChanged, each with no param (the listeners read
 /// what is kept here); the lists asked for page by page (ALLIANCE_LIST, ALLIANCE_MEMBER_LIST,
-/// APPLY_ALLIANCE, ALLIANCE_SUMMARY_INFO) are handed on with their events as they came.
+/// APPLY_ALLIANCE, ALLIANCE_SUMMARY_INFO, ALLIANCE_APPLICATION_LIST) are handed on with their
+/// events as they came.
 /// </summary>
 public class AllianceProxy : Proxy
 {
@@ -79,6 +80,10 @@ public class AllianceProxy : Proxy
     /// Set when the player reaches the level that opens alliances, so the guide shows once.
     /// </summary>
     public bool isShouldLevelupCheck;
+    /// <summary>
+    /// The player's contribution points, as the server last sent them.
+    /// </summary>
+    public ulong donatePoints;
     private int mAllianceHelpCount;
     private int mAllianceGiftCount;
 
@@ -95,6 +100,8 @@ public class AllianceProxy : Proxy
         App.SocketMgr.AddListener(common.ResponseId.ALLIANCE_HELP, OnRpAllianceHelp);
         App.SocketMgr.AddListener(common.ResponseId.ALLIANCE_MEMBERS_SHORTCUTS, OnRpAllianceMembersShortcut);
         App.SocketMgr.AddListener(common.ResponseId.ALLIANCE_GIFT_LIST, OnRpAllianceGiftList);
+        App.SocketMgr.AddListener(common.ResponseId.ALLIANCE_APPLICATION_LIST, OnRpAllianceApplicationList);
+        App.SocketMgr.AddListener(common.ResponseId.ALLIANCE_PLAYER_DONATE_POINTS, OnRpAlliancePlayerDonatePoints);
     }
 
     public override void DoDestroy()
@@ -110,6 +117,8 @@ public class AllianceProxy : Proxy
         App.SocketMgr.RmListener(common.ResponseId.ALLIANCE_HELP, OnRpAllianceHelp);
         App.SocketMgr.RmListener(common.ResponseId.ALLIANCE_MEMBERS_SHORTCUTS, OnRpAllianceMembersShortcut);
         App.SocketMgr.RmListener(common.ResponseId.ALLIANCE_GIFT_LIST, OnRpAllianceGiftList);
+        App.SocketMgr.RmListener(common.ResponseId.ALLIANCE_APPLICATION_LIST, OnRpAllianceApplicationList);
+        App.SocketMgr.RmListener(common.ResponseId.ALLIANCE_PLAYER_DONATE_POINTS, OnRpAlliancePlayerDonatePoints);
         ClearCacheData();
     }
 
@@ -131,6 +140,16 @@ public class AllianceProxy : Proxy
     void OnRpAllianceSummaryInfo(object rp)
     {
         App.EventMgr.Post(EventId.AllianceRecruitInfoReceived, rp as RpAllianceSummaryInfo);
+    }
+
+    void OnRpAllianceApplicationList(object rp)
+    {
+        App.EventMgr.Post(EventId.AllianceApplicationstReceived, rp as RpAllianceApplicationList);
+    }
+
+    void OnRpAlliancePlayerDonatePoints(object rp)
+    {
+        donatePoints = (rp as RpAlliancePlayerDonatePoints).points;
     }
 
     /// <summary>

@@ -5,6 +5,7 @@ using UnityEngine;
 /// Shows one mail (a MailVo) and sends what its buttons ask of MailProxy: delete it, claim its
 /// attachments, or answer its sender in a new mail. A mail whose content (its attachments) is not
 /// loaded yet asks MailProxy for it; a mail with attachments is shown once the content is there.
+/// A reply closes the mail and opens the new mail to its sender under its subject.
 /// </summary>
 public class MailMediator : Mediator<MailDialog>
 {
@@ -35,13 +36,21 @@ public class MailMediator : Mediator<MailDialog>
         };
         UIEventListener.Get(View.btnReply.gameObject).onClick = go =>
         {
-            App.GUIMgr.OpenDialog(GUIDialogId.NewMail, _vo.senderInfo, GUIMgr.GUIDialogWaitOption.WaitUntilAllClosed);
+            View.CloseSelf();
+            App.GUIMgr.OpenDialog(GUIDialogId.NewMail, new Tupple<proto_structs.RpPlayerInfo, string> { Item1 = _vo.senderInfo, Item2 = _vo.subject },
+                GUIMgr.GUIDialogWaitOption.WaitUntilAllClosed);
         };
         AddListener(EventId.CollectAllRewardReceived, param1 => View.Refresh());
+        // A mail shown before its content came is not shown again: each showing adds its sender's
+        // banner.
         AddListener(EventId.MailContentReceived, param1 =>
         {
+            bool shown = _vo.MailContent != null || !_vo.HasAttachment();
             _vo.MailContent = param1 as proto_structs.MailContent;
-            View.SetData(_vo);
+            if (!shown)
+            {
+                View.SetData(_vo);
+            }
         });
     }
 }

@@ -1,7 +1,6 @@
 /// <summary>
 /// A tournament's ranking of alliances (total or of the player's tier).
 /// </summary>
-public class TournamentAllianceRankDialog : PlainDialog
+public class TournamentAllianceRankDialog : TournamentRankListDialog
 {
-    public ListView rankList;
 }

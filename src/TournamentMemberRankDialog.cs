@@ -1,7 +1,6 @@
 /// <summary>
 /// A tournament's ranking of the members of the player's alliance.
 /// </summary>
-public class TournamentMemberRankDialog : PlainDialog
+public class TournamentMemberRankDialog : TournamentRankListDialog
 {
-    public ListView rankList;
 }

@@ -1,7 +1,8 @@
 using proto_structs;
 
 /// <summary>
-/// Opened with the tournament's id: asks for its ranking of the alliance's members; OK closes.
+/// Opened with the tournament's id: shows its ranking of the alliance's members, the player marked;
+/// OK closes.
 /// </summary>
 public class TournamentMemberRankMediator : Mediator<TournamentMemberRankDialog>
 {
@@ -10,9 +11,7 @@ public class TournamentMemberRankMediator : Mediator<TournamentMemberRankDialog>
         base.OnOpen(param);
         View.SetTexts(DI18n.T("dialog.tournament.member_rank.title"), string.Empty, DI18n.T("button.confirm"));
         View.hdlOk = () => View.CloseSelf();
-        RqTournamentMemberRankList rq = RequestVO.Create<RqTournamentMemberRankList>();
-        rq.tournamentId = param as string;
-        rq.playerId = App.ProxyMgr.PlayerProxy.playerId;
-        App.SocketMgr.SendProto(common.RequestId.H_GET_TOURNAMENT_RANK_ALLIANCE_MEMBER, rq.rqData.seqNum, rq, true);
+        App.ProxyMgr.TournamentProxy.RequestTournamentMemberRank(param as string,
+            rp => View.SetRanks((rp as RpTournamentMemberRankList).rankList, App.ProxyMgr.PlayerProxy.playerId));
     }
 }

@@ -6,7 +6,8 @@ using proto_structs;
 /// <summary>
 /// The tournaments the server lists (TOURNAMENT_LIST replaces them and posts
 /// TournamentListUpdated), whether one is new since the player last looked, and the summary and
-/// player rank lists, each handed to the callback of the request that asked for it.
+/// the player, alliance and alliance member rank lists, each handed to the callback of the request
+/// that asked for it.
 /// </summary>
 public class TournamentProxy : Proxy
 {
@@ -15,12 +16,16 @@ public class TournamentProxy : Proxy
     private Dictionary<string, TournamentInfo> mTournaments = new Dictionary<string, TournamentInfo>();
     private Action<object> mPlayerRankCallback;
     private Action<object> mSummaryCallback;
+    private Action<object> mAllianceRankCallback;
+    private Action<object> mMemberRankCallback;
 
     public override void DoInit()
     {
         App.SocketMgr.AddListener(common.ResponseId.TOURNAMENT_PLAYER_RANK_LIST, OnRpTournamentPlayerRankList);
         App.SocketMgr.AddListener(common.ResponseId.TOURNAMENT_SUMMARY, OnRpTournamentSummary);
         App.SocketMgr.AddListener(common.ResponseId.TOURNAMENT_LIST, OnRpTournamentList);
+        App.SocketMgr.AddListener(common.ResponseId.TOURNAMENT_ALLIANCE_RANK_LIST, OnRpTournamentAllianceRankList);
+        App.SocketMgr.AddListener(common.ResponseId.TOURNAMENT_MEMBER_RANK_LIST, OnRpTournamentMemberRankList);
     }
 
     public override void DoDestroy()
@@ -28,9 +33,13 @@ public class TournamentProxy : Proxy
         App.SocketMgr.RmListener(common.ResponseId.TOURNAMENT_PLAYER_RANK_LIST, OnRpTournamentPlayerRankList);
         App.SocketMgr.RmListener(common.ResponseId.TOURNAMENT_SUMMARY, OnRpTournamentSummary);
         App.SocketMgr.RmListener(common.ResponseId.TOURNAMENT_LIST, OnRpTournamentList);
+        App.SocketMgr.RmListener(common.ResponseId.TOURNAMENT_ALLIANCE_RANK_LIST, OnRpTournamentAllianceRankList);
+        App.SocketMgr.RmListener(common.ResponseId.TOURNAMENT_MEMBER_RANK_LIST, OnRpTournamentMemberRankList);
         mTournaments.Clear();
         mPlayerRankCallback = null;
         mSummaryCallback = null;
+        mAllianceRankCallback = null;
+        mMemberRankCallback = null;
     }
 
     public Dictionary<string, TournamentInfo> Tournaments
@@ -40,21 +49,34 @@ public class TournamentProxy : Proxy
 
     void OnRpTournamentPlayerRankList(object rp)
     {
-        Action<object> callback = mPlayerRankCallback;
-        mPlayerRankCallback = null;
-        if (callback != null)
-        {
-            callback(rp as RpTournamentPlayerRankList);
-        }
+        HandOn(ref mPlayerRankCallback, rp);
     }
 
     void OnRpTournamentSummary(object rp)
     {
-        Action<object> callback = mSummaryCallback;
-        mSummaryCallback = null;
-        if (callback != null)
+        HandOn(ref mSummaryCallback, rp);
+    }
+
+    void OnRpTournamentAllianceRankList(object rp)
+    {
+        HandOn(ref mAllianceRankCallback, rp);
+    }
+
+    void OnRpTournamentMemberRankList(object rp)
+    {
+        HandOn(ref mMemberRankCallback, rp);
+    }
+
+    /// <summary>
+    /// The answer goes to the callback its request left, once.
+    /// </summary>
+    private static void HandOn(ref Action<object> callback, object rp)
+    {
+        Action<object> waiting = callback;
+        callback = null;
+        if (waiting != null)
         {
-            callback(rp as RpTournamentSummary);
+            waiting(rp);
         }
     }
 
@@ -88,6 +110,32 @@ public class TournamentProxy : Proxy
         rq.isTotal = isTotal;
         rq.playerId = App.ProxyMgr.PlayerProxy.playerId;
         App.SocketMgr.SendProto(common.RequestId.H_GET_TOURNAMENT_PLAYER_RANK_LIST, rq.rqData.seqNum, rq, true);
+    }
+
+    /// <summary>
+    /// The alliances' ranking in one tournament (total or of the player's tier), with the player's
+    /// alliance's rank.
+    /// </summary>
+    public void RequestTournamentAllianceRank(string tournamentId, bool isTotal, Action<object> callback)
+    {
+        mAllianceRankCallback = callback;
+        RqTournamentAllianceRankList rq = RequestVO.Create<RqTournamentAllianceRankList>();
+        rq.tournamentId = tournamentId;
+        rq.isTotal = isTotal;
+        rq.allianceId = App.ProxyMgr.PlayerProxy.player.allianceId;
+        App.SocketMgr.SendProto(common.RequestId.H_GET_TOURNAMENT_ALLIANCE_RANK_LIST, rq.rqData.seqNum, rq, true);
+    }
+
+    /// <summary>
+    /// The ranking of the player's alliance's members in one tournament.
+    /// </summary>
+    public void RequestTournamentMemberRank(string tournamentId, Action<object> callback)
+    {
+        mMemberRankCallback = callback;
+        RqTournamentMemberRankList rq = RequestVO.Create<RqTournamentMemberRankList>();
+        rq.tournamentId = tournamentId;
+        rq.playerId = App.ProxyMgr.PlayerProxy.playerId;
+        App.SocketMgr.SendProto(common.RequestId.H_GET_TOURNAMENT_RANK_ALLIANCE_MEMBER, rq.rqData.seqNum, rq, true);
     }
 
     /// <summary>

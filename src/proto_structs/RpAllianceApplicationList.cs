@@ -9,6 +9,7 @@ namespace proto_structs
     public class RpAllianceApplicationList : IExtensible
     {
         private RpData _rpData;
+        private readonly List<AllianceApplication> _applicationList = new List<AllianceApplication>();
         private IExtension extensionObject;
 
         [ProtoMember(1, IsRequired = false, Name = @"rpData", DataFormat = DataFormat.Default)]
@@ -16,6 +17,12 @@ namespace proto_structs
         {
             get { return _rpData; }
             set { _rpData = value; }
+        }
+
+        [ProtoMember(2, Name = @"applicationList", DataFormat = DataFormat.Default)]
+        public List<AllianceApplication> applicationList
+        {
+            get { return _applicationList; }
         }
 
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)

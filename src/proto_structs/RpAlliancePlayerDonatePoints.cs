@@ -9,6 +9,7 @@ namespace proto_structs
     public class RpAlliancePlayerDonatePoints : IExtensible
     {
         private RpData _rpData;
+        private ulong _points = default(ulong);
         private IExtension extensionObject;
 
         [ProtoMember(1, IsRequired = false, Name = @"rpData", DataFormat = DataFormat.Default)]
@@ -16,6 +17,14 @@ namespace proto_structs
         {
             get { return _rpData; }
             set { _rpData = value; }
+        }
+
+        [ProtoMember(2, IsRequired = false, Name = @"points", DataFormat = DataFormat.TwosComplement)]
+        [DefaultValue(default(ulong))]
+        public ulong points
+        {
+            get { return _points; }
+            set { _points = value; }
         }
 
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)

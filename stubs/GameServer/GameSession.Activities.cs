@@ -37,25 +37,41 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The realm's players, highest level first (the earlier made first among equals), with the
-        /// player's own rank.
+        /// The realm's players for the ranking activity asked for, by level or by the game levels
+        /// won (the chapters completed), highest first (the earlier made first among equals), with
+        /// the player's own rank.
         /// </summary>
         [Answers(RequestId.H_GET_RANK_ACTIVITY_INFO)]
         private void OnRankActivityInfo(RqRankActivityInfo rq)
         {
+            if (rq.actyp != RankActivityType.PlayerLevel && rq.actyp != RankActivityType.GameLevelNum)
+            {
+                throw new Refusal(null, "no ranking activity " + rq.actyp);
+            }
+            bool byGameLevels = rq.actyp == RankActivityType.GameLevelNum;
+            Func<PlayerState, uint> value = p => byGameLevels ? p.player.completedChapter : p.player.level;
             List<PlayerState> players = mServer.State.Players();
-            players.Sort((x, y) => x.player.level != y.player.level ? y.player.level.CompareTo(x.player.level) : x.player.createAt.CompareTo(y.player.createAt));
-            RpPlayerLvRkAcInfo rp = new RpPlayerLvRkAcInfo();
+            players.Sort((x, y) => value(x) != value(y) ? value(y).CompareTo(value(x)) : x.player.createAt.CompareTo(y.player.createAt));
+            RpPlayerLvRkAcInfo levels = new RpPlayerLvRkAcInfo();
+            RpGameLevelNumRkAcInfo gameLevels = new RpGameLevelNumRkAcInfo();
             for (int i = 0; i < players.Count; i++)
             {
                 RpPlayer p = players[i].player;
-                rp.rankList.Add(new PlayerLvRkAc { rank = (uint)i + 1, name = p.name, level = p.level, icon = p.icon, allianceTag = string.Empty });
+                levels.rankList.Add(new PlayerLvRkAc { rank = (uint)i + 1, name = p.name, level = p.level, icon = p.icon, allianceTag = string.Empty });
+                gameLevels.rankList.Add(new GameLevelNumRkAc { rank = (uint)i + 1, name = p.name, num = p.completedChapter, icon = p.icon, allianceTag = string.Empty });
                 if (players[i] == mPlayer)
                 {
-                    rp.rank = (uint)i + 1;
+                    levels.rank = gameLevels.rank = (uint)i + 1;
                 }
             }
-            Send(ResponseId.PLAYER_LV_RK_ACTIVITY_INFO, rp);
+            if (byGameLevels)
+            {
+                Send(ResponseId.GAME_LEVEL_NUM_RK_ACTIVITY_INFO, gameLevels);
+            }
+            else
+            {
+                Send(ResponseId.PLAYER_LV_RK_ACTIVITY_INFO, levels);
+            }
         }
 
         /// <summary>

@@ -1,8 +1,10 @@
 // Stand-in for the game server: the alliance's answers. A player founds an alliance, finds it by
-// its tag or name, joins it (enrolment is open), and its members see one another, give titles
-// within their rank, change its banner, leave it, write to it and help with one another's building
-// and research jobs, each member told how many he may help with as that changes; a player's first
-// alliance gives its reward by mail. No game rules beyond who may do what.
+// its tag or name, joins it (enrolment is open, so no one waits in its applications), and its
+// members see one another, give titles within their rank, change its banner, leave it, write to it
+// and help with one another's building and research jobs, each member told how many he may help
+// with as that changes; they see their contribution points, the attacks on the way by or on them
+// and the city battles they fought; a player's first alliance gives its reward by mail. No game
+// rules beyond who may do what.
 using System;
 using System.Collections.Generic;
 using System.Threading;
@@ -216,6 +218,102 @@ namespace GameServer
         }
 
         /// <summary>
+        /// The players asking to join the alliance, to an officer or above (who deals with them).
+        /// </summary>
+        [Answers(RequestId.H_ALLIANCE_APPLICATION_LIST)]
+        private void OnAllianceApplicationList(RqData rq)
+        {
+            AllianceState alliance = MyAlliance();
+            if (!IsTitleHigher(mPlayer.player.allianceTitle, AllianceTitle.ALLIANCE_TITLE_ELITE))
+            {
+                throw new Refusal(null, "only officers and above deal with the applications");
+            }
+            RpAllianceApplicationList rp = new RpAllianceApplicationList();
+            foreach (PlayerState applicant in alliance.applications.Keys)
+            {
+                rp.applicationList.Add(new AllianceApplication { playerId = applicant.player.id, playerName = applicant.player.name, playerIcon = applicant.player.icon, playerLevel = applicant.player.level });
+            }
+            Send(ResponseId.ALLIANCE_APPLICATION_LIST, rp);
+        }
+
+        [Answers(RequestId.H_GET_ALLIANCE_PLAYER_DONATE_POINTS)]
+        private void OnAlliancePlayerDonatePoints(RqData rq)
+        {
+            MyAlliance();
+            Send(ResponseId.ALLIANCE_PLAYER_DONATE_POINTS, new RpAlliancePlayerDonatePoints { points = mPlayer.player.playerContributePoints });
+        }
+
+        /// <summary>
+        /// The attacks on the way by or on the alliance's members, the soonest first.
+        /// </summary>
+        [Answers(RequestId.H_GET_ALLIANCE_RAID_LIST)]
+        private void OnAllianceRaidList(RqAllianceRaidList rq)
+        {
+            AllianceState alliance = MyAlliance();
+            List<AllianceRaid> raids = new List<AllianceRaid>();
+            foreach (PlayerState attacker in mServer.State.Players())
+            {
+                foreach (MarchInfo march in attacker.marches.marches)
+                {
+                    PlayerState target = mServer.State.Players().Find(p => p.city.x == march.to.x && p.city.y == march.to.y);
+                    if (march.marchType == MarchType.ATTACK_MARCH && march.marchStatus == MarchStatus.MARCH_STATUS_MARCHING && target != null
+                        && (attacker.alliance == alliance || target.alliance == alliance))
+                    {
+                        raids.Add(new AllianceRaid { attacker = RaidSide(attacker, march.from.x, march.from.y), defender = RaidSide(target, march.to.x, march.to.y), type = RaidType.RAID_TYPE_ATTACK,
+                            raidAt = march.jobParams.endAt, location = new BattleLocation { locationType = BattleLocationType.LOCATION_CITY } });
+                    }
+                }
+            }
+            raids.Sort((a, b) => a.raidAt.CompareTo(b.raidAt));
+            RpAllianceRaidList rp = new RpAllianceRaidList { page = Math.Max(rq.page, 1), totalPage = PageCount(raids.Count) };
+            rp.raidList.AddRange(Page(raids, rq.page));
+            Send(ResponseId.ALLIANCE_RAID_LIST, rp);
+        }
+
+        /// <summary>
+        /// The city battles the alliance's members fought, as their reports tell them, the latest
+        /// first.
+        /// </summary>
+        [Answers(RequestId.H_GET_ALLIANCE_RAID_HISTORY_LIST)]
+        private void OnAllianceRaidHistoryList(RqAllianceRaidHistoryList rq)
+        {
+            AllianceState alliance = MyAlliance();
+            List<AllianceRaidHistory> history = new List<AllianceRaidHistory>();
+            HashSet<string> told = new HashSet<string>();
+            foreach (PlayerState member in alliance.members)
+            {
+                foreach (ReportContent report in member.reports.Values)
+                {
+                    BattleReportContent content = report.battleReportContent;
+                    foreach (Battle battle in content == null ? new List<Battle>() : content.battleList)
+                    {
+                        if (battle.type == BattleType.BATTLE_TYPE_CITY && told.Add(battle.id))
+                        {
+                            history.Add(new AllianceRaidHistory { attacker = RaidSide(FindPlayer(battle.attacker.player_id), content.attacker_x, content.attacker_y),
+                                defender = RaidSide(FindPlayer(battle.defender.player_id), content.defender_x, content.defender_y), createdAt = battle.createdAt,
+                                result = battle.result.winner_faction_id == 0 ? BattleResult.BATTLE_RESULT_ATTACKER_WIN : BattleResult.BATTLE_RESULT_ATTACKER_LOSE,
+                                location = new BattleLocation { locationType = BattleLocationType.LOCATION_CITY } });
+                        }
+                    }
+                }
+            }
+            history.Sort((a, b) => b.createdAt.CompareTo(a.createdAt));
+            RpAllianceRaidHistoryList rp = new RpAllianceRaidHistoryList { page = Math.Max(rq.page, 1), totalPage = PageCount(history.Count) };
+            rp.historyList.AddRange(Page(history, rq.page));
+            Send(ResponseId.ALLIANCE_RAID_HISTORY, rp);
+        }
+
+        /// <summary>
+        /// A side of a raid: the player at that place.
+        /// </summary>
+        private static RaidPlayerInfo RaidSide(PlayerState player, uint x, uint y)
+        {
+            return new RaidPlayerInfo { playerId = player.player.id, playerName = player.player.name, playerIcon = player.player.icon, playerLevel = player.player.level,
+                camp = player.player.campType, allianceId = player.player.allianceId, allianceTag = player.alliance != null ? player.alliance.info.tag : string.Empty,
+                x = (int)x, y = (int)y };
+        }
+
+        /// <summary>
         /// The player helps with every job of the other members that needs help and has not had
         /// his: each takes a hundredth of its time off its end, a minute at least, and goes to its
         /// owner anew.
@@ -371,6 +469,7 @@ namespace GameServer
         {
             AllianceInfo info = alliance.info;
             info.memberCount = (uint)alliance.members.Count;
+            info.applicationCount = (uint)alliance.applications.Count;
             info.power = 0;
             foreach (PlayerState member in alliance.members)
             {
@@ -389,6 +488,11 @@ namespace GameServer
         private static bool IsTitleHigher(AllianceTitle title, AllianceTitle other)
         {
             return title != AllianceTitle.ALLIANCE_TITLE_NONE && (other == AllianceTitle.ALLIANCE_TITLE_NONE || title < other);
+        }
+
+        private static uint PageCount(int rows)
+        {
+            return (uint)((rows + ALLIANCE_PAGE_SIZE - 1) / ALLIANCE_PAGE_SIZE);
         }
 
         /// <summary>

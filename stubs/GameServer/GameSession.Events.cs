@@ -1,6 +1,5 @@
-// Stand-in for the game server: the event areas' answers. The tournament's summary and ranking from
-// the player's score, which each gathering march home raises by tournament_rule_gather; a horn's
-// message on every player's marquee; the arena: the ladder of arena_robot's robots the player
+// Stand-in for the game server: the event areas' answers. A horn's message on every player's
+// marquee; the arena: the ladder of arena_robot's robots the player
 // climbs, his opponents spaced as arena_rank says, his team, and his fights, each a closed battle
 // of his team against the robot's squads that the side with more troops wins, a win taking the
 // robot's rank; the camp's offices (appointed by its leader among its players without one) and its
@@ -16,56 +15,6 @@ namespace GameServer
     public partial class GameSession
     {
         private const string ROBOT = "robot_";
-
-        [Answers(RequestId.H_GET_TOURNAMENT_SUMMARY)]
-        private void OnTournamentSummary(RqTournamentSummary rq)
-        {
-            int rank = mPlayer.tournamentScore > 0 ? 1 : 0;
-            Send(ResponseId.TOURNAMENT_SUMMARY, new RpTournamentSummary { score = mPlayer.tournamentScore, tier = 0, tierRank = rank, totalRank = rank });
-        }
-
-        /// <summary>
-        /// The players with a score in the tournament, best first: the player, once he has one.
-        /// </summary>
-        [Answers(RequestId.H_GET_TOURNAMENT_PLAYER_RANK_LIST)]
-        private void OnTournamentPlayerRanks(RqTournamentPlayerRankList rq)
-        {
-            RpTournamentPlayerRankList rp = new RpTournamentPlayerRankList();
-            if (mPlayer.tournamentScore > 0)
-            {
-                rp.rankList.Add(new TournamentPlayerRankInfo { playerId = mPlayer.player.id, name = mPlayer.player.name, campType = mPlayer.player.campType,
-                    level = mPlayer.player.level, rank = 1, score = mPlayer.tournamentScore });
-            }
-            Send(ResponseId.TOURNAMENT_PLAYER_RANK_LIST, rp);
-        }
-
-        /// <summary>
-        /// A gathering march home: each running tournament that scores gathering gives the player,
-        /// by its rule of tournament_rule_gather, its score for each resource the march brought.
-        /// </summary>
-        private void ScoreGathering(PlayerState player, MarchInfo march, MarchCargo cargo)
-        {
-            if (march.marchType != MarchType.MINING_MARCH)
-            {
-                return;
-            }
-            ulong now = (ulong)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
-            foreach (TournamentInfo tournament in player.tournaments.tournamentList)
-            {
-                if (now < tournament.openAt || now >= tournament.closeAt)
-                {
-                    continue;
-                }
-                foreach (TournamentRules rule in tournament.scroeRules)
-                {
-                    Dictionary<string, string> row = mServer.Table("tournament_rule_gather").Find(r => r["rule_id"] == rule.id);
-                    if (rule.type == TournamentRuleType.TOURNAMENT_RULE_TYPE_GATHERING && row != null)
-                    {
-                        player.tournamentScore += (int)(cargo.food * ulong.Parse(row["score_food"]) + cargo.wood * ulong.Parse(row["score_wood"]) + cargo.silver * ulong.Parse(row["score_silver"]));
-                    }
-                }
-            }
-        }
 
         /// <summary>
         /// A horn's message runs on the marquee (the Lua layer's horse race lamp) of every player
@@ -331,16 +280,6 @@ namespace GameServer
             Send(ResponseId.CAMP_LEADER_SHIP_INFO, MyCamp().offices);
         }
 
-        /// <summary>
-        /// No election runs here: the camp's sign-up waits for the capital war, which the player's
-        /// realm has not yet fought.
-        /// </summary>
-        [Answers(RequestId.H_GET_CAMP_LEADER_SHIP_CAMPAIGN_INFO)]
-        private void OnCampLeadershipCampaignInfo(RqData rq)
-        {
-            Send(ResponseId.CAMP_LEADER_SHIP_CAMPAIGN_INFO, new RpCampLeaderShipCampaignInfo { status = CampLeaderShipStatus.WAITING });
-        }
-
         [Answers(RequestId.H_GET_CAMP_POSITION_SUITABLE_ROLES)]
         private void OnCampSuitableRoles(RqData rq)
         {
@@ -374,8 +313,9 @@ namespace GameServer
                 throw new Refusal(null, "no such player without office, or the office is held");
             }
             camp.Appoint(member, rq.position);
+            AddDiary(camp, CampDiaryType.CAMP_DIARY_TYPE_LEADER_SET_UP, member, rq.position);
             SendOffice(member);
-            Send(ResponseId.CAMP_LEADER_SHIP_INFO, camp.offices);
+            TellOffices(camp);
         }
 
         [Answers(RequestId.H_CAMP_LEADER_SET_DOWN_POSITION)]
@@ -390,8 +330,9 @@ namespace GameServer
             camp.offices.positions.Remove(office);
             PlayerState member = camp.Member(office.playerId);
             member.player.campPosition = CampPosition.POSITION_MASSES;
+            AddDiary(camp, CampDiaryType.CAMP_DIARY_TYPE_LEADER_SET_DOWN, member, rq.position);
             SendOffice(member);
-            Send(ResponseId.CAMP_LEADER_SHIP_INFO, camp.offices);
+            TellOffices(camp);
         }
 
         [Answers(RequestId.H_CAMP_LEADER_SET_ANNOUNCEMENT)]
@@ -403,7 +344,7 @@ namespace GameServer
                 throw new Refusal(null, "only the leader sets the notice");
             }
             camp.offices.Announcement = rq.announcement;
-            Send(ResponseId.CAMP_LEADER_SHIP_INFO, camp.offices);
+            TellOffices(camp);
         }
 
         /// <summary>

@@ -1,7 +1,6 @@
-// Stand-in for the game server: what it keeps of a player for the event areas: the tournaments
-// the realm runs as the player sees them, his arena (the ladder he climbs, his team, fights and
-// their battles), the border fortress war as he sees it and his score in it; and, for the realm,
-// its camps' offices.
+// Stand-in for the game server: what it keeps of a player for the event areas: his arena (the
+// ladder he climbs, his team, fights and their battles), the border fortress war as he sees it and
+// his score in it; and, for the realm, its camps' offices.
 using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
@@ -12,15 +11,6 @@ namespace GameServer
 {
     public partial class PlayerState
     {
-        /// <summary>
-        /// The realm's tournament running as the player is made: a gathering tournament (its score
-        /// rule the first of tournament_rule_gather), a week long, with one tier.
-        /// </summary>
-        [Kept(ResponseId.TOURNAMENT_LIST)]
-        public RpTournamentList tournaments = NewTournaments();
-
-        public int tournamentScore;
-
         /// <summary>
         /// The arena's ladder, rank 1 first: the robots of arena_robot by their rank ranges, then
         /// the player, who enters at the bottom; made on his first look at the arena.
@@ -67,38 +57,14 @@ namespace GameServer
             long now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
             return now - now % 3600 + 3600;
         }
-
-        private static RpTournamentList NewTournaments()
-        {
-            ulong now = (ulong)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
-            TournamentInfo info = new TournamentInfo();
-            info.id = "tournament_" + now;
-            info.templateId = "gather";
-            info.category = TournamentCategory.TOURNAMENT_CATEGORY_PLAYER;
-            info.openAt = now;
-            info.closeAt = now + 7 * 24 * 3600;
-            info.scroeRules.Add(new TournamentRules { type = TournamentRuleType.TOURNAMENT_RULE_TYPE_GATHERING, id = "1" });
-            TournamentTier tier = new TournamentTier();
-            TournamentScoreReword chest = new TournamentScoreReword { score = 100 };
-            chest.rewards.Add(new Reward { type = ItemType.ITEM_NORMAL, name = "item_1", num = 1 });
-            tier.scoreRewards.Add(chest);
-            TournamentRankReword top = new TournamentRankReword { startRank = 1, endRank = 10 };
-            top.rewards.Add(new Reward { type = ItemType.ITEM_NORMAL, name = "item_1", num = 5 });
-            tier.rankRewards.Add(top);
-            info.tierList.Add(tier);
-            info.totalRankRewards.Add(top);
-            RpTournamentList list = new RpTournamentList();
-            list.tournamentList.Add(info);
-            return list;
-        }
     }
 
     /// <summary>
     /// A camp of a realm: its offices and the players the server has seen in it (those who looked
-    /// at its leadership or its war). No election has run on the stand-in, so the first of them
-    /// leads it.
+    /// at its leadership or its war). Until its election elects a leader, the first of them leads
+    /// it.
     /// </summary>
-    public class Camp
+    public partial class Camp
     {
         public RpCampLeaderShipInfo offices = new RpCampLeaderShipInfo();
         public List<PlayerState> members = new List<PlayerState>();

@@ -55,20 +55,9 @@ public class EventJobTests : IClassFixture<GameAgainstServerFixture>, System.IDi
         EngineHost.RunFrame();
     }
 
-    private static TournamentInfo RunningTournament(string id)
-    {
-        ulong now = App.ProxyMgr.ApplicationProxy.CurrentServerTime;
-        TournamentInfo info = new TournamentInfo { id = id, templateId = "gather", category = TournamentCategory.TOURNAMENT_CATEGORY_PLAYER, openAt = now - 60, closeAt = now + 3600 };
-        info.tierList.Add(new TournamentTier());
-        return info;
-    }
-
     [Fact]
     public void TheEventCentresTournamentOpensTheDailyActivitysTournamentsAndOneOpensTheTournamentView()
     {
-        RpTournamentList list = new RpTournamentList();
-        list.tournamentList.Add(RunningTournament("t1"));
-        App.SocketMgr.FakeDispatch(ResponseId.TOURNAMENT_LIST, list);
         try
         {
             App.EventMgr.PostLuaEvent("eventcenter", null);
@@ -80,8 +69,8 @@ public class EventJobTests : IClassFixture<GameAgainstServerFixture>, System.IDi
             GameObject row = Child(Child(daily, "gridTournament"), "tournamentTemplate(Clone)");
             Assert.Equal("tournament.gather.name", Text(row, "lblName"));
             Tap(row);
-            NetTests.RunUntil(() => App.GUIMgr.GetDialog(GUIDialogId.TournamentView) != null, 5);
-            Assert.NotNull(App.GUIMgr.GetDialog(GUIDialogId.TournamentView));
+            TournamentView view = null;
+            Assert.True(NetTests.RunUntil(() => (view = UnityEngine.Object.FindObjectOfType<TournamentView>()) != null && view.trSummaryRoot.gameObject.activeSelf, 5));
             Tap(Child(daily, "btnClose"));
             Assert.True(NetTests.RunUntil(() => App.GUIMgr.GetDialog(GUIDialogId.TournamentView) == null, 5));
             Assert.Null(Layout("dailyActivityLayout"));
@@ -92,7 +81,6 @@ public class EventJobTests : IClassFixture<GameAgainstServerFixture>, System.IDi
                 App.GUIMgr.CloseDialog(GUIDialogId.TournamentView);
             App.GUIMgr.CloseLuaLayout("dailyActivityLayout");
             App.GUIMgr.CloseLuaLayout("eventCenterLayout");
-            App.SocketMgr.FakeDispatch(ResponseId.TOURNAMENT_LIST, new RpTournamentList());
             EngineHost.RunFrame();
         }
     }
@@ -355,12 +343,13 @@ public class EventJobTests : IClassFixture<GameAgainstServerFixture>, System.IDi
             App.ProxyMgr.MarchTeamProxy.RecallMarchTeam(team.marchTeamId);
             Assert.True(NetTests.RunUntil(() => team.status == MarchTeamStatus.TEAM_IDLE, 30));
 
-            App.GUIMgr.OpenDialog(GUIDialogId.TournamentPlayerRanks, new Tupple<string, bool> { Item1 = mGame.Player.tournaments.tournamentList[0].id, Item2 = false });
+            string tournament = mGame.Player.tournaments.tournamentList[0].id;
+            App.GUIMgr.OpenDialog(GUIDialogId.TournamentPlayerRanks, new Tupple<string, bool> { Item1 = tournament, Item2 = false });
             TournamentPlayerRankDialog ranks = Dialog<TournamentPlayerRankDialog>(GUIDialogId.TournamentPlayerRanks);
             TournamentPlayerRankListItem row = null;
             Assert.True(NetTests.RunUntil(() => (row = ranks.lsvPlayerRank.GetComponentInChildren<TournamentPlayerRankListItem>()) != null, 10));
-            Assert.True(mGame.Player.tournamentScore > 0);
-            Assert.Equal(mGame.Player.tournamentScore.ToString(), row.lblScore.text);
+            Assert.True(mGame.Player.TournamentScore(tournament) > 0);
+            Assert.Equal(mGame.Player.TournamentScore(tournament).ToString(), row.lblScore.text);
         }
         finally
         {
