@@ -316,8 +316,8 @@ public class EventJobTests : IClassFixture<GameAgainstServerFixture>, System.IDi
 
     /// <summary>
     /// A team the server keeps gathers at a field of the map, is recalled and comes home: the
-    /// tournament scores what it brought by its gathering rule, and its ranking lists the player
-    /// with that score.
+    /// realm's tournament scores what it brought by its gathering rule, and its ranking lists the
+    /// player with that score after another player who scored more.
     /// </summary>
     [Fact]
     public void AGatheringMarchHomeScoresInTheTournamentsRanking()
@@ -343,13 +343,18 @@ public class EventJobTests : IClassFixture<GameAgainstServerFixture>, System.IDi
             App.ProxyMgr.MarchTeamProxy.RecallMarchTeam(team.marchTeamId);
             Assert.True(NetTests.RunUntil(() => team.status == MarchTeamStatus.TEAM_IDLE, 30));
 
-            string tournament = mGame.Player.tournaments.tournamentList[0].id;
+            // Another player of the realm scored more in the same tournament.
+            string tournament = mGame.Player.tournaments.tournamentList[0].id, token;
+            Assert.True(NetTests.RunUntil(() => mGame.Player.TournamentScore(tournament) > 0, 5));
+            int score = mGame.Player.TournamentScore(tournament);
+            GameServer.PlayerState rival = mGame.Server.State.CreatePlayer(mGame.Server.State.Register("event-tests-rival", out token), GameServer.ServerState.REALM_ID, CampType.CAMP_TYPE_N);
+            rival.tournamentScores[tournament] = score + 1;
             App.GUIMgr.OpenDialog(GUIDialogId.TournamentPlayerRanks, new Tupple<string, bool> { Item1 = tournament, Item2 = false });
             TournamentPlayerRankDialog ranks = Dialog<TournamentPlayerRankDialog>(GUIDialogId.TournamentPlayerRanks);
-            TournamentPlayerRankListItem row = null;
-            Assert.True(NetTests.RunUntil(() => (row = ranks.lsvPlayerRank.GetComponentInChildren<TournamentPlayerRankListItem>()) != null, 10));
-            Assert.True(mGame.Player.TournamentScore(tournament) > 0);
-            Assert.Equal(mGame.Player.TournamentScore(tournament).ToString(), row.lblScore.text);
+            TournamentPlayerRankListItem[] rows = null;
+            NetTests.RunUntil(() => (rows = ranks.lsvPlayerRank.GetComponentsInChildren<TournamentPlayerRankListItem>()).Length == 2, 10);
+            Assert.Equal(new[] { rival.player.name, mGame.Player.player.name }, System.Array.ConvertAll(rows, r => r.lblPlayerName.text));
+            Assert.Equal(score.ToString(), rows[1].lblScore.text);
         }
         finally
         {
@@ -359,8 +364,34 @@ public class EventJobTests : IClassFixture<GameAgainstServerFixture>, System.IDi
     }
 
     /// <summary>
+    /// The camp's leader, the first of its players to look at its leadership, turns on a skill his
+    /// office holds from the skill tab, which then reads it on.
+    /// </summary>
+    [Fact]
+    public void TheCampsLeaderTurnsOnACampSkill()
+    {
+        try
+        {
+            App.GUIMgr.MainChrome.OpenEventMenu(new object[] { GUIViewId.CampLeadershipView, CampLeaderElectView.SubViewType.information });
+            Assert.True(NetTests.RunUntil(() => App.ProxyMgr.CampLeadershipProxy.IsLeader() && UnityEngine.Object.FindObjectOfType<CampLeaderShipViewItem>() != null, 10));
+            Tap(System.Array.Find(UnityEngine.Object.FindObjectsOfType<CampLeaderShipViewItem>(), i => i.lblContent.text == DI18n.T("button.camp_skill")).btn.gameObject);
+            CampLeaderShipSkillItem skill = null;
+            Assert.True(NetTests.RunUntil(() => (skill = System.Array.Find(UnityEngine.Object.FindObjectsOfType<CampLeaderShipSkillItem>(), i => i.lblSkillName.text == "camp_skill.1.name")) != null
+                && skill.btnUseSkill.gameObject.activeSelf, 10));
+            Tap(skill.btnUseSkill.gameObject);
+            Assert.True(NetTests.RunUntil(() => skill.lblUseSkill.text == DI18n.T("button.camp_skill_activated"), 10));
+        }
+        finally
+        {
+            App.GUIMgr.MainChrome.CloseEventMenu(null);
+            EngineHost.RunFor(1f);
+        }
+    }
+
+    /// <summary>
     /// The camp's first player to look at its leadership leads it; in its information's offices he
-    /// taps a free office's plus and appoints another of its players, who then holds it.
+    /// taps a free office's plus and appoints another of its players, who then holds it, as the
+    /// camp's diary tells.
     /// </summary>
     [Fact]
     public void TheCampsLeaderAppointsAnotherOfItsPlayersToAnOffice()
@@ -389,6 +420,68 @@ public class EventJobTests : IClassFixture<GameAgainstServerFixture>, System.IDi
 
             Assert.True(NetTests.RunUntil(() => office.lbl_name.text == other.player.name, 10));
             Assert.Equal(CampPosition.POSITION_PRIMEMINISTER, other.player.campPosition);
+
+            // The camp's diary tells the appointment.
+            Tap(System.Array.Find(UnityEngine.Object.FindObjectsOfType<CampLeaderShipViewItem>(), i => i.lblContent.text == DI18n.T("button.camp_log")).btn.gameObject);
+            Assert.True(NetTests.RunUntil(() => System.Array.Exists(UnityEngine.Object.FindObjectsOfType<CampLeaderShipLogItem>(), i => i.lblContent.text == "dialog.camp_log.appoint"), 10));
+        }
+        finally
+        {
+            App.GUIMgr.CloseAllDialogs();
+            App.GUIMgr.MainChrome.CloseEventMenu(null);
+            EngineHost.RunFor(1f);
+        }
+    }
+}
+
+/// <summary>
+/// The camp's election, in a realm of its own: another player leads the camp until the player, who
+/// signs up and has the only vote, is elected.
+/// </summary>
+public class CampElectionTests : IClassFixture<GameAgainstServerFixture>
+{
+    private readonly GameAgainstServerFixture mGame;
+
+    public CampElectionTests(GameAgainstServerFixture game)
+    {
+        mGame = game;
+    }
+
+    /// <summary>
+    /// The election tab's sign-up signs the player up; once the vote opens, his vote for himself
+    /// counts; once it ends, he leads the camp, the leader before him stands down, and the diary
+    /// tells the election.
+    /// </summary>
+    [Fact]
+    public void TheCampElectsTheCandidateWithTheMostVotes()
+    {
+        string token;
+        GameServer.PlayerState leader = mGame.Server.State.CreatePlayer(mGame.Server.State.Register("camp-leader", out token), GameServer.ServerState.REALM_ID, mGame.Player.player.campType);
+        lock (mGame.Server.State)
+        {
+            GameServer.Camp.Of(mGame.Server.State, leader);
+        }
+        try
+        {
+            App.GUIMgr.MainChrome.OpenEventMenu(new object[] { GUIViewId.CampLeadershipView, CampLeaderElectView.SubViewType.elect });
+            CampLeaderElectSubView elect = null;
+            Assert.True(NetTests.RunUntil(() => (elect = UnityEngine.Object.FindObjectOfType<CampLeaderElectSubView>()) != null && elect.btn_sign.isEnabled, 10));
+            EngineHost.Tap(elect.btn_sign.gameObject);
+            SignCampLeaderDialog sign = SocialJobTests.Shown(() => UnityEngine.Object.FindObjectOfType<SignCampLeaderDialog>());
+            EngineHost.Tap(sign.transform.Find("btnSign").gameObject);
+            Assert.True(NetTests.RunUntil(() => elect.lbl_sign.text == DI18n.T("button.camp_leader_signed_up"), 10));
+
+            Assert.True(NetTests.RunUntil(() => elect.obj_vote.activeSelf, 40));
+            EngineHost.Tap(elect.btn_vote.gameObject);
+            VoteDialogPlayerItem candidate = SocialJobTests.Shown(() => UnityEngine.Object.FindObjectOfType<VoteDialogPlayerItem>());
+            EngineHost.Tap(candidate.btn_vote.gameObject);
+            Assert.True(NetTests.RunUntil(() => candidate.lbl_ticket_num.text == "1", 10));
+            App.GUIMgr.CloseAllDialogs();
+
+            Assert.True(NetTests.RunUntil(() => App.ProxyMgr.CampLeadershipProxy.IsLeader(), 40));
+            Assert.Equal(CampPosition.POSITION_MASSES, leader.player.campPosition);
+            EngineHost.Tap(System.Array.Find(UnityEngine.Object.FindObjectsOfType<CampLeaderShipViewItem>(), i => i.lblContent.text == DI18n.T("button.camp_log")).btn.gameObject);
+            Assert.True(NetTests.RunUntil(() => System.Array.Exists(UnityEngine.Object.FindObjectsOfType<CampLeaderShipLogItem>(), i => i.lblContent.text == "dialog.camp_log.new_leader"), 10));
         }
         finally
         {

@@ -112,6 +112,17 @@ public class ServerTests : IClassFixture<GameAgainstServerFixture>
     }
 
     [Fact]
+    public void TheGameLevelRankingActivityRanksThePlayersByTheGameLevelsTheyWon()
+    {
+        object received;
+        Assert.True(Posted(EventId.ActivityGameLevelRankUpdate, () => App.ProxyMgr.ActivityGameLevelRankProxy.RequestData(), out received));
+
+        RpGameLevelNumRkAcInfo ranking = (RpGameLevelNumRkAcInfo)received;
+        Assert.Equal(mGame.Player.player.name, ranking.rankList[(int)ranking.rank - 1].name);
+        Assert.Equal(mGame.Player.player.completedChapter, ranking.rankList[(int)ranking.rank - 1].num);
+    }
+
+    [Fact]
     public void APurchasesOrderStaysUnpaidAndAClaimAPaymentGatesFails()
     {
         ulong gold = mGame.Player.player.gold;

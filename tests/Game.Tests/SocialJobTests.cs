@@ -65,7 +65,7 @@ public class SocialJobTests : IClassFixture<GameAgainstServerFixture>, IDisposab
             mail.createdAt = Math.Max(mail.createdAt, listed.createdAt);
         }
         mail.createdAt = Math.Max(mail.createdAt, (ulong)DateTimeOffset.UtcNow.ToUnixTimeSeconds()) + 1;
-        mail.senderInfo = new RpPlayerInfo { playerName = "system" };
+        mail.senderInfo = mail.senderInfo ?? new RpPlayerInfo { playerName = "system" };
         mGame.Player.AddMail(mail, content);
         MailCategory category = MailProxy.kMailTypeToMailCategory[mail.mailType];
         App.ProxyMgr.MailProxy.GetMailList(category);
@@ -135,6 +135,28 @@ public class SocialJobTests : IClassFixture<GameAgainstServerFixture>, IDisposab
         dialog.bodyInput.value = "Meet at X:1 Y:2";
         Tap(dialog.btnSend);
         Assert.True(NetTests.RunUntil(() => other.mails.mailList.Exists(m => m.subject == "Hello" && m.summary == "Meet at X:1 Y:2"), 5));
+    }
+
+    /// <summary>
+    /// A player's mail shows its sender's alliance banner once, its content come or not; its reply
+    /// closes it and opens the new mail to the sender under its subject.
+    /// </summary>
+    [Fact]
+    public void AMailsReplyCarriesItsSubjectAndTheMailShowsOneBanner()
+    {
+        RpPlayerInfo sender = new RpPlayerInfo { playerId = "u9", playerName = "Sender", allianceId = "a9", allianceTag = "TAG", allianceName = "Tagged" };
+        MailVo vo = ListedMail(new MailSummary { id = "letter", mailType = MailType.PLAYER_MAIL, subject = "Gate duty", summary = "meet me", senderInfo = sender }, new MailContent());
+        App.GUIMgr.OpenDialog(GUIDialogId.Mail, vo);
+        MailDialog mail = Shown(() => UnityEngine.Object.FindObjectOfType<MailDialog>());
+        Assert.True(NetTests.RunUntil(() => vo.MailContent != null, 5));
+        EngineHost.RunFor(0.5f);
+        Assert.Equal(1, mail.allianceBannerAnchor.transform.childCount);
+
+        Tap(mail.btnReply);
+        NewMailDialog reply = Shown(() => UnityEngine.Object.FindObjectOfType<NewMailDialog>());
+        Assert.Equal("Gate duty", reply.subjectInput.value);
+        Assert.Equal("Sender", reply.receiverInput.value);
+        Assert.Null(UnityEngine.Object.FindObjectOfType<MailDialog>());
     }
 
     /// <summary>
@@ -404,8 +426,54 @@ public class AllianceMemberTests : IClassFixture<GameAgainstServerFixture>, IDis
     }
 
     /// <summary>
+    /// The full chat's alliance toggle switches to the alliance's channel: a line said there is
+    /// kept for the alliance and shows there, not in the realm's channel.
+    /// </summary>
+    [Fact]
+    public void ALineInTheAlliancesChannelGoesToTheAlliance()
+    {
+        EngineHost.Tap(App.GUIMgr.MainChrome.transform.Find("ChatMenu(Clone)").gameObject);
+        ChatFullMenu chat = SocialJobTests.Shown(() => UnityEngine.Object.FindObjectOfType<ChatFullMenu>());
+        EngineHost.RunFor(0.5f);
+        SocialJobTests.Tap(chat.channels.Find(t => t.name == "CH_ALLIANCE"));
+        chat.chatInput.value = "guards only";
+        SocialJobTests.Tap(chat.btnSend);
+        Assert.True(NetTests.RunUntil(() => Array.Exists(chat.chatList.GetComponentsInChildren<ChatItem>(), i => i.msg_chat.text == "guards only"), 5));
+        Assert.True(mGame.Server.State.chat.Exists(l => l.chatChannelType == ChatChannelType.CH_ALLIANCE && l.chatChannel == mAlliance.info.id && l.messageInfo.chatMessage == "guards only"));
+
+        SocialJobTests.Tap(chat.channels.Find(t => t.name == "CH_REALM"));
+        Assert.DoesNotContain(chat.chatList.GetComponentsInChildren<ChatItem>(), i => i.msg_chat.text == "guards only");
+        App.ProxyMgr.ChatProxy.LastMsgTimestamp = 0;
+        SocialJobTests.Tap(chat.btnReturn);
+    }
+
+    /// <summary>
+    /// In the realm's alliance tournament, where another member has scored, the member ranking
+    /// lists him with his score and the alliance ranking the alliance with it, marked as the
+    /// player's own.
+    /// </summary>
+    [Fact]
+    public void TheAllianceTournamentRanksTheMembersAndTheAlliancesByScore()
+    {
+        GameServer.PlayerState other = mAlliance.members.Find(m => m != mGame.Player);
+        string tournament = mGame.Player.tournaments.tournamentList.Find(t => t.category == TournamentCategory.TOURNAMENT_CATEGORY_ALLIANCE).id;
+        other.tournamentScores[tournament] = 40;
+        App.GUIMgr.OpenDialog(GUIDialogId.TournamentMemberRanks, tournament);
+        TournamentMemberRankDialog members = SocialJobTests.Shown(() => UnityEngine.Object.FindObjectOfType<TournamentMemberRankDialog>());
+        TournamentPlayerRankListItem row = SocialJobTests.Shown(() => members.rankGrid.GetComponentInChildren<TournamentPlayerRankListItem>());
+        Assert.Equal(new[] { other.player.name, "40" }, new[] { row.lblPlayerName.text, row.lblScore.text });
+        App.GUIMgr.CloseAllDialogs();
+
+        App.GUIMgr.OpenDialog(GUIDialogId.TournamentAllianceRanks, new Tupple<string, bool> { Item1 = tournament, Item2 = true });
+        TournamentAllianceRankDialog alliances = SocialJobTests.Shown(() => UnityEngine.Object.FindObjectOfType<TournamentAllianceRankDialog>());
+        row = SocialJobTests.Shown(() => alliances.rankGrid.GetComponentInChildren<TournamentPlayerRankListItem>());
+        Assert.Equal(new[] { "[GRD]Guards", "40" }, new[] { row.lblAllianceName.text, row.lblScore.text });
+        App.GUIMgr.CloseAllDialogs();
+    }
+
+    /// <summary>
     /// Another member's building job needs help: the help menu counts it, and its tap helps, which
-    /// takes a minute off the job's end and leaves nothing to help with.
+    /// takes a minute off the job's end and leaves nothing to help with: the help button hides.
     /// </summary>
     [Fact]
     public void AMemberHelpsWithAnotherMembersBuildingJob()
@@ -422,7 +490,7 @@ public class AllianceMemberTests : IClassFixture<GameAgainstServerFixture>, IDis
         Assert.True(NetTests.RunUntil(() => menu.btnAllianceHelp.activeInHierarchy && menu.lblCount.text == "1", 5));
         SocialJobTests.Tap(menu.btnAllianceHelp.GetComponent<UIButton>());
         Assert.True(NetTests.RunUntil(() => job.info.runAt == end - 60, 5));
-        Assert.True(NetTests.RunUntil(() => App.ProxyMgr.AllianceProxy.GetAllianceHelpCount() == 0, 5));
+        Assert.True(NetTests.RunUntil(() => !menu.btnAllianceHelp.activeSelf, 5));
         lock (mGame.Server.State)
         {
             other.jobs.Remove(job.info.id);
