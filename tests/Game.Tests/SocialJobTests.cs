@@ -472,6 +472,24 @@ public class AllianceMemberTests : IClassFixture<GameAgainstServerFixture>, IDis
     }
 
     /// <summary>
+    /// The battle reports tab's history lists the city battle another member fought, as his report
+    /// tells it.
+    /// </summary>
+    [Fact]
+    public void TheAlliancesBattleHistoryListsAMembersCityBattle()
+    {
+        GameServer.PlayerState other = mAlliance.members.Find(m => m != mGame.Player);
+        Battle battle = new Battle { id = "social-raid", type = BattleType.BATTLE_TYPE_CITY, createdAt = (ulong)DateTimeOffset.UtcNow.ToUnixTimeSeconds(),
+            attacker = new TroopInfo { player_id = mGame.Player.player.id }, defender = new TroopInfo { player_id = other.player.id }, result = new BattleResultInfo { winner_faction_id = 1 } };
+        other.reports["social-raid-report"] = new ReportContent { battleReportContent = new BattleReportContent { battleList = { battle } } };
+        App.GUIMgr.MainChrome.OpenEventMenu(new object[] { GUIViewId.AllianceView, null, false, (int)AllianceFuncMenuId.BattleReport });
+        AllianceBattleReportView view = SocialJobTests.Shown(() => UnityEngine.Object.FindObjectOfType<AllianceBattleReportView>());
+        view.togRaidHistroy.value = true;
+        AllianceBattleReportItem row = SocialJobTests.Shown(() => view.listReportHistroy.GetComponentInChildren<AllianceBattleReportItem>());
+        Assert.Equal(TimeFormatter.FormatForMailDisplay(App.ProxyMgr.ApplicationProxy.SecondsSince(battle.createdAt)), row.lblTimeText.text);
+    }
+
+    /// <summary>
     /// Another member's building job needs help: the help menu counts it, and its tap helps, which
     /// takes a minute off the job's end and leaves nothing to help with: the help button hides.
     /// </summary>
