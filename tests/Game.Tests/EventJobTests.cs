@@ -372,6 +372,10 @@ public class EventJobTests : IClassFixture<GameAgainstServerFixture>, System.IDi
     {
         try
         {
+            // As the battle before leaves the chrome: its result closed, the chrome shown again.
+            App.GUIMgr.CloseAllDialogs();
+            App.GUIMgr.MainChrome.ResumeFromHide();
+            SocialJobTests.CloseEventMenu();
             App.GUIMgr.MainChrome.OpenEventMenu(new object[] { GUIViewId.CampLeadershipView, CampLeaderElectView.SubViewType.information });
             Assert.True(NetTests.RunUntil(() => App.ProxyMgr.CampLeadershipProxy.IsLeader() && UnityEngine.Object.FindObjectOfType<CampLeaderShipViewItem>() != null, 10));
             Tap(System.Array.Find(UnityEngine.Object.FindObjectsOfType<CampLeaderShipViewItem>(), i => i.lblContent.text == DI18n.T("button.camp_skill")).btn.gameObject);
