@@ -171,7 +171,8 @@ namespace GameServer
         /// </summary>
         private bool BannedFromCampChat(PlayerState player)
         {
-            return Camp.Of(mServer.State, player).banned.Contains(player.player.id);
+            Camp camp = Camp.Seen(mServer.State, player.player.campType);
+            return camp != null && camp.banned.Contains(player.player.id);
         }
 
         /// <summary>

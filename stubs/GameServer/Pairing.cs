@@ -55,13 +55,7 @@ namespace GameServer
             // PveProxy
             { RequestId.H_BUY_SUPER_PVE_TIMES, new[] { ResponseId.SUPER_PVE_BOUGHT_ATK_TIMES } },
             // CampLeadershipProxy
-            { RequestId.H_GET_CAMP_LEADER_SKILL_INFO, new[] { ResponseId.CAMP_LEADER_SHIP_SKILL_INFO } },
-            { RequestId.H_USE_CAMP_LEADER_SKILL, new[] { ResponseId.CAMP_LEADER_SHIP_SKILL_INFO } },
-            { RequestId.H_GET_CAMP_LEADER_VOTE_INFO, new[] { ResponseId.CAMP_LEADER_SHIP_VOTE_INFO } },
-            { RequestId.H_CAMP_LEADER_SHIP_VOTE, new[] { ResponseId.CAMP_LEADER_SHIP_VOTE_INFO } },
-            { RequestId.H_CAMP_LEADER_SHIP_SIGN_UP, new[] { ResponseId.CAMP_LEADER_SHIP_CAMPAIGN_INFO } },
             { RequestId.H_GET_CAMP_POSITION_SUITABLE_ROLES, new[] { ResponseId.CAMP_LEADER_SHIP_SUITABLE_ROLES } },
-            { RequestId.H_CAMP_LEADER_BAN_TALK, new[] { ResponseId.CAMP_LEADER_SHIP_INFO } },
             // CapitalWarProxy
             { RequestId.H_CAPITAL_DEBUFF_SUIT_ROLES, new[] { ResponseId.CAPITAL_DEBUFF_SUITABLE_ROLES } },
             { RequestId.H_CAPITAL_LEADER_SET_UP_POSITION, new[] { ResponseId.CAPITAL_LEADER_INFO } },
@@ -74,8 +68,6 @@ namespace GameServer
             { RequestId.H_GET_FRONTIER_FORTRESS_WARFARE_INFO, new[] { ResponseId.FFORTRESS_WARFARE_INFO } },
             { RequestId.H_GET_PLAYER_FORTRESS_LEVEL, new[] { ResponseId.FORTRESS_LEVEL } },
             // Tournament and alliance screens, AllianceTerritoryProxy
-            { RequestId.H_GET_TOURNAMENT_RANK_ALLIANCE_MEMBER, new[] { ResponseId.TOURNAMENT_MEMBER_RANK_LIST } },
-            { RequestId.H_GET_ALLIANCE_RAID_HISTORY_LIST, new[] { ResponseId.ALLIANCE_RAID_HISTORY } },
             { RequestId.H_POST_DELETE_ALLIANCE_TERRITORY, new[] { ResponseId.ALLIANCE_TERRITORY_LIST } },
             // MarchTeamProxy, MarchProxy: the marches and teams the player keeps
             { RequestId.H_CREATE_MARCH_TEAM, new[] { ResponseId.MARCH_TEAM_LIST } },

@@ -42,5 +42,15 @@ namespace GameServer
         /// The ids of the players banned from the camp's chat until its next leader.
         /// </summary>
         public HashSet<string> banned = new HashSet<string>();
+
+        /// <summary>
+        /// The camp of that type where the server has seen one, without taking anyone in; else null.
+        /// </summary>
+        public static Camp Seen(ServerState realm, CampType type)
+        {
+            Camp camp;
+            sCamps.GetOrCreateValue(realm).TryGetValue(type, out camp);
+            return camp;
+        }
     }
 }
