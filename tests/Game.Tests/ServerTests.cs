@@ -110,4 +110,15 @@ public class ServerTests : IClassFixture<GameAgainstServerFixture>
         Assert.DoesNotContain(App.ProxyMgr.QuestProxy.GetAllQuests(), q => q.questId == 2);
         Assert.True(NetTests.RunUntil(() => refused));
     }
+
+    [Fact]
+    public void TheGameLevelRankingActivityRanksThePlayersByTheGameLevelsTheyWon()
+    {
+        object received;
+        Assert.True(Posted(EventId.ActivityGameLevelRankUpdate, () => App.ProxyMgr.ActivityGameLevelRankProxy.RequestData(), out received));
+
+        RpGameLevelNumRkAcInfo ranking = (RpGameLevelNumRkAcInfo)received;
+        Assert.Equal(mGame.Player.player.name, ranking.rankList[(int)ranking.rank - 1].name);
+        Assert.Equal(mGame.Player.player.completedChapter, ranking.rankList[(int)ranking.rank - 1].num);
+    }
 }
