@@ -139,4 +139,12 @@ public class LuaUtils
     {
         return App.ProxyMgr.CapitalWarProxy;
     }
+
+    /// <summary>
+    /// The time left until a server time (seconds), as the screens count down; none once past.
+    /// </summary>
+    public static string TimeLeft(long at)
+    {
+        return TimeFormatter.FormatH2M2S2Trim((int)System.Math.Max(0, at - (long)App.ProxyMgr.ApplicationProxy.CurrentServerTime));
+    }
 }

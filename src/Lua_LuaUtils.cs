@@ -184,6 +184,20 @@ public class Lua_LuaUtils : LuaObject {
 			return error(l,e);
 		}
 	}
+	[MonoPInvokeCallback(typeof(LuaCSFunction))]
+	static public int TimeLeft_s(IntPtr l) {
+		try {
+			long a1;
+			checkType(l,1,out a1);
+			var ret=LuaUtils.TimeLeft(a1);
+			pushValue(l,true);
+			pushValue(l,ret);
+			return 2;
+		}
+		catch(Exception e) {
+			return error(l,e);
+		}
+	}
 	static public void reg(IntPtr l) {
 		getTypeTable(l,"LuaUtils");
 		addMember(l,IsNull_s);
@@ -199,6 +213,7 @@ public class Lua_LuaUtils : LuaObject {
 		addMember(l,StartPlotConversation_s);
 		addMember(l,ClaimPlotRewards_s);
 		addMember(l,GetCapitalWarProxy_s);
+		addMember(l,TimeLeft_s);
 		createTypeMetatable(l,constructor, typeof(LuaUtils));
 	}
 }

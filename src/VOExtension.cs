@@ -39,16 +39,20 @@ public static class VOExtension
     }
 
     /// <summary>
-    /// As GetFortressState, for a building of the capital war, which opens at the event's openAt.
+    /// A building of the capital war is closed while the war is, neutral while no camp holds it,
+    /// fighting while it has attackers, and else waiting for them with its holder's garrison.
     /// </summary>
     public static CapitalBuildingState GetCapitalBuildingState(this RpCapitalWarBuildingDetails details)
     {
-        RpCapitalWarEventInfo info = App.ProxyMgr.CapitalWarProxy.ActivityInfo;
-        if (info == null || info.openAt == -1 || info.openAt > (long)App.ProxyMgr.ApplicationProxy.CurrentServerTime)
+        if (!App.ProxyMgr.CapitalWarProxy.IsActivityOpen)
         {
-            return CapitalBuildingState.WAITING;
+            return CapitalBuildingState.CLOSED;
         }
-        return details.defender != null && details.defender.units.Count > 0 ? CapitalBuildingState.FIGHTING : CapitalBuildingState.CLOSED;
+        if (details.defCamp == CampType.CAMP_TYPE_NEUTRAL)
+        {
+            return CapitalBuildingState.NEUTRAL;
+        }
+        return details.attacker != null && details.attacker.units.Count > 0 ? CapitalBuildingState.FIGHTING : CapitalBuildingState.WAITING;
     }
 
     /// <summary>

@@ -1,7 +1,8 @@
 // Stand-in for the game server: chat. A line said is kept and sent to the players on line in its
 // channel (the realm, the camp or the alliance, named as ChatProxy names it), the sender too: the
 // chat screen shows a line of its own only as the server sends it back. At the login the player
-// gets the lines kept for their channels.
+// gets the lines kept for their channels. A player the capital's leader has banned says nothing in
+// the realm's channel.
 using System;
 using common;
 using proto_structs;
@@ -21,6 +22,10 @@ namespace GameServer
             if (rq.channel == null || rq.channel != Channel(mPlayer, rq.channelType))
             {
                 throw new Refusal(null, "not a channel of the player: " + rq.channelType + " " + rq.channel);
+            }
+            if (rq.channelType == ChatChannelType.CH_REALM && BannedFromRealmChat(mPlayer))
+            {
+                throw new Refusal(ErrorId.E_BAN_TO_POST, "the capital's leader has banned the player from the realm's chat");
             }
             RpChatMessage line = new RpChatMessage();
             line.msgId = mServer.State.NextId("chat");

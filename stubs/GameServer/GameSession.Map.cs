@@ -67,6 +67,7 @@ namespace GameServer
             map.lastUpdatedAt = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
             int side = MapBlockData.TILES_PER_BLOCK_SIDE;
             int left = (int)(blockId % MapBlockData.BLOCKS_PER_ROW) * side, top = (int)(blockId / MapBlockData.BLOCKS_PER_ROW) * side;
+            map.mapCityWarBuildings.AddRange(TownTilesIn(left, top));
 
             // A city takes its tile and the ones beside it.
             var taken = new HashSet<int>();

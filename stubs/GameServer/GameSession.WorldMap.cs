@@ -1,5 +1,5 @@
 // Stand-in for the game server: the world map areas' answers: the bookmarks the player keeps, each
-// given an id of its own when made; the capital's buildings, which no camp holds; the march teams
+// given an id of its own when made; the march teams
 // the player makes of his generals; and marches. A march goes from its tile to its target in the
 // time the march speed rule of the tables gives (the slowest troop's move speed in tiles an hour,
 // times common_march_speed_coefficient_a, plus common_march_speed_coefficient_c seconds; a march
@@ -27,15 +27,6 @@ namespace GameServer
         /// The troops each world boss of a server has left, by its tile.
         /// </summary>
         private static readonly ConditionalWeakTable<ServerState, Dictionary<string, uint[]>> sBossTroops = new ConditionalWeakTable<ServerState, Dictionary<string, uint[]>>();
-
-        /// <summary>
-        /// The full map shows the camp holding the capital: none has taken it.
-        /// </summary>
-        [Answers(RequestId.H_GET_CAPITAL_BUILDING_SIMPLE_INFO)]
-        private void OnCapitalBuildingSimpleInfo(RqCapitalBuilding rq)
-        {
-            Send(ResponseId.CAPITAL_BUILDING_SIMPLE_INFO, new RpCapitalBuildingInfo { bid = rq.bid, defCamp = CampType.CAMP_TYPE_NEUTRAL });
-        }
 
         [Answers(RequestId.H_CREATE_BOOKMARK)]
         private void OnCreateBookmark(RqCreateBookmark rq)
@@ -340,17 +331,21 @@ namespace GameServer
         private int MarchSeconds(MarchTeam team, MarchInfo march)
         {
             int speed = 50;
+            // A march to a building of the capital is faster by capital_building_march_speedup
+            // (ten-thousandths) and waits its lowest cd more, as MarchTeamProxy times it.
+            bool capital = march.marchType == MarchType.CAPITAL_MARCH;
+            double boost = capital ? int.Parse(Parameter("capital_building_march_speedup")) / 10000.0 : 0;
             if (team != null)
             {
                 speed = int.MaxValue;
                 foreach (General general in team.generalList)
                 {
                     Dictionary<string, string> stats = mServer.Table("troop_stats").Find(row => row["troop_name"] == general.unitType && row["troop_level"] == general.unitLevel.ToString());
-                    speed = Math.Min(speed, stats == null ? 1 : Math.Max(1, int.Parse(stats["txt_movespeed"])));
+                    speed = Math.Min(speed, stats == null ? 1 : (int)Math.Ceiling(Math.Max(1, int.Parse(stats["txt_movespeed"])) * (1 + boost)));
                 }
             }
             speed *= int.Parse(Parameter("common_march_speed_coefficient_a"));
-            return (int)Math.Ceiling(3600.0 * TileDistance(march.from, march.to) / speed) + int.Parse(Parameter("common_march_speed_coefficient_c"));
+            return (int)Math.Ceiling(3600.0 * TileDistance(march.from, march.to) / speed) + int.Parse(Parameter("common_march_speed_coefficient_c")) + (capital ? int.Parse(Parameter("capital_building_march_lowest_cd")) : 0);
         }
 
         private string Parameter(string name)
@@ -451,6 +446,13 @@ namespace GameServer
                     if (target != null)
                     {
                         Unload(player, march, cargo, target);
+                    }
+                    break;
+                case MarchType.CAPITAL_MARCH:
+                case MarchType.CITY_WAR_MARCH:
+                    if (Garrison(player, march, cargo, now))
+                    {
+                        return;
                     }
                     break;
                 case MarchType.ATTACK_MARCH:

@@ -1,13 +1,13 @@
 -- The capital war's artillery, posted capitalWarArtilleryShow by a capital fortress's fort button
 -- (with the building's type and id): the fortress's name, whether the player's artillery can fire
--- and when it can next, as CapitalWarProxy has them and tells again (ArtilleryCanUseInfoChanged);
--- its fire button, while it can fire, has the map pick the target. A shot sent
--- (ArtilleryUseSuccess) puts the screen away.
+-- and the time until it can next, as CapitalWarProxy has them and tells again
+-- (ArtilleryCanUseInfoChanged); its fire button, while it can fire, has the map pick the target. A
+-- shot sent (ArtilleryUseSuccess) puts the screen away.
 local NAME = "capitalWarArtilleryLayout"
 
 local refresh = Layout.WhileOpen(NAME, function(layout, canUse, canUseTime)
     Layout.Show(layout, "btnFire", canUse)
-    Layout.Text(layout, "lblNextUse", canUseTime)
+    Layout.Text(layout, "lblNextUse", LuaUtils.TimeLeft(canUseTime))
 end)
 
 CSEventHandlers.capitalWarArtilleryShow = function(args)
