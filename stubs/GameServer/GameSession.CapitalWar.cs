@@ -54,10 +54,13 @@ namespace GameServer
             }
             CapitalBuilding capital = war.Capital;
             bool won = capital.info.defCamp != CampType.CAMP_TYPE_NEUTRAL && now >= capital.info.takenAt;
-            CampType winner = capital.info.defCamp;
             if (war.info.isOpen && (won || now >= war.info.openAt + long.Parse(Parameter("capital_war_last_time_limit"))))
             {
-                Hold(war, capital, CampType.CAMP_TYPE_NEUTRAL, now);
+                if (won)
+                {
+                    List<Garrison> holders = GarrisonOf(war, capital);
+                    LeadCapital(war, holders.Count > 0 ? holders[0].owner : mServer.State.Players().Find(p => p.player.campType == capital.info.defCamp));
+                }
                 foreach (Garrison garrison in war.garrisons.ToArray())
                 {
                     Retreat(garrison.owner, garrison.march, now, garrison.owner.marchCargo[garrison.march.id].travel);
@@ -65,10 +68,6 @@ namespace GameServer
                 }
                 war.info.isOpen = false;
                 war.info.openAt = now - now % 3600 + 7200;
-                if (won)
-                {
-                    LeadCapital(war, winner);
-                }
             }
             else if (!war.info.isOpen && now >= war.info.openAt)
             {
@@ -86,12 +85,12 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The leader of the winning camp leads the capital, whose offices and bans end.
+        /// The leader of the winning camp (of the player holding the capital) leads the capital,
+        /// whose offices and bans end.
         /// </summary>
-        private void LeadCapital(CapitalWar war, CampType camp)
+        private void LeadCapital(CapitalWar war, PlayerState holder)
         {
-            PlayerState member = mServer.State.Players().Find(p => p.player.campType == camp);
-            Camp winner = Camp.Of(mServer.State, member);
+            Camp winner = Camp.Of(mServer.State, holder);
             PlayerState leader = winner.Member(winner.offices.positions.Find(office => office.position == CampPosition.POSITION_LEADER).playerId);
             war.banned.Clear();
             foreach (PlayerState player in mServer.State.Players())
@@ -196,7 +195,7 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The players who took part in the war, highest score first.
+        /// The players who took part in the war (have figures or a garrison), highest score first.
         /// </summary>
         private List<KeyValuePair<PlayerState, RpCapitalWarPlayerInfo>> CapitalWarRanking(CapitalWar war)
         {
@@ -204,7 +203,7 @@ namespace GameServer
             foreach (PlayerState player in mServer.State.Players())
             {
                 RpCapitalWarPlayerInfo figures = Figures(war, player);
-                if (figures.killNum + figures.defenceLen + figures.winNum + figures.loseNum + figures.useBuildNum > 0)
+                if (figures.killNum + figures.defenceLen + figures.winNum + figures.loseNum + figures.useBuildNum > 0 || war.garrisons.Exists(g => g.owner == player && g.Stands))
                 {
                     ranking.Add(new KeyValuePair<PlayerState, RpCapitalWarPlayerInfo>(player, figures));
                 }
@@ -367,9 +366,9 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The camp holds the building from now (none: it stands neutral), counting the capital's
-        /// time for the camp that held it: a fortress is taken after its occupy time, the capital
-        /// once the camp has held it for the war's cumulative time.
+        /// The camp holds the building from now, the capital's time counted for the camp that held
+        /// it: a fortress is taken after its occupy time, the capital once the camp has held it for
+        /// the war's cumulative time.
         /// </summary>
         private void Hold(CapitalWar war, CapitalBuilding building, CampType camp, long now)
         {
@@ -380,11 +379,8 @@ namespace GameServer
             }
             building.info.defCamp = camp;
             building.heldSince = now;
-            if (camp != CampType.CAMP_TYPE_NEUTRAL)
-            {
-                building.info.takenAt = now + (capital ? long.Parse(Parameter("capital_occupy_cumulative_time")) - war.heldCapital[(int)camp]
-                    : long.Parse(mServer.Table("capital_war_fortress").Find(row => row["country_war_building"] == building.info.bid.id.ToString())["country_war_occupy_times"]));
-            }
+            building.info.takenAt = now + (capital ? long.Parse(Parameter("capital_occupy_cumulative_time")) - war.heldCapital[(int)camp]
+                : long.Parse(mServer.Table("capital_war_fortress").Find(row => row["country_war_building"] == building.info.bid.id.ToString())["country_war_occupy_times"]));
         }
 
         /// <summary>

@@ -7,7 +7,7 @@
 // GameSession.WorldMap.cs fights), it garrisons there, and a town so taken is his alliance's (up to
 // its level's city_amount), protected from other alliances for city_war_protect_time. The
 // alliance's leader yields a town it holds: its garrisons go home. The alliances concerned are told
-// each change.
+// each change, and every player the town's map.
 using System;
 using System.Collections.Generic;
 using common;
@@ -205,7 +205,8 @@ namespace GameServer
             {
                 return false;
             }
-            if (town.allianceId != player.alliance.info.id)
+            string before = town.allianceId;
+            if (before != player.alliance.info.id)
             {
                 foreach (Garrison defender in TownGarrison(march.to))
                 {
@@ -217,7 +218,6 @@ namespace GameServer
                     Retreat(defender.owner, defender.march, now, defender.owner.marchCargo[defender.march.id].travel);
                     SendMarches(defender.owner);
                 }
-                string before = town.allianceId;
                 AllianceInfo alliance = player.alliance.info;
                 town.allianceId = alliance.id;
                 town.allianceName = alliance.name;
@@ -226,20 +226,25 @@ namespace GameServer
                 town.camp = player.player.campType;
                 town.state = CityWarState.PROTECT;
                 town.endAt = now + long.Parse(Parameter("city_war_protect_time"));
-                TellTown(town, before);
             }
             march.marchStatus = MarchStatus.MARCH_STATUS_ENCAMP;
             cargo.team.status = MarchTeamStatus.TEAM_REINFORCE;
             TownsNow().garrisons.Add(new Garrison { owner = player, march = march, since = now });
+            TellTown(town, before);
             return true;
         }
 
         /// <summary>
-        /// The town's change, to the members of the alliance holding it and of the one that did.
+        /// The town's change, to the members of the alliance holding it and of the one that did,
+        /// and its map blocks to all.
         /// </summary>
         private void TellTown(CityWar town, string before)
         {
             mServer.Push(p => p.alliance != null && (p.alliance.info.id == town.allianceId || p.alliance.info.id == before), ResponseId.UPDATE_CITY_WAR_INFO, new RpUpdateCityWar { cityWar = town });
+            foreach (proto_structs.Coord tile in TownUnits(town).Values)
+            {
+                mServer.Push(p => true, ResponseId.MAP, MapBlock(MapBlockData.TileCoord2BlockId((int)tile.x, (int)tile.y)));
+            }
         }
 
         /// <summary>
