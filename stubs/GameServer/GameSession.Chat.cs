@@ -2,7 +2,7 @@
 // channel (the realm, the camp or the alliance, named as ChatProxy names it), the sender too: the
 // chat screen shows a line of its own only as the server sends it back. At the login the player
 // gets the lines kept for their channels. A player his camp's leader has banned says nothing in the
-// camp's channel.
+// camp's channel, one the capital's leader has banned nothing in the realm's.
 using System;
 using common;
 using proto_structs;
@@ -26,6 +26,10 @@ namespace GameServer
             if (rq.channelType == ChatChannelType.CH_CAMP && BannedFromCampChat(mPlayer))
             {
                 throw new Refusal(ErrorId.E_BAN_TO_POST, "the camp's leader has banned the player from the camp's chat");
+            }
+            if (rq.channelType == ChatChannelType.CH_REALM && BannedFromRealmChat(mPlayer))
+            {
+                throw new Refusal(ErrorId.E_BAN_TO_POST, "the capital's leader has banned the player from the realm's chat");
             }
             RpChatMessage line = new RpChatMessage();
             line.msgId = mServer.State.NextId("chat");
