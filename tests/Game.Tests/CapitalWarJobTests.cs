@@ -324,6 +324,7 @@ public class CapitalWarWonJobTests : IClassFixture<GameAgainstServerFixture>
             CapitalSkillUseDialog skill = CapitalWarJobTests.Dialog<CapitalSkillUseDialog>(GUIDialogId.CapitalSkillUse);
             Assert.True(skill.btnUseSkill.isEnabled);
             CapitalWarJobTests.Tap(skill.btnUseSkill.gameObject);
+            Assert.True(NetTests.RunUntil(() => App.GUIMgr.GetDialog(GUIDialogId.CapitalSkillUse) == null, 5));
             CapitalWarJobTests.Tap(CapitalWarJobTests.TileMenu<CapitalInfoView>(capital)[2].btnMenu.gameObject);
             skill = CapitalWarJobTests.Dialog<CapitalSkillUseDialog>(GUIDialogId.CapitalSkillUse);
             Assert.Equal("dialog.capital_war.capital.duration", skill.lblFixedTime.text);
