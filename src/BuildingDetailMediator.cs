@@ -3,9 +3,10 @@ using proto_structs;
 /// <summary>
 /// Opened with (slot, details only). Shows the building in that slot and its next level from the
 /// city_building table. The upgrade finishes at once when its time fits the VIP free time, as the
-/// building list's does, else starts a job; instant upgrade pays gold; both close the dialog once
-/// the server agrees. While the building's job runs, the free button finishes it and the speed-up
-/// button opens the instant finish dialog. A new building list or job refreshes it.
+/// building list's does, else starts a job; instant upgrade pays gold (the gold shortage opens
+/// without it); both close the dialog once the server agrees. While the building's job runs, the
+/// free button finishes it and the speed-up button opens the instant finish dialog. A new building
+/// list or job refreshes it.
 /// </summary>
 public class BuildingDetailMediator : Mediator<BuildingDetailDialog>
 {
@@ -19,8 +20,7 @@ public class BuildingDetailMediator : Mediator<BuildingDetailDialog>
         _slot = p.Item1;
         _infoOnly = p.Item2;
         UIEventListener.Get(View.btnUpgrade.gameObject).onClick = go => Upgrade();
-        UIEventListener.Get(View.btnInstantUpgrade.gameObject).onClick = go =>
-            App.ProxyMgr.CityProxy.InstanceUpgradeBuilding(_slot, () => View.CloseSelf());
+        UIEventListener.Get(View.btnInstantUpgrade.gameObject).onClick = go => InstantUpgrade();
         UIEventListener.Get(View.btnFree.gameObject).onClick = go =>
             App.ProxyMgr.JobProxy.RequestInstantJob(App.ProxyMgr.JobProxy.GetJobBySlotId(_slot).JobID, () => View.CloseSelf());
         UIEventListener.Get(View.btnSpeedUp.gameObject).onClick = go =>
@@ -48,6 +48,20 @@ public class BuildingDetailMediator : Mediator<BuildingDetailDialog>
         {
             App.ProxyMgr.CityProxy.UpgradeBuilding(_slot, () => View.CloseSelf());
         }
+    }
+
+    /// <summary>
+    /// As the instant finish does: without the gold the price shows, the gold shortage opens.
+    /// </summary>
+    void InstantUpgrade()
+    {
+        Building b = App.ProxyMgr.CityProxy.GetBuilding(_slot);
+        if (!App.ProxyMgr.PlayerProxy.IsEnoughGold(App.ProxyMgr.CityProxy.GetInstantBuildRuby(b.name, (int)b.level + 1)))
+        {
+            App.GUIMgr.OpenGoldNotEnough();
+            return;
+        }
+        App.ProxyMgr.CityProxy.InstanceUpgradeBuilding(_slot, () => View.CloseSelf());
     }
 
     void Refresh()

@@ -149,7 +149,7 @@ namespace GameServer
 
         /// <summary>
         /// Gives the player a reward: an item to the bag, a general he has not yet to his generals,
-        /// food, wood or silver to the city, gold.
+        /// food, wood or silver to the city, gold, glory, his exp or the generals' shared exp.
         /// </summary>
         private void Credit(Reward reward)
         {
@@ -171,6 +171,15 @@ namespace GameServer
                 case ItemType.ITEM_SILVER: mPlayer.city.silver += reward.num; break;
                 case ItemType.ITEM_GOLD:
                     mPlayer.player.gold += reward.num;
+                    return;
+                case ItemType.ITEM_GLORY:
+                    mPlayer.player.feats += reward.num;
+                    return;
+                case ItemType.ITEM_PLAYER_EXP:
+                    AddExp(reward.num);
+                    return;
+                case ItemType.ITEM_GENERAL_EXP:
+                    mPlayer.player.shareExp += reward.num;
                     return;
                 default:
                     throw new Refusal(null, "no reward of type " + reward.type);

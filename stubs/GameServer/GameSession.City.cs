@@ -1,13 +1,14 @@
 // Stand-in for the game server: the city's answers. An upgrade raises the building a level (a
 // slot the city's block table names but the city has no building on gets that building), a
-// training adds the troops, a dismissal takes them away, a research raises its level. Nothing
-// costs resources. Each is a job (JOB_INFO) that lasts the time of its table row (city_building's
-// need_time in thousandths, troop_stats' need_time in thousandths a troop, research's need_time in
-// seconds), or none for the instant and free requests; at its end the kept list it changed is sent,
-// then JOB_COMPLETE. The speed-up ends a job at once, for the gold its time left costs unless the
-// time left is within the VIP free time. A resource building makes its building_<name> table's
-// rate an hour up to its collect limit; a gather takes what the buildings of a resource have made
-// into the city.
+// training adds the troops, a dismissal takes them away, a research raises its level. Each takes
+// the food, wood and silver of its table row from the city, or, done at once (instant), the gold
+// those and its time are worth. Each is a job (JOB_INFO) that lasts the time of its table row
+// (city_building's need_time in thousandths, troop_stats' need_time in thousandths a troop,
+// research's need_time in seconds), or none for the instant and free requests; at its end the kept
+// list it changed is sent, then JOB_COMPLETE. The speed-up ends a job at once, for the gold its time
+// left costs unless the time left is within the VIP free time. A resource building makes its
+// building_<name> table's rate an hour up to its collect limit; a gather takes what the buildings
+// of a resource have made into the city.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -33,16 +34,22 @@ namespace GameServer
         [Answers(RequestId.H_PUT_UPGRADE_BUILDING)]
         private void OnUpgradeBuilding(RqBuilding rq)
         {
-            UpgradeBuilding(rq, true);
+            UpgradeBuilding(rq, true, false);
         }
 
-        [Answers(RequestId.H_INSTANCE_UPGRADE_BUILDING, RequestId.H_FREE_UPGRADE_BUILDING)]
+        [Answers(RequestId.H_FREE_UPGRADE_BUILDING)]
+        private void OnFreeUpgradeBuilding(RqBuilding rq)
+        {
+            UpgradeBuilding(rq, false, false);
+        }
+
+        [Answers(RequestId.H_INSTANCE_UPGRADE_BUILDING)]
         private void OnInstantUpgradeBuilding(RqBuilding rq)
         {
-            UpgradeBuilding(rq, false);
+            UpgradeBuilding(rq, false, true);
         }
 
-        private void UpgradeBuilding(RqBuilding rq, bool timed)
+        private void UpgradeBuilding(RqBuilding rq, bool timed, bool instant)
         {
             Building building = mPlayer.buildings.buildingList.Find(b => b.slot == rq.slot);
             if (building == null)
@@ -59,6 +66,8 @@ namespace GameServer
             {
                 throw new Refusal(null, building.name + " has no level " + (building.level + 1));
             }
+            // The time as the building detail prices it: whole seconds, before rounding up.
+            Charge(next, 1, instant, long.Parse(next["need_time"]) / 1000);
             bool resource = RESOURCE_BUILDINGS.ContainsKey(building.name);
             StartJob(JobVO.JobType.Building, new { slot = rq.slot }, timed ? (long)Math.Ceiling(long.Parse(next["need_time"]) / 1000.0) : 0, () =>
             {
@@ -125,8 +134,8 @@ namespace GameServer
         /// </summary>
         private ulong Made(Building building, ResBuilding store)
         {
-            string resource = RESOURCE_BUILDINGS[building.name].ToString().Substring("RES_".Length).ToLower();
-            var row = mServer.Table("building_" + building.name).Find(r => r[building.name + "_lv"] == building.level.ToString());
+            string resource = ResourceName(building);
+            var row = RateRow(building);
             if (row == null)
             {
                 return store.value;
@@ -134,6 +143,22 @@ namespace GameServer
             long seconds = Math.Max(0, DateTimeOffset.UtcNow.ToUnixTimeSeconds() - store.lastUpdatedAt);
             ulong made = store.value + (ulong)Math.Floor(seconds * double.Parse(row[resource + "_rate"]) / 3600);
             return Math.Min(made, ulong.Parse(row[resource + "_collectlimit"]));
+        }
+
+        /// <summary>
+        /// The resource a resource building makes, as its table names it: food, wood or silver.
+        /// </summary>
+        private static string ResourceName(Building building)
+        {
+            return RESOURCE_BUILDINGS[building.name].ToString().Substring("RES_".Length).ToLower();
+        }
+
+        /// <summary>
+        /// The building_<name> row of a resource building's level, or null.
+        /// </summary>
+        private Dictionary<string, string> RateRow(Building building)
+        {
+            return mServer.Table("building_" + building.name).Find(r => r[building.name + "_lv"] == building.level.ToString());
         }
 
         [Answers(RequestId.H_TRAIN_UNIT)]
@@ -156,12 +181,13 @@ namespace GameServer
             {
                 throw new Refusal(null, "no troop " + rq.type + " of level " + rq.level);
             }
+            long seconds = (long)Math.Ceiling(long.Parse(stats["need_time"]) * (double)rq.quantity / 1000);
+            Charge(stats, rq.quantity, !timed, seconds);
             // The unit list names the troop from its training's start: the military overview
             // counts a training into its troop's entry.
             Send(ResponseId.UNIT_LIST, mPlayer.units);
             StartJob(JobVO.JobType.Training, new JobVO.TrainingJobArgs { type = rq.type, level = rq.level, quantity = (int)rq.quantity },
-                timed ? (long)Math.Ceiling(long.Parse(stats["need_time"]) * (double)rq.quantity / 1000) : 0,
-                () => troops.count += rq.quantity, ResponseId.UNIT_LIST);
+                timed ? seconds : 0, () => troops.count += rq.quantity, ResponseId.UNIT_LIST);
         }
 
         [Answers(RequestId.H_DISSMISS_UNIT)]
@@ -228,6 +254,7 @@ namespace GameServer
             {
                 throw new Refusal(null, rq.name + " has no level " + (research.level + 1));
             }
+            Charge(next, 1, !timed, long.Parse(next["need_time"]));
             StartJob(JobVO.JobType.Research, new { name = rq.name }, timed ? long.Parse(next["need_time"]) : 0,
                 () => research.level++, ResponseId.RESEARCH_LIST);
         }
@@ -273,13 +300,57 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The gold that ends a job with the seconds left: 60 an hour, rounded up, less a discount
-        /// that grows with the price down to half.
+        /// The gold that ends a job with the seconds left, and buys the food, wood and silver given,
+        /// as the client's CityProxy.GetInstantBuildRubyByProductRate reckons it: 60 an hour of
+        /// time and 60 an hour's making of each resource (the city's rate, at least 130000),
+        /// each rounded up, less a discount that grows with the price down to half.
         /// </summary>
-        private static ulong InstantGold(long seconds)
+        private ulong InstantGold(long seconds, ulong food = 0, ulong wood = 0, ulong silver = 0)
         {
-            double gold = Math.Ceiling(seconds * 60 / 3600.0);
+            double gold = Math.Ceiling(seconds * 60 / 3600.0) + Math.Ceiling(food * 60.0 / HourlyRate(ResourceType.RES_FOOD)
+                + wood * 60.0 / HourlyRate(ResourceType.RES_WOOD) + silver * 60.0 / HourlyRate(ResourceType.RES_SILVER));
             return (ulong)Math.Ceiling(gold * Math.Max(0.5, 50000 / (50000 + gold)));
+        }
+
+        /// <summary>
+        /// What the city's buildings of a resource make an hour at their levels, at least 130000
+        /// (CityProxy.MIN_RESOURCE_PRODUCT_RATE).
+        /// </summary>
+        private double HourlyRate(ResourceType type)
+        {
+            double rate = 0;
+            foreach (Building building in mPlayer.buildings.buildingList)
+            {
+                ResourceType made;
+                var row = RESOURCE_BUILDINGS.TryGetValue(building.name, out made) && made == type ? RateRow(building) : null;
+                rate += row != null ? double.Parse(row[ResourceName(building) + "_rate"]) : 0;
+            }
+            return Math.Max(rate, 130000);
+        }
+
+        /// <summary>
+        /// Takes the cost of a table row's need_food, need_wood and need_silver, quantity times:
+        /// from the city, refused where it holds less; or, for a request done at once (instant),
+        /// the gold those and the seconds it saves are worth, refused without it.
+        /// </summary>
+        private void Charge(Dictionary<string, string> row, ulong quantity, bool instant, long seconds)
+        {
+            ulong food = ulong.Parse(row["need_food"]) * quantity, wood = ulong.Parse(row["need_wood"]) * quantity,
+                silver = ulong.Parse(row["need_silver"]) * quantity;
+            if (instant)
+            {
+                Pay(ItemType.ITEM_GOLD, InstantGold(seconds, food, wood, silver));
+                Send(ResponseId.PLAYER, mPlayer.player);
+                return;
+            }
+            if (mPlayer.city.food < food || mPlayer.city.wood < wood || mPlayer.city.silver < silver)
+            {
+                throw new Refusal(null, "the city has not the " + food + " food, " + wood + " wood and " + silver + " silver it takes");
+            }
+            mPlayer.city.food -= food;
+            mPlayer.city.wood -= wood;
+            mPlayer.city.silver -= silver;
+            Send(ResponseId.CITY, mPlayer.city);
         }
 
         /// <summary>

@@ -2,7 +2,7 @@
 // player's completed chapter is fought at once as a closed challenge battle, the level's enemy
 // squads (game_level.csv) attacking, named by the level's number, the team the player sends (or
 // the level's NPC team, which it lends instead) defending: the side with more troops wins, and a
-// win completes the chapter and gives the level's drops, victory and special rewards.
+// win completes the chapter and gives the level's exp, drops, victory and special rewards.
 using System;
 using System.Collections.Generic;
 using common;
@@ -40,12 +40,21 @@ namespace GameServer
             RpBattleList list = new RpBattleList();
             list.battleList.Add(battle);
             Send(ResponseId.BATTLE_LIST, list);
-            if (!won)
+            if (won)
             {
-                return;
+                WinGameLevel(row);
+                Send(ResponseId.PLAYER, mPlayer.player);
+                Send(ResponseId.QUESTS, Quests());
             }
+        }
+
+        /// <summary>
+        /// A game level won: its chapter completed, its exp, drops, victory and special rewards.
+        /// </summary>
+        private void WinGameLevel(Dictionary<string, string> row)
+        {
             mPlayer.player.completedChapter++;
-            mPlayer.player.exp += (ulong)float.Parse(row["exp_drop"]);
+            AddExp((ulong)float.Parse(row["exp_drop"]));
             ItemType[] resources = { ItemType.ITEM_FOOD, ItemType.ITEM_WOOD, ItemType.ITEM_SILVER };
             string[] drops = { row["food_drop"], row["wood_drop"], row["sliver_drop"] };
             for (int i = 0; i < drops.Length; i++)
@@ -61,8 +70,6 @@ namespace GameServer
                 string[] parts = reward.Split(':');
                 Credit(new Reward { type = (ItemType)int.Parse(parts[0]), name = parts[1], num = uint.Parse(parts[2]) });
             }
-            Send(ResponseId.PLAYER, mPlayer.player);
-            Send(ResponseId.QUESTS, Quests());
         }
     }
 }

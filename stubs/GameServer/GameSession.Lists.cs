@@ -78,7 +78,7 @@ namespace GameServer
 
         /// <summary>
         /// The player takes a done quest's rewards: each drop of its row (type:name:quantity) and
-        /// its exp, his level the highest of player_level his exp reaches.
+        /// its exp.
         /// </summary>
         private void ClaimQuest(uint id)
         {
@@ -89,7 +89,16 @@ namespace GameServer
                 string[] reward = drop.Split(':');
                 Credit(new Reward { type = (ItemType)int.Parse(reward[0]), name = reward[1], num = uint.Parse(reward[2]) });
             }
-            mPlayer.player.exp += ulong.Parse(row["quest_reward_exp"]);
+            AddExp(ulong.Parse(row["quest_reward_exp"]));
+            Send(ResponseId.PLAYER, mPlayer.player);
+        }
+
+        /// <summary>
+        /// The player gains exp, his level the highest of player_level his exp reaches.
+        /// </summary>
+        private void AddExp(ulong exp)
+        {
+            mPlayer.player.exp += exp;
             foreach (var level in mServer.Table("player_level"))
             {
                 if (ulong.Parse(level["player_exp"]) <= mPlayer.player.exp)
@@ -97,7 +106,6 @@ namespace GameServer
                     mPlayer.player.level = Math.Max(mPlayer.player.level, uint.Parse(level["level"]));
                 }
             }
-            Send(ResponseId.PLAYER, mPlayer.player);
         }
 
         [Answers(RequestId.H_CAPITAL_LEADER_INFO)]

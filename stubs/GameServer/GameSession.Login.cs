@@ -62,6 +62,10 @@ namespace GameServer
             if (!account.players.TryGetValue(rq.realmId, out mPlayer))
             {
                 mPlayer = mServer.State.CreatePlayer(account, rq.realmId, (CampType)rq.camp);
+                if (!rq.skipFte)
+                {
+                    PlayTutorial();
+                }
             }
             SendLoginData();
         }

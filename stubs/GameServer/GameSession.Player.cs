@@ -1,5 +1,7 @@
 // Stand-in for the game server: a player's profile (their own or another player's, from the
-// players it keeps) and the changes to name and icon.
+// players it keeps) and the changes to name and icon (a rename after the first paid in gold, as the
+// rename dialog asks); the glory upgrade: the next rank of player_nobility for the glory it takes.
+using System.Collections.Generic;
 using common;
 using proto_structs;
 
@@ -65,6 +67,10 @@ namespace GameServer
                     {
                         throw new Refusal(null, "name taken or empty: " + rq.playerName);
                     }
+                    if (mPlayer.player.nameChangedTimes > 0)
+                    {
+                        Pay(ItemType.ITEM_GOLD, PlayerInfoProxy.ReanmeCostGold);
+                    }
                     mPlayer.player.name = rq.playerName;
                     mPlayer.player.nameChangedTimes++;
                     break;
@@ -75,6 +81,24 @@ namespace GameServer
                     mPlayer.player.notShowIpPos = rq.notShowIPPos;
                     break;
             }
+            Send(ResponseId.PLAYER, mPlayer.player);
+        }
+
+        /// <summary>
+        /// The player's next glory rank (the player_nobility row after his featsLevel), for the
+        /// glory (feats) its need_feats takes; refused past the last rank or without that glory.
+        /// </summary>
+        [Answers(RequestId.H_PUT_UPGRADE_FEATS_LEVEL)]
+        private void OnUpgradeFeatsLevel(RqData rq)
+        {
+            Dictionary<string, string> next = TableRow("player_nobility", "nobility_id", (mPlayer.player.featsLevel + 1).ToString());
+            uint price = uint.Parse(next["need_feats"]);
+            if (mPlayer.player.feats < price)
+            {
+                throw new Refusal(null, "rank " + next["nobility_id"] + " takes " + price + " glory");
+            }
+            mPlayer.player.feats -= price;
+            mPlayer.player.featsLevel++;
             Send(ResponseId.PLAYER, mPlayer.player);
         }
     }

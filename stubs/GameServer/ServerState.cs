@@ -230,6 +230,8 @@ namespace GameServer
                 state.city.x = (uint)(100 + mNextUserId * 3);
                 state.city.y = (uint)(100 + mNextUserId * 5);
                 state.city.food = state.city.silver = state.city.wood = 1000;
+                // A starting stock of gold, as of food, wood and silver: none is bought.
+                state.player.gold = 1000;
                 // The city the tutorial's offline one is: the fortress, the sentry unbuilt (level 0)
                 // until the player builds it, the officer quarter, the infantry camp the tutorial
                 // trains in; with the farm on its block, making food from now, and the storehouse

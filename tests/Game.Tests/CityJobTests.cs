@@ -79,19 +79,42 @@ public class CityJobTests : IClassFixture<GameAgainstServerFixture>, IDisposable
     }
 
     /// <summary>
-    /// Taps the slot, and on the detail dialog it opens (the info menu's upgrade, for a building
-    /// that stands) the upgrade; waits for the building the server sends back to stand.
+    /// The city's food, wood and silver.
+    /// </summary>
+    private static ulong[] Resources()
+    {
+        CityProxy city = App.ProxyMgr.CityProxy;
+        return new[] { city.GetResource(CityProxy.ResType.FOOD), city.GetResource(CityProxy.ResType.WOOD), city.GetResource(CityProxy.ResType.SILVER) };
+    }
+
+    /// <summary>
+    /// Taps the slot, and the info menu's upgrade for a building that stands: the detail dialog.
+    /// </summary>
+    private static BuildingDetailDialog Detail(uint slot)
+    {
+        Tap(Slot(slot).gameObject);
+        if (App.ProxyMgr.CityProxy.GetBuilding(slot).level > 0)
+        {
+            Tap(InfoMenuButton(1));
+        }
+        return Dialog<BuildingDetailDialog>(GUIDialogId.BuildingDetail);
+    }
+
+    /// <summary>
+    /// On the slot's detail dialog the upgrade; waits for the building the server sends back to
+    /// stand, the city having paid the food, wood and silver the dialog showed.
     /// </summary>
     private static void Upgrade(uint slot)
     {
         uint level = App.ProxyMgr.CityProxy.GetBuilding(slot).level;
-        Tap(Slot(slot).gameObject);
-        if (level > 0)
-        {
-            Tap(InfoMenuButton(1));
-        }
-        Tap(Dialog<BuildingDetailDialog>(GUIDialogId.BuildingDetail).btnUpgrade.gameObject);
+        BuildingDetailDialog detail = Detail(slot);
+        ulong[] left = Resources();
+        left[0] -= ulong.Parse(detail.lblFood.text);
+        left[1] -= ulong.Parse(detail.lblWood.text);
+        left[2] -= ulong.Parse(detail.lblSilver.text);
+        Tap(detail.btnUpgrade.gameObject);
         Assert.True(NetTests.RunUntil(() => Standing(slot) != null && Standing(slot).building.level == level + 1, 5));
+        Assert.Equal(left, Resources());
     }
 
     /// <summary>
@@ -181,7 +204,9 @@ public class CityJobTests : IClassFixture<GameAgainstServerFixture>, IDisposable
         view.inputQuantity.value = "500";
         Assert.False(view.btnTrain.isEnabled);
         view.inputQuantity.value = "3";
+        ulong food = App.ProxyMgr.CityProxy.GetResource(CityProxy.ResType.FOOD) - ulong.Parse(view.lblFood.text);
         Tap(view.btnTrain.gameObject);
+        Assert.True(NetTests.RunUntil(() => App.ProxyMgr.CityProxy.GetResource(CityProxy.ResType.FOOD) == food, 3));
         // The training lasts its troops' time, a second each, its speed-up offered meanwhile.
         Assert.True(NetTests.RunUntil(() => view.btnSpeedUp.gameObject.activeSelf, 3));
         Assert.Equal(before.ToString(), view.lblOwn.text);
@@ -216,7 +241,11 @@ public class CityJobTests : IClassFixture<GameAgainstServerFixture>, IDisposable
         ResearchSlotItem slot = view.slotGrid.GetComponentInChildren<ResearchSlotItem>();
         Assert.Equal("0/3", slot.lblLevel.text);
         Tap(slot.gameObject);
+        GDSKit.research cost = GDSKit.research.GetInstance("research_1", 1);
+        ulong[] left = Resources();
         Tap(Dialog<ResearchInfoDialog>(GUIDialogId.ResearchInfo).buttonResearch.gameObject);
+        // The research takes the food, wood and silver its level lists.
+        Assert.Equal(new[] { left[0] - (ulong)cost.need_food, left[1] - (ulong)cost.need_wood, left[2] - (ulong)cost.need_silver }, Resources());
         // The research lasts its minute; as that is within the free time, its free finish ends it.
         Assert.True(NetTests.RunUntil(() => App.GUIMgr.GetDialog(GUIDialogId.ResearchInfo) == null, 3));
         Assert.Equal(0, App.ProxyMgr.ResearchProxy.GetResearchLevel("research_1"));
@@ -226,6 +255,36 @@ public class CityJobTests : IClassFixture<GameAgainstServerFixture>, IDisposable
 
         Assert.True(NetTests.RunUntil(() => App.ProxyMgr.ResearchProxy.GetResearchLevel("research_1") == 1, 5));
         Assert.Equal("1/3", view.slotGrid.GetComponentInChildren<ResearchSlotItem>().lblLevel.text);
+    }
+
+    /// <summary>
+    /// With the new player's gold all spent in the shop (nothing else here spends gold), a ware
+    /// leads to the payment and the fortress's instant upgrade to the gold shortage, sending nothing.
+    /// </summary>
+    [Fact]
+    public void WithTheGoldSpentAWareLeadsToThePaymentAndAnInstantUpgradeToTheGoldShortage()
+    {
+        App.GUIMgr.MainChrome.OpenEventMenu(new object[] { GUIViewId.ItemShopView, null });
+        ItemShopView shop = EventMenuView<ItemShopView>();
+        EngineHost.RunFor(1f);
+        // The store's general wares (the second filter, after the hot ones), the horn among them.
+        Tap(shop.itemFilterView.GetComponentsInChildren<ItemFilterItem>()[1].gameObject);
+        Func<GameObject> horn = () => Array.Find(shop.GetComponentsInChildren<ItemListItem>(), i => i.lblTitle.text == "item.item_horn.name").btnBuy.gameObject;
+        Tap(horn());
+        ItemOperationDialog count = Dialog<ItemOperationDialog>(GUIDialogId.ItemOperation);
+        count.sldItemCount.value = 1f;
+        Tap(count.btnFunction);
+        Assert.True(NetTests.RunUntil(() => App.ProxyMgr.PlayerProxy.player.gold == 0 && App.GUIMgr.GetDialog(GUIDialogId.ItemOperation) == null, 5));
+        Tap(horn());
+        Tap(Dialog<ConfirmationDialog>(GUIDialogId.Confirmation).transform.Find("btnConfirm").gameObject);
+        Assert.NotNull(Dialog<PaymentDialog>(GUIDialogId.Payment));
+        App.GUIMgr.CloseAllDialogs();
+        App.GUIMgr.MainChrome.CloseEventMenu(null);
+        EngineHost.RunFor(1f);
+
+        Tap(Detail(1).btnInstantUpgrade.gameObject);
+        Assert.Equal(DI18n.T("popup.gold_not_enough"), Dialog<ConfirmationDialog>(GUIDialogId.Confirmation).lblConfirm.text);
+        Assert.DoesNotContain(RequestId.H_INSTANCE_UPGRADE_BUILDING, mRequests);
     }
 
     [Fact]

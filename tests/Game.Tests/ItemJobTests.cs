@@ -17,8 +17,6 @@ public class ItemJobTests : IClassFixture<GameAgainstServerFixture>, System.IDis
     {
         mGame = game;
         Application.logMessageReceived += OnLog;
-        mGame.Player.player.gold = 1000;
-        Push(ResponseId.PLAYER, mGame.Player.player);
         // The player has had the bag's guide, which the shop's first opening starts.
         App.ProxyMgr.ApplicationProxy.SaveTriggerFTE(TriggerFTE.Inventory.ToString());
     }
@@ -145,17 +143,22 @@ public class ItemJobTests : IClassFixture<GameAgainstServerFixture>, System.IDis
         Assert.True(App.ProxyMgr.ApplicationProxy.CheckTriggerFTERecord(TriggerFTE.Inventory.ToString()));
     }
 
+    /// <summary>
+    /// The fortress's instant upgrade takes the gold its detail shows, and no food, wood or silver.
+    /// </summary>
     [Fact]
-    public void AWareWithoutTheGoldForItLeadsToThePaymentAndIsNotBought()
+    public void TheFortresssInstantUpgradeTakesTheGoldItsDetailShows()
     {
-        mGame.Player.player.gold = 0;
-        Push(ResponseId.PLAYER, mGame.Player.player);
-        int owned = Owned("food_1000");
-        ItemShopView shop = OpenShop();
-        Tap(Find(shop.itemListView.listView.transform, "itemListItemTmp(Clone)/btnBuy"));
-        Tap(Find(Dialog<ConfirmationDialog>(GUIDialogId.Confirmation).transform, "btnConfirm"));
-        Assert.NotNull(Dialog<PaymentDialog>(GUIDialogId.Payment));
-        Assert.Equal(owned, Owned("food_1000"));
+        ulong gold = App.ProxyMgr.PlayerProxy.player.gold, food = App.ProxyMgr.CityProxy.city.food;
+        uint level = App.ProxyMgr.CityProxy.GetBuilding(1).level;
+        EngineHost.Tap(CityView.Current.transform.Find("BuildingsRoot/Slot_1").gameObject);
+        Tap(Chrome("CityInfoMenu(Clone)/BaseBuildingInfoView(Clone)/menuGo/BuildingInfoMenu_1/btnMenu"));
+        BuildingDetailDialog detail = Dialog<BuildingDetailDialog>(GUIDialogId.BuildingDetail);
+        ulong price = ulong.Parse(detail.lblGold.text);
+        Tap(detail.btnInstantUpgrade.gameObject);
+        Assert.True(NetTests.RunUntil(() => App.ProxyMgr.CityProxy.GetBuilding(1).level == level + 1, 5));
+        Assert.Equal(gold - price, App.ProxyMgr.PlayerProxy.player.gold);
+        Assert.Equal(food, App.ProxyMgr.CityProxy.city.food);
     }
 
     /// <summary>

@@ -584,6 +584,9 @@ public class TutorialTests : IDisposable
         Assert.Null(UnityEngine.Object.FindObjectOfType<FTEModule>());
         Assert.Equal(Assert.Single(mServer.State.Register(App.ProxyMgr.ApplicationProxy.mobileId, out _).players.Values).player.id,
             App.ProxyMgr.PlayerProxy.player.id);
+        // It has what the tutorial did: the two game levels won, quest 1 claimed.
+        Assert.Equal(2u, App.ProxyMgr.PlayerProxy.player.completedChapter);
+        Assert.DoesNotContain(App.ProxyMgr.QuestProxy.GetAllQuests(), quest => quest.questId == 1);
     }
 
     [Fact]

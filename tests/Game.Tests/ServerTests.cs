@@ -65,16 +65,16 @@ public class ServerTests : IClassFixture<GameAgainstServerFixture>
         mGame.Player.player.gold = 10;
         ulong before = App.ProxyMgr.TroopProxy.GetMaxCanDismissTroopCount("cavalry", 1);
 
-        App.ProxyMgr.TroopProxy.RequestTraining(RequestId.H_TRAIN_UNIT, "cavalry", 1, 120);
+        App.ProxyMgr.TroopProxy.RequestTraining(RequestId.H_TRAIN_UNIT, "cavalry", 1, 60);
         Assert.True(NetTests.RunUntil(() => App.ProxyMgr.JobProxy.TrainingJobs.Count == 1));
         JobVO job = App.ProxyMgr.JobProxy.TrainingJobs[0];
-        Assert.Equal(120ul, job.Duration);
+        Assert.Equal(60ul, job.Duration);
         App.ProxyMgr.JobProxy.RequestInstantJob(job.JobID);
 
         Assert.True(NetTests.RunUntil(() => App.ProxyMgr.JobProxy.TrainingJobs.Count == 0));
-        Assert.Equal(before + 120, App.ProxyMgr.TroopProxy.GetMaxCanDismissTroopCount("cavalry", 1));
-        // Two minutes left cost two gold.
-        Assert.Equal(8ul, App.ProxyMgr.PlayerProxy.player.gold);
+        Assert.Equal(before + 60, App.ProxyMgr.TroopProxy.GetMaxCanDismissTroopCount("cavalry", 1));
+        // A minute left costs one gold.
+        Assert.Equal(9ul, App.ProxyMgr.PlayerProxy.player.gold);
     }
 
     [Fact]
@@ -97,17 +97,18 @@ public class ServerTests : IClassFixture<GameAgainstServerFixture>
     public void TheQuestsListedAreThoseTheClaimedOnesOpenAndADoneOneIsClaimedOnce()
     {
         // The first quest (a game level's) was claimed before: the build quest it opens is done,
-        // the farm standing at its level.
+        // the farm standing at its level; its claim opens the fortress's, not done yet.
         mGame.Player.claimedQuests.Add(1);
         bool refused = false;
         object claimed;
 
         Assert.True(Posted(EventId.QuestAutoClaimedReceived, () => App.ProxyMgr.QuestProxy.OneKeyClaimReward(), out claimed));
-        NetTests.RunUntil(() => App.ProxyMgr.QuestProxy.GetAllQuests().Count == 0);
+        NetTests.RunUntil(() => App.ProxyMgr.QuestProxy.GetAllQuests().TrueForAll(q => q.questId == 3));
         App.ProxyMgr.QuestProxy.ClaimReward(2, null, () => refused = true);
 
         Assert.Equal(new uint[] { 2 }, ((RpClaimedQuests)claimed).list);
-        Assert.Empty(App.ProxyMgr.QuestProxy.GetAllQuests());
+        Assert.Equal(new uint[] { 3 }, App.ProxyMgr.QuestProxy.GetAllQuests().ConvertAll(q => q.questId));
+        Assert.False(App.ProxyMgr.QuestProxy.GetAllQuests()[0].isCompleted);
         Assert.True(NetTests.RunUntil(() => refused));
     }
 

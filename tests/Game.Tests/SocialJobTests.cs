@@ -264,30 +264,92 @@ public class SocialJobTests : IClassFixture<GameAgainstServerFixture>, IDisposab
         Assert.True(NetTests.RunUntil(() => member.player.allianceTitle == AllianceTitle.ALLIANCE_TITLE_OFFICER, 5));
     }
 
-    /// <summary>
-    /// The event menu's rank list channel shows the lock toaster below the unlock level the
-    /// parameter table gives, and from that level the server's ranking of the players.
-    /// </summary>
-    [Fact]
-    public void TheRankListChannelIsLockedBelowItsLevelAndThenListsThePlayers()
+    private static EventMenuItem RankListChannel()
     {
         App.GUIMgr.MainChrome.OpenEventMenu(new object[] { GUIViewId.AllianceView, null, false });
         EventMenuItem channel = Shown(() => Array.Find(UnityEngine.Object.FindObjectsOfType<EventMenuItem>(), i => i.menuInfo.channel == EventMenuMediator.EventMenuChannel.RankList));
-        Assert.True(mGame.Player.player.level < App.ProxyMgr.RankListProxy.FuncUnlockedLevel);
         NetTests.RunUntil(() => !App.GUIMgr.MainChrome.isEventMenuAnimating, 5);
-        Tap(channel);
+        return channel;
+    }
+
+    /// <summary>
+    /// Taps away the toasters a claim or a level up shows, one after another.
+    /// </summary>
+    private static void TapToasters()
+    {
+        EngineHost.RunFor(1f);
+        for (int i = 0; i < 5 && App.GUIMgr.toasterContainer.transform.childCount > 0; i++)
+            Tap(App.GUIMgr.toasterContainer.transform.GetChild(0));
+    }
+
+    private static void ClaimQuest()
+    {
+        Tap(App.GUIMgr.MainChrome.transform.Find("QuestMenu(Clone)/btnClaim"));
+        NetTests.RunUntil(() => App.GUIMgr.toasterContainer.GetComponentInChildren<RewardToaster>() != null, 5);
+        TapToasters();
+    }
+
+    /// <summary>
+    /// The combat centre's next game level, challenged and won, back in the city.
+    /// </summary>
+    private static void WinGameLevel()
+    {
+        uint chapter = App.ProxyMgr.PlayerProxy.player.completedChapter;
+        EngineHost.Tap(CityView.Current.transform.Find("BuildingsRoot/Slot_113").gameObject);
+        Tap(Shown(() => GameObject.Find("GUIMgr(Clone)/uiRoot/GameLevelLayout(Clone)/btnChallenge")).transform);
+        Tap(Shown(() => UnityEngine.Object.FindObjectOfType<PVESquadInfoDialog>()).btnAttack);
+        Assert.True(NetTests.RunUntil(() => UnityEngine.Object.FindObjectOfType<BattleResultDialog>() != null, 60));
+        Tap(UnityEngine.Object.FindObjectOfType<BattleResultDialog>().btnOk);
+        Assert.True(NetTests.RunUntil(() => App.SceneMgr.CurrentSceneId == SceneId.scn_city && CityView.Current != null, 30));
+        Assert.Equal(chapter + 1, App.ProxyMgr.PlayerProxy.player.completedChapter);
+        TapToasters();
+    }
+
+    /// <summary>
+    /// The event menu's rank list channel shows the lock toaster below the unlock level the
+    /// parameter table gives. Quests and game levels raise the player to it (on the way, the
+    /// general exp game level 3 gives levels a general up), and it lists the server's players.
+    /// </summary>
+    [Fact]
+    public void QuestsAndGameLevelsRaiseThePlayerToTheRankListsLevelWhereItListsThePlayers()
+    {
+        Assert.True(mGame.Player.player.level < App.ProxyMgr.RankListProxy.FuncUnlockedLevel);
+        Tap(RankListChannel());
         Assert.Equal(DI18n.T("toaster.guide_book.lock"), Shown(() => UnityEngine.Object.FindObjectOfType<TextToaster>()).lblDesc.text);
         Assert.Null(UnityEngine.Object.FindObjectOfType<RankListView>());
+        CloseEventMenu();
 
-        // The unlock level as if the table gave the player's own.
-        var unlock = typeof(RankListProxy).GetField("funcUnlockedLevel", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
-        unlock.SetValue(App.ProxyMgr.RankListProxy, (int)mGame.Player.player.level);
-        Tap(channel);
+        WinGameLevel();
+        ClaimQuest();
+        ClaimQuest();
+        EngineHost.Tap(CityView.Current.transform.Find("BuildingsRoot/Slot_1").gameObject);
+        Tap(Shown(() => App.GUIMgr.MainChrome.cityInfoMenu.transform.Find("BaseBuildingInfoView(Clone)/menuGo/BuildingInfoMenu_1/btnMenu")));
+        Tap(Shown(() => UnityEngine.Object.FindObjectOfType<BuildingDetailDialog>()).btnUpgrade);
+        Assert.True(NetTests.RunUntil(() => App.ProxyMgr.CityProxy.GetBuilding(1).level == 2, 5));
+        ClaimQuest();
+        WinGameLevel();
+        WinGameLevel();
+
+        General general = App.ProxyMgr.GeneralProxy.GetGeneralByName("general_1");
+        App.GUIMgr.MainChrome.OpenEventMenu(new object[] { GUIViewId.GeneralView, null });
+        GeneralManageView generals = Shown(() => UnityEngine.Object.FindObjectOfType<GeneralManageView>());
+        EngineHost.RunFor(1f);
+        Tap(generals.generalInfo.levelUpItem.btnLevelUp);
+        Assert.True(NetTests.RunUntil(() => App.ProxyMgr.GeneralProxy.GetGeneral(general.id).level == general.level + 1, 5));
+        CloseEventMenu();
+
+        ClaimQuest();
+        WinGameLevel();
+        ClaimQuest();
+        WinGameLevel();
+        ClaimQuest();
+        Assert.Equal((uint)App.ProxyMgr.RankListProxy.FuncUnlockedLevel, App.ProxyMgr.PlayerProxy.player.level);
+
+        Tap(RankListChannel());
         RankListView view = Shown(() => UnityEngine.Object.FindObjectOfType<RankListView>());
         RankInfoItem row = Shown(() => view.rankGrid.GetComponentInChildren<RankInfoItem>());
         Assert.Equal(mGame.Player.player.name, row.lblName.text);
         Assert.Equal(mGame.Player.player.level.ToString(), row.lblInfo.text);
-        unlock.SetValue(App.ProxyMgr.RankListProxy, int.MinValue);
     }
 }
 
