@@ -149,7 +149,8 @@ namespace GameServer
 
         /// <summary>
         /// Gives the player a reward: an item to the bag, a general he has not yet to his generals,
-        /// food, wood or silver to the city, gold, glory, his exp or the generals' shared exp.
+        /// food, wood or silver to the city, gold, glory, his exp, the generals' shared exp or
+        /// alliance contribution points.
         /// </summary>
         private void Credit(Reward reward)
         {
@@ -180,6 +181,9 @@ namespace GameServer
                     return;
                 case ItemType.ITEM_GENERAL_EXP:
                     mPlayer.player.shareExp += reward.num;
+                    return;
+                case ItemType.ITEM_ALLIANCE_CONTRIBUTION:
+                    mPlayer.player.playerContributePoints += reward.num;
                     return;
                 default:
                     throw new Refusal(null, "no reward of type " + reward.type);

@@ -1,11 +1,11 @@
 // Stand-in for the game server: the item answers. Buying from the shop (shop's off_price in gold),
 // using an item from the bag (its effect by the item table's item_type: a resource item adds its
 // resource to the city, a buff item starts its buff, a general exp item adds to the generals'
-// shared exp), buying and using at once, and the mystery shop: its offer (every ware of
-// mystery_shop), the free refreshes that come back one an interval, the refreshes paid in gold by
-// mystery_shop_refresh, and buying a ware once an offer. The lucky draw: its pond (lucky_draw's
-// row) draws from its drop list (item_droplist, by weight), free while a free draw of the day is
-// left and its countdown over, else paid at the pond's price a draw.
+// shared exp, a skin item gives its castle skin), buying and using at once, and the mystery shop:
+// its offer (every ware of mystery_shop), the free refreshes that come back one an interval, the
+// refreshes paid in gold by mystery_shop_refresh, and buying a ware once an offer. The lucky draw:
+// its pond (lucky_draw's row) draws from its drop list (item_droplist, by weight), free while a
+// free draw of the day is left and its countdown over, else paid at the pond's price a draw.
 using System;
 using System.Collections.Generic;
 using common;
@@ -230,8 +230,8 @@ namespace GameServer
         /// The effect of qty of the item: a resource item adds parameter_2 a piece of the resource
         /// parameter_1 names (ResourceType) to the city, or to the gold; a buff item starts the buff
         /// parameter_1 names, for the time its other parameter gives, or lengthens it; a general exp
-        /// item adds parameter_2 a piece to the generals' shared exp. Other items have no effect
-        /// here and are refused.
+        /// item adds parameter_2 a piece to the generals' shared exp; a skin item gives its castle
+        /// skin. Other items have no effect here and are refused.
         /// </summary>
         private void UseItem(Dictionary<string, string> item, uint qty)
         {
@@ -267,6 +267,9 @@ namespace GameServer
                 case ITEM_TYPE_GENERAL_EXP:
                     mPlayer.player.shareExp += long.Parse(item["parameter_2"]) * qty;
                     Send(ResponseId.PLAYER, mPlayer.player);
+                    return;
+                case ITEM_TYPE_SKIN:
+                    OwnCastleSkin(item, qty);
                     return;
                 default:
                     throw new Refusal(null, item["item_name"] + " has no use here");

@@ -287,6 +287,23 @@ public class CityJobTests : IClassFixture<GameAgainstServerFixture>, IDisposable
         Assert.DoesNotContain(RequestId.H_INSTANCE_UPGRADE_BUILDING, mRequests);
     }
 
+    /// <summary>
+    /// The online gift's car stands once the gift is due; a tap on its box takes the gift into
+    /// the bag, and its toaster shows it.
+    /// </summary>
+    [Fact]
+    public void TheOnlineGiftDueIsTakenByATapOnItsCar()
+    {
+        Transform car = Slot(115).transform.Find("building_online_gift_1_1(Clone)");
+        Assert.True(NetTests.RunUntil(() => car.Find("onlineGiftClaimEffect(Clone)") != null && car.Find("onlineGiftClaimEffect(Clone)").gameObject.activeSelf, 15));
+        // The frames run ahead of the clock: the gift is due by the server's clock too.
+        Assert.True(NetTests.RunUntil(() => DateTimeOffset.UtcNow.ToUnixTimeSeconds() >= mGame.Player.onlineGift.time, 10));
+        int owned = App.ProxyMgr.PlayerItemProxy.GetItemCount("food_1000");
+        Tap(car.Find("animator/online_gift_box").gameObject);
+        Assert.True(NetTests.RunUntil(() => App.GUIMgr.toasterContainer.GetComponentInChildren<OnlineGiftToaster>() != null, 5));
+        Assert.Equal(owned + 1, App.ProxyMgr.PlayerItemProxy.GetItemCount("food_1000"));
+    }
+
     [Fact]
     public void TheFarmsCollectTakesWhatItMadeIntoTheCityUnlessTheStoreIsFull()
     {

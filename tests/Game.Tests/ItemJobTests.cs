@@ -145,20 +145,49 @@ public class ItemJobTests : IClassFixture<GameAgainstServerFixture>, System.IDis
 
     /// <summary>
     /// The fortress's instant upgrade takes the gold its detail shows, and no food, wood or silver.
+    /// At the level block 32 unlocks at, the block's first tap gives it its building to build.
     /// </summary>
     [Fact]
-    public void TheFortresssInstantUpgradeTakesTheGoldItsDetailShows()
+    public void TheFortresssInstantUpgradeTakesTheGoldItsDetailShowsUpToTheLevelThatUnlocksABlock()
     {
-        ulong gold = App.ProxyMgr.PlayerProxy.player.gold, food = App.ProxyMgr.CityProxy.city.food;
-        uint level = App.ProxyMgr.CityProxy.GetBuilding(1).level;
-        EngineHost.Tap(CityView.Current.transform.Find("BuildingsRoot/Slot_1").gameObject);
-        Tap(Chrome("CityInfoMenu(Clone)/BaseBuildingInfoView(Clone)/menuGo/BuildingInfoMenu_1/btnMenu"));
-        BuildingDetailDialog detail = Dialog<BuildingDetailDialog>(GUIDialogId.BuildingDetail);
-        ulong price = ulong.Parse(detail.lblGold.text);
-        Tap(detail.btnInstantUpgrade.gameObject);
-        Assert.True(NetTests.RunUntil(() => App.ProxyMgr.CityProxy.GetBuilding(1).level == level + 1, 5));
-        Assert.Equal(gold - price, App.ProxyMgr.PlayerProxy.player.gold);
-        Assert.Equal(food, App.ProxyMgr.CityProxy.city.food);
+        ulong food = App.ProxyMgr.CityProxy.city.food;
+        while (App.ProxyMgr.CityProxy.GetBuilding(1).level < 3)
+        {
+            ulong gold = App.ProxyMgr.PlayerProxy.player.gold;
+            uint level = App.ProxyMgr.CityProxy.GetBuilding(1).level;
+            EngineHost.Tap(CityView.Current.transform.Find("BuildingsRoot/Slot_1").gameObject);
+            Tap(Chrome("CityInfoMenu(Clone)/BaseBuildingInfoView(Clone)/menuGo/BuildingInfoMenu_1/btnMenu"));
+            BuildingDetailDialog detail = Dialog<BuildingDetailDialog>(GUIDialogId.BuildingDetail);
+            ulong price = ulong.Parse(detail.lblGold.text);
+            Tap(detail.btnInstantUpgrade.gameObject);
+            Assert.True(NetTests.RunUntil(() => App.ProxyMgr.CityProxy.GetBuilding(1).level == level + 1, 5));
+            Assert.Equal(gold - price, App.ProxyMgr.PlayerProxy.player.gold);
+            Assert.Equal(food, App.ProxyMgr.CityProxy.city.food);
+        }
+        EngineHost.Tap(CityView.Current.transform.Find("BuildingsRoot/Slot_32").gameObject);
+        BuildingDetailDialog block = Dialog<BuildingDetailDialog>(GUIDialogId.BuildingDetail);
+        Assert.Equal(new[] { "building.farm.name", "0" }, new[] { block.lblName.text, block.lblLevel.text });
+    }
+
+    /// <summary>
+    /// The building list's auto building, bought for its gold, runs its time; its switch stops it,
+    /// its time kept.
+    /// </summary>
+    [Fact]
+    public void TheAutoBuildingBoughtRunsAndItsSwitchStopsIt()
+    {
+        ulong gold = App.ProxyMgr.PlayerProxy.player.gold;
+        Tap(Chrome("JobMenu(Clone)/grid/JobTemplate(Clone)/collider"));
+        BuildingListDialog list = Dialog<BuildingListDialog>(GUIDialogId.BuildingList);
+        Tap(list.button_auto_build_.gameObject);
+        Tap(Find(Dialog<ItemConsumeDialog>(GUIDialogId.ItemConsumeDialog).transform, "buyAndUseGroup/btnBuyAndUse"));
+        Assert.True(NetTests.RunUntil(() => App.ProxyMgr.CityProxy.rp_auto_building_status_.enabled, 5));
+        Assert.Equal(gold - 100, App.ProxyMgr.PlayerProxy.player.gold);
+        Assert.True(list.lable_auto_build_switch_on_.gameObject.activeSelf);
+        Tap(list.auto_build_switch_);
+        Assert.True(NetTests.RunUntil(() => !mGame.Player.autoBuilding.enabled, 5));
+        Assert.True(mGame.Player.autoBuilding.leftTime > 0);
+        Assert.False(list.lable_auto_build_switch_on_.gameObject.activeSelf);
     }
 
     /// <summary>
