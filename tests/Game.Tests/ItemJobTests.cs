@@ -278,7 +278,7 @@ public class ItemJobTests : IClassFixture<GameAgainstServerFixture>, System.IDis
     }
 
     [Fact]
-    public void TheRenameRefusesAnEmptyNameAndChangesToACheckedOne()
+    public void TheRenameRefusesAnEmptyNameChangesToACheckedOneAndASecondTakesItsGold()
     {
         Tap(Chrome("PlayerInfoMenu(Clone)/playerHead"));
         PlayerInfoDialog info = Dialog<PlayerInfoDialog>(GUIDialogId.PlayerInfo);
@@ -300,6 +300,19 @@ public class ItemJobTests : IClassFixture<GameAgainstServerFixture>, System.IDis
         Assert.True(NetTests.RunUntil(() => App.ProxyMgr.PlayerProxy.player.name == "Renamed", 5));
         Assert.Equal("Renamed", mGame.Player.player.name);
         Assert.True(NetTests.RunUntil(() => App.GUIMgr.GetDialog(GUIDialogId.PlayerRename) == null, 5));
+
+        // A second rename takes the gold its dialog shows.
+        ulong gold = App.ProxyMgr.PlayerProxy.player.gold;
+        App.GUIMgr.OpenDialog(GUIDialogId.PlayerRename);
+        rename = Dialog<PlayerRenameDialog>(GUIDialogId.PlayerRename);
+        EngineHost.RunFor(1f);
+        rename.inputPlayerName.value = "Renamed2";
+        rename.inputPlayerName.Submit();
+        Assert.True(NetTests.RunUntil(() => rename.btnRename.isEnabled, 5));
+        Tap(rename.btnRename.gameObject);
+        Tap(Dialog<DoubleConfirmDialogTemp>(GUIDialogId.DoubleConfirm).btnConfirm.gameObject);
+        Assert.True(NetTests.RunUntil(() => App.ProxyMgr.PlayerProxy.player.name == "Renamed2", 5));
+        Assert.Equal(gold - ulong.Parse(rename.lblCost.text), App.ProxyMgr.PlayerProxy.player.gold);
     }
 
     [Fact]

@@ -307,8 +307,9 @@ public class SocialJobTests : IClassFixture<GameAgainstServerFixture>, IDisposab
 
     /// <summary>
     /// The event menu's rank list channel shows the lock toaster below the unlock level the
-    /// parameter table gives. Quests and game levels raise the player to it (on the way, the
-    /// general exp game level 3 gives levels a general up), and it lists the server's players.
+    /// parameter table gives. Quests and game levels raise the player to it (on the way, quest 3's
+    /// glory takes a glory rank, the general exp game level 3 gives levels a general up), and it
+    /// lists the server's players.
     /// </summary>
     [Fact]
     public void QuestsAndGameLevelsRaiseThePlayerToTheRankListsLevelWhereItListsThePlayers()
@@ -327,6 +328,12 @@ public class SocialJobTests : IClassFixture<GameAgainstServerFixture>, IDisposab
         Tap(Shown(() => UnityEngine.Object.FindObjectOfType<BuildingDetailDialog>()).btnUpgrade);
         Assert.True(NetTests.RunUntil(() => App.ProxyMgr.CityProxy.GetBuilding(1).level == 2, 5));
         ClaimQuest();
+        // Quest 3's glory takes the player's first glory rank.
+        App.GUIMgr.OpenDialog(GUIDialogId.PlayerGloryDialog);
+        Tap(Shown(() => UnityEngine.Object.FindObjectOfType<PlayerGloryDialog>()).btnOk);
+        Assert.True(NetTests.RunUntil(() => App.ProxyMgr.PlayerProxy.player.featsLevel == 1, 5));
+        Assert.Equal(0u, App.ProxyMgr.PlayerProxy.player.feats);
+        App.GUIMgr.CloseAllDialogs();
         WinGameLevel();
         WinGameLevel();
 
