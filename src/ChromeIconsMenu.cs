@@ -154,6 +154,7 @@ public abstract class ChromeIconsMenu : GUIView
         }        
         yield return App.GUIMgr.AddSubviewCoroutine(this, content, viewId, new Vector3(4000, 0, 0), null, args);
         _subView = this._children[0];        
+        this.subViewID = viewId;
         GUIAnchor childLayout = Utils.GetLayoutFromGUIView(_subView);
         childLayout.Position = GetPosition();
         childLayout.ParentAnchor = content.GetComponent<GUIAnchor>();

@@ -573,7 +573,7 @@ public class MainChrome : Chrome
             return;
         }
         
-        // An active event menu is not reopened. Only the six views in this map switch channel; any
+        // An active event menu is not reopened. Only the views in this map switch channel; any
         // other view id returns without effect.
         if (eventMenu.Activated)
         {
@@ -584,6 +584,7 @@ public class MainChrome : Chrome
             Catd.Add(GUIViewId.ItemShopView, EventMenuMediator.EventMenuChannel.Item);
             Catd.Add(GUIViewId.TroopTrainingView, EventMenuMediator.EventMenuChannel.TroopTraining);
             Catd.Add(GUIViewId.CampLeadershipView, EventMenuMediator.EventMenuChannel.CampLeaderShip);
+            Catd.Add(GUIViewId.RankListView, EventMenuMediator.EventMenuChannel.RankList);
 
             var param = args[1];
             // For the alliance view, a fourth argument replaces args[1] as the channel parameter.

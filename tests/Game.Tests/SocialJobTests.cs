@@ -309,7 +309,8 @@ public class SocialJobTests : IClassFixture<GameAgainstServerFixture>, IDisposab
     /// The event menu's rank list channel shows the lock toaster below the unlock level the
     /// parameter table gives. Quests and game levels raise the player to it (on the way, quest 3's
     /// glory takes a glory rank, the general exp game level 3 gives levels a general up), and it
-    /// lists the server's players.
+    /// lists the server's players; the menu switched to the alliance, the level ranking activity's
+    /// way in switches it back.
     /// </summary>
     [Fact]
     public void QuestsAndGameLevelsRaiseThePlayerToTheRankListsLevelWhereItListsThePlayers()
@@ -357,6 +358,17 @@ public class SocialJobTests : IClassFixture<GameAgainstServerFixture>, IDisposab
         RankInfoItem row = Shown(() => view.rankGrid.GetComponentInChildren<RankInfoItem>());
         Assert.Equal(mGame.Player.player.name, row.lblName.text);
         Assert.Equal(mGame.Player.player.level.ToString(), row.lblInfo.text);
+
+        // The level ranking activity's way in switches the event menu, open on the alliance, to it.
+        Tap(Array.Find(UnityEngine.Object.FindObjectsOfType<EventMenuItem>(), i => i.menuInfo.channel == EventMenuMediator.EventMenuChannel.Alliance));
+        Assert.True(NetTests.RunUntil(() => UnityEngine.Object.FindObjectOfType<RankListView>() == null, 5));
+        App.GUIMgr.OpenDialog(GUIDialogId.ActivityDialog, ActivityType.LoginReward);
+        Tap(Shown(() => Array.Find(UnityEngine.Object.FindObjectsOfType<ActivityTabItem>(), i => i.lblName.text == "button.new_tournament.player_level")));
+        ActivityOpenServeView levels = Shown(() => UnityEngine.Object.FindObjectOfType<ActivityOpenServeView>());
+        // Its ranking comes first (the player's rank shown), then its way in is tapped.
+        Assert.True(NetTests.RunUntil(() => levels.lblRank.text == "1", 5));
+        Tap(levels.btnCheckRank);
+        Assert.NotNull(Shown(() => UnityEngine.Object.FindObjectOfType<RankListView>()));
     }
 }
 
