@@ -113,7 +113,7 @@ public class CityJobTests : IClassFixture<GameAgainstServerFixture>, IDisposable
         left[1] -= ulong.Parse(detail.lblWood.text);
         left[2] -= ulong.Parse(detail.lblSilver.text);
         Tap(detail.btnUpgrade.gameObject);
-        Assert.True(NetTests.RunUntil(() => Standing(slot) != null && Standing(slot).building.level == level + 1, 5));
+        Assert.True(NetTests.RunUntil(() => Standing(slot) != null && Standing(slot).building.level == level + 1 && Resources()[0] == left[0], 5));
         Assert.Equal(left, Resources());
     }
 
@@ -245,7 +245,9 @@ public class CityJobTests : IClassFixture<GameAgainstServerFixture>, IDisposable
         ulong[] left = Resources();
         Tap(Dialog<ResearchInfoDialog>(GUIDialogId.ResearchInfo).buttonResearch.gameObject);
         // The research takes the food, wood and silver its level lists.
-        Assert.Equal(new[] { left[0] - (ulong)cost.need_food, left[1] - (ulong)cost.need_wood, left[2] - (ulong)cost.need_silver }, Resources());
+        ulong[] paid = { left[0] - (ulong)cost.need_food, left[1] - (ulong)cost.need_wood, left[2] - (ulong)cost.need_silver };
+        Assert.True(NetTests.RunUntil(() => Resources()[0] == paid[0], 3));
+        Assert.Equal(paid, Resources());
         // The research lasts its minute; as that is within the free time, its free finish ends it.
         Assert.True(NetTests.RunUntil(() => App.GUIMgr.GetDialog(GUIDialogId.ResearchInfo) == null, 3));
         Assert.Equal(0, App.ProxyMgr.ResearchProxy.GetResearchLevel("research_1"));
