@@ -165,7 +165,8 @@ namespace GameServer
 
         /// <summary>
         /// Gives the player a reward: an item to the bag, a general he has not yet to his generals,
-        /// food, wood or silver to the city, gold, arena tokens.
+        /// food, wood or silver to the city, gold, glory, his exp, the generals' shared exp,
+        /// alliance contribution points or arena tokens.
         /// </summary>
         private void Credit(Reward reward)
         {
@@ -190,6 +191,18 @@ namespace GameServer
                     return;
                 case ItemType.ITEM_ARENA_SCORE:
                     mPlayer.arenaScore += reward.num;
+                    return;
+                case ItemType.ITEM_GLORY:
+                    mPlayer.player.feats += reward.num;
+                    return;
+                case ItemType.ITEM_PLAYER_EXP:
+                    AddExp(reward.num);
+                    return;
+                case ItemType.ITEM_GENERAL_EXP:
+                    mPlayer.player.shareExp += reward.num;
+                    return;
+                case ItemType.ITEM_ALLIANCE_CONTRIBUTION:
+                    mPlayer.player.playerContributePoints += reward.num;
                     return;
                 default:
                     throw new Refusal(null, "no reward of type " + reward.type);

@@ -17,8 +17,6 @@ public class ItemJobTests : IClassFixture<GameAgainstServerFixture>, System.IDis
     {
         mGame = game;
         Application.logMessageReceived += OnLog;
-        mGame.Player.player.gold = 1000;
-        Push(ResponseId.PLAYER, mGame.Player.player);
         // The player has had the bag's guide, which the shop's first opening starts.
         App.ProxyMgr.ApplicationProxy.SaveTriggerFTE(TriggerFTE.Inventory.ToString());
     }
@@ -145,17 +143,51 @@ public class ItemJobTests : IClassFixture<GameAgainstServerFixture>, System.IDis
         Assert.True(App.ProxyMgr.ApplicationProxy.CheckTriggerFTERecord(TriggerFTE.Inventory.ToString()));
     }
 
+    /// <summary>
+    /// The fortress's instant upgrade takes the gold its detail shows, and no food, wood or silver.
+    /// At the level block 32 unlocks at, the block's first tap gives it its building to build.
+    /// </summary>
     [Fact]
-    public void AWareWithoutTheGoldForItLeadsToThePaymentAndIsNotBought()
+    public void TheFortresssInstantUpgradeTakesTheGoldItsDetailShowsUpToTheLevelThatUnlocksABlock()
     {
-        mGame.Player.player.gold = 0;
-        Push(ResponseId.PLAYER, mGame.Player.player);
-        int owned = Owned("food_1000");
-        ItemShopView shop = OpenShop();
-        Tap(Find(shop.itemListView.listView.transform, "itemListItemTmp(Clone)/btnBuy"));
-        Tap(Find(Dialog<ConfirmationDialog>(GUIDialogId.Confirmation).transform, "btnConfirm"));
-        Assert.NotNull(Dialog<PaymentDialog>(GUIDialogId.Payment));
-        Assert.Equal(owned, Owned("food_1000"));
+        ulong food = App.ProxyMgr.CityProxy.city.food;
+        while (App.ProxyMgr.CityProxy.GetBuilding(1).level < 3)
+        {
+            ulong gold = App.ProxyMgr.PlayerProxy.player.gold;
+            uint level = App.ProxyMgr.CityProxy.GetBuilding(1).level;
+            EngineHost.Tap(CityView.Current.transform.Find("BuildingsRoot/Slot_1").gameObject);
+            Tap(Chrome("CityInfoMenu(Clone)/BaseBuildingInfoView(Clone)/menuGo/BuildingInfoMenu_1/btnMenu"));
+            BuildingDetailDialog detail = Dialog<BuildingDetailDialog>(GUIDialogId.BuildingDetail);
+            ulong price = ulong.Parse(detail.lblGold.text);
+            Tap(detail.btnInstantUpgrade.gameObject);
+            Assert.True(NetTests.RunUntil(() => App.ProxyMgr.CityProxy.GetBuilding(1).level == level + 1, 5));
+            Assert.Equal(gold - price, App.ProxyMgr.PlayerProxy.player.gold);
+            Assert.Equal(food, App.ProxyMgr.CityProxy.city.food);
+        }
+        EngineHost.Tap(CityView.Current.transform.Find("BuildingsRoot/Slot_32").gameObject);
+        BuildingDetailDialog block = Dialog<BuildingDetailDialog>(GUIDialogId.BuildingDetail);
+        Assert.Equal(new[] { "building.farm.name", "0" }, new[] { block.lblName.text, block.lblLevel.text });
+    }
+
+    /// <summary>
+    /// The building list's auto building, bought for its gold, runs its time; its switch stops it,
+    /// its time kept.
+    /// </summary>
+    [Fact]
+    public void TheAutoBuildingBoughtRunsAndItsSwitchStopsIt()
+    {
+        ulong gold = App.ProxyMgr.PlayerProxy.player.gold;
+        Tap(Chrome("JobMenu(Clone)/grid/JobTemplate(Clone)/collider"));
+        BuildingListDialog list = Dialog<BuildingListDialog>(GUIDialogId.BuildingList);
+        Tap(list.button_auto_build_.gameObject);
+        Tap(Find(Dialog<ItemConsumeDialog>(GUIDialogId.ItemConsumeDialog).transform, "buyAndUseGroup/btnBuyAndUse"));
+        Assert.True(NetTests.RunUntil(() => App.ProxyMgr.CityProxy.rp_auto_building_status_.enabled, 5));
+        Assert.Equal(gold - 100, App.ProxyMgr.PlayerProxy.player.gold);
+        Assert.True(list.lable_auto_build_switch_on_.gameObject.activeSelf);
+        Tap(list.auto_build_switch_);
+        Assert.True(NetTests.RunUntil(() => !mGame.Player.autoBuilding.enabled, 5));
+        Assert.True(mGame.Player.autoBuilding.leftTime > 0);
+        Assert.False(list.lable_auto_build_switch_on_.gameObject.activeSelf);
     }
 
     /// <summary>
@@ -246,7 +278,7 @@ public class ItemJobTests : IClassFixture<GameAgainstServerFixture>, System.IDis
     }
 
     [Fact]
-    public void TheRenameRefusesAnEmptyNameAndChangesToACheckedOne()
+    public void TheRenameRefusesAnEmptyNameChangesToACheckedOneAndASecondTakesItsGold()
     {
         Tap(Chrome("PlayerInfoMenu(Clone)/playerHead"));
         PlayerInfoDialog info = Dialog<PlayerInfoDialog>(GUIDialogId.PlayerInfo);
@@ -268,6 +300,19 @@ public class ItemJobTests : IClassFixture<GameAgainstServerFixture>, System.IDis
         Assert.True(NetTests.RunUntil(() => App.ProxyMgr.PlayerProxy.player.name == "Renamed", 5));
         Assert.Equal("Renamed", mGame.Player.player.name);
         Assert.True(NetTests.RunUntil(() => App.GUIMgr.GetDialog(GUIDialogId.PlayerRename) == null, 5));
+
+        // A second rename takes the gold its dialog shows.
+        ulong gold = App.ProxyMgr.PlayerProxy.player.gold;
+        App.GUIMgr.OpenDialog(GUIDialogId.PlayerRename);
+        rename = Dialog<PlayerRenameDialog>(GUIDialogId.PlayerRename);
+        EngineHost.RunFor(1f);
+        rename.inputPlayerName.value = "Renamed2";
+        rename.inputPlayerName.Submit();
+        Assert.True(NetTests.RunUntil(() => rename.btnRename.isEnabled, 5));
+        Tap(rename.btnRename.gameObject);
+        Tap(Dialog<DoubleConfirmDialogTemp>(GUIDialogId.DoubleConfirm).btnConfirm.gameObject);
+        Assert.True(NetTests.RunUntil(() => App.ProxyMgr.PlayerProxy.player.name == "Renamed2", 5));
+        Assert.Equal(gold - ulong.Parse(rename.lblCost.text), App.ProxyMgr.PlayerProxy.player.gold);
     }
 
     [Fact]

@@ -65,16 +65,16 @@ public class ServerTests : IClassFixture<GameAgainstServerFixture>
         mGame.Player.player.gold = 10;
         ulong before = App.ProxyMgr.TroopProxy.GetMaxCanDismissTroopCount("cavalry", 1);
 
-        App.ProxyMgr.TroopProxy.RequestTraining(RequestId.H_TRAIN_UNIT, "cavalry", 1, 120);
+        App.ProxyMgr.TroopProxy.RequestTraining(RequestId.H_TRAIN_UNIT, "cavalry", 1, 60);
         Assert.True(NetTests.RunUntil(() => App.ProxyMgr.JobProxy.TrainingJobs.Count == 1));
         JobVO job = App.ProxyMgr.JobProxy.TrainingJobs[0];
-        Assert.Equal(120ul, job.Duration);
+        Assert.Equal(60ul, job.Duration);
         App.ProxyMgr.JobProxy.RequestInstantJob(job.JobID);
 
         Assert.True(NetTests.RunUntil(() => App.ProxyMgr.JobProxy.TrainingJobs.Count == 0));
-        Assert.Equal(before + 120, App.ProxyMgr.TroopProxy.GetMaxCanDismissTroopCount("cavalry", 1));
-        // Two minutes left cost two gold.
-        Assert.Equal(8ul, App.ProxyMgr.PlayerProxy.player.gold);
+        Assert.Equal(before + 60, App.ProxyMgr.TroopProxy.GetMaxCanDismissTroopCount("cavalry", 1));
+        // A minute left costs one gold.
+        Assert.Equal(9ul, App.ProxyMgr.PlayerProxy.player.gold);
     }
 
     [Fact]
@@ -97,7 +97,7 @@ public class ServerTests : IClassFixture<GameAgainstServerFixture>
     public void TheQuestsListedAreThoseTheClaimedOnesOpenAndADoneOneIsClaimedOnce()
     {
         // The first quest (a game level's) was claimed before: the build quest it opens is done,
-        // the farm standing at its level.
+        // the farm standing at its level; its claim opens the fortress's, not done yet.
         mGame.Player.claimedQuests.Add(1);
         bool refused = false;
         object claimed;
@@ -108,6 +108,7 @@ public class ServerTests : IClassFixture<GameAgainstServerFixture>
 
         Assert.Equal(new uint[] { 2 }, ((RpClaimedQuests)claimed).list);
         Assert.DoesNotContain(App.ProxyMgr.QuestProxy.GetAllQuests(), q => q.questId == 2);
+        Assert.False(App.ProxyMgr.QuestProxy.GetAllQuests().Find(q => q.questId == 3).isCompleted);
         Assert.True(NetTests.RunUntil(() => refused));
     }
 
