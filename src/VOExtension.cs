@@ -26,8 +26,8 @@ public static class VOExtension
     }
 
     /// <summary>
-    /// WAITING while the fortress war is not open; once open, FIGHTING while a defender holds the
-    /// fortress and CLOSED when none does.
+    /// WAITING while the fortress war is not open; once open, NEUTRAL while no defender holds the
+    /// fortress, WAITING while defenders hold it and no attacker is there, FIGHTING while both are.
     /// </summary>
     public static FortressState GetFortressState(this RpFrontierFortressDetails details)
     {
@@ -35,7 +35,11 @@ public static class VOExtension
         {
             return FortressState.WAITING;
         }
-        return details.defender != null && details.defender.units.Count > 0 ? FortressState.FIGHTING : FortressState.CLOSED;
+        if (details.defender == null || details.defender.units.Count == 0)
+        {
+            return FortressState.NEUTRAL;
+        }
+        return details.attacker != null && details.attacker.units.Count > 0 ? FortressState.FIGHTING : FortressState.WAITING;
     }
 
     /// <summary>

@@ -5,7 +5,7 @@
 // of his team against the robot's squads that the side with more troops wins, a win taking the
 // robot's rank; the camp's offices (appointed by its leader among its players without one) and its
 // players' border fortress war scores, whose reward boxes open at their scores; the border
-// fortresses, the strongholds of the map file, in the player's fortress war.
+// fortresses, the strongholds of the map file, in the realm's fortress war.
 using System;
 using System.Collections.Generic;
 using common;
@@ -425,12 +425,11 @@ namespace GameServer
 
         /// <summary>
         /// The border fortresses of the blocks asked for: each stronghold the map file puts there,
-        /// in the round and held by the camp of the fortress war the player keeps.
+        /// in its round and held by its camp (GameSession.BorderFortress.cs).
         /// </summary>
         [Answers(RequestId.H_GET_FRONTIER_FORTRESS_WARFARE_INFO)]
         private void OnFortressWarfareInfo(RqFrontierFortressWarfareInfo rq)
         {
-            FrontierFortressSimple war = mPlayer.fortresses.simpleInfo[0];
             RpFrontierFortressWarfareInfo rp = new RpFrontierFortressWarfareInfo();
             int side = MapBlockData.TILES_PER_BLOCK_SIDE;
             foreach (uint blockId in rq.blockid)
@@ -442,8 +441,7 @@ namespace GameServer
                     {
                         if (MapTileVO.TileDecodeLocal(MapTile(x, y), new Coord(x, y)).type == MapTileType.Stronghold)
                         {
-                            rp.frontierFortress.Add(new FrontierFortress { ffPos = new FFortressPos { blockid = blockId, x = x, y = y },
-                                roundBegin = war.roundBegin, roundTime = war.roundTime, takenBy = war.takenBy });
+                            rp.frontierFortress.Add(FortressAt(x, y));
                         }
                     }
                 }

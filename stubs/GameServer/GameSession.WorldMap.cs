@@ -10,7 +10,7 @@
 // space (a tile of the world map file) or a world boss fights its monsters for as long as the battle
 // view plays a battle, which the player may watch, and reports it when it ends (a space won counts
 // as raided, a boss keeps the troops it has left until it falls); a spy's report comes at once; a reinforcement stays at the city it reaches; a treasure march digs for its
-// treasure's digging_time; a transport unloads (GameSession.Transport.cs). Recalled, a march turns back from where it is. Each arrival sends the
+// treasure's digging_time; a transport unloads (GameSession.Transport.cs); a march to a border fortress stays or fights there (GameSession.BorderFortress.cs). Recalled, a march turns back from where it is. Each arrival sends the
 // player his marches and teams again, and a report to his mailbox.
 using System;
 using System.Collections.Generic;
@@ -266,15 +266,27 @@ namespace GameServer
         }
 
         /// <summary>
-        /// Each player's count of his alliance's masses and of those on its cities.
+        /// Each player's count of his alliance's masses and of those on its cities, as it changes
+        /// and at his login.
         /// </summary>
         private void SendMassCounts()
         {
             foreach (PlayerState player in mServer.State.Players())
             {
-                mServer.Push(p => p == player, ResponseId.MASS_MARCH_COUNT, new RpMassMarchCount { activeMassMarchCount = (uint)Masses(player, MassMarchType.MASS_MARCH_TYPE_ATTACK).Count,
-                    passiveMassMarchCount = (uint)Masses(player, MassMarchType.MASS_MARCH_TYPE_DEFENSE).Count });
+                mServer.Push(p => p == player, ResponseId.MASS_MARCH_COUNT, MassCounts(player));
             }
+        }
+
+        [AtLogin]
+        private void MassCountsAtLogin()
+        {
+            Send(ResponseId.MASS_MARCH_COUNT, MassCounts(mPlayer));
+        }
+
+        private RpMassMarchCount MassCounts(PlayerState player)
+        {
+            return new RpMassMarchCount { activeMassMarchCount = (uint)Masses(player, MassMarchType.MASS_MARCH_TYPE_ATTACK).Count,
+                passiveMassMarchCount = (uint)Masses(player, MassMarchType.MASS_MARCH_TYPE_DEFENSE).Count };
         }
 
         /// <summary>
@@ -604,6 +616,12 @@ namespace GameServer
                 case MarchType.BOSS_SUMMON_MARCH:
                     FightAllianceBoss(player, march, cargo, now);
                     break;
+                case MarchType.FRONTIER_FORTRESS_MARCH:
+                    if (StationAtFortress(player, march, cargo, now))
+                    {
+                        return;
+                    }
+                    break;
                 case MarchType.ATTACK_MARCH:
                 case MarchType.PVE_BOSS:
                     if (target != null)
@@ -797,11 +815,10 @@ namespace GameServer
         }
 
         /// <summary>
-        /// At a PvE space its monsters, the formation its raids so far pick (as the squad dialog
-        /// shows them), at a boss the troops it has left, fight the march: the side with more troops
-        /// wins, and the march stays in the battle as long as the battle view plays one (its turns
-        /// and the view's 320 more, at 30 a second), while the player may watch it. False where no
-        /// monsters stand.
+        /// At a PvE or super PvE space its monsters (GameSession.SuperPve.cs), at a boss the troops
+        /// it has left, fight the march: the side with more troops wins, and the march stays in the
+        /// battle as long as the battle view plays one (its turns and the view's 320 more, at 30 a
+        /// second), while the player may watch it. False where no monsters stand.
         /// </summary>
         private bool FightMonsters(PlayerState player, MarchInfo march, MarchCargo cargo, long now)
         {
@@ -818,13 +835,9 @@ namespace GameServer
                     monsters.groups.Add(group);
                 }
             }
-            else if (tile.type == MapTileType.PVE)
+            else if (tile.type == MapTileType.PVE || tile.type == MapTileType.SuperPVE)
             {
-                RaidRecord raid = player.raids.recList.Find(r => r.x == march.to.x && r.y == march.to.y);
-                string team = ((raid == null ? 0 : raid.raidTimes) % 3 + 1).ToString();
-                Dictionary<string, string> row = mServer.Table("pve_unitformation").Find(r => r["tile_name"] == "pvetile" + tile.pveLevel
-                    && r["tile_level"] == tile.pveLevel.ToString() && r["team_index"] == team);
-                monsters.groups.AddRange(Monsters(row["squad"], row["col4"]));
+                monsters = Raid(player, tile, march.to.x, march.to.y);
             }
             else
             {
@@ -922,15 +935,7 @@ namespace GameServer
             }
             else if (won)
             {
-                MapTileVO tile = MapTileVO.TileDecodeLocal(MapTile((int)battle.x, (int)battle.y), new Coord((int)battle.x, (int)battle.y));
-                RaidRecord raid = player.raids.recList.Find(r => r.x == battle.x && r.y == battle.y);
-                if (raid == null)
-                {
-                    player.raids.recList.Add(raid = new RaidRecord { x = battle.x, y = battle.y, level = tile.pveLevel, type = PveType.COMMON_PVE });
-                }
-                raid.raidTimes++;
-                raid.createdAt = (ulong)now;
-                mServer.Push(p => p == player, ResponseId.RAID_RECORD_LIST, player.raids);
+                CountRaid(player, MapTileVO.TileDecodeLocal(MapTile((int)battle.x, (int)battle.y), new Coord((int)battle.x, (int)battle.y)), battle.x, battle.y, now);
             }
             BattleReportContent content = new BattleReportContent { attacker_x = march.from.x, attacker_y = march.from.y, defender_x = battle.x, defender_y = battle.y };
             content.battleList.Add(battle);

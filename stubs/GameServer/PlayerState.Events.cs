@@ -35,11 +35,10 @@ namespace GameServer
         public Dictionary<string, RpArenaFightInfo> arenaFights = new Dictionary<string, RpArenaFightInfo>();
 
         /// <summary>
-        /// The border fortress war as the player is made: its fortress, held by no camp yet, has its
-        /// next round on the next full hour.
+        /// The border fortress war as the player sees it at his login (GameSession.BorderFortress.cs).
         /// </summary>
         [Kept(ResponseId.FFORTRESS_SIMPLE_STATUS)]
-        public RpFrontierFortressSimpleInfo fortresses = NewFortresses();
+        public RpFrontierFortressSimpleInfo fortresses = new RpFrontierFortressSimpleInfo();
 
         /// <summary>
         /// The capital war as the player is made: it opens on the next full hour.
@@ -54,13 +53,6 @@ namespace GameServer
         /// The challenges a day gives.
         /// </summary>
         public const uint ARENA_DAILY_TIMES = 5;
-
-        private static RpFrontierFortressSimpleInfo NewFortresses()
-        {
-            RpFrontierFortressSimpleInfo info = new RpFrontierFortressSimpleInfo();
-            info.simpleInfo.Add(new FrontierFortressSimple { ffPos = new FFortressPos(), takenBy = CampType.CAMP_TYPE_NEUTRAL, roundTime = (ulong)NextHour() });
-            return info;
-        }
 
         private static long NextHour()
         {

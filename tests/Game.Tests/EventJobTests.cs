@@ -268,7 +268,7 @@ public class EventJobTests : IClassFixture<GameAgainstServerFixture>, System.IDi
             CampWarDialog hall = Dialog<CampWarDialog>(GUIDialogId.CampWar);
             Assert.True(NetTests.RunUntil(() => hall.scoreView.rankList.GetComponentInChildren<CampWarRankItem>() != null, 10));
             Assert.Equal(App.ProxyMgr.PlayerProxy.player.name, hall.scoreView.rankList.GetComponentInChildren<CampWarRankItem>().lblName.text);
-            Assert.Equal("dialog.camp_war.state.nearopen", hall.lblState.text);
+            Assert.Equal("dialog.camp_war.state.open", hall.lblState.text);
             // The ranking took the player into his camp first, as its leader, and he is told so.
             Assert.True(App.ProxyMgr.CampLeadershipProxy.IsLeader());
 
@@ -302,7 +302,7 @@ public class EventJobTests : IClassFixture<GameAgainstServerFixture>, System.IDi
     }
 
     [Fact]
-    public void TheStrongholdsTileTellsWhenItsFortressRoundStartsAndTheTownsTileOpensItsInformation()
+    public void TheStrongholdsTileTellsWhenItsFortressRoundEndsAndTheTownsTileOpensItsInformation()
     {
         try
         {
@@ -310,7 +310,7 @@ public class EventJobTests : IClassFixture<GameAgainstServerFixture>, System.IDi
             EngineHost.RunFor(1f);
             MapView.Current.DoClickOnTile(stronghold.coord);
             FortressInfoView info = null;
-            Assert.True(NetTests.RunUntil(() => (info = App.GUIMgr.MainChrome.GetComponentInChildren<FortressInfoView>()) != null && info.lbNotOccRemindTime.text.Contains("border_fortress.tile.start_in"), 10));
+            Assert.True(NetTests.RunUntil(() => (info = App.GUIMgr.MainChrome.GetComponentInChildren<FortressInfoView>()) != null && info.lbNotOccRemindTime.text.Contains("border_fortress.tile.end_in"), 10));
             // The town's main unit stands on its tile, whose tap opens the town's information.
             EngineHost.RunFor(3f);
             MapTileShellTownMainUnit town = MapView.Current.GetComponentInChildren<MapTileShellTownMainUnit>();

@@ -155,11 +155,12 @@ public partial class MapJobTests : IClassFixture<GameAgainstServerFixture>, Syst
     }
 
     /// <summary>
-    /// Ten infantry trained in the city: the training lasts its troops' time, so it is sped up.
+    /// Infantry trained in the city, ten unless told: the training lasts its troops' time, so it
+    /// is sped up.
     /// </summary>
-    private void TrainInfantry()
+    private void TrainInfantry(ulong quantity = 10)
     {
-        App.ProxyMgr.TroopProxy.RequestTraining(common.RequestId.H_TRAIN_UNIT, "infantry", 1, 10);
+        App.ProxyMgr.TroopProxy.RequestTraining(common.RequestId.H_TRAIN_UNIT, "infantry", 1, quantity);
         Assert.True(NetTests.RunUntil(() => App.ProxyMgr.JobProxy.TrainingJobs.Count == 1));
         mGame.Player.player.gold += 10;
         App.ProxyMgr.JobProxy.RequestInstantJob(App.ProxyMgr.JobProxy.TrainingJobs[0].JobID);
