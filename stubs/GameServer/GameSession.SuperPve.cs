@@ -3,8 +3,8 @@
 // the attacks in all his VIP level gives (attack_super_pve_total_times; at VIP 0
 // vip0_player_attack_super_pve_times, else 8, as VIPProxy reads them) and one on each super PvE
 // level; an attack or a sweep of a super space spends one of each. More on a level are bought one at
-// a time, the n-th for the gold of buy_attack_super_pve_times row n. A sweep takes a sweep ticket
-// and counts as a raid won, its battle won at once without a march.
+// a time, the n-th for the gold of buy_attack_super_pve_times row n. A sweep takes a sweep ticket,
+// its battle won at once without a march.
 using System;
 using System.Collections.Generic;
 using common;
@@ -87,21 +87,6 @@ namespace GameServer
             return monsters;
         }
 
-        /// <summary>
-        /// A space won counts as raided once more.
-        /// </summary>
-        private void CountRaid(PlayerState player, MapTileVO tile, uint x, uint y, long now)
-        {
-            RaidRecord raid = player.raids.recList.Find(r => r.x == x && r.y == y);
-            if (raid == null)
-            {
-                player.raids.recList.Add(raid = new RaidRecord { x = x, y = y, level = tile.pveLevel, type = tile.type == MapTileType.SuperPVE ? PveType.SUPER_PVE : PveType.COMMON_PVE });
-            }
-            raid.raidTimes++;
-            raid.createdAt = (ulong)now;
-            mServer.Push(p => p == player, ResponseId.RAID_RECORD_LIST, player.raids);
-        }
-
         [Answers(RequestId.H_PUT_SWEEP_MONSTER)]
         private void OnSweepMonster(RqSweepMonster rq)
         {
@@ -131,12 +116,10 @@ namespace GameServer
             {
                 mPlayer.items.itemList.Remove(ticket);
             }
-            long now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
             Battle battle = new Battle { id = mServer.State.NextId("battle"), type = BattleType.BATTLE_TYPE_PRIVATE_RAID, status = BattleStatus.BATTLE_STATUS_CLOSED, lastTurn = true,
-                createdAt = (ulong)now, x = rq.toX, y = rq.toY, attacker = new TroopInfo { player_id = mPlayer.player.id }, attacker_name = mPlayer.player.name,
+                createdAt = (ulong)DateTimeOffset.UtcNow.ToUnixTimeSeconds(), x = rq.toX, y = rq.toY, attacker = new TroopInfo { player_id = mPlayer.player.id }, attacker_name = mPlayer.player.name,
                 defender = Raid(mPlayer, tile, rq.toX, rq.toY), defender_name = string.Empty, defender_camp = (uint)CampType.CAMP_TYPE_NEUTRAL,
                 result = new BattleResultInfo { winner_faction_id = 0, battleStatics = new BattleStatics() } };
-            CountRaid(mPlayer, tile, rq.toX, rq.toY, now);
             Send(ResponseId.PLAYER_ITEM_LIST, mPlayer.items);
             Send(ResponseId.SWEEP_MONSTER_RESULT, new RpSweepMonsterResult { battle = battle });
         }

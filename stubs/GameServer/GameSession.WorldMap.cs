@@ -935,7 +935,15 @@ namespace GameServer
             }
             else if (won)
             {
-                CountRaid(player, MapTileVO.TileDecodeLocal(MapTile((int)battle.x, (int)battle.y), new Coord((int)battle.x, (int)battle.y)), battle.x, battle.y, now);
+                MapTileVO tile = MapTileVO.TileDecodeLocal(MapTile((int)battle.x, (int)battle.y), new Coord((int)battle.x, (int)battle.y));
+                RaidRecord raid = player.raids.recList.Find(r => r.x == battle.x && r.y == battle.y);
+                if (raid == null)
+                {
+                    player.raids.recList.Add(raid = new RaidRecord { x = battle.x, y = battle.y, level = tile.pveLevel, type = tile.type == MapTileType.SuperPVE ? PveType.SUPER_PVE : PveType.COMMON_PVE });
+                }
+                raid.raidTimes++;
+                raid.createdAt = (ulong)now;
+                mServer.Push(p => p == player, ResponseId.RAID_RECORD_LIST, player.raids);
             }
             BattleReportContent content = new BattleReportContent { attacker_x = march.from.x, attacker_y = march.from.y, defender_x = battle.x, defender_y = battle.y };
             content.battleList.Add(battle);

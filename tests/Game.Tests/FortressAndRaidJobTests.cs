@@ -25,7 +25,7 @@ public partial class MapJobTests
             Tap(TileMenu<FortressInfoView>(tile)[0].btnMenu.gameObject);
             Assert.True(NetTests.RunUntil(() => App.ProxyMgr.MarchTeamProxy.GetMarchTeamById(team.marchTeamId).status == MarchTeamStatus.TEAM_REINFORCE, 30));
 
-            Tap(TileMenu<FortressInfoView>(tile)[1].btnMenu.gameObject);
+            Tap(TileMenu<FortressInfoView>(tile).Last().btnMenu.gameObject);
             FortressBattleDialog battle = Dialog<FortressBattleDialog>(GUIDialogId.FortressBattleDialog);
             Assert.True(NetTests.RunUntil(() => battle.goMyCampList.lblCampName.text == "common.camp0(1)", 5));
             Assert.Contains(mGame.Player.player.name, battle.goMyCampList.lsvPlayers.GetComponentInChildren<FortressBattleListItem>().lblPlayerName.text);
