@@ -65,10 +65,12 @@ public partial class MapJobTests
             Tap(TileMenu<MapSuperPVESpaceInfoView>(spaces[1].coord)[0].btnMenu.gameObject);
             SuperPveTimesDialog buy = Dialog<SuperPveTimesDialog>(GUIDialogId.SuperPveAttackTimesBuy);
             Assert.Equal("0", buy.lblLeft.text);
+            ulong gold = mGame.Player.player.gold;
+            mGame.Player.player.gold = 0;
             Tap(buy.btnOk.gameObject);
             Assert.True(NetTests.RunUntil(() => mErrors.Exists(e => e.Contains("Request error " + common.RequestId.H_BUY_SUPER_PVE_TIMES)), 5));
             mErrors.Clear();
-            mGame.Player.player.gold += 30;
+            mGame.Player.player.gold = gold + 30;
             Tap(buy.btnOk.gameObject);
             Assert.True(NetTests.RunUntil(() => buy.lblLeft.text == "1", 5));
             App.GUIMgr.CloseAllDialogs();
