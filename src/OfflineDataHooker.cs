@@ -71,6 +71,23 @@ public static class OfflineDataHooker
                 App.SocketMgr.FakeDispatch(ResponseId.MARCH_TEAM_LIST, CreateFakeMarchTeamList(stage));
             }
         }
+        // The second level's return is where the tutorial goes online and creates the user; a save
+        // point past it skips that level, so the device goes online once the offline city's chrome
+        // is loaded (what it asks while loading waits offline, as in the tutorial).
+        if (savePoint >= FTEStepSavePoint.PUSHSECONDLEVEL)
+        {
+            EventKit.EventMgr.PostDelegate online = null;
+            online = (eventId, param) =>
+            {
+                if (eventId == EventId.MainChromeLoaded)
+                {
+                    App.EventMgr.PostHandler -= online;
+                    AppEnv.IsFTEFakeFode = false;
+                    App.EventMgr.Post(EventId.FteBeginConnectServer, null);
+                }
+            };
+            App.EventMgr.PostHandler += online;
+        }
     }
 
     /// <summary>

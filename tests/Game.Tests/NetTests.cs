@@ -671,9 +671,11 @@ public class TutorialTests : IDisposable
     }
 
     [Fact]
-    public void ASavePointPastTheTutorialEndsItWithNoError()
+    public void ASavePointPastTheTutorialEndsItAndCreatesTheUser()
     {
         Assert.Equal(new List<string> { "FTEFinish" }, TapThroughTheTutorialFrom("End"));
+        Assert.True(NetTests.RunUntil(() => GStatusMgr.Instant.CurrentStatus == GStatusId.Playing, 10));
+        AssertInTheCityAsTheCreatedPlayer();
     }
 
     [Fact]
