@@ -147,8 +147,10 @@ public class MapView : MonoBehaviour
             }
         }
         Lod0.UpdateTerritoryRenderData();
-        // The map is in: the cloud the switch to the map drew lifts on this.
+        // The map is in: the cloud the switch to the map drew lifts on this, and the scene is loaded
+        // (the map menu's switch button and the tutorial's map load wait for it), as the city posts.
         App.EventMgr.Post(EventId.MapViewUncoverCloud, null);
+        App.EventMgr.Post(EventId.SceneLoaded, App.SceneMgr.CurrentSceneId);
     }
 
     void LateUpdate()

@@ -103,8 +103,9 @@ public partial class MapJobTests : IClassFixture<GameAgainstServerFixture>, Syst
     {
         if (App.SceneMgr.IsInMapScene)
         {
-            GameUtils.SwitchToCityScene();
-            NetTests.RunUntil(() => App.SceneMgr.IsInCityScene, 10);
+            // The map menu's switch button takes the player back to the city.
+            Tap(Menu("MapMenu").Find("btnSwitchSceneCity").gameObject);
+            Assert.True(NetTests.RunUntil(() => App.SceneMgr.IsInCityScene, 10));
             EngineHost.RunFor(1f);
         }
     }
