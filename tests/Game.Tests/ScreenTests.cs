@@ -178,7 +178,7 @@ public class ScreenTests : IDisposable
     }
 
     [Fact]
-    public void BuyingAPointRunsTheInfosCallbackAndNoBuysLeftOffersTheVIPInstead()
+    public void BuyingAPointRunsTheInfosCallbackAndNoBuysLeftHidesTheBuyAndOffersTheVIP()
     {
         int bought = 0;
         BuyPointInfo info = new BuyPointInfo();
@@ -202,6 +202,7 @@ public class ScreenTests : IDisposable
         EngineHost.RunFor(0.5f);
         dialog = mGui.GetDialog(GUIDialogId.SkillPoint).dialog as SkillPointDialog;
         Assert.False(dialog.objBuyRoot.activeSelf);
+        Assert.False(dialog.btnBuy.gameObject.activeInHierarchy);
         Assert.True(dialog.objIncVipRoot.activeSelf);
     }
 
