@@ -337,34 +337,6 @@ public class CityJobTests : IClassFixture<GameAgainstServerFixture>, IDisposable
     }
 
     [Fact]
-    public void AGeneralGrownByAnEnhancementIsRebornToNoneWithMostOfItsGrowthBack()
-    {
-        string general = App.ProxyMgr.GeneralProxy.GetGeneralByName("general_1").id;
-        App.GUIMgr.MainChrome.OpenEventMenu(new object[] { GUIViewId.GeneralView, null });
-        GeneralManageView view = EventMenuView<GeneralManageView>();
-        EngineHost.RunFor(1f);
-        Tap(view.tglCombo.gameObject);
-        // Not grown yet, he is not reborn: a toaster tells so.
-        int toasters = App.GUIMgr.toasterContainer.transform.childCount;
-        Tap(view.generalStatus.btnRebirth.gameObject);
-        Assert.Equal(toasters + 1, App.GUIMgr.toasterContainer.transform.childCount);
-        Assert.Null(App.GUIMgr.GetDialog(GUIDialogId.GeneralReBirth));
-
-        // The new player's growth points pay his first enhancement.
-        long growth = App.ProxyMgr.PlayerProxy.player.growthPoint;
-        App.ProxyMgr.GeneralProxy.EnhanceGeneral(general);
-        Assert.True(NetTests.RunUntil(() => App.ProxyMgr.GeneralProxy.GetGeneral(general).enhanseTimes == 1, 5));
-        Assert.Equal(growth - 10, App.ProxyMgr.PlayerProxy.player.growthPoint);
-
-        Tap(view.generalStatus.btnRebirth.gameObject);
-        Tap(Dialog<GeneralReBirthDialog>(GUIDialogId.GeneralReBirth).btnReBirth.gameObject);
-        Tap(Dialog<DoubleConfirmDialogTemp>(GUIDialogId.DoubleConfirm).btnConfirm.gameObject);
-
-        Assert.True(NetTests.RunUntil(() => App.ProxyMgr.GeneralProxy.GetGeneral(general).enhanseTimes == 0, 5));
-        Assert.Equal(growth - 10 + 8, App.ProxyMgr.PlayerProxy.player.growthPoint);
-    }
-
-    [Fact]
     public void TheMetalSmithSmeltsAPieceIntoAnotherAndAGeneralPutsOneOn()
     {
         Tap(Slot(112).gameObject);

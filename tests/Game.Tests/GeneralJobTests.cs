@@ -100,18 +100,24 @@ public class GeneralJobTests : IClassFixture<GameAgainstServerFixture>, IDisposa
     }
 
     /// <summary>
-    /// A general enhanced in his team evolves, which unlocks his first skill; the skill is levelled.
-    /// In his team he is not reborn; taken out of it, he is, evolves and enhancements undone.
+    /// A general not grown is not reborn. Enhanced in his team for the new player's growth points,
+    /// he evolves, which unlocks his first skill; the skill is levelled. In his team he is not
+    /// reborn; taken out of it, he is, evolves and enhancements undone, most of the growth back.
     /// </summary>
     [Fact]
     public void AGeneralEnhancedInATeamEvolvesHisSkillIsLevelledAndTakenOutOfTheTeamHeIsReborn()
     {
+        Tap(GeneralView("general_info").generalStatus.btnRebirth.gameObject);
+        Assert.Equal(DI18n.T("dialog.general.reborn.misscondition1"), App.GUIMgr.toasterContainer.GetComponentInChildren<TextToaster>().lblDesc.text);
+        Assert.Null(App.GUIMgr.GetDialog(GUIDialogId.GeneralReBirth));
         InSquadCentre(squad => Tap(squad.generalItemGrid.GetComponentInChildren<GeneralItem>().gameObject));
         Assert.True(NetTests.RunUntil(() => General1().teamPosition >= 0, 5));
 
+        long growth = App.ProxyMgr.PlayerProxy.player.growthPoint;
         GeneralManageView view = GeneralView("general_enhance_level");
         Tap(view.generalEnhancement.btnEnhance.gameObject);
         Assert.True(NetTests.RunUntil(() => General1().enhanseTimes == 1, 5));
+        Assert.Equal(growth - 10, App.ProxyMgr.PlayerProxy.player.growthPoint);
         Tap(view.generalEnhancement.btnEvolve.gameObject);
         Tap(Dialog<DoubleConfirmDialogTemp>(GUIDialogId.DoubleConfirm).btnConfirm.gameObject);
         Assert.True(NetTests.RunUntil(() => General1().evolveTimes == 1, 5));
@@ -133,6 +139,7 @@ public class GeneralJobTests : IClassFixture<GameAgainstServerFixture>, IDisposa
         Tap(Dialog<GeneralReBirthDialog>(GUIDialogId.GeneralReBirth).btnReBirth.gameObject);
         Tap(Dialog<DoubleConfirmDialogTemp>(GUIDialogId.DoubleConfirm).btnConfirm.gameObject);
         Assert.True(NetTests.RunUntil(() => General1().evolveTimes == 0 && General1().enhanseTimes == 0, 5));
+        Assert.Equal(growth - 10 + 8, App.ProxyMgr.PlayerProxy.player.growthPoint);
     }
 
     /// <summary>
