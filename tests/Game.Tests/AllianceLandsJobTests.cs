@@ -9,7 +9,7 @@ using Xunit;
 public partial class MapJobTests
 {
     /// <summary>
-    /// An alliance's stronghold is built where its leader chose, by its march: the open tile's
+    /// An alliance's stronghold is built where its vice leader chose, by its march: the open tile's
     /// alliance building menu opens the alliance's territory tab, whose build button places it, and
     /// the station its tile then offers sends the team, which builds it (its endurance full) and
     /// stays; the dismissal the stronghold's troop page opens dismisses the team's troops in it, and
@@ -18,7 +18,7 @@ public partial class MapJobTests
     [Fact]
     public void AStrongholdIsBuiltByItsMarchItsTroopsDismissedAndItIsRemoved()
     {
-        LeadAlliance(AllianceTitle.ALLIANCE_TITLE_LEADER);
+        InAlliance(AllianceTitle.ALLIANCE_TITLE_VICE_LEADER);
         try
         {
             EnterMap();
@@ -63,7 +63,7 @@ public partial class MapJobTests
     [Fact]
     public void AnAllianceBossIsSummonedBeatenRankedAndItsDropShared()
     {
-        LeadAlliance(AllianceTitle.ALLIANCE_TITLE_LEADER);
+        InAlliance(AllianceTitle.ALLIANCE_TITLE_VICE_LEADER);
         try
         {
             EnterMap();
@@ -110,7 +110,7 @@ public partial class MapJobTests
     [Fact]
     public void AMemberMayNotSummonTheAllianceBossOrShareItsDrops()
     {
-        LeadAlliance(AllianceTitle.ALLIANCE_TITLE_MEMBER);
+        InAlliance(AllianceTitle.ALLIANCE_TITLE_MEMBER);
         try
         {
             Tap(BossTab("0").btnCall.gameObject);
@@ -134,21 +134,23 @@ public partial class MapJobTests
     }
 
     /// <summary>
-    /// The player holds the title in an alliance of his own (out of any another test put him in).
+    /// The player in the alliance another player founded, joined where he is outside any, with the
+    /// title its leader gives him.
     /// </summary>
-    private void LeadAlliance(AllianceTitle title)
+    private GameServer.AllianceState InAlliance(AllianceTitle title)
     {
-        if (mGame.Player.alliance != null)
-            mGame.Player.alliance.members.Remove(mGame.Player);
-        var alliance = new GameServer.AllianceState { info = new AllianceInfo { id = "lands_" + title, name = "Lands", tag = "LND", level = 1, camp = CampType.CAMP_TYPE_N } };
-        alliance.members.Add(mGame.Player);
-        GameServer.AllianceState.Of(mGame.Server.State).Add(alliance);
-        mGame.Player.alliance = alliance;
-        mGame.Player.player.allianceId = alliance.info.id;
-        mGame.Player.player.allianceTitle = title;
-        mGame.Server.Push(p => p == mGame.Player, common.ResponseId.PLAYER, mGame.Player.player);
-        mGame.Server.Push(p => p == mGame.Player, common.ResponseId.ALLIANCE_INFO, new RpAllianceInfo { allianceInfo = alliance.info });
-        EngineHost.RunFor(1f);
+        if (!App.ProxyMgr.AllianceProxy.HasAlliance())
+        {
+            App.ProxyMgr.AllianceProxy.ApplyAlliance(AllianceJoinTests.Founded(mGame, "lands-leader", "Lands", "LND").info.id);
+            Assert.True(NetTests.RunUntil(() => App.ProxyMgr.AllianceProxy.HasAlliance(), 5));
+        }
+        if (App.ProxyMgr.PlayerProxy.player.allianceTitle != title)
+        {
+            OtherDevice.Play(mGame.Server, "lands-leader", (common.RequestId.H_ALLIANCE_MEMBER_MANAGEMENT,
+                new RqAllianceMemberManagement { type = MemberManagementType.MEMBER_MANAGEMENT_CHANGE_TITLE, playerId = mGame.Player.player.id, title = title }));
+            Assert.True(NetTests.RunUntil(() => App.ProxyMgr.PlayerProxy.player.allianceTitle == title, 5));
+        }
+        return mGame.Player.alliance;
     }
 
     /// <summary>

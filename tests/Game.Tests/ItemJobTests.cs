@@ -100,28 +100,51 @@ public class ItemJobTests : IClassFixture<GameAgainstServerFixture>, System.IDis
         return owned == null ? 0 : owned.quantity;
     }
 
-    [Fact]
-    public void AWareBoughtInTheStoreTakesItsPriceAndOneUsedFromTheBagGrowsTheCity()
+    /// <summary>
+    /// The row of an item in the shop's list, once it shows.
+    /// </summary>
+    private static ItemListItem Row(ItemShopView shop, string item)
     {
-        // The bag holds nothing before (other tests draw items).
-        mGame.Player.items.itemList.Clear();
-        Push(ResponseId.PLAYER_ITEM_LIST, mGame.Player.items);
-        ulong gold = mGame.Player.player.gold, food = mGame.Player.city.food;
-        int owned = Owned("food_1000");
-        ItemShopView shop = OpenShop();
-        Tap(Find(shop.itemListView.listView.transform, "itemListItemTmp(Clone)/btnBuy"));
-        Tap(Dialog<ItemOperationDialog>(GUIDialogId.ItemOperation).btnFunction);
-        Assert.True(NetTests.RunUntil(() => App.ProxyMgr.PlayerProxy.player.gold == gold - 80, 5));
-        Assert.Equal(gold - 80, mGame.Player.player.gold);
-        Assert.Equal(owned + 1, Owned("food_1000"));
+        ItemListItem row = null;
+        NetTests.RunUntil(() => (row = System.Array.Find(shop.itemListView.listView.GetComponentsInChildren<ItemListItem>(), r => r.lblTitle.text == "item." + item + ".name")) != null, 5);
+        return row;
+    }
 
-        // The bag: one owned is used at once.
-        mGame.Player.items.itemList.Find(i => i.name == "food_1000").quantity = 1;
-        Push(ResponseId.PLAYER_ITEM_LIST, mGame.Player.items);
+    /// <summary>
+    /// Wares bought in the store take their price. The bag uses many owned through the count dialog,
+    /// whose use switches on PlayerItemType, and one at once, the bag's direct use switching on
+    /// ItemType: a resource item goes the same way through both.
+    /// </summary>
+    [Fact]
+    public void WaresBoughtInTheStoreTakeTheirPriceAndTheBagUsesManyThroughTheCountDialogAndOneAtOnce()
+    {
+        ulong gold = App.ProxyMgr.PlayerProxy.player.gold, food = App.ProxyMgr.CityProxy.city.food;
+        int owned = Owned("food_1000") + 2;
+        ItemShopView shop = OpenShop();
+        Tap(Row(shop, "food_1000").btnBuy.gameObject);
+        ItemOperationDialog buy = Dialog<ItemOperationDialog>(GUIDialogId.ItemOperation);
+        Tap(buy.btnAdd);
+        Tap(buy.btnFunction);
+        Assert.True(NetTests.RunUntil(() => App.ProxyMgr.PlayerProxy.player.gold == gold - 160, 5));
+        Assert.Equal(owned, Owned("food_1000"));
+
         Tap(shop.typeMenus[(int)ItemFilterType.Inventory].toggle.gameObject);
-        Tap(Find(shop.itemListView.listView.transform, "itemListItemTmp(Clone)/btnUse"));
-        Assert.True(NetTests.RunUntil(() => App.ProxyMgr.CityProxy.city.food == food + 1000, 5));
+        Tap(Row(shop, "food_1000").btnUse.gameObject);
+        ItemOperationDialog count = Dialog<ItemOperationDialog>(GUIDialogId.ItemOperation);
+        Assert.Equal("button.use", count.lblBtnFunction.text);
+        Tap(count.btnFunction);
+        Assert.True(NetTests.RunUntil(() => App.ProxyMgr.CityProxy.city.food == food + 1000 * (ulong)owned, 5));
         Assert.Equal(0, Owned("food_1000"));
+
+        Tap(shop.typeMenus[(int)ItemFilterType.Store].toggle.gameObject);
+        Tap(Row(shop, "food_1000").btnBuy.gameObject);
+        Tap(Dialog<ItemOperationDialog>(GUIDialogId.ItemOperation).btnFunction);
+        Assert.True(NetTests.RunUntil(() => Owned("food_1000") == 1, 5));
+        Tap(shop.typeMenus[(int)ItemFilterType.Inventory].toggle.gameObject);
+        Tap(Row(shop, "food_1000").btnUse.gameObject);
+        Assert.True(NetTests.RunUntil(() => App.ProxyMgr.CityProxy.city.food == food + 1000 * (ulong)owned + 1000, 5));
+        Assert.Null(App.GUIMgr.GetDialog(GUIDialogId.ItemOperation));
+        Assert.Equal(gold - 240, App.ProxyMgr.PlayerProxy.player.gold);
     }
 
     /// <summary>
@@ -188,27 +211,6 @@ public class ItemJobTests : IClassFixture<GameAgainstServerFixture>, System.IDis
         Assert.True(NetTests.RunUntil(() => !mGame.Player.autoBuilding.enabled, 5));
         Assert.True(mGame.Player.autoBuilding.leftTime > 0);
         Assert.False(list.lable_auto_build_switch_on_.gameObject.activeSelf);
-    }
-
-    /// <summary>
-    /// The count dialog's use switches on PlayerItemType, the bag's direct use on ItemType: a
-    /// resource item goes the same way through both.
-    /// </summary>
-    [Fact]
-    public void ManyOfAResourceItemAreUsedThroughTheCountDialogAsOneIsUsedDirectly()
-    {
-        ulong food = mGame.Player.city.food;
-        mGame.Player.items.itemList.RemoveAll(i => i.name == "food_1000");
-        mGame.Player.items.itemList.Add(new PlayerItem { name = "food_1000", quantity = 2 });
-        Push(ResponseId.PLAYER_ITEM_LIST, mGame.Player.items);
-        ItemShopView shop = OpenShop();
-        Tap(shop.typeMenus[(int)ItemFilterType.Inventory].toggle.gameObject);
-        Tap(Find(shop.itemListView.listView.transform, "itemListItemTmp(Clone)/btnUse"));
-        ItemOperationDialog count = Dialog<ItemOperationDialog>(GUIDialogId.ItemOperation);
-        Assert.Equal("button.use", count.lblBtnFunction.text);
-        Tap(count.btnFunction);
-        Assert.True(NetTests.RunUntil(() => App.ProxyMgr.CityProxy.city.food == food + 2000, 5));
-        Assert.Equal(0, Owned("food_1000"));
     }
 
     [Fact]
@@ -315,40 +317,15 @@ public class ItemJobTests : IClassFixture<GameAgainstServerFixture>, System.IDis
         Assert.Equal(gold - ulong.Parse(rename.lblCost.text), App.ProxyMgr.PlayerProxy.player.gold);
     }
 
-    [Fact]
-    public void ADoneQuestIsClaimedFromTheQuestViewItsRewardCreditedAndShown()
-    {
-        ulong food = mGame.Player.city.food;
-        if (!mGame.Player.claimedQuests.Contains(1))
-            mGame.Player.claimedQuests.Add(1);
-        mGame.Player.claimedQuests.Remove(2);
-        RpQuests quests = new RpQuests();
-        quests.completedQuests.Add(2);
-        Push(ResponseId.QUESTS, quests);
-        Tap(Chrome("QuestMenu(Clone)/showQuestLookObj"));
-        QuestView view = Chrome("EventMenuClick(Clone)/subViewContent/QuestView(Clone)").GetComponent<QuestView>();
-        // The type tabs start a frame after the view and pick the quest anew.
-        Assert.True(NetTests.RunUntil(() => view.curQuest != null, 5));
-        Assert.Equal((uint)2, view.curQuest.questId);
-        Tap(view.btnClaim.gameObject);
-        Assert.True(NetTests.RunUntil(() => mGame.Player.claimedQuests.Contains(2), 5));
-        // Quest 2's row gives 100 food.
-        Assert.True(NetTests.RunUntil(() => App.ProxyMgr.CityProxy.city.food == food + 100, 5));
-        Assert.True(NetTests.RunUntil(() => App.GUIMgr.toasterContainer.GetComponentInChildren<RewardToaster>() != null, 5));
-        Tap(App.GUIMgr.toasterContainer.GetComponentInChildren<RewardToaster>().gameObject);
-        Assert.True(NetTests.RunUntil(() => App.GUIMgr.toasterContainer.GetComponentInChildren<RewardToaster>() == null, 5));
-    }
-
     /// <summary>
     /// The combat centre's next game level, challenged, plays its battle to the result; won, it
-    /// completes the chapter, and the game level quest becomes claimable from the quest menu.
+    /// completes the chapter, and the game level quest becomes claimable from the quest menu. Its
+    /// claim opens the build quest, done (the farm stands), claimed from the quest view, its reward
+    /// credited and shown.
     /// </summary>
     [Fact]
-    public void AGameLevelWonFromTheCombatCentreMakesTheGameLevelQuestClaimable()
+    public void AGameLevelWonFromTheCombatCentreMakesTheGameLevelQuestClaimableWhichOpensTheNextQuest()
     {
-        mGame.Player.player.completedChapter = 0;
-        mGame.Player.claimedQuests.Remove(1);
-        Push(ResponseId.PLAYER, mGame.Player.player);
         EngineHost.Tap(CityView.Current.transform.Find("BuildingsRoot/Slot_113").gameObject);
         Tap(Find(App.GUIMgr.uiRoot.transform, "GameLevelLayout(Clone)/btnChallenge"));
         Tap(Dialog<PVESquadInfoDialog>(GUIDialogId.PVESquadInfo).btnAttack.gameObject);
@@ -359,6 +336,19 @@ public class ItemJobTests : IClassFixture<GameAgainstServerFixture>, System.IDis
         Assert.Equal(1u, App.ProxyMgr.PlayerProxy.player.completedChapter);
         Tap(Chrome("QuestMenu(Clone)/btnClaim"));
         Assert.True(NetTests.RunUntil(() => mGame.Player.claimedQuests.Contains(1), 5));
+
+        ulong food = App.ProxyMgr.CityProxy.city.food;
+        Tap(Chrome("QuestMenu(Clone)/showQuestLookObj"));
+        QuestView view = Chrome("EventMenuClick(Clone)/subViewContent/QuestView(Clone)").GetComponent<QuestView>();
+        // The type tabs start a frame after the view and pick the quest anew.
+        Assert.True(NetTests.RunUntil(() => view.curQuest != null && view.curQuest.questId == 2, 5));
+        Tap(view.btnClaim.gameObject);
+        Assert.True(NetTests.RunUntil(() => mGame.Player.claimedQuests.Contains(2), 5));
+        // Quest 2's row gives 100 food.
+        Assert.True(NetTests.RunUntil(() => App.ProxyMgr.CityProxy.city.food == food + 100, 5));
+        Assert.True(NetTests.RunUntil(() => App.GUIMgr.toasterContainer.GetComponentInChildren<RewardToaster>() != null, 5));
+        Tap(App.GUIMgr.toasterContainer.GetComponentInChildren<RewardToaster>().gameObject);
+        Assert.True(NetTests.RunUntil(() => App.GUIMgr.toasterContainer.GetComponentInChildren<RewardToaster>() == null, 5));
     }
 
     [Fact]

@@ -137,13 +137,6 @@ public partial class MapJobTests : IClassFixture<GameAgainstServerFixture>, Syst
             Assert.True(NetTests.RunUntil(() => App.ProxyMgr.MarchTeamProxy.GetAvailableTeam() != null, 30));
             return App.ProxyMgr.MarchTeamProxy.GetAvailableTeam();
         }
-        // The city's officer quarter opens the first team's slot.
-        if (!mGame.Player.buildings.buildingList.Exists(b => b.name == "officerquarter"))
-        {
-            mGame.Player.buildings.buildingList.Add(new Building { id = "oq", name = "officerquarter", level = 1, slot = 4 });
-            mGame.Server.Push(p => p == mGame.Player, common.ResponseId.BUILDING_LIST, mGame.Player.buildings);
-            EngineHost.RunFor(1f);
-        }
         // The team takes its troops from the city's.
         TrainInfantry();
         General general = App.ProxyMgr.GeneralProxy.GetGeneralListForMarchteam().Find(g => true) ?? App.ProxyMgr.GeneralProxy.GeneralList.generalList[0];
@@ -161,7 +154,6 @@ public partial class MapJobTests : IClassFixture<GameAgainstServerFixture>, Syst
     {
         App.ProxyMgr.TroopProxy.RequestTraining(common.RequestId.H_TRAIN_UNIT, "infantry", 1, 10);
         Assert.True(NetTests.RunUntil(() => App.ProxyMgr.JobProxy.TrainingJobs.Count == 1));
-        mGame.Player.player.gold += 10;
         App.ProxyMgr.JobProxy.RequestInstantJob(App.ProxyMgr.JobProxy.TrainingJobs[0].JobID);
         Assert.True(NetTests.RunUntil(() => App.ProxyMgr.JobProxy.TrainingJobs.Count == 0));
     }
@@ -285,11 +277,7 @@ public partial class MapJobTests : IClassFixture<GameAgainstServerFixture>, Syst
     [Fact]
     public void ABossMassWaitsListedTillCalledOff()
     {
-        GameServer.AllianceState alliance = AllianceJoinTests.Founded(mGame, "map-ally", new AllianceInfo { id = "map_alliance", name = "Maps", tag = "MAP", level = 1 });
-        alliance.members.Add(mGame.Player);
-        mGame.Player.alliance = alliance;
-        mGame.Player.player.allianceId = alliance.info.id;
-        mGame.Server.Push(p => p == mGame.Player, common.ResponseId.PLAYER, mGame.Player.player);
+        InAlliance(AllianceTitle.ALLIANCE_TITLE_MEMBER);
         try
         {
             EnterMap();
@@ -328,10 +316,7 @@ public partial class MapJobTests : IClassFixture<GameAgainstServerFixture>, Syst
     [Fact]
     public void ATransportMarchCarriesFoodToAnAllianceMember()
     {
-        GameServer.AllianceState alliance = AllianceJoinTests.Founded(mGame, "map-transport", new AllianceInfo { id = "map_transport", name = "Carts", tag = "CRT", level = 1 });
-        GameServer.PlayerState member = alliance.members[0];
-        alliance.members.Add(mGame.Player);
-        mGame.Player.alliance = alliance;
+        GameServer.PlayerState member = InAlliance(AllianceTitle.ALLIANCE_TITLE_MEMBER).members.Find(m => m != mGame.Player);
         ulong food = mGame.Player.city.food, memberFood = member.city.food;
         try
         {

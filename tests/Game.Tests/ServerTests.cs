@@ -62,7 +62,7 @@ public class ServerTests : IClassFixture<GameAgainstServerFixture>
     [Fact]
     public void ATrainingLastsItsTroopsTimeUntilItsSpeedUpEndsItForTheGoldItsTimeLeftCosts()
     {
-        mGame.Player.player.gold = 10;
+        ulong gold = App.ProxyMgr.PlayerProxy.player.gold;
         ulong before = App.ProxyMgr.TroopProxy.GetMaxCanDismissTroopCount("cavalry", 1);
 
         App.ProxyMgr.TroopProxy.RequestTraining(RequestId.H_TRAIN_UNIT, "cavalry", 1, 60);
@@ -74,7 +74,7 @@ public class ServerTests : IClassFixture<GameAgainstServerFixture>
         Assert.True(NetTests.RunUntil(() => App.ProxyMgr.JobProxy.TrainingJobs.Count == 0));
         Assert.Equal(before + 60, App.ProxyMgr.TroopProxy.GetMaxCanDismissTroopCount("cavalry", 1));
         // A minute left costs one gold.
-        Assert.Equal(9ul, App.ProxyMgr.PlayerProxy.player.gold);
+        Assert.Equal(gold - 1, App.ProxyMgr.PlayerProxy.player.gold);
     }
 
     [Fact]
@@ -96,10 +96,13 @@ public class ServerTests : IClassFixture<GameAgainstServerFixture>
     [Fact]
     public void TheQuestsListedAreThoseTheClaimedOnesOpenAndADoneOneIsClaimedOnce()
     {
-        // The first quest (a game level's) was claimed before: the build quest it opens is done,
-        // the farm standing at its level; its claim opens the fortress's, not done yet.
-        mGame.Player.claimedQuests.Add(1);
-        bool refused = false;
+        // The first quest, a game level's, is claimed once its level is won: the build quest it
+        // opens is done, the farm standing at its level; its claim opens the fortress's, not done yet.
+        bool refused = false, first = false;
+        App.ProxyMgr.GameLevelProxy.RequestChallengeMission(null);
+        Assert.True(NetTests.RunUntil(() => App.ProxyMgr.PlayerProxy.player.completedChapter == 1));
+        App.ProxyMgr.QuestProxy.ClaimReward(1, () => first = true);
+        Assert.True(NetTests.RunUntil(() => first));
         object claimed;
 
         Assert.True(Posted(EventId.QuestAutoClaimedReceived, () => App.ProxyMgr.QuestProxy.OneKeyClaimReward(), out claimed));

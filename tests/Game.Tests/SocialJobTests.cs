@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using common;
 using proto_structs;
 using UnityEngine;
 using Xunit;
@@ -269,15 +270,8 @@ public class SocialJobTests : IClassFixture<GameAgainstServerFixture>, IDisposab
         Assert.Equal(drawn, alliance.info.flag);
         Assert.Equal(AllianceTitle.ALLIANCE_TITLE_LEADER, App.ProxyMgr.PlayerProxy.player.allianceTitle);
 
-        string token;
-        GameServer.PlayerState member = mGame.Server.State.CreatePlayer(mGame.Server.State.Register("social-member", out token), GameServer.ServerState.REALM_ID, CampType.CAMP_TYPE_N);
-        member.alliance = alliance;
-        member.player.allianceId = alliance.info.id;
-        member.player.allianceTitle = AllianceTitle.ALLIANCE_TITLE_MEMBER;
-        alliance.members.Add(member);
-        RpPlayerInfo info = member.Info();
-        info.allianceTitle = AllianceTitle.ALLIANCE_TITLE_MEMBER;
-        App.GUIMgr.OpenDialog(GUIDialogId.AllianceChangeTitle, info);
+        GameServer.PlayerState member = OtherDevice.Play(mGame.Server, "social-member", (RequestId.H_APPLY_ALLIANCE, new RqApplyAlliance { allianceId = alliance.info.id }));
+        App.GUIMgr.OpenDialog(GUIDialogId.AllianceChangeTitle, member.Info());
         AllianceChangeTitle dialog = Shown(() => UnityEngine.Object.FindObjectOfType<AllianceChangeTitle>());
         EngineHost.RunFor(0.5f);
         AllianceTitleChoiceItem officer = Array.Find(dialog.titleGrid.GetComponentsInChildren<AllianceTitleChoiceItem>(), i => i.lblName.text == AllianceProxy.getTitle(AllianceTitle.ALLIANCE_TITLE_OFFICER));
@@ -407,19 +401,11 @@ public class AllianceJoinTests : IClassFixture<GameAgainstServerFixture>
     }
 
     /// <summary>
-    /// An alliance the server keeps, founded by a new player of that device, its leader.
+    /// An alliance a new player of that device founds, its leader.
     /// </summary>
-    internal static GameServer.AllianceState Founded(GameAgainstServerFixture game, string device, AllianceInfo info)
+    internal static GameServer.AllianceState Founded(GameAgainstServerFixture game, string device, string name, string tag)
     {
-        string token;
-        GameServer.PlayerState founder = game.Server.State.CreatePlayer(game.Server.State.Register(device, out token), GameServer.ServerState.REALM_ID, CampType.CAMP_TYPE_N);
-        var alliance = new GameServer.AllianceState { info = info };
-        alliance.members.Add(founder);
-        founder.alliance = alliance;
-        founder.player.allianceId = info.id;
-        founder.player.allianceTitle = AllianceTitle.ALLIANCE_TITLE_LEADER;
-        GameServer.AllianceState.Of(game.Server.State).Add(alliance);
-        return alliance;
+        return OtherDevice.Play(game.Server, device, (RequestId.H_CREATE_ALLIANCE, new RqCreateAlliance { name = name, tag = tag })).alliance;
     }
 
     /// <summary>
@@ -430,7 +416,7 @@ public class AllianceJoinTests : IClassFixture<GameAgainstServerFixture>
     [Fact]
     public void AnAllianceFoundByTheSearchIsJoinedAndListsItsMembers()
     {
-        GameServer.AllianceState alliance = Founded(mGame, "social-founder", new AllianceInfo { id = "a1", name = "Knights", tag = "KNT", level = 1, openEnrollment = true });
+        GameServer.AllianceState alliance = Founded(mGame, "social-founder", "Knights", "KNT");
         GameServer.PlayerState founder = alliance.members[0];
 
         App.GUIMgr.MainChrome.OpenEventMenu(new object[] { GUIViewId.AllianceView, null, false, (int)AllianceFuncMenuId.Search });
@@ -440,7 +426,7 @@ public class AllianceJoinTests : IClassFixture<GameAgainstServerFixture>
         AllianceListItem row = SocialJobTests.Shown(() => search.GetComponentInChildren<AllianceListItem>());
         Assert.Equal("[KNT]Knights", row.lblName.text);
         SocialJobTests.Tap(row.btnJoin);
-        Assert.True(NetTests.RunUntil(() => App.ProxyMgr.PlayerProxy.player.allianceId == "a1", 5));
+        Assert.True(NetTests.RunUntil(() => App.ProxyMgr.PlayerProxy.player.allianceId == alliance.info.id, 5));
         Assert.Equal(2, alliance.members.Count);
         MailSummary reward = mGame.Player.mails.mailList.Find(m => m.mailType == MailType.SYSTEM_MAIL && m.hasAttachment);
         Assert.Equal(2, mGame.Player.mailContents[reward.id].attachments.Count);
@@ -473,8 +459,7 @@ public class AllianceMemberTests : IClassFixture<GameAgainstServerFixture>, IDis
         mGame = game;
         if (mGame.Player.alliance == null)
         {
-            AllianceJoinTests.Founded(mGame, "social-leader", new AllianceInfo { id = "g1", name = "Guards", tag = "GRD", level = 1, openEnrollment = true });
-            App.ProxyMgr.AllianceProxy.ApplyAlliance("g1");
+            App.ProxyMgr.AllianceProxy.ApplyAlliance(AllianceJoinTests.Founded(mGame, "social-leader", "Guards", "GRD").info.id);
             Assert.True(NetTests.RunUntil(() => App.ProxyMgr.AllianceProxy.HasAlliance(), 5));
         }
         mAlliance = mGame.Player.alliance;
