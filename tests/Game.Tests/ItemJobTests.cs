@@ -42,7 +42,7 @@ public class ItemJobTests : IClassFixture<GameAgainstServerFixture>, System.IDis
         EngineHost.RunFor(0.5f);
     }
 
-    private static void Tap(GameObject go)
+    internal static void Tap(GameObject go)
     {
         EngineHost.Tap(go);
         EngineHost.RunFor(0.5f);
@@ -52,7 +52,7 @@ public class ItemJobTests : IClassFixture<GameAgainstServerFixture>, System.IDis
     /// The active object at a path of names below root, waited for; a step name#N is the Nth
     /// active child of that name, as the player's commands name it.
     /// </summary>
-    private static GameObject Find(Transform root, string path)
+    internal static GameObject Find(Transform root, string path)
     {
         GameObject found = null;
         NetTests.RunUntil(() => (found = Active(root, path)) != null, 5);
@@ -81,7 +81,7 @@ public class ItemJobTests : IClassFixture<GameAgainstServerFixture>, System.IDis
         return Find(App.GUIMgr.MainChrome.transform, path);
     }
 
-    private static T Dialog<T>(GUIDialogId id) where T : Component
+    internal static T Dialog<T>(GUIDialogId id) where T : Component
     {
         NetTests.RunUntil(() => App.GUIMgr.GetDialog(id) != null && App.GUIMgr.GetDialog(id).dialog != null, 5);
         GUIMgr.GUIDialogItem item = App.GUIMgr.GetDialog(id);
@@ -234,24 +234,6 @@ public class ItemJobTests : IClassFixture<GameAgainstServerFixture>, System.IDis
         Assert.True(NetTests.RunUntil(() => Find(grid, "ShopMenuItem_0_0").GetComponent<BlackMarketShopItem>().btnBuy.isEnabled, 5));
         Assert.Equal(freeTimes - 1, mGame.Player.blackMarket.freeTimes);
         Assert.Equal(gold - 60, mGame.Player.player.gold);
-    }
-
-    [Fact]
-    public void ABuffItemBoughtAndUsedShowsItsBuffWithItsTimeLeft()
-    {
-        App.GUIMgr.OpenDialog(GUIDialogId.BuffItemShop);
-        BuffItemDialog dialog = Dialog<BuffItemDialog>(GUIDialogId.BuffItemShop);
-        Tap(Find(dialog.buff_item_view.filter_anchor.transform, "filter_item_template(Clone)#2"));
-        BuffItem ware = Find(dialog.buff_item_view.item_list_view.transform, "buff_item_template(Clone)").GetComponent<BuffItem>();
-        Assert.Equal("item.buff_gather_1.name", ware.lblName.text);
-        Tap(ware.btnUse.gameObject);
-        Assert.True(NetTests.RunUntil(() => App.ProxyMgr.BuffDataProxy.item_buff_dic.ContainsKey(1), 5));
-        EngineHost.RunFor(1.5f);
-        Assert.True(ware.lblRemainTime.gameObject.activeSelf);
-
-        Tap(dialog.statusCatalog.gameObject);
-        BuffDataItem inForce = Find(dialog.buff_data_view.buff_list_view.transform, "BuffDataItem(Clone)").GetComponent<BuffDataItem>();
-        Assert.Equal("item_buff.1.name", inForce.lblName.text);
     }
 
     [Fact]
@@ -416,35 +398,43 @@ public class ItemJobTests : IClassFixture<GameAgainstServerFixture>, System.IDis
         Assert.Single(mErrors, e => e.Contains("H_PUT_FAKE_PAYMENT"));
         mErrors.Clear();
     }
+}
 
-    /// <summary>
-    /// The rating dialog pops with the first quality 4 general's toaster: general_3, whom the
-    /// lucky draw's drop list gives, drawn ten at a time until he comes. Its answer gives the
-    /// reward with its toaster, then the follow-up.
-    /// </summary>
-    [Fact]
-    public void AQualityFourGeneralDrawnOpensTheRatingWhoseAnswerGivesItsRewardAndTheFollowUp()
+/// <summary>
+/// The buff items' job, in a city of its own: the item jobs' wares and renames spend the new
+/// player's gold.
+/// </summary>
+public class BuffItemJobTests : IClassFixture<GameAgainstServerFixture>, System.IDisposable
+{
+    private readonly LoggedErrors mErrors = new LoggedErrors();
+
+    public BuffItemJobTests(GameAgainstServerFixture game)
     {
-        PlayerPrefs.DeleteKey("CommentDialogPopped");
-        mGame.Player.player.gold = 100000;
-        GameUtils.ShowLuckDraw(true);
-        Transform layout = Find(App.GUIMgr.uiContainer.transform, "luckyDrawLayout(Clone)").transform;
-        for (int i = 0; i < 10 && App.GUIMgr.GetDialog(GUIDialogId.CommentDialog) == null; i++)
-        {
-            Tap(Find(layout, "pageDraw/btnDrawTen"));
-            EngineHost.RunFor(1f);
-            TapGeneralToasters();
-        }
-        Assert.Contains(mGame.Player.generals.generalList, g => g.name == "general_3");
-        App.GUIMgr.CloseLuaLayout("luckyDrawLayout");
-        ulong gold = mGame.Player.player.gold;
-        Tap(Find(Dialog<CommentDialog>(GUIDialogId.CommentDialog).transform, "btnPositive"));
-        Assert.True(NetTests.RunUntil(() => App.GUIMgr.toasterContainer.GetComponentInChildren<MailRewardToaster>() != null, 5));
-        Assert.Equal(gold + 100, mGame.Player.player.gold);
-        // The follow-up opens once the toaster is tapped away.
-        Assert.Null(App.GUIMgr.GetDialog(GUIDialogId.GoToCommentDialog));
+    }
+
+    public void Dispose()
+    {
+        App.GUIMgr.CloseAllDialogs();
         EngineHost.RunFor(1f);
-        Tap(App.GUIMgr.toasterContainer.GetComponentInChildren<MailRewardToaster>().gameObject);
-        Assert.NotNull(Dialog<GoToCommentDialog>(GUIDialogId.GoToCommentDialog));
+        mErrors.Dispose();
+        Assert.True(mErrors.errors.Count == 0, string.Join("\n", mErrors.errors));
+    }
+
+    [Fact]
+    public void ABuffItemBoughtAndUsedShowsItsBuffWithItsTimeLeft()
+    {
+        App.GUIMgr.OpenDialog(GUIDialogId.BuffItemShop);
+        BuffItemDialog dialog = ItemJobTests.Dialog<BuffItemDialog>(GUIDialogId.BuffItemShop);
+        ItemJobTests.Tap(ItemJobTests.Find(dialog.buff_item_view.filter_anchor.transform, "filter_item_template(Clone)#2"));
+        BuffItem ware = ItemJobTests.Find(dialog.buff_item_view.item_list_view.transform, "buff_item_template(Clone)").GetComponent<BuffItem>();
+        Assert.Equal("item.buff_gather_1.name", ware.lblName.text);
+        ItemJobTests.Tap(ware.btnUse.gameObject);
+        Assert.True(NetTests.RunUntil(() => App.ProxyMgr.BuffDataProxy.item_buff_dic.ContainsKey(1), 5));
+        EngineHost.RunFor(1.5f);
+        Assert.True(ware.lblRemainTime.gameObject.activeSelf);
+
+        ItemJobTests.Tap(dialog.statusCatalog.gameObject);
+        BuffDataItem inForce = ItemJobTests.Find(dialog.buff_data_view.buff_list_view.transform, "BuffDataItem(Clone)").GetComponent<BuffDataItem>();
+        Assert.Equal("item_buff.1.name", inForce.lblName.text);
     }
 }

@@ -160,7 +160,9 @@ public partial class MapJobTests : IClassFixture<GameAgainstServerFixture>, Syst
 
     /// <summary>
     /// The gather offered by a resource field's info sends the team there; it gathers, is recalled
-    /// while at it and comes home with the food gathered so far, less than its troops carry.
+    /// while at it and comes home with the food gathered so far, less than its troops carry. Its
+    /// report, its content asked for as the report dialog opens, shows the field's resource and
+    /// place in the gather view.
     /// </summary>
     [Fact]
     public void AGatherMarchRecalledComesHomeWithWhatItGathered()
@@ -192,20 +194,37 @@ public partial class MapJobTests : IClassFixture<GameAgainstServerFixture>, Syst
             Assert.Empty(App.ProxyMgr.MarchProxy.Marches);
             ulong gathered = App.ProxyMgr.CityProxy.city.food - food;
             Assert.InRange(gathered, 1UL, 99UL);
+
+            ResourceReportView report = Report<ResourceReportView>(mGame.Player.mails.mailList.FindLast(m => m.mailType == MailType.GATHER_REPORT).id);
+            Assert.True(NetTests.RunUntil(() => report.lblResource.text == DI18n.T("common.food"), 5));
+            Assert.Equal("(" + field.coord.x + ", " + field.coord.y + ")", report.coordAnchor.GetComponentInChildren<BattleReportCoord>().lblCoord.text);
         }
         finally
         {
+            App.GUIMgr.CloseAllDialogs();
             LeaveMap();
         }
     }
 
     /// <summary>
+    /// The report dialog on a report the mailbox lists, as the mail list opens it, and its view of
+    /// type T once its content has come.
+    /// </summary>
+    private static T Report<T>(string id) where T : Component
+    {
+        Assert.True(NetTests.RunUntil(() => App.ProxyMgr.MailProxy.GetMailSummary(id) != null, 5));
+        App.GUIMgr.OpenDialog(GUIDialogId.Report, new Tupple<MailList, string> { Item1 = App.ProxyMgr.MailProxy.SelectTotalMessageByTypeAndPage(MailCategory.MAIL_CATEGORY_REPORTS, 1), Item2 = id });
+        return SocialJobTests.Shown(() => Object.FindObjectOfType<T>());
+    }
+
+    /// <summary>
     /// A PvE space's attack, from its tile's info through the squad dialog, sends the team; the
     /// team's row in the console, tapped while it fights, plays the battle in the PvE battle scene
-    /// to its result, and the battle's report comes to the mailbox.
+    /// to its result, and the battle's report comes to the mailbox; its replay plays the battle in
+    /// the PvE battle scene again to the same result, lost (its ten monsters match the ten troops).
     /// </summary>
     [Fact]
-    public void APvESpaceAttackedFromItsTileIsWatchedToItsResultAndReported()
+    public void APvESpaceAttackedFromItsTileIsWatchedToItsResultAndReportedAndItsReportReplaysIt()
     {
         try
         {
@@ -226,6 +245,19 @@ public partial class MapJobTests : IClassFixture<GameAgainstServerFixture>, Syst
             Tap(Dialog<BattleResultDialog>(GUIDialogId.BattleResult).btnOk.gameObject);
             Assert.True(NetTests.RunUntil(() => App.SceneMgr.IsInMapScene, 10));
             Assert.True(NetTests.RunUntil(() => App.ProxyMgr.MarchTeamProxy.GetMarchTeamById(team.marchTeamId).status == MarchTeamStatus.TEAM_IDLE, 30));
+
+            BattleReportView report = Report<BattleReportView>(mGame.Player.mails.mailList.FindLast(m => m.mailType == MailType.PVE_BATTLE_REPORT).id);
+            Assert.True(NetTests.RunUntil(() => report.lblHeaderSubject.text == "battle_lose", 5));
+            Tap(report.btnReplay.gameObject);
+            Assert.True(NetTests.RunUntil(() => App.SceneMgr.CurrentSceneId == SceneId.scn_pve_wild && BattleV3.BattleViewNew.Instance != null, 10));
+            Assert.Equal(BattleV3.WatchType.PVE_WILD, BattleV3.BattleViewNew.Instance.WatchType);
+            Assert.True(NetTests.RunUntil(() => App.GUIMgr.GetDialog(GUIDialogId.BattleResult) != null, 240));
+            BattleResultDialog result = Dialog<BattleResultDialog>(GUIDialogId.BattleResult);
+            EngineHost.RunFor(1f);
+            Assert.True(result.objLose.activeSelf);
+            Tap(result.btnOk.gameObject);
+            Assert.True(NetTests.RunUntil(() => App.SceneMgr.IsInMapScene && MapView.Current != null, 10));
+            EngineHost.RunFor(2f);
         }
         finally
         {
@@ -237,7 +269,11 @@ public partial class MapJobTests : IClassFixture<GameAgainstServerFixture>, Syst
     /// <summary>
     /// Two devices registered before either has a city get cities on tiles of their own; the
     /// attack from the other's city tile sends the team there, and the battle's report comes to
-    /// both before the team is home.
+    /// both before the team is home. The report lists the battle with both sides, the player's in
+    /// his own colour; the device's first look at a battle won asks for the rating, whose answer
+    /// gives its reward with its toaster, then the follow-up. The report's share button opens the
+    /// share dialog once, which sends it to the world chat. The other side's report, shared, opens
+    /// from the share, the server finding it in that player's mailbox.
     /// </summary>
     [Fact]
     public void CitiesMadeTogetherStandApartAndOneAttacksTheOther()
@@ -258,9 +294,37 @@ public partial class MapJobTests : IClassFixture<GameAgainstServerFixture>, Syst
             Assert.Equal("button.attack", attack.lblMenu.text);
             Tap(attack.btnMenu.gameObject);
             Assert.True(NetTests.RunUntil(() => rival.mails.mailList.Exists(m => m.mailType == MailType.PVP_BATTLE_REPORT), 30));
-            MailSummary report = mGame.Player.mails.mailList.FindLast(m => m.mailType == MailType.PVP_BATTLE_REPORT);
-            Assert.Equal(rival.player.name, mGame.Player.reports[report.id].battleReportContent.battleList[0].defender_name);
             Assert.True(NetTests.RunUntil(() => App.ProxyMgr.MarchTeamProxy.GetMarchTeamById(team.marchTeamId).status == MarchTeamStatus.TEAM_IDLE, 30));
+
+            string report = mGame.Player.mails.mailList.FindLast(m => m.mailType == MailType.PVP_BATTLE_REPORT).id;
+            BattleReportView view = Report<BattleReportView>(report);
+            BattleReportListItem row = SocialJobTests.Shown(() => view.reportList.GetComponentInChildren<BattleReportListItem>());
+            Assert.EndsWith(mGame.Player.player.name, row.attackerSideItem.labelName.text);
+            Assert.EndsWith(rival.player.name, row.defenderSideItem.labelName.text);
+            Assert.Equal(row.attackerSideItem.colorConfig.ally, row.attackerSideItem.spriteColor.color);
+            ulong gold = App.ProxyMgr.PlayerProxy.player.gold;
+            Tap(Dialog<CommentDialog>(GUIDialogId.CommentDialog).transform.Find("btnPositive").gameObject);
+            Assert.True(NetTests.RunUntil(() => App.GUIMgr.toasterContainer.GetComponentInChildren<MailRewardToaster>() != null, 5));
+            Assert.Equal(gold + 100, App.ProxyMgr.PlayerProxy.player.gold);
+            // The follow-up opens once the toaster is tapped away.
+            Assert.Null(App.GUIMgr.GetDialog(GUIDialogId.GoToCommentDialog));
+            EngineHost.RunFor(1f);
+            Tap(App.GUIMgr.toasterContainer.GetComponentInChildren<MailRewardToaster>().gameObject);
+            Assert.NotNull(Dialog<GoToCommentDialog>(GUIDialogId.GoToCommentDialog));
+            App.GUIMgr.CloseDialog(GUIDialogId.GoToCommentDialog);
+
+            Tap(view.btnShare);
+            ChatShareDialog share = SocialJobTests.Shown(() => Object.FindObjectOfType<ChatShareDialog>());
+            Assert.Single(Object.FindObjectsOfType<ChatShareDialog>());
+            Tap(share.transform.Find("btnWorld").gameObject);
+            Tap(share.transform.Find("btnSend").gameObject);
+            Assert.True(NetTests.RunUntil(() => mGame.Server.State.chat.Exists(l => l.messageInfo.shareInfo != null && l.messageInfo.shareInfo.shareId == report), 5));
+            App.GUIMgr.CloseAllDialogs();
+            EngineHost.RunFor(1f);
+
+            ChatShareUtils.ClickShare(new ShareInfo { type = ChatMsgType.SHARE_BATTLEREPORT, id = rival.mails.mailList.FindLast(m => m.mailType == MailType.PVP_BATTLE_REPORT).id,
+                battleType = BattleType.BATTLE_TYPE_CITY, sharePlayerId = rival.player.id });
+            Assert.Equal("battle_lose", SocialJobTests.Shown(() => Object.FindObjectOfType<ReportDialog>()).lblTitle.text);
         }
         finally
         {
@@ -370,46 +434,6 @@ public partial class MapJobTests : IClassFixture<GameAgainstServerFixture>, Syst
         {
             App.GUIMgr.CloseAllDialogs();
             LeaveMap();
-        }
-    }
-
-    /// <summary>
-    /// A PvE battle's report, opened from the mailbox, replays from its replay button in the PvE
-    /// battle scene, which plays it to its result: the attacker, the player, won, as its
-    /// winner_faction_id 0 says; the result's confirm takes him back to the city.
-    /// </summary>
-    [Fact]
-    public void APvEBattleReportReplaysInThePvEBattleSceneToItsResult()
-    {
-        Battle battle = new Battle { id = "pve_replay", type = BattleType.BATTLE_TYPE_PVE_BOSS, status = BattleStatus.BATTLE_STATUS_CLOSED, lastTurn = true,
-            attacker = new TroopInfo { player_id = App.ProxyMgr.PlayerProxy.playerId }, defender = new TroopInfo(), defender_name = "1",
-            result = new BattleResultInfo { winner_faction_id = 0, battleStatics = new BattleStatics(), defender_remains = { new SimpleUnit { pos = 1, quantity = 0 } } } };
-        battle.attacker.groups.Add(new UnitGroupInfo { pos = 1, hero_name = "general_1", hero_level = 1, unit_name = "infantry", unit_level = 1, unit_qty = 10 });
-        battle.defender.groups.Add(new UnitGroupInfo { pos = 1, hero_name = "general_1", hero_level = 1, unit_name = "infantry", unit_level = 1, unit_qty = 5 });
-        MailSummary mail = new MailSummary { id = "pve_report", mailType = MailType.PVE_BATTLE_REPORT, subject = "battle_win", recipientId = mGame.Player.player.id,
-            senderInfo = new RpPlayerInfo { playerName = "system" }, createdAt = (ulong)System.DateTimeOffset.UtcNow.ToUnixTimeSeconds() + 100 };
-        mGame.Player.AddMail(mail, new MailContent());
-        mGame.Player.reports[mail.id] = new ReportContent { battleReportContent = new BattleReportContent { battleList = { battle } } };
-        try
-        {
-            App.ProxyMgr.MailProxy.GetMailList(MailCategory.MAIL_CATEGORY_REPORTS);
-            Assert.True(NetTests.RunUntil(() => App.ProxyMgr.MailProxy.GetMailSummary(mail.id) != null, 5));
-            App.GUIMgr.OpenDialog(GUIDialogId.Report, new Tupple<MailList, string> { Item1 = App.ProxyMgr.MailProxy.SelectTotalMessageByTypeAndPage(MailCategory.MAIL_CATEGORY_REPORTS, 1), Item2 = mail.id });
-            Assert.True(NetTests.RunUntil(() => Object.FindObjectOfType<BattleReportView>() != null && Object.FindObjectOfType<BattleReportView>().lblHeaderSubject.text == "battle_win", 5));
-            Tap(Object.FindObjectOfType<BattleReportView>().btnReplay.gameObject);
-            Assert.True(NetTests.RunUntil(() => App.SceneMgr.CurrentSceneId == SceneId.scn_pve_wild && BattleV3.BattleViewNew.Instance != null, 10));
-            Assert.Equal(BattleV3.WatchType.PVE_WILD, BattleV3.BattleViewNew.Instance.WatchType);
-            Assert.True(NetTests.RunUntil(() => App.GUIMgr.GetDialog(GUIDialogId.BattleResult) != null, 240));
-            BattleResultDialog result = Dialog<BattleResultDialog>(GUIDialogId.BattleResult);
-            EngineHost.RunFor(1f);
-            Assert.True(result.objWin.activeSelf);
-            Tap(result.btnOk.gameObject);
-            Assert.True(NetTests.RunUntil(() => App.SceneMgr.IsInCityScene, 10));
-        }
-        finally
-        {
-            App.GUIMgr.CloseAllDialogs();
-            EngineHost.RunFor(1f);
         }
     }
 

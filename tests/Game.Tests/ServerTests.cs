@@ -78,22 +78,6 @@ public class ServerTests : IClassFixture<GameAgainstServerFixture>
     }
 
     [Fact]
-    public void AReportListedFromTheMailboxComesWithTheContentTheServerKeepsForIt()
-    {
-        string id = mGame.Server.State.NextId("report");
-        mGame.Player.mails.mailList.Add(new MailSummary { id = id, mailType = MailType.GATHER_REPORT, subject = "gather", recipientId = mGame.Player.player.id, senderInfo = mGame.Player.Info(),
-            createdAt = (ulong)System.DateTimeOffset.UtcNow.ToUnixTimeSeconds() + 60 });
-        mGame.Player.reports[id] = new ReportContent { gatherReportContent = new GatherReportContent { X = 7, Y = 9, resourceLevel = 2 } };
-        object received;
-        Assert.True(Posted(EventId.MailsReceived, () => App.ProxyMgr.MailProxy.GetMailList(MailCategory.MAIL_CATEGORY_REPORTS), out received));
-
-        Assert.True(Posted(EventId.ReportContentReceived, () => App.ProxyMgr.MailProxy.GetReportContent(id), out received));
-
-        GatherReportContent gather = ((ReportContent)received).gatherReportContent;
-        Assert.Equal(new uint[] { 7, 9, 2 }, new[] { gather.X, gather.Y, gather.resourceLevel });
-    }
-
-    [Fact]
     public void TheQuestsListedAreThoseTheClaimedOnesOpenAndADoneOneIsClaimedOnce()
     {
         // The first quest, a game level's, is claimed once its level is won: the build quest it

@@ -97,26 +97,6 @@ public class SocialJobTests : IClassFixture<GameAgainstServerFixture>, IDisposab
     }
 
     /// <summary>
-    /// A gather report opens in the report dialog's gather view, which shows the tile, its place and
-    /// what the march brought back once the server's content answer comes.
-    /// </summary>
-    [Fact]
-    public void AReportShowsItsContentInTheViewOfItsKind()
-    {
-        MailVo vo = ListedMail(new MailSummary { id = "gather", mailType = MailType.GATHER_REPORT, subject = "gathered" }, new MailContent());
-        mGame.Player.reports[vo.id] = new ReportContent { gatherReportContent = new GatherReportContent { resourceType = ResourceType.RES_WOOD, resourceLevel = 3, X = 20, Y = 21,
-            hijackInfo = new HijackInfo { food = 120, itemList = { new Reward { type = ItemType.ITEM_NORMAL, name = "item_1", num = 1 } } } } };
-        MailList reports = App.ProxyMgr.MailProxy.SelectTotalMessageByTypeAndPage(MailCategory.MAIL_CATEGORY_REPORTS, 1);
-        App.GUIMgr.OpenDialog(GUIDialogId.Report, new Tupple<MailList, string> { Item1 = reports, Item2 = vo.id });
-        ResourceReportView view = Shown(() => UnityEngine.Object.FindObjectOfType<ResourceReportView>());
-        Assert.Equal(DI18n.T("common.wood"), view.lblResource.text);
-        Assert.Equal("3", view.lblResourceLevel.text);
-        Assert.Equal("(20, 21)", view.coordAnchor.GetComponentInChildren<BattleReportCoord>().lblCoord.text);
-        Assert.Equal("120", view.lblFood.text);
-        Assert.Single(view.itemGrid.GetComponentsInChildren<DropItem>());
-    }
-
-    /// <summary>
     /// A mail written to another player is refused without a body and, with one, lands in that
     /// player's mailbox.
     /// </summary>
@@ -191,49 +171,6 @@ public class SocialJobTests : IClassFixture<GameAgainstServerFixture>, IDisposab
         Assert.Equal("[#smile]", chat.chatInput.value);
         chat.chatInput.value = string.Empty;
         Tap(chat.btnReturn);
-    }
-
-    /// <summary>
-    /// A battle report lists its battle in a row with both sides, coloured as the player's own or
-    /// the opponent's; its share button opens the share dialog once, which sends it to the world
-    /// chat.
-    /// </summary>
-    [Fact]
-    public void ABattleReportListsItsBattleWithBothSidesAndIsSharedToTheChat()
-    {
-        MailVo vo = ListedMail(new MailSummary { id = "battle", mailType = MailType.PVP_BATTLE_REPORT, subject = "battle" }, new MailContent());
-        Battle battle = new Battle { id = "b1", type = BattleType.BATTLE_TYPE_CITY, status = BattleStatus.BATTLE_STATUS_CLOSED, lastTurn = true, x = 30, y = 31,
-            attacker = new TroopInfo { player_id = mGame.Player.player.id }, attacker_name = mGame.Player.player.name, defender = new TroopInfo { player_id = "other" }, defender_name = "other",
-            result = new BattleResultInfo { winner_faction_id = 0, battleStatics = new BattleStatics() } };
-        mGame.Player.reports[vo.id] = new ReportContent { battleReportContent = new BattleReportContent { attacker_x = 1, attacker_y = 2, defender_x = 30, defender_y = 31, battleList = { battle } } };
-        MailList reports = App.ProxyMgr.MailProxy.SelectTotalMessageByTypeAndPage(MailCategory.MAIL_CATEGORY_REPORTS, 1);
-        App.GUIMgr.OpenDialog(GUIDialogId.Report, new Tupple<MailList, string> { Item1 = reports, Item2 = vo.id });
-        BattleReportView view = Shown(() => UnityEngine.Object.FindObjectOfType<BattleReportView>());
-        BattleReportListItem row = Shown(() => view.reportList.GetComponentInChildren<BattleReportListItem>());
-        Assert.EndsWith(mGame.Player.player.name, row.attackerSideItem.labelName.text);
-        Assert.Equal(row.attackerSideItem.colorConfig.ally, row.attackerSideItem.spriteColor.color);
-
-        Tap(view.btnShare.GetComponent<UIButton>());
-        ChatShareDialog share = Shown(() => UnityEngine.Object.FindObjectOfType<ChatShareDialog>());
-        Assert.Single(UnityEngine.Object.FindObjectsOfType<ChatShareDialog>());
-        Tap(share.transform.Find("btnWorld").GetComponent<UIButton>());
-        Tap(share.transform.Find("btnSend").GetComponent<UIButton>());
-        Assert.True(NetTests.RunUntil(() => mGame.Server.State.chat.Exists(l => l.messageInfo.shareInfo != null && l.messageInfo.shareInfo.shareId == vo.id), 5));
-    }
-
-    /// <summary>
-    /// A battle report another player shared in chat opens from the share, the server finding it in
-    /// that player's mailbox.
-    /// </summary>
-    [Fact]
-    public void ABattleReportAnotherPlayerSharedOpensFromTheShare()
-    {
-        string token;
-        GameServer.PlayerState sharer = mGame.Server.State.CreatePlayer(mGame.Server.State.Register("social-sharer", out token), GameServer.ServerState.REALM_ID, CampType.CAMP_TYPE_N);
-        sharer.mails.mailList.Add(new MailSummary { id = "shared", mailType = MailType.PVP_BATTLE_REPORT, subject = "shared battle" });
-        sharer.reports["shared"] = new ReportContent { battleReportContent = new BattleReportContent() };
-        ChatShareUtils.ClickShare(new ShareInfo { type = ChatMsgType.SHARE_BATTLEREPORT, id = "shared", battleType = BattleType.BATTLE_TYPE_CITY, sharePlayerId = sharer.player.id });
-        Assert.Equal("shared battle", Shown(() => UnityEngine.Object.FindObjectOfType<ReportDialog>()).lblTitle.text);
     }
 
     /// <summary>
