@@ -55,45 +55,13 @@ public class SocialJobTests : IClassFixture<GameAgainstServerFixture>, IDisposab
     }
 
     /// <summary>
-    /// A mail of the server's mailbox, listed by the client as the mail box lists it.
+    /// The player's last mail of that subject, come from the server, as the mail box lists it.
     /// </summary>
-    private MailVo ListedMail(MailSummary mail, MailContent content)
+    internal static MailVo Listed(GameAgainstServerFixture game, string subject)
     {
-        mail.recipientId = mGame.Player.player.id;
-        // After every mail listed already, as the list asks for the mails since the last one.
-        foreach (MailSummary listed in mGame.Player.mails.mailList)
-        {
-            mail.createdAt = Math.Max(mail.createdAt, listed.createdAt);
-        }
-        mail.createdAt = Math.Max(mail.createdAt, (ulong)DateTimeOffset.UtcNow.ToUnixTimeSeconds()) + 1;
-        mail.senderInfo = mail.senderInfo ?? new RpPlayerInfo { playerName = "system" };
-        mGame.Player.AddMail(mail, content);
-        MailCategory category = MailProxy.kMailTypeToMailCategory[mail.mailType];
-        App.ProxyMgr.MailProxy.GetMailList(category);
-        Assert.True(NetTests.RunUntil(() => App.ProxyMgr.MailProxy.GetMailSummary(mail.id) != null, 5));
+        MailSummary mail = null;
+        Assert.True(NetTests.RunUntil(() => (mail = game.Player.mails.mailList.FindLast(m => m.subject == subject)) != null && App.ProxyMgr.MailProxy.GetMailSummary(mail.id) != null, 5));
         return App.ProxyMgr.MailProxy.GenerateDataFromServerData(App.ProxyMgr.MailProxy.GetMailSummary(mail.id));
-    }
-
-    /// <summary>
-    /// A mail with an attachment shows the attachment once the server's content answer comes; its
-    /// collect button claims it, the server credits it, and the dialog reads it claimed once the
-    /// server's claim answer comes.
-    /// </summary>
-    [Fact]
-    public void AMailShowsItsAttachmentOnceItsContentComesAndCollectsIt()
-    {
-        MailVo vo = ListedMail(new MailSummary { id = "gift", mailType = MailType.SYSTEM_MAIL, subject = "gift", summary = "a gift", hasAttachment = true },
-            new MailContent { attachments = { new MailAttachment { type = ItemType.ITEM_NORMAL, name = "item_1", quantity = 2 } } });
-        App.GUIMgr.OpenDialog(GUIDialogId.Mail, vo);
-        MailDialog dialog = Shown(() => UnityEngine.Object.FindObjectOfType<MailDialog>());
-        DropItem item = Shown(() => dialog.gridAttachment.GetComponentInChildren<DropItem>());
-        Assert.Equal("x2", item.count.text);
-        Assert.Equal("a gift", dialog.lblMailContent.text);
-
-        int owned = mGame.Player.items.itemList.Find(i => i.name == "item_1").quantity;
-        Tap(dialog.btnCollectAll);
-        Assert.True(NetTests.RunUntil(() => dialog.lblBtnCollect.text == DI18n.T("button.claimed"), 5));
-        Assert.Equal(owned + 2, mGame.Player.items.itemList.Find(i => i.name == "item_1").quantity);
     }
 
     /// <summary>
@@ -119,14 +87,15 @@ public class SocialJobTests : IClassFixture<GameAgainstServerFixture>, IDisposab
     }
 
     /// <summary>
-    /// A player's mail shows its sender's alliance banner once, its content come or not; its reply
-    /// closes it and opens the new mail to the sender under its subject.
+    /// A mail from a player in an alliance shows its sender's alliance banner once, its content come
+    /// or not; its reply closes it and opens the new mail to the sender under its subject.
     /// </summary>
     [Fact]
     public void AMailsReplyCarriesItsSubjectAndTheMailShowsOneBanner()
     {
-        RpPlayerInfo sender = new RpPlayerInfo { playerId = "u9", playerName = "Sender", allianceId = "a9", allianceTag = "TAG", allianceName = "Tagged" };
-        MailVo vo = ListedMail(new MailSummary { id = "letter", mailType = MailType.PLAYER_MAIL, subject = "Gate duty", summary = "meet me", senderInfo = sender }, new MailContent());
+        GameServer.PlayerState sender = OtherDevice.Play(mGame.Server, "social-sender", (RequestId.H_CREATE_ALLIANCE, new RqCreateAlliance { name = "Tagged", tag = "TAG" }),
+            (RequestId.H_SEND_PLAYER_MESSAGE, new RqSendPlayerMail { recipientId = mGame.Player.player.id, recipientName = mGame.Player.player.name, subject = "Gate duty", content = "meet me" }));
+        MailVo vo = Listed(mGame, "Gate duty");
         App.GUIMgr.OpenDialog(GUIDialogId.Mail, vo);
         MailDialog mail = Shown(() => UnityEngine.Object.FindObjectOfType<MailDialog>());
         Assert.True(NetTests.RunUntil(() => vo.MailContent != null, 5));
@@ -136,7 +105,7 @@ public class SocialJobTests : IClassFixture<GameAgainstServerFixture>, IDisposab
         Tap(mail.btnReply);
         NewMailDialog reply = Shown(() => UnityEngine.Object.FindObjectOfType<NewMailDialog>());
         Assert.Equal("Gate duty", reply.subjectInput.value);
-        Assert.Equal("Sender", reply.receiverInput.value);
+        Assert.Equal(sender.player.name, reply.receiverInput.value);
         Assert.Null(UnityEngine.Object.FindObjectOfType<MailDialog>());
     }
 
@@ -185,7 +154,7 @@ public class SocialJobTests : IClassFixture<GameAgainstServerFixture>, IDisposab
         AllianceCreateView create = Shown(() => UnityEngine.Object.FindObjectOfType<AllianceCreateView>());
         create.inputTag.value = "KNT";
         Tap(create.btnCreate);
-        Assert.Empty(GameServer.AllianceState.Of(mGame.Server.State));
+        Assert.DoesNotContain(GameServer.AllianceState.Of(mGame.Server.State), a => a.info.tag == "KNT");
 
         Tap(create.btnBanner);
         AllianceBannerView editor = Shown(() => create.bannerRoot.GetComponentInChildren<AllianceBannerView>());
@@ -202,7 +171,7 @@ public class SocialJobTests : IClassFixture<GameAgainstServerFixture>, IDisposab
         create.inputName.value = "Knights";
         Tap(create.btnCreate);
         Assert.True(NetTests.RunUntil(() => !string.IsNullOrEmpty(App.ProxyMgr.PlayerProxy.player.allianceId), 5));
-        GameServer.AllianceState alliance = Assert.Single(GameServer.AllianceState.Of(mGame.Server.State));
+        GameServer.AllianceState alliance = mGame.Player.alliance;
         Assert.Equal("Knights", alliance.info.name);
         Assert.Equal(drawn, alliance.info.flag);
         Assert.Equal(AllianceTitle.ALLIANCE_TITLE_LEADER, App.ProxyMgr.PlayerProxy.player.allianceTitle);
@@ -270,7 +239,7 @@ public class SocialJobTests : IClassFixture<GameAgainstServerFixture>, IDisposab
     {
         Assert.True(mGame.Player.player.level < App.ProxyMgr.RankListProxy.FuncUnlockedLevel);
         Tap(RankListChannel());
-        Assert.Equal(DI18n.T("toaster.guide_book.lock"), Shown(() => UnityEngine.Object.FindObjectOfType<TextToaster>()).lblDesc.text);
+        Assert.NotNull(Shown(() => Array.Find(UnityEngine.Object.FindObjectsOfType<TextToaster>(), t => t.lblDesc.text == DI18n.T("toaster.guide_book.lock"))));
         Assert.Null(UnityEngine.Object.FindObjectOfType<RankListView>());
         CloseEventMenu();
 
@@ -347,8 +316,10 @@ public class AllianceJoinTests : IClassFixture<GameAgainstServerFixture>
 
     /// <summary>
     /// The search tab lists the alliance another player founded by the tag typed in; its join button
-    /// takes the player in, the first alliance's reward comes as a mail with its attachments, and
-    /// the members tab then lists both, a member's menu showing the member's alliance.
+    /// takes the player in, and the first alliance's reward comes as a mail, whose attachments show
+    /// once its content comes; its collect button claims them, the server credits them, and the
+    /// dialog reads them claimed. The members tab then lists both, a member's menu showing the
+    /// member's alliance.
     /// </summary>
     [Fact]
     public void AnAllianceFoundByTheSearchIsJoinedAndListsItsMembers()
@@ -365,9 +336,15 @@ public class AllianceJoinTests : IClassFixture<GameAgainstServerFixture>
         SocialJobTests.Tap(row.btnJoin);
         Assert.True(NetTests.RunUntil(() => App.ProxyMgr.PlayerProxy.player.allianceId == alliance.info.id, 5));
         Assert.Equal(2, alliance.members.Count);
-        MailSummary reward = mGame.Player.mails.mailList.Find(m => m.mailType == MailType.SYSTEM_MAIL && m.hasAttachment);
-        Assert.Equal(2, mGame.Player.mailContents[reward.id].attachments.Count);
-        Assert.True(NetTests.RunUntil(() => App.ProxyMgr.MailProxy.GetMailSummary(reward.id) != null, 5));
+        App.GUIMgr.OpenDialog(GUIDialogId.Mail, SocialJobTests.Listed(mGame, "First alliance"));
+        MailDialog reward = SocialJobTests.Shown(() => UnityEngine.Object.FindObjectOfType<MailDialog>());
+        Assert.True(NetTests.RunUntil(() => reward.gridAttachment.GetComponentsInChildren<DropItem>().Length == 2, 5));
+        Assert.Equal("The reward of your first alliance.", reward.lblMailContent.text);
+        int owned = mGame.Player.items.itemList.Exists(i => i.name == "food_1000") ? mGame.Player.items.itemList.Find(i => i.name == "food_1000").quantity : 0;
+        SocialJobTests.Tap(reward.btnCollectAll);
+        Assert.True(NetTests.RunUntil(() => reward.lblBtnCollect.text == DI18n.T("button.claimed"), 5));
+        Assert.Equal(owned + 2, mGame.Player.items.itemList.Find(i => i.name == "food_1000").quantity);
+        App.GUIMgr.CloseAllDialogs();
 
         EngineHost.RunFor(1f);
         SocialJobTests.Tap(Array.Find(UnityEngine.Object.FindObjectsOfType<AllianceFuncMenuItem>(), i => i.menuId == AllianceFuncMenuId.Members));
@@ -494,27 +471,17 @@ public class AllianceMemberTests : IClassFixture<GameAgainstServerFixture>, IDis
 
     /// <summary>
     /// Another member's building job needs help: the help menu counts it, and its tap helps, which
-    /// takes a minute off the job's end and leaves nothing to help with: the help button hides.
+    /// takes a minute off the job's end (the fortress's minute, done at once) and leaves nothing to
+    /// help with: the help button hides.
     /// </summary>
     [Fact]
     public void AMemberHelpsWithAnotherMembersBuildingJob()
     {
-        GameServer.PlayerState other = mAlliance.members.Find(m => m != mGame.Player);
-        ulong end = (ulong)DateTimeOffset.UtcNow.ToUnixTimeSeconds() + 1800;
-        var job = new GameServer.Job { info = new RpJobInfo { id = "job-help", type = (int)JobVO.JobType.Building, args = "{\"slot\":1}", duration = 1800, runAt = end },
-            end = () => { }, changed = new common.ResponseId[0] };
-        lock (mGame.Server.State)
-        {
-            other.jobs[job.info.id] = job;
-        }
+        GameServer.PlayerState other = OtherDevice.Play(mGame.Server, "social-leader", (RequestId.H_PUT_UPGRADE_BUILDING, new RqBuilding { slot = 1 }));
         AllianceHelpMenu menu = SocialJobTests.Shown(() => UnityEngine.Object.FindObjectOfType<AllianceHelpMenu>());
         Assert.True(NetTests.RunUntil(() => menu.btnAllianceHelp.activeInHierarchy && menu.lblCount.text == "1", 5));
         SocialJobTests.Tap(menu.btnAllianceHelp.GetComponent<UIButton>());
-        Assert.True(NetTests.RunUntil(() => job.info.runAt == end - 60, 5));
+        Assert.True(NetTests.RunUntil(() => other.buildings.buildingList.Find(b => b.slot == 1).level == 2, 5));
         Assert.True(NetTests.RunUntil(() => !menu.btnAllianceHelp.activeSelf, 5));
-        lock (mGame.Server.State)
-        {
-            other.jobs.Remove(job.info.id);
-        }
     }
 }
