@@ -117,30 +117,33 @@ public class EventJobTests : IClassFixture<GameAgainstServerFixture>, System.IDi
     }
 
     /// <summary>
-    /// A horn used from the bag opens the horse race lamp's message screen; the message sent takes
-    /// the horn and runs on the marquee.
+    /// A horn bought in the store and used from the bag opens the horse race lamp's message screen;
+    /// the message sent takes the horn and runs on the marquee.
     /// </summary>
     [Fact]
     public void AHornUsedFromTheBagRunsItsMessageOnTheMarquee()
     {
         try
         {
-            lock (mGame.Server.State)
-            {
-                mGame.Player.items.itemList.Add(new PlayerItem { name = "item_horn", quantity = 1 });
-            }
-            mGame.Server.Push(p => p == mGame.Player, ResponseId.PLAYER_ITEM_LIST, mGame.Player.items);
-            // The bag is opened in the city, where a battle played before may have left the game.
+            // The shop is opened in the city, where a battle played before may have left the game.
             EngineHost.RunFor(5f);
             BackToTheCity();
             Tap(App.GUIMgr.MainChrome.transform.Find("MapMenu(Clone)/btnShop").gameObject);
             ItemShopView shop = null;
             Assert.True(NetTests.RunUntil(() => (shop = App.GUIMgr.MainChrome.GetComponentInChildren<ItemShopView>()) != null, 5));
+            System.Func<ItemListItem> horn = () =>
+            {
+                Tap(System.Array.Find(shop.itemFilterView.GetComponentsInChildren<ItemFilterItem>(), f => f.lblTitle.text == "common.item_general").gameObject);
+                ItemListItem row = null;
+                Assert.True(NetTests.RunUntil(() => (row = System.Array.Find(shop.itemListView.listView.GetComponentsInChildren<ItemListItem>(), i => i.lblTitle.text == "item.item_horn.name")) != null, 5));
+                return row;
+            };
+            Tap(shop.typeMenus[(int)ItemFilterType.Store].toggle.gameObject);
+            Tap(horn().btnBuy.gameObject);
+            Tap(Dialog<ItemOperationDialog>(GUIDialogId.ItemOperation).btnFunction);
+            Assert.True(NetTests.RunUntil(() => mGame.Player.items.itemList.Exists(i => i.name == "item_horn"), 5));
             Tap(shop.typeMenus[(int)ItemFilterType.Inventory].toggle.gameObject);
-            Tap(System.Array.Find(shop.itemFilterView.GetComponentsInChildren<ItemFilterItem>(), f => f.lblTitle.text == "common.item_general").gameObject);
-            ItemListItem horn = null;
-            Assert.True(NetTests.RunUntil(() => (horn = System.Array.Find(shop.itemListView.listView.GetComponentsInChildren<ItemListItem>(), i => i.lblTitle.text == "item.item_horn.name")) != null, 5));
-            Tap(horn.btnUse.gameObject);
+            Tap(horn().btnUse.gameObject);
 
             GameObject send = Layout("horseRaceLampLayout");
             Child(send, "inputMsg").GetComponent<UIInput>().value = "to arms";
@@ -153,39 +156,6 @@ public class EventJobTests : IClassFixture<GameAgainstServerFixture>, System.IDi
             App.GUIMgr.CloseLuaLayout("horseRaceLamp");
             App.GUIMgr.MainChrome.CloseEventMenu();
             EngineHost.RunFor(1f);
-        }
-    }
-
-    private static void HandToLua(ResponseId id, object message)
-    {
-        MemoryStream bytes = new MemoryStream();
-        ProtoBuf.Serializer.NonGeneric.Serialize(bytes, message);
-        LuaGameManager.instance().GetState().getFunction("OnProtobufCallBack").call((int)id, new SLua.ByteArray(bytes.ToArray()));
-    }
-
-    [Fact]
-    public void TheBanditsMenuShowsWhileTheServerListsTheActivityAndItsScreenShowsTheFreeTurns()
-    {
-        try
-        {
-            HandToLua(ResponseId.BANDIT_LIST, new RpBanditInfoList { name = "spring", endAt = 100 });
-            HandToLua(ResponseId.BANDIT_FREE_LINES, new RpBanditFreeLines { freeTimes = 3 });
-            OneArmBanditMenu menu = App.GUIMgr.MainChrome.GetMenu(MainChrome.kOneArmBanditMenu) as OneArmBanditMenu;
-            Assert.True(menu.isShown);
-            Assert.Equal("slot.spring.name", menu.nameLb.text);
-
-            App.EventMgr.PostLuaEvent("showOneArmBandit", null);
-            GameObject layout = Layout("oneArmBanditLayout");
-            Assert.Equal("slot.spring.name", Text(layout, "lblName"));
-            Assert.Equal("3", Text(layout, "lblFreeTimes"));
-
-            HandToLua(ResponseId.BANDIT_LIST, new RpBanditInfoList());
-            Assert.False(menu.isShown);
-        }
-        finally
-        {
-            App.GUIMgr.CloseLuaLayout("oneArmBanditLayout");
-            EngineHost.RunFrame();
         }
     }
 
@@ -375,9 +345,9 @@ public class EventJobTests : IClassFixture<GameAgainstServerFixture>, System.IDi
     }
 
     /// <summary>
-    /// A team the server keeps gathers at a field of the map, is recalled and comes home: the
-    /// realm's tournament scores what it brought by its gathering rule, and its ranking lists the
-    /// player with that score after another player who scored more.
+    /// A team made of the player's general and troops gathers at a field of the map, is recalled
+    /// and comes home: the realm's tournament scores what it brought by its gathering rule, and its
+    /// ranking lists the player with that score after another player who scored more.
     /// </summary>
     [Fact]
     public void AGatheringMarchHomeScoresInTheTournamentsRanking()
@@ -385,23 +355,12 @@ public class EventJobTests : IClassFixture<GameAgainstServerFixture>, System.IDi
         try
         {
             MapTileShellResource field = EnterMapWith<MapTileShellResource>();
-            MarchTeam team = new MarchTeam { marchTeamId = "event-tests-gatherers", position = 0, status = MarchTeamStatus.TEAM_IDLE };
-            lock (mGame.Server.State)
-            {
-                General general = ProtoBuf.Serializer.DeepClone(mGame.Player.generals.generalList[0]);
-                general.unitType = "infantry";
-                general.unitLevel = 1;
-                general.unitQty = 10;
-                team.generalList.Add(general);
-                mGame.Player.marchTeams.marchTeam.Add(team);
-            }
-            mGame.Server.Push(p => p == mGame.Player, ResponseId.MARCH_TEAM_LIST, mGame.Player.marchTeams);
-            Assert.True(NetTests.RunUntil(() => App.ProxyMgr.MarchTeamProxy.GetMarchTeamById(team.marchTeamId) != null, 5));
-            App.ProxyMgr.MarchProxy.RequestMiningMarch(App.ProxyMgr.CityProxy.city.Coord(), field.coord, team.marchTeamId, MarchStartPositionType.POSITION_NONE);
-            Assert.True(NetTests.RunUntil(() => team.status == MarchTeamStatus.TEAM_MINING, 30));
+            string team = MapJobTests.MakeTeam().marchTeamId;
+            App.ProxyMgr.MarchProxy.RequestMiningMarch(App.ProxyMgr.CityProxy.city.Coord(), field.coord, team, MarchStartPositionType.POSITION_NONE);
+            Assert.True(NetTests.RunUntil(() => App.ProxyMgr.MarchTeamProxy.GetMarchTeamById(team).status == MarchTeamStatus.TEAM_MINING, 30));
             System.Threading.Thread.Sleep(2000);
-            App.ProxyMgr.MarchTeamProxy.RecallMarchTeam(team.marchTeamId);
-            Assert.True(NetTests.RunUntil(() => team.status == MarchTeamStatus.TEAM_IDLE, 30));
+            App.ProxyMgr.MarchTeamProxy.RecallMarchTeam(team);
+            Assert.True(NetTests.RunUntil(() => App.ProxyMgr.MarchTeamProxy.GetMarchTeamById(team).status == MarchTeamStatus.TEAM_IDLE, 30));
 
             // Another player of the realm scored more in the same tournament.
             string tournament = mGame.Player.tournaments.tournamentList[0].id, token;

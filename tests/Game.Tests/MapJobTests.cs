@@ -130,7 +130,7 @@ public partial class MapJobTests : IClassFixture<GameAgainstServerFixture>, Syst
     /// <summary>
     /// A team made of the player's general with his troops, through the squad's request.
     /// </summary>
-    private MarchTeam MakeTeam()
+    internal static MarchTeam MakeTeam()
     {
         if (App.ProxyMgr.MarchTeamProxy.marchTeamList.marchTeam.Count > 0)
         {
@@ -150,7 +150,7 @@ public partial class MapJobTests : IClassFixture<GameAgainstServerFixture>, Syst
     /// <summary>
     /// Ten infantry trained in the city: the training lasts its troops' time, so it is sped up.
     /// </summary>
-    private void TrainInfantry()
+    internal static void TrainInfantry()
     {
         App.ProxyMgr.TroopProxy.RequestTraining(common.RequestId.H_TRAIN_UNIT, "infantry", 1, 10);
         Assert.True(NetTests.RunUntil(() => App.ProxyMgr.JobProxy.TrainingJobs.Count == 1));
