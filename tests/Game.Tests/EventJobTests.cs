@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.IO;
 using common;
 using proto_structs;
 using UnityEngine;
