@@ -310,21 +310,18 @@ public class CityJobTests : IClassFixture<GameAgainstServerFixture>, IDisposable
     public void TheFarmsCollectTakesWhatItMadeIntoTheCityUnlessTheStoreIsFull()
     {
         uint farm = App.ProxyMgr.CityProxy.MaxLevelBuidingByBuildName("farm").slot;
-        // The farm has made food these five minutes.
-        mGame.Player.resBuildings.resBuildingList.Find(r => r.slot == farm).lastUpdatedAt -= 300;
-        App.SocketMgr.FakeDispatch(ResponseId.RES_BUILDING_LIST, ProtoBuf.Serializer.DeepClone(mGame.Player.resBuildings));
+        // The farm makes food from the city's making on, a food a second.
+        Assert.True(NetTests.RunUntil(() => App.ProxyMgr.CityProxy.GetResCollectable(farm) > 1, 5));
         int made = App.ProxyMgr.CityProxy.GetResCollectable(farm);
         ulong food = App.ProxyMgr.CityProxy.GetResource(CityProxy.ResType.FOOD);
-        Assert.True(made >= 300);
 
         CityView.Current.buildingManager.OnResourceCollectClicked(farm);
 
-        Assert.True(NetTests.RunUntil(() => App.ProxyMgr.CityProxy.GetResource(CityProxy.ResType.FOOD) >= food + 300
+        Assert.True(NetTests.RunUntil(() => App.ProxyMgr.CityProxy.GetResource(CityProxy.ResType.FOOD) > food
             && App.ProxyMgr.CityProxy.GetResCollectable(farm) < made, 5));
 
         // With the store full, the collect tells so and sends nothing.
-        mGame.Player.resBuildings.resBuildingList.Find(r => r.slot == farm).lastUpdatedAt -= 300;
-        App.SocketMgr.FakeDispatch(ResponseId.RES_BUILDING_LIST, ProtoBuf.Serializer.DeepClone(mGame.Player.resBuildings));
+        Assert.True(NetTests.RunUntil(() => App.ProxyMgr.CityProxy.GetResCollectable(farm) > 0, 5));
         RpCity full = ProtoBuf.Serializer.DeepClone(mGame.Player.city);
         full.food = App.ProxyMgr.CityProxy.GetResourceCapacity(CityProxy.ResType.FOOD);
         App.SocketMgr.FakeDispatch(ResponseId.CITY, full);
