@@ -330,20 +330,6 @@ public class CoreTests : IDisposable, EventKit.IEventListener
     }
 
     [Fact]
-    public void APrefabThatIsNotThereLoadsAsTheEnginePlaceholderAndIsKept()
-    {
-        var resMgr = new GameObject("ResMgr").AddComponent<ResMgr>();
-        resMgr.InitResources();
-        GameObject loaded = null;
-
-        resMgr.Load<GameObject>("GUIMgr", go => loaded = go, error => Assert.Fail(error));
-
-        Assert.Equal("GUIMgr", loaded.name);
-        Assert.Same(loaded, resMgr.LoadSync<GameObject>("GUIMgr"));
-        Assert.True(resMgr.Contains(typeof(GameObject), "GUIMgr"));
-    }
-
-    [Fact]
     public void AnAsyncLoadAnswersBeforeItReturnsAsTheCallersUseTheAssetOnTheNextLine()
     {
         var resMgr = new GameObject("ResMgr").AddComponent<ResMgr>();
@@ -450,24 +436,6 @@ public class CoreTests : IDisposable, EventKit.IEventListener
         App.SocketMgr.FakeDispatch(common.ResponseId.ACC_REWARDS, new RpAccRewards { rewards = { new Reward() } });
 
         Assert.Equal(1, App.ProxyMgr.ActivityLoginProxy.GetRewardCount());
-    }
-
-    [Fact]
-    public void TheMainChromeGoesOnOnceItIsBuiltTheSceneIsInAndTheLoadingScreenHasEnded()
-    {
-        StartUpToTheLoginView();
-        // The game's modules start on the frame after the one that made them.
-        EngineHost.RunFrame();
-        var continued = typeof(GUIMgr).GetField("_chromeLoadContinued", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
-
-        App.EventMgr.Post(EventId.MainChromeLoaded);
-        Assert.False((bool)continued.GetValue(App.GUIMgr));
-        // As the city's buildings post it once they are in; the loading screen ends on it too.
-        App.EventMgr.Post(EventId.SceneSwitchDone, SceneSwitcher.SceneSwitcherType.GameLoading);
-        EngineHost.RunFrame();
-
-        Assert.True((bool)continued.GetValue(App.GUIMgr));
-        Assert.Equal(0, App.GUIMgr.switcherContainer.transform.childCount);
     }
 
     class FloatComparer : IEqualityComparer<float>

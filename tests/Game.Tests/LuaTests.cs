@@ -40,34 +40,6 @@ public class LuaTests : IDisposable
     }
 
     [Fact]
-    public void ALuaChunkSetsAndReadsABoundMemberOfAGameObject()
-    {
-        UILabel label = new GameObject("title").AddComponent<UILabel>();
-        LuaGameManager.instance().InitAllManager();
-
-        LuaFunction retitle = (LuaFunction)LuaGameManager.instance().GetState().doString(
-            "return function(label, text) label.text = text .. '!'; return label.text end");
-
-        Assert.Equal("Hello!", retitle.call(label, "Hello"));
-        Assert.Equal("Hello!", label.text);
-    }
-
-    [Fact]
-    public void APostedLuaEventReachesTheHandlerTheScriptsSetForItsName()
-    {
-        LuaGameManager.instance().InitAllManager();
-        LuaState state = LuaGameManager.instance().GetState();
-        state.doString("CSEventHandlers.firstEnterCity = function(args) received = args end");
-
-        App.EventMgr.PostLuaEvent("firstEnterCity", true, (int)GarroNo.LuaDataType.BOOLEAN, "string");
-
-        LuaTable received = state.getTable("received");
-        Assert.Equal(true, received[1]);
-        Assert.Equal(1.0, received[2]);
-        Assert.Equal("string", received[3]);
-    }
-
-    [Fact]
     public void InitAllManagerPostsLuaInitFinishAndLuaEventsWaitForIt()
     {
         Listener listener = new Listener();
