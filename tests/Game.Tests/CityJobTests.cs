@@ -102,7 +102,7 @@ public class CityJobTests : IClassFixture<GameAgainstServerFixture>, IDisposable
 
     /// <summary>
     /// On the slot's detail dialog the upgrade; waits for the building the server sends back to
-    /// stand, the city having paid the food, wood and silver the dialog showed.
+    /// stand, the city having paid the food, wood and silver the dialog showed, and its job ended.
     /// </summary>
     private static void Upgrade(uint slot)
     {
@@ -115,6 +115,7 @@ public class CityJobTests : IClassFixture<GameAgainstServerFixture>, IDisposable
         Tap(detail.btnUpgrade.gameObject);
         Assert.True(NetTests.RunUntil(() => Standing(slot) != null && Standing(slot).building.level == level + 1 && Resources()[0] == left[0], 5));
         Assert.Equal(left, Resources());
+        Assert.Empty(App.ProxyMgr.JobProxy.GetBuildingJob());
     }
 
     /// <summary>

@@ -6,7 +6,7 @@ using Xunit;
 
 /// <summary>
 /// Requests the client's own proxies send, in the city the game logs into, against the server
-/// stand-in: a kept change, a content answer, a list and a payment, each answered from what the
+/// stand-in: a training's speed-up, the quests' claims and a ranking, each answered from what the
 /// server keeps.
 /// </summary>
 public class ServerTests : IClassFixture<GameAgainstServerFixture>
@@ -42,21 +42,6 @@ public class ServerTests : IClassFixture<GameAgainstServerFixture>
         }
         param = got;
         return seen;
-    }
-
-    [Fact]
-    public void AnUpgradeRaisesTheBuildingALevelInTheServersCityAndTheClientsAndItsJobEnds()
-    {
-        Building farm = App.ProxyMgr.CityProxy.GetBuilding("farm");
-        uint level = farm.level;
-        bool done = false;
-
-        App.ProxyMgr.CityProxy.FreeInstanceUpgradeBuilding(farm.slot, () => done = true);
-
-        Assert.True(NetTests.RunUntil(() => done));
-        Assert.Equal(level + 1, App.ProxyMgr.CityProxy.GetBuilding(farm.slot).level);
-        Assert.Equal(level + 1, mGame.Player.buildings.buildingList.Find(b => b.slot == farm.slot).level);
-        Assert.Empty(App.ProxyMgr.JobProxy.GetBuildingJob());
     }
 
     [Fact]
