@@ -335,7 +335,7 @@ public class CityJobTests : IClassFixture<GameAgainstServerFixture>, IDisposable
     }
 
     [Fact]
-    public void TheMetalSmithSmeltsAPieceIntoAnotherAndAGeneralPutsOneOn()
+    public void TheMetalSmithSmeltsAPieceIntoAnother()
     {
         Tap(Slot(112).gameObject);
         EquipmentDialog smith = Dialog<EquipmentDialog>(GUIDialogId.Equipment);
@@ -347,20 +347,6 @@ public class CityJobTests : IClassFixture<GameAgainstServerFixture>, IDisposable
         Tap(smith.smeltView.materialGrid.GetComponentInChildren<EquipmentItem>().gameObject);
         Tap(smith.smeltView.btnSmelt.gameObject);
         Assert.True(NetTests.RunUntil(() => App.ProxyMgr.EquipmentProxy.EquipmentList.Find(e => e.id == target).level == level + 1, 5));
-        App.GUIMgr.CloseDialog(GUIDialogId.Equipment);
-        EngineHost.RunFor(1f);
-
-        App.GUIMgr.MainChrome.OpenEventMenu(new object[] { GUIViewId.GeneralView, new Tupple<string, string, string> { Item1 = "general_equipment" } });
-        GeneralEquipment tab = EventMenuView<GeneralManageView>().generalEquipment;
-        Equipment piece = App.ProxyMgr.EquipmentProxy.EquipmentList.Find(e => string.IsNullOrEmpty(e.equipedOn));
-        Tap(tab.slots[(int)piece.position].gameObject);
-        // Nothing is chosen yet, so the put-on button cannot be pressed.
-        Assert.False(tab.btnPutOn.isEnabled);
-        Tap(tab.candidateGrid.GetComponentInChildren<EquipmentItem>().gameObject);
-        Tap(tab.btnPutOn.gameObject);
-        string general = App.ProxyMgr.GeneralProxy.GetGeneralByName("general_1").id;
-        Assert.True(NetTests.RunUntil(() => App.ProxyMgr.EquipmentProxy.GetEquipmentGeneralWear(general) != null, 5));
-        Assert.Equal(piece.position, tab.slots[(int)piece.position].equipmentItem.Equipment.position);
     }
 
     [Fact]

@@ -176,6 +176,8 @@ public class GeneralJobTests : IClassFixture<GameAgainstServerFixture>, IDisposa
 
         GeneralEquipment tab = GeneralView("general_equipment").generalEquipment;
         Tap(tab.slots[(int)EquipmentPostion.WEAPON].gameObject);
+        // Nothing is chosen or worn yet: neither button can be pressed.
+        Assert.False(tab.btnPutOn.isEnabled);
         Assert.False(tab.btnTakeOff.isEnabled);
         Tap(tab.candidateGrid.GetComponentInChildren<EquipmentItem>().gameObject);
         Tap(tab.btnPutOn.gameObject);
