@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The item, player, quest, activity, payment and rating jobs in the city the game logs into
+/// The item, player, quest, activity and payment jobs in the city the game logs into
 /// against the server stand-in, each through the screens' taps as a user makes them.
 /// </summary>
 public class ItemJobTests : IClassFixture<GameAgainstServerFixture>, System.IDisposable

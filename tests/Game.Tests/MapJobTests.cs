@@ -5,7 +5,7 @@ using Xunit;
 
 /// <summary>
 /// The world map jobs in the city the game logs into against the server stand-in: the map and its
-/// tiles, bookmarks, marches, PvE and the battle scenes.
+/// tiles, bookmarks, marches, PvE and the battle scenes, and the reports the battles bring.
 /// </summary>
 public partial class MapJobTests : IClassFixture<GameAgainstServerFixture>, System.IDisposable
 {
