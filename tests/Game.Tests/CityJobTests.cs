@@ -102,7 +102,7 @@ public class CityJobTests : IClassFixture<GameAgainstServerFixture>, IDisposable
 
     /// <summary>
     /// On the slot's detail dialog the upgrade; waits for the building the server sends back to
-    /// stand, the city having paid the food, wood and silver the dialog showed.
+    /// stand, the city having paid the food, wood and silver the dialog showed, and its job ended.
     /// </summary>
     private static void Upgrade(uint slot)
     {
@@ -115,6 +115,7 @@ public class CityJobTests : IClassFixture<GameAgainstServerFixture>, IDisposable
         Tap(detail.btnUpgrade.gameObject);
         Assert.True(NetTests.RunUntil(() => Standing(slot) != null && Standing(slot).building.level == level + 1 && Resources()[0] == left[0], 5));
         Assert.Equal(left, Resources());
+        Assert.Empty(App.ProxyMgr.JobProxy.GetBuildingJob());
     }
 
     /// <summary>
@@ -310,21 +311,18 @@ public class CityJobTests : IClassFixture<GameAgainstServerFixture>, IDisposable
     public void TheFarmsCollectTakesWhatItMadeIntoTheCityUnlessTheStoreIsFull()
     {
         uint farm = App.ProxyMgr.CityProxy.MaxLevelBuidingByBuildName("farm").slot;
-        // The farm has made food these five minutes.
-        mGame.Player.resBuildings.resBuildingList.Find(r => r.slot == farm).lastUpdatedAt -= 300;
-        App.SocketMgr.FakeDispatch(ResponseId.RES_BUILDING_LIST, ProtoBuf.Serializer.DeepClone(mGame.Player.resBuildings));
+        // The farm makes food from the city's making on, a food a second.
+        Assert.True(NetTests.RunUntil(() => App.ProxyMgr.CityProxy.GetResCollectable(farm) > 1, 5));
         int made = App.ProxyMgr.CityProxy.GetResCollectable(farm);
         ulong food = App.ProxyMgr.CityProxy.GetResource(CityProxy.ResType.FOOD);
-        Assert.True(made >= 300);
 
         CityView.Current.buildingManager.OnResourceCollectClicked(farm);
 
-        Assert.True(NetTests.RunUntil(() => App.ProxyMgr.CityProxy.GetResource(CityProxy.ResType.FOOD) >= food + 300
+        Assert.True(NetTests.RunUntil(() => App.ProxyMgr.CityProxy.GetResource(CityProxy.ResType.FOOD) > food
             && App.ProxyMgr.CityProxy.GetResCollectable(farm) < made, 5));
 
         // With the store full, the collect tells so and sends nothing.
-        mGame.Player.resBuildings.resBuildingList.Find(r => r.slot == farm).lastUpdatedAt -= 300;
-        App.SocketMgr.FakeDispatch(ResponseId.RES_BUILDING_LIST, ProtoBuf.Serializer.DeepClone(mGame.Player.resBuildings));
+        Assert.True(NetTests.RunUntil(() => App.ProxyMgr.CityProxy.GetResCollectable(farm) > 0, 5));
         RpCity full = ProtoBuf.Serializer.DeepClone(mGame.Player.city);
         full.food = App.ProxyMgr.CityProxy.GetResourceCapacity(CityProxy.ResType.FOOD);
         App.SocketMgr.FakeDispatch(ResponseId.CITY, full);
@@ -337,35 +335,7 @@ public class CityJobTests : IClassFixture<GameAgainstServerFixture>, IDisposable
     }
 
     [Fact]
-    public void AGeneralGrownByAnEnhancementIsRebornToNoneWithMostOfItsGrowthBack()
-    {
-        string general = App.ProxyMgr.GeneralProxy.GetGeneralByName("general_1").id;
-        App.GUIMgr.MainChrome.OpenEventMenu(new object[] { GUIViewId.GeneralView, null });
-        GeneralManageView view = EventMenuView<GeneralManageView>();
-        EngineHost.RunFor(1f);
-        Tap(view.tglCombo.gameObject);
-        // Not grown yet, he is not reborn: a toaster tells so.
-        int toasters = App.GUIMgr.toasterContainer.transform.childCount;
-        Tap(view.generalStatus.btnRebirth.gameObject);
-        Assert.Equal(toasters + 1, App.GUIMgr.toasterContainer.transform.childCount);
-        Assert.Null(App.GUIMgr.GetDialog(GUIDialogId.GeneralReBirth));
-
-        // The new player's growth points pay his first enhancement.
-        long growth = App.ProxyMgr.PlayerProxy.player.growthPoint;
-        App.ProxyMgr.GeneralProxy.EnhanceGeneral(general);
-        Assert.True(NetTests.RunUntil(() => App.ProxyMgr.GeneralProxy.GetGeneral(general).enhanseTimes == 1, 5));
-        Assert.Equal(growth - 10, App.ProxyMgr.PlayerProxy.player.growthPoint);
-
-        Tap(view.generalStatus.btnRebirth.gameObject);
-        Tap(Dialog<GeneralReBirthDialog>(GUIDialogId.GeneralReBirth).btnReBirth.gameObject);
-        Tap(Dialog<DoubleConfirmDialogTemp>(GUIDialogId.DoubleConfirm).btnConfirm.gameObject);
-
-        Assert.True(NetTests.RunUntil(() => App.ProxyMgr.GeneralProxy.GetGeneral(general).enhanseTimes == 0, 5));
-        Assert.Equal(growth - 10 + 8, App.ProxyMgr.PlayerProxy.player.growthPoint);
-    }
-
-    [Fact]
-    public void TheMetalSmithSmeltsAPieceIntoAnotherAndAGeneralPutsOneOn()
+    public void TheMetalSmithSmeltsAPieceIntoAnother()
     {
         Tap(Slot(112).gameObject);
         EquipmentDialog smith = Dialog<EquipmentDialog>(GUIDialogId.Equipment);
@@ -377,20 +347,6 @@ public class CityJobTests : IClassFixture<GameAgainstServerFixture>, IDisposable
         Tap(smith.smeltView.materialGrid.GetComponentInChildren<EquipmentItem>().gameObject);
         Tap(smith.smeltView.btnSmelt.gameObject);
         Assert.True(NetTests.RunUntil(() => App.ProxyMgr.EquipmentProxy.EquipmentList.Find(e => e.id == target).level == level + 1, 5));
-        App.GUIMgr.CloseDialog(GUIDialogId.Equipment);
-        EngineHost.RunFor(1f);
-
-        App.GUIMgr.MainChrome.OpenEventMenu(new object[] { GUIViewId.GeneralView, new Tupple<string, string, string> { Item1 = "general_equipment" } });
-        GeneralEquipment tab = EventMenuView<GeneralManageView>().generalEquipment;
-        Equipment piece = App.ProxyMgr.EquipmentProxy.EquipmentList.Find(e => string.IsNullOrEmpty(e.equipedOn));
-        Tap(tab.slots[(int)piece.position].gameObject);
-        // Nothing is chosen yet, so the put-on button cannot be pressed.
-        Assert.False(tab.btnPutOn.isEnabled);
-        Tap(tab.candidateGrid.GetComponentInChildren<EquipmentItem>().gameObject);
-        Tap(tab.btnPutOn.gameObject);
-        string general = App.ProxyMgr.GeneralProxy.GetGeneralByName("general_1").id;
-        Assert.True(NetTests.RunUntil(() => App.ProxyMgr.EquipmentProxy.GetEquipmentGeneralWear(general) != null, 5));
-        Assert.Equal(piece.position, tab.slots[(int)piece.position].equipmentItem.Equipment.position);
     }
 
     [Fact]

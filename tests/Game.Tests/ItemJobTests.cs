@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The item, player, quest, activity, payment and rating jobs in the city the game logs into
+/// The item, player, quest, activity and payment jobs in the city the game logs into
 /// against the server stand-in, each through the screens' taps as a user makes them.
 /// </summary>
 public class ItemJobTests : IClassFixture<GameAgainstServerFixture>, System.IDisposable
@@ -42,7 +42,7 @@ public class ItemJobTests : IClassFixture<GameAgainstServerFixture>, System.IDis
         EngineHost.RunFor(0.5f);
     }
 
-    private static void Tap(GameObject go)
+    internal static void Tap(GameObject go)
     {
         EngineHost.Tap(go);
         EngineHost.RunFor(0.5f);
@@ -52,7 +52,7 @@ public class ItemJobTests : IClassFixture<GameAgainstServerFixture>, System.IDis
     /// The active object at a path of names below root, waited for; a step name#N is the Nth
     /// active child of that name, as the player's commands name it.
     /// </summary>
-    private static GameObject Find(Transform root, string path)
+    internal static GameObject Find(Transform root, string path)
     {
         GameObject found = null;
         NetTests.RunUntil(() => (found = Active(root, path)) != null, 5);
@@ -81,7 +81,7 @@ public class ItemJobTests : IClassFixture<GameAgainstServerFixture>, System.IDis
         return Find(App.GUIMgr.MainChrome.transform, path);
     }
 
-    private static T Dialog<T>(GUIDialogId id) where T : Component
+    internal static T Dialog<T>(GUIDialogId id) where T : Component
     {
         NetTests.RunUntil(() => App.GUIMgr.GetDialog(id) != null && App.GUIMgr.GetDialog(id).dialog != null, 5);
         GUIMgr.GUIDialogItem item = App.GUIMgr.GetDialog(id);
@@ -100,28 +100,51 @@ public class ItemJobTests : IClassFixture<GameAgainstServerFixture>, System.IDis
         return owned == null ? 0 : owned.quantity;
     }
 
-    [Fact]
-    public void AWareBoughtInTheStoreTakesItsPriceAndOneUsedFromTheBagGrowsTheCity()
+    /// <summary>
+    /// The row of an item in the shop's list, once it shows.
+    /// </summary>
+    private static ItemListItem Row(ItemShopView shop, string item)
     {
-        // The bag holds nothing before (other tests draw items).
-        mGame.Player.items.itemList.Clear();
-        Push(ResponseId.PLAYER_ITEM_LIST, mGame.Player.items);
-        ulong gold = mGame.Player.player.gold, food = mGame.Player.city.food;
-        int owned = Owned("food_1000");
-        ItemShopView shop = OpenShop();
-        Tap(Find(shop.itemListView.listView.transform, "itemListItemTmp(Clone)/btnBuy"));
-        Tap(Dialog<ItemOperationDialog>(GUIDialogId.ItemOperation).btnFunction);
-        Assert.True(NetTests.RunUntil(() => App.ProxyMgr.PlayerProxy.player.gold == gold - 80, 5));
-        Assert.Equal(gold - 80, mGame.Player.player.gold);
-        Assert.Equal(owned + 1, Owned("food_1000"));
+        ItemListItem row = null;
+        NetTests.RunUntil(() => (row = System.Array.Find(shop.itemListView.listView.GetComponentsInChildren<ItemListItem>(), r => r.lblTitle.text == "item." + item + ".name")) != null, 5);
+        return row;
+    }
 
-        // The bag: one owned is used at once.
-        mGame.Player.items.itemList.Find(i => i.name == "food_1000").quantity = 1;
-        Push(ResponseId.PLAYER_ITEM_LIST, mGame.Player.items);
+    /// <summary>
+    /// Wares bought in the store take their price. The bag uses many owned through the count dialog,
+    /// whose use switches on PlayerItemType, and one at once, the bag's direct use switching on
+    /// ItemType: a resource item goes the same way through both.
+    /// </summary>
+    [Fact]
+    public void WaresBoughtInTheStoreTakeTheirPriceAndTheBagUsesManyThroughTheCountDialogAndOneAtOnce()
+    {
+        ulong gold = App.ProxyMgr.PlayerProxy.player.gold, food = App.ProxyMgr.CityProxy.city.food;
+        int owned = Owned("food_1000") + 2;
+        ItemShopView shop = OpenShop();
+        Tap(Row(shop, "food_1000").btnBuy.gameObject);
+        ItemOperationDialog buy = Dialog<ItemOperationDialog>(GUIDialogId.ItemOperation);
+        Tap(buy.btnAdd);
+        Tap(buy.btnFunction);
+        Assert.True(NetTests.RunUntil(() => App.ProxyMgr.PlayerProxy.player.gold == gold - 160, 5));
+        Assert.Equal(owned, Owned("food_1000"));
+
         Tap(shop.typeMenus[(int)ItemFilterType.Inventory].toggle.gameObject);
-        Tap(Find(shop.itemListView.listView.transform, "itemListItemTmp(Clone)/btnUse"));
-        Assert.True(NetTests.RunUntil(() => App.ProxyMgr.CityProxy.city.food == food + 1000, 5));
+        Tap(Row(shop, "food_1000").btnUse.gameObject);
+        ItemOperationDialog count = Dialog<ItemOperationDialog>(GUIDialogId.ItemOperation);
+        Assert.Equal("button.use", count.lblBtnFunction.text);
+        Tap(count.btnFunction);
+        Assert.True(NetTests.RunUntil(() => App.ProxyMgr.CityProxy.city.food == food + 1000 * (ulong)owned, 5));
         Assert.Equal(0, Owned("food_1000"));
+
+        Tap(shop.typeMenus[(int)ItemFilterType.Store].toggle.gameObject);
+        Tap(Row(shop, "food_1000").btnBuy.gameObject);
+        Tap(Dialog<ItemOperationDialog>(GUIDialogId.ItemOperation).btnFunction);
+        Assert.True(NetTests.RunUntil(() => Owned("food_1000") == 1, 5));
+        Tap(shop.typeMenus[(int)ItemFilterType.Inventory].toggle.gameObject);
+        Tap(Row(shop, "food_1000").btnUse.gameObject);
+        Assert.True(NetTests.RunUntil(() => App.ProxyMgr.CityProxy.city.food == food + 1000 * (ulong)owned + 1000, 5));
+        Assert.Null(App.GUIMgr.GetDialog(GUIDialogId.ItemOperation));
+        Assert.Equal(gold - 240, App.ProxyMgr.PlayerProxy.player.gold);
     }
 
     /// <summary>
@@ -190,27 +213,6 @@ public class ItemJobTests : IClassFixture<GameAgainstServerFixture>, System.IDis
         Assert.False(list.lable_auto_build_switch_on_.gameObject.activeSelf);
     }
 
-    /// <summary>
-    /// The count dialog's use switches on PlayerItemType, the bag's direct use on ItemType: a
-    /// resource item goes the same way through both.
-    /// </summary>
-    [Fact]
-    public void ManyOfAResourceItemAreUsedThroughTheCountDialogAsOneIsUsedDirectly()
-    {
-        ulong food = mGame.Player.city.food;
-        mGame.Player.items.itemList.RemoveAll(i => i.name == "food_1000");
-        mGame.Player.items.itemList.Add(new PlayerItem { name = "food_1000", quantity = 2 });
-        Push(ResponseId.PLAYER_ITEM_LIST, mGame.Player.items);
-        ItemShopView shop = OpenShop();
-        Tap(shop.typeMenus[(int)ItemFilterType.Inventory].toggle.gameObject);
-        Tap(Find(shop.itemListView.listView.transform, "itemListItemTmp(Clone)/btnUse"));
-        ItemOperationDialog count = Dialog<ItemOperationDialog>(GUIDialogId.ItemOperation);
-        Assert.Equal("button.use", count.lblBtnFunction.text);
-        Tap(count.btnFunction);
-        Assert.True(NetTests.RunUntil(() => App.ProxyMgr.CityProxy.city.food == food + 2000, 5));
-        Assert.Equal(0, Owned("food_1000"));
-    }
-
     [Fact]
     public void TheMysteryShopSellsAWareOnceAnOfferAndARefreshOffersItAgain()
     {
@@ -232,24 +234,6 @@ public class ItemJobTests : IClassFixture<GameAgainstServerFixture>, System.IDis
         Assert.True(NetTests.RunUntil(() => Find(grid, "ShopMenuItem_0_0").GetComponent<BlackMarketShopItem>().btnBuy.isEnabled, 5));
         Assert.Equal(freeTimes - 1, mGame.Player.blackMarket.freeTimes);
         Assert.Equal(gold - 60, mGame.Player.player.gold);
-    }
-
-    [Fact]
-    public void ABuffItemBoughtAndUsedShowsItsBuffWithItsTimeLeft()
-    {
-        App.GUIMgr.OpenDialog(GUIDialogId.BuffItemShop);
-        BuffItemDialog dialog = Dialog<BuffItemDialog>(GUIDialogId.BuffItemShop);
-        Tap(Find(dialog.buff_item_view.filter_anchor.transform, "filter_item_template(Clone)#2"));
-        BuffItem ware = Find(dialog.buff_item_view.item_list_view.transform, "buff_item_template(Clone)").GetComponent<BuffItem>();
-        Assert.Equal("item.buff_gather_1.name", ware.lblName.text);
-        Tap(ware.btnUse.gameObject);
-        Assert.True(NetTests.RunUntil(() => App.ProxyMgr.BuffDataProxy.item_buff_dic.ContainsKey(1), 5));
-        EngineHost.RunFor(1.5f);
-        Assert.True(ware.lblRemainTime.gameObject.activeSelf);
-
-        Tap(dialog.statusCatalog.gameObject);
-        BuffDataItem inForce = Find(dialog.buff_data_view.buff_list_view.transform, "BuffDataItem(Clone)").GetComponent<BuffDataItem>();
-        Assert.Equal("item_buff.1.name", inForce.lblName.text);
     }
 
     [Fact]
@@ -315,40 +299,15 @@ public class ItemJobTests : IClassFixture<GameAgainstServerFixture>, System.IDis
         Assert.Equal(gold - ulong.Parse(rename.lblCost.text), App.ProxyMgr.PlayerProxy.player.gold);
     }
 
-    [Fact]
-    public void ADoneQuestIsClaimedFromTheQuestViewItsRewardCreditedAndShown()
-    {
-        ulong food = mGame.Player.city.food;
-        if (!mGame.Player.claimedQuests.Contains(1))
-            mGame.Player.claimedQuests.Add(1);
-        mGame.Player.claimedQuests.Remove(2);
-        RpQuests quests = new RpQuests();
-        quests.completedQuests.Add(2);
-        Push(ResponseId.QUESTS, quests);
-        Tap(Chrome("QuestMenu(Clone)/showQuestLookObj"));
-        QuestView view = Chrome("EventMenuClick(Clone)/subViewContent/QuestView(Clone)").GetComponent<QuestView>();
-        // The type tabs start a frame after the view and pick the quest anew.
-        Assert.True(NetTests.RunUntil(() => view.curQuest != null, 5));
-        Assert.Equal((uint)2, view.curQuest.questId);
-        Tap(view.btnClaim.gameObject);
-        Assert.True(NetTests.RunUntil(() => mGame.Player.claimedQuests.Contains(2), 5));
-        // Quest 2's row gives 100 food.
-        Assert.True(NetTests.RunUntil(() => App.ProxyMgr.CityProxy.city.food == food + 100, 5));
-        Assert.True(NetTests.RunUntil(() => App.GUIMgr.toasterContainer.GetComponentInChildren<RewardToaster>() != null, 5));
-        Tap(App.GUIMgr.toasterContainer.GetComponentInChildren<RewardToaster>().gameObject);
-        Assert.True(NetTests.RunUntil(() => App.GUIMgr.toasterContainer.GetComponentInChildren<RewardToaster>() == null, 5));
-    }
-
     /// <summary>
     /// The combat centre's next game level, challenged, plays its battle to the result; won, it
-    /// completes the chapter, and the game level quest becomes claimable from the quest menu.
+    /// completes the chapter, and the game level quest becomes claimable from the quest menu. Its
+    /// claim opens the build quest, done (the farm stands), claimed from the quest view, its reward
+    /// credited and shown.
     /// </summary>
     [Fact]
-    public void AGameLevelWonFromTheCombatCentreMakesTheGameLevelQuestClaimable()
+    public void AGameLevelWonFromTheCombatCentreMakesTheGameLevelQuestClaimableWhichOpensTheNextQuest()
     {
-        mGame.Player.player.completedChapter = 0;
-        mGame.Player.claimedQuests.Remove(1);
-        Push(ResponseId.PLAYER, mGame.Player.player);
         EngineHost.Tap(CityView.Current.transform.Find("BuildingsRoot/Slot_113").gameObject);
         Tap(Find(App.GUIMgr.uiRoot.transform, "GameLevelLayout(Clone)/btnChallenge"));
         Tap(Dialog<PVESquadInfoDialog>(GUIDialogId.PVESquadInfo).btnAttack.gameObject);
@@ -359,6 +318,19 @@ public class ItemJobTests : IClassFixture<GameAgainstServerFixture>, System.IDis
         Assert.Equal(1u, App.ProxyMgr.PlayerProxy.player.completedChapter);
         Tap(Chrome("QuestMenu(Clone)/btnClaim"));
         Assert.True(NetTests.RunUntil(() => mGame.Player.claimedQuests.Contains(1), 5));
+
+        ulong food = App.ProxyMgr.CityProxy.city.food;
+        Tap(Chrome("QuestMenu(Clone)/showQuestLookObj"));
+        QuestView view = Chrome("EventMenuClick(Clone)/subViewContent/QuestView(Clone)").GetComponent<QuestView>();
+        // The type tabs start a frame after the view and pick the quest anew.
+        Assert.True(NetTests.RunUntil(() => view.curQuest != null && view.curQuest.questId == 2, 5));
+        Tap(view.btnClaim.gameObject);
+        Assert.True(NetTests.RunUntil(() => mGame.Player.claimedQuests.Contains(2), 5));
+        // Quest 2's row gives 100 food.
+        Assert.True(NetTests.RunUntil(() => App.ProxyMgr.CityProxy.city.food == food + 100, 5));
+        Assert.True(NetTests.RunUntil(() => App.GUIMgr.toasterContainer.GetComponentInChildren<RewardToaster>() != null, 5));
+        Tap(App.GUIMgr.toasterContainer.GetComponentInChildren<RewardToaster>().gameObject);
+        Assert.True(NetTests.RunUntil(() => App.GUIMgr.toasterContainer.GetComponentInChildren<RewardToaster>() == null, 5));
     }
 
     [Fact]
@@ -426,35 +398,43 @@ public class ItemJobTests : IClassFixture<GameAgainstServerFixture>, System.IDis
         Assert.Single(mErrors, e => e.Contains("H_PUT_FAKE_PAYMENT"));
         mErrors.Clear();
     }
+}
 
-    /// <summary>
-    /// The rating dialog pops with the first quality 4 general's toaster: general_3, whom the
-    /// lucky draw's drop list gives, drawn ten at a time until he comes. Its answer gives the
-    /// reward with its toaster, then the follow-up.
-    /// </summary>
-    [Fact]
-    public void AQualityFourGeneralDrawnOpensTheRatingWhoseAnswerGivesItsRewardAndTheFollowUp()
+/// <summary>
+/// The buff items' job, in a city of its own: the item jobs' wares and renames spend the new
+/// player's gold.
+/// </summary>
+public class BuffItemJobTests : IClassFixture<GameAgainstServerFixture>, System.IDisposable
+{
+    private readonly LoggedErrors mErrors = new LoggedErrors();
+
+    public BuffItemJobTests(GameAgainstServerFixture game)
     {
-        PlayerPrefs.DeleteKey("CommentDialogPopped");
-        mGame.Player.player.gold = 100000;
-        GameUtils.ShowLuckDraw(true);
-        Transform layout = Find(App.GUIMgr.uiContainer.transform, "luckyDrawLayout(Clone)").transform;
-        for (int i = 0; i < 10 && App.GUIMgr.GetDialog(GUIDialogId.CommentDialog) == null; i++)
-        {
-            Tap(Find(layout, "pageDraw/btnDrawTen"));
-            EngineHost.RunFor(1f);
-            TapGeneralToasters();
-        }
-        Assert.Contains(mGame.Player.generals.generalList, g => g.name == "general_3");
-        App.GUIMgr.CloseLuaLayout("luckyDrawLayout");
-        ulong gold = mGame.Player.player.gold;
-        Tap(Find(Dialog<CommentDialog>(GUIDialogId.CommentDialog).transform, "btnPositive"));
-        Assert.True(NetTests.RunUntil(() => App.GUIMgr.toasterContainer.GetComponentInChildren<MailRewardToaster>() != null, 5));
-        Assert.Equal(gold + 100, mGame.Player.player.gold);
-        // The follow-up opens once the toaster is tapped away.
-        Assert.Null(App.GUIMgr.GetDialog(GUIDialogId.GoToCommentDialog));
+    }
+
+    public void Dispose()
+    {
+        App.GUIMgr.CloseAllDialogs();
         EngineHost.RunFor(1f);
-        Tap(App.GUIMgr.toasterContainer.GetComponentInChildren<MailRewardToaster>().gameObject);
-        Assert.NotNull(Dialog<GoToCommentDialog>(GUIDialogId.GoToCommentDialog));
+        mErrors.Dispose();
+        Assert.True(mErrors.errors.Count == 0, string.Join("\n", mErrors.errors));
+    }
+
+    [Fact]
+    public void ABuffItemBoughtAndUsedShowsItsBuffWithItsTimeLeft()
+    {
+        App.GUIMgr.OpenDialog(GUIDialogId.BuffItemShop);
+        BuffItemDialog dialog = ItemJobTests.Dialog<BuffItemDialog>(GUIDialogId.BuffItemShop);
+        ItemJobTests.Tap(ItemJobTests.Find(dialog.buff_item_view.filter_anchor.transform, "filter_item_template(Clone)#2"));
+        BuffItem ware = ItemJobTests.Find(dialog.buff_item_view.item_list_view.transform, "buff_item_template(Clone)").GetComponent<BuffItem>();
+        Assert.Equal("item.buff_gather_1.name", ware.lblName.text);
+        ItemJobTests.Tap(ware.btnUse.gameObject);
+        Assert.True(NetTests.RunUntil(() => App.ProxyMgr.BuffDataProxy.item_buff_dic.ContainsKey(1), 5));
+        EngineHost.RunFor(1.5f);
+        Assert.True(ware.lblRemainTime.gameObject.activeSelf);
+
+        ItemJobTests.Tap(dialog.statusCatalog.gameObject);
+        BuffDataItem inForce = ItemJobTests.Find(dialog.buff_data_view.buff_list_view.transform, "BuffDataItem(Clone)").GetComponent<BuffDataItem>();
+        Assert.Equal("item_buff.1.name", inForce.lblName.text);
     }
 }

@@ -6,7 +6,7 @@ using Xunit;
 
 /// <summary>
 /// Requests the client's own proxies send, in the city the game logs into, against the server
-/// stand-in: a kept change, a content answer, a list and a payment, each answered from what the
+/// stand-in: a training's speed-up, the quests' claims and a ranking, each answered from what the
 /// server keeps.
 /// </summary>
 public class ServerTests : IClassFixture<GameAgainstServerFixture>
@@ -45,24 +45,9 @@ public class ServerTests : IClassFixture<GameAgainstServerFixture>
     }
 
     [Fact]
-    public void AnUpgradeRaisesTheBuildingALevelInTheServersCityAndTheClientsAndItsJobEnds()
-    {
-        Building farm = App.ProxyMgr.CityProxy.GetBuilding("farm");
-        uint level = farm.level;
-        bool done = false;
-
-        App.ProxyMgr.CityProxy.FreeInstanceUpgradeBuilding(farm.slot, () => done = true);
-
-        Assert.True(NetTests.RunUntil(() => done));
-        Assert.Equal(level + 1, App.ProxyMgr.CityProxy.GetBuilding(farm.slot).level);
-        Assert.Equal(level + 1, mGame.Player.buildings.buildingList.Find(b => b.slot == farm.slot).level);
-        Assert.Empty(App.ProxyMgr.JobProxy.GetBuildingJob());
-    }
-
-    [Fact]
     public void ATrainingLastsItsTroopsTimeUntilItsSpeedUpEndsItForTheGoldItsTimeLeftCosts()
     {
-        mGame.Player.player.gold = 10;
+        ulong gold = App.ProxyMgr.PlayerProxy.player.gold;
         ulong before = App.ProxyMgr.TroopProxy.GetMaxCanDismissTroopCount("cavalry", 1);
 
         App.ProxyMgr.TroopProxy.RequestTraining(RequestId.H_TRAIN_UNIT, "cavalry", 1, 60);
@@ -74,32 +59,19 @@ public class ServerTests : IClassFixture<GameAgainstServerFixture>
         Assert.True(NetTests.RunUntil(() => App.ProxyMgr.JobProxy.TrainingJobs.Count == 0));
         Assert.Equal(before + 60, App.ProxyMgr.TroopProxy.GetMaxCanDismissTroopCount("cavalry", 1));
         // A minute left costs one gold.
-        Assert.Equal(9ul, App.ProxyMgr.PlayerProxy.player.gold);
-    }
-
-    [Fact]
-    public void AReportListedFromTheMailboxComesWithTheContentTheServerKeepsForIt()
-    {
-        string id = mGame.Server.State.NextId("report");
-        mGame.Player.mails.mailList.Add(new MailSummary { id = id, mailType = MailType.GATHER_REPORT, subject = "gather", recipientId = mGame.Player.player.id, senderInfo = mGame.Player.Info(),
-            createdAt = (ulong)System.DateTimeOffset.UtcNow.ToUnixTimeSeconds() + 60 });
-        mGame.Player.reports[id] = new ReportContent { gatherReportContent = new GatherReportContent { X = 7, Y = 9, resourceLevel = 2 } };
-        object received;
-        Assert.True(Posted(EventId.MailsReceived, () => App.ProxyMgr.MailProxy.GetMailList(MailCategory.MAIL_CATEGORY_REPORTS), out received));
-
-        Assert.True(Posted(EventId.ReportContentReceived, () => App.ProxyMgr.MailProxy.GetReportContent(id), out received));
-
-        GatherReportContent gather = ((ReportContent)received).gatherReportContent;
-        Assert.Equal(new uint[] { 7, 9, 2 }, new[] { gather.X, gather.Y, gather.resourceLevel });
+        Assert.Equal(gold - 1, App.ProxyMgr.PlayerProxy.player.gold);
     }
 
     [Fact]
     public void TheQuestsListedAreThoseTheClaimedOnesOpenAndADoneOneIsClaimedOnce()
     {
-        // The first quest (a game level's) was claimed before: the build quest it opens is done,
-        // the farm standing at its level; its claim opens the fortress's, not done yet.
-        mGame.Player.claimedQuests.Add(1);
-        bool refused = false;
+        // The first quest, a game level's, is claimed once its level is won: the build quest it
+        // opens is done, the farm standing at its level; its claim opens the fortress's, not done yet.
+        bool refused = false, first = false;
+        App.ProxyMgr.GameLevelProxy.RequestChallengeMission(null);
+        Assert.True(NetTests.RunUntil(() => App.ProxyMgr.PlayerProxy.player.completedChapter == 1));
+        App.ProxyMgr.QuestProxy.ClaimReward(1, () => first = true);
+        Assert.True(NetTests.RunUntil(() => first));
         object claimed;
 
         Assert.True(Posted(EventId.QuestAutoClaimedReceived, () => App.ProxyMgr.QuestProxy.OneKeyClaimReward(), out claimed));

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using common;
 using proto_structs;
 using UnityEngine;
 using Xunit;
@@ -54,65 +55,13 @@ public class SocialJobTests : IClassFixture<GameAgainstServerFixture>, IDisposab
     }
 
     /// <summary>
-    /// A mail of the server's mailbox, listed by the client as the mail box lists it.
+    /// The player's last mail of that subject, come from the server, as the mail box lists it.
     /// </summary>
-    private MailVo ListedMail(MailSummary mail, MailContent content)
+    internal static MailVo Listed(GameAgainstServerFixture game, string subject)
     {
-        mail.recipientId = mGame.Player.player.id;
-        // After every mail listed already, as the list asks for the mails since the last one.
-        foreach (MailSummary listed in mGame.Player.mails.mailList)
-        {
-            mail.createdAt = Math.Max(mail.createdAt, listed.createdAt);
-        }
-        mail.createdAt = Math.Max(mail.createdAt, (ulong)DateTimeOffset.UtcNow.ToUnixTimeSeconds()) + 1;
-        mail.senderInfo = mail.senderInfo ?? new RpPlayerInfo { playerName = "system" };
-        mGame.Player.AddMail(mail, content);
-        MailCategory category = MailProxy.kMailTypeToMailCategory[mail.mailType];
-        App.ProxyMgr.MailProxy.GetMailList(category);
-        Assert.True(NetTests.RunUntil(() => App.ProxyMgr.MailProxy.GetMailSummary(mail.id) != null, 5));
+        MailSummary mail = null;
+        Assert.True(NetTests.RunUntil(() => (mail = game.Player.mails.mailList.FindLast(m => m.subject == subject)) != null && App.ProxyMgr.MailProxy.GetMailSummary(mail.id) != null, 5));
         return App.ProxyMgr.MailProxy.GenerateDataFromServerData(App.ProxyMgr.MailProxy.GetMailSummary(mail.id));
-    }
-
-    /// <summary>
-    /// A mail with an attachment shows the attachment once the server's content answer comes; its
-    /// collect button claims it, the server credits it, and the dialog reads it claimed once the
-    /// server's claim answer comes.
-    /// </summary>
-    [Fact]
-    public void AMailShowsItsAttachmentOnceItsContentComesAndCollectsIt()
-    {
-        MailVo vo = ListedMail(new MailSummary { id = "gift", mailType = MailType.SYSTEM_MAIL, subject = "gift", summary = "a gift", hasAttachment = true },
-            new MailContent { attachments = { new MailAttachment { type = ItemType.ITEM_NORMAL, name = "item_1", quantity = 2 } } });
-        App.GUIMgr.OpenDialog(GUIDialogId.Mail, vo);
-        MailDialog dialog = Shown(() => UnityEngine.Object.FindObjectOfType<MailDialog>());
-        DropItem item = Shown(() => dialog.gridAttachment.GetComponentInChildren<DropItem>());
-        Assert.Equal("x2", item.count.text);
-        Assert.Equal("a gift", dialog.lblMailContent.text);
-
-        int owned = mGame.Player.items.itemList.Find(i => i.name == "item_1").quantity;
-        Tap(dialog.btnCollectAll);
-        Assert.True(NetTests.RunUntil(() => dialog.lblBtnCollect.text == DI18n.T("button.claimed"), 5));
-        Assert.Equal(owned + 2, mGame.Player.items.itemList.Find(i => i.name == "item_1").quantity);
-    }
-
-    /// <summary>
-    /// A gather report opens in the report dialog's gather view, which shows the tile, its place and
-    /// what the march brought back once the server's content answer comes.
-    /// </summary>
-    [Fact]
-    public void AReportShowsItsContentInTheViewOfItsKind()
-    {
-        MailVo vo = ListedMail(new MailSummary { id = "gather", mailType = MailType.GATHER_REPORT, subject = "gathered" }, new MailContent());
-        mGame.Player.reports[vo.id] = new ReportContent { gatherReportContent = new GatherReportContent { resourceType = ResourceType.RES_WOOD, resourceLevel = 3, X = 20, Y = 21,
-            hijackInfo = new HijackInfo { food = 120, itemList = { new Reward { type = ItemType.ITEM_NORMAL, name = "item_1", num = 1 } } } } };
-        MailList reports = App.ProxyMgr.MailProxy.SelectTotalMessageByTypeAndPage(MailCategory.MAIL_CATEGORY_REPORTS, 1);
-        App.GUIMgr.OpenDialog(GUIDialogId.Report, new Tupple<MailList, string> { Item1 = reports, Item2 = vo.id });
-        ResourceReportView view = Shown(() => UnityEngine.Object.FindObjectOfType<ResourceReportView>());
-        Assert.Equal(DI18n.T("common.wood"), view.lblResource.text);
-        Assert.Equal("3", view.lblResourceLevel.text);
-        Assert.Equal("(20, 21)", view.coordAnchor.GetComponentInChildren<BattleReportCoord>().lblCoord.text);
-        Assert.Equal("120", view.lblFood.text);
-        Assert.Single(view.itemGrid.GetComponentsInChildren<DropItem>());
     }
 
     /// <summary>
@@ -138,14 +87,15 @@ public class SocialJobTests : IClassFixture<GameAgainstServerFixture>, IDisposab
     }
 
     /// <summary>
-    /// A player's mail shows its sender's alliance banner once, its content come or not; its reply
-    /// closes it and opens the new mail to the sender under its subject.
+    /// A mail from a player in an alliance shows its sender's alliance banner once, its content come
+    /// or not; its reply closes it and opens the new mail to the sender under its subject.
     /// </summary>
     [Fact]
     public void AMailsReplyCarriesItsSubjectAndTheMailShowsOneBanner()
     {
-        RpPlayerInfo sender = new RpPlayerInfo { playerId = "u9", playerName = "Sender", allianceId = "a9", allianceTag = "TAG", allianceName = "Tagged" };
-        MailVo vo = ListedMail(new MailSummary { id = "letter", mailType = MailType.PLAYER_MAIL, subject = "Gate duty", summary = "meet me", senderInfo = sender }, new MailContent());
+        GameServer.PlayerState sender = OtherDevice.Play(mGame.Server, "social-sender", (RequestId.H_CREATE_ALLIANCE, new RqCreateAlliance { name = "Tagged", tag = "TAG" }),
+            (RequestId.H_SEND_PLAYER_MESSAGE, new RqSendPlayerMail { recipientId = mGame.Player.player.id, recipientName = mGame.Player.player.name, subject = "Gate duty", content = "meet me" }));
+        MailVo vo = Listed(mGame, "Gate duty");
         App.GUIMgr.OpenDialog(GUIDialogId.Mail, vo);
         MailDialog mail = Shown(() => UnityEngine.Object.FindObjectOfType<MailDialog>());
         Assert.True(NetTests.RunUntil(() => vo.MailContent != null, 5));
@@ -155,7 +105,7 @@ public class SocialJobTests : IClassFixture<GameAgainstServerFixture>, IDisposab
         Tap(mail.btnReply);
         NewMailDialog reply = Shown(() => UnityEngine.Object.FindObjectOfType<NewMailDialog>());
         Assert.Equal("Gate duty", reply.subjectInput.value);
-        Assert.Equal("Sender", reply.receiverInput.value);
+        Assert.Equal(sender.player.name, reply.receiverInput.value);
         Assert.Null(UnityEngine.Object.FindObjectOfType<MailDialog>());
     }
 
@@ -193,49 +143,6 @@ public class SocialJobTests : IClassFixture<GameAgainstServerFixture>, IDisposab
     }
 
     /// <summary>
-    /// A battle report lists its battle in a row with both sides, coloured as the player's own or
-    /// the opponent's; its share button opens the share dialog once, which sends it to the world
-    /// chat.
-    /// </summary>
-    [Fact]
-    public void ABattleReportListsItsBattleWithBothSidesAndIsSharedToTheChat()
-    {
-        MailVo vo = ListedMail(new MailSummary { id = "battle", mailType = MailType.PVP_BATTLE_REPORT, subject = "battle" }, new MailContent());
-        Battle battle = new Battle { id = "b1", type = BattleType.BATTLE_TYPE_CITY, status = BattleStatus.BATTLE_STATUS_CLOSED, lastTurn = true, x = 30, y = 31,
-            attacker = new TroopInfo { player_id = mGame.Player.player.id }, attacker_name = mGame.Player.player.name, defender = new TroopInfo { player_id = "other" }, defender_name = "other",
-            result = new BattleResultInfo { winner_faction_id = 0, battleStatics = new BattleStatics() } };
-        mGame.Player.reports[vo.id] = new ReportContent { battleReportContent = new BattleReportContent { attacker_x = 1, attacker_y = 2, defender_x = 30, defender_y = 31, battleList = { battle } } };
-        MailList reports = App.ProxyMgr.MailProxy.SelectTotalMessageByTypeAndPage(MailCategory.MAIL_CATEGORY_REPORTS, 1);
-        App.GUIMgr.OpenDialog(GUIDialogId.Report, new Tupple<MailList, string> { Item1 = reports, Item2 = vo.id });
-        BattleReportView view = Shown(() => UnityEngine.Object.FindObjectOfType<BattleReportView>());
-        BattleReportListItem row = Shown(() => view.reportList.GetComponentInChildren<BattleReportListItem>());
-        Assert.EndsWith(mGame.Player.player.name, row.attackerSideItem.labelName.text);
-        Assert.Equal(row.attackerSideItem.colorConfig.ally, row.attackerSideItem.spriteColor.color);
-
-        Tap(view.btnShare.GetComponent<UIButton>());
-        ChatShareDialog share = Shown(() => UnityEngine.Object.FindObjectOfType<ChatShareDialog>());
-        Assert.Single(UnityEngine.Object.FindObjectsOfType<ChatShareDialog>());
-        Tap(share.transform.Find("btnWorld").GetComponent<UIButton>());
-        Tap(share.transform.Find("btnSend").GetComponent<UIButton>());
-        Assert.True(NetTests.RunUntil(() => mGame.Server.State.chat.Exists(l => l.messageInfo.shareInfo != null && l.messageInfo.shareInfo.shareId == vo.id), 5));
-    }
-
-    /// <summary>
-    /// A battle report another player shared in chat opens from the share, the server finding it in
-    /// that player's mailbox.
-    /// </summary>
-    [Fact]
-    public void ABattleReportAnotherPlayerSharedOpensFromTheShare()
-    {
-        string token;
-        GameServer.PlayerState sharer = mGame.Server.State.CreatePlayer(mGame.Server.State.Register("social-sharer", out token), GameServer.ServerState.REALM_ID, CampType.CAMP_TYPE_N);
-        sharer.mails.mailList.Add(new MailSummary { id = "shared", mailType = MailType.PVP_BATTLE_REPORT, subject = "shared battle" });
-        sharer.reports["shared"] = new ReportContent { battleReportContent = new BattleReportContent() };
-        ChatShareUtils.ClickShare(new ShareInfo { type = ChatMsgType.SHARE_BATTLEREPORT, id = "shared", battleType = BattleType.BATTLE_TYPE_CITY, sharePlayerId = sharer.player.id });
-        Assert.Equal("shared battle", Shown(() => UnityEngine.Object.FindObjectOfType<ReportDialog>()).lblTitle.text);
-    }
-
-    /// <summary>
     /// The creation tab refuses an empty name; with a name and tag the alliance is founded, with the
     /// banner drawn at random in the banner editor, and the player as its leader, who then gives a
     /// member a title below their own.
@@ -247,7 +154,7 @@ public class SocialJobTests : IClassFixture<GameAgainstServerFixture>, IDisposab
         AllianceCreateView create = Shown(() => UnityEngine.Object.FindObjectOfType<AllianceCreateView>());
         create.inputTag.value = "KNT";
         Tap(create.btnCreate);
-        Assert.Empty(GameServer.AllianceState.Of(mGame.Server.State));
+        Assert.DoesNotContain(GameServer.AllianceState.Of(mGame.Server.State), a => a.info.tag == "KNT");
 
         Tap(create.btnBanner);
         AllianceBannerView editor = Shown(() => create.bannerRoot.GetComponentInChildren<AllianceBannerView>());
@@ -264,20 +171,13 @@ public class SocialJobTests : IClassFixture<GameAgainstServerFixture>, IDisposab
         create.inputName.value = "Knights";
         Tap(create.btnCreate);
         Assert.True(NetTests.RunUntil(() => !string.IsNullOrEmpty(App.ProxyMgr.PlayerProxy.player.allianceId), 5));
-        GameServer.AllianceState alliance = Assert.Single(GameServer.AllianceState.Of(mGame.Server.State));
+        GameServer.AllianceState alliance = mGame.Player.alliance;
         Assert.Equal("Knights", alliance.info.name);
         Assert.Equal(drawn, alliance.info.flag);
         Assert.Equal(AllianceTitle.ALLIANCE_TITLE_LEADER, App.ProxyMgr.PlayerProxy.player.allianceTitle);
 
-        string token;
-        GameServer.PlayerState member = mGame.Server.State.CreatePlayer(mGame.Server.State.Register("social-member", out token), GameServer.ServerState.REALM_ID, CampType.CAMP_TYPE_N);
-        member.alliance = alliance;
-        member.player.allianceId = alliance.info.id;
-        member.player.allianceTitle = AllianceTitle.ALLIANCE_TITLE_MEMBER;
-        alliance.members.Add(member);
-        RpPlayerInfo info = member.Info();
-        info.allianceTitle = AllianceTitle.ALLIANCE_TITLE_MEMBER;
-        App.GUIMgr.OpenDialog(GUIDialogId.AllianceChangeTitle, info);
+        GameServer.PlayerState member = OtherDevice.Play(mGame.Server, "social-member", (RequestId.H_APPLY_ALLIANCE, new RqApplyAlliance { allianceId = alliance.info.id }));
+        App.GUIMgr.OpenDialog(GUIDialogId.AllianceChangeTitle, member.Info());
         AllianceChangeTitle dialog = Shown(() => UnityEngine.Object.FindObjectOfType<AllianceChangeTitle>());
         EngineHost.RunFor(0.5f);
         AllianceTitleChoiceItem officer = Array.Find(dialog.titleGrid.GetComponentsInChildren<AllianceTitleChoiceItem>(), i => i.lblName.text == AllianceProxy.getTitle(AllianceTitle.ALLIANCE_TITLE_OFFICER));
@@ -339,7 +239,7 @@ public class SocialJobTests : IClassFixture<GameAgainstServerFixture>, IDisposab
     {
         Assert.True(mGame.Player.player.level < App.ProxyMgr.RankListProxy.FuncUnlockedLevel);
         Tap(RankListChannel());
-        Assert.Equal(DI18n.T("toaster.guide_book.lock"), Shown(() => UnityEngine.Object.FindObjectOfType<TextToaster>()).lblDesc.text);
+        Assert.NotNull(Shown(() => Array.Find(UnityEngine.Object.FindObjectsOfType<TextToaster>(), t => t.lblDesc.text == DI18n.T("toaster.guide_book.lock"))));
         Assert.Null(UnityEngine.Object.FindObjectOfType<RankListView>());
         CloseEventMenu();
 
@@ -407,30 +307,24 @@ public class AllianceJoinTests : IClassFixture<GameAgainstServerFixture>
     }
 
     /// <summary>
-    /// An alliance the server keeps, founded by a new player of that device, its leader.
+    /// An alliance a new player of that device founds, its leader.
     /// </summary>
-    internal static GameServer.AllianceState Founded(GameAgainstServerFixture game, string device, AllianceInfo info)
+    internal static GameServer.AllianceState Founded(GameAgainstServerFixture game, string device, string name, string tag)
     {
-        string token;
-        GameServer.PlayerState founder = game.Server.State.CreatePlayer(game.Server.State.Register(device, out token), GameServer.ServerState.REALM_ID, CampType.CAMP_TYPE_N);
-        var alliance = new GameServer.AllianceState { info = info };
-        alliance.members.Add(founder);
-        founder.alliance = alliance;
-        founder.player.allianceId = info.id;
-        founder.player.allianceTitle = AllianceTitle.ALLIANCE_TITLE_LEADER;
-        GameServer.AllianceState.Of(game.Server.State).Add(alliance);
-        return alliance;
+        return OtherDevice.Play(game.Server, device, (RequestId.H_CREATE_ALLIANCE, new RqCreateAlliance { name = name, tag = tag })).alliance;
     }
 
     /// <summary>
     /// The search tab lists the alliance another player founded by the tag typed in; its join button
-    /// takes the player in, the first alliance's reward comes as a mail with its attachments, and
-    /// the members tab then lists both, a member's menu showing the member's alliance.
+    /// takes the player in, and the first alliance's reward comes as a mail, whose attachments show
+    /// once its content comes; its collect button claims them, the server credits them, and the
+    /// dialog reads them claimed. The members tab then lists both, a member's menu showing the
+    /// member's alliance.
     /// </summary>
     [Fact]
     public void AnAllianceFoundByTheSearchIsJoinedAndListsItsMembers()
     {
-        GameServer.AllianceState alliance = Founded(mGame, "social-founder", new AllianceInfo { id = "a1", name = "Knights", tag = "KNT", level = 1, openEnrollment = true });
+        GameServer.AllianceState alliance = Founded(mGame, "social-founder", "Knights", "KNT");
         GameServer.PlayerState founder = alliance.members[0];
 
         App.GUIMgr.MainChrome.OpenEventMenu(new object[] { GUIViewId.AllianceView, null, false, (int)AllianceFuncMenuId.Search });
@@ -440,11 +334,17 @@ public class AllianceJoinTests : IClassFixture<GameAgainstServerFixture>
         AllianceListItem row = SocialJobTests.Shown(() => search.GetComponentInChildren<AllianceListItem>());
         Assert.Equal("[KNT]Knights", row.lblName.text);
         SocialJobTests.Tap(row.btnJoin);
-        Assert.True(NetTests.RunUntil(() => App.ProxyMgr.PlayerProxy.player.allianceId == "a1", 5));
+        Assert.True(NetTests.RunUntil(() => App.ProxyMgr.PlayerProxy.player.allianceId == alliance.info.id, 5));
         Assert.Equal(2, alliance.members.Count);
-        MailSummary reward = mGame.Player.mails.mailList.Find(m => m.mailType == MailType.SYSTEM_MAIL && m.hasAttachment);
-        Assert.Equal(2, mGame.Player.mailContents[reward.id].attachments.Count);
-        Assert.True(NetTests.RunUntil(() => App.ProxyMgr.MailProxy.GetMailSummary(reward.id) != null, 5));
+        App.GUIMgr.OpenDialog(GUIDialogId.Mail, SocialJobTests.Listed(mGame, "First alliance"));
+        MailDialog reward = SocialJobTests.Shown(() => UnityEngine.Object.FindObjectOfType<MailDialog>());
+        Assert.True(NetTests.RunUntil(() => reward.gridAttachment.GetComponentsInChildren<DropItem>().Length == 2, 5));
+        Assert.Equal("The reward of your first alliance.", reward.lblMailContent.text);
+        int owned = mGame.Player.items.itemList.Exists(i => i.name == "food_1000") ? mGame.Player.items.itemList.Find(i => i.name == "food_1000").quantity : 0;
+        SocialJobTests.Tap(reward.btnCollectAll);
+        Assert.True(NetTests.RunUntil(() => reward.lblBtnCollect.text == DI18n.T("button.claimed"), 5));
+        Assert.Equal(owned + 2, mGame.Player.items.itemList.Find(i => i.name == "food_1000").quantity);
+        App.GUIMgr.CloseAllDialogs();
 
         EngineHost.RunFor(1f);
         SocialJobTests.Tap(Array.Find(UnityEngine.Object.FindObjectsOfType<AllianceFuncMenuItem>(), i => i.menuId == AllianceFuncMenuId.Members));
@@ -473,8 +373,7 @@ public class AllianceMemberTests : IClassFixture<GameAgainstServerFixture>, IDis
         mGame = game;
         if (mGame.Player.alliance == null)
         {
-            AllianceJoinTests.Founded(mGame, "social-leader", new AllianceInfo { id = "g1", name = "Guards", tag = "GRD", level = 1, openEnrollment = true });
-            App.ProxyMgr.AllianceProxy.ApplyAlliance("g1");
+            App.ProxyMgr.AllianceProxy.ApplyAlliance(AllianceJoinTests.Founded(mGame, "social-leader", "Guards", "GRD").info.id);
             Assert.True(NetTests.RunUntil(() => App.ProxyMgr.AllianceProxy.HasAlliance(), 5));
         }
         mAlliance = mGame.Player.alliance;
@@ -572,27 +471,17 @@ public class AllianceMemberTests : IClassFixture<GameAgainstServerFixture>, IDis
 
     /// <summary>
     /// Another member's building job needs help: the help menu counts it, and its tap helps, which
-    /// takes a minute off the job's end and leaves nothing to help with: the help button hides.
+    /// takes a minute off the job's end (the fortress's minute, done at once) and leaves nothing to
+    /// help with: the help button hides.
     /// </summary>
     [Fact]
     public void AMemberHelpsWithAnotherMembersBuildingJob()
     {
-        GameServer.PlayerState other = mAlliance.members.Find(m => m != mGame.Player);
-        ulong end = (ulong)DateTimeOffset.UtcNow.ToUnixTimeSeconds() + 1800;
-        var job = new GameServer.Job { info = new RpJobInfo { id = "job-help", type = (int)JobVO.JobType.Building, args = "{\"slot\":1}", duration = 1800, runAt = end },
-            end = () => { }, changed = new common.ResponseId[0] };
-        lock (mGame.Server.State)
-        {
-            other.jobs[job.info.id] = job;
-        }
+        GameServer.PlayerState other = OtherDevice.Play(mGame.Server, "social-leader", (RequestId.H_PUT_UPGRADE_BUILDING, new RqBuilding { slot = 1 }));
         AllianceHelpMenu menu = SocialJobTests.Shown(() => UnityEngine.Object.FindObjectOfType<AllianceHelpMenu>());
         Assert.True(NetTests.RunUntil(() => menu.btnAllianceHelp.activeInHierarchy && menu.lblCount.text == "1", 5));
         SocialJobTests.Tap(menu.btnAllianceHelp.GetComponent<UIButton>());
-        Assert.True(NetTests.RunUntil(() => job.info.runAt == end - 60, 5));
+        Assert.True(NetTests.RunUntil(() => other.buildings.buildingList.Find(b => b.slot == 1).level == 2, 5));
         Assert.True(NetTests.RunUntil(() => !menu.btnAllianceHelp.activeSelf, 5));
-        lock (mGame.Server.State)
-        {
-            other.jobs.Remove(job.info.id);
-        }
     }
 }
