@@ -1,7 +1,9 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using GDSKit;
+using ProtoBuf;
 using proto_structs;
 using UnityEngine;
 using Xunit;
@@ -101,6 +103,31 @@ public class DataTests
         Assert.Contains("line 2", unclosed.Message);
 
         Assert.Throws<FormatException>(() => CSVParser.GetAsInt("ten"));
+    }
+
+    [Fact]
+    public void EveryProtocolMessageRoundTripsThroughProtobuf()
+    {
+        var messages = typeof(RpData).Assembly.GetTypes()
+            .Where(t => t.Namespace == "proto_structs" && t.IsClass && t.GetCustomAttribute<ProtoContractAttribute>() != null)
+            .ToList();
+        Assert.True(messages.Count > 400);
+        foreach (Type type in messages)
+        {
+            object back;
+            try
+            {
+                var stream = new MemoryStream();
+                Serializer.NonGeneric.Serialize(stream, Activator.CreateInstance(type));
+                stream.Position = 0;
+                back = Serializer.NonGeneric.Deserialize(type, stream);
+            }
+            catch (Exception e)
+            {
+                throw new Exception(type.Name + ": " + e.Message, e);
+            }
+            Assert.IsType(type, back);
+        }
     }
 
     [Fact]
