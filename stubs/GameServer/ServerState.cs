@@ -246,7 +246,7 @@ namespace GameServer
                 state.buildings.buildingList.Add(new Building { id = state.player.id + "_b12", name = "infantrycamp", level = 1, slot = 12 });
                 state.buildings.buildingList.Add(new Building { id = state.player.id + "_b29", name = "farm", level = 1, slot = 29 });
                 state.resBuildings.resBuildingList.Add(new ResBuilding { slot = 29, lastUpdatedAt = state.player.createAt });
-                state.generals.generalList.Add(new General { id = state.player.id + "_g1", name = "general_1", level = 1, teamPosition = -1 });
+                state.generals.generalList.Add(new General { id = NextId(state.player.id + "_g"), name = "general_1", level = 1, teamPosition = -1 });
                 state.items.itemList.Add(new PlayerItem { name = "item_1", quantity = 1 });
                 state.mails.category = MailCategory.MAIL_CATEGORY_MAILS;
                 state.AddMail(new MailSummary { id = state.player.id + "_m1", mailType = MailType.SYSTEM_MAIL, senderId = "system", senderName = "system",

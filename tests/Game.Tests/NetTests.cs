@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
@@ -587,9 +588,12 @@ public class TutorialTests : IDisposable
         Assert.Null(UnityEngine.Object.FindObjectOfType<FTEModule>());
         Assert.Equal(Assert.Single(mServer.State.Register(App.ProxyMgr.ApplicationProxy.mobileId, out _).players.Values).player.id,
             App.ProxyMgr.PlayerProxy.player.id);
-        // It has what the tutorial did: the two game levels won, quest 1 claimed.
+        // It has what the tutorial did: the two game levels won, quest 1 claimed, its generals
+        // each a general of his own.
         Assert.Equal(2u, App.ProxyMgr.PlayerProxy.player.completedChapter);
         Assert.DoesNotContain(App.ProxyMgr.QuestProxy.GetAllQuests(), quest => quest.questId == 1);
+        List<General> generals = App.ProxyMgr.GeneralProxy.GeneralList.generalList;
+        Assert.Equal(generals.Count, generals.Select(general => general.id).Distinct().Count());
     }
 
     [Fact]
