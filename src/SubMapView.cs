@@ -108,10 +108,18 @@ public class SubMapView : MonoBehaviour
         shell.SetPitch(MapView.Current.CameraPitch);
         mShells[c] = shell;
         // A stronghold hears its fortress's camp until it is recycled; a boss shows its level,
-        // model and life; an alliance's stronghold and boss show their alliance.
+        // model and life; an alliance's stronghold and boss show their alliance; a city its name,
+        // level, shield and defence.
         MapTileStrongholdShell stronghold = shell as MapTileStrongholdShell;
         MapTileShellPVEBoss boss = shell as MapTileShellPVEBoss;
-        if (stronghold != null)
+        MapCity city = shell is MapTileShellCity ? App.ProxyMgr.MapProxy.GetTileData(c).cityData : null;
+        if (city != null)
+        {
+            shell.AttachPart(ObjectPoolManager.Instance().GetObject(MapPrefabDef.GetMapTileCityPfbName(city.cityLevel, city.playerCampPosition, city.skinInfo)));
+            ((MapTileShellCity)shell).SetData(city.cityName, city, city.satelliteCities, city.cityLevel, App.ProxyMgr.PlayerProxy.player.campType, city.defenseUntil,
+                TempRelationFunc.GetRelation(city.playerId, city.allianceId, city.camp), city.placedFlagAlliance, city.allianceTag, city.allianceFlag);
+        }
+        else if (stronghold != null)
         {
             stronghold.InitTile();
         }

@@ -3,9 +3,7 @@
 // off (its time counting down only while on). The castle skins: one is owned by using its item (the
 // skin of its parameter_1, for its skin row's last_time, 0 for good), and worn (0 the city's own
 // look); the sundry option drops the skins whose time is over. A block the fortress has unlocked
-// gets its building (level 0) on its first tap. A damaged city's repair starts its recovery; a
-// destroyed city's debuff tells where it stood and how often it fell, and its rebuild puts it back
-// there. The city is damaged nowhere here yet: a battle against it does not lower its defence.
+// gets its building (level 0) on its first tap.
 using System;
 using System.Collections.Generic;
 using common;
@@ -139,47 +137,6 @@ namespace GameServer
             }
             mPlayer.buildings.buildingList.Add(new Building { id = mServer.State.NextId("building"), name = block["building"].Split(';')[0], slot = rq.slotId });
             Send(ResponseId.BUILDING_LIST, mPlayer.buildings);
-        }
-
-        [Answers(RequestId.H_REPAIRE_CITY)]
-        private void OnRepairCity(RqData rq)
-        {
-            if (mPlayer.city.curCityDefenceVal >= mPlayer.city.maxCityDefenceVal)
-            {
-                throw new Refusal(null, "the city is not damaged");
-            }
-            mPlayer.city.cityStatus = CityStatusType.CITYSTATUS_RECOVERING;
-            mPlayer.city.recoverAt = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
-            Send(ResponseId.CITY, mPlayer.city);
-        }
-
-        [Answers(RequestId.H_GET_CITY_DESTROY_DEBUFF)]
-        private void OnCityDestroyDebuff(RqCityDestroyDebuff rq)
-        {
-            Send(ResponseId.CITY_DESTROY_DEBUFF, DestroyDebuff());
-        }
-
-        /// <summary>
-        /// The destroyed city back where it stood, its defence whole.
-        /// </summary>
-        [Answers(RequestId.H_REBUILD_CITY)]
-        private void OnRebuildCity(RqData rq)
-        {
-            string[] at = DestroyDebuff().exInfo.Split(',');
-            mPlayer.city.x = uint.Parse(at[0]);
-            mPlayer.city.y = uint.Parse(at[1]);
-            mPlayer.city.cityStatus = CityStatusType.CITYSTATUS_NONE;
-            mPlayer.city.curCityDefenceVal = mPlayer.city.maxCityDefenceVal;
-            Send(ResponseId.CITY, mPlayer.city);
-        }
-
-        private RpCityDestroyDebuff DestroyDebuff()
-        {
-            if (mPlayer.city.cityStatus != CityStatusType.CITYSTATUS_BROKEN || mPlayer.destroyDebuff == null)
-            {
-                throw new Refusal(null, "the city is not destroyed");
-            }
-            return mPlayer.destroyDebuff;
         }
     }
 }

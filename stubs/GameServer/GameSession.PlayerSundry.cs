@@ -56,6 +56,7 @@ namespace GameServer
                 mPlayer.energyDay = today;
                 mPlayer.energyBought = 0;
             }
+            SpawnEnergy();
             int times = 1;
             foreach (var vip in mServer.Table("vip"))
             {

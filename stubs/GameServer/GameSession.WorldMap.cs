@@ -160,7 +160,9 @@ namespace GameServer
         [Answers(RequestId.H_POST_ATTACK_MARCH)]
         private void OnAttackMarch(RqAttackMarch rq)
         {
+            uint energy = AttackEnergy(rq.toX, rq.toY);
             StartMarch(rq.marchTeamId, MarchType.ATTACK_MARCH, MarchSubType.PVP_MARCH, MarchLineModel.MARCH_LINE_ATTACK_MARCHING, rq.fromX, rq.fromY, rq.toX, rq.toY);
+            SpendEnergy(energy);
         }
 
         [Answers(RequestId.H_POST_PVE_BOSS_ATTACK_MARCH)]
@@ -775,8 +777,8 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The attack is fought at once, the attacking team against the city's defence team, and
-        /// both sides get its report.
+        /// The attack is fought at once, the attacking team against the city's defence team, won it
+        /// lowers the city's defence, and both sides get its report.
         /// </summary>
         private void Fight(PlayerState player, MarchInfo march, MarchCargo cargo, PlayerState target, long now)
         {
@@ -789,6 +791,7 @@ namespace GameServer
             march.marchLineModel = won ? MarchLineModel.MARCH_LINE_ATTACK_WIN : MarchLineModel.MARCH_LINE_ATTACK_LOSS;
             BattleReportContent content = new BattleReportContent { attacker_x = march.from.x, attacker_y = march.from.y, defender_x = march.to.x, defender_y = march.to.y };
             content.battleList.Add(battle);
+            Besiege(target, battle, content, now);
             foreach (PlayerState side in new[] { player, target })
             {
                 Report(side, MailType.PVP_BATTLE_REPORT, won == (side == player) ? "battle_win" : "battle_lose", new ReportContent { battleReportContent = content });

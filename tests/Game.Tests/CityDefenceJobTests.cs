@@ -1,0 +1,262 @@
+using System.Collections.Generic;
+using proto_structs;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// A city's defence against another device's attack, its repair, its destruction and rebuild, and
+/// the energy a PvE attack takes, in the city the game logs into against the server stand-in; the
+/// other device is logged into as the player does, and the test's own after.
+/// </summary>
+public class CityDefenceJobTests : IClassFixture<GameAgainstServerFixture>, System.IDisposable
+{
+    private readonly GameAgainstServerFixture mGame;
+    private readonly List<string> mErrors = new List<string>();
+
+    public CityDefenceJobTests(GameAgainstServerFixture game)
+    {
+        mGame = game;
+        Application.logMessageReceived += OnLog;
+    }
+
+    private void OnLog(string condition, string stackTrace, LogType type)
+    {
+        if (type != LogType.Log && type != LogType.Warning)
+            mErrors.Add(type + ": " + condition + "\n" + stackTrace);
+    }
+
+    public void Dispose()
+    {
+        Application.logMessageReceived -= OnLog;
+        Assert.True(mErrors.Count == 0, string.Join("\n", mErrors));
+    }
+
+    private static void Tap(GameObject go)
+    {
+        EngineHost.Tap(go);
+        EngineHost.RunFor(0.5f);
+    }
+
+    private static T Dialog<T>(GUIDialogId id) where T : Component
+    {
+        NetTests.RunUntil(() => App.GUIMgr.GetDialog(id) != null && App.GUIMgr.GetDialog(id).dialog != null, 5);
+        return App.GUIMgr.GetDialog(id).dialog.GetComponent<T>();
+    }
+
+    /// <summary>
+    /// The one request refused since the last look is the one error the client logs.
+    /// </summary>
+    private void Refused(common.RequestId request)
+    {
+        Assert.True(NetTests.RunUntil(() => mErrors.Count > 0, 5));
+        Assert.Single(mErrors, e => e.Contains("Request error " + request));
+        mErrors.Clear();
+    }
+
+    /// <summary>
+    /// The game started anew on the device, in its player's city.
+    /// </summary>
+    private void LogInAs(string device)
+    {
+        App.OnApplicationQuit();
+        TestSupport.StartGame(System.IO.Directory.CreateTempSubdirectory("defence-tests-").FullName, OnLog);
+        PlayerPrefs.SetString("EmptyPlatformDeviceId", device);
+        AppEnv.LoginBot = true;
+        Assert.True(NetTests.RunUntil(() => GStatusMgr.Instant.CurrentStatus == GStatusId.Playing && CityView.Current != null
+            && CityView.Current.buildingManager != null && CityView.Current.buildingManager.BuildingGameObjects.Count > 0, 60));
+        AppEnv.LoginBot = false;
+        EngineHost.RunFor(3f);
+    }
+
+    /// <summary>
+    /// Another device's player, whose city the map shows once the game is started anew (a block
+    /// the map has is not asked for again while it stays in view).
+    /// </summary>
+    private GameServer.PlayerState Other(string device)
+    {
+        string token;
+        GameServer.PlayerState other = mGame.Server.State.CreatePlayer(mGame.Server.State.Register(device, out token), GameServer.ServerState.REALM_ID, CampType.CAMP_TYPE_S);
+        LogInAs(GameAgainstServerFixture.DEVICE_ID);
+        return other;
+    }
+
+    private static void EnterMap()
+    {
+        Tap(App.GUIMgr.MainChrome.transform.Find("MapMenu(Clone)/btnSwitchSceneMap").gameObject);
+        Assert.True(NetTests.RunUntil(() => MapView.Current != null && MapView.Current.GetComponentInChildren<MapTileShellCity>() != null, 10));
+        EngineHost.RunFor(1f);
+    }
+
+    /// <summary>
+    /// The first menu item of the tile's info view of type T, tapped.
+    /// </summary>
+    private static void TapTileMenu<T>(Coord tile) where T : MapTileInfoView
+    {
+        MapView.Current.DoClickOnTile(tile);
+        CityInfoMenuItem item = null;
+        Assert.True(NetTests.RunUntil(() => App.GUIMgr.MainChrome.cityInfoMenu.Opened && App.GUIMgr.MainChrome.GetComponentInChildren<T>() != null
+            && (item = App.GUIMgr.MainChrome.GetComponentInChildren<T>().menuGo.GetComponentInChildren<CityInfoMenuItem>()) != null, 5));
+        Tap(item.btnMenu.gameObject);
+    }
+
+    /// <summary>
+    /// The team attacks the other's city that many times, each time home again before the next.
+    /// </summary>
+    private static Coord Attack(GameServer.PlayerState other, int times)
+    {
+        EnterMap();
+        MarchTeam team = Team();
+        Coord city = new Coord((int)other.city.x, (int)other.city.y);
+        App.ProxyMgr.MapProxy.MoveTo(city);
+        for (int i = 0; i < times; i++)
+        {
+            Assert.True(NetTests.RunUntil(() => App.ProxyMgr.MapProxy.GetTileData(city) != null && App.ProxyMgr.MapProxy.GetTileData(city).cityData != null, 10));
+            TapTileMenu<MapCityInfoView>(city);
+            Assert.True(NetTests.RunUntil(() => App.ProxyMgr.MarchTeamProxy.GetMarchTeamById(team.marchTeamId).status != MarchTeamStatus.TEAM_IDLE, 5));
+            Assert.True(NetTests.RunUntil(() => App.ProxyMgr.MarchTeamProxy.GetMarchTeamById(team.marchTeamId).status == MarchTeamStatus.TEAM_IDLE, 30));
+        }
+        return city;
+    }
+
+    /// <summary>
+    /// Another device's attack, won, lowers his city's defence by its ten infantry's strikes (ten
+    /// each), as the attacker's map shows it; the owner's fortress shows it, its repair starts the
+    /// recovery, and a second repair while it recovers is refused.
+    /// </summary>
+    [Fact]
+    public void ACityBeatenByAnAttackShowsItsDefenceLoweredAndItsOwnerRepairsItOnce()
+    {
+        GameServer.PlayerState other = Other("defence-tests-repaired");
+        try
+        {
+            Coord city = Attack(other, 1);
+            MapTileShellCity shell = null;
+            Assert.True(NetTests.RunUntil(() => (shell = System.Array.Find(MapView.Current.GetComponentsInChildren<MapTileShellCity>(), s => s.coord == city)) != null
+                && shell.defenseRoot.activeSelf, 5));
+            Assert.Equal(200f / 300, shell.foreDefenseBar.transform.localScale.x, 3);
+
+            LogInAs("defence-tests-repaired");
+            Tap(CityView.Current.GetSlot(1).gameObject);
+            BaseBuildingInfoView info = App.GUIMgr.MainChrome.cityInfoMenu.GetComponentInChildren<BaseBuildingInfoView>();
+            Assert.Equal("City defence 200/300", info.basicBuildingInfoView.lblCityDefense.text);
+            Tap(info.menuGo.transform.Find("BuildingInfoMenu_2/btnMenu").gameObject);
+            CityDefenseDialog defence = Dialog<CityDefenseDialog>(GUIDialogId.CityDefense);
+            Assert.Equal("200/300", defence.lblDefense.text);
+            Tap(defence.btnOk.gameObject);
+            Assert.True(NetTests.RunUntil(() => App.ProxyMgr.CityProxy.city.cityStatus == CityStatusType.CITYSTATUS_RECOVERING, 5));
+            long recovering = App.ProxyMgr.CityProxy.city.recoverAt;
+            EngineHost.RunFor(1f);
+            Tap(defence.btnOk.gameObject);
+            Refused(common.RequestId.H_REPAIRE_CITY);
+            Assert.Equal(recovering, App.ProxyMgr.CityProxy.city.recoverAt);
+        }
+        finally
+        {
+            LogInAs(GameAgainstServerFixture.DEVICE_ID);
+        }
+    }
+
+    /// <summary>
+    /// A city the attacks bring to nothing leaves the map, broken; its owner is shown where it
+    /// stood and where it comes back, and rebuilds it there.
+    /// </summary>
+    [Fact]
+    public void ACityBroughtToNothingLeavesTheMapAndItsOwnerRebuildsIt()
+    {
+        GameServer.PlayerState other = Other("defence-tests-destroyed");
+        try
+        {
+            Coord city = Attack(other, 3);
+            Assert.True(NetTests.RunUntil(() => App.ProxyMgr.MapProxy.GetTileData(city) == null || App.ProxyMgr.MapProxy.GetTileData(city).cityData == null, 5));
+
+            LogInAs("defence-tests-destroyed");
+            Assert.Equal(CityStatusType.CITYSTATUS_BROKEN, App.ProxyMgr.CityProxy.city.cityStatus);
+            // The client asks for the destroyed city's debuff at the city's next message (not the
+            // login's), as a training's cost brings it; the debuff pops the rebuild.
+            App.ProxyMgr.TroopProxy.RequestTraining(common.RequestId.H_TRAIN_UNIT, "infantry", 1, 1);
+            ReBuildCityDialog rebuild = Dialog<ReBuildCityDialog>(GUIDialogId.ReBuildCity);
+            Assert.NotEmpty(rebuild.lblAreaBefore.text);
+            Tap(rebuild.btnOk.gameObject);
+            Assert.True(NetTests.RunUntil(() => App.ProxyMgr.CityProxy.city.Coord() == city && App.GUIMgr.GetDialog(GUIDialogId.ReBuildCity) == null, 5));
+            Assert.Equal(CityStatusType.CITYSTATUS_NONE, App.ProxyMgr.CityProxy.city.cityStatus);
+        }
+        finally
+        {
+            LogInAs(GameAgainstServerFixture.DEVICE_ID);
+        }
+    }
+
+    /// <summary>
+    /// An attack on a PvE space takes the energy its squad dialog shows; without it, the attack
+    /// opens the energy's purchase, whose gold buys it once a day: bought again, it is refused.
+    /// </summary>
+    [Fact]
+    public void APvEAttackTakesItsEnergyAndWithoutItTheEnergyIsBoughtOnceADay()
+    {
+        EnterMap();
+        try
+        {
+            MarchTeam team = Team();
+            Coord pve = MapView.Current.GetComponentInChildren<MapTileShellPVE>().coord;
+            System.Func<bool> attack = () =>
+            {
+                TapTileMenu<MapPVESpaceInfoView>(pve);
+                Tap(Dialog<PVESquadInfoDialog>(GUIDialogId.PVESquadInfo).btnAttack.gameObject);
+                Assert.True(NetTests.RunUntil(() => App.GUIMgr.GetDialog(GUIDialogId.EnergyBuy) != null
+                    || App.ProxyMgr.MarchTeamProxy.GetMarchTeamById(team.marchTeamId).status != MarchTeamStatus.TEAM_IDLE, 5));
+                if (App.GUIMgr.GetDialog(GUIDialogId.EnergyBuy) != null)
+                    return false;
+                // Turned back at once, the team is home again.
+                App.ProxyMgr.MarchTeamProxy.RecallMarchTeam(team.marchTeamId);
+                return NetTests.RunUntil(() => App.ProxyMgr.MarchTeamProxy.GetMarchTeamById(team.marchTeamId).status == MarchTeamStatus.TEAM_IDLE, 10);
+            };
+            uint energy = App.ProxyMgr.PlayerProxy.GetCurrentEnergy();
+            ulong gold = App.ProxyMgr.PlayerProxy.player.gold;
+            Assert.True(attack());
+            Assert.Equal(energy - 10, App.ProxyMgr.PlayerProxy.GetCurrentEnergy());
+
+            Assert.False(attack());
+            EnergyDialog buy = Dialog<EnergyDialog>(GUIDialogId.EnergyBuy);
+            Assert.Equal("0", buy.lblEnergy.text);
+            Tap(buy.btnOk.gameObject);
+            Assert.True(NetTests.RunUntil(() => App.GUIMgr.GetDialog(GUIDialogId.EnergyBuy) == null, 5));
+            App.GUIMgr.CloseAllDialogs();
+            Assert.Equal(20u, App.ProxyMgr.PlayerProxy.GetCurrentEnergy());
+            Assert.Equal(gold - 20, App.ProxyMgr.PlayerProxy.player.gold);
+
+            Assert.True(attack() && attack());
+            Assert.False(attack());
+            Tap(Dialog<EnergyDialog>(GUIDialogId.EnergyBuy).btnOk.gameObject);
+            Refused(common.RequestId.H_PUT_BUY_ENERGY_TIMES);
+            Assert.Equal(0u, App.ProxyMgr.PlayerProxy.GetCurrentEnergy());
+        }
+        finally
+        {
+            App.GUIMgr.CloseAllDialogs();
+            GameUtils.SwitchToCityScene();
+            NetTests.RunUntil(() => App.SceneMgr.IsInCityScene, 10);
+        }
+    }
+
+    /// <summary>
+    /// An idle team with ten infantry, trained at once for the gold it takes.
+    /// </summary>
+    private static MarchTeam Team()
+    {
+        if (App.ProxyMgr.MarchTeamProxy.GetAvailableTeam() != null)
+            return App.ProxyMgr.MarchTeamProxy.GetAvailableTeam();
+        App.ProxyMgr.TroopProxy.RequestTraining(common.RequestId.H_TRAIN_UNIT, "infantry", 1, 10);
+        Assert.True(NetTests.RunUntil(() => App.ProxyMgr.JobProxy.TrainingJobs.Count == 1));
+        App.ProxyMgr.JobProxy.RequestInstantJob(App.ProxyMgr.JobProxy.TrainingJobs[0].JobID);
+        Assert.True(NetTests.RunUntil(() => App.ProxyMgr.JobProxy.TrainingJobs.Count == 0));
+        MarchTeam team = App.ProxyMgr.MarchTeamProxy.marchTeamList.marchTeam.Find(t => true);
+        MarchTeamVO vo = new MarchTeamVO { cityId = App.ProxyMgr.CityProxy.city.id, marchTeamId = team == null ? null : team.marchTeamId };
+        vo.teamConfiguration.Add(new MarchTeamVO.TeamConfiguration { generalId = App.ProxyMgr.GeneralProxy.GeneralList.generalList[0].id, unitType = "infantry", unitLevel = 1, unitQty = 10, teamPosition = 1 });
+        if (team == null)
+            App.ProxyMgr.MarchTeamProxy.CreateMarchTeam(vo);
+        else
+            App.ProxyMgr.MarchTeamProxy.UpdateMarchTeam(vo);
+        Assert.True(NetTests.RunUntil(() => App.ProxyMgr.MarchTeamProxy.GetAvailableTeam() != null, 5));
+        return App.ProxyMgr.MarchTeamProxy.GetAvailableTeam();
+    }
+}
