@@ -125,6 +125,44 @@ public class ItemJobTests : IClassFixture<GameAgainstServerFixture>, System.IDis
     }
 
     /// <summary>
+    /// A timed castle skin bought in the store and used from the bag is worn for its skin row's
+    /// time (10 seconds); its time run out, the client's word of it (the sundry option) has the
+    /// server drop it.
+    /// </summary>
+    [Fact]
+    public void ATimedCastleSkinBoughtAndUsedIsWornTillItsTimeRunsOut()
+    {
+        var sent = new List<RequestId>();
+        EventKit.EventMgr.PostDelegate seen = (id, param) => { if (id == EventId.SocketRequest) sent.Add((RequestId)param); };
+        ItemShopView shop = OpenShop();
+        System.Func<ItemListItem> row = () => System.Array.Find(shop.itemListView.listView.GetComponentsInChildren<ItemListItem>(), r => r.lblTitle.text == "item.castle_skin_2.name");
+        // The general filter: the store's after its hot one, the bag's after its resources.
+        System.Action general = () => Tap(shop.itemFilterView.filterList.GetComponentsInChildren<ItemFilterItem>()[1].gameObject);
+        general();
+        Assert.True(NetTests.RunUntil(() => row() != null, 5));
+        Tap(row().btnBuy.gameObject);
+        Tap(Dialog<ItemOperationDialog>(GUIDialogId.ItemOperation).btnFunction);
+        Assert.True(NetTests.RunUntil(() => App.ProxyMgr.PlayerItemProxy.GetItemCount("castle_skin_2") == 1, 5));
+        Tap(shop.typeMenus[(int)ItemFilterType.Inventory].toggle.gameObject);
+        general();
+        Assert.True(NetTests.RunUntil(() => row() != null, 5));
+        Tap(row().btnUse.gameObject);
+        Assert.True(NetTests.RunUntil(() => App.ProxyMgr.CityProxy.current_castle_skin_ != null && App.ProxyMgr.CityProxy.current_castle_skin_.skin.skin_id == 3, 5));
+
+        App.EventMgr.PostHandler += seen;
+        try
+        {
+            Assert.True(MapJobTests.RunInRealTime(() => !App.ProxyMgr.CityProxy.IsOwnCastleSkin(3), 15));
+            Assert.Contains(RequestId.H_SUNDRY_OPTION, sent);
+            Assert.Null(App.ProxyMgr.CityProxy.current_castle_skin_);
+        }
+        finally
+        {
+            App.EventMgr.PostHandler -= seen;
+        }
+    }
+
+    /// <summary>
     /// The shop's first opening guides the player to the bag: the assistant speaks, points at the
     /// bag's button and, once it is tapped, speaks again.
     /// </summary>

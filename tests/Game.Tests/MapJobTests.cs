@@ -113,7 +113,7 @@ public partial class MapJobTests : IClassFixture<GameAgainstServerFixture>, Syst
     /// Frames at the clock's pace, as the player host runs them, until done: the client's server
     /// clock, by which a battle's end is reckoned, runs on the frames' time.
     /// </summary>
-    private static bool RunInRealTime(System.Func<bool> done, double seconds)
+    internal static bool RunInRealTime(System.Func<bool> done, double seconds)
     {
         var clock = System.Diagnostics.Stopwatch.StartNew();
         float start = Time.realtimeSinceStartup;
