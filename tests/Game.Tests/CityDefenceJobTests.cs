@@ -120,8 +120,8 @@ public class CityDefenceJobTests : IClassFixture<GameAgainstServerFixture>, Syst
 
     /// <summary>
     /// Another device's attack, won, lowers his city's defence by its ten infantry's strikes (ten
-    /// each), as the attacker's map shows it; the owner's fortress shows it, its repair starts the
-    /// recovery, and a second repair while it recovers is refused.
+    /// each), as the attacker's map shows it; the owner's fortress and tips show it, its repair
+    /// starts the recovery, and a second repair while it recovers is refused.
     /// </summary>
     [Fact]
     public void ACityBeatenByAnAttackShowsItsDefenceLoweredAndItsOwnerRepairsItOnce()
@@ -139,7 +139,13 @@ public class CityDefenceJobTests : IClassFixture<GameAgainstServerFixture>, Syst
             Tap(CityView.Current.GetSlot(1).gameObject);
             BaseBuildingInfoView info = App.GUIMgr.MainChrome.cityInfoMenu.GetComponentInChildren<BaseBuildingInfoView>();
             Assert.Equal("City defence 200/300", info.basicBuildingInfoView.lblCityDefense.text);
-            Tap(info.menuGo.transform.Find("BuildingInfoMenu_2/btnMenu").gameObject);
+            Assert.Equal("button.city_defense", info.menuGo.transform.Find("BuildingInfoMenu_2/lblMenu").GetComponent<UILabel>().text);
+            App.GUIMgr.MainChrome.CloseCityInfoView();
+            // The chrome's tips tell the damage: their tile opens the defence.
+            TriggerTipsMenu tips = (TriggerTipsMenu)App.GUIMgr.MainChrome.GetMenu(MainChrome.kTriggerTipsMenu);
+            Assert.True(tips.newMsgTips.activeSelf);
+            Tap(tips.button.gameObject);
+            Tap(tips.unfoldView.GetComponentInChildren<TriggerTipsUnfoldItem>().gameObject);
             CityDefenseDialog defence = Dialog<CityDefenseDialog>(GUIDialogId.CityDefense);
             Assert.Equal("200/300", defence.lblDefense.text);
             Tap(defence.btnOk.gameObject);
