@@ -221,6 +221,7 @@ public class CityDefenceJobTests : IClassFixture<GameAgainstServerFixture>, Syst
             Assert.True(attack());
             Assert.Equal(energy - 10, App.ProxyMgr.PlayerProxy.GetCurrentEnergy());
 
+            Assert.True(attack());
             Assert.False(attack());
             EnergyDialog buy = Dialog<EnergyDialog>(GUIDialogId.EnergyBuy);
             Assert.Equal("0", buy.lblEnergy.text);

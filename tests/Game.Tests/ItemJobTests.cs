@@ -244,7 +244,7 @@ public class ItemJobTests : IClassFixture<GameAgainstServerFixture>, System.IDis
         Tap(Find(Dialog<ItemConsumeDialog>(GUIDialogId.ItemConsumeDialog).transform, "buyAndUseGroup/btnBuyAndUse"));
         Assert.True(NetTests.RunUntil(() => App.ProxyMgr.CityProxy.rp_auto_building_status_.enabled, 5));
         Assert.Equal(gold - 100, App.ProxyMgr.PlayerProxy.player.gold);
-        Assert.True(list.lable_auto_build_switch_on_.gameObject.activeSelf);
+        Assert.True(NetTests.RunUntil(() => list.lable_auto_build_switch_on_.gameObject.activeSelf, 5));
         Tap(list.auto_build_switch_);
         Assert.True(NetTests.RunUntil(() => !mGame.Player.autoBuilding.enabled, 5));
         Assert.True(mGame.Player.autoBuilding.leftTime > 0);
