@@ -4,7 +4,7 @@
 // vip0_player_attack_super_pve_times, else 8, as VIPProxy reads them) and one on each super PvE
 // level; an attack or a sweep of a super space spends one of each. More on a level are bought one at
 // a time, the n-th for the gold of buy_attack_super_pve_times row n. A sweep takes a sweep ticket,
-// its battle won at once without a march.
+// its battle won at once without a march, and a PvE space's its energy as its attack does.
 using System;
 using System.Collections.Generic;
 using common;
@@ -107,6 +107,7 @@ namespace GameServer
             {
                 throw new Refusal(null, "no space of a level won at " + rq.toX + "," + rq.toY);
             }
+            uint energy = AttackEnergy(rq.toX, rq.toY);
             PlayerItem ticket = mPlayer.items.itemList.Find(i => i.name == "sweep_ticket");
             if (ticket == null || (type == MapTileType.SuperPVE && (mPlayer.superPveLeft.dayLeft == 0 || mPlayer.superPveLeft.list.Find(t => t.lv == tile.pveLevel).times == 0)))
             {
@@ -120,6 +121,7 @@ namespace GameServer
                 createdAt = (ulong)DateTimeOffset.UtcNow.ToUnixTimeSeconds(), x = rq.toX, y = rq.toY, attacker = new TroopInfo { player_id = mPlayer.player.id }, attacker_name = mPlayer.player.name,
                 defender = Raid(mPlayer, tile, rq.toX, rq.toY), defender_name = string.Empty, defender_camp = (uint)CampType.CAMP_TYPE_NEUTRAL,
                 result = new BattleResultInfo { winner_faction_id = 0, battleStatics = new BattleStatics() } };
+            SpendEnergy(energy);
             Send(ResponseId.PLAYER_ITEM_LIST, mPlayer.items);
             Send(ResponseId.SWEEP_MONSTER_RESULT, new RpSweepMonsterResult { battle = battle });
         }

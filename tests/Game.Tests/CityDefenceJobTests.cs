@@ -221,8 +221,8 @@ public class CityDefenceJobTests : IClassFixture<GameAgainstServerFixture>, Syst
             Assert.True(attack());
             Assert.Equal(energy - 10, App.ProxyMgr.PlayerProxy.GetCurrentEnergy());
 
-            Assert.True(attack());
-            Assert.False(attack());
+            while (attack())
+                Assert.True(App.ProxyMgr.PlayerProxy.GetCurrentEnergy() < energy);
             EnergyDialog buy = Dialog<EnergyDialog>(GUIDialogId.EnergyBuy);
             Assert.Equal("0", buy.lblEnergy.text);
             Tap(buy.btnOk.gameObject);

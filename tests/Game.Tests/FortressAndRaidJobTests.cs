@@ -96,7 +96,7 @@ public partial class MapJobTests
 
     /// <summary>
     /// Once the team has won a level 1 PvE space, the squad dialog of the other level 1 space
-    /// sweeps it with a sweep ticket: the battle shows won and the ticket is spent.
+    /// sweeps it with a sweep ticket: the battle shows won, and the ticket and its energy are spent.
     /// </summary>
     [Fact]
     public void APvESpaceOfALevelWonIsSweptWithASweepTicket()
@@ -115,10 +115,12 @@ public partial class MapJobTests
             int tickets = App.ProxyMgr.PlayerItemProxy.GetItemCount("sweep_ticket");
             App.ProxyMgr.PlayerItemProxy.BuyItem("sweep_ticket", 1);
             Assert.True(NetTests.RunUntil(() => App.ProxyMgr.PlayerItemProxy.GetItemCount("sweep_ticket") == tickets + 1, 5));
+            uint energy = App.ProxyMgr.PlayerProxy.GetCurrentEnergy();
             Tap(TileMenuItem<MapPVESpaceInfoView>(spaces[0].coord, v => v.menuGo).btnMenu.gameObject);
             Tap(Dialog<PVESquadInfoDialog>(GUIDialogId.PVESquadInfo).btnSweep.gameObject);
             Assert.True(Dialog<BattleResultDialog>(GUIDialogId.BattleResult).objWin.activeSelf);
             Assert.Equal(tickets, App.ProxyMgr.PlayerItemProxy.GetItemCount("sweep_ticket"));
+            Assert.Equal(energy - 10, App.ProxyMgr.PlayerProxy.GetCurrentEnergy());
         }
         finally
         {
