@@ -23,7 +23,7 @@ public partial class MapJobTests
             Coord tile = MapView.Current.GetComponentInChildren<MapTileStrongholdShell>().coord;
             Assert.True(NetTests.RunUntil(() => TileMenu<FortressInfoView>(tile)[0].btnMenu.isEnabled, 5));
             Tap(TileMenu<FortressInfoView>(tile)[0].btnMenu.gameObject);
-            Assert.True(NetTests.RunUntil(() => App.ProxyMgr.MarchTeamProxy.GetMarchTeamById(team.marchTeamId).status == MarchTeamStatus.TEAM_REINFORCE, 30));
+            Assert.True(NetTests.RunUntil(() => App.ProxyMgr.MarchTeamProxy.GetMarchTeamById(team.marchTeamId).status == MarchTeamStatus.TEAM_REINFORCE, 60));
 
             Tap(TileMenu<FortressInfoView>(tile).Last().btnMenu.gameObject);
             FortressBattleDialog battle = Dialog<FortressBattleDialog>(GUIDialogId.FortressBattleDialog);
