@@ -110,9 +110,10 @@ public class SubMapView : MonoBehaviour
         // A stronghold hears its fortress's camp until it is recycled; a boss shows its level,
         // model and life; an alliance's stronghold and boss show their alliance; a city its name,
         // level, shield and defence.
+        TileData data = App.ProxyMgr.MapProxy.GetTileData(c);
         MapTileStrongholdShell stronghold = shell as MapTileStrongholdShell;
         MapTileShellPVEBoss boss = shell as MapTileShellPVEBoss;
-        MapCity city = shell is MapTileShellCity ? App.ProxyMgr.MapProxy.GetTileData(c).cityData : null;
+        MapCity city = shell is MapTileShellCity ? data.cityData : null;
         if (city != null)
         {
             shell.AttachPart(ObjectPoolManager.Instance().GetObject(MapPrefabDef.GetMapTileCityPfbName(city.cityLevel, city.playerCampPosition, city.skinInfo)));
@@ -125,15 +126,15 @@ public class SubMapView : MonoBehaviour
         }
         else if (boss != null)
         {
-            boss.SetData(App.ProxyMgr.MapProxy.GetTileData(c).bossPveData, true);
+            boss.SetData(data.bossPveData, true);
         }
         else if (shell is MapTileAllianceStrongholdShell)
         {
-            ((MapTileAllianceStrongholdShell)shell).SetTerrData(App.ProxyMgr.MapProxy.GetTileData(c).allianceTerritoryData);
+            ((MapTileAllianceStrongholdShell)shell).SetTerrData(data.allianceTerritoryData);
         }
         else if (shell is MapTileAllianceBossShell)
         {
-            ((MapTileAllianceBossShell)shell).SetData(App.ProxyMgr.MapProxy.GetTileData(c).allianceBossData);
+            ((MapTileAllianceBossShell)shell).SetData(data.allianceBossData);
         }
     }
 
