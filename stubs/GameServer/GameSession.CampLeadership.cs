@@ -35,11 +35,7 @@ namespace GameServer
             {
                 throw new Refusal(null, "the sign-up is not open, or the player has signed up");
             }
-            if (mPlayer.player.gold < cost)
-            {
-                throw new Refusal(ErrorId.E_GOLD_NOT_SATISFIED, "not enough gold");
-            }
-            mPlayer.player.gold -= cost;
+            Pay(ItemType.ITEM_GOLD, cost);
             camp.candidates.Add(new CampCandidate { playerId = mPlayer.player.id, name = mPlayer.player.name, icon = mPlayer.player.icon, level = mPlayer.player.level,
                 vipLevel = (uint)mServer.Table("vip").FindLastIndex(r => ulong.Parse(r["need_recharge_gold"]) <= mPlayer.player.vipExperience), allianceTag = mPlayer.alliance != null ? mPlayer.alliance.info.tag : string.Empty, declaration = rq.declaration });
             Send(ResponseId.PLAYER, mPlayer.player);
@@ -121,11 +117,7 @@ namespace GameServer
             }
             Dictionary<string, string> price = mServer.Table("camp_skill_buy_price").Find(r => r["buy_times"] == (camp.skillUses + 1).ToString());
             ulong cost = price == null ? 0 : ulong.Parse(price["buy_price"]);
-            if (mPlayer.player.gold < cost)
-            {
-                throw new Refusal(ErrorId.E_GOLD_NOT_SATISFIED, "not enough gold");
-            }
-            mPlayer.player.gold -= cost;
+            Pay(ItemType.ITEM_GOLD, cost);
             camp.skillUses++;
             camp.skills[(int)rq.skillId] = new CampSkill { id = (int)rq.skillId, openPlayer = mPlayer.player.name, openPosition = (int)mPlayer.player.campPosition, startTime = (ulong)now };
             Send(ResponseId.PLAYER, mPlayer.player);
