@@ -174,14 +174,8 @@ namespace GameServer
         /// </summary>
         private Reward Drop(string dropId)
         {
-            string[] drops = TableRow("item_droplist", "drop_id", dropId)["drop_contentArr"].Split(';');
-            int total = 0;
-            foreach (string drop in drops)
-            {
-                total += int.Parse(drop.Split(':')[3]);
-            }
-            int weight = Random.Shared.Next(total);
-            string[] picked = Array.Find(drops, d => (weight -= int.Parse(d.Split(':')[3])) < 0).Split(':');
+            List<string> drops = new List<string>(TableRow("item_droplist", "drop_id", dropId)["drop_contentArr"].Split(';'));
+            string[] picked = Weighted(drops, d => int.Parse(d.Split(':')[3])).Split(':');
             return new Reward { type = (ItemType)int.Parse(picked[0]), name = picked[1], num = uint.Parse(picked[2]) };
         }
 
