@@ -209,5 +209,17 @@ namespace GameServer
             }
             Send(ResponseId.CITY, mPlayer.city);
         }
+
+        /// <summary>
+        /// Gives each reward of a list (type:name:quantity, apart by ';').
+        /// </summary>
+        private void CreditAll(string rewards)
+        {
+            foreach (string entry in rewards.Split(';', StringSplitOptions.RemoveEmptyEntries))
+            {
+                string[] reward = entry.Split(':');
+                Credit(new Reward { type = (ItemType)int.Parse(reward[0]), name = reward[1], num = uint.Parse(reward[2]) });
+            }
+        }
     }
 }

@@ -31,11 +31,7 @@ namespace GameServer
             {
                 return 0;
             }
-            foreach (string entry in row["rank_reward"].Split(';', StringSplitOptions.RemoveEmptyEntries))
-            {
-                string[] parts = entry.Split(':');
-                Credit(new Reward { type = (ItemType)int.Parse(parts[0]), name = parts[1], num = uint.Parse(parts[2]) });
-            }
+            CreditAll(row["rank_reward"]);
             mPlayer.player.gold += uint.Parse(row["gold_reward"]);
             return uint.Parse(row["gold_reward"]);
         }

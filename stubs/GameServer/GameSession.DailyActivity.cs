@@ -36,6 +36,7 @@ namespace GameServer
             quest.claimState = ClaimButtonStatus.HasClaim;
             rp.score += int.Parse(row["dailyactivity_score"]);
             CreditAll(row["col7"]);
+            Send(ResponseId.PLAYER, mPlayer.player);
             Send(ResponseId.ACTIVITY_QUESTS, rp);
         }
 
@@ -102,18 +103,6 @@ namespace GameServer
             }
             claimed.Add(name);
             CreditAll(row[rewards]);
-        }
-
-        /// <summary>
-        /// Gives each reward of a list (type:name:quantity, apart by ';').
-        /// </summary>
-        private void CreditAll(string rewards)
-        {
-            foreach (string entry in rewards.Split(';', StringSplitOptions.RemoveEmptyEntries))
-            {
-                string[] reward = entry.Split(':');
-                Credit(new Reward { type = (ItemType)int.Parse(reward[0]), name = reward[1], num = uint.Parse(reward[2]) });
-            }
             Send(ResponseId.PLAYER, mPlayer.player);
         }
     }

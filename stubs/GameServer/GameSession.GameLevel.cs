@@ -65,11 +65,7 @@ namespace GameServer
                     Credit(new Reward { type = resources[i], name = resources[i].ToString(), num = quantity });
                 }
             }
-            foreach (string reward in (row["col11"] + ";" + row["col12"]).Split(';', StringSplitOptions.RemoveEmptyEntries))
-            {
-                string[] parts = reward.Split(':');
-                Credit(new Reward { type = (ItemType)int.Parse(parts[0]), name = parts[1], num = uint.Parse(parts[2]) });
-            }
+            CreditAll(row["col11"] + ";" + row["col12"]);
         }
     }
 }

@@ -84,11 +84,7 @@ namespace GameServer
         {
             Dictionary<string, string> row = TableRow("quest", "quest_id", id.ToString());
             mPlayer.claimedQuests.Add(id);
-            foreach (string drop in row["col13"].Split(';', StringSplitOptions.RemoveEmptyEntries))
-            {
-                string[] reward = drop.Split(':');
-                Credit(new Reward { type = (ItemType)int.Parse(reward[0]), name = reward[1], num = uint.Parse(reward[2]) });
-            }
+            CreditAll(row["col13"]);
             AddExp(ulong.Parse(row["quest_reward_exp"]));
             Send(ResponseId.PLAYER, mPlayer.player);
         }

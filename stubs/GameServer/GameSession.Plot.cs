@@ -30,6 +30,7 @@ namespace GameServer
             }
             mPlayer.player.completedChapter++;
             CreditAll(row["story_reward"]);
+            Send(ResponseId.PLAYER, mPlayer.player);
             Send(ResponseId.QUESTS, Quests());
         }
     }

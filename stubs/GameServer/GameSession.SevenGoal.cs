@@ -33,6 +33,7 @@ namespace GameServer
             }
             mPlayer.sevenGoalsClaimed.Add(rq.id);
             CreditAll(row["col1"]);
+            Send(ResponseId.PLAYER, mPlayer.player);
             Send(ResponseId.SEVEN_GOAL_LIST, SevenGoals());
         }
 
