@@ -46,7 +46,7 @@ namespace GameServer
         [Answers(RequestId.H_BUY_ARENA_TIMES)]
         private void OnBuyArenaTimes(RqData rq)
         {
-            var vip = mServer.Table("vip").FindLast(row => ulong.Parse(row["need_recharge_gold"]) <= mPlayer.player.vipExperience);
+            var vip = VipRow();
             if (mPlayer.arenaTimes.purchaseTimes >= uint.Parse(vip["buy_arena_times"]))
             {
                 throw new Refusal(null, "no more challenges to buy today at VIP " + vip["vip_level"]);

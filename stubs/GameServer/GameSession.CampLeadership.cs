@@ -37,7 +37,7 @@ namespace GameServer
             }
             Pay(ItemType.ITEM_GOLD, cost);
             camp.candidates.Add(new CampCandidate { playerId = mPlayer.player.id, name = mPlayer.player.name, icon = mPlayer.player.icon, level = mPlayer.player.level,
-                vipLevel = (uint)mServer.Table("vip").FindLastIndex(r => ulong.Parse(r["need_recharge_gold"]) <= mPlayer.player.vipExperience), allianceTag = mPlayer.alliance != null ? mPlayer.alliance.info.tag : string.Empty, declaration = rq.declaration });
+                vipLevel = uint.Parse(VipRow()["vip_level"]), allianceTag = mPlayer.alliance != null ? mPlayer.alliance.info.tag : string.Empty, declaration = rq.declaration });
             Send(ResponseId.PLAYER, mPlayer.player);
             Send(ResponseId.CAMP_LEADER_SHIP_CAMPAIGN_INFO, Campaign(camp));
         }

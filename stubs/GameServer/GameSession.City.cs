@@ -288,15 +288,16 @@ namespace GameServer
         /// </summary>
         private long FreeSeconds()
         {
-            long free = 0;
-            foreach (var row in mServer.Table("vip"))
-            {
-                if (ulong.Parse(row["need_recharge_gold"]) <= mPlayer.player.vipExperience)
-                {
-                    free = long.Parse(row["free_time"]);
-                }
-            }
-            return 300 + free;
+            return 300 + long.Parse(VipRow()["free_time"]);
+        }
+
+        /// <summary>
+        /// The vip row of the player's VIP level: the last level whose recharge his VIP experience
+        /// reaches.
+        /// </summary>
+        private Dictionary<string, string> VipRow()
+        {
+            return mServer.Table("vip").FindLast(row => ulong.Parse(row["need_recharge_gold"]) <= mPlayer.player.vipExperience);
         }
 
         /// <summary>

@@ -57,14 +57,7 @@ namespace GameServer
                 mPlayer.energyBought = 0;
             }
             SpawnEnergy();
-            int times = 1;
-            foreach (var vip in mServer.Table("vip"))
-            {
-                if (ulong.Parse(vip["need_recharge_gold"]) <= mPlayer.player.vipExperience)
-                {
-                    times = Math.Max(1, int.Parse(vip["buy_stamina_times"]));
-                }
-            }
+            int times = Math.Max(1, int.Parse(VipRow()["buy_stamina_times"]));
             Dictionary<string, string> row = mServer.Table("buy_stamina_times").Find(r => int.Parse(r["stamina_times"]) == mPlayer.energyBought + 1);
             if (row == null || mPlayer.energyBought >= times)
             {
