@@ -357,9 +357,9 @@ namespace GameServer
         /// <summary>
         /// A job of the type with its args (JSON, as JobVO reads them) that ends in seconds: its
         /// JOB_INFO now, and at its end what it changes, the kept messages named and JOB_COMPLETE.
-        /// A job of no time ends at once.
+        /// A job of no time ends at once. Gives the job's info.
         /// </summary>
-        private void StartJob(JobVO.JobType type, object args, long seconds, Action end, params ResponseId[] changed)
+        private RpJobInfo StartJob(JobVO.JobType type, object args, long seconds, Action end, params ResponseId[] changed)
         {
             RpJobInfo info = new RpJobInfo();
             info.id = mServer.State.NextId("job");
@@ -379,6 +379,7 @@ namespace GameServer
                 PlayerState player = mPlayer;
                 player.jobClock = new Timer(state => OnJobClock(player), null, 500, 500);
             }
+            return info;
         }
 
         private void EndJob(PlayerState player, Job job)

@@ -32,14 +32,11 @@ namespace GameServer
             quest.status = DailyKingdomQuestStatus.DAILY_KINGDOM_QUEST_STATUS_UNFINISHED;
             long seconds = long.Parse(TableRow("daily_quest_quality", "quest_quality", quest.quality.ToString())["auto_finish_time"]);
             quest.runAt = DateTimeOffset.UtcNow.ToUnixTimeSeconds() + seconds;
-            Action done = () =>
+            quest.jobId = StartJob(JobVO.JobType.KingdomQuest, new { questId = quest.questId }, seconds, () =>
             {
                 quest.status = DailyKingdomQuestStatus.DAILY_KINGDOM_QUEST_STATUS_COMPLETED;
                 quest.curProcess = quest.maxProcess;
-            };
-            StartJob(JobVO.JobType.KingdomQuest, new { questId = quest.questId }, seconds, done, ResponseId.DAILY_KINGDOM_QUEST_LIST);
-            Job job = new List<Job>(mPlayer.jobs.Values).Find(j => j.end == done);
-            quest.jobId = job != null ? job.info.id : null;
+            }, ResponseId.DAILY_KINGDOM_QUEST_LIST).id;
             Send(ResponseId.DAILY_KINGDOM_QUEST_LIST, rp);
         }
 
