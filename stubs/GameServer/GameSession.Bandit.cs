@@ -29,7 +29,7 @@ namespace GameServer
         [Answers(RequestId.H_GET_BANDIT_FREELINES)]
         private void OnBanditFreeLines(object rq)
         {
-            Send(ResponseId.BANDIT_FREE_LINES, new RpBanditFreeLines { freeTimes = FreeTurns(BANDIT).freeTimes });
+            Send(ResponseId.BANDIT_FREE_LINES, new RpBanditFreeLines { freeTimes = FreeTurns(BANDIT) });
         }
 
         [Answers(RequestId.H_POST_DRAW_BANDIT_REWARD)]
@@ -44,7 +44,7 @@ namespace GameServer
         [Answers(RequestId.H_GET_FORTUNE_WHEEL_FREE_TIMES)]
         private void OnFortuneWheelFreeTimes(object rq)
         {
-            Send(ResponseId.FORTUNE_WHEEL_FREE_TIMES, new RpFortuneWheelFreeTimes { freeTimes = FreeTurns(FORTUNE_WHEEL).freeTimes });
+            Send(ResponseId.FORTUNE_WHEEL_FREE_TIMES, new RpFortuneWheelFreeTimes { freeTimes = FreeTurns(FORTUNE_WHEEL) });
         }
 
         [Answers(RequestId.H_POST_DRAW_FORTUNE_WHEEL)]
@@ -57,17 +57,11 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The player's free turns of the activity today: a new day gives them anew.
+        /// The player's free turns of the activity left today: a new day gives them anew.
         /// </summary>
-        private PlayerState.FreeTurns FreeTurns(string activity)
+        private uint FreeTurns(string activity)
         {
-            long today = DateTimeOffset.UtcNow.ToUnixTimeSeconds() / (24 * 3600);
-            PlayerState.FreeTurns turns;
-            if (!mPlayer.freeTurns.TryGetValue(activity, out turns) || turns.day != today)
-            {
-                mPlayer.freeTurns[activity] = turns = new PlayerState.FreeTurns { day = today, freeTimes = uint.Parse(Parameter(activity + "_free_times", "0")) };
-            }
-            return turns;
+            return uint.Parse(Parameter(activity + "_free_times", "0")) - (uint)mPlayer.today[activity];
         }
 
         /// <summary>
@@ -75,12 +69,11 @@ namespace GameServer
         /// </summary>
         private Reward Turn(string activity)
         {
-            PlayerState.FreeTurns turns = FreeTurns(activity);
-            if (turns.freeTimes == 0)
+            if (FreeTurns(activity) == 0)
             {
                 throw new Refusal(null, "no free turn of " + activity + " left today");
             }
-            turns.freeTimes--;
+            mPlayer.today[activity]++;
             Reward reward = Drop(Parameter(activity + "_drop_id", "0"));
             Credit(reward);
             Send(ResponseId.PLAYER, mPlayer.player);

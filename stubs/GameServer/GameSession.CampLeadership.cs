@@ -19,6 +19,7 @@ namespace GameServer
     {
         private const int CAMP_DIARY_PAGE_SIZE = 10;
         private const long DAY = 24 * 3600;
+        private const string SKILL_USES = "skill_uses";
 
         [Answers(RequestId.H_GET_CAMP_LEADER_SHIP_CAMPAIGN_INFO)]
         private void OnCampLeadershipCampaignInfo(RqData rq)
@@ -115,10 +116,10 @@ namespace GameServer
             {
                 throw new Refusal(null, "the skill is on, or no use is left today");
             }
-            Dictionary<string, string> price = mServer.Table("camp_skill_buy_price").Find(r => r["buy_times"] == (camp.skillUses + 1).ToString());
+            Dictionary<string, string> price = mServer.Table("camp_skill_buy_price").Find(r => r["buy_times"] == (camp.today[SKILL_USES] + 1).ToString());
             ulong cost = price == null ? 0 : ulong.Parse(price["buy_price"]);
             Pay(ItemType.ITEM_GOLD, cost);
-            camp.skillUses++;
+            camp.today[SKILL_USES]++;
             camp.skills[(int)rq.skillId] = new CampSkill { id = (int)rq.skillId, openPlayer = mPlayer.player.name, openPosition = (int)mPlayer.player.campPosition, startTime = (ulong)now };
             Send(ResponseId.PLAYER, mPlayer.player);
             Send(ResponseId.CAMP_LEADER_SHIP_SKILL_INFO, CampSkills(camp));
@@ -283,14 +284,8 @@ namespace GameServer
         /// </summary>
         private RpCampLeaderSkills CampSkills(Camp camp)
         {
-            long today = DateTimeOffset.UtcNow.ToUnixTimeSeconds() / DAY;
-            if (camp.skillDay != today)
-            {
-                camp.skillDay = today;
-                camp.skillUses = 0;
-            }
-            uint limit = uint.Parse(Parameter("camp_skill_times_limit", "0"));
-            RpCampLeaderSkills rp = new RpCampLeaderSkills { leftTimes = limit > camp.skillUses ? limit - camp.skillUses : 0, refreshAt = (today + 1) * DAY };
+            uint limit = uint.Parse(Parameter("camp_skill_times_limit", "0")), uses = (uint)camp.today[SKILL_USES];
+            RpCampLeaderSkills rp = new RpCampLeaderSkills { leftTimes = limit > uses ? limit - uses : 0, refreshAt = (DailyCounts.Today() + 1) * DAY };
             rp.skills.AddRange(camp.skills.Values);
             return rp;
         }

@@ -14,6 +14,8 @@ namespace GameServer
 {
     public partial class GameSession
     {
+        private const string ENERGY = "energy";
+
         /// <summary>
         /// The online gift the player has next, made from the first row at his first login.
         /// </summary>
@@ -50,21 +52,15 @@ namespace GameServer
         [Answers(RequestId.H_PUT_BUY_ENERGY_TIMES)]
         private void OnBuyEnergy(RqData rq)
         {
-            long today = DateTimeOffset.UtcNow.ToUnixTimeSeconds() / (24 * 3600);
-            if (mPlayer.energyDay != today)
-            {
-                mPlayer.energyDay = today;
-                mPlayer.energyBought = 0;
-            }
             SpawnEnergy();
-            int times = Math.Max(1, int.Parse(VipRow()["buy_stamina_times"]));
-            Dictionary<string, string> row = mServer.Table("buy_stamina_times").Find(r => int.Parse(r["stamina_times"]) == mPlayer.energyBought + 1);
-            if (row == null || mPlayer.energyBought >= times)
+            int times = Math.Max(1, int.Parse(VipRow()["buy_stamina_times"])), bought = mPlayer.today[ENERGY];
+            Dictionary<string, string> row = mServer.Table("buy_stamina_times").Find(r => int.Parse(r["stamina_times"]) == bought + 1);
+            if (row == null || bought >= times)
             {
                 throw new Refusal(null, "no energy to buy left today");
             }
             Pay(ItemType.ITEM_GOLD, ulong.Parse(row["need_gold"]));
-            mPlayer.energyBought++;
+            mPlayer.today[ENERGY]++;
             mPlayer.player.energy += uint.Parse(row["stamina"]);
             Send(ResponseId.PLAYER, mPlayer.player);
             Send(ResponseId.ENERGY_BUY_TIMES, new RpEnergyBuyTimes());

@@ -32,11 +32,10 @@ namespace GameServer
         public List<CampDiary> diary = new List<CampDiary>();
 
         /// <summary>
-        /// The skills used, by id, the uses of the day and the day (days since 1970) they count.
+        /// The skills used, by id, and the uses of the day.
         /// </summary>
         public Dictionary<int, CampSkill> skills = new Dictionary<int, CampSkill>();
-        public uint skillUses;
-        public long skillDay;
+        public DailyCounts today = new DailyCounts();
 
         /// <summary>
         /// The ids of the players banned from the camp's chat until its next leader.

@@ -1,6 +1,6 @@
 // Stand-in for the game server: what it keeps of a player's city and player beside the rest: the
 // auto building bought, the castle skins owned and worn, the debuff of a destroyed city, the online
-// gift next due, the energy bought today and the alliance shop's wares bought.
+// gift next due and the alliance shop's wares bought.
 using common;
 using proto_structs;
 
@@ -28,12 +28,6 @@ namespace GameServer
         [Kept(ResponseId.ONLINE_GIFT)]
         public RpOnlineGift onlineGift;
         public int onlineGiftRow;
-
-        /// <summary>
-        /// The energy bought on energyDay (days since the epoch): how many times.
-        /// </summary>
-        public long energyDay;
-        public int energyBought;
 
         /// <summary>
         /// Each alliance shop ware's quantity bought.

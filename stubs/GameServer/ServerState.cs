@@ -37,6 +37,11 @@ namespace GameServer
         /// </summary>
         public Dictionary<string, MailContent> mailContents = new Dictionary<string, MailContent>();
         public Dictionary<string, ReportContent> reports = new Dictionary<string, ReportContent>();
+        /// <summary>
+        /// What the player has done today, by name: the turns of each turn activity, the energy
+        /// bought.
+        /// </summary>
+        public DailyCounts today = new DailyCounts();
 
         /// <summary>
         /// The player as the other players see them (a mail's sender, a chat line's speaker), with
@@ -117,6 +122,41 @@ namespace GameServer
                 }
             }
             return null;
+        }
+    }
+
+    /// <summary>
+    /// Counts of what is done in a day (UTC), by name: a new day starts them all at 0.
+    /// </summary>
+    public class DailyCounts
+    {
+        private long mDay;
+        private readonly Dictionary<string, int> mCounts = new Dictionary<string, int>();
+
+        /// <summary>
+        /// The days since 1970 (UTC).
+        /// </summary>
+        public static long Today()
+        {
+            return DateTimeOffset.UtcNow.ToUnixTimeSeconds() / (24 * 3600);
+        }
+
+        public int this[string name]
+        {
+            get
+            {
+                int count;
+                return mDay == Today() && mCounts.TryGetValue(name, out count) ? count : 0;
+            }
+            set
+            {
+                if (mDay != Today())
+                {
+                    mDay = Today();
+                    mCounts.Clear();
+                }
+                mCounts[name] = value;
+            }
         }
     }
 
