@@ -157,8 +157,7 @@ namespace GameServer
             RpAccRewards rp = new RpAccRewards();
             foreach (var day in days)
             {
-                string[] reward = day["col1"].Split(';')[0].Split(':');
-                rp.rewards.Add(new Reward { type = (ItemType)int.Parse(reward[0]), name = reward[1], num = uint.Parse(reward[2]) });
+                rp.rewards.Add(RewardOf(day["col1"].Split(';')[0]));
             }
             return rp;
         }
@@ -217,9 +216,17 @@ namespace GameServer
         {
             foreach (string entry in rewards.Split(';', StringSplitOptions.RemoveEmptyEntries))
             {
-                string[] reward = entry.Split(':');
-                Credit(new Reward { type = (ItemType)int.Parse(reward[0]), name = reward[1], num = uint.Parse(reward[2]) });
+                Credit(RewardOf(entry));
             }
+        }
+
+        /// <summary>
+        /// A reward as the tables write it: type:name:quantity (a drop list's entry adds its weight).
+        /// </summary>
+        private static Reward RewardOf(string entry)
+        {
+            string[] parts = entry.Split(':');
+            return new Reward { type = (ItemType)int.Parse(parts[0]), name = parts[1], num = uint.Parse(parts[2]) };
         }
     }
 }

@@ -175,8 +175,7 @@ namespace GameServer
         private Reward Drop(string dropId)
         {
             List<string> drops = new List<string>(TableRow("item_droplist", "drop_id", dropId)["drop_contentArr"].Split(';'));
-            string[] picked = Weighted(drops, d => int.Parse(d.Split(':')[3])).Split(':');
-            return new Reward { type = (ItemType)int.Parse(picked[0]), name = picked[1], num = uint.Parse(picked[2]) };
+            return RewardOf(Weighted(drops, d => int.Parse(d.Split(':')[3])));
         }
 
         private Dictionary<string, string> TableRow(string table, string key, string value)

@@ -36,9 +36,8 @@ namespace GameServer
             {
                 throw new Refusal(null, "no trade port draw left today");
             }
-            string[] entry = Weighted(mServer.Table("tap_resource_weight"), r => int.Parse(r["weight"]))["reward"].Split(':');
             RpDrawTradePortResult rp = new RpDrawTradePortResult();
-            rp.rewards.Add(new Reward { type = (ItemType)int.Parse(entry[0]), name = entry[1], num = uint.Parse(entry[2]) });
+            rp.rewards.Add(RewardOf(Weighted(mServer.Table("tap_resource_weight"), r => int.Parse(r["weight"]))["reward"]));
             Credit(rp.rewards[0]);
             Send(ResponseId.PLAYER, mPlayer.player);
             Send(ResponseId.TRADE_PORT_DRAW, rp);
