@@ -16,7 +16,7 @@ namespace GameServer
     public partial class GameSession
     {
         /// <summary>
-        /// Rows a page of the alliance and member lists.
+        /// Rows a page of the alliance and member lists, the raids and the camp diary.
         /// </summary>
         private const int ALLIANCE_PAGE_SIZE = 10;
 

@@ -17,7 +17,6 @@ namespace GameServer
 {
     public partial class GameSession
     {
-        private const int CAMP_DIARY_PAGE_SIZE = 10;
         private const long DAY = 24 * 3600;
         private const string SKILL_USES = "skill_uses";
 
@@ -81,12 +80,8 @@ namespace GameServer
         {
             List<CampDiary> newest = new List<CampDiary>(ElectingCamp().diary);
             newest.Reverse();
-            RpCampDiaryList rp = new RpCampDiaryList { page = Math.Max(rq.page, 1), totalPage = (uint)((newest.Count + CAMP_DIARY_PAGE_SIZE - 1) / CAMP_DIARY_PAGE_SIZE) };
-            int from = (int)(rp.page - 1) * CAMP_DIARY_PAGE_SIZE;
-            if (from < newest.Count)
-            {
-                rp.diaryList.AddRange(newest.GetRange(from, Math.Min(CAMP_DIARY_PAGE_SIZE, newest.Count - from)));
-            }
+            RpCampDiaryList rp = new RpCampDiaryList { page = Math.Max(rq.page, 1), totalPage = PageCount(newest.Count) };
+            rp.diaryList.AddRange(Page(newest, rq.page));
             Send(ResponseId.CAMP_DIARY_LIST, rp);
         }
 
