@@ -73,17 +73,17 @@ namespace GameServer
             var ware = TableRow("arena_shop", "ware_id", rq.wareId.ToString());
             string[] content = ware["ware_content"].Split(':');
             ArenaShopRecord bought = mPlayer.arenaWareTimes.records.Find(r => r.id == rq.wareId);
-            uint price = uint.Parse(ware["ware_price"]) * Math.Max(rq.count, 1);
-            if ((bought != null ? bought.times : 0) + Math.Max(rq.count, 1) > int.Parse(content[2]) || price > mPlayer.arenaScore)
+            uint count = Math.Max(rq.count, 1), price = uint.Parse(ware["ware_price"]) * count;
+            if ((bought != null ? bought.times : 0) + count > int.Parse(content[2]) || price > mPlayer.arenaScore)
             {
                 throw new Refusal(null, "ware " + rq.wareId + " is sold out or costs more arena tokens than the player's " + mPlayer.arenaScore);
             }
-            Credit(new Reward { type = (ItemType)int.Parse(content[0]), name = content[1], num = Math.Max(rq.count, 1) });
+            Credit(new Reward { type = (ItemType)int.Parse(content[0]), name = content[1], num = count });
             if (bought == null)
             {
                 mPlayer.arenaWareTimes.records.Add(bought = new ArenaShopRecord { id = rq.wareId });
             }
-            bought.times += (int)Math.Max(rq.count, 1);
+            bought.times += (int)count;
             mPlayer.arenaScore -= price;
             Send(ResponseId.ARENA_BUY_TIMES, mPlayer.arenaWareTimes);
             SendArenaInfo();
