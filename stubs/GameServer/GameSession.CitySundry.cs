@@ -13,8 +13,6 @@ namespace GameServer
 {
     public partial class GameSession
     {
-        private const int ITEM_TYPE_SKIN = 26;
-
         [Answers(RequestId.H_GET_AUTOBUILDING_STATUS)]
         private void OnAutoBuildingStatus(RqGetAutobuildingStatus rq)
         {

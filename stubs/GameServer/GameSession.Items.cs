@@ -19,6 +19,7 @@ namespace GameServer
         // The item table's item_type of the items with an effect here (PlayerItemType).
         private const int ITEM_TYPE_GENERAL_EXP = 7;
         private const int ITEM_TYPE_BUFF = 23;
+        private const int ITEM_TYPE_SKIN = 26;
         private const int ITEM_TYPE_RESOURCE = 27;
 
         [Answers(RequestId.H_BUY_ITEM)]
