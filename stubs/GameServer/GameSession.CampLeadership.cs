@@ -17,8 +17,8 @@ namespace GameServer
 {
     public partial class GameSession
     {
-        private const int CAMP_DIARY_PAGE_SIZE = 10;
         private const long DAY = 24 * 3600;
+        private const string SKILL_USES = "skill_uses";
 
         [Answers(RequestId.H_GET_CAMP_LEADER_SHIP_CAMPAIGN_INFO)]
         private void OnCampLeadershipCampaignInfo(RqData rq)
@@ -35,13 +35,9 @@ namespace GameServer
             {
                 throw new Refusal(null, "the sign-up is not open, or the player has signed up");
             }
-            if (mPlayer.player.gold < cost)
-            {
-                throw new Refusal(ErrorId.E_GOLD_NOT_SATISFIED, "not enough gold");
-            }
-            mPlayer.player.gold -= cost;
+            Pay(ItemType.ITEM_GOLD, cost);
             camp.candidates.Add(new CampCandidate { playerId = mPlayer.player.id, name = mPlayer.player.name, icon = mPlayer.player.icon, level = mPlayer.player.level,
-                vipLevel = (uint)mServer.Table("vip").FindLastIndex(r => ulong.Parse(r["need_recharge_gold"]) <= mPlayer.player.vipExperience), allianceTag = mPlayer.alliance != null ? mPlayer.alliance.info.tag : string.Empty, declaration = rq.declaration });
+                vipLevel = uint.Parse(VipRow()["vip_level"]), allianceTag = mPlayer.alliance != null ? mPlayer.alliance.info.tag : string.Empty, declaration = rq.declaration });
             Send(ResponseId.PLAYER, mPlayer.player);
             Send(ResponseId.CAMP_LEADER_SHIP_CAMPAIGN_INFO, Campaign(camp));
         }
@@ -84,12 +80,8 @@ namespace GameServer
         {
             List<CampDiary> newest = new List<CampDiary>(ElectingCamp().diary);
             newest.Reverse();
-            RpCampDiaryList rp = new RpCampDiaryList { page = Math.Max(rq.page, 1), totalPage = (uint)((newest.Count + CAMP_DIARY_PAGE_SIZE - 1) / CAMP_DIARY_PAGE_SIZE) };
-            int from = (int)(rp.page - 1) * CAMP_DIARY_PAGE_SIZE;
-            if (from < newest.Count)
-            {
-                rp.diaryList.AddRange(newest.GetRange(from, Math.Min(CAMP_DIARY_PAGE_SIZE, newest.Count - from)));
-            }
+            RpCampDiaryList rp = new RpCampDiaryList { page = Math.Max(rq.page, 1), totalPage = PageCount(newest.Count) };
+            rp.diaryList.AddRange(Page(newest, rq.page));
             Send(ResponseId.CAMP_DIARY_LIST, rp);
         }
 
@@ -119,14 +111,10 @@ namespace GameServer
             {
                 throw new Refusal(null, "the skill is on, or no use is left today");
             }
-            Dictionary<string, string> price = mServer.Table("camp_skill_buy_price").Find(r => r["buy_times"] == (camp.skillUses + 1).ToString());
+            Dictionary<string, string> price = mServer.Table("camp_skill_buy_price").Find(r => r["buy_times"] == (camp.today[SKILL_USES] + 1).ToString());
             ulong cost = price == null ? 0 : ulong.Parse(price["buy_price"]);
-            if (mPlayer.player.gold < cost)
-            {
-                throw new Refusal(ErrorId.E_GOLD_NOT_SATISFIED, "not enough gold");
-            }
-            mPlayer.player.gold -= cost;
-            camp.skillUses++;
+            Pay(ItemType.ITEM_GOLD, cost);
+            camp.today[SKILL_USES]++;
             camp.skills[(int)rq.skillId] = new CampSkill { id = (int)rq.skillId, openPlayer = mPlayer.player.name, openPosition = (int)mPlayer.player.campPosition, startTime = (ulong)now };
             Send(ResponseId.PLAYER, mPlayer.player);
             Send(ResponseId.CAMP_LEADER_SHIP_SKILL_INFO, CampSkills(camp));
@@ -291,14 +279,8 @@ namespace GameServer
         /// </summary>
         private RpCampLeaderSkills CampSkills(Camp camp)
         {
-            long today = DateTimeOffset.UtcNow.ToUnixTimeSeconds() / DAY;
-            if (camp.skillDay != today)
-            {
-                camp.skillDay = today;
-                camp.skillUses = 0;
-            }
-            uint limit = uint.Parse(Parameter("camp_skill_times_limit", "0"));
-            RpCampLeaderSkills rp = new RpCampLeaderSkills { leftTimes = limit > camp.skillUses ? limit - camp.skillUses : 0, refreshAt = (today + 1) * DAY };
+            uint limit = uint.Parse(Parameter("camp_skill_times_limit", "0")), uses = (uint)camp.today[SKILL_USES];
+            RpCampLeaderSkills rp = new RpCampLeaderSkills { leftTimes = limit > uses ? limit - uses : 0, refreshAt = (DailyCounts.Today() + 1) * DAY };
             rp.skills.AddRange(camp.skills.Values);
             return rp;
         }

@@ -19,6 +19,7 @@ namespace GameServer
         // The item table's item_type of the items with an effect here (PlayerItemType).
         private const int ITEM_TYPE_GENERAL_EXP = 7;
         private const int ITEM_TYPE_BUFF = 23;
+        private const int ITEM_TYPE_SKIN = 26;
         private const int ITEM_TYPE_RESOURCE = 27;
 
         [Answers(RequestId.H_BUY_ITEM)]
@@ -174,15 +175,8 @@ namespace GameServer
         /// </summary>
         private Reward Drop(string dropId)
         {
-            string[] drops = TableRow("item_droplist", "drop_id", dropId)["drop_contentArr"].Split(';');
-            int total = 0;
-            foreach (string drop in drops)
-            {
-                total += int.Parse(drop.Split(':')[3]);
-            }
-            int weight = Random.Shared.Next(total);
-            string[] picked = Array.Find(drops, d => (weight -= int.Parse(d.Split(':')[3])) < 0).Split(':');
-            return new Reward { type = (ItemType)int.Parse(picked[0]), name = picked[1], num = uint.Parse(picked[2]) };
+            List<string> drops = new List<string>(TableRow("item_droplist", "drop_id", dropId)["drop_contentArr"].Split(';'));
+            return RewardOf(Weighted(drops, d => int.Parse(d.Split(':')[3])));
         }
 
         private Dictionary<string, string> TableRow(string table, string key, string value)
