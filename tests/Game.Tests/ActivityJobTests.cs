@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using proto_structs;
 using UnityEngine;
 using Xunit;
+using static TestSupport;
 
 /// <summary>
 /// The daily jobs in the city the game logs into against the server stand-in, each through the
@@ -44,12 +45,6 @@ public class ActivityJobTests : IClassFixture<GameAgainstServerFixture>, System.
     private static string Text(GameObject root, string name)
     {
         return Utils.FindChild(root, name).GetComponent<UILabel>().text;
-    }
-
-    private static void Tap(GameObject go)
-    {
-        EngineHost.Tap(go);
-        EngineHost.RunFor(0.5f);
     }
 
     /// <summary>

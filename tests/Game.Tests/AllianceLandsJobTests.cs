@@ -2,6 +2,7 @@ using System.Linq;
 using proto_structs;
 using UnityEngine;
 using Xunit;
+using static TestSupport;
 
 /// <summary>
 /// The alliance's lands on the world map: its stronghold and the boss it summons.

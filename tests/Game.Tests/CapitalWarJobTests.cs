@@ -3,6 +3,7 @@ using common;
 using proto_structs;
 using UnityEngine;
 using Xunit;
+using static TestSupport;
 
 /// <summary>
 /// The capital war and city war jobs on the world map against the server stand-in: the capital's
@@ -29,19 +30,6 @@ public class CapitalWarJobTests : IClassFixture<GameAgainstServerFixture>, Syste
     {
         Application.logMessageReceived -= OnLog;
         Assert.True(mErrors.Count == 0, string.Join("\n", mErrors));
-    }
-
-    internal static T Dialog<T>(GUIDialogId id) where T : Component
-    {
-        NetTests.RunUntil(() => App.GUIMgr.GetDialog(id) != null && App.GUIMgr.GetDialog(id).dialog != null, 5);
-        GUIMgr.GUIDialogItem item = App.GUIMgr.GetDialog(id);
-        return item == null ? null : item.dialog.GetComponent<T>();
-    }
-
-    internal static void Tap(GameObject go)
-    {
-        EngineHost.Tap(go);
-        EngineHost.RunFor(0.5f);
     }
 
     internal static void EnterMap()
@@ -292,7 +280,7 @@ public class CapitalWarWonJobTests : IClassFixture<GameAgainstServerFixture>
 
     private static PlayerOperateFuncBtn Operation(string name)
     {
-        PlayerOperateDialog operate = CapitalWarJobTests.Dialog<PlayerOperateDialog>(GUIDialogId.PlayerOperate);
+        PlayerOperateDialog operate = Dialog<PlayerOperateDialog>(GUIDialogId.PlayerOperate);
         PlayerOperateFuncBtn button = null;
         Assert.True(NetTests.RunUntil(() => (button = System.Array.Find(operate.buttonGrid.GetComponentsInChildren<PlayerOperateFuncBtn>(), b => b.lblName.text == name)) != null, 5));
         return button;
@@ -320,13 +308,13 @@ public class CapitalWarWonJobTests : IClassFixture<GameAgainstServerFixture>
             Coord capital = new Coord(400, 400);
             CapitalWarJobTests.Garrison(CapitalWarJobTests.TileMenu<CapitalInfoView>(capital)[0], team);
 
-            CapitalWarJobTests.Tap(CapitalWarJobTests.TileMenu<CapitalInfoView>(capital)[2].btnMenu.gameObject);
-            CapitalSkillUseDialog skill = CapitalWarJobTests.Dialog<CapitalSkillUseDialog>(GUIDialogId.CapitalSkillUse);
+            Tap(CapitalWarJobTests.TileMenu<CapitalInfoView>(capital)[2].btnMenu.gameObject);
+            CapitalSkillUseDialog skill = Dialog<CapitalSkillUseDialog>(GUIDialogId.CapitalSkillUse);
             Assert.True(skill.btnUseSkill.isEnabled);
-            CapitalWarJobTests.Tap(skill.btnUseSkill.gameObject);
+            Tap(skill.btnUseSkill.gameObject);
             Assert.True(NetTests.RunUntil(() => App.GUIMgr.GetDialog(GUIDialogId.CapitalSkillUse) == null, 5));
-            CapitalWarJobTests.Tap(CapitalWarJobTests.TileMenu<CapitalInfoView>(capital)[2].btnMenu.gameObject);
-            skill = CapitalWarJobTests.Dialog<CapitalSkillUseDialog>(GUIDialogId.CapitalSkillUse);
+            Tap(CapitalWarJobTests.TileMenu<CapitalInfoView>(capital)[2].btnMenu.gameObject);
+            skill = Dialog<CapitalSkillUseDialog>(GUIDialogId.CapitalSkillUse);
             Assert.Equal("dialog.capital_war.capital.duration", skill.lblFixedTime.text);
             Assert.False(skill.btnUseSkill.isEnabled);
             App.GUIMgr.CloseAllDialogs();
@@ -334,27 +322,27 @@ public class CapitalWarWonJobTests : IClassFixture<GameAgainstServerFixture>
             Assert.True(NetTests.RunUntil(() => App.ProxyMgr.PlayerProxy.player.capitalPosition == CapitalPosition.CAPITAL_POSITION_LEADER, 40));
             CityInfoMenuItem office = CapitalWarJobTests.TileMenu<CapitalInfoView>(capital)[0];
             Assert.Equal("button.capital_leader", office.lblMenu.text);
-            CapitalWarJobTests.Tap(office.btnMenu.gameObject);
-            CapitalPositionDialog board = CapitalWarJobTests.Dialog<CapitalPositionDialog>(GUIDialogId.CapitalPosition);
+            Tap(office.btnMenu.gameObject);
+            CapitalPositionDialog board = Dialog<CapitalPositionDialog>(GUIDialogId.CapitalPosition);
             CapitalLeaderInfoItem against = null;
             Assert.True(NetTests.RunUntil(() => (against = System.Array.Find(board.GetComponentsInChildren<CapitalLeaderInfoItem>(), i => i.lbl_offcial_name.text == "kingdom_leader.8.name")) != null, 5));
-            CapitalWarJobTests.Tap(against.btn_plus.gameObject);
-            CampPositionAppointDialog appoint = CapitalWarJobTests.Dialog<CampPositionAppointDialog>(GUIDialogId.AppointPosition);
+            Tap(against.btn_plus.gameObject);
+            CampPositionAppointDialog appoint = Dialog<CampPositionAppointDialog>(GUIDialogId.AppointPosition);
             Assert.True(NetTests.RunUntil(() => appoint.grid_view.GetComponentInChildren<CampPositionCandidateItem>() != null, 5));
-            CapitalWarJobTests.Tap(appoint.grid_view.GetComponentInChildren<CampPositionCandidateItem>().gameObject);
-            CapitalWarJobTests.Tap(appoint.btn_confirm.gameObject);
-            CapitalWarJobTests.Tap(CapitalWarJobTests.Dialog<DoubleConfirmDialogTemp>(GUIDialogId.DoubleConfirm).btnConfirm.gameObject);
+            Tap(appoint.grid_view.GetComponentInChildren<CampPositionCandidateItem>().gameObject);
+            Tap(appoint.btn_confirm.gameObject);
+            Tap(Dialog<DoubleConfirmDialogTemp>(GUIDialogId.DoubleConfirm).btnConfirm.gameObject);
             Assert.True(NetTests.RunUntil(() => against.lbl_name.text == other.player.name, 5));
 
-            CapitalWarJobTests.Tap(against.spr_head.gameObject);
-            CapitalWarJobTests.Tap(Operation("button.camp_leader_deposal").gameObject);
-            CapitalWarJobTests.Tap(CapitalWarJobTests.Dialog<DoubleConfirmDialogTemp>(GUIDialogId.DoubleConfirm).btnConfirm.gameObject);
+            Tap(against.spr_head.gameObject);
+            Tap(Operation("button.camp_leader_deposal").gameObject);
+            Tap(Dialog<DoubleConfirmDialogTemp>(GUIDialogId.DoubleConfirm).btnConfirm.gameObject);
             Assert.True(NetTests.RunUntil(() => App.GUIMgr.GetDialog(GUIDialogId.PlayerOperate) == null, 5));
             Assert.Equal(CapitalPosition.CAPITAL_POSITION_MASSES, other.player.capitalPosition);
 
-            CapitalWarJobTests.Tap(against.spr_head.gameObject);
-            CapitalWarJobTests.Tap(Operation("button.ban_world_chat").gameObject);
-            CapitalWarJobTests.Tap(CapitalWarJobTests.Dialog<DoubleConfirmDialogTemp>(GUIDialogId.DoubleConfirm).btnConfirm.gameObject);
+            Tap(against.spr_head.gameObject);
+            Tap(Operation("button.ban_world_chat").gameObject);
+            Tap(Dialog<DoubleConfirmDialogTemp>(GUIDialogId.DoubleConfirm).btnConfirm.gameObject);
             Assert.True(NetTests.RunUntil(() => App.GUIMgr.GetDialog(GUIDialogId.PlayerOperate) == null, 5));
             Assert.True(GameServer.CapitalWar.Of(mGame.Server.State).banned.Contains(other.player.id));
         }

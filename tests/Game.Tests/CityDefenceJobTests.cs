@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using proto_structs;
 using UnityEngine;
 using Xunit;
+using static TestSupport;
 
 /// <summary>
 /// A city's defence against another device's attack, its repair, its destruction and rebuild, and
@@ -29,18 +30,6 @@ public class CityDefenceJobTests : IClassFixture<GameAgainstServerFixture>, Syst
     {
         Application.logMessageReceived -= OnLog;
         Assert.True(mErrors.Count == 0, string.Join("\n", mErrors));
-    }
-
-    private static void Tap(GameObject go)
-    {
-        EngineHost.Tap(go);
-        EngineHost.RunFor(0.5f);
-    }
-
-    private static T Dialog<T>(GUIDialogId id) where T : Component
-    {
-        NetTests.RunUntil(() => App.GUIMgr.GetDialog(id) != null && App.GUIMgr.GetDialog(id).dialog != null, 5);
-        return App.GUIMgr.GetDialog(id).dialog.GetComponent<T>();
     }
 
     /// <summary>

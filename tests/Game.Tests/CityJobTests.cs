@@ -4,6 +4,7 @@ using common;
 using proto_structs;
 using UnityEngine;
 using Xunit;
+using static TestSupport;
 
 /// <summary>
 /// The city jobs in the city the game logs into against the server stand-in, by taps on the city's
@@ -45,21 +46,9 @@ public class CityJobTests : IClassFixture<GameAgainstServerFixture>, IDisposable
         Assert.True(mErrors.Count == 0, string.Join("\n", mErrors));
     }
 
-    private static void Tap(GameObject go)
-    {
-        EngineHost.Tap(go);
-        EngineHost.RunFor(0.5f);
-    }
-
     private static CityBuildingSlot Slot(uint slot)
     {
         return CityView.Current.GetSlot((int)slot);
-    }
-
-    private static T Dialog<T>(GUIDialogId id) where T : GUIDialog
-    {
-        NetTests.RunUntil(() => App.GUIMgr.GetDialog(id) != null, 3);
-        return App.GUIMgr.GetDialog(id).dialog as T;
     }
 
     private static BaseBuildingInfoView InfoMenu()

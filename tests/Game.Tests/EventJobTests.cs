@@ -3,6 +3,7 @@ using common;
 using proto_structs;
 using UnityEngine;
 using Xunit;
+using static TestSupport;
 
 /// <summary>
 /// The event jobs in the city the game logs into against the server stand-in: the Lua layer's
@@ -156,13 +157,6 @@ public class EventJobTests : IClassFixture<GameAgainstServerFixture>, System.IDi
             App.GUIMgr.MainChrome.CloseEventMenu();
             EngineHost.RunFor(1f);
         }
-    }
-
-    private static T Dialog<T>(GUIDialogId id) where T : Component
-    {
-        NetTests.RunUntil(() => App.GUIMgr.GetDialog(id) != null && App.GUIMgr.GetDialog(id).dialog != null, 5);
-        GUIMgr.GUIDialogItem item = App.GUIMgr.GetDialog(id);
-        return item == null ? null : item.dialog.GetComponent<T>();
     }
 
     /// <summary>

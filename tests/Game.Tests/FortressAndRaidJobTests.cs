@@ -2,6 +2,7 @@ using System.Linq;
 using proto_structs;
 using UnityEngine;
 using Xunit;
+using static TestSupport;
 
 /// <summary>
 /// The border fortress, the super PvE spaces and the sweeps of PvE spaces on the world map.

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using proto_structs;
 using UnityEngine;
 using Xunit;
+using static TestSupport;
 
 /// <summary>
 /// The generals' jobs in the city the game logs into against the server stand-in, by taps: the
@@ -35,18 +36,6 @@ public class GeneralJobTests : IClassFixture<GameAgainstServerFixture>, IDisposa
         App.GUIMgr.CloseAllDialogs();
         App.GUIMgr.MainChrome.CloseEventMenu(null);
         EngineHost.RunFor(1f);
-    }
-
-    private static void Tap(GameObject go)
-    {
-        EngineHost.Tap(go);
-        EngineHost.RunFor(0.5f);
-    }
-
-    private static T Dialog<T>(GUIDialogId id) where T : GUIDialog
-    {
-        NetTests.RunUntil(() => App.GUIMgr.GetDialog(id) != null, 3);
-        return App.GUIMgr.GetDialog(id).dialog as T;
     }
 
     private static T EventMenuView<T>() where T : Component

@@ -3,6 +3,7 @@ using common;
 using proto_structs;
 using UnityEngine;
 using Xunit;
+using static TestSupport;
 
 /// <summary>
 /// The item, player, quest, activity and payment jobs in the city the game logs into
@@ -42,12 +43,6 @@ public class ItemJobTests : IClassFixture<GameAgainstServerFixture>, System.IDis
         EngineHost.RunFor(0.5f);
     }
 
-    internal static void Tap(GameObject go)
-    {
-        EngineHost.Tap(go);
-        EngineHost.RunFor(0.5f);
-    }
-
     /// <summary>
     /// The active object at a path of names below root, waited for; a step name#N is the Nth
     /// active child of that name, as the player's commands name it.
@@ -79,13 +74,6 @@ public class ItemJobTests : IClassFixture<GameAgainstServerFixture>, System.IDis
     private static GameObject Chrome(string path)
     {
         return Find(App.GUIMgr.MainChrome.transform, path);
-    }
-
-    internal static T Dialog<T>(GUIDialogId id) where T : Component
-    {
-        NetTests.RunUntil(() => App.GUIMgr.GetDialog(id) != null && App.GUIMgr.GetDialog(id).dialog != null, 5);
-        GUIMgr.GUIDialogItem item = App.GUIMgr.GetDialog(id);
-        return item == null ? null : item.dialog.GetComponent<T>();
     }
 
     private ItemShopView OpenShop()
@@ -462,16 +450,16 @@ public class BuffItemJobTests : IClassFixture<GameAgainstServerFixture>, System.
     public void ABuffItemBoughtAndUsedShowsItsBuffWithItsTimeLeft()
     {
         App.GUIMgr.OpenDialog(GUIDialogId.BuffItemShop);
-        BuffItemDialog dialog = ItemJobTests.Dialog<BuffItemDialog>(GUIDialogId.BuffItemShop);
-        ItemJobTests.Tap(ItemJobTests.Find(dialog.buff_item_view.filter_anchor.transform, "filter_item_template(Clone)#2"));
+        BuffItemDialog dialog = Dialog<BuffItemDialog>(GUIDialogId.BuffItemShop);
+        Tap(ItemJobTests.Find(dialog.buff_item_view.filter_anchor.transform, "filter_item_template(Clone)#2"));
         BuffItem ware = ItemJobTests.Find(dialog.buff_item_view.item_list_view.transform, "buff_item_template(Clone)").GetComponent<BuffItem>();
         Assert.Equal("item.buff_gather_1.name", ware.lblName.text);
-        ItemJobTests.Tap(ware.btnUse.gameObject);
+        Tap(ware.btnUse.gameObject);
         Assert.True(NetTests.RunUntil(() => App.ProxyMgr.BuffDataProxy.item_buff_dic.ContainsKey(1), 5));
         EngineHost.RunFor(1.5f);
         Assert.True(ware.lblRemainTime.gameObject.activeSelf);
 
-        ItemJobTests.Tap(dialog.statusCatalog.gameObject);
+        Tap(dialog.statusCatalog.gameObject);
         BuffDataItem inForce = ItemJobTests.Find(dialog.buff_data_view.buff_list_view.transform, "BuffDataItem(Clone)").GetComponent<BuffDataItem>();
         Assert.Equal("item_buff.1.name", inForce.lblName.text);
     }

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using proto_structs;
 using UnityEngine;
 using Xunit;
+using static TestSupport;
 
 /// <summary>
 /// The world map jobs in the city the game logs into against the server stand-in: the map and its
@@ -28,19 +29,6 @@ public partial class MapJobTests : IClassFixture<GameAgainstServerFixture>, Syst
     {
         Application.logMessageReceived -= OnLog;
         Assert.True(mErrors.Count == 0, string.Join("\n", mErrors));
-    }
-
-    private static T Dialog<T>(GUIDialogId id) where T : Component
-    {
-        NetTests.RunUntil(() => App.GUIMgr.GetDialog(id) != null && App.GUIMgr.GetDialog(id).dialog != null, 5);
-        GUIMgr.GUIDialogItem item = App.GUIMgr.GetDialog(id);
-        return item == null ? null : item.dialog.GetComponent<T>();
-    }
-
-    private static void Tap(GameObject go)
-    {
-        EngineHost.Tap(go);
-        EngineHost.RunFor(0.5f);
     }
 
     private static List<T> Rows<T>(UIGrid grid) where T : Component

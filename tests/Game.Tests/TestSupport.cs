@@ -9,7 +9,8 @@ using Xunit;
 /// <summary>
 /// What the test classes share: the repo's data folder, the way a test that starts App lets a
 /// previous start in the same process go, putting a design table back to unread, booting the
-/// game as a fresh process does, and starting App with its GUIMgr for the screen tests.
+/// game as a fresh process does, starting App with its GUIMgr for the screen tests, and a
+/// tap and an open dialog as the job tests take them.
 /// </summary>
 static class TestSupport
 {
@@ -85,6 +86,26 @@ static class TestSupport
         UnityEngine.Object.DontDestroyOnLoad(go);
         App.GUIMgr = go.GetComponent<GUIMgr>();
         return App.GUIMgr;
+    }
+
+    /// <summary>
+    /// A tap on the object, and half a second of frames for what it sets off.
+    /// </summary>
+    public static void Tap(UnityEngine.GameObject go)
+    {
+        UnityEngine.EngineHost.Tap(go);
+        UnityEngine.EngineHost.RunFor(0.5f);
+    }
+
+    /// <summary>
+    /// The component T of the dialog of that id, once it is open (null if it is not open within
+    /// five seconds).
+    /// </summary>
+    public static T Dialog<T>(GUIDialogId id) where T : UnityEngine.Component
+    {
+        NetTests.RunUntil(() => App.GUIMgr.GetDialog(id) != null && App.GUIMgr.GetDialog(id).dialog != null, 5);
+        GUIMgr.GUIDialogItem item = App.GUIMgr.GetDialog(id);
+        return item == null ? null : item.dialog.GetComponent<T>();
     }
 }
 
