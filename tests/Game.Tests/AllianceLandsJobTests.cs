@@ -186,7 +186,7 @@ public partial class MapJobTests
     /// The menu items of the info view of type T the tile's tap opens, once it has risen (a tap
     /// while it rises stops its rise, and it stays).
     /// </summary>
-    private static CityInfoMenuItem[] TileMenu<T>(Coord tile) where T : Component, ICityInfoView
+    internal static CityInfoMenuItem[] TileMenu<T>(Coord tile) where T : Component, ICityInfoView
     {
         CityInfoMenuItem first = TileMenuItem<T>(tile, v => v.GetMenuGo());
         Assert.True(NetTests.RunUntil(() => App.GUIMgr.MainChrome.cityInfoMenu.Opened, 5));

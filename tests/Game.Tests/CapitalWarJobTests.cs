@@ -32,13 +32,6 @@ public class CapitalWarJobTests : IClassFixture<GameAgainstServerFixture>, Syste
         Assert.True(mErrors.Count == 0, string.Join("\n", mErrors));
     }
 
-    internal static void EnterMap()
-    {
-        EngineHost.Tap(App.GUIMgr.MainChrome.transform.Find("MapMenu(Clone)/btnSwitchSceneMap").gameObject);
-        Assert.True(NetTests.RunUntil(() => MapView.Current != null && MapView.Current.GetComponentInChildren<MapTileShellCity>() != null, 10));
-        EngineHost.RunFor(1f);
-    }
-
     internal static void LeaveMap()
     {
         App.GUIMgr.CloseAllDialogs();
@@ -96,7 +89,7 @@ public class CapitalWarJobTests : IClassFixture<GameAgainstServerFixture>, Syste
     {
         try
         {
-            EnterMap();
+            MapJobTests.EnterMap();
             for (int id = 1; id <= 6; id++)
             {
                 TileMenu<CapitalFortressInfoView>(App.ProxyMgr.MapProxy.GetCapitalFortressCoord(id));
@@ -122,7 +115,7 @@ public class CapitalWarJobTests : IClassFixture<GameAgainstServerFixture>, Syste
     {
         try
         {
-            EnterMap();
+            MapJobTests.EnterMap();
             MarchTeam team = Team();
             Coord fortress = App.ProxyMgr.MapProxy.GetCapitalFortressCoord(4);
             Garrison(TileMenu<CapitalFortressInfoView>(fortress)[0], team);
@@ -198,7 +191,7 @@ public class CapitalWarJobTests : IClassFixture<GameAgainstServerFixture>, Syste
             Assert.True(NetTests.RunUntil(() => App.ProxyMgr.AllianceProxy.HasAlliance(), 5));
             App.GUIMgr.MainChrome.CloseEventMenu();
 
-            EnterMap();
+            MapJobTests.EnterMap();
             MarchTeam team = Team();
             Coord town = MapView.Current.GetComponentInChildren<MapTileShellTownMainUnit>().coord;
             Tap(TileMenu<MapCityWarBuildingInfoView>(town)[0].btnMenu.gameObject);
@@ -303,7 +296,7 @@ public class CapitalWarWonJobTests : IClassFixture<GameAgainstServerFixture>
             App.GUIMgr.OpenDialog(GUIDialogId.CampWar, false);
             Assert.True(NetTests.RunUntil(() => App.ProxyMgr.CampLeadershipProxy.IsLeader(), 10));
             App.GUIMgr.CloseAllDialogs();
-            CapitalWarJobTests.EnterMap();
+            MapJobTests.EnterMap();
             MarchTeam team = CapitalWarJobTests.Team();
             Coord capital = new Coord(400, 400);
             CapitalWarJobTests.Garrison(CapitalWarJobTests.TileMenu<CapitalInfoView>(capital)[0], team);

@@ -69,38 +69,19 @@ public class CityDefenceJobTests : IClassFixture<GameAgainstServerFixture>, Syst
         return other;
     }
 
-    private static void EnterMap()
-    {
-        Tap(App.GUIMgr.MainChrome.transform.Find("MapMenu(Clone)/btnSwitchSceneMap").gameObject);
-        Assert.True(NetTests.RunUntil(() => MapView.Current != null && MapView.Current.GetComponentInChildren<MapTileShellCity>() != null, 10));
-        EngineHost.RunFor(1f);
-    }
-
-    /// <summary>
-    /// The first menu item of the tile's info view of type T, tapped.
-    /// </summary>
-    private static void TapTileMenu<T>(Coord tile) where T : MapTileInfoView
-    {
-        MapView.Current.DoClickOnTile(tile);
-        CityInfoMenuItem item = null;
-        Assert.True(NetTests.RunUntil(() => App.GUIMgr.MainChrome.cityInfoMenu.Opened && App.GUIMgr.MainChrome.GetComponentInChildren<T>() != null
-            && (item = App.GUIMgr.MainChrome.GetComponentInChildren<T>().menuGo.GetComponentInChildren<CityInfoMenuItem>()) != null, 5));
-        Tap(item.btnMenu.gameObject);
-    }
-
     /// <summary>
     /// The team attacks the other's city that many times, each time home again before the next.
     /// </summary>
     private static Coord Attack(GameServer.PlayerState other, int times)
     {
-        EnterMap();
+        MapJobTests.EnterMap();
         MarchTeam team = Team();
         Coord city = new Coord((int)other.city.x, (int)other.city.y);
         App.ProxyMgr.MapProxy.MoveTo(city);
         for (int i = 0; i < times; i++)
         {
             Assert.True(NetTests.RunUntil(() => App.ProxyMgr.MapProxy.GetTileData(city) != null && App.ProxyMgr.MapProxy.GetTileData(city).cityData != null, 10));
-            TapTileMenu<MapCityInfoView>(city);
+            Tap(MapJobTests.TileMenu<MapCityInfoView>(city)[0].btnMenu.gameObject);
             Assert.True(NetTests.RunUntil(() => App.ProxyMgr.MarchTeamProxy.GetMarchTeamById(team.marchTeamId).status != MarchTeamStatus.TEAM_IDLE, 5));
             Assert.True(NetTests.RunUntil(() => App.ProxyMgr.MarchTeamProxy.GetMarchTeamById(team.marchTeamId).status == MarchTeamStatus.TEAM_IDLE, 30));
         }
@@ -188,14 +169,14 @@ public class CityDefenceJobTests : IClassFixture<GameAgainstServerFixture>, Syst
     [Fact]
     public void APvEAttackTakesItsEnergyAndWithoutItTheEnergyIsBoughtOnceADay()
     {
-        EnterMap();
+        MapJobTests.EnterMap();
         try
         {
             MarchTeam team = Team();
             Coord pve = MapView.Current.GetComponentInChildren<MapTileShellPVE>().coord;
             System.Func<bool> attack = () =>
             {
-                TapTileMenu<MapPVESpaceInfoView>(pve);
+                Tap(MapJobTests.TileMenu<MapPVESpaceInfoView>(pve)[0].btnMenu.gameObject);
                 Tap(Dialog<PVESquadInfoDialog>(GUIDialogId.PVESquadInfo).btnAttack.gameObject);
                 Assert.True(NetTests.RunUntil(() => App.GUIMgr.GetDialog(GUIDialogId.EnergyBuy) != null
                     || App.ProxyMgr.MarchTeamProxy.GetMarchTeamById(team.marchTeamId).status != MarchTeamStatus.TEAM_IDLE, 5));
@@ -241,10 +222,7 @@ public class CityDefenceJobTests : IClassFixture<GameAgainstServerFixture>, Syst
     {
         if (App.ProxyMgr.MarchTeamProxy.GetAvailableTeam() != null)
             return App.ProxyMgr.MarchTeamProxy.GetAvailableTeam();
-        App.ProxyMgr.TroopProxy.RequestTraining(common.RequestId.H_TRAIN_UNIT, "infantry", 1, 10);
-        Assert.True(NetTests.RunUntil(() => App.ProxyMgr.JobProxy.TrainingJobs.Count == 1));
-        App.ProxyMgr.JobProxy.RequestInstantJob(App.ProxyMgr.JobProxy.TrainingJobs[0].JobID);
-        Assert.True(NetTests.RunUntil(() => App.ProxyMgr.JobProxy.TrainingJobs.Count == 0));
+        MapJobTests.TrainInfantry();
         MarchTeam team = App.ProxyMgr.MarchTeamProxy.marchTeamList.marchTeam.Find(t => true);
         MarchTeamVO vo = new MarchTeamVO { cityId = App.ProxyMgr.CityProxy.city.id, marchTeamId = team == null ? null : team.marchTeamId };
         vo.teamConfiguration.Add(new MarchTeamVO.TeamConfiguration { generalId = App.ProxyMgr.GeneralProxy.GeneralList.generalList[0].id, unitType = "infantry", unitLevel = 1, unitQty = 10, teamPosition = 1 });

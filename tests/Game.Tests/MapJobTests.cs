@@ -80,7 +80,7 @@ public partial class MapJobTests : IClassFixture<GameAgainstServerFixture>, Syst
         }
     }
 
-    private static void EnterMap()
+    internal static void EnterMap()
     {
         Tap(Menu("MapMenu").Find("btnSwitchSceneMap").gameObject);
         Assert.True(NetTests.RunUntil(() => MapView.Current != null && MapView.Current.GetComponentInChildren<MapTileShellCity>() != null, 10));
