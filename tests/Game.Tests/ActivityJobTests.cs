@@ -63,16 +63,6 @@ public class ActivityJobTests : IClassFixture<GameAgainstServerFixture>, System.
         return row;
     }
 
-    /// <summary>
-    /// The one request refused since the last look is the one error the client logs.
-    /// </summary>
-    private void Refused(string request)
-    {
-        Assert.True(NetTests.RunUntil(() => mErrors.Count > 0, 5));
-        Assert.Single(mErrors, e => e.Contains("Request error " + request));
-        mErrors.Clear();
-    }
-
     [Fact]
     public void TheBanditAndTheWheelRunAndAFreeTurnGivesItsRewardWhileOneIsLeft()
     {
@@ -88,7 +78,7 @@ public class ActivityJobTests : IClassFixture<GameAgainstServerFixture>, System.
         Assert.False(wheel.hasNotify);
 
         Tap(Utils.FindChild(layout, "btnTurn"));
-        Refused("H_POST_DRAW_FORTUNE_WHEEL");
+        Refused(mErrors, common.RequestId.H_POST_DRAW_FORTUNE_WHEEL);
     }
 
     /// <summary>
@@ -127,7 +117,7 @@ public class ActivityJobTests : IClassFixture<GameAgainstServerFixture>, System.
             EngineHost.RunFor(1f);
             if (box.lblScore.text == "40")
             {
-                Refused("H_PUT_CLAIM_ACTIVITY_QUEST");
+                Refused(mErrors, common.RequestId.H_PUT_CLAIM_ACTIVITY_QUEST);
                 continue;
             }
             Assert.True(NetTests.RunUntil(() => App.GUIMgr.GetDialog(GUIDialogId.DailyActivityCollect) == null, 5));
@@ -184,7 +174,7 @@ public class ActivityJobTests : IClassFixture<GameAgainstServerFixture>, System.
             Tap(App.GUIMgr.GetDialog(GUIDialogId.ActivitySevenGoalReward).dialog.GetComponent<ActivitySevenGoalRewardDialog>().btnOk.gameObject);
             if (int.Parse(box.lblScore.text) > score)
             {
-                Refused("H_SEVEN_GOAL_GET_BIG");
+                Refused(mErrors, common.RequestId.H_SEVEN_GOAL_GET_BIG);
                 continue;
             }
             Assert.True(NetTests.RunUntil(() => App.GUIMgr.GetDialog(GUIDialogId.ActivitySevenGoalReward) == null, 5));

@@ -33,16 +33,6 @@ public class CityDefenceJobTests : IClassFixture<GameAgainstServerFixture>, Syst
     }
 
     /// <summary>
-    /// The one request refused since the last look is the one error the client logs.
-    /// </summary>
-    private void Refused(common.RequestId request)
-    {
-        Assert.True(NetTests.RunUntil(() => mErrors.Count > 0, 5));
-        Assert.Single(mErrors, e => e.Contains("Request error " + request));
-        mErrors.Clear();
-    }
-
-    /// <summary>
     /// The game started anew on the device, in its player's city.
     /// </summary>
     private void LogInAs(string device)
@@ -123,7 +113,7 @@ public class CityDefenceJobTests : IClassFixture<GameAgainstServerFixture>, Syst
             long recovering = App.ProxyMgr.CityProxy.city.recoverAt;
             EngineHost.RunFor(1f);
             Tap(defence.btnOk.gameObject);
-            Refused(common.RequestId.H_REPAIRE_CITY);
+            Refused(mErrors, common.RequestId.H_REPAIRE_CITY);
             Assert.Equal(recovering, App.ProxyMgr.CityProxy.city.recoverAt);
         }
         finally
@@ -204,7 +194,7 @@ public class CityDefenceJobTests : IClassFixture<GameAgainstServerFixture>, Syst
             Assert.True(attack() && attack());
             Assert.False(attack());
             Tap(Dialog<EnergyDialog>(GUIDialogId.EnergyBuy).btnOk.gameObject);
-            Refused(common.RequestId.H_PUT_BUY_ENERGY_TIMES);
+            Refused(mErrors, common.RequestId.H_PUT_BUY_ENERGY_TIMES);
             Assert.Equal(0u, App.ProxyMgr.PlayerProxy.GetCurrentEnergy());
         }
         finally

@@ -10,7 +10,7 @@ using Xunit;
 /// What the test classes share: the repo's data folder, the way a test that starts App lets a
 /// previous start in the same process go, putting a design table back to unread, booting the
 /// game as a fresh process does, starting App with its GUIMgr for the screen tests, and a
-/// tap and an open dialog as the job tests take them.
+/// tap, an open dialog and a refused request as the job tests take them.
 /// </summary>
 static class TestSupport
 {
@@ -106,6 +106,17 @@ static class TestSupport
         NetTests.RunUntil(() => App.GUIMgr.GetDialog(id) != null && App.GUIMgr.GetDialog(id).dialog != null, 5);
         GUIMgr.GUIDialogItem item = App.GUIMgr.GetDialog(id);
         return item == null ? null : item.dialog.GetComponent<T>();
+    }
+
+    /// <summary>
+    /// The one request refused since the last look is the one error the client logs, taken off
+    /// the errors the test class heard.
+    /// </summary>
+    public static void Refused(System.Collections.Generic.List<string> errors, common.RequestId request)
+    {
+        Assert.True(NetTests.RunUntil(() => errors.Count > 0, 5));
+        Assert.Single(errors, e => e.Contains("Request error " + request));
+        errors.Clear();
     }
 }
 
