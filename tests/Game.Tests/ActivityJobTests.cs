@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using proto_structs;
 using UnityEngine;
 using Xunit;
+using static TestSupport;
 
 /// <summary>
 /// The daily jobs in the city the game logs into against the server stand-in, each through the
@@ -46,12 +47,6 @@ public class ActivityJobTests : IClassFixture<GameAgainstServerFixture>, System.
         return Utils.FindChild(root, name).GetComponent<UILabel>().text;
     }
 
-    private static void Tap(GameObject go)
-    {
-        EngineHost.Tap(go);
-        EngineHost.RunFor(0.5f);
-    }
-
     /// <summary>
     /// The row of a Lua screen's grid whose label reads the text.
     /// </summary>
@@ -66,16 +61,6 @@ public class ActivityJobTests : IClassFixture<GameAgainstServerFixture>, System.
             return false;
         }, 5);
         return row;
-    }
-
-    /// <summary>
-    /// The one request refused since the last look is the one error the client logs.
-    /// </summary>
-    private void Refused(string request)
-    {
-        Assert.True(NetTests.RunUntil(() => mErrors.Count > 0, 5));
-        Assert.Single(mErrors, e => e.Contains("Request error " + request));
-        mErrors.Clear();
     }
 
     [Fact]
@@ -93,7 +78,7 @@ public class ActivityJobTests : IClassFixture<GameAgainstServerFixture>, System.
         Assert.False(wheel.hasNotify);
 
         Tap(Utils.FindChild(layout, "btnTurn"));
-        Refused("H_POST_DRAW_FORTUNE_WHEEL");
+        Refused(mErrors, common.RequestId.H_POST_DRAW_FORTUNE_WHEEL);
     }
 
     /// <summary>
@@ -132,7 +117,7 @@ public class ActivityJobTests : IClassFixture<GameAgainstServerFixture>, System.
             EngineHost.RunFor(1f);
             if (box.lblScore.text == "40")
             {
-                Refused("H_PUT_CLAIM_ACTIVITY_QUEST");
+                Refused(mErrors, common.RequestId.H_PUT_CLAIM_ACTIVITY_QUEST);
                 continue;
             }
             Assert.True(NetTests.RunUntil(() => App.GUIMgr.GetDialog(GUIDialogId.DailyActivityCollect) == null, 5));
@@ -189,7 +174,7 @@ public class ActivityJobTests : IClassFixture<GameAgainstServerFixture>, System.
             Tap(App.GUIMgr.GetDialog(GUIDialogId.ActivitySevenGoalReward).dialog.GetComponent<ActivitySevenGoalRewardDialog>().btnOk.gameObject);
             if (int.Parse(box.lblScore.text) > score)
             {
-                Refused("H_SEVEN_GOAL_GET_BIG");
+                Refused(mErrors, common.RequestId.H_SEVEN_GOAL_GET_BIG);
                 continue;
             }
             Assert.True(NetTests.RunUntil(() => App.GUIMgr.GetDialog(GUIDialogId.ActivitySevenGoalReward) == null, 5));

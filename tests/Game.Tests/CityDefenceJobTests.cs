@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using proto_structs;
 using UnityEngine;
 using Xunit;
+using static TestSupport;
 
 /// <summary>
 /// A city's defence against another device's attack, its repair, its destruction and rebuild, and
@@ -31,28 +32,6 @@ public class CityDefenceJobTests : IClassFixture<GameAgainstServerFixture>, Syst
         Assert.True(mErrors.Count == 0, string.Join("\n", mErrors));
     }
 
-    private static void Tap(GameObject go)
-    {
-        EngineHost.Tap(go);
-        EngineHost.RunFor(0.5f);
-    }
-
-    private static T Dialog<T>(GUIDialogId id) where T : Component
-    {
-        NetTests.RunUntil(() => App.GUIMgr.GetDialog(id) != null && App.GUIMgr.GetDialog(id).dialog != null, 5);
-        return App.GUIMgr.GetDialog(id).dialog.GetComponent<T>();
-    }
-
-    /// <summary>
-    /// The one request refused since the last look is the one error the client logs.
-    /// </summary>
-    private void Refused(common.RequestId request)
-    {
-        Assert.True(NetTests.RunUntil(() => mErrors.Count > 0, 5));
-        Assert.Single(mErrors, e => e.Contains("Request error " + request));
-        mErrors.Clear();
-    }
-
     /// <summary>
     /// The game started anew on the device, in its player's city.
     /// </summary>
@@ -80,38 +59,19 @@ public class CityDefenceJobTests : IClassFixture<GameAgainstServerFixture>, Syst
         return other;
     }
 
-    private static void EnterMap()
-    {
-        Tap(App.GUIMgr.MainChrome.transform.Find("MapMenu(Clone)/btnSwitchSceneMap").gameObject);
-        Assert.True(NetTests.RunUntil(() => MapView.Current != null && MapView.Current.GetComponentInChildren<MapTileShellCity>() != null, 10));
-        EngineHost.RunFor(1f);
-    }
-
-    /// <summary>
-    /// The first menu item of the tile's info view of type T, tapped.
-    /// </summary>
-    private static void TapTileMenu<T>(Coord tile) where T : MapTileInfoView
-    {
-        MapView.Current.DoClickOnTile(tile);
-        CityInfoMenuItem item = null;
-        Assert.True(NetTests.RunUntil(() => App.GUIMgr.MainChrome.cityInfoMenu.Opened && App.GUIMgr.MainChrome.GetComponentInChildren<T>() != null
-            && (item = App.GUIMgr.MainChrome.GetComponentInChildren<T>().menuGo.GetComponentInChildren<CityInfoMenuItem>()) != null, 5));
-        Tap(item.btnMenu.gameObject);
-    }
-
     /// <summary>
     /// The team attacks the other's city that many times, each time home again before the next.
     /// </summary>
     private static Coord Attack(GameServer.PlayerState other, int times)
     {
-        EnterMap();
+        MapJobTests.EnterMap();
         MarchTeam team = Team();
         Coord city = new Coord((int)other.city.x, (int)other.city.y);
         App.ProxyMgr.MapProxy.MoveTo(city);
         for (int i = 0; i < times; i++)
         {
             Assert.True(NetTests.RunUntil(() => App.ProxyMgr.MapProxy.GetTileData(city) != null && App.ProxyMgr.MapProxy.GetTileData(city).cityData != null, 10));
-            TapTileMenu<MapCityInfoView>(city);
+            Tap(MapJobTests.TileMenu<MapCityInfoView>(city)[0].btnMenu.gameObject);
             Assert.True(NetTests.RunUntil(() => App.ProxyMgr.MarchTeamProxy.GetMarchTeamById(team.marchTeamId).status != MarchTeamStatus.TEAM_IDLE, 5));
             Assert.True(NetTests.RunUntil(() => App.ProxyMgr.MarchTeamProxy.GetMarchTeamById(team.marchTeamId).status == MarchTeamStatus.TEAM_IDLE, 30));
         }
@@ -153,7 +113,7 @@ public class CityDefenceJobTests : IClassFixture<GameAgainstServerFixture>, Syst
             long recovering = App.ProxyMgr.CityProxy.city.recoverAt;
             EngineHost.RunFor(1f);
             Tap(defence.btnOk.gameObject);
-            Refused(common.RequestId.H_REPAIRE_CITY);
+            Refused(mErrors, common.RequestId.H_REPAIRE_CITY);
             Assert.Equal(recovering, App.ProxyMgr.CityProxy.city.recoverAt);
         }
         finally
@@ -199,14 +159,14 @@ public class CityDefenceJobTests : IClassFixture<GameAgainstServerFixture>, Syst
     [Fact]
     public void APvEAttackTakesItsEnergyAndWithoutItTheEnergyIsBoughtOnceADay()
     {
-        EnterMap();
+        MapJobTests.EnterMap();
         try
         {
             MarchTeam team = Team();
             Coord pve = MapView.Current.GetComponentInChildren<MapTileShellPVE>().coord;
             System.Func<bool> attack = () =>
             {
-                TapTileMenu<MapPVESpaceInfoView>(pve);
+                Tap(MapJobTests.TileMenu<MapPVESpaceInfoView>(pve)[0].btnMenu.gameObject);
                 Tap(Dialog<PVESquadInfoDialog>(GUIDialogId.PVESquadInfo).btnAttack.gameObject);
                 Assert.True(NetTests.RunUntil(() => App.GUIMgr.GetDialog(GUIDialogId.EnergyBuy) != null
                     || App.ProxyMgr.MarchTeamProxy.GetMarchTeamById(team.marchTeamId).status != MarchTeamStatus.TEAM_IDLE, 5));
@@ -234,7 +194,7 @@ public class CityDefenceJobTests : IClassFixture<GameAgainstServerFixture>, Syst
             Assert.True(attack() && attack());
             Assert.False(attack());
             Tap(Dialog<EnergyDialog>(GUIDialogId.EnergyBuy).btnOk.gameObject);
-            Refused(common.RequestId.H_PUT_BUY_ENERGY_TIMES);
+            Refused(mErrors, common.RequestId.H_PUT_BUY_ENERGY_TIMES);
             Assert.Equal(0u, App.ProxyMgr.PlayerProxy.GetCurrentEnergy());
         }
         finally
@@ -252,10 +212,7 @@ public class CityDefenceJobTests : IClassFixture<GameAgainstServerFixture>, Syst
     {
         if (App.ProxyMgr.MarchTeamProxy.GetAvailableTeam() != null)
             return App.ProxyMgr.MarchTeamProxy.GetAvailableTeam();
-        App.ProxyMgr.TroopProxy.RequestTraining(common.RequestId.H_TRAIN_UNIT, "infantry", 1, 10);
-        Assert.True(NetTests.RunUntil(() => App.ProxyMgr.JobProxy.TrainingJobs.Count == 1));
-        App.ProxyMgr.JobProxy.RequestInstantJob(App.ProxyMgr.JobProxy.TrainingJobs[0].JobID);
-        Assert.True(NetTests.RunUntil(() => App.ProxyMgr.JobProxy.TrainingJobs.Count == 0));
+        MapJobTests.TrainInfantry();
         MarchTeam team = App.ProxyMgr.MarchTeamProxy.marchTeamList.marchTeam.Find(t => true);
         MarchTeamVO vo = new MarchTeamVO { cityId = App.ProxyMgr.CityProxy.city.id, marchTeamId = team == null ? null : team.marchTeamId };
         vo.teamConfiguration.Add(new MarchTeamVO.TeamConfiguration { generalId = App.ProxyMgr.GeneralProxy.GeneralList.generalList[0].id, unitType = "infantry", unitLevel = 1, unitQty = 10, teamPosition = 1 });

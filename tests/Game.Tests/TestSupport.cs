@@ -9,7 +9,8 @@ using Xunit;
 /// <summary>
 /// What the test classes share: the repo's data folder, the way a test that starts App lets a
 /// previous start in the same process go, putting a design table back to unread, booting the
-/// game as a fresh process does, and starting App with its GUIMgr for the screen tests.
+/// game as a fresh process does, starting App with its GUIMgr for the screen tests, and a
+/// tap, an open dialog and a refused request as the job tests take them.
 /// </summary>
 static class TestSupport
 {
@@ -85,6 +86,37 @@ static class TestSupport
         UnityEngine.Object.DontDestroyOnLoad(go);
         App.GUIMgr = go.GetComponent<GUIMgr>();
         return App.GUIMgr;
+    }
+
+    /// <summary>
+    /// A tap on the object, and half a second of frames for what it sets off.
+    /// </summary>
+    public static void Tap(UnityEngine.GameObject go)
+    {
+        UnityEngine.EngineHost.Tap(go);
+        UnityEngine.EngineHost.RunFor(0.5f);
+    }
+
+    /// <summary>
+    /// The component T of the dialog of that id, once it is open (null if it is not open within
+    /// five seconds).
+    /// </summary>
+    public static T Dialog<T>(GUIDialogId id) where T : UnityEngine.Component
+    {
+        NetTests.RunUntil(() => App.GUIMgr.GetDialog(id) != null && App.GUIMgr.GetDialog(id).dialog != null, 5);
+        GUIMgr.GUIDialogItem item = App.GUIMgr.GetDialog(id);
+        return item == null ? null : item.dialog.GetComponent<T>();
+    }
+
+    /// <summary>
+    /// The one request refused since the last look is the one error the client logs, taken off
+    /// the errors the test class heard.
+    /// </summary>
+    public static void Refused(System.Collections.Generic.List<string> errors, common.RequestId request)
+    {
+        Assert.True(NetTests.RunUntil(() => errors.Count > 0, 5));
+        Assert.Single(errors, e => e.Contains("Request error " + request));
+        errors.Clear();
     }
 }
 
