@@ -150,7 +150,7 @@ namespace GameServer
             mPlayer.city.cityStatus = CityStatusType.CITYSTATUS_NONE;
             mPlayer.city.curCityDefenceVal = mPlayer.city.maxCityDefenceVal;
             Send(ResponseId.CITY, mPlayer.city);
-            mServer.Push(p => true, ResponseId.MAP, MapBlock(MapBlockData.TileCoord2BlockId((int)mPlayer.city.x, (int)mPlayer.city.y)));
+            SendBlock(mPlayer.city.x, mPlayer.city.y);
         }
 
         private RpCityDestroyDebuff DestroyDebuff()

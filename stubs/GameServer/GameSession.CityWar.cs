@@ -243,7 +243,7 @@ namespace GameServer
             mServer.Push(p => p.alliance != null && (p.alliance.info.id == town.allianceId || p.alliance.info.id == before), ResponseId.UPDATE_CITY_WAR_INFO, new RpUpdateCityWar { cityWar = town });
             foreach (proto_structs.Coord tile in TownUnits(town).Values)
             {
-                mServer.Push(p => true, ResponseId.MAP, MapBlock(MapBlockData.TileCoord2BlockId((int)tile.x, (int)tile.y)));
+                SendBlock(tile.x, tile.y);
             }
         }
 
