@@ -466,16 +466,16 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The capital's office the player holds, whose row says what he may do.
+        /// The capital's office, whose row says what its holder may do.
         /// </summary>
-        private Dictionary<string, string> CapitalOffice(PlayerState player)
+        private Dictionary<string, string> CapitalOffice(CapitalPosition position)
         {
-            return mServer.Table("kingdom_leadership").Find(row => row["leader_name"] == ((int)player.player.capitalPosition).ToString());
+            return mServer.Table("kingdom_leadership").Find(row => row["leader_name"] == ((int)position).ToString());
         }
 
         private void RequireCapitalRight(string right)
         {
-            Dictionary<string, string> office = CapitalOffice(mPlayer);
+            Dictionary<string, string> office = CapitalOffice(mPlayer.player.capitalPosition);
             if (office == null || office[right] != "1")
             {
                 throw new Refusal(null, "the player's capital office gives no " + right);
@@ -491,7 +491,7 @@ namespace GameServer
         {
             RequireCapitalRight("kingdom_appoint");
             PlayerState member = FindPlayer(rq.pid);
-            Dictionary<string, string> office = mServer.Table("kingdom_leadership").Find(row => row["leader_name"] == ((int)rq.position).ToString());
+            Dictionary<string, string> office = CapitalOffice(rq.position);
             bool positive = office != null && office["positive_negative"] == "1";
             if (office == null || rq.position == CapitalPosition.CAPITAL_POSITION_LEADER || member.player.capitalPosition != CapitalPosition.CAPITAL_POSITION_MASSES
                 || mServer.State.Players().Exists(p => p.player.capitalPosition == rq.position) || positive != (member.player.campType == mPlayer.player.campType))
