@@ -294,16 +294,12 @@ namespace GameServer
 
         private MarchInfo Mass(string marchId, out PlayerState leader)
         {
-            foreach (PlayerState player in mServer.State.Players())
+            MarchInfo mass = FindMass(m => m.id == marchId, out leader);
+            if (mass == null)
             {
-                MarchInfo mass = player.marches.marches.Find(m => m.id == marchId && m.massType == MassType.MASS_MASTER);
-                if (mass != null)
-                {
-                    leader = player;
-                    return mass;
-                }
+                throw new Refusal(null, "no mass " + marchId);
             }
-            throw new Refusal(null, "no mass " + marchId);
+            return mass;
         }
 
         /// <summary>
@@ -338,14 +334,13 @@ namespace GameServer
         /// </summary>
         private void ReachMass(PlayerState player, MarchInfo march, long now)
         {
-            string massId = FindMass(march.id);
-            if (massId == null)
+            PlayerState leader;
+            MarchInfo mass = FindMass(m => m.massMarchInfo.memberList.Exists(member => member.marchId == march.id), out leader);
+            if (mass == null)
             {
                 Retreat(player, march, now, player.marchCargo[march.id].travel);
                 return;
             }
-            PlayerState leader;
-            MarchInfo mass = Mass(massId, out leader);
             march.from = mass.from;
             march.to = mass.to;
             march.marchStatus = MarchStatus.MARCH_STATUS_WAIT_MASS;
@@ -360,18 +355,20 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The id of the mass the member's march is in.
+        /// The mass the match finds, and its leader; null where none.
         /// </summary>
-        private string FindMass(string marchId)
+        private MarchInfo FindMass(Predicate<MarchInfo> match, out PlayerState leader)
         {
             foreach (PlayerState player in mServer.State.Players())
             {
-                MarchInfo mass = player.marches.marches.Find(m => m.massType == MassType.MASS_MASTER && m.massMarchInfo.memberList.Exists(member => member.marchId == marchId));
+                MarchInfo mass = player.marches.marches.Find(m => m.massType == MassType.MASS_MASTER && match(m));
                 if (mass != null)
                 {
-                    return mass.id;
+                    leader = player;
+                    return mass;
                 }
             }
+            leader = null;
             return null;
         }
 
