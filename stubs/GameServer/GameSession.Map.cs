@@ -68,13 +68,18 @@ namespace GameServer
         [Answers(RequestId.H_GET_TREASURE_INFO)]
         private void OnTreasureInfo(RqTreasureInfo rq)
         {
-            MapTreasure treasure = MapBlock(MapBlockData.TileCoord2BlockId((int)rq.x, (int)rq.y)).mapTreasures.Find(t => t.x == rq.x && t.y == rq.y);
+            MapTreasure treasure = TreasureAt(rq.x, rq.y);
             if (treasure == null)
             {
                 throw new Refusal(null, "no treasure at " + rq.x + "," + rq.y);
             }
             Send(ResponseId.TREASURE_INFO, new RpTreasureInfo { info = new TreasureInfo { id = treasure.id, tid = treasure.tid, x = (int)treasure.x, y = (int)treasure.y,
                 createdAt = treasure.createdAt, takenAt = treasure.takenAt, playerId = treasure.pid, status = TreasureStatus.TREASURE_MINING } });
+        }
+
+        private MapTreasure TreasureAt(uint x, uint y)
+        {
+            return MapBlock(MapBlockData.TileCoord2BlockId((int)x, (int)y)).mapTreasures.Find(t => t.x == x && t.y == y);
         }
 
         /// <summary>

@@ -744,7 +744,7 @@ namespace GameServer
         /// </summary>
         private void Dig(PlayerState player, MarchInfo march, long now)
         {
-            MapTreasure treasure = MapBlock(MapBlockData.TileCoord2BlockId((int)march.to.x, (int)march.to.y)).mapTreasures.Find(t => t.x == march.to.x && t.y == march.to.y);
+            MapTreasure treasure = TreasureAt(march.to.x, march.to.y);
             Dictionary<string, string> row = treasure == null ? null : mServer.Table("treasure").Find(r => r["treasure_id"] == treasure.tid.ToString());
             if (row == null)
             {
@@ -768,7 +768,7 @@ namespace GameServer
         private void Dug(PlayerState player, MarchInfo march, long now)
         {
             uint blockId = MapBlockData.TileCoord2BlockId((int)march.to.x, (int)march.to.y);
-            MapTreasure treasure = MapBlock(blockId).mapTreasures.Find(t => t.x == march.to.x && t.y == march.to.y);
+            MapTreasure treasure = TreasureAt(march.to.x, march.to.y);
             if (treasure == null)
             {
                 return;
