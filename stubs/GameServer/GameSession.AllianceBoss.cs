@@ -119,7 +119,7 @@ namespace GameServer
             {
                 return;
             }
-            Dictionary<string, string> row = mServer.Table("alliance_boss_configuration").Find(r => r["monster_id"] == boss.monsterId.ToString());
+            Dictionary<string, string> row = TableRow("alliance_boss_configuration", "monster_id", boss.monsterId.ToString());
             TroopInfo monsters = new TroopInfo { player_id = boss.monsterId.ToString() };
             foreach (UnitGroupInfo group in Monsters(row["squad"], row["positions"]))
             {

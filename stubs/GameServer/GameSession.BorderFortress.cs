@@ -173,7 +173,7 @@ namespace GameServer
         {
             int[] fortress = Stronghold(rq.tileId);
             FortressHold hold = FortressWar.Of(mServer.State).Hold(rq.tileId);
-            string[] camps = mServer.Table("border_fortress_rule").Find(r => r["tile_id"] == rq.tileId)["array2"].Split(':');
+            string[] camps = TableRow("border_fortress_rule", "tile_id", rq.tileId)["array2"].Split(':');
             CampType other = Array.ConvertAll(camps, MapTileVO.String2Camp)[MapTileVO.String2Camp(camps[0]) == hold.holder ? 1 : 0];
             RpFrontierFortressDetails rp = new RpFrontierFortressDetails { tileId = rq.tileId, takenAt = hold.takenAt, lastMatchAt = hold.lastMatchAt,
                 defender = new FFortressCamp { campType = hold.holder }, attacker = new FFortressCamp { campType = other } };

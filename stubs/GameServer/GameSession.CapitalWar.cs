@@ -380,7 +380,7 @@ namespace GameServer
             building.info.defCamp = camp;
             building.heldSince = now;
             building.info.takenAt = now + (capital ? long.Parse(Parameter("capital_occupy_cumulative_time")) - war.heldCapital[(int)camp]
-                : long.Parse(mServer.Table("capital_war_fortress").Find(row => row["country_war_building"] == building.info.bid.id.ToString())["country_war_occupy_times"]));
+                : long.Parse(TableRow("capital_war_fortress", "country_war_building", building.info.bid.id.ToString())["country_war_occupy_times"]));
         }
 
         /// <summary>

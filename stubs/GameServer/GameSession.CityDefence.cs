@@ -49,7 +49,7 @@ namespace GameServer
                 return;
             }
             Building fortress = player.buildings.buildingList.Find(b => b.name == "fortress");
-            Dictionary<string, string> rates = mServer.Table("city_defense_repair").Find(r => r["fortress_level"] == fortress.level.ToString());
+            Dictionary<string, string> rates = TableRow("city_defense_repair", "fortress_level", fortress.level.ToString());
             double defence = city.curCityDefenceVal, seconds = now - city.recoverAt;
             foreach (var step in new[] { (0.4, "level_step_three_recovery"), (0.7, "level_step_two_recovery"), (1.0, "level_step_one_recovery") })
             {

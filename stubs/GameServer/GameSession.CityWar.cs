@@ -75,7 +75,7 @@ namespace GameServer
         /// </summary>
         private Dictionary<int, proto_structs.Coord> TownUnits(CityWar town)
         {
-            Dictionary<string, string> row = mServer.Table("city_war").Find(r => r["city_war_id"] == town.cityId.ToString());
+            Dictionary<string, string> row = TableRow("city_war", "city_war_id", town.cityId.ToString());
             int cx = int.Parse(row["x_coordinate"]), cy = int.Parse(row["y_coordinate"]);
             var units = new Dictionary<int, proto_structs.Coord>();
             for (int y = cy - 3; y <= cy + 3; y++)
@@ -186,7 +186,7 @@ namespace GameServer
             {
                 throw new Refusal(null, "a town's unit is marched on in an alliance");
             }
-            if (!ours && (town.state == CityWarState.PROTECT || AllianceTowns(mPlayer.alliance).Count >= int.Parse(mServer.Table("alliance").Find(row => row["alliance_level"] == mPlayer.alliance.info.level.ToString())["city_amount"])))
+            if (!ours && (town.state == CityWarState.PROTECT || AllianceTowns(mPlayer.alliance).Count >= int.Parse(TableRow("alliance", "alliance_level", mPlayer.alliance.info.level.ToString())["city_amount"])))
             {
                 throw new Refusal(null, "the town is protected, or the alliance holds all the towns its level allows");
             }

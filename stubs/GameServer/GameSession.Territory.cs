@@ -19,10 +19,7 @@ namespace GameServer
         {
             AllianceState alliance = MyAlliance();
             NeedTitle(AllianceTitle.ALLIANCE_TITLE_OFFICER, "build the alliance's buildings");
-            if (mServer.Table("alliance_building").Find(row => row["building_type"] == rq.type) == null)
-            {
-                throw new Refusal(null, "no alliance building " + rq.type);
-            }
+            TableRow("alliance_building", "building_type", rq.type);
             if (!IsOpenTile((int)rq.x, (int)rq.y))
             {
                 throw new Refusal(null, "the tile " + rq.x + "," + rq.y + " is not open");
@@ -63,7 +60,7 @@ namespace GameServer
             if (!territory.completed)
             {
                 territory.completed = true;
-                territory.endurance = int.Parse(mServer.Table("alliance_building").Find(row => row["building_type"] == territory.type)["endure_limit"]);
+                territory.endurance = int.Parse(TableRow("alliance_building", "building_type", territory.type)["endure_limit"]);
                 territory.enduranceUpdatedAt = (ulong)now;
                 SendBlock(territory.x, territory.y);
             }

@@ -774,7 +774,7 @@ namespace GameServer
                 return;
             }
             sPlaced.GetOrCreateValue(mServer.State)[blockId].mapTreasures.Remove(treasure);
-            Dictionary<string, string> row = mServer.Table("treasure").Find(r => r["treasure_id"] == treasure.tid.ToString());
+            Dictionary<string, string> row = TableRow("treasure", "treasure_id", treasure.tid.ToString());
             MarchCargo cargo = player.marchCargo[march.id];
             for (int round = 0; round < int.Parse(row["droplist_round"]); round++)
             {
