@@ -152,8 +152,7 @@ namespace GameServer
                     {
                         return false;
                     }
-                    Retreat(defender.Item1, defender.Item2, now, defence.travel);
-                    SendMarches(defender.Item1);
+                    SendHome(defender.Item1, defender.Item2, now);
                 }
                 hold.holder = camp;
                 hold.takenAt = now;

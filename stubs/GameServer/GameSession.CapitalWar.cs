@@ -63,8 +63,7 @@ namespace GameServer
                 }
                 foreach (Garrison garrison in war.garrisons.ToArray())
                 {
-                    Retreat(garrison.owner, garrison.march, now, garrison.owner.marchCargo[garrison.march.id].travel);
-                    SendMarches(garrison.owner);
+                    SendHome(garrison.owner, garrison.march, now);
                 }
                 war.info.isOpen = false;
                 war.info.openAt = now - now % 3600 + 7200;
@@ -320,8 +319,7 @@ namespace GameServer
                     {
                         return false;
                     }
-                    Retreat(defender.owner, defender.march, now, defence.travel);
-                    SendMarches(defender.owner);
+                    SendHome(defender.owner, defender.march, now);
                 }
                 Hold(war, building, camp, now);
                 Log(building, new CapitalWarBuildingLog { type = CapitalWarLogType.CAPITAL_WAR_LOG_CHANGE_SIDE, defenderCamp = camp });

@@ -215,8 +215,7 @@ namespace GameServer
                     {
                         return false;
                     }
-                    Retreat(defender.owner, defender.march, now, defender.owner.marchCargo[defender.march.id].travel);
-                    SendMarches(defender.owner);
+                    SendHome(defender.owner, defender.march, now);
                 }
                 AllianceInfo alliance = player.alliance.info;
                 town.allianceId = alliance.id;
@@ -264,8 +263,7 @@ namespace GameServer
             {
                 foreach (Garrison garrison in TownGarrison(tile))
                 {
-                    Retreat(garrison.owner, garrison.march, now, garrison.owner.marchCargo[garrison.march.id].travel);
-                    SendMarches(garrison.owner);
+                    SendHome(garrison.owner, garrison.march, now);
                 }
             }
             string before = town.allianceId;

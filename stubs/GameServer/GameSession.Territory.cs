@@ -111,8 +111,7 @@ namespace GameServer
             {
                 foreach (MarchInfo march in Stationed(member, territory))
                 {
-                    Retreat(member, march, now, member.marchCargo[march.id].travel);
-                    SendMarches(member);
+                    SendHome(member, march, now);
                 }
             }
             lands.territories.Remove(territory);

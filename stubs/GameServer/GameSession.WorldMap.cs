@@ -639,6 +639,15 @@ namespace GameServer
         }
 
         /// <summary>
+        /// The march turns back home, taking as long as it came, and its player is told.
+        /// </summary>
+        private void SendHome(PlayerState player, MarchInfo march, long now)
+        {
+            Retreat(player, march, now, player.marchCargo[march.id].travel);
+            SendMarches(player);
+        }
+
+        /// <summary>
         /// The march turns back home, taking that long; a gathering one brings what it has gathered
         /// so far, the share of its gathering time gone.
         /// </summary>
