@@ -63,8 +63,7 @@ namespace GameServer
                 }
                 foreach (Garrison garrison in war.garrisons.ToArray())
                 {
-                    Retreat(garrison.owner, garrison.march, now, garrison.owner.marchCargo[garrison.march.id].travel);
-                    SendMarches(garrison.owner);
+                    SendHome(garrison.owner, garrison.march, now);
                 }
                 war.info.isOpen = false;
                 war.info.openAt = now - now % 3600 + 7200;
@@ -320,8 +319,7 @@ namespace GameServer
                     {
                         return false;
                     }
-                    Retreat(defender.owner, defender.march, now, defence.travel);
-                    SendMarches(defender.owner);
+                    SendHome(defender.owner, defender.march, now);
                 }
                 Hold(war, building, camp, now);
                 Log(building, new CapitalWarBuildingLog { type = CapitalWarLogType.CAPITAL_WAR_LOG_CHANGE_SIDE, defenderCamp = camp });
@@ -380,7 +378,7 @@ namespace GameServer
             building.info.defCamp = camp;
             building.heldSince = now;
             building.info.takenAt = now + (capital ? long.Parse(Parameter("capital_occupy_cumulative_time")) - war.heldCapital[(int)camp]
-                : long.Parse(mServer.Table("capital_war_fortress").Find(row => row["country_war_building"] == building.info.bid.id.ToString())["country_war_occupy_times"]));
+                : long.Parse(TableRow("capital_war_fortress", "country_war_building", building.info.bid.id.ToString())["country_war_occupy_times"]));
         }
 
         /// <summary>
@@ -466,16 +464,16 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The capital's office the player holds, whose row says what he may do.
+        /// The capital's office, whose row says what its holder may do.
         /// </summary>
-        private Dictionary<string, string> CapitalOffice(PlayerState player)
+        private Dictionary<string, string> CapitalOffice(CapitalPosition position)
         {
-            return mServer.Table("kingdom_leadership").Find(row => row["leader_name"] == ((int)player.player.capitalPosition).ToString());
+            return mServer.Table("kingdom_leadership").Find(row => row["leader_name"] == ((int)position).ToString());
         }
 
         private void RequireCapitalRight(string right)
         {
-            Dictionary<string, string> office = CapitalOffice(mPlayer);
+            Dictionary<string, string> office = CapitalOffice(mPlayer.player.capitalPosition);
             if (office == null || office[right] != "1")
             {
                 throw new Refusal(null, "the player's capital office gives no " + right);
@@ -491,7 +489,7 @@ namespace GameServer
         {
             RequireCapitalRight("kingdom_appoint");
             PlayerState member = FindPlayer(rq.pid);
-            Dictionary<string, string> office = mServer.Table("kingdom_leadership").Find(row => row["leader_name"] == ((int)rq.position).ToString());
+            Dictionary<string, string> office = CapitalOffice(rq.position);
             bool positive = office != null && office["positive_negative"] == "1";
             if (office == null || rq.position == CapitalPosition.CAPITAL_POSITION_LEADER || member.player.capitalPosition != CapitalPosition.CAPITAL_POSITION_MASSES
                 || mServer.State.Players().Exists(p => p.player.capitalPosition == rq.position) || positive != (member.player.campType == mPlayer.player.campType))

@@ -75,7 +75,7 @@ namespace GameServer
         /// </summary>
         private Dictionary<int, proto_structs.Coord> TownUnits(CityWar town)
         {
-            Dictionary<string, string> row = mServer.Table("city_war").Find(r => r["city_war_id"] == town.cityId.ToString());
+            Dictionary<string, string> row = TableRow("city_war", "city_war_id", town.cityId.ToString());
             int cx = int.Parse(row["x_coordinate"]), cy = int.Parse(row["y_coordinate"]);
             var units = new Dictionary<int, proto_structs.Coord>();
             for (int y = cy - 3; y <= cy + 3; y++)
@@ -186,7 +186,7 @@ namespace GameServer
             {
                 throw new Refusal(null, "a town's unit is marched on in an alliance");
             }
-            if (!ours && (town.state == CityWarState.PROTECT || AllianceTowns(mPlayer.alliance).Count >= int.Parse(mServer.Table("alliance").Find(row => row["alliance_level"] == mPlayer.alliance.info.level.ToString())["city_amount"])))
+            if (!ours && (town.state == CityWarState.PROTECT || AllianceTowns(mPlayer.alliance).Count >= int.Parse(TableRow("alliance", "alliance_level", mPlayer.alliance.info.level.ToString())["city_amount"])))
             {
                 throw new Refusal(null, "the town is protected, or the alliance holds all the towns its level allows");
             }
@@ -215,8 +215,7 @@ namespace GameServer
                     {
                         return false;
                     }
-                    Retreat(defender.owner, defender.march, now, defender.owner.marchCargo[defender.march.id].travel);
-                    SendMarches(defender.owner);
+                    SendHome(defender.owner, defender.march, now);
                 }
                 AllianceInfo alliance = player.alliance.info;
                 town.allianceId = alliance.id;
@@ -243,7 +242,7 @@ namespace GameServer
             mServer.Push(p => p.alliance != null && (p.alliance.info.id == town.allianceId || p.alliance.info.id == before), ResponseId.UPDATE_CITY_WAR_INFO, new RpUpdateCityWar { cityWar = town });
             foreach (proto_structs.Coord tile in TownUnits(town).Values)
             {
-                mServer.Push(p => true, ResponseId.MAP, MapBlock(MapBlockData.TileCoord2BlockId((int)tile.x, (int)tile.y)));
+                SendBlock(tile.x, tile.y);
             }
         }
 
@@ -264,8 +263,7 @@ namespace GameServer
             {
                 foreach (Garrison garrison in TownGarrison(tile))
                 {
-                    Retreat(garrison.owner, garrison.march, now, garrison.owner.marchCargo[garrison.march.id].travel);
-                    SendMarches(garrison.owner);
+                    SendHome(garrison.owner, garrison.march, now);
                 }
             }
             string before = town.allianceId;

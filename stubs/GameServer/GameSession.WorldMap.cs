@@ -294,16 +294,12 @@ namespace GameServer
 
         private MarchInfo Mass(string marchId, out PlayerState leader)
         {
-            foreach (PlayerState player in mServer.State.Players())
+            MarchInfo mass = FindMass(m => m.id == marchId, out leader);
+            if (mass == null)
             {
-                MarchInfo mass = player.marches.marches.Find(m => m.id == marchId && m.massType == MassType.MASS_MASTER);
-                if (mass != null)
-                {
-                    leader = player;
-                    return mass;
-                }
+                throw new Refusal(null, "no mass " + marchId);
             }
-            throw new Refusal(null, "no mass " + marchId);
+            return mass;
         }
 
         /// <summary>
@@ -338,14 +334,13 @@ namespace GameServer
         /// </summary>
         private void ReachMass(PlayerState player, MarchInfo march, long now)
         {
-            string massId = FindMass(march.id);
-            if (massId == null)
+            PlayerState leader;
+            MarchInfo mass = FindMass(m => m.massMarchInfo.memberList.Exists(member => member.marchId == march.id), out leader);
+            if (mass == null)
             {
                 Retreat(player, march, now, player.marchCargo[march.id].travel);
                 return;
             }
-            PlayerState leader;
-            MarchInfo mass = Mass(massId, out leader);
             march.from = mass.from;
             march.to = mass.to;
             march.marchStatus = MarchStatus.MARCH_STATUS_WAIT_MASS;
@@ -360,18 +355,20 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The id of the mass the member's march is in.
+        /// The mass the match finds, and its leader; null where none.
         /// </summary>
-        private string FindMass(string marchId)
+        private MarchInfo FindMass(Predicate<MarchInfo> match, out PlayerState leader)
         {
             foreach (PlayerState player in mServer.State.Players())
             {
-                MarchInfo mass = player.marches.marches.Find(m => m.massType == MassType.MASS_MASTER && m.massMarchInfo.memberList.Exists(member => member.marchId == marchId));
+                MarchInfo mass = player.marches.marches.Find(m => m.massType == MassType.MASS_MASTER && match(m));
                 if (mass != null)
                 {
-                    return mass.id;
+                    leader = player;
+                    return mass;
                 }
             }
+            leader = null;
             return null;
         }
 
@@ -642,6 +639,15 @@ namespace GameServer
         }
 
         /// <summary>
+        /// The march turns back home, taking as long as it came, and its player is told.
+        /// </summary>
+        private void SendHome(PlayerState player, MarchInfo march, long now)
+        {
+            Retreat(player, march, now, player.marchCargo[march.id].travel);
+            SendMarches(player);
+        }
+
+        /// <summary>
         /// The march turns back home, taking that long; a gathering one brings what it has gathered
         /// so far, the share of its gathering time gone.
         /// </summary>
@@ -747,7 +753,7 @@ namespace GameServer
         /// </summary>
         private void Dig(PlayerState player, MarchInfo march, long now)
         {
-            MapTreasure treasure = MapBlock(MapBlockData.TileCoord2BlockId((int)march.to.x, (int)march.to.y)).mapTreasures.Find(t => t.x == march.to.x && t.y == march.to.y);
+            MapTreasure treasure = TreasureAt(march.to.x, march.to.y);
             Dictionary<string, string> row = treasure == null ? null : mServer.Table("treasure").Find(r => r["treasure_id"] == treasure.tid.ToString());
             if (row == null)
             {
@@ -771,13 +777,13 @@ namespace GameServer
         private void Dug(PlayerState player, MarchInfo march, long now)
         {
             uint blockId = MapBlockData.TileCoord2BlockId((int)march.to.x, (int)march.to.y);
-            MapTreasure treasure = MapBlock(blockId).mapTreasures.Find(t => t.x == march.to.x && t.y == march.to.y);
+            MapTreasure treasure = TreasureAt(march.to.x, march.to.y);
             if (treasure == null)
             {
                 return;
             }
             sPlaced.GetOrCreateValue(mServer.State)[blockId].mapTreasures.Remove(treasure);
-            Dictionary<string, string> row = mServer.Table("treasure").Find(r => r["treasure_id"] == treasure.tid.ToString());
+            Dictionary<string, string> row = TableRow("treasure", "treasure_id", treasure.tid.ToString());
             MarchCargo cargo = player.marchCargo[march.id];
             for (int round = 0; round < int.Parse(row["droplist_round"]); round++)
             {
