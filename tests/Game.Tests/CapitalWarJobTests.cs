@@ -271,6 +271,19 @@ public class CapitalWarWonJobTests : IClassFixture<GameAgainstServerFixture>
         mGame = game;
     }
 
+    /// <summary>
+    /// The capital's skill button, once the building's info has come: the menu is laid again then,
+    /// its skill enabled.
+    /// </summary>
+    private static UIButton SkillButton(Coord capital)
+    {
+        CapitalWarJobTests.TileMenu<CapitalInfoView>(capital);
+        UIButton button = null;
+        Assert.True(NetTests.RunUntil(() => (button = System.Array.FindAll(App.GUIMgr.MainChrome.cityInfoMenu.GetComponentInChildren<CapitalInfoView>()
+            .GetComponentsInChildren<CityInfoMenuItem>(), item => item.transform.parent.name == "menuGo")[2].btnMenu).isEnabled, 10));
+        return button;
+    }
+
     private static PlayerOperateFuncBtn Operation(string name)
     {
         PlayerOperateDialog operate = Dialog<PlayerOperateDialog>(GUIDialogId.PlayerOperate);
@@ -301,12 +314,12 @@ public class CapitalWarWonJobTests : IClassFixture<GameAgainstServerFixture>
             Coord capital = new Coord(400, 400);
             CapitalWarJobTests.Garrison(CapitalWarJobTests.TileMenu<CapitalInfoView>(capital)[0], team);
 
-            Tap(CapitalWarJobTests.TileMenu<CapitalInfoView>(capital)[2].btnMenu.gameObject);
+            Tap(SkillButton(capital).gameObject);
             CapitalSkillUseDialog skill = Dialog<CapitalSkillUseDialog>(GUIDialogId.CapitalSkillUse);
             Assert.True(skill.btnUseSkill.isEnabled);
             Tap(skill.btnUseSkill.gameObject);
             Assert.True(NetTests.RunUntil(() => App.GUIMgr.GetDialog(GUIDialogId.CapitalSkillUse) == null, 5));
-            Tap(CapitalWarJobTests.TileMenu<CapitalInfoView>(capital)[2].btnMenu.gameObject);
+            Tap(SkillButton(capital).gameObject);
             skill = Dialog<CapitalSkillUseDialog>(GUIDialogId.CapitalSkillUse);
             Assert.Equal("dialog.capital_war.capital.duration", skill.lblFixedTime.text);
             Assert.False(skill.btnUseSkill.isEnabled);
