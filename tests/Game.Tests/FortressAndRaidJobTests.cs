@@ -22,8 +22,9 @@ public partial class MapJobTests
             EnterMap();
             MarchTeam team = MakeTeam();
             Coord tile = MapView.Current.GetComponentInChildren<MapTileStrongholdShell>().coord;
-            Assert.True(NetTests.RunUntil(() => TileMenu<FortressInfoView>(tile)[0].btnMenu.isEnabled, 5));
-            Tap(TileMenu<FortressInfoView>(tile)[0].btnMenu.gameObject);
+            CityInfoMenuItem station = null;
+            Assert.True(NetTests.RunUntil(() => (station = TileMenu<FortressInfoView>(tile)[0]).btnMenu.isEnabled, 5));
+            Tap(station.btnMenu.gameObject);
             Assert.True(NetTests.RunUntil(() => App.ProxyMgr.MarchTeamProxy.GetMarchTeamById(team.marchTeamId).status == MarchTeamStatus.TEAM_REINFORCE, 60));
 
             Tap(TileMenu<FortressInfoView>(tile).Last().btnMenu.gameObject);

@@ -209,7 +209,7 @@ public class ItemJobTests : IClassFixture<GameAgainstServerFixture>, System.IDis
             BuildingDetailDialog detail = Dialog<BuildingDetailDialog>(GUIDialogId.BuildingDetail);
             ulong price = ulong.Parse(detail.lblGold.text);
             Tap(detail.btnInstantUpgrade.gameObject);
-            Assert.True(NetTests.RunUntil(() => App.ProxyMgr.CityProxy.GetBuilding(1).level == level + 1, 5));
+            Assert.True(NetTests.RunUntil(() => App.ProxyMgr.CityProxy.GetBuilding(1).level == level + 1 && App.GUIMgr.GetDialog(GUIDialogId.BuildingDetail) == null, 5));
             Assert.Equal(gold - price, App.ProxyMgr.PlayerProxy.player.gold);
             Assert.Equal(food, App.ProxyMgr.CityProxy.city.food);
         }
