@@ -9,6 +9,6 @@ public class AccountItem : MonoBehaviour
 
     public void SetData(GameSettingMgr.AccountInfo info)
     {
-        lblName.text = DI18n.T("dialog.setting.account");
+        lblName.text = info.channel + ": " + info.mobileId;
     }
 }

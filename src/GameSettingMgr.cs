@@ -33,10 +33,12 @@ public class GameSettingMgr
     }
 
     /// <summary>
-    /// An account the player may bind the game to.
+    /// An account the game signed in with: the platform's channel and the account's id on it.
     /// </summary>
     public class AccountInfo
     {
+        public string channel = string.Empty;
+        public string mobileId = string.Empty;
     }
 
     private const string KEY_SOUND_EFFECT_OPENED = "setting_sound_effect_opened";

@@ -1,6 +1,7 @@
 // Stand-in for the platform SDKs on a run off a device (the host): the sign-in is a plain local
-// account with this device's id, there is no store (nothing is bought), and the analytics and
-// native dialogs go to the log and the game's own confirm dialog.
+// account with this device's id, there is no store (nothing is bought), the analytics go to
+// the log, and the native dialogs and the customer service (with what it is handed) to the game's
+// own confirm dialog.
 using System;
 using System.Net;
 using UnityEngine;
@@ -56,6 +57,12 @@ namespace GamePlatform
         public override long GetFlag()
         {
             return 0;
+        }
+
+        public override void CallCustomerService(string realmId, string userId, string playerName,
+            string language, string createdAt, string totalCharge)
+        {
+            App.ShowConfirm(null, DI18n.T("dialog.setting.contactgm.title") + ": " + string.Join(" ", realmId, userId, playerName, language, createdAt, totalCharge));
         }
     }
 

@@ -147,7 +147,8 @@ static class Program
     }
 
     // The active objects from the roots, or from the object at a path, each named as a path step
-    // reaches it (name#N for the Nth of a name).
+    // reaches it (name#N for the Nth of a name), with each label's text and the clip each audio
+    // source plays.
     static string Tree(string path)
     {
         var sb = new StringBuilder();
@@ -173,6 +174,8 @@ static class Program
         foreach (Component c in t.GetComponents<Component>())
             if (c.GetType().Name == "UILabel")
                 sb.Append("  \"").Append(c.GetType().GetProperty("text")?.GetValue(c)).Append('"');
+            else if (c is AudioSource audio && audio.isPlaying)
+                sb.Append("  (playing ").Append(audio.clip.name).Append(')');
         sb.AppendLine();
         var children = new List<GameObject>();
         foreach (Transform child in t) children.Add(child.gameObject);
