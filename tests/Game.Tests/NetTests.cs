@@ -643,7 +643,7 @@ public class TutorialTests : IDisposable
     /// The player's head opens the player's info, whose settings button (once it shows the player)
     /// opens the settings, shown a frame.
     /// </summary>
-    private static GameSettingView OpenTheSettings()
+    internal static GameSettingView OpenTheSettings()
     {
         TapWhenShown("GUIMgr(Clone)/chromeContainer/MainChrome(Clone)/PlayerInfoMenu(Clone)/playerHead");
         PlayerInfoDialog info = null;
@@ -680,6 +680,38 @@ public class TutorialTests : IDisposable
         Assert.Equal(new List<string> { "FTEFinish" }, TapThroughTheTutorialFrom("End"));
         Assert.True(NetTests.RunUntil(() => GStatusMgr.Instant.CurrentStatus == GStatusId.Playing, 10));
         AssertInTheCityAsTheCreatedPlayer();
+    }
+
+    /// <summary>
+    /// The game's log posts reach the log server the server list names, each a line the server
+    /// writes: the start's (the platform and version), the loading's steps, the tutorial's first
+    /// step and an error the game logs.
+    /// </summary>
+    [Fact]
+    public void TheStartTheLoadingATutorialStepAndAnErrorArePostedToTheLogServer()
+    {
+        StringWriter output = new StringWriter();
+        TextWriter heard = TextWriter.Synchronized(output), console = Console.Out;
+        Func<string, string, bool> posted = (path, field) =>
+        {
+            lock (heard)
+                return Array.Exists(output.ToString().Split('\n'), line => line.StartsWith("post " + path + " ") && line.Contains(field));
+        };
+        Console.SetOut(heard);
+        try
+        {
+            TapWhenShown("GUIMgr(Clone)/uiRoot/LoginView(Clone)/btnLogin");
+            TapWhenShown("GUIMgr(Clone)/dialogContainer/DialogTemplate_Empty(Clone)/DefaultRealmDialog(Clone)/btnStart");
+            Assert.True(NetTests.RunUntil(() => posted("/post_fte_log", "&step=1&"), 10));
+            UnityEngine.Debug.LogError("LogPostedToTheServer");
+            Assert.True(NetTests.RunUntil(() => posted("/post_errors", "LogPostedToTheServer"), 5));
+        }
+        finally
+        {
+            Console.SetOut(console);
+        }
+        Assert.True(posted("/post_loading_log", "&log=StartUp%7C"));
+        Assert.True(posted("/post_loading_log", "&log=DownLoadSuccess&"));
     }
 
     [Fact]
