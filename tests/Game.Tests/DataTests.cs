@@ -76,6 +76,23 @@ public class DataTests
         Assert.True(city_building.HasInstance(need.name, need.lv));
     }
 
+    /// <summary>
+    /// Each quality a general comes in (general_3, of the lucky draw, is of quality 4) has the
+    /// rows a general in a team is looked up in for his upgrade flags, and his rebirth's row.
+    /// </summary>
+    [Fact]
+    public void EveryQualityOfGeneralHasItsEnhanceEvolveAndRebirthRows()
+    {
+        foreach (string table in new[] { "general_stats", "general_evolve", "general_growth", "general_reborn" })
+            LoadTable(table);
+        foreach (general_stats general in general_stats.Find(g => true))
+        {
+            Assert.True(general_evolve.HasInstance(1, general.general_quality), general.general_name);
+            Assert.True(general_growth.HasInstance(1, general.general_quality), general.general_name);
+            Assert.True(general_reborn.HasInstance(general.general_quality), general.general_name);
+        }
+    }
+
     [Fact]
     public void CsvQuotedCellsKeepCommasQuotesAndLineBreaks()
     {
