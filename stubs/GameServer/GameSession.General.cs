@@ -157,7 +157,7 @@ namespace GameServer
             mPlayer.player.shareExp += (long)Math.Floor(exp * double.Parse(reborn["general_reborn_exp_multiply"]));
             mPlayer.player.growthPoint += (long)Math.Floor(growth * double.Parse(reborn["general_reborn_growth_multiply"]));
             mPlayer.city.silver += (ulong)Math.Floor(silver * double.Parse(reborn["general_reborn_silver_multiply"]));
-            books = (long)Math.Floor(books * double.Parse(reborn["general_reborn_growth_multiply"]));
+            books = (long)Math.Floor(books * double.Parse(reborn["general_reborn_skill_book"]));
             if (books > 0)
             {
                 AddItem("skill_book", (int)books);

@@ -91,7 +91,8 @@ public class GeneralJobTests : IClassFixture<GameAgainstServerFixture>, IDisposa
     /// <summary>
     /// A general not grown is not reborn. Enhanced in his team for the new player's growth points,
     /// he evolves, which unlocks his first skill; the skill is levelled. In his team he is not
-    /// reborn; taken out of it, he is, evolves and enhancements undone, most of the growth back.
+    /// reborn; taken out of it, he is for general_reborn's gold, evolves and enhancements undone,
+    /// most of the growth back.
     /// </summary>
     [Fact]
     public void AGeneralEnhancedInATeamEvolvesHisSkillIsLevelledAndTakenOutOfTheTeamHeIsReborn()
@@ -125,10 +126,12 @@ public class GeneralJobTests : IClassFixture<GameAgainstServerFixture>, IDisposa
 
         view = GeneralView("general_info");
         Tap(view.generalStatus.btnRebirth.gameObject);
+        ulong gold = App.ProxyMgr.PlayerProxy.player.gold;
         Tap(Dialog<GeneralReBirthDialog>(GUIDialogId.GeneralReBirth).btnReBirth.gameObject);
         Tap(Dialog<DoubleConfirmDialogTemp>(GUIDialogId.DoubleConfirm).btnConfirm.gameObject);
         Assert.True(NetTests.RunUntil(() => General1().evolveTimes == 0 && General1().enhanseTimes == 0, 5));
         Assert.Equal(growth - 10 + 8, App.ProxyMgr.PlayerProxy.player.growthPoint);
+        Assert.Equal(gold - 100, App.ProxyMgr.PlayerProxy.player.gold);
     }
 
     /// <summary>
