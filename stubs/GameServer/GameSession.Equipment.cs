@@ -1,6 +1,7 @@
 // Stand-in for the game server: the equipment area's answers. A piece is put on one of the
 // player's generals (taking off the piece he wears in its place) or taken off; a smelt melts the
-// pieces named into the target, a level for each; a compose makes a piece of each fragment kind's
+// pieces named into the target, a level for each, each for the silver of its quality
+// (equipment_stats); a compose makes a piece of each fragment kind's
 // equipment_stats number of fragments (equipment_exchange_fragment of the quality of the piece the
 // kind makes, equipment_list_fragment), as many as there are fragments for.
 using common;
@@ -36,6 +37,7 @@ namespace GameServer
         private void OnSmeltEquipment(RqSmeltEquipment rq)
         {
             Equipment target = Piece(rq.targetId);
+            ulong silver = 0;
             foreach (string id in rq.materialIds)
             {
                 Equipment material = Piece(id);
@@ -43,9 +45,16 @@ namespace GameServer
                 {
                     throw new Refusal(null, "piece " + id + " cannot be melted");
                 }
+                silver += ulong.Parse(TableRow("equipment_stats", "equipment_quality", material.quality.ToString())["equipment_smelt_need_silver"]);
             }
+            if (mPlayer.city.silver < silver)
+            {
+                throw new Refusal(null, "too little silver to melt " + rq.materialIds.Count + " pieces");
+            }
+            mPlayer.city.silver -= silver;
             mPlayer.equipments.equipmentList.RemoveAll(piece => rq.materialIds.Contains(piece.id));
             target.level += (uint)rq.materialIds.Count;
+            Send(ResponseId.CITY, mPlayer.city);
             Send(ResponseId.EQUIPMENT_LIST, mPlayer.equipments);
         }
 

@@ -333,9 +333,12 @@ public class CityJobTests : IClassFixture<GameAgainstServerFixture>, IDisposable
         Tap(smith.transDetailParent.GetComponentInChildren<EquipmentDetail>().buttonSmelt.gameObject);
         string target = smith.smeltView.targetItem.Equipment.id;
         uint level = smith.smeltView.targetItem.Equipment.level;
+        ulong silver = App.ProxyMgr.CityProxy.GetResourceULong(CityProxy.ResType.SILVER);
         Tap(smith.smeltView.materialGrid.GetComponentInChildren<EquipmentItem>().gameObject);
         Tap(smith.smeltView.btnSmelt.gameObject);
         Assert.True(NetTests.RunUntil(() => App.ProxyMgr.EquipmentProxy.EquipmentList.Find(e => e.id == target).level == level + 1, 5));
+        // A piece of quality 1 melts for equipment_stats' 100 silver.
+        Assert.Equal(silver - 100, App.ProxyMgr.CityProxy.GetResourceULong(CityProxy.ResType.SILVER));
     }
 
     [Fact]
