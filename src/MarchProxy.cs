@@ -1151,15 +1151,15 @@ public partial class MarchProxy : Proxy, IEventListener
         RqSweepMonster request = RequestVO.Create<RqSweepMonster>();
 
         request.marchTeamId = teamId;
-        // One sweep per request; a super PvE space (the callers name none as isSuper) takes the
-        // super sweep's request id instead of the normal sweep's.
+        // One sweep per request; isSuper picks the super-monster request id instead of the normal
+        // sweep.
         request.times = 1;
         request.toX = (uint)dst.x;
         request.toY = (uint)dst.y;
         request.fromX = (uint)fromCoord.x;
         request.fromY = (uint)fromCoord.y;
 
-        RequestId id = isSuper || App.ProxyMgr.MapProxy.GetTile(dst).type == MapTileType.SuperPVE ? RequestId.H_POST_SWEEP_SUPER_PVE : RequestId.H_PUT_SWEEP_MONSTER;
+        RequestId id = isSuper ? RequestId.H_GET_PVE_SUPER_MONSTER_INFO : RequestId.H_GET_SWEEP_MONSTER_INFO;
         App.SocketMgr.SendProto(id, request.rqData.seqNum, request);
     }
 

@@ -817,6 +817,16 @@ namespace common
       H_POST_SWEEP_SUPER_PVE = 3038,
             
       /// <summary>
+      /// The sweeps MarchProxy.RequestSweep sends, missing from the table: given 3035 and 3036,
+      /// free in the 3030s.
+      /// </summary>
+      [global::ProtoBuf.ProtoEnum(Name=@"H_GET_SWEEP_MONSTER_INFO", Value=3035)]
+      H_GET_SWEEP_MONSTER_INFO = 3035,
+            
+      [global::ProtoBuf.ProtoEnum(Name=@"H_GET_PVE_SUPER_MONSTER_INFO", Value=3036)]
+      H_GET_PVE_SUPER_MONSTER_INFO = 3036,
+            
+      /// <summary>
       /// 3089 is declared here but sits just below 3090 and the alliance codes. Check it before
       /// adding codes in the 3080s.
       /// </summary>

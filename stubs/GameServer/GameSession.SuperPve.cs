@@ -21,7 +21,7 @@ namespace GameServer
             {
                 return;
             }
-            Dictionary<string, string> vip = mServer.Table("vip").FindLast(row => ulong.Parse(row["need_recharge_gold"]) <= mPlayer.player.vipExperience);
+            Dictionary<string, string> vip = VipRow();
             mPlayer.superPveLeft = new RpLeftSuperPveAttackTimes { dayLeft = int.Parse(vip == null || vip["vip_level"] == "0"
                 ? Parameter("vip0_player_attack_super_pve_times", "8") : vip["attack_super_pve_total_times"]) };
             mPlayer.superPveBought = new RpBoughtSuperPveTimes();
@@ -87,29 +87,23 @@ namespace GameServer
             return monsters;
         }
 
-        [Answers(RequestId.H_PUT_SWEEP_MONSTER)]
+        /// <summary>
+        /// The sweep MarchProxy.RequestSweep sends: a super PvE space's or a PvE space's, as its
+        /// tile is.
+        /// </summary>
+        [Answers(RequestId.H_GET_SWEEP_MONSTER_INFO, RequestId.H_GET_PVE_SUPER_MONSTER_INFO)]
         private void OnSweepMonster(RqSweepMonster rq)
         {
-            Sweep(rq, MapTileType.PVE);
-        }
-
-        [Answers(RequestId.H_POST_SWEEP_SUPER_PVE)]
-        private void OnSweepSuperPve(RqSweepMonster rq)
-        {
-            Sweep(rq, MapTileType.SuperPVE);
-        }
-
-        private void Sweep(RqSweepMonster rq, MapTileType type)
-        {
             MapTileVO tile = MapTileVO.TileDecodeLocal(MapTile((int)rq.toX, (int)rq.toY), new Coord((int)rq.toX, (int)rq.toY));
-            PveType kind = type == MapTileType.SuperPVE ? PveType.SUPER_PVE : PveType.COMMON_PVE;
-            if (tile.type != type || !mPlayer.raids.recList.Exists(r => r.type == kind && r.level >= tile.pveLevel))
+            bool super = tile.type == MapTileType.SuperPVE;
+            PveType kind = super ? PveType.SUPER_PVE : PveType.COMMON_PVE;
+            if ((!super && tile.type != MapTileType.PVE) || !mPlayer.raids.recList.Exists(r => r.type == kind && r.level >= tile.pveLevel))
             {
                 throw new Refusal(null, "no space of a level won at " + rq.toX + "," + rq.toY);
             }
             uint energy = AttackEnergy(rq.toX, rq.toY);
             PlayerItem ticket = mPlayer.items.itemList.Find(i => i.name == "sweep_ticket");
-            if (ticket == null || (type == MapTileType.SuperPVE && (mPlayer.superPveLeft.dayLeft == 0 || mPlayer.superPveLeft.list.Find(t => t.lv == tile.pveLevel).times == 0)))
+            if (ticket == null || (super && (mPlayer.superPveLeft.dayLeft == 0 || mPlayer.superPveLeft.list.Find(t => t.lv == tile.pveLevel).times == 0)))
             {
                 throw new Refusal(null, "no sweep ticket or no attack left");
             }
