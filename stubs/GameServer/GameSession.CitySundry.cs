@@ -116,7 +116,9 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The client's word that a skin's time or the exile debuff is over: what is over goes.
+        /// The client's word that a skin's time or the exile debuff is over, both sent as option 0
+        /// (CityProxy): the skins whose time is over go. The debuff stays, its time read where it
+        /// counts (the next fall), its place kept for the rebuild.
         /// </summary>
         [Answers(RequestId.H_SUNDRY_OPTION)]
         private void OnSundryOption(RqSundryOption rq)

@@ -1,10 +1,8 @@
 // Stand-in for the game server: the trade port (the city's trade station). A day gives the free
-// draws of the parameter trade_port_free_times (the player's tradePortDrawFreeTimes, given anew
-// at the day's start); after them a draw is paid in gold, the Nth paid draw of a day at the price
-// of tap_resource_price's row N, none past its last row. A draw gives an entry of
-// tap_resource_weight (its reward, type:name:quantity, by its weight), credited, and counts for
-// the daily activity.
-using System;
+// draws of the parameter trade_port_free_times; after them a draw is paid in gold, the Nth paid
+// draw of a day at the price of tap_resource_price's row N, none past its last row. A draw gives
+// an entry of tap_resource_weight (its reward, type:name:quantity, by its weight), credited, and
+// counts for the daily activity.
 using System.Collections.Generic;
 using common;
 using proto_structs;
@@ -13,6 +11,8 @@ namespace GameServer
 {
     public partial class GameSession
     {
+        private const string TRADE_PORT = "trade_port", TRADE_PORT_PAID = "trade_port_paid";
+
         [Answers(RequestId.H_GET_TRADE_PORT_INDEX)]
         private void OnTradePortIndex(object rq)
         {
@@ -25,12 +25,12 @@ namespace GameServer
             RpTradePortIndex port = TradePort();
             if (port.freeTimes > 0)
             {
-                mPlayer.player.tradePortDrawFreeTimes--;
+                mPlayer.today[TRADE_PORT]++;
             }
             else if (port.price > 0)
             {
                 Pay(ItemType.ITEM_GOLD, port.price);
-                mPlayer.tradePortDraws++;
+                mPlayer.today[TRADE_PORT_PAID]++;
             }
             else
             {
@@ -42,7 +42,7 @@ namespace GameServer
             Send(ResponseId.PLAYER, mPlayer.player);
             Send(ResponseId.TRADE_PORT_DRAW, rp);
             OnTradePortIndex(rq);
-            ActivityDone("trade_port");
+            ActivityDone(TRADE_PORT);
         }
 
         /// <summary>
@@ -51,16 +51,9 @@ namespace GameServer
         /// </summary>
         private RpTradePortIndex TradePort()
         {
-            long today = DateTimeOffset.UtcNow.ToUnixTimeSeconds() / (24 * 3600) * (24 * 3600);
-            if (mPlayer.player.tradePortDrawFreeTimesLastUpdateAt != today)
-            {
-                mPlayer.player.tradePortDrawFreeTimesLastUpdateAt = today;
-                mPlayer.player.tradePortDrawFreeTimes = uint.Parse(Parameter("trade_port_free_times", "0"));
-                mPlayer.tradePortDraws = 0;
-            }
-            Dictionary<string, string> price = mServer.Table("tap_resource_price").Find(r => r["tap_id"] == (mPlayer.tradePortDraws + 1).ToString());
-            return new RpTradePortIndex { freeTimes = mPlayer.player.tradePortDrawFreeTimes, drawTimes = mPlayer.tradePortDraws,
-                price = price != null ? uint.Parse(price["price"]) : 0 };
+            uint paid = (uint)mPlayer.today[TRADE_PORT_PAID];
+            Dictionary<string, string> price = mServer.Table("tap_resource_price").Find(r => r["tap_id"] == (paid + 1).ToString());
+            return new RpTradePortIndex { freeTimes = FreeTurns(TRADE_PORT), drawTimes = paid, price = price != null ? uint.Parse(price["price"]) : 0 };
         }
     }
 }

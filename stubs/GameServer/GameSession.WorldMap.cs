@@ -1,17 +1,22 @@
 // Stand-in for the game server: the world map areas' answers: the bookmarks the player keeps, each
-// given an id of its own when made; the march teams
-// the player makes of his generals; and marches. A march goes from its tile to its target in the
-// time the march speed rule of the tables gives (the slowest troop's move speed in tiles an hour,
-// times common_march_speed_coefficient_a, plus common_march_speed_coefficient_c seconds; a march
-// without troops moves at the 50 tiles an hour MarchTeamProxy gives transports), does there what
-// its kind does, and comes back as long: a gathering march gathers what its troops carry (each
-// troop_stats txt_load) at the field's collect_speed an hour and brings it home; an attack on a city
-// is fought at once by the troops of both sides, the side with more winning; an attack on a PvE
-// space (a tile of the world map file) or a world boss fights its monsters for as long as the battle
-// view plays a battle, which the player may watch, and reports it when it ends (a space won counts
-// as raided, a boss keeps the troops it has left until it falls); a spy's report comes at once; a reinforcement stays at the city it reaches; a treasure march digs for its
-// treasure's digging_time; a transport unloads (GameSession.Transport.cs); a march to a border fortress stays or fights there (GameSession.BorderFortress.cs). Recalled, a march turns back from where it is. Each arrival sends the
-// player his marches and teams again, and a report to his mailbox.
+// given an id of its own when made; the march teams the player makes of his generals; and marches.
+// A march goes from its tile to its target in the time the march speed rule of the tables gives
+// (the slowest troop's move speed in tiles an hour, times common_march_speed_coefficient_a, plus
+// common_march_speed_coefficient_c seconds; a march without troops moves at the 50 tiles an hour
+// MarchTeamProxy gives transports), does there what its kind does, and comes back as long: a
+// gathering march gathers what its troops carry (each troop_stats txt_load) at the field's
+// collect_speed an hour and brings it home; an attack on a city is fought at once, the attacking
+// team against the city's defence team, the side with more troops winning (a win lowers the city's
+// defence, GameSession.CityDefence.cs); an attack on a PvE space (a tile of the world map file) or
+// a world boss fights its monsters for as long as the battle view plays a battle, which the player
+// may watch, and reports it when it ends (a space won counts as raided, a boss keeps the troops it
+// has left until it falls); a spy's report comes at once; a reinforcement stays at the city it
+// reaches; a treasure march digs for its treasure's digging_time; a transport unloads
+// (GameSession.Transport.cs); a march to a border fortress stays or fights there
+// (GameSession.BorderFortress.cs). A mass waits at its leader's city for the time he picked, the
+// members of his alliance who join it with it, then sets out on its target as one march. Recalled,
+// a march turns back from where it is. Each arrival sends the player his marches and teams again;
+// a gathering, a dig, a fight and a spy each leave a report in the mailbox.
 using System;
 using System.Collections.Generic;
 using System.Linq;

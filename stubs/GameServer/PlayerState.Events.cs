@@ -1,7 +1,6 @@
 // Stand-in for the game server: what it keeps of a player for the event areas: his arena (the
 // ladder he climbs, his team, fights and their battles), the border fortress war as he sees it and
 // his score in it; and, for the realm, its camps' offices.
-using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using common;
@@ -31,10 +30,10 @@ namespace GameServer
         public RpFrontierFortressSimpleInfo fortresses = new RpFrontierFortressSimpleInfo();
 
         /// <summary>
-        /// The capital war as the player is made: it opens on the next full hour.
+        /// The realm's capital war (GameSession.CapitalWar.cs), set at his login.
         /// </summary>
         [Kept(ResponseId.CAPITAL_WAR_EVENT_INFO)]
-        public RpCapitalWarEventInfo capitalWar = new RpCapitalWarEventInfo { openAt = NextHour() };
+        public RpCapitalWarEventInfo capitalWar;
 
         public int fortressScore;
         public List<string> fortressRewardsClaimed = new List<string>();
@@ -43,12 +42,6 @@ namespace GameServer
         /// The challenges a day gives.
         /// </summary>
         public const uint ARENA_DAILY_TIMES = 5;
-
-        private static long NextHour()
-        {
-            long now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
-            return now - now % 3600 + 3600;
-        }
     }
 
     /// <summary>

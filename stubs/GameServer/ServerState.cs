@@ -38,8 +38,8 @@ namespace GameServer
         public Dictionary<string, MailContent> mailContents = new Dictionary<string, MailContent>();
         public Dictionary<string, ReportContent> reports = new Dictionary<string, ReportContent>();
         /// <summary>
-        /// What the player has done today, by name: the turns of each turn activity, the energy
-        /// bought.
+        /// What the player has done today, by name: the turns of each turn activity, the trade
+        /// port's paid draws, the energy bought.
         /// </summary>
         public DailyCounts today = new DailyCounts();
 
