@@ -186,7 +186,7 @@ public class ActivityJobTests : IClassFixture<GameAgainstServerFixture>, System.
 
     /// <summary>
     /// The chapter's quest (the farm at level 2) done, the story screen lists it done and its claim
-    /// gives the chapter's reward and completes it.
+    /// gives the chapter's reward and completes it, once: the next chapter follows.
     /// </summary>
     [Fact]
     public void TheChaptersRewardIsClaimedOnceItsQuestsAreDone()
@@ -209,9 +209,21 @@ public class ActivityJobTests : IClassFixture<GameAgainstServerFixture>, System.
         plot = Layout("plotLayout");
         Assert.True(NetTests.RunUntil(() => Text(plot, "lblProgress") == "1/1", 5));
         int items = mGame.Player.items.itemList.Find(i => i.name == "item_1").quantity;
+        // The upgrades' toasters gone first: the next chapter shows as the first toaster after the
+        // claim goes, the claim's own as a user waits for it.
+        Assert.True(NetTests.RunUntil(() => App.GUIMgr.toasterContainer.transform.childCount == 0, 10));
         Tap(Utils.FindChild(plot, "btnClaim"));
         Assert.True(NetTests.RunUntil(() => App.ProxyMgr.PlayerProxy.player.completedChapter == 1, 5));
         // Story 1's reward is an item_1.
         Assert.Equal(items + 1, mGame.Player.items.itemList.Find(i => i.name == "item_1").quantity);
+
+        // Its toaster tapped away, the next chapter shows, its quest open: no second claim is offered.
+        MailRewardToaster toaster = null;
+        Assert.True(NetTests.RunUntil(() => (toaster = App.GUIMgr.toasterContainer.GetComponentInChildren<MailRewardToaster>()) != null, 5));
+        Tap(toaster.gameObject);
+        plot = Layout("plotLayout");
+        Assert.Equal("dialog.story_2.name", Text(plot, "lblTitle"));
+        Assert.Equal("0/1", Text(plot, "lblProgress"));
+        Assert.False(Utils.FindChild(plot, "btnClaim").activeSelf);
     }
 }

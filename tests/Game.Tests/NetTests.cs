@@ -680,6 +680,16 @@ public class TutorialTests : IDisposable
         Assert.Equal(new List<string> { "FTEFinish" }, TapThroughTheTutorialFrom("End"));
         Assert.True(NetTests.RunUntil(() => GStatusMgr.Instant.CurrentStatus == GStatusId.Playing, 10));
         AssertInTheCityAsTheCreatedPlayer();
+
+        // Back from a screen (the settings), the quest menu shows its story button, which opens the
+        // chapter after the two game levels, its quest open.
+        OpenTheSettings();
+        TapWhenShown("GUIMgr(Clone)/chromeContainer/MainChrome(Clone)/EventMenuClick(Clone)/mask");
+        TapWhenShown("GUIMgr(Clone)/chromeContainer/MainChrome(Clone)/QuestMenu(Clone)/buttonPlotLocked");
+        GameObject plot = null;
+        Assert.True(NetTests.RunUntil(() => (plot = GameObject.Find("GUIMgr(Clone)/uiRoot/plotLayout(Clone)")) != null, 5));
+        Assert.Equal("dialog.story_3.name", Utils.FindChild(plot, "lblTitle").GetComponent<UILabel>().text);
+        Assert.Equal("0/1", Utils.FindChild(plot, "lblProgress").GetComponent<UILabel>().text);
     }
 
     [Fact]
