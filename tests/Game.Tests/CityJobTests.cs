@@ -156,6 +156,9 @@ public class CityJobTests : IClassFixture<GameAgainstServerFixture>, IDisposable
         EngineHost.RunFor(0.5f);
 
         Upgrade(1);
+        // The wall goes up with the fortress too, its model at its new level the wall still.
+        Upgrade(BuildingManager.CITY_WALL_SLOT_ID);
+        Assert.NotNull(Standing(BuildingManager.CITY_WALL_SLOT_ID).GetComponent<CityBuildingWall>());
         Upgrade(farm);
 
         Tap(Slot(farm).gameObject);
