@@ -99,9 +99,10 @@ public class ItemJobTests : IClassFixture<GameAgainstServerFixture>, System.IDis
     }
 
     /// <summary>
-    /// Wares bought in the store take their price. The bag uses many owned through the count dialog,
-    /// whose use switches on PlayerItemType, and one at once, the bag's direct use switching on
-    /// ItemType: a resource item goes the same way through both.
+    /// Wares bought in the store, as many as the count typed and stepped, take their price. The bag
+    /// uses many owned through the count dialog, whose use switches on PlayerItemType, and one at
+    /// once, the bag's direct use switching on ItemType: a resource item goes the same way through
+    /// both.
     /// </summary>
     [Fact]
     public void WaresBoughtInTheStoreTakeTheirPriceAndTheBagUsesManyThroughTheCountDialogAndOneAtOnce()
@@ -112,6 +113,9 @@ public class ItemJobTests : IClassFixture<GameAgainstServerFixture>, System.IDis
         Tap(Row(shop, "food_1000").btnBuy.gameObject);
         ItemOperationDialog buy = Dialog<ItemOperationDialog>(GUIDialogId.ItemOperation);
         Tap(buy.btnAdd);
+        // The count typed over the one the add made is the one the subtract takes from.
+        buy.inputItemCount.value = "3";
+        Tap(buy.btnSubstract);
         Tap(buy.btnFunction);
         Assert.True(NetTests.RunUntil(() => App.ProxyMgr.PlayerProxy.player.gold == gold - 160, 5));
         Assert.Equal(owned, Owned("food_1000"));
