@@ -1,5 +1,6 @@
 /// <summary>
 /// Closes the city info view when the scene is tapped anywhere but a building that opens it again.
+/// Removed with the chrome while a view is open, it takes that view's mediator with it.
 /// </summary>
 public class CityInfoMenuMediator : Mediator<CityInfoMenu>
 {
@@ -7,6 +8,12 @@ public class CityInfoMenuMediator : Mediator<CityInfoMenu>
     {
         base.OnOpen(param);
         AddListener(EventId.SceneClick, OnSceneClick);
+    }
+
+    public override void OnRemove()
+    {
+        App.GUIMgr.RmvAllSubviews(View);
+        base.OnRemove();
     }
 
     void OnSceneClick(object param)

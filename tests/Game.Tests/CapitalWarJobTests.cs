@@ -97,6 +97,13 @@ public class CapitalWarJobTests : IClassFixture<GameAgainstServerFixture>, Syste
                 Assert.Equal("capital_war.fortress_" + id + ".name", info.lblOccCampInfo.text);
                 Assert.Equal("capital_war_fortress.fortress_" + id + "_buff.name", info.lbBuffName.text);
             }
+            // Left for the city with the information open, the fortress asks and lays nothing more:
+            // the town's tile keeps the town's own menu.
+            MapJobTests.LeaveMap();
+            MapJobTests.EnterMap();
+            CityInfoMenuItem[] town = TileMenu<MapCityWarBuildingInfoView>(MapView.Current.GetComponentInChildren<MapTileShellTownMainUnit>().coord);
+            EngineHost.RunFor(8f);
+            Assert.Equal("button.station_info", town[0].lblMenu.text);
         }
         finally
         {

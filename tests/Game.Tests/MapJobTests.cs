@@ -87,7 +87,7 @@ public partial class MapJobTests : IClassFixture<GameAgainstServerFixture>, Syst
         EngineHost.RunFor(1f);
     }
 
-    private static void LeaveMap()
+    internal static void LeaveMap()
     {
         if (App.SceneMgr.IsInMapScene)
         {
