@@ -277,13 +277,15 @@ namespace GameServer
                 // The city the tutorial's offline one is: the fortress, the sentry unbuilt (level 0)
                 // until the player builds it, the officer quarter, the infantry camp the tutorial
                 // trains in; with the farm on its block, making food from now, and the storehouse
-                // (slot 6) that holds the resources, and the wall (BuildingManager.CITY_WALL_SLOT_ID). The
+                // (slot 6) that holds the resources, the wall (BuildingManager.CITY_WALL_SLOT_ID) and the
+                // reinforcements' hall (slot 9), whose model shows the teams reinforcing the city. The
                 // research centre's block (2) is left for the player to build on.
                 state.buildings.buildingList.Add(new Building { id = state.player.id + "_b1", name = "fortress", level = 1, slot = 1 });
                 state.buildings.buildingList.Add(new Building { id = state.player.id + "_b5", name = "wall", level = 1, slot = 5 });
                 state.buildings.buildingList.Add(new Building { id = state.player.id + "_b3", name = "sentry", level = 0, slot = 3 });
                 state.buildings.buildingList.Add(new Building { id = state.player.id + "_b4", name = "officerquarter", level = 1, slot = 4 });
                 state.buildings.buildingList.Add(new Building { id = state.player.id + "_b6", name = "storehouse", level = 1, slot = 6 });
+                state.buildings.buildingList.Add(new Building { id = state.player.id + "_b9", name = "reinforce", level = 1, slot = 9 });
                 state.buildings.buildingList.Add(new Building { id = state.player.id + "_b12", name = "infantrycamp", level = 1, slot = 12 });
                 state.buildings.buildingList.Add(new Building { id = state.player.id + "_b29", name = "farm", level = 1, slot = 29 });
                 state.resBuildings.resBuildingList.Add(new ResBuilding { slot = 29, lastUpdatedAt = state.player.createAt });

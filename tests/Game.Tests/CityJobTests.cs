@@ -56,7 +56,7 @@ public class CityJobTests : IClassFixture<GameAgainstServerFixture>, IDisposable
         return App.GUIMgr.MainChrome.cityInfoMenu.GetComponentInChildren<BaseBuildingInfoView>();
     }
 
-    private static GameObject InfoMenuButton(int index)
+    internal static GameObject InfoMenuButton(int index)
     {
         return InfoMenu().menuGo.transform.Find("BuildingInfoMenu_" + index + "/btnMenu").gameObject;
     }
@@ -93,7 +93,7 @@ public class CityJobTests : IClassFixture<GameAgainstServerFixture>, IDisposable
     /// On the slot's detail dialog the upgrade; waits for the building the server sends back to
     /// stand, the city having paid the food, wood and silver the dialog showed, and its job ended.
     /// </summary>
-    private static void Upgrade(uint slot)
+    internal static void Upgrade(uint slot)
     {
         uint level = App.ProxyMgr.CityProxy.GetBuilding(slot).level;
         BuildingDetailDialog detail = Detail(slot);

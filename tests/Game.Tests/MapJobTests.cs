@@ -325,8 +325,8 @@ public partial class MapJobTests : IClassFixture<GameAgainstServerFixture>, Syst
 
     /// <summary>
     /// In an alliance, a level 5 boss's mass, from its tile through the squad and mass time
-    /// dialogs, waits with the team in it, counted and listed in the mass list; called off, the
-    /// team is home.
+    /// dialogs, waits with the team in it, counted and listed in the mass list the mass centre's
+    /// menu opens; called off, the team is home.
     /// </summary>
     [Fact]
     public void ABossMassWaitsListedTillCalledOff()
@@ -344,7 +344,11 @@ public partial class MapJobTests : IClassFixture<GameAgainstServerFixture>, Syst
             Tap(Dialog<MassTimeSelectDialog>(GUIDialogId.MassTimeSelect).btnMass.gameObject);
             Assert.True(NetTests.RunUntil(() => App.ProxyMgr.MarchTeamProxy.GetMarchTeamById(team.marchTeamId).status == MarchTeamStatus.TEAM_WAIT_MASS, 5));
             Assert.True(NetTests.RunUntil(() => App.ProxyMgr.MarchProxy.MassAttackCount == 1, 5));
-            App.GUIMgr.OpenDialog(GUIDialogId.MassList, MassMarchType.MASS_MARCH_TYPE_ATTACK);
+            // The mass list opens from the mass centre's menu, the centre built first.
+            LeaveMap();
+            CityJobTests.Upgrade(7);
+            Tap(CityView.Current.GetSlot(7).gameObject);
+            Tap(CityJobTests.InfoMenuButton(2));
             MassListDialog list = Dialog<MassListDialog>(GUIDialogId.MassList);
             Assert.True(NetTests.RunUntil(() => list.massItemListView.GetComponentsInChildren<MassListItem>().Length == 1, 5));
             bool info = false;

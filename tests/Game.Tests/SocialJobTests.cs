@@ -319,7 +319,7 @@ public class AllianceJoinTests : IClassFixture<GameAgainstServerFixture>
     /// takes the player in, and the first alliance's reward comes as a mail, whose attachments show
     /// once its content comes; its collect button claims them, the server credits them, and the
     /// dialog reads them claimed. The members tab then lists both, a member's menu showing the
-    /// member's alliance.
+    /// member's alliance; so does the rally point's menu, the rally point built.
     /// </summary>
     [Fact]
     public void AnAllianceFoundByTheSearchIsJoinedAndListsItsMembers()
@@ -355,6 +355,14 @@ public class AllianceJoinTests : IClassFixture<GameAgainstServerFixture>
         Assert.True(NetTests.RunUntil(() => menu.lblAlliance.text == "[KNT]Knights", 5));
         App.GUIMgr.CloseAllDialogs();
         SocialJobTests.CloseEventMenu();
+
+        // The rally point, built, opens the members too.
+        CityJobTests.Upgrade(8);
+        TestSupport.Tap(CityView.Current.GetSlot(8).gameObject);
+        SocialJobTests.Tap(CityJobTests.InfoMenuButton(2).transform);
+        members = SocialJobTests.Shown(() => UnityEngine.Object.FindObjectOfType<AllianceMembersView>());
+        Assert.True(NetTests.RunUntil(() => members.GetComponentsInChildren<AllianceMemberListItem>().Length == 2, 5));
+        SocialJobTests.CloseEventMenu();
     }
 }
 
@@ -384,6 +392,20 @@ public class AllianceMemberTests : IClassFixture<GameAgainstServerFixture>, IDis
         SocialJobTests.CloseEventMenu();
         mErrors.Dispose();
         Assert.True(mErrors.errors.Count == 0, string.Join("\n", mErrors.errors));
+    }
+
+    /// <summary>
+    /// The reinforcements' hall in the city opens from its menu the teams reinforcing the city, as
+    /// many as the server lists, of the most it takes.
+    /// </summary>
+    [Fact]
+    public void TheReinforcementsHallShowsTheTeamsReinforcingTheCity()
+    {
+        TestSupport.Tap(CityView.Current.GetSlot(9).gameObject);
+        SocialJobTests.Tap(CityJobTests.InfoMenuButton(2).transform);
+        ReinforceHallDialog hall = SocialJobTests.Shown(() => UnityEngine.Object.FindObjectOfType<ReinforceHallDialog>());
+        Assert.Equal("0/" + MarchProxy.MaxReinforceMarchsCount, hall.lblCount.text);
+        App.GUIMgr.CloseAllDialogs();
     }
 
     /// <summary>
