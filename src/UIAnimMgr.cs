@@ -6,7 +6,8 @@ using UnityEngine;
 /// Runs the interface animations, one at a time per animation type. When a task starts while one
 /// of its type runs, the new task's conflict handler, given the running task's conflict
 /// parameter, decides: None runs both, Queue runs the new one after, InterrputAndInsert
-/// interrupts the running one and then runs the new one, Reject drops the new one.
+/// interrupts the running one's animations, lets it end (its interrupt handler waits for that)
+/// and then runs the new one, Reject drops the new one.
 /// </summary>
 public class UIAnimMgr
 {
@@ -42,7 +43,6 @@ public class UIAnimMgr
                 queue.Enqueue(task);
                 break;
             case UIAnimTask.UIAnimConflictType.InterrputAndInsert:
-                Stop(running);
                 App.TaskMgr.Exec(InterruptAndRun(running, task));
                 break;
             case UIAnimTask.UIAnimConflictType.Reject:
@@ -70,16 +70,6 @@ public class UIAnimMgr
     {
         mRunning[task.animType] = task;
         mCoroutines[task] = App.TaskMgr.Exec(RunCo(task));
-    }
-
-    private void Stop(UIAnimTask task)
-    {
-        Coroutine coroutine;
-        if (mCoroutines.TryGetValue(task, out coroutine))
-        {
-            App.TaskMgr.StopCoroutine(coroutine);
-            mCoroutines.Remove(task);
-        }
     }
 
     private IEnumerator RunCo(UIAnimTask task)

@@ -209,6 +209,8 @@ namespace GameServer
                     treasure.tid = int.Parse(treasures[i]["treasure_id"]);
                     treasure.createdAt = map.lastUpdatedAt;
                     treasure.pid = treasure.playerName = treasure.playerIcon = treasure.allianceTag = treasure.allianceName = treasure.allianceFlag = string.Empty;
+                    // Nobody digs it yet.
+                    treasure.status = TreasureStatus.TREASURE_CLOSED;
                     map.mapTreasures.Add(treasure);
                 }
             }

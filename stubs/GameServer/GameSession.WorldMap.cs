@@ -749,7 +749,8 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The treasure's digging_time, then home with what it drops.
+        /// The treasure's digging_time, then home with what it drops; meanwhile the map shows it dug
+        /// by the player.
         /// </summary>
         private void Dig(PlayerState player, MarchInfo march, long now)
         {
@@ -766,7 +767,10 @@ namespace GameServer
             player.marchCargo[march.id].team.status = MarchTeamStatus.TEAM_MINING;
             treasure.pid = player.player.id;
             treasure.playerName = player.player.name;
+            treasure.playerCamp = player.player.campType;
             treasure.takenAt = now;
+            treasure.status = TreasureStatus.TREASURE_MINING;
+            mServer.Push(p => true, ResponseId.MAP, MapBlock(MapBlockData.TileCoord2BlockId((int)march.to.x, (int)march.to.y)));
         }
 
         /// <summary>

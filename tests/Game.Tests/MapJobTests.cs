@@ -414,7 +414,15 @@ public partial class MapJobTests : IClassFixture<GameAgainstServerFixture>, Syst
             Tap(dig.btnMenu.gameObject);
             Assert.True(NetTests.RunUntil(() => App.ProxyMgr.MarchTeamProxy.GetMarchTeamById(team.marchTeamId).status == MarchTeamStatus.TEAM_MINING, 30));
             Assert.Equal(MarchType.TREASURE_MARCH, App.ProxyMgr.MarchProxy.GetMarchByMarchTeamId(team.marchTeamId).MarchInfo.marchType);
-            // Being dug, the treasure's info makes it the player's own.
+            // Being dug, the treasure's tile shows its digger, and offers him no march to it.
+            Assert.True(NetTests.RunUntil(() => App.ProxyMgr.MapProxy.GetTileData(tile).treasureData.status == TreasureStatus.TREASURE_MINING, 5));
+            MapView.Current.DoClickOnTile(tile);
+            MapTreasureView info = null;
+            Assert.True(NetTests.RunUntil(() => App.GUIMgr.MainChrome.cityInfoMenu.Opened && (info = App.GUIMgr.MainChrome.GetComponentInChildren<MapTreasureView>()) != null, 5));
+            Assert.Equal(App.ProxyMgr.PlayerProxy.player.name, info.lblOwner.text);
+            Assert.Empty(info.menuGo.GetComponentsInChildren<CityInfoMenuItem>());
+            App.GUIMgr.MainChrome.CloseCityInfoView();
+            // Its info makes it the player's own.
             App.ProxyMgr.TreasureProxy.ReqTreasureInfo(tile);
             Assert.True(NetTests.RunUntil(() => App.ProxyMgr.TreasureProxy.FindMyTreasure((uint)tile.x, (uint)tile.y) != null, 5));
 
