@@ -708,20 +708,15 @@ public partial class GUIMgr : MonoBehaviour, IEventListener
         }
     }
 
+    /// <summary>
+    /// Every subview goes, with its mediator and its object, whatever the flag (the console passes
+    /// false before it attaches the box view of another tab, which takes the old one's place).
+    /// </summary>
     public void RmvAllSubviews(GUIView parent, bool destroy = true)
     {
         foreach (GUIView view in parent.ChildrenViews.ToArray())
         {
-            if (destroy)
-            {
-                RemoveView(parent, view);
-            }
-            else
-            {
-                App.Game.BeforeRemoveMediator(view.gameObject);
-                App.Game.RemoveMediator(view.gameObject);
-                parent.RemoveChildView(view);
-            }
+            RemoveView(parent, view);
         }
     }
 

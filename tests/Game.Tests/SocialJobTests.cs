@@ -110,6 +110,22 @@ public class SocialJobTests : IClassFixture<GameAgainstServerFixture>, IDisposab
     }
 
     /// <summary>
+    /// The console's reports tab tapped twice shows one report list, the second in the first's place.
+    /// </summary>
+    [Fact]
+    public void TheReportsTappedTwiceShowOneList()
+    {
+        ConsoleMenu console = App.GUIMgr.MainChrome.consoleMenu;
+        Tap(console.leftButton);
+        ConsoleNavigationChatMenuItem reports = Array.Find(console.chatMenu.GetComponentsInChildren<ConsoleNavigationChatMenuItem>(), i => i.menuState == ConsoleMenuMediator.ChatMenuState.Report);
+        Tap(reports);
+        Tap(reports);
+        Assert.Single(UnityEngine.Object.FindObjectsOfType<ReportboxView>());
+        Tap(console.mask.transform);
+        Tap(console.leftButton);
+    }
+
+    /// <summary>
     /// A line sent from the full chat comes back from the server and shows in the chat list.
     /// </summary>
     [Fact]
