@@ -649,15 +649,19 @@ namespace GameServer
 
         /// <summary>
         /// The march turns back home, taking that long; a gathering one brings what it has gathered
-        /// so far, the share of its gathering time gone.
+        /// so far, the share of its gathering time gone, which the field holds no more.
         /// </summary>
-        private static void Retreat(PlayerState player, MarchInfo march, long now, long seconds)
+        private void Retreat(PlayerState player, MarchInfo march, long now, long seconds)
         {
             MarchCargo cargo = player.marchCargo[march.id];
             if (march.marchType == MarchType.MINING_MARCH && march.marchStatus == MarchStatus.MARCH_STATUS_MINING)
             {
                 ulong gone = (ulong)Math.Min(now - (long)march.jobParams.startAt, (long)march.jobParams.duration);
                 ulong gathered = march.jobParams.duration == 0 ? cargo.gathering : cargo.gathering * gone / march.jobParams.duration;
+                MapResource field = MapBlock(MapBlockData.TileCoord2BlockId((int)march.to.x, (int)march.to.y)).mapResources.Find(r => r.x == march.to.x && r.y == march.to.y);
+                gathered = Math.Min(gathered, field.resourceRemain);
+                field.resourceRemain -= (uint)gathered;
+                SendBlock(march.to.x, march.to.y);
                 switch (cargo.resource)
                 {
                     case ResourceType.RES_FOOD: cargo.food = gathered; break;
@@ -812,6 +816,7 @@ namespace GameServer
                 defender = TeamTroops(target, defence), defender_name = target.player.name, defender_camp = (uint)target.player.campType };
             bool won = TroopCount(battle.attacker) > TroopCount(battle.defender);
             battle.result = Outcome(battle);
+            TakeLosses(battle, player, cargo.team, target, defence);
             march.marchLineModel = won ? MarchLineModel.MARCH_LINE_ATTACK_WIN : MarchLineModel.MARCH_LINE_ATTACK_LOSS;
             BattleReportContent content = new BattleReportContent { attacker_x = march.from.x, attacker_y = march.from.y, defender_x = march.to.x, defender_y = march.to.y };
             content.battleList.Add(battle);
@@ -893,6 +898,40 @@ namespace GameServer
         }
 
         /// <summary>
+        /// The losses the battle's report states are taken: each general of a side's team keeps what
+        /// the report leaves his group, and the defender is sent his teams (the attacker gets his
+        /// with his marches); monsters have no team.
+        /// </summary>
+        private void TakeLosses(Battle battle, PlayerState attacker, MarchTeam attackers, PlayerState defender, MarchTeam defenders)
+        {
+            Lose(attackers, battle.attacker, battle.result.attacker_remains);
+            Lose(defenders, battle.defender, battle.result.defender_remains);
+            if (defender != null)
+            {
+                mServer.Push(p => p == defender, ResponseId.MARCH_TEAM_LIST, defender.marchTeams);
+            }
+        }
+
+        /// <summary>
+        /// The troops a side lost, the team's generals keeping what the report leaves them.
+        /// </summary>
+        private static ulong Lose(MarchTeam team, TroopInfo side, List<SimpleUnit> remains)
+        {
+            ulong lost = 0;
+            foreach (UnitGroupInfo group in side.groups)
+            {
+                ulong left = remains.Find(r => r.pos == group.pos).quantity;
+                lost += group.unit_qty - left;
+                General general = team == null ? null : team.generalList.Find(g => g.teamPosition + 1 == group.pos);
+                if (general != null)
+                {
+                    general.unitQty = left;
+                }
+            }
+            return lost;
+        }
+
+        /// <summary>
         /// The monsters a squad cell names (general:level:troop:quantity entries), each at the place
         /// the positions cell gives it (a team position, from 0), as a battle numbers its groups
         /// (from 1); a monster (npc_infantry1) is the troop and level it names (infantry, 1), as the
@@ -922,6 +961,7 @@ namespace GameServer
             Battle battle = cargo.battle;
             bool won = battle.result.winner_faction_id == 0;
             battle.status = BattleStatus.BATTLE_STATUS_CLOSED;
+            TakeLosses(battle, player, cargo.team, null, null);
             player.battles.battleList.Remove(battle);
             mServer.Push(p => p == player, ResponseId.BATTLE_LIST, player.battles);
             march.marchLineModel = won ? MarchLineModel.MARCH_LINE_ATTACK_WIN : MarchLineModel.MARCH_LINE_ATTACK_LOSS;

@@ -79,26 +79,35 @@ public class CityDefenceJobTests : IClassFixture<GameAgainstServerFixture>, Syst
     }
 
     /// <summary>
-    /// Another device's attack, won, lowers his city's defence by its ten infantry's strikes (ten
-    /// each), as the attacker's map shows it; the owner's fortress and tips show it, its repair
-    /// starts the recovery, and a second repair while it recovers is refused.
+    /// Another device's city, defended by a team of four infantry, is attacked by ten, who win: the
+    /// four defenders and four of the ten fall, as the report says, and both teams keep only what
+    /// is left. The six left lower the city's defence by their strikes (ten each), as the
+    /// attacker's map shows it; the owner's fortress and tips show it, its repair starts the
+    /// recovery, and a second repair while it recovers is refused.
     /// </summary>
     [Fact]
     public void ACityBeatenByAnAttackShowsItsDefenceLoweredAndItsOwnerRepairsItOnce()
     {
         GameServer.PlayerState other = Other("defence-tests-repaired");
+        OtherDevice.Play(mGame.Server, "defence-tests-repaired", (common.RequestId.H_INSTANCE_TRAIN_UNIT, new RqTraining { type = "infantry", level = 1, quantity = 4 }),
+            (common.RequestId.H_CREATE_MARCH_TEAM, new RqCreateMarchTeam { generalInMarchTeam = { new GeneralInMarchTeam { generalId = other.generals.generalList[0].id, teamPosition = 1,
+                unitType = "infantry", unitLevel = 1, unitQty = 4 } } }));
+        OtherDevice.Play(mGame.Server, "defence-tests-repaired", (common.RequestId.H_UPDATE_MARCH_TEAM_OPERATION,
+            new RqUpdateMarchTeamOperation { marchTeamId = other.marchTeams.marchTeam[0].marchTeamId, operation = MarchTeamOperation.SET_DEFENCE }));
         try
         {
             Coord city = Attack(other, 1);
+            Assert.Equal(6UL, App.ProxyMgr.MarchTeamProxy.GetAvailableTeam().generalList[0].unitQty);
             MapTileShellCity shell = null;
             Assert.True(NetTests.RunUntil(() => (shell = System.Array.Find(MapView.Current.GetComponentsInChildren<MapTileShellCity>(), s => s.coord == city)) != null
                 && shell.defenseRoot.activeSelf, 5));
-            Assert.Equal(200f / 300, shell.foreDefenseBar.transform.localScale.x, 3);
+            Assert.Equal(240f / 300, shell.foreDefenseBar.transform.localScale.x, 3);
 
             LogInAs("defence-tests-repaired");
+            Assert.Equal(0UL, App.ProxyMgr.MarchTeamProxy.GetDefenseTeam().generalList[0].unitQty);
             Tap(CityView.Current.GetSlot(1).gameObject);
             BaseBuildingInfoView info = App.GUIMgr.MainChrome.cityInfoMenu.GetComponentInChildren<BaseBuildingInfoView>();
-            Assert.Equal("City defence 200/300", info.basicBuildingInfoView.lblCityDefense.text);
+            Assert.Equal("City defence 240/300", info.basicBuildingInfoView.lblCityDefense.text);
             Assert.Equal("button.city_defense", info.menuGo.transform.Find("BuildingInfoMenu_2/lblMenu").GetComponent<UILabel>().text);
             App.GUIMgr.MainChrome.CloseCityInfoView();
             // The chrome's tips tell the damage: their tile opens the defence.
@@ -107,7 +116,7 @@ public class CityDefenceJobTests : IClassFixture<GameAgainstServerFixture>, Syst
             Tap(tips.button.gameObject);
             Tap(tips.unfoldView.GetComponentInChildren<TriggerTipsUnfoldItem>().gameObject);
             CityDefenseDialog defence = Dialog<CityDefenseDialog>(GUIDialogId.CityDefense);
-            Assert.Equal("200/300", defence.lblDefense.text);
+            Assert.Equal("240/300", defence.lblDefense.text);
             Tap(defence.btnOk.gameObject);
             Assert.True(NetTests.RunUntil(() => App.ProxyMgr.CityProxy.city.cityStatus == CityStatusType.CITYSTATUS_RECOVERING, 5));
             long recovering = App.ProxyMgr.CityProxy.city.recoverAt;
@@ -210,7 +219,7 @@ public class CityDefenceJobTests : IClassFixture<GameAgainstServerFixture>, Syst
     /// </summary>
     private static MarchTeam Team()
     {
-        if (App.ProxyMgr.MarchTeamProxy.GetAvailableTeam() != null)
+        if (App.ProxyMgr.MarchTeamProxy.GetAvailableTeam() != null && App.ProxyMgr.MarchTeamProxy.GetAvailableTeam().generalList[0].unitQty == 10)
             return App.ProxyMgr.MarchTeamProxy.GetAvailableTeam();
         MapJobTests.TrainInfantry();
         MarchTeam team = App.ProxyMgr.MarchTeamProxy.marchTeamList.marchTeam.Find(t => true);
@@ -220,7 +229,7 @@ public class CityDefenceJobTests : IClassFixture<GameAgainstServerFixture>, Syst
             App.ProxyMgr.MarchTeamProxy.CreateMarchTeam(vo);
         else
             App.ProxyMgr.MarchTeamProxy.UpdateMarchTeam(vo);
-        Assert.True(NetTests.RunUntil(() => App.ProxyMgr.MarchTeamProxy.GetAvailableTeam() != null, 5));
+        Assert.True(NetTests.RunUntil(() => App.ProxyMgr.MarchTeamProxy.GetAvailableTeam() != null && App.ProxyMgr.MarchTeamProxy.GetAvailableTeam().generalList[0].unitQty == 10, 5));
         return App.ProxyMgr.MarchTeamProxy.GetAvailableTeam();
     }
 }

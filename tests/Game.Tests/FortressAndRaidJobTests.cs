@@ -136,7 +136,7 @@ public partial class MapJobTests
     /// <summary>
     /// The team led by its general with this many infantry, those lacking trained in the city.
     /// </summary>
-    private MarchTeam Troops(MarchTeam team, ulong quantity)
+    private static MarchTeam Troops(MarchTeam team, ulong quantity)
     {
         if (team == null || App.ProxyMgr.MarchTeamProxy.GetMarchTeamById(team.marchTeamId).status != MarchTeamStatus.TEAM_IDLE)
             return team;

@@ -117,14 +117,17 @@ public partial class MapJobTests : IClassFixture<GameAgainstServerFixture>, Syst
     }
 
     /// <summary>
-    /// A team made of the player's general with his troops, through the squad's request.
+    /// A team made of the player's general with ten troops, through the squad's request; one made
+    /// before leads ten again where a battle took some.
     /// </summary>
     internal static MarchTeam MakeTeam()
     {
         if (App.ProxyMgr.MarchTeamProxy.marchTeamList.marchTeam.Count > 0)
         {
-            Assert.True(NetTests.RunUntil(() => App.ProxyMgr.MarchTeamProxy.GetAvailableTeam() != null, 30));
-            return App.ProxyMgr.MarchTeamProxy.GetAvailableTeam();
+            // A team left without troops is no available one.
+            Assert.True(NetTests.RunUntil(() => App.ProxyMgr.MarchTeamProxy.GetAvailableTeam() != null || App.ProxyMgr.MarchTeamProxy.marchTeamList.marchTeam[0].status == MarchTeamStatus.TEAM_IDLE, 30));
+            MarchTeam made = App.ProxyMgr.MarchTeamProxy.GetAvailableTeam() ?? App.ProxyMgr.MarchTeamProxy.marchTeamList.marchTeam[0];
+            return made.generalList[0].unitQty < 10 ? Troops(made, 10) : made;
         }
         // The team takes its troops from the city's.
         TrainInfantry();
@@ -150,9 +153,9 @@ public partial class MapJobTests : IClassFixture<GameAgainstServerFixture>, Syst
 
     /// <summary>
     /// The gather offered by a resource field's info sends the team there; it gathers, is recalled
-    /// while at it and comes home with the food gathered so far, less than its troops carry. Its
-    /// report, its content asked for as the report dialog opens, shows the field's resource and
-    /// place in the gather view.
+    /// while at it and comes home with the food gathered so far, less than its troops carry, which
+    /// the field's info shows it holds no more. Its report, its content asked for as the report
+    /// dialog opens, shows the field's resource and place in the gather view.
     /// </summary>
     [Fact]
     public void AGatherMarchRecalledComesHomeWithWhatItGathered()
@@ -171,6 +174,7 @@ public partial class MapJobTests : IClassFixture<GameAgainstServerFixture>, Syst
             MapView.Current.DoClickOnTile(field.coord);
             EngineHost.RunFor(1f);
             MapResourceInfoView info = App.GUIMgr.MainChrome.GetComponentInChildren<MapResourceInfoView>();
+            ulong remain = ulong.Parse(info.lblRemainValue.text);
             CityInfoMenuItem gather = info.menuGo.GetComponentInChildren<CityInfoMenuItem>();
             Assert.Equal("button.gather", gather.lblMenu.text);
             Tap(gather.btnMenu.gameObject);
@@ -184,6 +188,11 @@ public partial class MapJobTests : IClassFixture<GameAgainstServerFixture>, Syst
             Assert.Empty(App.ProxyMgr.MarchProxy.Marches);
             ulong gathered = App.ProxyMgr.CityProxy.city.food - food;
             Assert.InRange(gathered, 1UL, 99UL);
+            // The field holds what was gathered no more.
+            MapView.Current.DoClickOnTile(field.coord);
+            EngineHost.RunFor(1f);
+            Assert.Equal(remain - gathered, ulong.Parse(App.GUIMgr.MainChrome.GetComponentInChildren<MapResourceInfoView>().lblRemainValue.text));
+            App.GUIMgr.MainChrome.CloseCityInfoView();
 
             ResourceReportView report = Report<ResourceReportView>(mGame.Player.mails.mailList.FindLast(m => m.mailType == MailType.GATHER_REPORT).id);
             Assert.True(NetTests.RunUntil(() => report.lblResource.text == DI18n.T("common.food"), 5));
@@ -211,7 +220,8 @@ public partial class MapJobTests : IClassFixture<GameAgainstServerFixture>, Syst
     /// A PvE space's attack, from its tile's info through the squad dialog, sends the team; the
     /// team's row in the console, tapped while it fights, plays the battle in the PvE battle scene
     /// to its result, and the battle's report comes to the mailbox; its replay plays the battle in
-    /// the PvE battle scene again to the same result, lost (its ten monsters match the ten troops).
+    /// the PvE battle scene again to the same result, lost (its ten monsters match the ten troops),
+    /// which took the team's ten troops.
     /// </summary>
     [Fact]
     public void APvESpaceAttackedFromItsTileIsWatchedToItsResultAndReportedAndItsReportReplaysIt()
@@ -235,6 +245,8 @@ public partial class MapJobTests : IClassFixture<GameAgainstServerFixture>, Syst
             Tap(Dialog<BattleResultDialog>(GUIDialogId.BattleResult).btnOk.gameObject);
             Assert.True(NetTests.RunUntil(() => App.SceneMgr.IsInMapScene, 10));
             Assert.True(NetTests.RunUntil(() => App.ProxyMgr.MarchTeamProxy.GetMarchTeamById(team.marchTeamId).status == MarchTeamStatus.TEAM_IDLE, 30));
+            // The battle lost took the ten troops the report says the team lost.
+            Assert.Equal(0UL, App.ProxyMgr.MarchTeamProxy.GetMarchTeamById(team.marchTeamId).generalList[0].unitQty);
 
             BattleReportView report = Report<BattleReportView>(mGame.Player.mails.mailList.FindLast(m => m.mailType == MailType.PVE_BATTLE_REPORT).id);
             Assert.True(NetTests.RunUntil(() => report.lblHeaderSubject.text == "battle_lose", 5));
