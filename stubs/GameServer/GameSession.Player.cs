@@ -1,6 +1,7 @@
 // Stand-in for the game server: a player's profile (their own or another player's, from the
-// players it keeps) and the changes to name and icon (a rename after the first paid in gold, as the
-// rename dialog asks); the glory upgrade: the next rank of player_nobility for the glory it takes.
+// players it keeps, with the record of the battles they fought) and the changes to name and icon
+// (a rename after the first paid in gold, as the rename dialog asks); the glory upgrade: the next
+// rank of player_nobility for the glory it takes.
 using System.Collections.Generic;
 using common;
 using proto_structs;
@@ -31,7 +32,9 @@ namespace GameServer
         private void OnPlayerDetailInfo(RqGetPlayerDetailInfo rq)
         {
             PlayerState found = FindPlayer(rq.playerId);
-            RpPlayerDetailInfo rp = new RpPlayerDetailInfo();
+            RpPlayerDetailInfo record = found.battleRecord;
+            RpPlayerDetailInfo rp = new RpPlayerDetailInfo { killTroopCount = record.killTroopCount, loseTroopCount = record.loseTroopCount, attackWinTimes = record.attackWinTimes,
+                attackLoseTimes = record.attackLoseTimes, defenseWinTimes = record.defenseWinTimes, defenseLoseTimes = record.defenseLoseTimes };
             rp.playerId = found.player.id;
             rp.playerName = found.player.name;
             rp.playerIcon = found.player.icon;

@@ -900,12 +900,28 @@ namespace GameServer
         /// <summary>
         /// The losses the battle's report states are taken: each general of a side's team keeps what
         /// the report leaves his group, and the defender is sent his teams (the attacker gets his
-        /// with his marches); monsters have no team.
+        /// with his marches). Each player's record counts the battle, won or lost, attacking or
+        /// defending, and the troops he killed and lost; monsters have neither team nor record.
         /// </summary>
         private void TakeLosses(Battle battle, PlayerState attacker, MarchTeam attackers, PlayerState defender, MarchTeam defenders)
         {
-            Lose(attackers, battle.attacker, battle.result.attacker_remains);
-            Lose(defenders, battle.defender, battle.result.defender_remains);
+            ulong[] lost = { Lose(attackers, battle.attacker, battle.result.attacker_remains), Lose(defenders, battle.defender, battle.result.defender_remains) };
+            PlayerState[] players = { attacker, defender };
+            for (int side = 0; side < 2; side++)
+            {
+                if (players[side] == null)
+                {
+                    continue;
+                }
+                RpPlayerDetailInfo record = players[side].battleRecord;
+                bool won = battle.result.winner_faction_id == side;
+                record.attackWinTimes += side == 0 && won ? 1u : 0;
+                record.attackLoseTimes += side == 0 && !won ? 1u : 0;
+                record.defenseWinTimes += side == 1 && won ? 1u : 0;
+                record.defenseLoseTimes += side == 1 && !won ? 1u : 0;
+                record.killTroopCount += (uint)lost[1 - side];
+                record.loseTroopCount += (uint)lost[side];
+            }
             if (defender != null)
             {
                 mServer.Push(p => p == defender, ResponseId.MARCH_TEAM_LIST, defender.marchTeams);

@@ -1,6 +1,6 @@
 // Stand-in for the game server: what it keeps of a player for the world map areas: his bookmarks,
-// his march teams and the marches they are on, the battles they fight, the PvE spaces he has
-// raided, and the clock that moves the marches on.
+// his march teams and the marches they are on, the battles they fight and his record of them, the
+// PvE spaces he has raided, and the clock that moves the marches on.
 using System.Collections.Generic;
 using System.Threading;
 using common;
@@ -30,6 +30,12 @@ namespace GameServer
         /// </summary>
         [Kept(ResponseId.RAID_RECORD_LIST)]
         public RpRaidRecordList raids = new RpRaidRecordList();
+
+        /// <summary>
+        /// The battles his teams and his city have fought, won and lost, and the troops killed and
+        /// lost in them, as his player info shows them.
+        /// </summary>
+        public RpPlayerDetailInfo battleRecord = new RpPlayerDetailInfo();
 
         /// <summary>
         /// What a march has with it besides its MarchInfo, by march id.

@@ -81,9 +81,9 @@ public class CityDefenceJobTests : IClassFixture<GameAgainstServerFixture>, Syst
     /// <summary>
     /// Another device's city, defended by a team of four infantry, is attacked by ten, who win: the
     /// four defenders and four of the ten fall, as the report says, and both teams keep only what
-    /// is left. The six left lower the city's defence by their strikes (ten each), as the
-    /// attacker's map shows it; the owner's fortress and tips show it, its repair starts the
-    /// recovery, and a second repair while it recovers is refused.
+    /// is left; both players' info counts the battle. The six left lower the city's defence by
+    /// their strikes (ten each), as the attacker's map shows it; the owner's fortress and tips show
+    /// it, its repair starts the recovery, and a second repair while it recovers is refused.
     /// </summary>
     [Fact]
     public void ACityBeatenByAnAttackShowsItsDefenceLoweredAndItsOwnerRepairsItOnce()
@@ -98,6 +98,7 @@ public class CityDefenceJobTests : IClassFixture<GameAgainstServerFixture>, Syst
         {
             Coord city = Attack(other, 1);
             Assert.Equal(6UL, App.ProxyMgr.MarchTeamProxy.GetAvailableTeam().generalList[0].unitQty);
+            Assert.NotEqual("0", BattleRecord("dialog.playerinfo.attack.wintimes"));
             MapTileShellCity shell = null;
             Assert.True(NetTests.RunUntil(() => (shell = System.Array.Find(MapView.Current.GetComponentsInChildren<MapTileShellCity>(), s => s.coord == city)) != null
                 && shell.defenseRoot.activeSelf, 5));
@@ -105,6 +106,8 @@ public class CityDefenceJobTests : IClassFixture<GameAgainstServerFixture>, Syst
 
             LogInAs("defence-tests-repaired");
             Assert.Equal(0UL, App.ProxyMgr.MarchTeamProxy.GetDefenseTeam().generalList[0].unitQty);
+            Assert.Equal("1", BattleRecord("dialog.playerinfo.defence.losetimes"));
+            Assert.Equal("4", BattleRecord("dialog.playerinfo.losecount"));
             Tap(CityView.Current.GetSlot(1).gameObject);
             BaseBuildingInfoView info = App.GUIMgr.MainChrome.cityInfoMenu.GetComponentInChildren<BaseBuildingInfoView>();
             Assert.Equal("City defence 240/300", info.basicBuildingInfoView.lblCityDefense.text);
@@ -129,6 +132,19 @@ public class CityDefenceJobTests : IClassFixture<GameAgainstServerFixture>, Syst
         {
             LogInAs(GameAgainstServerFixture.DEVICE_ID);
         }
+    }
+
+    /// <summary>
+    /// The row of the player's battle record his info shows, opened from his head in the chrome.
+    /// </summary>
+    private static string BattleRecord(string title)
+    {
+        Tap(App.GUIMgr.MainChrome.GetComponentInChildren<PlayerInfoMenu>().playerHead);
+        PlayerInfoDialog info = Dialog<PlayerInfoDialog>(GUIDialogId.PlayerInfo);
+        PlayerInfoGroupItem row = null;
+        Assert.True(NetTests.RunUntil(() => (row = System.Array.Find(info.GetComponentsInChildren<PlayerInfoGroupItem>(), r => r.lblFix.text == title)) != null, 5));
+        App.GUIMgr.CloseDialog(GUIDialogId.PlayerInfo);
+        return row.lblContent.text;
     }
 
     /// <summary>
