@@ -238,8 +238,7 @@ public class CapitalWarJobTests : IClassFixture<GameAgainstServerFixture>, Syste
     [Fact]
     public void AnotherPlayersFortressLevelPricesASpy()
     {
-        string token;
-        GameServer.PlayerState other = mGame.Server.State.CreatePlayer(mGame.Server.State.Register("capital-tests-spied", out token), GameServer.ServerState.REALM_ID, CampType.CAMP_TYPE_S);
+        GameServer.PlayerState other = OtherDevice.Play(mGame.Server, "capital-tests-spied", CampType.CAMP_TYPE_S);
         int cost = -1;
         EventKit.EventMgr.PostDelegate seen = (id, param) => cost = id == EventId.SpyCostGot ? (int)param : cost;
         App.EventMgr.PostHandler += seen;
@@ -296,13 +295,17 @@ public class CapitalWarWonJobTests : IClassFixture<GameAgainstServerFixture>
     /// The camp's leader garrisons the capital and uses its skill, which then runs; held for its
     /// time, the capital wins his camp the war and him its lead: on its office board he appoints a
     /// player of another camp to an office against the capital, deposes him and bans him from the
-    /// realm's chat, whose line the server then refuses.
+    /// realm's chat: his line said there before reaches the player, one after is refused as banned
+    /// and reaches no one.
     /// </summary>
     [Fact]
     public void TheCampHoldingTheCapitalUsesItsSkillAndWinsItsLeaderTheCapitalsOffices()
     {
-        string token;
-        GameServer.PlayerState other = mGame.Server.State.CreatePlayer(mGame.Server.State.Register("capital-tests-other", out token), GameServer.ServerState.REALM_ID, CampType.CAMP_TYPE_S);
+        OtherDevice device = new OtherDevice(mGame.Server, "capital-tests-other", CampType.CAMP_TYPE_S);
+        GameServer.PlayerState other = device.Player;
+        System.Func<string, RqChat> realmLine = text => new RqChat { channelType = ChatChannelType.CH_REALM, channel = other.player.realmId.ToString(),
+            msg = text, msgType = ChatMsgType.TEXT, chatMessage = System.Text.Encoding.UTF8.GetBytes(text) };
+        System.Func<string, bool> heard = text => App.ProxyMgr.ChatProxy.GetMsgByChannel(ChatChannelType.CH_REALM).Exists(m => m.proto.messageInfo.chatMessage == text);
         try
         {
             // The camp's first player to look at its war leads it.
@@ -346,14 +349,19 @@ public class CapitalWarWonJobTests : IClassFixture<GameAgainstServerFixture>
             Assert.True(NetTests.RunUntil(() => App.GUIMgr.GetDialog(GUIDialogId.PlayerOperate) == null, 5));
             Assert.Equal(CapitalPosition.CAPITAL_POSITION_MASSES, other.player.capitalPosition);
 
+            device.Send(RequestId.H_PUT_CHAT_MSG, realmLine("before the ban"));
+            Assert.True(NetTests.RunUntil(() => heard("before the ban"), 5));
             Tap(against.spr_head.gameObject);
             Tap(Operation("button.ban_world_chat").gameObject);
             Tap(Dialog<DoubleConfirmDialogTemp>(GUIDialogId.DoubleConfirm).btnConfirm.gameObject);
             Assert.True(NetTests.RunUntil(() => App.GUIMgr.GetDialog(GUIDialogId.PlayerOperate) == null, 5));
-            Assert.True(GameServer.CapitalWar.Of(mGame.Server.State).banned.Contains(other.player.id));
+            Assert.Equal(ErrorId.E_BAN_TO_POST, device.Refused(RequestId.H_PUT_CHAT_MSG, realmLine("after the ban")));
+            EngineHost.RunFor(1f);
+            Assert.False(heard("after the ban"));
         }
         finally
         {
+            device.Dispose();
             CapitalWarJobTests.LeaveMap();
         }
     }

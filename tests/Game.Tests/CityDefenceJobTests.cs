@@ -53,8 +53,7 @@ public class CityDefenceJobTests : IClassFixture<GameAgainstServerFixture>, Syst
     /// </summary>
     private GameServer.PlayerState Other(string device)
     {
-        string token;
-        GameServer.PlayerState other = mGame.Server.State.CreatePlayer(mGame.Server.State.Register(device, out token), GameServer.ServerState.REALM_ID, CampType.CAMP_TYPE_S);
+        GameServer.PlayerState other = OtherDevice.Play(mGame.Server, device, CampType.CAMP_TYPE_S);
         LogInAs(GameAgainstServerFixture.DEVICE_ID);
         return other;
     }

@@ -182,7 +182,7 @@ public class EventJobTests : IClassFixture<GameAgainstServerFixture>, System.IDi
             ArenaTeamDialog team = Dialog<ArenaTeamDialog>(GUIDialogId.ArenaTeam);
             UIToggle general = team.generalGrid.GetComponentInChildren<UIToggle>();
             Assert.False(general.value);
-            general.value = true;
+            Tap(general.gameObject);
             Tap(team.btnOk.gameObject);
             Assert.True(NetTests.RunUntil(() => App.ProxyMgr.ArenaProxy.IsArenaTeamReady(), 10));
 
@@ -221,7 +221,7 @@ public class EventJobTests : IClassFixture<GameAgainstServerFixture>, System.IDi
         {
             Tap(arena.btnSquad.gameObject);
             ArenaTeamDialog team = Dialog<ArenaTeamDialog>(GUIDialogId.ArenaTeam);
-            team.generalGrid.GetComponentInChildren<UIToggle>().value = true;
+            Tap(team.generalGrid.GetComponentInChildren<UIToggle>().gameObject);
             Tap(team.btnOk.gameObject);
             Assert.True(NetTests.RunUntil(() => proxy.IsArenaTeamReady(), 10));
         }
@@ -355,16 +355,21 @@ public class EventJobTests : IClassFixture<GameAgainstServerFixture>, System.IDi
             App.ProxyMgr.MarchTeamProxy.RecallMarchTeam(team);
             Assert.True(NetTests.RunUntil(() => App.ProxyMgr.MarchTeamProxy.GetMarchTeamById(team).status == MarchTeamStatus.TEAM_IDLE, 30));
 
-            // Another player of the realm scored more in the same tournament.
-            string tournament = mGame.Player.tournaments.tournamentList[0].id, token;
+            string tournament = mGame.Player.tournaments.tournamentList[0].id;
             Assert.True(NetTests.RunUntil(() => mGame.Player.TournamentScore(tournament) > 0, 5));
             int score = mGame.Player.TournamentScore(tournament);
-            GameServer.PlayerState rival = mGame.Server.State.CreatePlayer(mGame.Server.State.Register("event-tests-rival", out token), GameServer.ServerState.REALM_ID, CampType.CAMP_TYPE_N);
-            rival.tournamentScores[tournament] = score + 1;
+            // Another player of the realm gathers more, with twice the troops till they are full.
+            GameServer.PlayerState rival;
+            using (OtherDevice other = new OtherDevice(mGame.Server, "event-tests-rival"))
+            {
+                other.Gather(20);
+                rival = other.Player;
+            }
+            Assert.True(rival.TournamentScore(tournament) > score);
             App.GUIMgr.OpenDialog(GUIDialogId.TournamentPlayerRanks, new Tupple<string, bool> { Item1 = tournament, Item2 = false });
             TournamentPlayerRankDialog ranks = Dialog<TournamentPlayerRankDialog>(GUIDialogId.TournamentPlayerRanks);
             TournamentPlayerRankListItem[] rows = null;
-            NetTests.RunUntil(() => (rows = ranks.lsvPlayerRank.GetComponentsInChildren<TournamentPlayerRankListItem>()).Length == 2, 10);
+            Assert.True(NetTests.RunUntil(() => (rows = ranks.lsvPlayerRank.GetComponentsInChildren<TournamentPlayerRankListItem>()).Length == 2, 10));
             Assert.Equal(new[] { rival.player.name, mGame.Player.player.name }, System.Array.ConvertAll(rows, r => r.lblPlayerName.text));
             Assert.Equal(score.ToString(), rows[1].lblScore.text);
         }
@@ -417,12 +422,8 @@ public class EventJobTests : IClassFixture<GameAgainstServerFixture>, System.IDi
             App.GUIMgr.MainChrome.OpenEventMenu(new object[] { GUIViewId.CampLeadershipView, CampLeaderElectView.SubViewType.information });
             CampLeaderInfoSubView offices = null;
             Assert.True(NetTests.RunUntil(() => (offices = App.GUIMgr.MainChrome.GetComponentInChildren<CampLeaderInfoSubView>()) != null && App.ProxyMgr.CampLeadershipProxy.IsLeader(), 10));
-            string token;
-            GameServer.PlayerState other = mGame.Server.State.CreatePlayer(mGame.Server.State.Register("event-tests-other", out token), GameServer.ServerState.REALM_ID, CampType.CAMP_TYPE_N);
-            lock (mGame.Server.State)
-            {
-                GameServer.Camp.Of(mGame.Server.State, other);
-            }
+            // Another player of the camp looks at its leadership.
+            GameServer.PlayerState other = OtherDevice.Play(mGame.Server, "event-tests-other", (RequestId.H_GET_CAMP_LEADER_SHIP_INFO, RequestVO.CreateEmpty()));
 
             CampLeaderInfoItem[] items = offices.drag_content.GetComponentsInChildren<CampLeaderInfoItem>();
             Assert.True(NetTests.RunUntil(() => items[0].set_data_status, 10));
@@ -471,12 +472,8 @@ public class CampElectionTests : IClassFixture<GameAgainstServerFixture>
     [Fact]
     public void TheCampElectsTheCandidateWithTheMostVotes()
     {
-        string token;
-        GameServer.PlayerState leader = mGame.Server.State.CreatePlayer(mGame.Server.State.Register("camp-leader", out token), GameServer.ServerState.REALM_ID, mGame.Player.player.campType);
-        lock (mGame.Server.State)
-        {
-            GameServer.Camp.Of(mGame.Server.State, leader);
-        }
+        // Another player of the camp looks at its leadership first, and leads it.
+        GameServer.PlayerState leader = OtherDevice.Play(mGame.Server, "camp-leader", mGame.Player.player.campType, (RequestId.H_GET_CAMP_LEADER_SHIP_INFO, RequestVO.CreateEmpty()));
         try
         {
             App.GUIMgr.MainChrome.OpenEventMenu(new object[] { GUIViewId.CampLeadershipView, CampLeaderElectView.SubViewType.elect });

@@ -257,27 +257,25 @@ public partial class MapJobTests : IClassFixture<GameAgainstServerFixture>, Syst
     }
 
     /// <summary>
-    /// Two devices registered before either has a city get cities on tiles of their own; the
-    /// attack from the other's city tile sends the team there, and the battle's report comes to
-    /// both before the team is home. The report lists the battle with both sides, the player's in
+    /// The attack from another device's city tile sends the team there, and the battle's report
+    /// comes to both before the team is home. The report lists the battle with both sides, the player's in
     /// his own colour; the device's first look at a battle won asks for the rating, whose answer
     /// gives its reward with its toaster, then the follow-up. The report's share button opens the
     /// share dialog once, which sends it to the world chat. The other side's report, shared, opens
     /// from the share, the server finding it in that player's mailbox.
     /// </summary>
     [Fact]
-    public void CitiesMadeTogetherStandApartAndOneAttacksTheOther()
+    public void AnotherDevicesCityAttackedReportsTheBattleToBoth()
     {
-        string token;
-        GameServer.Account first = mGame.Server.State.Register("map-rival-1", out token), second = mGame.Server.State.Register("map-rival-2", out token);
-        GameServer.PlayerState rival = mGame.Server.State.CreatePlayer(second, GameServer.ServerState.REALM_ID, CampType.CAMP_TYPE_N);
-        GameServer.PlayerState other = mGame.Server.State.CreatePlayer(first, GameServer.ServerState.REALM_ID, CampType.CAMP_TYPE_N);
-        Assert.NotEqual(rival.city.x * 1000 + rival.city.y, other.city.x * 1000 + other.city.y);
+        GameServer.PlayerState rival = OtherDevice.Play(mGame.Server, "map-rival");
         try
         {
             EnterMap();
             MarchTeam team = MakeTeam();
             Coord city = new Coord((int)rival.city.x, (int)rival.city.y);
+            // The map asks for the blocks in view as they change: it looks elsewhere, then at his city.
+            App.ProxyMgr.MapProxy.MoveTo(new Coord(city.x + 100, city.y));
+            EngineHost.RunFor(1f);
             App.ProxyMgr.MapProxy.MoveTo(city);
             Assert.True(NetTests.RunUntil(() => App.ProxyMgr.MapProxy.GetTileData(city) != null && App.ProxyMgr.MapProxy.GetTileData(city).cityData != null, 10));
             CityInfoMenuItem attack = TileMenuItem<MapCityInfoView>(city, v => v.menuGo);

@@ -252,9 +252,8 @@ public class GameAgainstServerFixture : IDisposable
         Environment.SetEnvironmentVariable(ApplicationProxy.SERVER_SETTING, "127.0.0.1:" + Server.Port);
         // A folder of this run's own, left to the game's log writer at the end.
         string persistent = Directory.CreateTempSubdirectory("net-tests-game-").FullName;
-        // The device already has a player on the realm, so the login takes the log-in path.
-        string token;
-        Player = Server.State.CreatePlayer(Server.State.Register(DEVICE_ID, out token), GameServer.ServerState.REALM_ID, CampType.CAMP_TYPE_N);
+        // The device has played before and has a player on the realm, so the login takes the log-in path.
+        Player = OtherDevice.Play(Server, DEVICE_ID);
         AppEnv.LoginBot = true;
         Application.LogCallback log = (condition, stackTrace, type) =>
         {

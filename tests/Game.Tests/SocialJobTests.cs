@@ -71,8 +71,7 @@ public class SocialJobTests : IClassFixture<GameAgainstServerFixture>, IDisposab
     [Fact]
     public void AMailToAPlayerIsRefusedWithoutABodyAndLandsInTheirMailbox()
     {
-        string token;
-        GameServer.PlayerState other = mGame.Server.State.CreatePlayer(mGame.Server.State.Register("social-mail-other", out token), GameServer.ServerState.REALM_ID, CampType.CAMP_TYPE_N);
+        GameServer.PlayerState other = OtherDevice.Play(mGame.Server, "social-mail-other");
         App.GUIMgr.OpenDialog(GUIDialogId.NewMail, other.Info());
         NewMailDialog dialog = Shown(() => UnityEngine.Object.FindObjectOfType<NewMailDialog>());
         dialog.subjectInput.value = "Hello";
@@ -428,45 +427,50 @@ public class AllianceMemberTests : IClassFixture<GameAgainstServerFixture>, IDis
     }
 
     /// <summary>
-    /// In the realm's alliance tournament, where another member has scored, the member ranking
-    /// lists him with his score and the alliance ranking the alliance with it, marked as the
-    /// player's own.
+    /// In the realm's alliance tournament, where another member has scored by his gathering, the
+    /// member ranking lists him with his score and the alliance ranking the alliance with it,
+    /// marked as the player's own.
     /// </summary>
     [Fact]
     public void TheAllianceTournamentRanksTheMembersAndTheAlliancesByScore()
     {
-        GameServer.PlayerState other = mAlliance.members.Find(m => m != mGame.Player);
+        GameServer.PlayerState other;
+        using (OtherDevice device = new OtherDevice(mGame.Server, "social-leader"))
+        {
+            device.Gather(10);
+            other = device.Player;
+        }
         string tournament = mGame.Player.tournaments.tournamentList.Find(t => t.category == TournamentCategory.TOURNAMENT_CATEGORY_ALLIANCE).id;
-        other.tournamentScores[tournament] = 40;
+        string score = other.TournamentScore(tournament).ToString();
+        Assert.NotEqual("0", score);
         App.GUIMgr.OpenDialog(GUIDialogId.TournamentMemberRanks, tournament);
         TournamentMemberRankDialog members = SocialJobTests.Shown(() => UnityEngine.Object.FindObjectOfType<TournamentMemberRankDialog>());
         TournamentPlayerRankListItem row = SocialJobTests.Shown(() => members.rankGrid.GetComponentInChildren<TournamentPlayerRankListItem>());
-        Assert.Equal(new[] { other.player.name, "40" }, new[] { row.lblPlayerName.text, row.lblScore.text });
+        Assert.Equal(new[] { other.player.name, score }, new[] { row.lblPlayerName.text, row.lblScore.text });
         App.GUIMgr.CloseAllDialogs();
 
         App.GUIMgr.OpenDialog(GUIDialogId.TournamentAllianceRanks, new Tupple<string, bool> { Item1 = tournament, Item2 = true });
         TournamentAllianceRankDialog alliances = SocialJobTests.Shown(() => UnityEngine.Object.FindObjectOfType<TournamentAllianceRankDialog>());
         row = SocialJobTests.Shown(() => alliances.rankGrid.GetComponentInChildren<TournamentPlayerRankListItem>());
-        Assert.Equal(new[] { "[GRD]Guards", "40" }, new[] { row.lblAllianceName.text, row.lblScore.text });
+        Assert.Equal(new[] { "[GRD]Guards", score }, new[] { row.lblAllianceName.text, row.lblScore.text });
         App.GUIMgr.CloseAllDialogs();
     }
 
     /// <summary>
-    /// The battle reports tab's history lists the city battle another member fought, as his report
-    /// tells it.
+    /// Another member's team beats a third player's city; the battle reports tab's history, tapped,
+    /// lists that battle as the alliance's win.
     /// </summary>
     [Fact]
     public void TheAlliancesBattleHistoryListsAMembersCityBattle()
     {
-        GameServer.PlayerState other = mAlliance.members.Find(m => m != mGame.Player);
-        Battle battle = new Battle { id = "social-raid", type = BattleType.BATTLE_TYPE_CITY, createdAt = (ulong)DateTimeOffset.UtcNow.ToUnixTimeSeconds(),
-            attacker = new TroopInfo { player_id = mGame.Player.player.id }, defender = new TroopInfo { player_id = other.player.id }, result = new BattleResultInfo { winner_faction_id = 1 } };
-        other.reports["social-raid-report"] = new ReportContent { battleReportContent = new BattleReportContent { battleList = { battle } } };
+        GameServer.PlayerState raided = OtherDevice.Play(mGame.Server, "social-raided");
+        using (OtherDevice other = new OtherDevice(mGame.Server, "social-leader"))
+            other.March(other.Team(10), raided.city.x, raided.city.y, false);
         App.GUIMgr.MainChrome.OpenEventMenu(new object[] { GUIViewId.AllianceView, null, false, (int)AllianceFuncMenuId.BattleReport });
         AllianceBattleReportView view = SocialJobTests.Shown(() => UnityEngine.Object.FindObjectOfType<AllianceBattleReportView>());
-        view.togRaidHistroy.value = true;
+        SocialJobTests.Tap(view.togRaidHistroy);
         AllianceBattleReportItem row = SocialJobTests.Shown(() => view.listReportHistroy.GetComponentInChildren<AllianceBattleReportItem>());
-        Assert.Equal(TimeFormatter.FormatForMailDisplay(App.ProxyMgr.ApplicationProxy.SecondsSince(battle.createdAt)), row.lblTimeText.text);
+        Assert.Equal("icon_alliance_report_victory", row.sprWinOrLose.spriteName);
     }
 
     /// <summary>
