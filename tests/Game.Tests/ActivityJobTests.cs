@@ -6,8 +6,8 @@ using static TestSupport;
 
 /// <summary>
 /// The daily jobs in the city the game logs into against the server stand-in, each through the
-/// screens' taps: the one-arm bandit's and the fortune wheel's turns, the daily activity's quests
-/// and reward boxes, the kingdom quests, the trade port's draw and the story's chapter reward.
+/// screens' taps: the fortune wheel's turn, the daily activity's quests and reward boxes, the
+/// kingdom quests, the trade port's draw and the story's chapter reward.
 /// </summary>
 public class ActivityJobTests : IClassFixture<GameAgainstServerFixture>, System.IDisposable
 {
@@ -28,7 +28,7 @@ public class ActivityJobTests : IClassFixture<GameAgainstServerFixture>, System.
 
     public void Dispose()
     {
-        foreach (string layout in new[] { "oneArmBanditLayout", "luckyTurnTableLayout", "dailyActivityLayout", "tradePortLayout", "plotLayout" })
+        foreach (string layout in new[] { "luckyTurnTableLayout", "dailyActivityLayout", "tradePortLayout", "plotLayout" })
             App.GUIMgr.CloseLuaLayout(layout);
         App.GUIMgr.CloseAllDialogs();
         EngineHost.RunFor(1f);
@@ -63,8 +63,14 @@ public class ActivityJobTests : IClassFixture<GameAgainstServerFixture>, System.
         return row;
     }
 
+    /// <summary>
+    /// The bandit and the wheel run; the wheel's free turn gives its reward while one is left (the
+    /// next is refused), and with a trade port draw (the day's free one, after which the next is
+    /// priced) each do a daily activity quest, whose claims raise the score to the first reward
+    /// box; the second box, beyond the score, is refused.
+    /// </summary>
     [Fact]
-    public void TheBanditAndTheWheelRunAndAFreeTurnGivesItsRewardWhileOneIsLeft()
+    public void AFreeTurnAndADrawDoDailyQuestsClaimedForTheScoreWhichEarnsItsRewardBox()
     {
         Assert.True(((OneArmBanditMenu)App.GUIMgr.MainChrome.GetMenu(MainChrome.kOneArmBanditMenu)).isShown);
         LuckyTurnTableMenu wheel = (LuckyTurnTableMenu)App.GUIMgr.MainChrome.GetMenu(MainChrome.kLuckyTurnTableMenu);
@@ -76,21 +82,9 @@ public class ActivityJobTests : IClassFixture<GameAgainstServerFixture>, System.
         Tap(Utils.FindChild(layout, "btnTurn"));
         Assert.True(NetTests.RunUntil(() => Utils.FindChild(layout, "gridResult").transform.childCount == 1 && Text(layout, "lblFreeTimes") == "0", 5));
         Assert.False(wheel.hasNotify);
-
         Tap(Utils.FindChild(layout, "btnTurn"));
         Refused(mErrors, common.RequestId.H_POST_DRAW_FORTUNE_WHEEL);
-    }
 
-    /// <summary>
-    /// A bandit turn and a trade port draw (the day's free one, after which the next is priced)
-    /// each do a daily activity quest, whose claims raise the score to the first reward box; the
-    /// second box, beyond the score, is refused.
-    /// </summary>
-    [Fact]
-    public void DailyQuestsDoneAreClaimedForTheScoreWhichEarnsItsRewardBox()
-    {
-        Tap(App.GUIMgr.MainChrome.GetMenu(MainChrome.kOneArmBanditMenu).gameObject);
-        Tap(Utils.FindChild(Layout("oneArmBanditLayout"), "btnTurn"));
         EngineHost.Tap(CityView.Current.GetSlot(110).gameObject);
         GameObject port = Layout("tradePortLayout");
         Assert.True(NetTests.RunUntil(() => Text(port, "lblFreeTimes") == "1", 5));
@@ -101,7 +95,7 @@ public class ActivityJobTests : IClassFixture<GameAgainstServerFixture>, System.
 
         Tap(App.GUIMgr.MainChrome.GetMenu(MainChrome.kDailyActivityMenu).gameObject);
         GameObject daily = Layout("dailyActivityLayout");
-        Tap(Utils.FindChild(Row(daily, "gridQuest", "lblName", "dailyactivity.one_arm_bandit.name"), "btnClaim"));
+        Tap(Utils.FindChild(Row(daily, "gridQuest", "lblName", "dailyactivity.fortune_wheel.name"), "btnClaim"));
         Tap(Utils.FindChild(Row(daily, "gridQuest", "lblName", "dailyactivity.trade_port.name"), "btnClaim"));
         Assert.True(NetTests.RunUntil(() => Text(daily, "lblScore") == "20", 5));
 

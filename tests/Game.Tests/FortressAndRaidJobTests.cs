@@ -44,70 +44,21 @@ public partial class MapJobTests
     }
 
     /// <summary>
+    /// Once the team has won a level 1 PvE space, the squad dialog of the other level 1 space
+    /// sweeps it with a sweep ticket: the battle shows won, and the ticket and its energy are spent.
     /// A super PvE space's info shows the one attack its level has, spent by the team's won attack;
     /// the other space's sweep then opens the purchase of an attack, bought with its gold; with a
     /// sweep ticket the sweep shows its battle won, the ticket and the attack spent, and the next
     /// attack, dearer than the gold left, is refused.
     /// </summary>
     [Fact]
-    public void ASuperPvEAttackIsBoughtAndSweptOnceItsLevelIsWon()
+    public void APvESpaceAndASuperPvESpaceOfALevelWonAreSweptWithSweepTickets()
     {
         MarchTeam team = null;
         try
         {
             EnterMap();
             team = Troops(MakeTeam(), 40);
-            MapTileShellSuperPVE[] spaces = MapView.Current.GetComponentsInChildren<MapTileShellSuperPVE>();
-            CityInfoMenuItem attack = TileMenuItem<MapSuperPVESpaceInfoView>(spaces[0].coord, v => v.menuGo);
-            Assert.Equal("1", App.GUIMgr.MainChrome.GetComponentInChildren<MapSuperPVESpaceInfoView>().lblAttackTimes.text);
-            Tap(attack.btnMenu.gameObject);
-            Tap(Dialog<PVESquadInfoDialog>(GUIDialogId.PVESquadInfo).btnAttack.gameObject);
-            Assert.True(NetTests.RunUntil(() => App.ProxyMgr.RaidRecordProxy.SuperPveRaidProcess == 1, 60));
-
-            Tap(TileMenu<MapSuperPVESpaceInfoView>(spaces[1].coord)[0].btnMenu.gameObject);
-            SuperPveTimesDialog buy = Dialog<SuperPveTimesDialog>(GUIDialogId.SuperPveAttackTimesBuy);
-            Assert.Equal("0", buy.lblLeft.text);
-            Tap(buy.btnOk.gameObject);
-            Assert.True(NetTests.RunUntil(() => buy.lblLeft.text == "1", 5));
-            App.GUIMgr.CloseAllDialogs();
-            // The gold left but 10 to 19 goes on sweep tickets, 10 gold each.
-            int tickets = (int)((App.ProxyMgr.PlayerProxy.player.gold - 10) / 10);
-            App.ProxyMgr.PlayerItemProxy.BuyItem("sweep_ticket", tickets);
-            Assert.True(NetTests.RunUntil(() => App.ProxyMgr.PlayerItemProxy.GetItemCount("sweep_ticket") == tickets, 5));
-
-            Tap(TileMenu<MapSuperPVESpaceInfoView>(spaces[1].coord)[0].btnMenu.gameObject);
-            Assert.True(Dialog<BattleResultDialog>(GUIDialogId.BattleResult).objWin.activeSelf);
-            Assert.Equal(tickets - 1, App.ProxyMgr.PlayerItemProxy.GetItemCount("sweep_ticket"));
-            Assert.Equal(0, App.ProxyMgr.PveProxy.GetSuperPveLeftAttackTimesByLv(1));
-            App.GUIMgr.CloseAllDialogs();
-
-            // The next attack costs 40 gold, more than is left.
-            Tap(TileMenu<MapSuperPVESpaceInfoView>(spaces[1].coord)[0].btnMenu.gameObject);
-            Tap(Dialog<SuperPveTimesDialog>(GUIDialogId.SuperPveAttackTimesBuy).btnOk.gameObject);
-            Assert.True(NetTests.RunUntil(() => mErrors.Exists(e => e.Contains("Request error " + common.RequestId.H_BUY_SUPER_PVE_TIMES)), 5));
-            mErrors.Clear();
-        }
-        finally
-        {
-            App.GUIMgr.CloseAllDialogs();
-            App.GUIMgr.MainChrome.CloseCityInfoView();
-            Troops(team, 10);
-            LeaveMap();
-        }
-    }
-
-    /// <summary>
-    /// Once the team has won a level 1 PvE space, the squad dialog of the other level 1 space
-    /// sweeps it with a sweep ticket: the battle shows won, and the ticket and its energy are spent.
-    /// </summary>
-    [Fact]
-    public void APvESpaceOfALevelWonIsSweptWithASweepTicket()
-    {
-        MarchTeam team = null;
-        try
-        {
-            EnterMap();
-            team = Troops(MakeTeam(), 30);
             MapTileShellPVE[] spaces = System.Array.FindAll(MapView.Current.GetComponentsInChildren<MapTileShellPVE>(), s => App.ProxyMgr.MapProxy.GetTile(s.coord).pveLevel == 1);
             Tap(TileMenuItem<MapPVESpaceInfoView>(spaces.Last().coord, v => v.menuGo).btnMenu.gameObject);
             Tap(Dialog<PVESquadInfoDialog>(GUIDialogId.PVESquadInfo).btnAttack.gameObject);
@@ -123,6 +74,39 @@ public partial class MapJobTests
             Assert.True(Dialog<BattleResultDialog>(GUIDialogId.BattleResult).objWin.activeSelf);
             Assert.Equal(tickets, App.ProxyMgr.PlayerItemProxy.GetItemCount("sweep_ticket"));
             Assert.Equal(energy - 10, App.ProxyMgr.PlayerProxy.GetCurrentEnergy());
+            App.GUIMgr.CloseAllDialogs();
+
+            MapTileShellSuperPVE[] supers = MapView.Current.GetComponentsInChildren<MapTileShellSuperPVE>();
+            CityInfoMenuItem attack = TileMenuItem<MapSuperPVESpaceInfoView>(supers[0].coord, v => v.menuGo);
+            Assert.Equal("1", App.GUIMgr.MainChrome.GetComponentInChildren<MapSuperPVESpaceInfoView>().lblAttackTimes.text);
+            Tap(attack.btnMenu.gameObject);
+            Tap(Dialog<PVESquadInfoDialog>(GUIDialogId.PVESquadInfo).btnAttack.gameObject);
+            Assert.True(NetTests.RunUntil(() => App.ProxyMgr.RaidRecordProxy.SuperPveRaidProcess == 1, 60));
+            Assert.True(NetTests.RunUntil(() => App.ProxyMgr.MarchTeamProxy.GetMarchTeamById(team.marchTeamId).status == MarchTeamStatus.TEAM_IDLE, 30));
+
+            Tap(TileMenu<MapSuperPVESpaceInfoView>(supers[1].coord)[0].btnMenu.gameObject);
+            SuperPveTimesDialog buy = Dialog<SuperPveTimesDialog>(GUIDialogId.SuperPveAttackTimesBuy);
+            Assert.Equal("0", buy.lblLeft.text);
+            Tap(buy.btnOk.gameObject);
+            Assert.True(NetTests.RunUntil(() => buy.lblLeft.text == "1", 5));
+            App.GUIMgr.CloseAllDialogs();
+            // The gold left but 10 to 19 goes on sweep tickets, 10 gold each.
+            int bought = (int)((App.ProxyMgr.PlayerProxy.player.gold - 10) / 10);
+            tickets = App.ProxyMgr.PlayerItemProxy.GetItemCount("sweep_ticket") + bought;
+            App.ProxyMgr.PlayerItemProxy.BuyItem("sweep_ticket", bought);
+            Assert.True(NetTests.RunUntil(() => App.ProxyMgr.PlayerItemProxy.GetItemCount("sweep_ticket") == tickets, 5));
+
+            Tap(TileMenu<MapSuperPVESpaceInfoView>(supers[1].coord)[0].btnMenu.gameObject);
+            Assert.True(Dialog<BattleResultDialog>(GUIDialogId.BattleResult).objWin.activeSelf);
+            Assert.Equal(tickets - 1, App.ProxyMgr.PlayerItemProxy.GetItemCount("sweep_ticket"));
+            Assert.Equal(0, App.ProxyMgr.PveProxy.GetSuperPveLeftAttackTimesByLv(1));
+            App.GUIMgr.CloseAllDialogs();
+
+            // The next attack costs 40 gold, more than is left.
+            Tap(TileMenu<MapSuperPVESpaceInfoView>(supers[1].coord)[0].btnMenu.gameObject);
+            Tap(Dialog<SuperPveTimesDialog>(GUIDialogId.SuperPveAttackTimesBuy).btnOk.gameObject);
+            Assert.True(NetTests.RunUntil(() => mErrors.Exists(e => e.Contains("Request error " + common.RequestId.H_BUY_SUPER_PVE_TIMES)), 5));
+            mErrors.Clear();
         }
         finally
         {
