@@ -177,14 +177,7 @@ public class EventJobTests : IClassFixture<GameAgainstServerFixture>, System.IDi
             Assert.True(NetTests.RunUntil(() => arena.opponentGrid.GetComponentInChildren<ArenaOpponentItem>() != null, 10));
             Assert.Equal("11", arena.lblRank.text);
             ArenaOpponentItem opponent = arena.opponentGrid.GetComponentInChildren<ArenaOpponentItem>();
-            Tap(opponent.buttonFight.gameObject);
-
-            ArenaTeamDialog team = Dialog<ArenaTeamDialog>(GUIDialogId.ArenaTeam);
-            UIToggle general = team.generalGrid.GetComponentInChildren<UIToggle>();
-            Assert.False(general.value);
-            Tap(general.gameObject);
-            Tap(team.btnOk.gameObject);
-            Assert.True(NetTests.RunUntil(() => App.ProxyMgr.ArenaProxy.IsArenaTeamReady(), 10));
+            SaveArenaTeam(opponent.buttonFight.gameObject);
 
             Tap(opponent.buttonFight.gameObject);
             Assert.True(NetTests.RunUntil(() => played, 10));
@@ -218,13 +211,7 @@ public class EventJobTests : IClassFixture<GameAgainstServerFixture>, System.IDi
         Assert.True(NetTests.RunUntil(() => robot.labelRank.text != rank, 5));
 
         if (!proxy.IsArenaTeamReady())
-        {
-            Tap(arena.btnSquad.gameObject);
-            ArenaTeamDialog team = Dialog<ArenaTeamDialog>(GUIDialogId.ArenaTeam);
-            Tap(team.generalGrid.GetComponentInChildren<UIToggle>().gameObject);
-            Tap(team.btnOk.gameObject);
-            Assert.True(NetTests.RunUntil(() => proxy.IsArenaTeamReady(), 10));
-        }
+            SaveArenaTeam(arena.btnSquad.gameObject);
         // A fight of a test before this one has its cooldown ended first.
         if (proxy.GetChallengeCD() > 0)
             EndArenaCooldown(arena);
@@ -248,6 +235,32 @@ public class EventJobTests : IClassFixture<GameAgainstServerFixture>, System.IDi
         Assert.True(NetTests.RunUntil(() => App.ProxyMgr.PlayerItemProxy.GetSkillBookCount() == books + 1 && proxy.ArenaInfo.Score == score - 10, 5));
         App.GUIMgr.MainChrome.CloseEventMenu(null);
         EngineHost.RunFor(1f);
+    }
+
+    /// <summary>
+    /// The team dialog the tap opens, once the saved team it asks for has come (its answer lays the
+    /// toggles again): its first general's toggle, off, is tapped on and the team saved.
+    /// </summary>
+    private static void SaveArenaTeam(GameObject opener)
+    {
+        bool received = false;
+        EventKit.EventMgr.PostDelegate seen = (id, param) => received |= id == EventId.ArenaTeamReceived;
+        App.EventMgr.PostHandler += seen;
+        try
+        {
+            Tap(opener);
+            ArenaTeamDialog team = Dialog<ArenaTeamDialog>(GUIDialogId.ArenaTeam);
+            Assert.True(NetTests.RunUntil(() => received, 10));
+            UIToggle general = team.generalGrid.GetComponentInChildren<UIToggle>();
+            Assert.False(general.value);
+            Tap(general.gameObject);
+            Tap(team.btnOk.gameObject);
+            Assert.True(NetTests.RunUntil(() => App.ProxyMgr.ArenaProxy.IsArenaTeamReady(), 10));
+        }
+        finally
+        {
+            App.EventMgr.PostHandler -= seen;
+        }
     }
 
     private static void EndArenaCooldown(ArenaDialog arena)
