@@ -273,6 +273,10 @@ public class SocialJobTests : IClassFixture<GameAgainstServerFixture>, IDisposab
         Assert.True(NetTests.RunUntil(() => App.ProxyMgr.PlayerProxy.player.featsLevel == 1, 5));
         Assert.Equal(0u, App.ProxyMgr.PlayerProxy.player.feats);
         App.GUIMgr.CloseAllDialogs();
+        // The story's fortress quest, done with quest 3, is offered next; claimed, the open main
+        // quest shows ahead of the story's open ones.
+        ClaimQuest();
+        Assert.Equal("quest.game_level.name", App.GUIMgr.MainChrome.transform.Find("QuestMenu(Clone)/qName").GetComponent<UILabel>().text);
         WinGameLevel();
         WinGameLevel();
 
