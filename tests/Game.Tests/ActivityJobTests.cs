@@ -31,7 +31,8 @@ public class ActivityJobTests : IClassFixture<GameAgainstServerFixture>, System.
         foreach (string layout in new[] { "oneArmBanditLayout", "luckyTurnTableLayout", "dailyActivityLayout", "tradePortLayout", "plotLayout" })
             App.GUIMgr.CloseLuaLayout(layout);
         App.GUIMgr.CloseAllDialogs();
-        EngineHost.RunFor(1f);
+        // A general a turn gave shows his toaster until it is tapped, holding back the toasters after it.
+        SocialJobTests.TapToasters();
         Application.logMessageReceived -= OnLog;
         Assert.True(mErrors.Count == 0, string.Join("\n", mErrors));
     }

@@ -213,7 +213,7 @@ public class SocialJobTests : IClassFixture<GameAgainstServerFixture>, IDisposab
     /// <summary>
     /// Taps away the toasters a claim or a level up shows, one after another.
     /// </summary>
-    private static void TapToasters()
+    internal static void TapToasters()
     {
         EngineHost.RunFor(1f);
         for (int i = 0; i < 5 && App.GUIMgr.toasterContainer.transform.childCount > 0; i++)
