@@ -212,7 +212,7 @@ public class SocialJobTests : IClassFixture<GameAgainstServerFixture>, IDisposab
     /// <summary>
     /// Taps away the toasters a claim or a level up shows, one after another.
     /// </summary>
-    private static void TapToasters()
+    internal static void TapToasters()
     {
         EngineHost.RunFor(1f);
         for (int i = 0; i < 5 && App.GUIMgr.toasterContainer.transform.childCount > 0; i++)
@@ -272,6 +272,10 @@ public class SocialJobTests : IClassFixture<GameAgainstServerFixture>, IDisposab
         Assert.True(NetTests.RunUntil(() => App.ProxyMgr.PlayerProxy.player.featsLevel == 1, 5));
         Assert.Equal(0u, App.ProxyMgr.PlayerProxy.player.feats);
         App.GUIMgr.CloseAllDialogs();
+        // The story's fortress quest, done with quest 3, is offered next; claimed, the open main
+        // quest shows ahead of the story's open ones.
+        ClaimQuest();
+        Assert.Equal("quest.game_level.name", App.GUIMgr.MainChrome.transform.Find("QuestMenu(Clone)/qName").GetComponent<UILabel>().text);
         WinGameLevel();
         WinGameLevel();
 
