@@ -64,6 +64,9 @@ public partial class MapJobTests
             Tap(Dialog<PVESquadInfoDialog>(GUIDialogId.PVESquadInfo).btnAttack.gameObject);
             Assert.True(NetTests.RunUntil(() => App.ProxyMgr.RaidRecordProxy.PveRaidProcess == 1, 60));
             Assert.True(NetTests.RunUntil(() => App.ProxyMgr.MarchTeamProxy.GetMarchTeamById(team.marchTeamId).status == MarchTeamStatus.TEAM_IDLE, 30));
+            // The won battle took the troops its report says the team lost: the super PvE space's
+            // attack goes with 40 again.
+            team = Troops(team, 40);
 
             int tickets = App.ProxyMgr.PlayerItemProxy.GetItemCount("sweep_ticket");
             App.ProxyMgr.PlayerItemProxy.BuyItem("sweep_ticket", 1);
@@ -122,7 +125,7 @@ public partial class MapJobTests
     /// </summary>
     private static MarchTeam Troops(MarchTeam team, ulong quantity)
     {
-        if (team == null || App.ProxyMgr.MarchTeamProxy.GetMarchTeamById(team.marchTeamId).status != MarchTeamStatus.TEAM_IDLE)
+        if (team == null || (team = App.ProxyMgr.MarchTeamProxy.GetMarchTeamById(team.marchTeamId)).status != MarchTeamStatus.TEAM_IDLE)
             return team;
         if (quantity > team.generalList[0].unitQty)
             TrainInfantry(quantity - team.generalList[0].unitQty);
