@@ -88,11 +88,8 @@ public class CityDefenceJobTests : IClassFixture<GameAgainstServerFixture>, Syst
     public void ACityBeatenByAnAttackShowsItsDefenceLoweredAndItsOwnerRepairsItOnce()
     {
         GameServer.PlayerState other = Other("defence-tests-repaired");
-        OtherDevice.Play(mGame.Server, "defence-tests-repaired", (common.RequestId.H_INSTANCE_TRAIN_UNIT, new RqTraining { type = "infantry", level = 1, quantity = 4 }),
-            (common.RequestId.H_CREATE_MARCH_TEAM, new RqCreateMarchTeam { generalInMarchTeam = { new GeneralInMarchTeam { generalId = other.generals.generalList[0].id, teamPosition = 1,
-                unitType = "infantry", unitLevel = 1, unitQty = 4 } } }));
-        OtherDevice.Play(mGame.Server, "defence-tests-repaired", (common.RequestId.H_UPDATE_MARCH_TEAM_OPERATION,
-            new RqUpdateMarchTeamOperation { marchTeamId = other.marchTeams.marchTeam[0].marchTeamId, operation = MarchTeamOperation.SET_DEFENCE }));
+        using (OtherDevice device = new OtherDevice(mGame.Server, "defence-tests-repaired"))
+            device.Send(common.RequestId.H_UPDATE_MARCH_TEAM_OPERATION, new RqUpdateMarchTeamOperation { marchTeamId = device.Team(4), operation = MarchTeamOperation.SET_DEFENCE });
         try
         {
             Coord city = Attack(other, 1);
