@@ -1,6 +1,5 @@
 using System.Collections;
 using System.Collections.Generic;
-using UnityEngine;
 
 /// <summary>
 /// Runs the interface animations, one at a time per animation type. When a task starts while one
@@ -12,7 +11,6 @@ using UnityEngine;
 public class UIAnimMgr
 {
     private Dictionary<UIAnimTask.UIAnimType, UIAnimTask> mRunning = new Dictionary<UIAnimTask.UIAnimType, UIAnimTask>();
-    private Dictionary<UIAnimTask, Coroutine> mCoroutines = new Dictionary<UIAnimTask, Coroutine>();
     private Dictionary<UIAnimTask.UIAnimType, Queue<UIAnimTask>> mQueued = new Dictionary<UIAnimTask.UIAnimType, Queue<UIAnimTask>>();
 
     public void StartAnim(UIAnimTask task)
@@ -57,7 +55,6 @@ public class UIAnimMgr
     public void ResetFlags()
     {
         mRunning.Clear();
-        mCoroutines.Clear();
         mQueued.Clear();
     }
 
@@ -69,13 +66,12 @@ public class UIAnimMgr
     private void Run(UIAnimTask task)
     {
         mRunning[task.animType] = task;
-        mCoroutines[task] = App.TaskMgr.Exec(RunCo(task));
+        App.TaskMgr.Exec(RunCo(task));
     }
 
     private IEnumerator RunCo(UIAnimTask task)
     {
         yield return task.Exec();
-        mCoroutines.Remove(task);
         UIAnimTask running;
         if (mRunning.TryGetValue(task.animType, out running) && running == task)
         {
