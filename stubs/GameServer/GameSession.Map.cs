@@ -82,6 +82,11 @@ namespace GameServer
             return MapBlock(MapBlockData.TileCoord2BlockId((int)x, (int)y)).mapTreasures.Find(t => t.x == x && t.y == y);
         }
 
+        private MapResource FieldAt(uint x, uint y)
+        {
+            return MapBlock(MapBlockData.TileCoord2BlockId((int)x, (int)y)).mapResources.Find(r => r.x == x && r.y == y);
+        }
+
         /// <summary>
         /// The middle area's tile nearest the player's city (x * 10000 + y): a free tile of his
         /// city's camp region one level up, where no city stands, as the tutorial's move to the

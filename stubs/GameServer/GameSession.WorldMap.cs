@@ -665,7 +665,7 @@ namespace GameServer
             {
                 ulong gone = (ulong)Math.Min(now - (long)march.jobParams.startAt, (long)march.jobParams.duration);
                 ulong gathered = march.jobParams.duration == 0 ? cargo.gathering : cargo.gathering * gone / march.jobParams.duration;
-                MapResource field = MapBlock(MapBlockData.TileCoord2BlockId((int)march.to.x, (int)march.to.y)).mapResources.Find(r => r.x == march.to.x && r.y == march.to.y);
+                MapResource field = FieldAt(march.to.x, march.to.y);
                 gathered = Math.Min(gathered, field.resourceRemain);
                 field.resourceRemain -= (uint)gathered;
                 SendBlock(march.to.x, march.to.y);
@@ -733,7 +733,7 @@ namespace GameServer
         /// </summary>
         private void Gather(PlayerState player, MarchInfo march, MarchCargo cargo, long now)
         {
-            MapResource field = MapBlock(MapBlockData.TileCoord2BlockId((int)march.to.x, (int)march.to.y)).mapResources.Find(r => r.x == march.to.x && r.y == march.to.y);
+            MapResource field = FieldAt(march.to.x, march.to.y);
             if (field == null)
             {
                 Retreat(player, march, now, cargo.travel);
@@ -781,7 +781,7 @@ namespace GameServer
             treasure.playerCamp = player.player.campType;
             treasure.takenAt = now;
             treasure.status = TreasureStatus.TREASURE_MINING;
-            mServer.Push(p => true, ResponseId.MAP, MapBlock(MapBlockData.TileCoord2BlockId((int)march.to.x, (int)march.to.y)));
+            SendBlock(march.to.x, march.to.y);
         }
 
         /// <summary>
