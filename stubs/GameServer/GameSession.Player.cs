@@ -1,7 +1,7 @@
 // Stand-in for the game server: a player's profile (their own or another player's, from the
-// players it keeps, with the record of the battles they fought) and the changes to name and icon
-// (a rename after the first paid in gold, as the rename dialog asks); the glory upgrade: the next
-// rank of player_nobility for the glory it takes.
+// players it keeps, with their alliance and the record of the battles they fought) and the changes
+// to name and icon (a rename after the first paid in gold, as the rename dialog asks); the glory
+// upgrade: the next rank of player_nobility for the glory it takes.
 using System.Collections.Generic;
 using common;
 using proto_structs;
@@ -41,6 +41,12 @@ namespace GameServer
             rp.playerLevel = found.player.level;
             rp.playerExp = found.player.exp;
             rp.allianceId = found.player.allianceId;
+            if (found.alliance != null)
+            {
+                rp.allianceName = found.alliance.info.name;
+                rp.allianceTag = found.alliance.info.tag;
+                rp.allianceFlag = found.alliance.info.flag;
+            }
             rp.camp = found.player.campType;
             rp.featsLevel = found.player.featsLevel;
             foreach (General general in found.generals.generalList)

@@ -160,7 +160,7 @@ public class SocialJobTests : IClassFixture<GameAgainstServerFixture>, IDisposab
     /// <summary>
     /// The creation tab refuses an empty name; with a name and tag the alliance is founded, with the
     /// banner drawn at random in the banner editor, and the player as its leader, who then gives a
-    /// member a title below their own.
+    /// member a title below their own; his own info shows the alliance.
     /// </summary>
     [Fact]
     public void AnAllianceIsFoundedAndItsLeaderGivesAMemberATitle()
@@ -199,6 +199,12 @@ public class SocialJobTests : IClassFixture<GameAgainstServerFixture>, IDisposab
         Tap(officer);
         Tap(dialog.btnOk);
         Assert.True(NetTests.RunUntil(() => member.player.allianceTitle == AllianceTitle.ALLIANCE_TITLE_OFFICER, 5));
+
+        // The player's own info, opened from his head in the chrome, shows the alliance's tag and name.
+        CloseEventMenu();
+        Tap(App.GUIMgr.MainChrome.GetComponentInChildren<PlayerInfoMenu>().playerHead.transform);
+        PlayerInfoDialog info = Shown(() => UnityEngine.Object.FindObjectOfType<PlayerInfoDialog>());
+        Assert.True(NetTests.RunUntil(() => info.lblAllianceTag.text == "[KNT]" && info.lblAllianceName.text == "Knights", 5));
     }
 
     private static EventMenuItem RankListChannel()
