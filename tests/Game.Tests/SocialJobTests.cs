@@ -293,6 +293,15 @@ public class SocialJobTests : IClassFixture<GameAgainstServerFixture>, IDisposab
         WinGameLevel();
         ClaimQuest();
         Assert.Equal((uint)App.ProxyMgr.RankListProxy.FuncUnlockedLevel, App.ProxyMgr.PlayerProxy.player.level);
+        // Past level 6 the combat centre's label moves on to level 7, whose challenge opens its squad.
+        WinGameLevel();
+        CombatCenterHUD hud = UnityEngine.Object.FindObjectOfType<HUDView>().HUDRoot.GetComponentInChildren<CombatCenterHUD>();
+        Assert.True(NetTests.RunUntil(() => hud.labelCurrentLevel.text == "7", 5));
+        EngineHost.Tap(CityView.Current.transform.Find("BuildingsRoot/Slot_113").gameObject);
+        Tap(Shown(() => GameObject.Find("GUIMgr(Clone)/uiRoot/GameLevelLayout(Clone)/btnChallenge")).transform);
+        Assert.NotNull(Shown(() => UnityEngine.Object.FindObjectOfType<PVESquadInfoDialog>()));
+        App.GUIMgr.CloseAllDialogs();
+        App.GUIMgr.CloseLuaLayout("GameLevelLayout");
 
         Tap(RankListChannel());
         RankListView view = Shown(() => UnityEngine.Object.FindObjectOfType<RankListView>());
