@@ -578,7 +578,6 @@ public class FTEModule : Module
 
             _steps.Add(new FTEStepAction(() =>
             {
-                App.SoundMgr.StopAllBgmAndRandomList();
                 App.SoundMgr.PlayCityBgmAndRandomList();
             }));
 

@@ -14,6 +14,7 @@ public abstract class SceneBattle : SceneBase
 
     protected override void OnEnter(object arg)
     {
+        App.SoundMgr.PlayBattleBgm();
         BattleSceneArg battleArg = (BattleSceneArg)arg;
         BattleV3.BattleViewNew view = BattleV3.BattleViewNew.Instance;
         view.Init(WatchType, battleArg.retp, battleArg.exitCallback, battleArg.attackerPlayerId, battleArg.defenderPlayerId);

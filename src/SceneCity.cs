@@ -26,6 +26,7 @@ public class SceneCity : SceneBase, EventKit.IEventListener
 
     protected override void OnEnter(object arg)
     {
+        App.SoundMgr.PlayCityBgmAndRandomList();
         CityView view = CityView.Current;
         view.InitBuildingManager();
         view.InitInteractive();

@@ -20,4 +20,9 @@ public class SceneMap : SceneBase
     {
         get { return "MapView"; }
     }
+
+    protected override void OnEnter(object arg)
+    {
+        App.SoundMgr.PlayMapBgmAndRandomList();
+    }
 }

@@ -5,8 +5,9 @@ using UnityEngine;
 
 /// <summary>
 /// Switches between the registered scenes. A switch posts SceneWillExit with the scene being left,
-/// leaves it and loads the engine scene of the new id; once that is loaded it enters the new scene
-/// with its argument and posts SceneSwitched with the new id and that argument.
+/// leaves it, stops the music and loads the engine scene of the new id; once that is loaded it
+/// enters the new scene with its argument, which starts its own music, and posts SceneSwitched with
+/// the new id and that argument.
 /// </summary>
 public class SceneMgr : MonoBehaviour
 {
@@ -80,6 +81,7 @@ public class SceneMgr : MonoBehaviour
             mCurScene.Leave();
             mCurScene = null;
         }
+        App.SoundMgr.StopAllBgmAndRandomList();
         mPrevSceneId = mCurSceneId;
         mCurSceneId = sceneId;
         ++mSwitchCount;

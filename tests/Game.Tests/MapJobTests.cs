@@ -99,6 +99,15 @@ public partial class MapJobTests : IClassFixture<GameAgainstServerFixture>, Syst
     }
 
     /// <summary>
+    /// The music playing: the clips of the sound manager's playing audio sources that are music.
+    /// </summary>
+    internal static string Music()
+    {
+        return string.Join(" ", System.Array.ConvertAll(System.Array.FindAll(App.SoundMgr.GetComponents<AudioSource>(),
+            a => a.isPlaying && a.clip.name.StartsWith("bgm_")), a => a.clip.name));
+    }
+
+    /// <summary>
     /// Frames at the clock's pace, as the player host runs them, until done: the client's server
     /// clock, by which a battle's end is reckoned, runs on the frames' time.
     /// </summary>
@@ -221,14 +230,16 @@ public partial class MapJobTests : IClassFixture<GameAgainstServerFixture>, Syst
     /// team's row in the console, tapped while it fights, plays the battle in the PvE battle scene
     /// to its result, and the battle's report comes to the mailbox; its replay plays the battle in
     /// the PvE battle scene again to the same result, lost (its ten monsters match the ten troops),
-    /// which took the team's ten troops.
+    /// which took the team's ten troops. The city, the map and the battle each play their own music.
     /// </summary>
     [Fact]
     public void APvESpaceAttackedFromItsTileIsWatchedToItsResultAndReportedAndItsReportReplaysIt()
     {
         try
         {
+            Assert.Equal("bgm_city", Music());
             EnterMap();
+            Assert.Equal("bgm_map", Music());
             MarchTeam team = MakeTeam();
             Tap(TileMenuItem<MapPVESpaceInfoView>(MapView.Current.GetComponentInChildren<MapTileShellPVE>().coord, v => v.menuGo).btnMenu.gameObject);
             Tap(Dialog<PVESquadInfoDialog>(GUIDialogId.PVESquadInfo).btnAttack.gameObject);
@@ -239,6 +250,7 @@ public partial class MapJobTests : IClassFixture<GameAgainstServerFixture>, Syst
             RunInRealTime(() => false, 1);
             Menu("ConsoleMenu").Find("marchTeamMenu/ConsoleNavigationTeamMenuItem(Clone)").GetComponent<ConsoleNavigationTeamMenuItem>().OnMenuClick();
             Assert.True(RunInRealTime(() => App.SceneMgr.CurrentSceneId == SceneId.scn_pve_wild, 5));
+            Assert.True(NetTests.RunUntil(() => Music() == "bgm_battle", 5));
             Assert.True(NetTests.RunUntil(() => App.GUIMgr.GetDialog(GUIDialogId.BattleResult) != null, 60));
             Assert.True(NetTests.RunUntil(() => mGame.Player.mails.mailList.Exists(m => m.mailType == MailType.PVE_BATTLE_REPORT)
                 && App.ProxyMgr.MailProxy.GetMailSummary(mGame.Player.mails.mailList.FindLast(m => m.mailType == MailType.PVE_BATTLE_REPORT).id) != null, 30));

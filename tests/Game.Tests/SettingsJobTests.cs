@@ -98,12 +98,18 @@ public class SettingsJobTests : IClassFixture<GameAgainstServerFixture>, IDispos
     [Fact]
     public void TheMusicSwitchedOffStopsAndSwitchedOnPlaysTheCitysMusic()
     {
-        GameSettingView settings = OpenPage("Game settings");
-        GameObject music = Array.Find(settings.scrollRegion.GetComponentsInChildren<UILabel>(), l => l.text == "Music")
+        Func<GameObject> music = () => Array.Find(OpenPage("Game settings").scrollRegion.GetComponentsInChildren<UILabel>(), l => l.text == "Music")
             .transform.parent.GetComponentInChildren<UIToggle>().gameObject;
-        Tap(music);
+        Tap(music());
         Assert.Null(App.SoundMgr.CurrentBgm());
-        Tap(music);
+        // Switched off, the music stays off on the map and back in the city.
+        App.GUIMgr.CloseAllDialogs();
+        App.GUIMgr.MainChrome.CloseEventMenu(null);
+        MapJobTests.EnterMap();
+        Assert.Equal("", MapJobTests.Music());
+        MapJobTests.LeaveMap();
+        Assert.Equal("", MapJobTests.Music());
+        Tap(music());
         Assert.Equal("bgm_city", App.SoundMgr.CurrentBgm());
     }
 
