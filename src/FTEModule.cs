@@ -578,6 +578,7 @@ public class FTEModule : Module
 
             _steps.Add(new FTEStepAction(() =>
             {
+                App.SoundMgr.StopAllBgmAndRandomList();
                 App.SoundMgr.PlayCityBgmAndRandomList();
             }));
 

@@ -26,7 +26,11 @@ public class SceneCity : SceneBase, EventKit.IEventListener
 
     protected override void OnEnter(object arg)
     {
-        App.SoundMgr.PlayCityBgmAndRandomList();
+        // In the tutorial the tutorial starts the city's music itself, each time it shows the city.
+        if (!AppEnv.IsFTE)
+        {
+            App.SoundMgr.PlayCityBgmAndRandomList();
+        }
         CityView view = CityView.Current;
         view.InitBuildingManager();
         view.InitInteractive();

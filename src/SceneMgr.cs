@@ -5,7 +5,7 @@ using UnityEngine;
 
 /// <summary>
 /// Switches between the registered scenes. A switch posts SceneWillExit with the scene being left,
-/// leaves it, stops the music and loads the engine scene of the new id; once that is loaded it
+/// leaves it, ends the login music and loads the engine scene of the new id; once that is loaded it
 /// enters the new scene with its argument, which starts its own music, and posts SceneSwitched with
 /// the new id and that argument.
 /// </summary>
@@ -81,7 +81,7 @@ public class SceneMgr : MonoBehaviour
             mCurScene.Leave();
             mCurScene = null;
         }
-        App.SoundMgr.StopAllBgmAndRandomList();
+        App.SoundMgr.Stop("bgm_login");
         mPrevSceneId = mCurSceneId;
         mCurSceneId = sceneId;
         ++mSwitchCount;

@@ -10,7 +10,6 @@ public class SceneOuterCity : SceneBase
 
     protected override void OnEnter(object arg)
     {
-        App.SoundMgr.PlayCityBgmAndRandomList();
         if (OuterCityView.Current != null)
         {
             OuterCityView.Current.outerCityIndex = (int)arg;

@@ -550,7 +550,7 @@ public class TutorialTests : IDisposable
 
     /// <summary>
     /// From the login view, with the save point chosen, taps through the tutorial to its end and
-    /// gives the places it went through.
+    /// gives the places it went through (the gift box with the music playing there).
     /// </summary>
     private List<string> TapThroughTheTutorialFrom(string savePoint)
     {
@@ -568,7 +568,7 @@ public class TutorialTests : IDisposable
         {
             if (id == EventId.CityViewInteractiveClickTheSlot || id == EventId.DialogOpened || id == EventId.PickUpZombieGiftBox ||
                 id == EventId.FTEGamelevelBattleEnd || id == EventId.FTECreateUserEnd || id == EventId.FTEFinish)
-                passed.Add((id + " " + param).Trim());
+                passed.Add((id + " " + (id == EventId.PickUpZombieGiftBox ? MapJobTests.Music() : param)).Trim());
         };
         Assert.True(NetTests.RunUntil(() =>
         {
@@ -598,9 +598,9 @@ public class TutorialTests : IDisposable
     [Fact]
     public void ANewDeviceTapsThroughTheWholeTutorialIntoTheCityInPlaying()
     {
-        // The opening, the camp, the city and its gift box, the first level, the quest, the
+        // The opening, the camp, the city (its music playing) and its gift box, the first level, the quest, the
         // formation, the farm, the training and the second level, where the user is created.
-        Assert.Equal(new List<string> { "DialogOpened ChooseCamp", "PickUpZombieGiftBox", "CityViewInteractiveClickTheSlot 113",
+        Assert.Equal(new List<string> { "DialogOpened ChooseCamp", "PickUpZombieGiftBox bgm_city", "CityViewInteractiveClickTheSlot 113",
             "DialogOpened PVESquadInfo", "DialogOpened BattleResult", "FTEGamelevelBattleEnd", "DialogOpened SquadCenter",
             "CityViewInteractiveClickTheSlot 29", "DialogOpened BuildingDetail", "CityViewInteractiveClickTheSlot 12",
             "CityViewInteractiveClickTheSlot 113", "DialogOpened PVESquadInfo", "DialogOpened BattleResult", "FTECreateUserEnd",
