@@ -26,6 +26,11 @@ public class SceneCity : SceneBase, EventKit.IEventListener
 
     protected override void OnEnter(object arg)
     {
+        // In the tutorial the tutorial starts the city's music itself, each time it shows the city.
+        if (!AppEnv.IsFTE)
+        {
+            App.SoundMgr.PlayCityBgmAndRandomList();
+        }
         CityView view = CityView.Current;
         view.InitBuildingManager();
         view.InitInteractive();
