@@ -93,6 +93,20 @@ public class DataTests
         }
     }
 
+    /// <summary>
+    /// The level that all the quests' and game levels' exp lead the player to has the next level's
+    /// row, whose exp the chrome's player info shows (past the table's end it throws at each update).
+    /// </summary>
+    [Fact]
+    public void TheLevelTheQuestsAndGameLevelsLeadToHasItsNextLevelsRow()
+    {
+        foreach (string table in new[] { "quest", "game_level", "player_level" })
+            LoadTable(table);
+        float exp = quest.Find(q => true).Sum(q => q.quest_reward_exp) + game_level.Find(l => true).Sum(l => l.exp_drop);
+        int level = player_level.Find(l => l.player_exp <= exp).Max(l => l.level);
+        Assert.True(player_level.HasInstance(level + 1), level.ToString());
+    }
+
     [Fact]
     public void CsvQuotedCellsKeepCommasQuotesAndLineBreaks()
     {
