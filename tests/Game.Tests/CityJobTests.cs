@@ -104,7 +104,7 @@ public class CityJobTests : IClassFixture<GameAgainstServerFixture>, IDisposable
         Tap(detail.btnUpgrade.gameObject);
         Assert.True(NetTests.RunUntil(() => Standing(slot) != null && Standing(slot).building.level == level + 1 && Resources()[0] == left[0], 5));
         Assert.Equal(left, Resources());
-        Assert.Empty(App.ProxyMgr.JobProxy.GetBuildingJob());
+        Assert.True(NetTests.RunUntil(() => App.ProxyMgr.JobProxy.GetBuildingJob().Count == 0, 5));
     }
 
     /// <summary>

@@ -367,6 +367,7 @@ public class ItemJobTests : IClassFixture<GameAgainstServerFixture>, System.IDis
     public void TheQuestViewOpenedWithNoQuestShowsAnEmptyList()
     {
         Push(ResponseId.QUESTS, new RpQuests());
+        Assert.True(NetTests.RunUntil(() => App.ProxyMgr.QuestProxy.GetAllQuests().Count == 0, 5));
         Tap(Chrome("QuestMenu(Clone)/showQuestLookObj"));
         QuestView view = Chrome("EventMenuClick(Clone)/subViewContent/QuestView(Clone)").GetComponent<QuestView>();
         Assert.Null(view.curQuest);
