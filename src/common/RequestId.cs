@@ -197,7 +197,7 @@ namespace common
       H_UPDATE_MARCH_TEAM_OPERATION = 3034,
             
       /// <summary>
-      /// Of 3035 to 3039, only 3037 and 3038 have members, and those are declared further down.
+      /// Of 3035 to 3039, all but 3039 have members, and those are declared further down.
       /// </summary>
       [global::ProtoBuf.ProtoEnum(Name=@"H_SEND_PLAYER_MESSAGE", Value=3040)]
       H_SEND_PLAYER_MESSAGE = 3040,

@@ -16,9 +16,9 @@
 // (GameSession.BorderFortress.cs). A mass waits at its leader's city for the time he picked, the
 // members of his alliance who join it with it, then sets out on its target as one march. Recalled,
 // a march turns back from where it is. Each arrival sends the player his marches and teams again;
-// a gathering, a dig, a fight and a spy each leave a report in the mailbox. A city's or a PvE
-// space's battle leaves each team the troops its report says it kept (TakeLosses), and counts in
-// the players' battle records.
+// a gathering, a dig, a fight and a spy each leave a report in the mailbox. A city's, a PvE or
+// super PvE space's or a world boss's battle leaves each team the troops its report says it kept
+// (TakeLosses), and counts in the players' battle records.
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -44,12 +44,13 @@ public partial class MapJobTests
     }
 
     /// <summary>
+    /// A PvE space, then a super PvE space, each of a level won, is swept with a sweep ticket.
     /// Once the team has won a level 1 PvE space, the squad dialog of the other level 1 space
     /// sweeps it with a sweep ticket: the battle shows won, and the ticket and its energy are spent.
-    /// A super PvE space's info shows the one attack its level has, spent by the team's won attack;
-    /// the other space's sweep then opens the purchase of an attack, bought with its gold; with a
-    /// sweep ticket the sweep shows its battle won, the ticket and the attack spent, and the next
-    /// attack, dearer than the gold left, is refused.
+    /// Then a super PvE space's info shows the one attack its level has, spent by the team's won
+    /// attack; the other space's sweep then opens the purchase of an attack, bought with its gold;
+    /// with a sweep ticket the sweep shows its battle won, the ticket and the attack spent, and the
+    /// next attack, dearer than the gold left, is refused.
     /// </summary>
     [Fact]
     public void APvESpaceAndASuperPvESpaceOfALevelWonAreSweptWithSweepTickets()
