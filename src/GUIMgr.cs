@@ -186,6 +186,9 @@ public partial class GUIMgr : MonoBehaviour, IEventListener
         // NGUIEvent; OpenNGUIEventListener turns that off while a squad dialog is up, and on again.
         UICamera.genericEventHandler = gameObject;
         App.EventMgr.Register(EventId.OpenNGUIEventListener, this);
+        // The empty city-loaded handler the tutorial sets for its city load (FTEModule) goes at the
+        // tutorial's end, so the city entered later switches the chrome again (CityView.Start).
+        App.EventMgr.Register(EventId.FTEFinish, this);
         // The confirmation the start's errors ask for (App.ShowConfirm, a retry) opens before
         // InitGUITask registers the dialogs after the load, which registers it again.
         RegisterDialogTemplate(new GUIDialogTemplateInfo { templateId = GUIDialogTemplateId.FadeInAndOut, prefabName = "DialogTemplate_FadeInAndOut" });
@@ -203,6 +206,10 @@ public partial class GUIMgr : MonoBehaviour, IEventListener
         else if (eventId == EventId.OpenNGUIEventListener)
         {
             UICamera.genericEventHandler = (bool)param ? gameObject : null;
+        }
+        else if (eventId == EventId.FTEFinish)
+        {
+            CitySceneLoadedHandler = null;
         }
     }
 

@@ -607,6 +607,16 @@ public class TutorialTests : IDisposable
             "FTEGamelevelBattleEnd", "FTEFinish" }, TapThroughTheTutorialFrom("NONE"));
         AssertInTheCityAsTheCreatedPlayer();
 
+        // In the tutorial's session, the border fortress's information opened from its tile on the
+        // map goes with the map's chrome once the city is entered.
+        MapJobTests.EnterMap();
+        MapTileStrongholdShell stronghold = null;
+        Assert.True(NetTests.RunUntil(() => (stronghold = MapView.Current.GetComponentInChildren<MapTileStrongholdShell>()) != null, 10));
+        TestSupport.Tap(stronghold.gameObject);
+        Assert.NotNull(App.GUIMgr.MainChrome.GetComponentInChildren<FortressInfoView>());
+        MapJobTests.LeaveMap();
+        Assert.True(NetTests.RunUntil(() => App.GUIMgr.MainChrome.GetComponentInChildren<FortressInfoView>() == null, 5));
+
         // In the settings, the notifications' category opens their page, where the switch of an
         // attack on the city is tapped off.
         GameSettingView settings = OpenTheSettings();
