@@ -20,4 +20,13 @@ public class SceneMap : SceneBase
     {
         get { return "MapView"; }
     }
+
+    /// <summary>
+    /// The map's tiles go back to the pool before the map goes, so none hears events in the scene
+    /// that follows (the border fortress's tile asked for its fortress each heartbeat).
+    /// </summary>
+    protected override void OnLeave()
+    {
+        MapView.Current.Lod0.CleanUp();
+    }
 }

@@ -608,7 +608,10 @@ public class TutorialTests : IDisposable
         AssertInTheCityAsTheCreatedPlayer();
 
         // In the tutorial's session, the border fortress's information opened from its tile on the
-        // map goes with the map's chrome once the city is entered.
+        // map goes with the map's chrome once the city is entered, and the city asks for no fortress
+        // (the tile asks each 10 s on the map).
+        var asked = new List<RequestId>();
+        App.EventMgr.PostHandler += (id, param) => { if (id == EventId.SocketRequest) asked.Add((RequestId)param); };
         MapJobTests.EnterMap();
         MapTileStrongholdShell stronghold = null;
         Assert.True(NetTests.RunUntil(() => (stronghold = MapView.Current.GetComponentInChildren<MapTileStrongholdShell>()) != null, 10));
@@ -616,6 +619,10 @@ public class TutorialTests : IDisposable
         Assert.NotNull(App.GUIMgr.MainChrome.GetComponentInChildren<FortressInfoView>());
         MapJobTests.LeaveMap();
         Assert.True(NetTests.RunUntil(() => App.GUIMgr.MainChrome.GetComponentInChildren<FortressInfoView>() == null, 5));
+        asked.Clear();
+        uint left = App.ProxyMgr.ApplicationProxy.CurrentServerTime;
+        Assert.True(NetTests.RunUntil(() => App.ProxyMgr.ApplicationProxy.CurrentServerTime > left + 11, 60));
+        Assert.DoesNotContain(RequestId.H_GET_FRONTIER_FORTRESS_WARFARE_INFO, asked);
 
         // In the settings, the notifications' category opens their page, where the switch of an
         // attack on the city is tapped off.
