@@ -421,12 +421,12 @@ public class ItemJobTests : IClassFixture<GameAgainstServerFixture>, System.IDis
         Tap(Find(dialog.content.transform, "ActivityFirstPayView(Clone)/listView/firstPayItemTemplate(Clone)/btnStatusPay"));
         PaymentDialog payment = Dialog<PaymentDialog>(GUIDialogId.Payment);
         Tap(Find(payment.scroll_view.transform, "item_template(Clone)/btnBuyCard"));
-        Assert.Equal(gold, mGame.Player.player.gold);
-        Assert.Equal(vip, mGame.Player.player.vipExperience);
-        Assert.Equal(gold, App.ProxyMgr.PlayerProxy.player.gold);
         // The refused request is the one error the client logs.
         Assert.True(NetTests.RunUntil(() => mErrors.Count > 0, 5));
         Assert.Single(mErrors, e => e.Contains("H_PUT_FAKE_PAYMENT"));
+        Assert.Equal(gold, mGame.Player.player.gold);
+        Assert.Equal(vip, mGame.Player.player.vipExperience);
+        Assert.Equal(gold, App.ProxyMgr.PlayerProxy.player.gold);
         mErrors.Clear();
     }
 }

@@ -404,6 +404,7 @@ public partial class MapJobTests : IClassFixture<GameAgainstServerFixture>, Syst
             AllianceTransportDialog dialog = Dialog<AllianceTransportDialog>(GUIDialogId.AllianceTransport);
             dialog.inputFood.value = (food + 1).ToString();
             Tap(dialog.btnOk.gameObject);
+            EngineHost.RunFor(1f);
             Assert.Equal(food, mGame.Player.city.food);
             dialog.inputFood.value = "100";
             Tap(dialog.btnOk.gameObject);

@@ -169,6 +169,7 @@ public class SocialJobTests : IClassFixture<GameAgainstServerFixture>, IDisposab
         AllianceCreateView create = Shown(() => UnityEngine.Object.FindObjectOfType<AllianceCreateView>());
         create.inputTag.value = "KNT";
         Tap(create.btnCreate);
+        EngineHost.RunFor(1f);
         Assert.DoesNotContain(GameServer.AllianceState.Of(mGame.Server.State), a => a.info.tag == "KNT");
 
         Tap(create.btnBanner);
