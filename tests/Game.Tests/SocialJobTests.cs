@@ -239,14 +239,22 @@ public class SocialJobTests : IClassFixture<GameAgainstServerFixture>, IDisposab
     private static void WinGameLevel()
     {
         uint chapter = App.ProxyMgr.PlayerProxy.player.completedChapter;
-        EngineHost.Tap(CityView.Current.transform.Find("BuildingsRoot/Slot_113").gameObject);
-        Tap(Shown(() => GameObject.Find("GUIMgr(Clone)/uiRoot/GameLevelLayout(Clone)/btnChallenge")).transform);
-        Tap(Shown(() => UnityEngine.Object.FindObjectOfType<PVESquadInfoDialog>()).btnAttack);
+        Tap(ChallengeGameLevel().btnAttack);
         Assert.True(NetTests.RunUntil(() => UnityEngine.Object.FindObjectOfType<BattleResultDialog>() != null, 60));
         Tap(UnityEngine.Object.FindObjectOfType<BattleResultDialog>().btnOk);
         Assert.True(NetTests.RunUntil(() => App.SceneMgr.CurrentSceneId == SceneId.scn_city && CityView.Current != null, 30));
         Assert.Equal(chapter + 1, App.ProxyMgr.PlayerProxy.player.completedChapter);
         TapToasters();
+    }
+
+    /// <summary>
+    /// The squad dialog of the combat centre's next game level, from its challenge.
+    /// </summary>
+    private static PVESquadInfoDialog ChallengeGameLevel()
+    {
+        EngineHost.Tap(CityView.Current.transform.Find("BuildingsRoot/Slot_113").gameObject);
+        Tap(Shown(() => GameObject.Find("GUIMgr(Clone)/uiRoot/GameLevelLayout(Clone)/btnChallenge")).transform);
+        return Shown(() => UnityEngine.Object.FindObjectOfType<PVESquadInfoDialog>());
     }
 
     /// <summary>
@@ -304,9 +312,7 @@ public class SocialJobTests : IClassFixture<GameAgainstServerFixture>, IDisposab
         WinGameLevel();
         CombatCenterHUD hud = UnityEngine.Object.FindObjectOfType<HUDView>().HUDRoot.GetComponentInChildren<CombatCenterHUD>();
         Assert.True(NetTests.RunUntil(() => hud.labelCurrentLevel.text == "7", 5));
-        EngineHost.Tap(CityView.Current.transform.Find("BuildingsRoot/Slot_113").gameObject);
-        Tap(Shown(() => GameObject.Find("GUIMgr(Clone)/uiRoot/GameLevelLayout(Clone)/btnChallenge")).transform);
-        Assert.NotNull(Shown(() => UnityEngine.Object.FindObjectOfType<PVESquadInfoDialog>()));
+        Assert.NotNull(ChallengeGameLevel());
         App.GUIMgr.CloseAllDialogs();
         App.GUIMgr.CloseLuaLayout("GameLevelLayout");
 
