@@ -12,6 +12,18 @@ public class EventMenuSwitch : MonoBehaviour
     public UIGrid grid;
 
     private List<EventMenuItem> _items = new List<EventMenuItem>();
+
+    // The guides' triggers on the channel items (FTETriggerDefine.EventMenu*).
+    static readonly Dictionary<EventMenuMediator.EventMenuChannel, string> kChannelTriggers = new Dictionary<EventMenuMediator.EventMenuChannel, string>()
+    {
+        { EventMenuMediator.EventMenuChannel.Quest, FTETriggerDefine.EventMenuQuest },
+        { EventMenuMediator.EventMenuChannel.General, FTETriggerDefine.EventMenuGeneral },
+        { EventMenuMediator.EventMenuChannel.Alliance, FTETriggerDefine.EventMenuAlliance },
+        { EventMenuMediator.EventMenuChannel.Research, FTETriggerDefine.EventMenuResearch },
+        { EventMenuMediator.EventMenuChannel.Item, FTETriggerDefine.EventMenuItem },
+        { EventMenuMediator.EventMenuChannel.TroopTraining, FTETriggerDefine.EventMenuTroopTranning },
+        { EventMenuMediator.EventMenuChannel.RankList, FTETriggerDefine.EventMenuRankList },
+    };
     private bool _activeBeforeHide = true;
 
     public IEnumerator Init(List<EventMenuClick.EventMenuItemInfo> infos)
@@ -29,6 +41,11 @@ public class EventMenuSwitch : MonoBehaviour
             item.SetData(info);
             item.notifyEventMenuClicked = OnItemClicked;
             item.SetHighlight(info.highlighted);
+            string trigger;
+            if (kChannelTriggers.TryGetValue(info.channel, out trigger))
+            {
+                FTEMask.AddTrigger(trigger, item.gameObject);
+            }
             _items.Add(item);
         }
         grid.Reposition();
