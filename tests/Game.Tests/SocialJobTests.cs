@@ -234,6 +234,18 @@ public class SocialJobTests : IClassFixture<GameAgainstServerFixture>, IDisposab
     }
 
     /// <summary>
+    /// The building on the slot, upgraded to its next level from its detail dialog.
+    /// </summary>
+    private static void UpgradeBuilding(uint slot)
+    {
+        uint level = App.ProxyMgr.CityProxy.GetBuilding(slot).level;
+        EngineHost.Tap(CityView.Current.transform.Find("BuildingsRoot/Slot_" + slot).gameObject);
+        Tap(Shown(() => App.GUIMgr.MainChrome.cityInfoMenu.transform.Find("BaseBuildingInfoView(Clone)/menuGo/BuildingInfoMenu_1/btnMenu")));
+        Tap(Shown(() => UnityEngine.Object.FindObjectOfType<BuildingDetailDialog>()).btnUpgrade);
+        Assert.True(NetTests.RunUntil(() => App.ProxyMgr.CityProxy.GetBuilding(slot).level == level + 1, 5));
+    }
+
+    /// <summary>
     /// The combat centre's next game level, challenged and won, back in the city.
     /// </summary>
     private static void WinGameLevel()
@@ -260,9 +272,9 @@ public class SocialJobTests : IClassFixture<GameAgainstServerFixture>, IDisposab
     /// <summary>
     /// The event menu's rank list channel shows the lock toaster below the unlock level the
     /// parameter table gives. Quests and game levels raise the player to it (on the way, quest 3's
-    /// glory takes a glory rank, the general exp game level 3 gives levels a general up), and it
-    /// lists the server's players; the menu switched to the alliance, the level ranking activity's
-    /// way in switches it back.
+    /// glory takes a glory rank, the general exp game level 3 gives levels a general up, and past it
+    /// every game level a player can win), and it lists the server's players; the menu switched to
+    /// the alliance, the level ranking activity's way in switches it back.
     /// </summary>
     [Fact]
     public void QuestsAndGameLevelsRaiseThePlayerToTheRankListsLevelWhereItListsThePlayers()
@@ -276,10 +288,7 @@ public class SocialJobTests : IClassFixture<GameAgainstServerFixture>, IDisposab
         WinGameLevel();
         ClaimQuest();
         ClaimQuest();
-        EngineHost.Tap(CityView.Current.transform.Find("BuildingsRoot/Slot_1").gameObject);
-        Tap(Shown(() => App.GUIMgr.MainChrome.cityInfoMenu.transform.Find("BaseBuildingInfoView(Clone)/menuGo/BuildingInfoMenu_1/btnMenu")));
-        Tap(Shown(() => UnityEngine.Object.FindObjectOfType<BuildingDetailDialog>()).btnUpgrade);
-        Assert.True(NetTests.RunUntil(() => App.ProxyMgr.CityProxy.GetBuilding(1).level == 2, 5));
+        UpgradeBuilding(1);
         ClaimQuest();
         // Quest 3's glory takes the player's first glory rank.
         App.GUIMgr.OpenDialog(GUIDialogId.PlayerGloryDialog);
@@ -313,6 +322,23 @@ public class SocialJobTests : IClassFixture<GameAgainstServerFixture>, IDisposab
         CombatCenterHUD hud = UnityEngine.Object.FindObjectOfType<HUDView>().HUDRoot.GetComponentInChildren<CombatCenterHUD>();
         Assert.True(NetTests.RunUntil(() => hud.labelCurrentLevel.text == "7", 5));
         Assert.NotNull(ChallengeGameLevel());
+        App.GUIMgr.CloseAllDialogs();
+        // The farm's and the wall's story quests take the player to level 6, which levels 7 to 9
+        // need; won, the label moves on to the table's last row, whose level no player reaches: its
+        // squad shows the level it needs, and its attack sends nothing.
+        UpgradeBuilding(29);
+        ClaimQuest();
+        UpgradeBuilding(5);
+        ClaimQuest();
+        WinGameLevel();
+        WinGameLevel();
+        WinGameLevel();
+        Assert.True(NetTests.RunUntil(() => hud.labelCurrentLevel.text == "10", 5));
+        PVESquadInfoDialog last = ChallengeGameLevel();
+        Assert.Equal(DI18n.T("dialog.game_level.need_player_level", new Dictionary<string, object> { { "player_level", "8" } }), last.attackNeedPlayerLv.text);
+        Tap(last.btnAttack);
+        EngineHost.RunFor(1f);
+        Assert.Equal(9u, mGame.Player.player.completedChapter);
         App.GUIMgr.CloseAllDialogs();
         App.GUIMgr.CloseLuaLayout("GameLevelLayout");
 
