@@ -43,7 +43,15 @@ public class EquipmentListView : MonoBehaviour
             mPool.Enqueue(go);
         };
         gridEquipments.updateItemDataHandler = (go, row, col) =>
-            go.GetComponent<EquipmentItem>().SetData(mEquipments[gridEquipments.RowColToIndex(row, col)]);
+        {
+            Equipment equipment = mEquipments[gridEquipments.RowColToIndex(row, col)];
+            go.GetComponent<EquipmentItem>().SetData(equipment);
+            // A worn piece is the equipment guide's way to its smelt.
+            if (!string.IsNullOrEmpty(equipment.equipedOn))
+            {
+                FTEMask.AddTrigger("EquipmentWearing", go);
+            }
+        };
         UIEventListener.Get(btnSort.gameObject).onClick = go =>
             App.GUIMgr.OpenDialog(GUIDialogId.EquipmentSort, null, null, AfterSort());
     }

@@ -32,6 +32,7 @@ public class EquipmentSmeltView : MonoBehaviour
     public void Init()
     {
         UIEventListener.Get(btnSmelt.gameObject).onClick = go => Smelt();
+        FTEMask.AddTrigger("EquipmentSmeltButton", btnSmelt.gameObject);
         UIEventListener.Get(btnLuckyAdd.gameObject).onClick = go =>
         {
             if (mLuckyCount < mLuckyStones)
@@ -70,6 +71,10 @@ public class EquipmentSmeltView : MonoBehaviour
         {
             rows[i].SetData(materials[i]);
             UIEventListener.Get(rows[i].gameObject).onClick = go => ToggleMaterial(go.GetComponent<EquipmentItem>().Equipment);
+        }
+        if (rows.Count > 0)
+        {
+            FTEMask.AddTrigger("EquipmentSmeltMaterial", rows[0].gameObject);
         }
         UpdateSmeltState(false);
     }

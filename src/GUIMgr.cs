@@ -560,11 +560,12 @@ public partial class GUIMgr : MonoBehaviour, IEventListener
         }
         else
         {
-            // The template's close button closes the dialog; the tutorial points at it.
+            // The template's close button closes the dialog; the tutorial points at it, and the
+            // guides at the Blur template's by a name of its own.
             GameObject close = new GameObject("CloseButton");
             Utils.AddChildAndReset(templateGo, close);
             close.AddComponent<BoxCollider>();
-            FTEMask.AddTrigger(FTETriggerDefine.DialogTemplateCloseButton, close);
+            FTEMask.AddTrigger(info.templateId == GUIDialogTemplateId.Blur ? FTETriggerDefine.GUIDialogTemplateBlurCloseBtn : FTETriggerDefine.DialogTemplateCloseButton, close);
             UIEventListener.Get(close).onClick = go => CloseDialog(item.dialogId);
         }
         template.UpdateStyle(dialog.style);

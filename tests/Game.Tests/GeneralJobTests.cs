@@ -90,7 +90,7 @@ public class GeneralJobTests : IClassFixture<GameAgainstServerFixture>, IDisposa
 
     /// <summary>
     /// A general not grown is not reborn. Enhanced in his team for the new player's growth points,
-    /// he evolves, which unlocks his first skill; the skill is levelled. In his team he is not
+    /// he evolves, which unlocks his second skill; the skill is levelled. In his team he is not
     /// reborn; taken out of it, he is for general_reborn's gold, evolves and enhancements undone,
     /// most of the growth back.
     /// </summary>
@@ -113,10 +113,10 @@ public class GeneralJobTests : IClassFixture<GameAgainstServerFixture>, IDisposa
         Assert.True(NetTests.RunUntil(() => General1().evolveTimes == 1, 5));
 
         Tap(view.tglSkill.gameObject);
-        GeneralSkillItem skill = view.generalSkills.generalSkillList.GetItem(0);
+        GeneralSkillItem skill = view.generalSkills.generalSkillList.GetItem(1);
         Assert.True(skill.btnLevelup.isEnabled);
         Tap(skill.btnLevelup.gameObject);
-        Assert.True(NetTests.RunUntil(() => General1().skillInfos.Exists(s => s.pos == 0 && s.level == 1), 5));
+        Assert.True(NetTests.RunUntil(() => General1().skillInfos.Exists(s => s.pos == 1 && s.level == 1), 5));
 
         Tap(view.tglCombo.gameObject);
         Tap(view.generalStatus.btnRebirth.gameObject);

@@ -507,9 +507,10 @@ public class TutorialTests : IDisposable
     }
 
     /// <summary>
-    /// One tap every half second, as a user gives them, on what the tutorial shows: the battle's
-    /// result, what its arrow points at (a trigger, the zombies' gift box, or else the place its
-    /// hollow opens), its narration or guide, the camp dialog, or else its mask (a toaster on it).
+    /// One tap every half second, as a user gives them, on what the tutorial or a guide shows: the
+    /// battle's result, what its arrow points at (a trigger, the zombies' gift box, or else the
+    /// place its hollow opens), its narration or guide, the camp dialog, or else its mask (a toaster
+    /// on it).
     /// </summary>
     private static void TapTheTutorial()
     {
@@ -519,10 +520,12 @@ public class TutorialTests : IDisposable
         ChooseCampDialog camp = UnityEngine.Object.FindObjectOfType<ChooseCampDialog>();
         BattleResultDialog result = UnityEngine.Object.FindObjectOfType<BattleResultDialog>();
         GameObject box = GameObject.Find("ZombieManagerFTE/giftBox");
+        GameObject hollow = mask.hollow.gameObject.activeInHierarchy ? mask.hollow.gameObject : null;
+        GameObject pointed = mask.arrow.gameObject.activeInHierarchy ? box ?? PointedAt(mask) ?? hollow : null;
         if (result != null)
             EngineHost.Tap(result.btnOk.gameObject);
-        else if (mask.arrow.gameObject.activeInHierarchy)
-            EngineHost.Tap(box ?? PointedAt(mask) ?? mask.hollow.gameObject);
+        else if (pointed != null)
+            EngineHost.Tap(pointed);
         else if (mask.narration.gameObject.activeInHierarchy)
             EngineHost.Tap(mask.narration.gameObject);
         else if (mask.npc.gameObject.activeInHierarchy)
@@ -534,18 +537,20 @@ public class TutorialTests : IDisposable
     }
 
     /// <summary>
-    /// The trigger the running step waits on a tap of, if any: the one the arrow points at (the
-    /// blank prefabs put every trigger at one place, so the step names it).
+    /// The trigger the running step of the tutorial or a guide waits on a tap of, if any: the one
+    /// the arrow points at (the blank prefabs put every trigger at one place, so the step names it).
     /// </summary>
     private static GameObject PointedAt(FTEMask mask)
     {
         const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance;
-        object step = UnityEngine.Object.FindObjectOfType<FTEModule>();
+        object step = (object)UnityEngine.Object.FindObjectOfType<FTEModule>() ?? typeof(GUIMgr).GetField("_nowFte", Private).GetValue(App.GUIMgr);
         for (object inner = step; inner != null; inner = inner.GetType().GetField("_curStep", Private)?.GetValue(inner))
             step = inner;
         FTETrigger trigger = step is FTEStepUIClick_Trigger
             ? mask.GetTrigger((string)typeof(FTEStepUIClick_Trigger).GetField("triggerName", Private).GetValue(step)) : null;
-        return trigger != null ? trigger.gameObject : null;
+        // A button that cannot be pressed takes no tap: the step that waits on any tap takes the
+        // hollow's.
+        return trigger != null && (trigger.GetComponent<UIButton>() == null || trigger.GetComponent<UIButton>().isEnabled) ? trigger.gameObject : null;
     }
 
     /// <summary>
@@ -706,6 +711,42 @@ public class TutorialTests : IDisposable
         Assert.True(NetTests.RunUntil(() => (plot = GameObject.Find("GUIMgr(Clone)/uiRoot/plotLayout(Clone)")) != null, 5));
         Assert.Equal("dialog.story_3.name", Utils.FindChild(plot, "lblTitle").GetComponent<UILabel>().text);
         Assert.Equal("0/1", Utils.FindChild(plot, "lblProgress").GetComponent<UILabel>().text);
+        App.GUIMgr.CloseLuaLayout("plotLayout");
+
+        // Quests 2 (the farm) and 3 (the fortress raised to 2) claimed from the quest menu raise
+        // the player to level 3; his toaster gone, function_unlock's first guide, the generals'
+        // enhancement, opens their enhance tab, is tapped through to its end, and the event menu
+        // closes by its mask.
+        ClaimFromTheQuestMenu();
+        EngineHost.Tap(CityView.Current.GetSlot(1).gameObject);
+        TapWhenShown("GUIMgr(Clone)/chromeContainer/MainChrome(Clone)/CityInfoMenu(Clone)/BaseBuildingInfoView(Clone)/menuGo/BuildingInfoMenu_1/btnMenu");
+        TapWhenShown("GUIMgr(Clone)/dialogContainer/DialogTemplate_FadeInAndOut(Clone)/BuildingDetailDialog(Clone)/btnUpgrade");
+        Assert.True(NetTests.RunUntil(() => App.ProxyMgr.CityProxy.GetBuilding(1).level == 2, 5));
+        ClaimFromTheQuestMenu();
+        Assert.Equal(3u, App.ProxyMgr.PlayerProxy.player.level);
+        Assert.True(NetTests.RunUntil(() =>
+        {
+            TapTheTutorial();
+            return App.ProxyMgr.ApplicationProxy.CheckTriggerFTERecord(TriggerFTE.GeneralEnhancement.ToString())
+                && UnityEngine.Object.FindObjectOfType<FTEMask>() == null;
+        }, 30));
+        Assert.NotNull(UnityEngine.Object.FindObjectOfType<GeneralEnhancement>());
+        TapWhenShown("GUIMgr(Clone)/chromeContainer/MainChrome(Clone)/EventMenuClick(Clone)/mask");
+        Assert.True(NetTests.RunUntil(() => UnityEngine.Object.FindObjectOfType<GeneralManageView>() == null, 5));
+        Assert.Empty(mErrors);
+    }
+
+    /// <summary>
+    /// The quest menu's claim, and its reward toaster tapped once it has shown the exp gained.
+    /// </summary>
+    private static void ClaimFromTheQuestMenu()
+    {
+        TapWhenShown("GUIMgr(Clone)/chromeContainer/MainChrome(Clone)/QuestMenu(Clone)/btnClaim");
+        RewardToaster toaster = null;
+        Assert.True(NetTests.RunUntil(() => (toaster = UnityEngine.Object.FindObjectOfType<RewardToaster>()) != null, 5));
+        EngineHost.RunFor(3f);
+        EngineHost.Tap(toaster.gameObject);
+        Assert.True(NetTests.RunUntil(() => UnityEngine.Object.FindObjectOfType<RewardToaster>() == null, 5));
     }
 
     /// <summary>

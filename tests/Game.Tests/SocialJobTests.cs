@@ -305,9 +305,9 @@ public class SocialJobTests : IClassFixture<GameAgainstServerFixture>, IDisposab
         ClaimQuest();
         WinGameLevel();
         ClaimQuest();
+        Assert.Equal((uint)App.ProxyMgr.RankListProxy.FuncUnlockedLevel, App.ProxyMgr.PlayerProxy.player.level);
         WinGameLevel();
         ClaimQuest();
-        Assert.Equal((uint)App.ProxyMgr.RankListProxy.FuncUnlockedLevel, App.ProxyMgr.PlayerProxy.player.level);
         // Past level 6 the combat centre's label moves on to level 7, whose challenge opens its squad.
         WinGameLevel();
         CombatCenterHUD hud = UnityEngine.Object.FindObjectOfType<HUDView>().HUDRoot.GetComponentInChildren<CombatCenterHUD>();
