@@ -107,6 +107,37 @@ public class DataTests
         Assert.True(player_level.HasInstance(level + 1), level.ToString());
     }
 
+    /// <summary>
+    /// After the tutorial (its two game levels and quest 1), the quests claimed in their order, each
+    /// game level won just before the quest that asks for it, raise the player one level a claim,
+    /// from 3 to 7, and the game levels none: only a quest's reward toaster starts the next guide of
+    /// function_unlock, one a level-up.
+    /// </summary>
+    [Fact]
+    public void AfterTheTutorialTheQuestsClaimsNotTheGameLevelsRaiseThePlayerOneLevelEach()
+    {
+        foreach (string table in new[] { "quest", "game_level", "player_level" })
+            LoadTable(table);
+        Func<float, int> level = exp => player_level.Find(l => l.player_exp <= exp).Max(l => l.level);
+        float exp = game_level.GetInstance(1).exp_drop + game_level.GetInstance(2).exp_drop + quest.GetInstance(1).quest_reward_exp;
+        int won = 2;
+        var ups = new System.Collections.Generic.List<int>();
+        foreach (quest claimed in quest.Find(q => q.quest_id != 1).OrderBy(q => q.quest_order))
+        {
+            for (; claimed.quest_type == "game_level" && won < claimed.quest_target_param1; won++)
+            {
+                int before = level(exp);
+                exp += game_level.GetInstance(won + 1).exp_drop;
+                Assert.Equal(before, level(exp));
+            }
+            int was = level(exp);
+            exp += claimed.quest_reward_exp;
+            if (level(exp) > was)
+                ups.Add(level(exp) - was);
+        }
+        Assert.Equal(new[] { 1, 1, 1, 1, 1 }, ups);
+    }
+
     [Fact]
     public void CsvQuotedCellsKeepCommasQuotesAndLineBreaks()
     {

@@ -345,6 +345,30 @@ public class GuiDialogTests : IDisposable
         Assert.NotNull(mGui.GetDialog(GUIDialogId.PromptError));
     }
 
+    /// <summary>
+    /// A template's close button closes its dialog and is a guide's trigger: the tutorial's on the
+    /// templates, the guides' own on the Blur one.
+    /// </summary>
+    [Fact]
+    public void TheCloseButtonClosesItsDialogAndIsTheGuidesTriggerOfItsTemplate()
+    {
+        mGui.RegisterDialogTemplate(new GUIMgr.GUIDialogTemplateInfo { templateId = GUIDialogTemplateId.Blur, prefabName = "DialogTemplate_Blur" });
+        Register(GUIDialogId.CommonInfoTip, "PromptErrorDialog", typeof(PromptErrorMediator), GUIMgr.GUIDialogWaitOption.Inherited).templateId = GUIDialogTemplateId.Blur;
+        mGui.OpenDialog(GUIDialogId.PromptError, "a");
+        EngineHost.RunFrame();
+        mGui.OpenDialog(GUIDialogId.CommonInfoTip, "b");
+        EngineHost.RunFrame();
+
+        GameObject close = mGui.GetDialog(GUIDialogId.CommonInfoTip).template.transform.Find("CloseButton").gameObject;
+        Assert.Equal(FTETriggerDefine.GUIDialogTemplateBlurCloseBtn, close.GetComponent<FTETrigger>().triggerName);
+        Assert.Equal(FTETriggerDefine.DialogTemplateCloseButton,
+            mGui.GetDialog(GUIDialogId.PromptError).template.transform.Find("CloseButton").GetComponent<FTETrigger>().triggerName);
+        EngineHost.Tap(close);
+        EngineHost.RunFor(0.2f);
+        Assert.Null(mGui.GetDialog(GUIDialogId.CommonInfoTip));
+        Assert.Equal(GUIDialogId.PromptError, mGui.GetCurrentDialog().dialogId);
+    }
+
     [Fact]
     public void TheBackKeyClosesTheTopDialogThatOptsIn()
     {
