@@ -94,17 +94,50 @@ public class DataTests
     }
 
     /// <summary>
-    /// The level that all the quests' and game levels' exp lead the player to has the next level's
-    /// row, whose exp the chrome's player info shows (past the table's end it throws at each update).
+    /// The level that all the quests' and the winnable game levels' exp lead the player to (the last
+    /// game level, above that level, is no player's to win) has the next level's row, whose exp the
+    /// chrome's player info shows (past the table's end it throws at each update).
     /// </summary>
     [Fact]
     public void TheLevelTheQuestsAndGameLevelsLeadToHasItsNextLevelsRow()
     {
         foreach (string table in new[] { "quest", "game_level", "player_level" })
             LoadTable(table);
-        float exp = quest.Find(q => true).Sum(q => q.quest_reward_exp) + game_level.Find(l => true).Sum(l => l.exp_drop);
+        float exp = quest.Find(q => true).Sum(q => q.quest_reward_exp) + game_level.Find(l => game_level.HasInstance(l.level + 1)).Sum(l => l.exp_drop);
         int level = player_level.Find(l => l.player_exp <= exp).Max(l => l.level);
         Assert.True(player_level.HasInstance(level + 1), level.ToString());
+        Assert.True(game_level.Find(l => !game_level.HasInstance(l.level + 1))[0].need_play_level > level);
+    }
+
+    /// <summary>
+    /// After the tutorial (its two game levels and quest 1), the quests claimed in their order, each
+    /// game level won just before the quest that asks for it, raise the player one level a claim,
+    /// from 3 to 7, and the game levels none: only a quest's reward toaster starts the next guide of
+    /// function_unlock, one a level-up.
+    /// </summary>
+    [Fact]
+    public void AfterTheTutorialTheQuestsClaimsNotTheGameLevelsRaiseThePlayerOneLevelEach()
+    {
+        foreach (string table in new[] { "quest", "game_level", "player_level" })
+            LoadTable(table);
+        Func<float, int> level = exp => player_level.Find(l => l.player_exp <= exp).Max(l => l.level);
+        float exp = game_level.GetInstance(1).exp_drop + game_level.GetInstance(2).exp_drop + quest.GetInstance(1).quest_reward_exp;
+        int won = 2;
+        var ups = new System.Collections.Generic.List<int>();
+        foreach (quest claimed in quest.Find(q => q.quest_id != 1).OrderBy(q => q.quest_order))
+        {
+            for (; claimed.quest_type == "game_level" && won < claimed.quest_target_param1; won++)
+            {
+                int before = level(exp);
+                exp += game_level.GetInstance(won + 1).exp_drop;
+                Assert.Equal(before, level(exp));
+            }
+            int was = level(exp);
+            exp += claimed.quest_reward_exp;
+            if (level(exp) > was)
+                ups.Add(level(exp) - was);
+        }
+        Assert.Equal(new[] { 1, 1, 1, 1, 1 }, ups);
     }
 
     [Fact]

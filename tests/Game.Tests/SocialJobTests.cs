@@ -234,18 +234,6 @@ public class SocialJobTests : IClassFixture<GameAgainstServerFixture>, IDisposab
     }
 
     /// <summary>
-    /// The building on the slot, upgraded to its next level from its detail dialog.
-    /// </summary>
-    private static void UpgradeBuilding(uint slot)
-    {
-        uint level = App.ProxyMgr.CityProxy.GetBuilding(slot).level;
-        EngineHost.Tap(CityView.Current.transform.Find("BuildingsRoot/Slot_" + slot).gameObject);
-        Tap(Shown(() => App.GUIMgr.MainChrome.cityInfoMenu.transform.Find("BaseBuildingInfoView(Clone)/menuGo/BuildingInfoMenu_1/btnMenu")));
-        Tap(Shown(() => UnityEngine.Object.FindObjectOfType<BuildingDetailDialog>()).btnUpgrade);
-        Assert.True(NetTests.RunUntil(() => App.ProxyMgr.CityProxy.GetBuilding(slot).level == level + 1, 5));
-    }
-
-    /// <summary>
     /// The combat centre's next game level, challenged and won, back in the city.
     /// </summary>
     private static void WinGameLevel()
@@ -288,7 +276,10 @@ public class SocialJobTests : IClassFixture<GameAgainstServerFixture>, IDisposab
         WinGameLevel();
         ClaimQuest();
         ClaimQuest();
-        UpgradeBuilding(1);
+        EngineHost.Tap(CityView.Current.transform.Find("BuildingsRoot/Slot_1").gameObject);
+        Tap(Shown(() => App.GUIMgr.MainChrome.cityInfoMenu.transform.Find("BaseBuildingInfoView(Clone)/menuGo/BuildingInfoMenu_1/btnMenu")));
+        Tap(Shown(() => UnityEngine.Object.FindObjectOfType<BuildingDetailDialog>()).btnUpgrade);
+        Assert.True(NetTests.RunUntil(() => App.ProxyMgr.CityProxy.GetBuilding(1).level == 2, 5));
         ClaimQuest();
         // Quest 3's glory takes the player's first glory rank.
         App.GUIMgr.OpenDialog(GUIDialogId.PlayerGloryDialog);
@@ -314,22 +305,18 @@ public class SocialJobTests : IClassFixture<GameAgainstServerFixture>, IDisposab
         ClaimQuest();
         WinGameLevel();
         ClaimQuest();
+        Assert.Equal((uint)App.ProxyMgr.RankListProxy.FuncUnlockedLevel, App.ProxyMgr.PlayerProxy.player.level);
         WinGameLevel();
         ClaimQuest();
-        Assert.Equal((uint)App.ProxyMgr.RankListProxy.FuncUnlockedLevel, App.ProxyMgr.PlayerProxy.player.level);
         // Past level 6 the combat centre's label moves on to level 7, whose challenge opens its squad.
         WinGameLevel();
         CombatCenterHUD hud = UnityEngine.Object.FindObjectOfType<HUDView>().HUDRoot.GetComponentInChildren<CombatCenterHUD>();
         Assert.True(NetTests.RunUntil(() => hud.labelCurrentLevel.text == "7", 5));
         Assert.NotNull(ChallengeGameLevel());
         App.GUIMgr.CloseAllDialogs();
-        // The farm's and the wall's story quests take the player to level 6, which levels 7 to 9
-        // need; won, the label moves on to the table's last row, whose level no player reaches: its
-        // squad shows the level it needs, and its attack sends nothing.
-        UpgradeBuilding(29);
-        ClaimQuest();
-        UpgradeBuilding(5);
-        ClaimQuest();
+        // Levels 7 to 9, which need the player's level 6, won, the label moves on to the table's
+        // last row, whose level no player reaches: its squad shows the level it needs, and its
+        // attack sends nothing.
         WinGameLevel();
         WinGameLevel();
         WinGameLevel();
