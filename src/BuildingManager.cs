@@ -673,6 +673,7 @@ public class BuildingManager
 			{
 				//如果是升级了，有了新的建筑Name，把原来的模型删除，再加载
 				if (cityBuilding.building.level != BuildingVODict[slot].level
+                    || cityBuilding.building.name != BuildingVODict[slot].name
                     || cityBuilding.status != App.ProxyMgr.CityProxy.GetBuildingStatus(slot))
 				{
 					levelUpSlot.Add(slot);

@@ -114,6 +114,31 @@ public class OuterCityProxy : Proxy
         return false;
     }
 
+    /// <summary>
+    /// Builds the satellite city at the index as a city of the type (H_POST_BUILD_SATELLITE_CITY);
+    /// the city and its buildings come back changed.
+    /// </summary>
+    public void BuildOuterCity(int cityIndex, SatelliteCityType type, SocketMgr.SuccessCallback successCallback = null)
+    {
+        RqBuildSatelliteCity rq = RequestVO.Create<RqBuildSatelliteCity>();
+        rq.cityId = App.ProxyMgr.CityProxy.city.id;
+        rq.satelliteCityPos = cityIndex;
+        rq.satelliteCityType = type;
+        App.SocketMgr.SendProto(common.RequestId.H_POST_BUILD_SATELLITE_CITY, rq.rqData.seqNum, rq, true, successCallback);
+    }
+
+    /// <summary>
+    /// Asks for the buildings of the satellite city at the index (H_GET_SATELLITE_CITY_BUILDING_LIST),
+    /// which come in the city's building list.
+    /// </summary>
+    public void RequestBuildingList(int cityIndex)
+    {
+        RqSatelliteCityBuildingList rq = RequestVO.Create<RqSatelliteCityBuildingList>();
+        rq.cityId = App.ProxyMgr.CityProxy.city.id;
+        rq.satelliteCityPos = cityIndex;
+        App.SocketMgr.SendProto(common.RequestId.H_GET_SATELLITE_CITY_BUILDING_LIST, rq.rqData.seqNum, rq);
+    }
+
     public Dictionary<uint, Building> GetBuildingsByOuterCityIndex(int cityIndex)
     {
         Dictionary<uint, Building> buildings = new Dictionary<uint, Building>();

@@ -2,9 +2,10 @@ using System.Collections.Generic;
 
 /// <summary>
 /// The player's own city. Entering sets up the city view (its building manager, taps and zombies)
-/// and has it load the buildings the city holds and its static buildings, with the scaffold of
-/// each building job; the building manager announces the loaded scene when they are in. A new
-/// building list reloads the buildings it changed; a building job's end takes its scaffold away.
+/// and has it load the buildings of the city's own slots and its static buildings, with the
+/// scaffold of each building job; the building manager announces the loaded scene when they are in.
+/// A new building list reloads the buildings it changed; a building job's end takes its scaffold
+/// away.
 /// </summary>
 public class SceneCity : SceneBase, EventKit.IEventListener
 {
@@ -12,12 +13,12 @@ public class SceneCity : SceneBase, EventKit.IEventListener
     /// What the building manager shows: the city's buildings and the static ones, kept as one
     /// dictionary it compares each new list against.
     /// </summary>
-    private Dictionary<uint, proto_structs.Building> mBuildings = new Dictionary<uint, proto_structs.Building>();
+    protected Dictionary<uint, proto_structs.Building> mBuildings = new Dictionary<uint, proto_structs.Building>();
     /// <summary>
     /// The building jobs by slot, kept as one dictionary so that a load still running sees a job
     /// that has ended since it started.
     /// </summary>
-    private Dictionary<uint, JobVO> mJobs = new Dictionary<uint, JobVO>();
+    protected Dictionary<uint, JobVO> mJobs = new Dictionary<uint, JobVO>();
 
     protected override string ViewPrefabName
     {
@@ -35,9 +36,26 @@ public class SceneCity : SceneBase, EventKit.IEventListener
         view.InitBuildingManager();
         view.InitInteractive();
         view.InitZombieManager();
+        LoadBuildings();
+    }
+
+    /// <summary>
+    /// The view's building manager, once the view is there.
+    /// </summary>
+    protected virtual BuildingManager Manager
+    {
+        get { return CityView.Current != null ? CityView.Current.buildingManager : null; }
+    }
+
+    /// <summary>
+    /// The building manager loads what the scene shows, and new building lists and job ends are
+    /// heard from now on.
+    /// </summary>
+    protected void LoadBuildings()
+    {
         FillBuildings();
         FillJobs();
-        view.buildingManager.LoadAllBuildings(mBuildings, mJobs);
+        Manager.LoadAllBuildings(mBuildings, mJobs);
         App.EventMgr.Register(EventId.BuildingListReceived, this);
         App.EventMgr.Register(EventId.OneJobRemoving, this);
     }
@@ -50,7 +68,7 @@ public class SceneCity : SceneBase, EventKit.IEventListener
 
     public void OnEvent(EventId eventId, object param)
     {
-        BuildingManager manager = CityView.Current != null ? CityView.Current.buildingManager : null;
+        BuildingManager manager = Manager;
         if (manager == null || manager.LoadingBuilding)
         {
             return;
@@ -76,12 +94,15 @@ public class SceneCity : SceneBase, EventKit.IEventListener
         manager.LoadBuildingList(reload, mJobs, false);
     }
 
-    void FillBuildings()
+    protected virtual void FillBuildings()
     {
         mBuildings.Clear();
         foreach (var pair in App.ProxyMgr.CityProxy.bdlist)
         {
-            mBuildings[pair.Key] = pair.Value;
+            if (App.ProxyMgr.OuterCityProxy.IsSlotInMainCity(pair.Key))
+            {
+                mBuildings[pair.Key] = pair.Value;
+            }
         }
         foreach (var pair in BuildingManager.GetStaticBuildings())
         {

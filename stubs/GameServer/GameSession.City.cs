@@ -1,5 +1,6 @@
 // Stand-in for the game server: the city's answers. An upgrade raises the building a level (a
-// slot the city's block table names but the city has no building on gets that building), a
+// slot the city's block table names but the city has no building on gets that building; a
+// satellite city's slot makes its job a satellite city building job), a
 // training adds the troops, a dismissal takes them away, a research raises its level. Each takes
 // the food, wood and silver of its table row from the city, or, done at once (instant), the gold
 // those and its time are worth. Each is a job (JOB_INFO) that lasts the time of its table row
@@ -69,7 +70,7 @@ namespace GameServer
             // The time as the building detail prices it: whole seconds, before rounding up.
             Charge(next, 1, instant, long.Parse(next["need_time"]) / 1000);
             bool resource = RESOURCE_BUILDINGS.ContainsKey(building.name);
-            StartJob(JobVO.JobType.Building, new { slot = rq.slot }, timed ? (long)Math.Ceiling(long.Parse(next["need_time"]) / 1000.0) : 0, () =>
+            StartJob(OuterCityProxy.GetSlotJobType(rq.slot), new { slot = rq.slot }, timed ? (long)Math.Ceiling(long.Parse(next["need_time"]) / 1000.0) : 0, () =>
             {
                 if (!mPlayer.buildings.buildingList.Contains(building))
                 {
@@ -260,8 +261,9 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The speed-up: the job ends now. A building or research job whose time left is within
-        /// the VIP free time ends for nothing, any other for the gold its time left costs.
+        /// The speed-up: the job ends now. A building (of the city or a satellite city) or research
+        /// job whose time left is within the VIP free time ends for nothing, any other for the gold
+        /// its time left costs.
         /// </summary>
         [Answers(RequestId.H_PUT_INSTNANT_JOB)]
         private void OnInstantJob(RqInstantJob rq)
@@ -273,7 +275,7 @@ namespace GameServer
             }
             long left = Math.Max(0, (long)job.info.runAt - DateTimeOffset.UtcNow.ToUnixTimeSeconds());
             JobVO.JobType type = (JobVO.JobType)job.info.type;
-            bool free = (type == JobVO.JobType.Building || type == JobVO.JobType.Research) && left <= FreeSeconds();
+            bool free = (type == JobVO.JobType.Building || type == JobVO.JobType.SatelliteCityBuilding || type == JobVO.JobType.Research) && left <= FreeSeconds();
             if (!free)
             {
                 Pay(ItemType.ITEM_GOLD, InstantGold(left));

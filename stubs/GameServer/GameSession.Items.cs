@@ -1,7 +1,8 @@
 // Stand-in for the game server: the item answers. Buying from the shop (shop's off_price in gold),
 // using an item from the bag (its effect by the item table's item_type: a resource item adds its
 // resource to the city, a buff item starts its buff, a general exp item adds to the generals'
-// shared exp, a skin item gives its castle skin), buying and using at once, and the mystery shop:
+// shared exp, a skin item gives its castle skin, the rebuild item rebuilds the satellite city its
+// arguments name), buying and using at once, and the mystery shop:
 // its offer (every ware of mystery_shop), the free refreshes that come back one an interval, the
 // refreshes paid in gold by mystery_shop_refresh, and buying a ware once an offer. The lucky draw:
 // its pond (lucky_draw's row) draws from its drop list (item_droplist, by weight), free while a
@@ -18,6 +19,7 @@ namespace GameServer
     {
         // The item table's item_type of the items with an effect here (PlayerItemType).
         private const int ITEM_TYPE_GENERAL_EXP = 7;
+        private const int ITEM_TYPE_REBUILD_SATELLITE_CITY = 12;
         private const int ITEM_TYPE_BUFF = 23;
         private const int ITEM_TYPE_SKIN = 26;
         private const int ITEM_TYPE_RESOURCE = 27;
@@ -40,7 +42,7 @@ namespace GameServer
             {
                 throw new Refusal(null, "not enough " + rq.name);
             }
-            UseItem(item, rq.qty);
+            UseItem(item, rq.qty, rq.args);
             owned.quantity -= (int)rq.qty;
             if (owned.quantity == 0)
             {
@@ -54,7 +56,7 @@ namespace GameServer
         {
             Dictionary<string, string> item = TableRow("item", "item_name", rq.name);
             Pay(ItemType.ITEM_GOLD, ShopPrice(rq.name, (int)rq.qty));
-            UseItem(item, rq.qty);
+            UseItem(item, rq.qty, rq.args);
             Send(ResponseId.PLAYER, mPlayer.player);
             Send(ResponseId.PLAYER_ITEM_LIST, mPlayer.items);
         }
@@ -234,9 +236,10 @@ namespace GameServer
         /// parameter_1 names (ResourceType) to the city, or to the gold; a buff item starts the buff
         /// parameter_1 names, for the time its other parameter gives, or lengthens it; a general exp
         /// item adds parameter_2 a piece to the generals' shared exp; a skin item gives its castle
-        /// skin. Other items have no effect here and are refused.
+        /// skin; the rebuild item rebuilds the satellite city its arguments (RebuildSatelliteCityItemArgs)
+        /// name as the type they give. Other items have no effect here and are refused.
         /// </summary>
-        private void UseItem(Dictionary<string, string> item, uint qty)
+        private void UseItem(Dictionary<string, string> item, uint qty, byte[] args)
         {
             switch (int.Parse(item["item_type"]))
             {
@@ -273,6 +276,9 @@ namespace GameServer
                     return;
                 case ITEM_TYPE_SKIN:
                     OwnCastleSkin(item, qty);
+                    return;
+                case ITEM_TYPE_REBUILD_SATELLITE_CITY:
+                    RebuildSatelliteCity(Serializer.Deserialize<RebuildSatelliteCityItemArgs>(new System.IO.MemoryStream(args ?? new byte[0])));
                     return;
                 default:
                     throw new Refusal(null, item["item_name"] + " has no use here");

@@ -90,7 +90,8 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The player gains exp, his level the highest of player_level his exp reaches.
+        /// The player gains exp, his level the highest of player_level his exp reaches; the city is
+        /// sent where the level unlocks a satellite city.
         /// </summary>
         private void AddExp(ulong exp)
         {
@@ -101,6 +102,10 @@ namespace GameServer
                 {
                     mPlayer.player.level = Math.Max(mPlayer.player.level, uint.Parse(level["level"]));
                 }
+            }
+            if (UnlockSatelliteCities())
+            {
+                Send(ResponseId.CITY, mPlayer.city);
             }
         }
 
