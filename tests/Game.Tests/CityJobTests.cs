@@ -118,6 +118,17 @@ public class CityJobTests : IClassFixture<GameAgainstServerFixture>, IDisposable
         return null;
     }
 
+    /// <summary>
+    /// Below the level that unlocks the first outer city, its spot tells that level.
+    /// </summary>
+    [Fact]
+    public void TheOuterCitysSpotBelowItsUnlockLevelTellsTheLevel()
+    {
+        Assert.True(App.ProxyMgr.PlayerProxy.player.level < 5);
+        Tap(Slot(104).gameObject);
+        Assert.Equal("The outer city opens at level 5.", Dialog<ConfirmationDialog>(GUIDialogId.Confirmation).lblConfirm.text);
+    }
+
     [Fact]
     public void AnEmptyBlockIsBuiltOnByItsTapAndItsBuildingStandsInItsPlace()
     {

@@ -258,6 +258,45 @@ public class SocialJobTests : IClassFixture<GameAgainstServerFixture>, IDisposab
     }
 
     /// <summary>
+    /// Level 5 unlocks the first outer city: its spot opens the create dialog, whose two types are
+    /// military (chosen first) and economy; built as an economy city (a second build refused), its
+    /// spot enters it, where the training pitch is built on its place 2, and its centre rebuilds it
+    /// as a military city.
+    /// </summary>
+    private void BuildTheOuterCity()
+    {
+        EngineHost.Tap(CityView.Current.transform.Find("BuildingsRoot/Slot_104").gameObject);
+        OuterCityCreateDialog create = Shown(() => UnityEngine.Object.FindObjectOfType<OuterCityCreateDialog>());
+        Assert.True(create.tglMilitary.value);
+        Tap(create.tglEconomy);
+        Assert.True(create.tglEconomy.value);
+        Tap(create.btnOk);
+        Assert.True(NetTests.RunUntil(() => App.ProxyMgr.OuterCityProxy.GetCityType(1) == SatelliteCityType.CITY_TYPE_ECONOMY, 5));
+        App.ProxyMgr.OuterCityProxy.BuildOuterCity(1, SatelliteCityType.CITY_TYPE_MILITARY);
+        TestSupport.Refused(mErrors.errors, RequestId.H_POST_BUILD_SATELLITE_CITY);
+
+        EngineHost.Tap(CityView.Current.transform.Find("BuildingsRoot/Slot_104").gameObject);
+        Assert.True(NetTests.RunUntil(() => OuterCityView.Current != null && !OuterCityView.Current.buildingManager.LoadingBuilding
+            && OuterCityView.Current.GetSlot(1001).building != null, 10));
+        Assert.Equal("secondary_economycenter", OuterCityView.Current.GetSlot(1001).building.building.name);
+        EngineHost.Tap(OuterCityView.Current.transform.Find("BuildingsRoot/Slot_2").gameObject);
+        Tap(Shown(() => UnityEngine.Object.FindObjectOfType<BuildingDetailDialog>()).btnUpgrade);
+        Assert.True(NetTests.RunUntil(() => mGame.Player.buildings.buildingList.Exists(b => b.slot == 1002 && b.name == "secondary_trainingpitch" && b.level == 1)
+            && OuterCityView.Current.GetSlot(1002).building != null && OuterCityView.Current.GetSlot(1002).building.building.level == 1, 5));
+        // Its centre's rebuild, the item bought and used, makes it a military city under the cloud,
+        // which lifts as the new centre stands.
+        EngineHost.Tap(OuterCityView.Current.transform.Find("BuildingsRoot/Slot_1").gameObject);
+        Tap(Shown(() => App.GUIMgr.MainChrome.cityInfoMenu.transform.Find("BaseBuildingInfoView(Clone)/menuGo/BuildingInfoMenu_2/btnMenu")));
+        Tap(Shown(() => UnityEngine.Object.FindObjectOfType<OuterResetDialog>()).btnOk);
+        Tap(Shown(() => UnityEngine.Object.FindObjectOfType<ItemConsumeDialog>()).transform.Find("buyAndUseGroup/btnBuyAndUse"));
+        Tap(Shown(() => UnityEngine.Object.FindObjectOfType<DoubleConfirmDialogTemp>()).transform.Find("btnConfirm"));
+        Assert.True(NetTests.RunUntil(() => App.ProxyMgr.OuterCityProxy.GetCityType(1) == SatelliteCityType.CITY_TYPE_MILITARY && OuterCityView.Current.GetSlot(1001).building != null
+            && OuterCityView.Current.GetSlot(1001).building.building.name == "secondary_militarycenter" && UnityEngine.Object.FindObjectOfType<GlobalCloudMask>() == null, 10));
+        GameUtils.SwitchToCityScene();
+        Assert.True(NetTests.RunUntil(() => App.SceneMgr.CurrentSceneId == SceneId.scn_city && CityView.Current != null && !CityView.Current.buildingManager.LoadingBuilding, 10));
+    }
+
+    /// <summary>
     /// The event menu's rank list channel shows the lock toaster below the unlock level the
     /// parameter table gives. Quests and game levels raise the player to it (on the way, quest 3's
     /// glory takes a glory rank, the general exp game level 3 gives levels a general up), and it
@@ -308,6 +347,7 @@ public class SocialJobTests : IClassFixture<GameAgainstServerFixture>, IDisposab
         WinGameLevel();
         ClaimQuest();
         Assert.Equal((uint)App.ProxyMgr.RankListProxy.FuncUnlockedLevel, App.ProxyMgr.PlayerProxy.player.level);
+        BuildTheOuterCity();
         // Past level 6 the combat centre's label moves on to level 7, whose challenge opens its squad.
         WinGameLevel();
         CombatCenterHUD hud = UnityEngine.Object.FindObjectOfType<HUDView>().HUDRoot.GetComponentInChildren<CombatCenterHUD>();
