@@ -60,6 +60,7 @@ public class ArenaDialog : GUIDialog
         UIEventListener.Get(btnRefresh.gameObject).onClick = go => CallbackRefreshOpponent();
         UIEventListener.Get(btnShop.gameObject).onClick = go => CallbackArenaShop();
         UIEventListener.Get(btnSquad.gameObject).onClick = go => CallbackSquad();
+        FTEMask.AddTrigger(FTETriggerDefine.ArenaSquadButton, btnSquad.gameObject);
         UIEventListener.Get(btnClose.gameObject).onClick = go =>
         {
             CallbackClose();

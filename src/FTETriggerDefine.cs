@@ -97,7 +97,7 @@ public class FTETriggerDefine
     public const string EventMenuQuest = "eventMenuChannelQuest";
     public const string EventMenuInventoryCommon = "eventMenuIncentoryCommon";
     public const string EventMenuMistoryShop = "eventMenuMistoryShop";
-    public const string EventMenuResearchSilverProduce = " eventMenuResearchSilverProduce";
+    public const string EventMenuResearchSilverProduce = "eventMenuResearchSilverProduce";
     public const string EventMenuGeneralPieces = "eventMenuGeneralPieces";
 
     /// <summary>

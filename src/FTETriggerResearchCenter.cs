@@ -79,7 +79,7 @@ public class FTETriggerResearchCenter : FTETriggerBaseTask
             new List<string>() { DI18n.T("trigger_fte.research.step_4") }));
         _steps.Add(new FTEStepNPCHide(FTEMask.Position.LeftBottom));
 
-        _steps.Add(new FTEGuideDialogClick(" eventMenuResearchSilverProduce",
+        _steps.Add(new FTEGuideDialogClick("eventMenuResearchSilverProduce",
             null, new Vector3()));
 
         _steps.Add(new FTEStepUIClick_Trigger("StartResearchSilverProduceButton"));

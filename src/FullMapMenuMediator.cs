@@ -6,7 +6,8 @@ using proto_structs;
 /// <summary>
 /// Joins the full-map menu to the layer settings: a toggle changes ApplicationProxy.setting_list
 /// and posts OnFullMapShowSettingUpdate with it; a new map target updates the coordinate; the back
-/// button takes the map back to the near view.
+/// button takes the map back to the near view. The map guides' triggers are the legend (its first
+/// layer) and the back button.
 /// </summary>
 public class FullMapMenuMediator : Mediator<FullMapMenu>
 {
@@ -38,6 +39,9 @@ public class FullMapMenuMediator : Mediator<FullMapMenu>
         }
         // The first target was posted before the menu stood: the tile the full map opened over.
         View.UpdateCoordInfo(App.GUIMgr.MainChrome.mapMenu.currentCoord);
+        // The map guides point at the layers' legend and go back to the near map by the button.
+        FTEMask.AddTrigger(FTETriggerDefine.MapGuideIllustration, View.toggleCapital.gameObject);
+        FTEMask.AddTrigger(FTETriggerDefine.MoveCityMapGoBtn, View.btnBack.gameObject);
     }
 
     void OnToggle(FullMapMenu.SettingType type, bool on)

@@ -17,6 +17,10 @@ public class ResearchInfoDialogMediator : Mediator<ResearchInfoDialog>
         View.SetData(_vo, GetState());
 
         UIEventListener.Get(View.buttonResearch.gameObject).onClick = go => SendUpgrade(common.RequestId.H_UPGRADE_RESEARCH);
+        if (_vo.nextLevelGDS != null && _vo.nextLevelGDS.research_param == "silver")
+        {
+            FTEMask.AddTrigger(FTETriggerDefine.StartResearchSilverProduceButton, View.buttonResearch.gameObject);
+        }
         UIEventListener.Get(View.buttonInstant.gameObject).onClick = go => SendUpgrade(common.RequestId.H_INSTANCE_UPGRADE_RESEARCH);
         UIEventListener.Get(View.buttonSpeedUp.gameObject).onClick = go => OpenSpeedUp();
         UIEventListener.Get(View.buttonFree.gameObject).onClick = go => OpenSpeedUp();

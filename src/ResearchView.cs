@@ -5,7 +5,7 @@ using UnityEngine;
 /// <summary>
 /// The research tree: a tab a research category, and the researches of the chosen one with their
 /// levels (ResearchProxy); a tap on a research goes to hdlSlotClicked, on a tab to
-/// hdlToggleClicked.
+/// hdlToggleClicked. The research that produces silver is the research centre guide's trigger.
 /// </summary>
 public class ResearchView : GUIView
 {
@@ -43,6 +43,10 @@ public class ResearchView : GUIView
         for (int i = 0; i < slots.Count; i++)
         {
             slots[i].SetData(vos[i], hdlSlotClicked);
+            if (vos[i].nextLevelGDS != null && vos[i].nextLevelGDS.research_param == "silver")
+            {
+                FTEMask.AddTrigger(FTETriggerDefine.EventMenuResearchSilverProduce, slots[i].gameObject);
+            }
         }
     }
 

@@ -12,6 +12,7 @@ local H_CLAIM_DAILY_KINGDOM_QUEST_REWARD = 3309
 local CAN_CLAIM = "2" -- ClaimButtonStatus
 local COMPLETED, OFFERED = "2", "4" -- DailyKingdomQuestStatus: done, and offered to take
 local FINISH = "1" -- DailyKingdomQuestProxy.RewardState: reached and not claimed
+local KINGDOM_QUEST = 5 -- TriggerFTE: the guide a level-up leaves to this screen's opening
 local page = "active"
 
 local refresh = Layout.WhileOpen(NAME, function(layout)
@@ -74,6 +75,7 @@ CSEventHandlers.dailyActivity = function(args)
     end
     showPage(arg or page)
     refresh()
+    FTETriggerCondition.StartPreparedFTE(KINGDOM_QUEST)
 end
 
 ListenCSEvent(EventId.DailyActivityQuestUpdate, refresh)
