@@ -233,9 +233,12 @@ public class CityJobTests : IClassFixture<GameAgainstServerFixture>, IDisposable
         ResearchView view = EventMenuView<ResearchView>();
         ResearchSlotItem slot = view.slotGrid.GetComponentInChildren<ResearchSlotItem>();
         Assert.Equal("0/3", slot.lblLevel.text);
+        // The silver research and its research button are the research centre guide's triggers.
+        AssertTrigger(FTETriggerDefine.EventMenuResearchSilverProduce, slot);
         Tap(slot.gameObject);
         GDSKit.research cost = GDSKit.research.GetInstance("research_1", 1);
         ulong[] left = Resources();
+        AssertTrigger(FTETriggerDefine.StartResearchSilverProduceButton, Dialog<ResearchInfoDialog>(GUIDialogId.ResearchInfo).buttonResearch);
         Tap(Dialog<ResearchInfoDialog>(GUIDialogId.ResearchInfo).buttonResearch.gameObject);
         // The research takes the food, wood and silver its level lists.
         ulong[] paid = { left[0] - (ulong)cost.need_food, left[1] - (ulong)cost.need_wood, left[2] - (ulong)cost.need_silver };

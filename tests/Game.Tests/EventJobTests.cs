@@ -86,6 +86,36 @@ public class EventJobTests : IClassFixture<GameAgainstServerFixture>, System.IDi
     }
 
     /// <summary>
+    /// The kingdom quest guide a level-up picks opens the daily activity on its kingdom page, which
+    /// starts the guide; its assistant's lines tapped through, it ends on that page.
+    /// </summary>
+    [Fact]
+    public void TheKingdomQuestGuideStartsOnTheDailyActivitysKingdomPageAndEndsThere()
+    {
+        try
+        {
+            typeof(FTETriggerCondition).GetMethod("PrepareDoFTE", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static)
+                .Invoke(null, new object[] { TriggerFTE.KingdomQuest });
+            FTEMask mask = null;
+            Assert.True(NetTests.RunUntil(() => (mask = UnityEngine.Object.FindObjectOfType<FTEMask>()) != null, 5));
+            Assert.Equal(TriggerFTE.NONE, FTETriggerCondition.prepareToDoFTE);
+            Assert.True(NetTests.RunUntil(() => mask.typing.GetComponent<UILabel>().text == "trigger_fte.daily_quest.step_1", 5));
+            Assert.True(NetTests.RunUntil(() =>
+            {
+                if (mask != null && mask.npc.gameObject.activeInHierarchy && Time.frameCount % 15 == 0)
+                    EngineHost.Tap(mask.npc.gameObject);
+                return mask == null;
+            }, 20));
+            Assert.True(Child(Layout("dailyActivityLayout"), "pageKingdom").activeSelf);
+        }
+        finally
+        {
+            App.GUIMgr.CloseLuaLayout("dailyActivityLayout");
+            EngineHost.RunFrame();
+        }
+    }
+
+    /// <summary>
     /// Each Lua screen opens from the post the C# side makes for it, with the arguments it posts.
     /// </summary>
     [Theory]
@@ -202,6 +232,7 @@ public class EventJobTests : IClassFixture<GameAgainstServerFixture>, System.IDi
         ArenaProxy proxy = App.ProxyMgr.ArenaProxy;
         App.GUIMgr.OpenDialog(GUIDialogId.Arena, null);
         ArenaDialog arena = Dialog<ArenaDialog>(GUIDialogId.Arena);
+        AssertTrigger(FTETriggerDefine.ArenaSquadButton, arena.btnSquad);
         Assert.True(NetTests.RunUntil(() => arena.opponentGrid.GetComponentInChildren<ArenaOpponentItem>() != null, 10));
         ArenaOpponentItem robot = arena.opponentGrid.GetComponentInChildren<ArenaOpponentItem>();
         Assert.Equal(DI18n.T("dialog.arena.robot.name"), robot.labelName.text);

@@ -83,6 +83,9 @@ public partial class MapJobTests
             MapTileShellSuperPVE[] supers = MapView.Current.GetComponentsInChildren<MapTileShellSuperPVE>();
             CityInfoMenuItem attack = TileMenuItem<MapSuperPVESpaceInfoView>(supers[0].coord, v => v.menuGo);
             Assert.Equal("1", App.GUIMgr.MainChrome.GetComponentInChildren<MapSuperPVESpaceInfoView>().lblAttackTimes.text);
+            // The attack item is the super PvE guide's trigger.
+            Assert.True(NetTests.RunUntil(() => attack.GetComponent<FTETrigger>() != null, 5));
+            AssertTrigger(FTETriggerDefine.MapPVESpaceInfoViewAttackButton, attack);
             Tap(attack.btnMenu.gameObject);
             Tap(Dialog<PVESquadInfoDialog>(GUIDialogId.PVESquadInfo).btnAttack.gameObject);
             Assert.True(NetTests.RunUntil(() => App.ProxyMgr.RaidRecordProxy.SuperPveRaidProcess == 1, 60));

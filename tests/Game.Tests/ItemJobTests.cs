@@ -274,6 +274,9 @@ public class ItemJobTests : IClassFixture<GameAgainstServerFixture>, System.IDis
         Transform layout = Find(App.GUIMgr.uiContainer.transform, "luckyDrawLayout(Clone)").transform;
         Tap(Find(layout, "pageDraw/btnDrawFree"));
         DropItem drawn = Find(layout, "pageDraw/objResult/gridResult/dropItemTemplate(Clone)").GetComponent<DropItem>();
+        // A guide's post of the draw its tap made shows that draw and makes no other.
+        App.EventMgr.PostLuaEvent("luckyDrawFTEDraw", null);
+        EngineHost.RunFor(1f);
         // One of the pond's drop list, taken from the day's free draw.
         Assert.Contains(drawn.lblName.text, new[] { "item.food_1000.name", "item.buff_gather_1.name", "general.general_2.name", "general.general_3.name" });
         Assert.Equal(0u, mGame.Player.luckyDrawPonds.pondInfoList[0].freeTimes);

@@ -73,6 +73,16 @@ public partial class MapJobTests : IClassFixture<GameAgainstServerFixture>, Syst
             Assert.NotNull(info);
             Assert.Equal("X:" + mGame.Player.city.x + " Y:" + mGame.Player.city.y, info.lblCoord.text);
             App.GUIMgr.MainChrome.CloseCityInfoView();
+
+            // Zoomed out, the full map's legend (which an arrow marks) and its back button are the
+            // map guide's triggers; the back button comes back to the near map.
+            Tap(Menu("MapMenu").Find("btnTopMap").gameObject);
+            FullMapMenu full = null;
+            Assert.True(NetTests.RunUntil(() => (full = App.GUIMgr.MainChrome.GetComponentInChildren<FullMapMenu>()) != null && MapView.Current.State == MapView.LodState.Lod1, 10));
+            Assert.Equal(FTETriggerDefine.MapGuideIllustration, full.toggleCapital.GetComponent<FTETrigger>().triggerName);
+            AssertTrigger(FTETriggerDefine.MoveCityMapGoBtn, full.btnBack);
+            Tap(full.btnBack.gameObject);
+            Assert.True(NetTests.RunUntil(() => MapView.Current.State == MapView.LodState.Lod0, 10));
         }
         finally
         {

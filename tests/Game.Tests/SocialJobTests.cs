@@ -205,6 +205,9 @@ public class SocialJobTests : IClassFixture<GameAgainstServerFixture>, IDisposab
         CloseEventMenu();
         Tap(App.GUIMgr.MainChrome.GetComponentInChildren<PlayerInfoMenu>().playerHead.transform);
         PlayerInfoDialog info = Shown(() => UnityEngine.Object.FindObjectOfType<PlayerInfoDialog>());
+        // The head and the glory button are the nobility guide's triggers.
+        TestSupport.AssertTrigger(FTETriggerDefine.NobilityClickPlayerHead, App.GUIMgr.MainChrome.GetComponentInChildren<PlayerInfoMenu>().playerHead.transform);
+        TestSupport.AssertTrigger(FTETriggerDefine.NobilityClickNobilityButton, info.btnEnterGlory);
         Assert.True(NetTests.RunUntil(() => info.lblAllianceTag.text == "[KNT]" && info.lblAllianceName.text == "Knights", 5));
     }
 

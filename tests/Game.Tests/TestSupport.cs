@@ -109,6 +109,17 @@ static class TestSupport
     }
 
     /// <summary>
+    /// The object is the guide trigger of that name, whose hollow a guide can place (the rect needs
+    /// its collider).
+    /// </summary>
+    public static void AssertTrigger(string name, UnityEngine.Component target)
+    {
+        FTETrigger trigger = target.GetComponent<FTETrigger>();
+        Assert.Equal(name, trigger.triggerName);
+        trigger.GetScreenRect();
+    }
+
+    /// <summary>
     /// The one request refused since the last look is the one error the client logs, taken off
     /// the errors the test class heard.
     /// </summary>

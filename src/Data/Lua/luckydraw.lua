@@ -1,16 +1,18 @@
 -- The lucky draw (the gacha building, the general view, the guides), posted luckyDrawShow: the
--- ponds' page, whose open button turns to the draw page, or with true the draw page at once. The
--- draw page draws one (free while the pond has a free draw) or ten, and goes back to the ponds.
+-- ponds' page, whose open button opens the draw page over it, or with true the draw page at once
+-- (the ponds' page beneath, whose open button the lucky draw guide finds after the gacha
+-- building's tap). The draw page draws one (free while the pond has a free draw) or ten, and goes
+-- back to the ponds.
 -- The guides tap through it by its triggers, and post the open button's tap (luckyDrawFTE), the
--- draws (luckyDrawFTEDraw, luckyDrawFTEDrawTen) and, before their assistant speaks over the
--- drawn result, luckyDrawFTENPC, which puts the result away. What a draw gave comes in
+-- draws their tap on a draw button made (luckyDrawFTEDraw, luckyDrawFTEDrawTen: the result shown,
+-- no second draw) and, before their assistant speaks over the drawn result, luckyDrawFTENPC,
+-- which puts the result away. What a draw gave comes in
 -- LUCKY_DRAW_RECORDS (its rewards: name, number, type), shown as drop items in the result, a
 -- general drawn also with his toaster.
 local NAME = "luckyDrawLayout"
 local H_DRAW_LUCKY, LUCKY_DRAW_RECORDS = 3100, 66
 
 local function showPage(layout, draw)
-    Layout.Show(layout, "pagePond", not draw)
     Layout.Show(layout, "pageDraw", draw)
     Layout.Show(layout, "objResult", false)
 end
@@ -39,13 +41,12 @@ CSEventHandlers.luckyDrawFTE = function()
     showPage(Layout.Find(NAME), true)
 end
 
-CSEventHandlers.luckyDrawFTEDraw = function()
-    draw(1)
+local function showResult()
+    Layout.Show(Layout.Find(NAME), "objResult", true)
 end
 
-CSEventHandlers.luckyDrawFTEDrawTen = function()
-    draw(10)
-end
+CSEventHandlers.luckyDrawFTEDraw = showResult
+CSEventHandlers.luckyDrawFTEDrawTen = showResult
 
 CSEventHandlers.luckyDrawFTENPC = function()
     Layout.Show(Layout.Find(NAME), "objResult", false)
