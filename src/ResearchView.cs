@@ -27,6 +27,15 @@ public class ResearchView : GUIView
             int index = i;
             tabs[i].lblName.text = DI18n.T("research.sort." + categories[i]);
             UIEventListener.Get(tabs[i].gameObject).onClick = go => hdlToggleClicked(index);
+            // The research guides focus the troop and the resource tab.
+            if (categories[i] == "troop")
+            {
+                FTEMask.AddTrigger(FTETriggerDefine.UpgradeTroopResearchButton, tabs[i].gameObject);
+            }
+            else if (categories[i] == "resource")
+            {
+                FTEMask.AddTrigger(FTETriggerDefine.UpgradeResourceResearchButton, tabs[i].gameObject);
+            }
         }
         SetData(selectedIndex);
     }
