@@ -10,6 +10,8 @@ public class PlayerGloryMediator : Mediator<PlayerGloryDialog>
         View.SetTexts(DI18n.T("dialog.glory.title"), DI18n.T("dialog.glory.desc"), DI18n.T("button.upgrade"));
         View.hdlOk = () => ScreenRequests.SendEmpty(common.RequestId.H_PUT_UPGRADE_FEATS_LEVEL);
         UIEventListener.Get(View.btnBuy.gameObject).onClick = go => App.GUIMgr.OpenDialog(GUIDialogId.GloryBuyDialog, GUIDialogId.PlayerGloryDialog);
+        // The glory exchange guide (desireGloryExchange) focuses the buy button.
+        FTEMask.AddTrigger(FTETriggerDefine.playerInfoMenuBuyGroly, View.btnBuy.gameObject);
         AddListener(EventId.PlayerUpdate, param1 => Refresh());
         Refresh();
     }
