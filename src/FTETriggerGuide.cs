@@ -149,7 +149,7 @@ public class FTETriggerGuide_boringEventHall : FTETriggerBaseTask
         }));
 
         _steps.Add(new FTEStepNPCShow(FTEMask.Position.LeftBottom, FTEStepNPCShow.NPCType.Assistant));
-        _steps.Add(new FTEStepNPCSpeak(FTEMask.Position.LeftBottom, new List<string> { DI18n.T("dialog.guide_book.boring_event_hall.desc") }));
+        _steps.Add(new FTEStepNPCSpeak(FTEMask.Position.LeftBottom, new List<string> { DI18n.T(speak_string) }));
     }
 }
 

@@ -40,7 +40,7 @@ public class GuideDialog : GUIDialog {
                 //初始化二级菜单
                 for (int j = 0; j < obj.guide_book_low_hierarchy_id.Count; j++)
                 {
-                    if (GDSKit.guide_book.GetInstance(obj.guide_book_low_hierarchy_id[j]).guide_book_name.Equals(TriggerFTE.specialGrowthFund))
+                    if (GDSKit.guide_book.GetInstance(obj.guide_book_low_hierarchy_id[j]).guide_book_name.Equals(TriggerFTE.specialGrowthFund.ToString()))
                     {
                         if(!App.ProxyMgr.ActivityGrowthFundProxy.IsOpen())
                         {
@@ -48,7 +48,7 @@ public class GuideDialog : GUIDialog {
                             continue;
                         }
                     }
-                    else if(GDSKit.guide_book.GetInstance(obj.guide_book_low_hierarchy_id[j]).guide_book_name.Equals(TriggerFTE.specialPayment))
+                    else if(GDSKit.guide_book.GetInstance(obj.guide_book_low_hierarchy_id[j]).guide_book_name.Equals(TriggerFTE.specialPayment.ToString()))
                     {
                         if (AppEnv.ClosePayment)
                         {
