@@ -1,7 +1,8 @@
 // Stand-in for the Unity engine: coroutines and what they can wait on. A coroutine runs until its
 // first yield when started, then resumes each frame once what it yielded is over: null (the next
 // frame), WaitForSeconds (game time), WaitForEndOfFrame, another Coroutine, an AsyncOperation, or a
-// nested IEnumerator (run to its end first; CustomYieldInstruction is one).
+// nested IEnumerator (run to its end first, the caller going on the next frame if it ended as it
+// started; CustomYieldInstruction is one).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -75,6 +76,9 @@ namespace UnityEngine
         // Runs the routine until it yields something to wait on or ends.
         internal void Step()
         {
+            // The nested routines started in this step: one that ends before it waits on anything
+            // hands back to its caller on the next frame, as the engine's do.
+            int startedNow = 0;
             while (!m_Done)
             {
                 if (m_Stack.Count == 0) { m_Done = true; return; }
@@ -83,9 +87,14 @@ namespace UnityEngine
                 try { moved = top.MoveNext(); }
                 catch (Exception e) { Debug.LogException(e); Stop(); return; }
                 if (m_Done) return;
-                if (!moved) { m_Stack.Pop(); continue; }
+                if (!moved)
+                {
+                    m_Stack.Pop();
+                    if (startedNow > 0) { m_Wait = null; m_WaitFrame = Time.frameCount; return; }
+                    continue;
+                }
                 object y = top.Current;
-                if (y is IEnumerator nested) { m_Stack.Push(nested); continue; }
+                if (y is IEnumerator nested) { m_Stack.Push(nested); startedNow++; continue; }
                 m_Wait = y;
                 m_WaitFrame = Time.frameCount;
                 if (y is WaitForSeconds w) m_ResumeAt = Time.time + w.m_Seconds;

@@ -197,6 +197,56 @@ public class ItemJobTests : IClassFixture<GameAgainstServerFixture>, System.IDis
     }
 
     /// <summary>
+    /// The go button of the guide book's entry of that name (null if the book leaves it out).
+    /// </summary>
+    private static GameObject GuideBookEntry(GuideDialog book, string name)
+    {
+        UILabel title = System.Array.Find(book.GetComponentsInChildren<UILabel>(), l => l.text == "dialog.guide_book." + name + ".name");
+        return title == null ? null : title.transform.parent.Find("btnGoGuide").gameObject;
+    }
+
+    /// <summary>
+    /// The guide book, from the chrome's top-left menu, leaves out the payment while payment is
+    /// closed; an entry locked below its unlock's level shows the lock and starts nothing; the
+    /// treasure's entry starts its guide, which opens the shop, points at the bag and its common
+    /// items, and speaks its line.
+    /// </summary>
+    [Fact]
+    public void TheGuideBooksEntryStartsItsGuideWhichRunsToItsEnd()
+    {
+        AppEnv.ClosePayment = true;
+        GuideDialog book;
+        try
+        {
+            Tap(App.GUIMgr.MainChrome.GetComponentInChildren<StrongerGuideMenu>().gameObject);
+            book = Dialog<GuideDialog>(GUIDialogId.StrongerGuide);
+        }
+        finally
+        {
+            AppEnv.ClosePayment = false;
+        }
+        Assert.Null(GuideBookEntry(book, "specialPayment"));
+        Assert.NotNull(GuideBookEntry(book, "specialVip"));
+
+        Tap(GuideBookEntry(book, "developSecondary"));
+        Assert.NotNull(System.Array.Find(Object.FindObjectsOfType<TextToaster>(), t => t.lblDesc.text == DI18n.T("toaster.guide_book.lock")));
+        Assert.Null(SingleInstanceComponent<FTEMask>.Get());
+
+        Tap(GuideBookEntry(book, "boringTreasure"));
+        ItemShopView shop = Chrome("EventMenuClick(Clone)/subViewContent/ItemShopView(Clone)").GetComponent<ItemShopView>();
+        FTEMask mask = SingleInstanceComponent<FTEMask>.Get();
+        Assert.NotNull(mask);
+        Tap(shop.btnInventory);
+        Tap(mask.GetTrigger("eventMenuIncentoryCommon").gameObject);
+        UILabel line = mask.typing.GetComponent<UILabel>();
+        Assert.True(NetTests.RunUntil(() => line.text == DI18n.T("dialog.guide_book.boring_treasure.desc"), 5));
+        Tap(mask.npc.gameObject);
+        Assert.True(NetTests.RunUntil(() => SingleInstanceComponent<FTEMask>.Get() == null, 5));
+        Tap(Chrome("EventMenuClick(Clone)/mask"));
+        Assert.True(NetTests.RunUntil(() => !App.GUIMgr.MainChrome.eventMenu.Activated, 5));
+    }
+
+    /// <summary>
     /// The fortress's instant upgrade takes the gold its detail shows, and no food, wood or silver.
     /// At the level block 32 unlocks at, the block's first tap gives it its building to build.
     /// </summary>

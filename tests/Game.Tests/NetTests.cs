@@ -490,6 +490,8 @@ public class TutorialTests : IDisposable
     {
         GameObject go = null;
         Assert.True(NetTests.RunUntil(() => (go = GameObject.Find(path)) != null, 30));
+        // A screen goes on opening for a few frames after its objects are there.
+        EngineHost.RunFor(0.2f);
         EngineHost.Tap(go);
     }
 
