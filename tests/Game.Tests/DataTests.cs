@@ -111,9 +111,9 @@ public class DataTests
 
     /// <summary>
     /// After the tutorial (its two game levels and quest 1), the quests claimed in their order, each
-    /// game level won just before the quest that asks for it, raise the player one level a claim,
-    /// from 3 to 7, and the game levels none: only a quest's reward toaster starts the next guide of
-    /// function_unlock, one a level-up.
+    /// game level won just before the quest that asks for it and the rest after the last claim,
+    /// raise the player one level a claim, from 3 to 15, and the game levels none: each quest's
+    /// reward toaster starts the next guide of function_unlock, one a level-up.
     /// </summary>
     [Fact]
     public void AfterTheTutorialTheQuestsClaimsNotTheGameLevelsRaiseThePlayerOneLevelEach()
@@ -123,21 +123,26 @@ public class DataTests
         Func<float, int> level = exp => player_level.Find(l => l.player_exp <= exp).Max(l => l.level);
         float exp = game_level.GetInstance(1).exp_drop + game_level.GetInstance(2).exp_drop + quest.GetInstance(1).quest_reward_exp;
         int won = 2;
-        var ups = new System.Collections.Generic.List<int>();
-        foreach (quest claimed in quest.Find(q => q.quest_id != 1).OrderBy(q => q.quest_order))
+        Action<int> winTo = last =>
         {
-            for (; claimed.quest_type == "game_level" && won < claimed.quest_target_param1; won++)
+            for (; won < last; won++)
             {
                 int before = level(exp);
                 exp += game_level.GetInstance(won + 1).exp_drop;
                 Assert.Equal(before, level(exp));
             }
+        };
+        var ups = new System.Collections.Generic.List<int>();
+        foreach (quest claimed in quest.Find(q => q.quest_id != 1).OrderBy(q => q.quest_order))
+        {
+            if (claimed.quest_type == "game_level")
+                winTo(claimed.quest_target_param1);
             int was = level(exp);
             exp += claimed.quest_reward_exp;
-            if (level(exp) > was)
-                ups.Add(level(exp) - was);
+            ups.Add(level(exp) - was);
         }
-        Assert.Equal(new[] { 1, 1, 1, 1, 1 }, ups);
+        winTo(game_level.GetCount() - 1);
+        Assert.Equal(Enumerable.Repeat(1, quest.GetCount() - 1), ups);
     }
 
     [Fact]

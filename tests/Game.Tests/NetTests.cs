@@ -546,8 +546,8 @@ public class TutorialTests : IDisposable
         object step = (object)UnityEngine.Object.FindObjectOfType<FTEModule>() ?? typeof(GUIMgr).GetField("_nowFte", Private).GetValue(App.GUIMgr);
         for (object inner = step; inner != null; inner = inner.GetType().GetField("_curStep", Private)?.GetValue(inner))
             step = inner;
-        FTETrigger trigger = step is FTEStepUIClick_Trigger
-            ? mask.GetTrigger((string)typeof(FTEStepUIClick_Trigger).GetField("triggerName", Private).GetValue(step)) : null;
+        FTETrigger trigger = step is FTEStepUIClick_Trigger || step is FTEGuideDialogClick
+            ? mask.GetTrigger((string)step.GetType().GetField("triggerName", Private).GetValue(step)) : null;
         // A button that cannot be pressed takes no tap: the step that waits on any tap takes the
         // hollow's.
         return trigger != null && (trigger.GetComponent<UIButton>() == null || trigger.GetComponent<UIButton>().isEnabled) ? trigger.gameObject : null;
@@ -713,26 +713,20 @@ public class TutorialTests : IDisposable
         Assert.Equal("0/1", Utils.FindChild(plot, "lblProgress").GetComponent<UILabel>().text);
         App.GUIMgr.CloseLuaLayout("plotLayout");
 
-        // Quests 2 (the farm) and 3 (the fortress raised to 2) claimed from the quest menu raise
-        // the player to level 3; his toaster gone, function_unlock's first guide, the generals'
-        // enhancement, opens their enhance tab, is tapped through to its end, and the event menu
-        // closes by its mask.
-        ClaimFromTheQuestMenu();
-        EngineHost.Tap(CityView.Current.GetSlot(1).gameObject);
-        TapWhenShown("GUIMgr(Clone)/chromeContainer/MainChrome(Clone)/CityInfoMenu(Clone)/BaseBuildingInfoView(Clone)/menuGo/BuildingInfoMenu_1/btnMenu");
-        TapWhenShown("GUIMgr(Clone)/dialogContainer/DialogTemplate_FadeInAndOut(Clone)/BuildingDetailDialog(Clone)/btnUpgrade");
-        Assert.True(NetTests.RunUntil(() => App.ProxyMgr.CityProxy.GetBuilding(1).level == 2, 5));
+        // Quest 2 (the farm) claimed from the quest menu raises the player to level 3; his toaster
+        // gone, function_unlock's first guide, the world map's, is tapped through to its end (on
+        // the map and back in the city), where a building's menu opens its detail.
         ClaimFromTheQuestMenu();
         Assert.Equal(3u, App.ProxyMgr.PlayerProxy.player.level);
         Assert.True(NetTests.RunUntil(() =>
         {
             TapTheTutorial();
-            return App.ProxyMgr.ApplicationProxy.CheckTriggerFTERecord(TriggerFTE.GeneralEnhancement.ToString())
-                && UnityEngine.Object.FindObjectOfType<FTEMask>() == null;
-        }, 30));
-        Assert.NotNull(UnityEngine.Object.FindObjectOfType<GeneralEnhancement>());
-        TapWhenShown("GUIMgr(Clone)/chromeContainer/MainChrome(Clone)/EventMenuClick(Clone)/mask");
-        Assert.True(NetTests.RunUntil(() => UnityEngine.Object.FindObjectOfType<GeneralManageView>() == null, 5));
+            return App.ProxyMgr.ApplicationProxy.CheckTriggerFTERecord(TriggerFTE.MapSceneUnlock.ToString())
+                && UnityEngine.Object.FindObjectOfType<FTEMask>() == null && CityView.Current != null && !CityView.Current.buildingManager.LoadingBuilding;
+        }, 60));
+        EngineHost.Tap(CityView.Current.GetSlot(1).gameObject);
+        TapWhenShown("GUIMgr(Clone)/chromeContainer/MainChrome(Clone)/CityInfoMenu(Clone)/BaseBuildingInfoView(Clone)/menuGo/BuildingInfoMenu_1/btnMenu");
+        Assert.True(NetTests.RunUntil(() => UnityEngine.Object.FindObjectOfType<BuildingDetailDialog>() != null, 5));
         Assert.Empty(mErrors);
     }
 

@@ -344,13 +344,11 @@ public class SocialJobTests : IClassFixture<GameAgainstServerFixture>, IDisposab
         Assert.True(NetTests.RunUntil(() => App.ProxyMgr.GeneralProxy.GetGeneral(general.id).level == general.level + 1, 5));
         CloseEventMenu();
 
-        ClaimQuest();
-        WinGameLevel();
-        ClaimQuest();
         Assert.Equal((uint)App.ProxyMgr.RankListProxy.FuncUnlockedLevel, App.ProxyMgr.PlayerProxy.player.level);
         BuildTheOuterCity();
-        WinGameLevel();
         ClaimQuest();
+        WinGameLevel();
+        WinGameLevel();
         // Past level 6 the combat centre's label moves on to level 7, whose challenge opens its squad.
         WinGameLevel();
         CombatCenterHUD hud = UnityEngine.Object.FindObjectOfType<HUDView>().HUDRoot.GetComponentInChildren<CombatCenterHUD>();
@@ -365,7 +363,7 @@ public class SocialJobTests : IClassFixture<GameAgainstServerFixture>, IDisposab
         WinGameLevel();
         Assert.True(NetTests.RunUntil(() => hud.labelCurrentLevel.text == "10", 5));
         PVESquadInfoDialog last = ChallengeGameLevel();
-        Assert.Equal(DI18n.T("dialog.game_level.need_player_level", new Dictionary<string, object> { { "player_level", "8" } }), last.attackNeedPlayerLv.text);
+        Assert.Equal(DI18n.T("dialog.game_level.need_player_level", new Dictionary<string, object> { { "player_level", "16" } }), last.attackNeedPlayerLv.text);
         Tap(last.btnAttack);
         EngineHost.RunFor(1f);
         Assert.Equal(9u, mGame.Player.player.completedChapter);
