@@ -212,6 +212,10 @@ public class EventJobTests : IClassFixture<GameAgainstServerFixture>, System.IDi
             Tap(opponent.buttonFight.gameObject);
             Assert.True(NetTests.RunUntil(() => played, 10));
             Assert.Equal(10u, App.ProxyMgr.ArenaProxy.arenaFightInfo.lastRank);
+            // The battle is played to its result and left, its cloud lifting, before the next fight.
+            Assert.True(NetTests.RunUntil(() => App.GUIMgr.GetDialog(GUIDialogId.BattleResult) != null, 30));
+            Tap(Dialog<BattleResultDialog>(GUIDialogId.BattleResult).btnOk.gameObject);
+            Assert.True(NetTests.RunUntil(() => App.GUIMgr.GetDialog(GUIDialogId.Arena) != null && UnityEngine.Object.FindObjectOfType<GlobalCloudMask>() == null, 30));
         }
         finally
         {
