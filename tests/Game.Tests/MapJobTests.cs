@@ -74,6 +74,17 @@ public partial class MapJobTests : IClassFixture<GameAgainstServerFixture>, Syst
             Assert.Equal("X:" + mGame.Player.city.x + " Y:" + mGame.Player.city.y, info.lblCoord.text);
             App.GUIMgr.MainChrome.CloseCityInfoView();
 
+            // The map's illustration button lists the map's kinds, the first selected; a tap on
+            // another row selects it and shows its description.
+            Tap(Menu("MapGuideMenu").gameObject);
+            MapSceneGuideView guide = TestSupport.Dialog<MapSceneGuideView>(GUIDialogId.MapSceneGuide);
+            Assert.Equal("City", GuideSelected(guide).lbl_name.text);
+            MapSceneGuideItem[] rows = guide.guide_list_view.GetComponentsInChildren<MapSceneGuideItem>();
+            Tap(rows[2].gameObject);
+            Assert.Equal(rows[2], GuideSelected(guide));
+            Assert.Equal("The dead hold this space.", guide.tips_anchor.GetComponentInChildren<MapSceneTipsInfo>().content.text);
+            Tap(guide.btn_close.gameObject);
+
             // Zoomed out, the full map's legend (which an arrow marks) and its back button are the
             // map guide's triggers; the back button comes back to the near map.
             Tap(Menu("MapMenu").Find("btnTopMap").gameObject);
@@ -88,6 +99,16 @@ public partial class MapJobTests : IClassFixture<GameAgainstServerFixture>, Syst
         {
             LeaveMap();
         }
+    }
+
+    /// <summary>
+    /// The illustration dialog's one selected row, once it lists every row of the table.
+    /// </summary>
+    internal static MapSceneGuideItem GuideSelected(MapSceneGuideView guide)
+    {
+        MapSceneGuideItem[] rows = guide.guide_list_view.GetComponentsInChildren<MapSceneGuideItem>();
+        Assert.Equal(GDSKit.world_map_illustration.GetCount(), rows.Length);
+        return Assert.Single(rows, row => row.obj_select_item.activeSelf);
     }
 
     internal static void EnterMap()

@@ -717,15 +717,21 @@ public class TutorialTests : IDisposable
 
         // Quest 2 (the farm) claimed from the quest menu raises the player to level 3; his toaster
         // gone, function_unlock's first guide, the world map's, is tapped through to its end (on
-        // the map and back in the city), where a building's menu opens its detail.
+        // the map, where its illustration dialog lists the map's kinds, the first selected, and
+        // back in the city), where a building's menu opens its detail.
         ClaimFromTheQuestMenu();
         Assert.Equal(3u, App.ProxyMgr.PlayerProxy.player.level);
+        string illustrated = null;
         Assert.True(NetTests.RunUntil(() =>
         {
+            MapSceneGuideView guide = UnityEngine.Object.FindObjectOfType<MapSceneGuideView>();
+            if (illustrated == null && guide != null && guide.lbl_title.text != "")
+                illustrated = MapJobTests.GuideSelected(guide).lbl_name.text;
             TapTheTutorial();
             return App.ProxyMgr.ApplicationProxy.CheckTriggerFTERecord(TriggerFTE.MapSceneUnlock.ToString())
                 && UnityEngine.Object.FindObjectOfType<FTEMask>() == null && CityView.Current != null && !CityView.Current.buildingManager.LoadingBuilding;
         }, 60));
+        Assert.Equal("City", illustrated);
         EngineHost.Tap(CityView.Current.GetSlot(1).gameObject);
         TapWhenShown("GUIMgr(Clone)/chromeContainer/MainChrome(Clone)/CityInfoMenu(Clone)/BaseBuildingInfoView(Clone)/menuGo/BuildingInfoMenu_1/btnMenu");
         Assert.True(NetTests.RunUntil(() => UnityEngine.Object.FindObjectOfType<BuildingDetailDialog>() != null, 5));
