@@ -176,6 +176,14 @@ public class CityJobTests : IClassFixture<GameAgainstServerFixture>, IDisposable
         Assert.Equal((level + 1).ToString(), InfoMenu().basicBuildingInfoView.lblLevel.text);
         Assert.Equal("building_farm_" + (level + 1) + "_1(Clone)", Standing(farm).name);
         Assert.Single(Slot(farm).GetComponentsInChildren<CityBuilding>());
+
+        // The builder's row opens the building list, each building a row with its next level: the
+        // wall's 3 too, past its table's old last row.
+        App.GUIMgr.MainChrome.CloseCityInfoView();
+        Tap(App.GUIMgr.MainChrome.transform.Find("JobMenu(Clone)/grid/JobTemplate(Clone)/collider").gameObject);
+        BuildingListItem[] rows = Dialog<BuildingListDialog>(GUIDialogId.BuildingList).gridView.GetComponentsInChildren<BuildingListItem>();
+        Assert.DoesNotContain(rows, r => string.IsNullOrEmpty(r.labelLevelNext.text));
+        Assert.Contains(rows, r => r.labelName.text == "building.wall.name" && r.labelLevelNext.text == "3");
     }
 
     [Fact]

@@ -65,9 +65,9 @@ public class DataTests
 
         Assert.Equal(60000, city_building.GetInstance("fortress", 2).need_time);
         Assert.True(city_building.HasInstance("farm", 1));
-        Assert.False(city_building.HasInstance("farm", 9));
-        Assert.Throws<Exception>(() => city_building.GetInstance("farm", 9));
-        Assert.Equal(3, city_building.Find(b => b.name == "fortress").Count);
+        Assert.False(city_building.HasInstance("farm", 26));
+        Assert.Throws<Exception>(() => city_building.GetInstance("farm", 26));
+        Assert.Equal(25, city_building.Find(b => b.name == "fortress").Count);
 
         troop_stats infantry = troop_stats.Find(t => t.troop_name == "infantry").Single();
         var need = infantry.need_building.Single();

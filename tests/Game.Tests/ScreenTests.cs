@@ -263,8 +263,8 @@ public class ScreenTests : IDisposable
         Assert.Equal("80", dialog.lblWood.text);
         Assert.True(dialog.btnUpgrade.gameObject.activeSelf);
 
-        App.SocketMgr.FakeDispatch(common.ResponseId.BUILDING_LIST, new proto_structs.RpBuildingList { buildingList = { new proto_structs.Building { id = "farm", slot = 5, name = "farm", level = 3 } } });
-        Assert.Equal("3", dialog.lblLevel.text);
+        App.SocketMgr.FakeDispatch(common.ResponseId.BUILDING_LIST, new proto_structs.RpBuildingList { buildingList = { new proto_structs.Building { id = "farm", slot = 5, name = "farm", level = 25 } } });
+        Assert.Equal("25", dialog.lblLevel.text);
         Assert.False(dialog.btnUpgrade.gameObject.activeSelf);
     }
 
