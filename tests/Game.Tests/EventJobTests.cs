@@ -86,16 +86,21 @@ public class EventJobTests : IClassFixture<GameAgainstServerFixture>, System.IDi
     }
 
     /// <summary>
-    /// The kingdom quest guide a level-up picks opens the daily activity on its kingdom page, which
-    /// starts the guide; its assistant's lines tapped through, it ends on that page.
+    /// The kingdom quest guide a level-up picks (the guides function_unlock names before it met)
+    /// opens the daily activity on its kingdom page, which starts the guide; its assistant's lines
+    /// tapped through, it ends on that page.
     /// </summary>
     [Fact]
     public void TheKingdomQuestGuideStartsOnTheDailyActivitysKingdomPageAndEndsThere()
     {
         try
         {
-            typeof(FTETriggerCondition).GetMethod("PrepareDoFTE", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static)
-                .Invoke(null, new object[] { TriggerFTE.KingdomQuest });
+            foreach (TriggerFTE met in new[] { TriggerFTE.MapSceneUnlock, TriggerFTE.GeneralEnhancement, TriggerFTE.GeneralSkill, TriggerFTE.Equipment,
+                TriggerFTE.Luckydraw, TriggerFTE.MysteryShop, TriggerFTE.TradeStation, TriggerFTE.Arena })
+                App.ProxyMgr.ApplicationProxy.SaveTriggerFTE(met.ToString());
+            // What a level-up's reward toaster runs once the toasters are gone.
+            FTETriggerCondition.isLevelUp = true;
+            FTETriggerCondition.CheckForLevelUnlockFTE();
             FTEMask mask = null;
             Assert.True(NetTests.RunUntil(() => (mask = UnityEngine.Object.FindObjectOfType<FTEMask>()) != null, 5));
             Assert.Equal(TriggerFTE.NONE, FTETriggerCondition.prepareToDoFTE);

@@ -427,22 +427,6 @@ public class ItemJobTests : IClassFixture<GameAgainstServerFixture>, System.IDis
         Assert.Empty(view.quests);
     }
 
-    /// <summary>
-    /// A quest whose reward has alliance contribution (quest 6) shows in the quest view and the
-    /// event menu ends its opening (without the contribution's item row the view threw, and the
-    /// city took no building's tap after it).
-    /// </summary>
-    [Fact]
-    public void TheQuestViewShowsAQuestRewardingAllianceContribution()
-    {
-        Push(ResponseId.QUESTS, new RpQuests { onGoingQuests = { new RpOnGoingQuest { questId = 6 } } });
-        Assert.True(NetTests.RunUntil(() => App.ProxyMgr.QuestProxy.GetAllQuests().Count == 1, 5));
-        Tap(Chrome("QuestMenu(Clone)/showQuestLookObj"));
-        QuestView view = Chrome("EventMenuClick(Clone)/subViewContent/QuestView(Clone)").GetComponent<QuestView>();
-        Assert.True(NetTests.RunUntil(() => view.curQuest != null && view.curQuest.questId == 6, 5));
-        Assert.False(App.GUIMgr.MainChrome.isEventMenuAnimating);
-    }
-
     [Fact]
     public void TheActivityDialogListsTheServersActivitiesAndTheLoginRewardIsTakenOnceADay()
     {

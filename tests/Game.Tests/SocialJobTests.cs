@@ -303,8 +303,9 @@ public class SocialJobTests : IClassFixture<GameAgainstServerFixture>, IDisposab
     /// The event menu's rank list channel shows the lock toaster below the unlock level the
     /// parameter table gives. Quests and game levels raise the player to it (on the way, quest 3's
     /// glory takes a glory rank, the general exp game level 3 gives levels a general up, and past it
-    /// every game level a player can win), and it lists the server's players; the menu switched to
-    /// the alliance, the level ranking activity's way in switches it back.
+    /// quest 5's claim leads on to quest 6, which the quest view shows, and every game level a
+    /// player can win), and it lists the server's players; the menu switched to the alliance, the
+    /// level ranking activity's way in switches it back.
     /// </summary>
     [Fact]
     public void QuestsAndGameLevelsRaiseThePlayerToTheRankListsLevelWhereItListsThePlayers()
@@ -348,6 +349,15 @@ public class SocialJobTests : IClassFixture<GameAgainstServerFixture>, IDisposab
         BuildTheOuterCity();
         ClaimQuest();
         WinGameLevel();
+        // Quest 5 claimed on the quest view's military tab, the view shows quest 6, whose reward
+        // has alliance contribution (without its item row the view threw).
+        App.GUIMgr.MainChrome.OpenEventMenu(new object[] { GUIViewId.QuestView, null, false });
+        QuestView quests = Shown(() => UnityEngine.Object.FindObjectOfType<QuestView>());
+        Tap(Array.Find(quests.swapButtons.GetComponentsInChildren<UIToggle>(), t => t.GetComponentInChildren<UILabel>().text == DI18n.T("common.military")));
+        Tap(quests.btnClaim);
+        Assert.True(NetTests.RunUntil(() => quests.curQuest != null && quests.curQuest.questId == 6, 5));
+        TapToasters();
+        CloseEventMenu();
         WinGameLevel();
         // Past level 6 the combat centre's label moves on to level 7, whose challenge opens its squad.
         WinGameLevel();
