@@ -300,12 +300,43 @@ public class SocialJobTests : IClassFixture<GameAgainstServerFixture>, IDisposab
     }
 
     /// <summary>
+    /// Past the story's last chapter the quest menu is back: the farm raised to 2 and the home and
+    /// the sentry built, the story's quests claimed raise the player to level 10, where the second
+    /// outer city's spot creates the city (its centre on block 2001) and enters it.
+    /// </summary>
+    private void BuildTheSecondOuterCity()
+    {
+        foreach (uint slot in new uint[] { 29, 30, 3 })
+        {
+            uint level = App.ProxyMgr.CityProxy.GetBuilding(slot).level;
+            EngineHost.Tap(CityView.Current.transform.Find("BuildingsRoot/Slot_" + slot).gameObject);
+            if (level > 0)
+                Tap(Shown(() => App.GUIMgr.MainChrome.cityInfoMenu.transform.Find("BaseBuildingInfoView(Clone)/menuGo/BuildingInfoMenu_1/btnMenu")));
+            Tap(Shown(() => UnityEngine.Object.FindObjectOfType<BuildingDetailDialog>()).btnUpgrade);
+            Assert.True(NetTests.RunUntil(() => App.ProxyMgr.CityProxy.GetBuilding(slot).level == level + 1, 5));
+            ClaimQuest();
+        }
+        Assert.Equal(10u, App.ProxyMgr.PlayerProxy.player.level);
+        EngineHost.Tap(CityView.Current.transform.Find("BuildingsRoot/Slot_105").gameObject);
+        Tap(Shown(() => UnityEngine.Object.FindObjectOfType<OuterCityCreateDialog>()).btnOk);
+        Assert.True(NetTests.RunUntil(() => App.ProxyMgr.OuterCityProxy.GetCityType(2) == SatelliteCityType.CITY_TYPE_MILITARY, 5));
+        Assert.Contains(mGame.Player.buildings.buildingList, b => b.slot == 2001 && b.name == "secondary_militarycenter");
+        EngineHost.Tap(CityView.Current.transform.Find("BuildingsRoot/Slot_105").gameObject);
+        Assert.True(NetTests.RunUntil(() => OuterCityView.Current != null && OuterCityView.Current.outerCityIndex == 2 && !OuterCityView.Current.buildingManager.LoadingBuilding
+            && OuterCityView.Current.GetSlot(2001).building != null && OuterCityView.Current.GetSlot(2001).building.building.name == "secondary_militarycenter"
+            && UnityEngine.Object.FindObjectOfType<GlobalCloudMask>() == null, 10));
+        GameUtils.SwitchToCityScene();
+        Assert.True(NetTests.RunUntil(() => App.SceneMgr.CurrentSceneId == SceneId.scn_city && CityView.Current != null && !CityView.Current.buildingManager.LoadingBuilding, 10));
+    }
+
+    /// <summary>
     /// The event menu's rank list channel shows the lock toaster below the unlock level the
     /// parameter table gives. Quests and game levels raise the player to it (on the way, quest 3's
     /// glory takes a glory rank, the general exp game level 3 gives levels a general up, and past it
     /// quest 5's claim leads on to quest 6, which the quest view shows, and every game level a
     /// player can win), and it lists the server's players; the menu switched to the alliance, the
-    /// level ranking activity's way in switches it back.
+    /// level ranking activity's way in switches it back. The story's last quests then lead on to the
+    /// second outer city.
     /// </summary>
     [Fact]
     public void QuestsAndGameLevelsRaiseThePlayerToTheRankListsLevelWhereItListsThePlayers()
@@ -396,6 +427,9 @@ public class SocialJobTests : IClassFixture<GameAgainstServerFixture>, IDisposab
         Assert.True(NetTests.RunUntil(() => levels.lblRank.text == "1", 5));
         Tap(levels.btnCheckRank);
         Assert.NotNull(Shown(() => UnityEngine.Object.FindObjectOfType<RankListView>()));
+        App.GUIMgr.CloseAllDialogs();
+        CloseEventMenu();
+        BuildTheSecondOuterCity();
     }
 }
 
