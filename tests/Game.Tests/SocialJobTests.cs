@@ -300,6 +300,20 @@ public class SocialJobTests : IClassFixture<GameAgainstServerFixture>, IDisposab
     }
 
     /// <summary>
+    /// The city's building on that slot built or upgraded one level by its tap: a standing
+    /// building's menu opens its detail, an empty block's tap opens it at once.
+    /// </summary>
+    private static void Upgrade(uint slot)
+    {
+        uint level = App.ProxyMgr.CityProxy.GetBuilding(slot).level;
+        EngineHost.Tap(CityView.Current.transform.Find("BuildingsRoot/Slot_" + slot).gameObject);
+        if (level > 0)
+            Tap(Shown(() => App.GUIMgr.MainChrome.cityInfoMenu.transform.Find("BaseBuildingInfoView(Clone)/menuGo/BuildingInfoMenu_1/btnMenu")));
+        Tap(Shown(() => UnityEngine.Object.FindObjectOfType<BuildingDetailDialog>()).btnUpgrade);
+        Assert.True(NetTests.RunUntil(() => App.ProxyMgr.CityProxy.GetBuilding(slot).level == level + 1, 5));
+    }
+
+    /// <summary>
     /// Past the story's last chapter the quest menu is back: the farm raised to 2 and the home and
     /// the sentry built, the story's quests claimed raise the player to level 10, where the second
     /// outer city's spot creates the city (its centre on block 2001) and enters it.
@@ -308,12 +322,7 @@ public class SocialJobTests : IClassFixture<GameAgainstServerFixture>, IDisposab
     {
         foreach (uint slot in new uint[] { 29, 30, 3 })
         {
-            uint level = App.ProxyMgr.CityProxy.GetBuilding(slot).level;
-            EngineHost.Tap(CityView.Current.transform.Find("BuildingsRoot/Slot_" + slot).gameObject);
-            if (level > 0)
-                Tap(Shown(() => App.GUIMgr.MainChrome.cityInfoMenu.transform.Find("BaseBuildingInfoView(Clone)/menuGo/BuildingInfoMenu_1/btnMenu")));
-            Tap(Shown(() => UnityEngine.Object.FindObjectOfType<BuildingDetailDialog>()).btnUpgrade);
-            Assert.True(NetTests.RunUntil(() => App.ProxyMgr.CityProxy.GetBuilding(slot).level == level + 1, 5));
+            Upgrade(slot);
             ClaimQuest();
         }
         Assert.Equal(10u, App.ProxyMgr.PlayerProxy.player.level);
@@ -350,10 +359,8 @@ public class SocialJobTests : IClassFixture<GameAgainstServerFixture>, IDisposab
         WinGameLevel();
         ClaimQuest();
         ClaimQuest();
-        EngineHost.Tap(CityView.Current.transform.Find("BuildingsRoot/Slot_1").gameObject);
-        Tap(Shown(() => App.GUIMgr.MainChrome.cityInfoMenu.transform.Find("BaseBuildingInfoView(Clone)/menuGo/BuildingInfoMenu_1/btnMenu")));
-        Tap(Shown(() => UnityEngine.Object.FindObjectOfType<BuildingDetailDialog>()).btnUpgrade);
-        Assert.True(NetTests.RunUntil(() => App.ProxyMgr.CityProxy.GetBuilding(1).level == 2, 5));
+        Upgrade(1);
+        Assert.Equal(2u, App.ProxyMgr.CityProxy.GetBuilding(1).level);
         ClaimQuest();
         // Quest 3's glory takes the player's first glory rank.
         App.GUIMgr.OpenDialog(GUIDialogId.PlayerGloryDialog);
