@@ -71,7 +71,10 @@ public class ActivityGameLevelRankProxy : Proxy, IActivityProxy
 
     public int GetRemainingTime()
     {
-        return Convert.ToInt32(endAt - App.ProxyMgr.ApplicationProxy.CurrentServerTime);
+        var cur = App.ProxyMgr.ApplicationProxy.CurrentServerTime;
+        if (endAt <= cur)
+            return 0;
+        return Convert.ToInt32(endAt - cur);
     }
 
     /// <summary>
