@@ -62,6 +62,8 @@ public static class App
     /// DestroyCloudMask sees false and releases the asset instead of showing it.
     /// </summary>
     private static bool mNeedCloudMask = false;
+    private static bool mCloudMaskLoading = false;
+    private static readonly Queue<object[]> _threadLogs = new Queue<object[]>();
 
     public static GameObjectMgr GameObjectMgr
     {
@@ -219,11 +221,13 @@ public static class App
     public static void CreateCloudMask()
     {
         mNeedCloudMask = true;
-        if (null != _globalCloudMask)
+        if (null != _globalCloudMask || mCloudMaskLoading)
             return;
 
+        mCloudMaskLoading = true;
         _resMgr.LoadAsync<GameObject>(_game, "LoadingMask", (GameObject obj) =>
         {
+            mCloudMaskLoading = false;
             // The load finished after DestroyCloudMask, so the asset is released and no instance
             // is made.
             if (!mNeedCloudMask)
@@ -242,6 +246,7 @@ public static class App
         }
         ,(string error) =>
         {
+            mCloudMaskLoading = false;
             Debug.LogError(error);
         }
         );
@@ -270,8 +275,8 @@ public static class App
         InitDumpers();
 
         Application.logMessageReceived += new Application.LogCallback(HandleAppLog);
-        // The threaded callback can invoke HandleAppLog off the main thread.
-        Application.logMessageReceivedThreaded += new Application.LogCallback(HandleAppLog);
+        // The threaded callback queues logs from other threads; Update hands them to HandleAppLog.
+        Application.logMessageReceivedThreaded += new Application.LogCallback(HandleThreadedAppLog);
 
         // Unity ignores targetFrameRate while vSync is on, so vSync is switched off first.
         QualitySettings.vSyncCount = 0;
@@ -562,6 +567,7 @@ public static class App
 
 	public static void Update()
 	{
+        FlushThreadedAppLogs();
         //非热更文件就绪的情况下有可能为空
         if (_newFileMgr != null)
             _newFileMgr.Update();
@@ -785,6 +791,31 @@ public static class App
             {
                 _dumpPipe.Dump(logString, LocalLogDumper);
             }
+        }
+    }
+
+    private static void HandleThreadedAppLog(string logString, string stackTrace, LogType type)
+    {
+        if (AppEnv.IsInMainThread)
+            return;
+        lock (_threadLogs)
+        {
+            _threadLogs.Enqueue(new object[] { logString, stackTrace, type });
+        }
+    }
+
+    private static void FlushThreadedAppLogs()
+    {
+        while (true)
+        {
+            object[] log;
+            lock (_threadLogs)
+            {
+                if (_threadLogs.Count == 0)
+                    return;
+                log = _threadLogs.Dequeue();
+            }
+            HandleAppLog((string)log[0], (string)log[1], (LogType)log[2]);
         }
     }
 
