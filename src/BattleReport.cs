@@ -205,7 +205,7 @@ public class BattleReport
 			}
 		}
 		roundList = new List<BattleReportRoundInfo>();
-		for (int i = 0; i < content.battleReportContent.battleList.Count; i++)
+		for (int i = 0; i < count; i++)
 		{
 			Battle battle = content.battleReportContent.battleList[i];
 
@@ -316,7 +316,7 @@ public class BattleReport
 					memberDef.level = ugi.hero_level;
 					memberDef.unitType = ugi.unit_name;
 					memberDef.unitLevel = ugi.unit_level;					
-					memberDef.unitQty = (ulong) su.quantity;
+					memberDef.unitQty = su != null ? (ulong) su.quantity : 0UL;
 					memberDef.teamPosition = ugi.pos;
 					defenderGalors.generalList.Add(memberDef);
 				}
