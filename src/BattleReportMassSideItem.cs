@@ -31,6 +31,9 @@ public class BattleReportMassSideItem : MonoBehaviour {
 
     public void SetData(BattleReportSideInfo info, bool isMass, bool isMe) {
         this.info = info;
+        if (bannerItem != null) {
+            Utils.SetActive(bannerItem.gameObject, false);
+        }
         if (info.isPVE) {
             // Challenge missions show the player's name and level instead of the PVE target's.
             bool twist = info.type == proto_structs.BattleType.BATTLE_TYPE_CHALLENGE_MISSION;
@@ -108,6 +111,7 @@ public class BattleReportMassSideItem : MonoBehaviour {
                 bannerItem = go.GetComponent<AllianceBanner>();
                 Utils.AddChildAndReset(bannerRoot.gameObject, bannerItem.gameObject, true, true);
             }
+            Utils.SetActive(bannerItem.gameObject, true);
             bannerItem.SetFlagStr(info.allianceFlag);
             labelName.text = string.Format("[C4B596FF][{0}][F0C067FF]{1}", info.allianceTag, info.playerName);
         } else {
