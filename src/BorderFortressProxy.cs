@@ -179,7 +179,7 @@ public class BorderFortressProxy : Proxy {
 	/// camp's list. The previous tile object is passed back into GetTile on each call.
 	/// </summary>
 	private bool IsMyCampFortress(Serializable.FrontierFortressSimple fortress){
-		if (null == mMycampFortressTiles) {
+		if (null == mMycampFortressTiles || mMycampFortressTiles.Count == 0) {
 			mMycampFortressTiles = App.ProxyMgr.BorderFortressProxy.GetMyCampFortressTileIds();
 		}
 		mFortressTileVo = App.ProxyMgr.MapProxy.GetTile(fortress.ffPos.x, fortress.ffPos.y, mFortressTileVo);
