@@ -271,6 +271,14 @@ public class BuffDataProxy:Proxy,EventKit.IEventListener
         App.EventMgr.Remove(EventId.FortressSimpleInfoRecv, this);
         App.EventMgr.Remove(EventId.AllianceTrerritoryListUpdate, this);
         App.EventMgr.Remove(EventId.CastleSkinChanged, this);
+        App.EventMgr.Remove(EventId.HeartBeat, this);
+
+        App.SocketMgr.RmListener(ResponseId.UPDATE_PLAYER_ITEM_BUFF_INFO, this.OnItemBuffInfoUpdated);
+        App.SocketMgr.RmListener(ResponseId.PLAYER_ITEM_BUFF_INFO_LIST, this.OnItemBuffListReceived);
+        App.SocketMgr.RmListener(ResponseId.CAMP_LEADER_SHIP_SKILL_INFO_FOR_BUFF, this.OnCampSkillBuffReceived);
+        App.SocketMgr.RmListener(ResponseId.CITY_DESTROY_DEBUFF, this.OnCityDestroyDebuffBuffReceived);
+        App.SocketMgr.RmListener(ResponseId.PLAYER, this.CheckPositionBuffAction);
+        App.SocketMgr.RmListener(ResponseId.CAPITAL_WAR_BUILDING_BUFFS, this.OnCapitalWarBuildingBuffListReceived);
         
     }
 
@@ -283,15 +291,20 @@ public class BuffDataProxy:Proxy,EventKit.IEventListener
         switch (eventId)
         {
             case EventId.PlayerUpdate:
-                // The player cluster is rebuilt from scratch. VIP, nobility, new-player and exile
-                // values are added again from current data, so the order they are added in does
-                // not change the sum.
+                // The player cluster is rebuilt from scratch. VIP, nobility, new-player, exile and
+                // castle skin values are added again from current data, so the order they are
+                // added in does not change the sum.
                 playerCluster.ClearBuffData();
 
                 AddVIPBuff();
                 AddNobilityBuff();
                 AddNewPlayerBuffs();
                 AddCityDestroyDebuff();
+                SkinItemVO usingSkin = App.ProxyMgr.CityProxy.current_castle_skin_;
+                if (usingSkin != null && usingSkin.proto.skinId != 0)
+                {
+                    AddCastleSkinBuff((int)usingSkin.proto.skinId);
+                }
                 break;
             case EventId.BuildingListReceived:
                 cityCluster.ClearBuffData();
@@ -540,11 +553,13 @@ public class BuffDataProxy:Proxy,EventKit.IEventListener
             }
 
         }
-        // Camp-skill and captured capital building buffs also live in fortressCluster, which the
-        // FortressSimpleInfoRecv event has just cleared. They are added again from camp_skill_dic
-        // and occupy_capital_building_list, or they would disappear until the next server message.
+        // Camp-skill, captured capital building and position buffs also live in fortressCluster,
+        // which the FortressSimpleInfoRecv event has just cleared. They are added again from
+        // camp_skill_dic, occupy_capital_building_list and the player's positions, or they would
+        // disappear until the next server message.
         AddFortressBuffWithDic();
         AddCapitalWarFortressBuffWithDic();
+        AddFortressBuffWithPosition();
 	}
 
     private void AddTerritoryBuff()
@@ -1342,9 +1357,10 @@ public class BuffDataProxy:Proxy,EventKit.IEventListener
     private void OnItemBuffListReceived(object vo)
     {
         RpPlayerItemBuffList rp=vo as RpPlayerItemBuffList;
-        // Only the dictionary is emptied here; itemBuffCluster keeps whatever values it already
-        // holds.
+        // The dictionary and itemBuffCluster are both emptied here, so the list replaces what was
+        // held before.
         item_buff_dic.Clear();
+        itemBuffCluster.ClearBuffData();
         for(int i=0;i< rp.bufflists.Count;i++)
         {
             // A repeated id in the same list is logged and skipped, so each buff is applied once
@@ -1423,7 +1439,17 @@ public class BuffDataProxy:Proxy,EventKit.IEventListener
         foreach (int key in camp_skill_dic.Keys)
         {
             GDSKit.camp_skill gds = GDSKit.camp_skill.GetInstance(key);
-            EndGDSBuffItemBuff(fortressCluster, string.Empty, GDSKit.buff_table.GetInstance(gds.camp_skill_buff[0].buff_id));
+            if (is_capital_skill_typ)
+            {
+                if (gds.kingdom_skill_buff[0].buff_type == 2)
+                {
+                    EndGDSBuffItemBuff(fortressCluster, string.Empty, GDSKit.buff_table.GetInstance(gds.kingdom_skill_buff[0].buff_id));
+                }
+            }
+            else if (gds.camp_skill_buff[0].buff_type == 2)
+            {
+                EndGDSBuffItemBuff(fortressCluster, string.Empty, GDSKit.buff_table.GetInstance(gds.camp_skill_buff[0].buff_id));
+            }
         }
         camp_skill_dic.Clear();
         shortest_camp_buff_start_time = 0;
@@ -1509,9 +1535,19 @@ public class BuffDataProxy:Proxy,EventKit.IEventListener
                 {
                     camp_skill_dic.Remove(keyList[i]);
                     GDSKit.camp_skill gds = GDSKit.camp_skill.GetInstance(keyList[i]);
-                    // Expiry always takes away camp_skill_buff[0], whichever table was used when
-                    // the skill was added.
-                    EndGDSBuffItemBuff(fortressCluster, string.Empty, GDSKit.buff_table.GetInstance(gds.camp_skill_buff[0].buff_id));
+                    // Expiry takes away the same entry that was added for the current skill type,
+                    // and only when its buff_type is 2.
+                    if (is_capital_skill_typ)
+                    {
+                        if (gds.kingdom_skill_buff[0].buff_type == 2)
+                        {
+                            EndGDSBuffItemBuff(fortressCluster, string.Empty, GDSKit.buff_table.GetInstance(gds.kingdom_skill_buff[0].buff_id));
+                        }
+                    }
+                    else if (gds.camp_skill_buff[0].buff_type == 2)
+                    {
+                        EndGDSBuffItemBuff(fortressCluster, string.Empty, GDSKit.buff_table.GetInstance(gds.camp_skill_buff[0].buff_id));
+                    }
                 }
                 is_time_over = true;
                 // The minimum is found again from the skills that are left, so the next heartbeat
@@ -1558,9 +1594,10 @@ public class BuffDataProxy:Proxy,EventKit.IEventListener
         RpPlayer rp = param as RpPlayer;
         if (rp != null && rp.capitalPosition != 0)
         {
-            // Buffs are added only while the list is empty, so a repeated message for the same
-            // position does not add them twice. Only entries with buff_type 2 are applied and
-            // recorded.
+            // The previous position's buffs are taken away first, so a repeated message does not
+            // add them twice and a new position replaces them. Only entries with buff_type 2 are
+            // applied and recorded.
+            RemoveCapitalPositionBuff();
             if (capital_position_buff_list.Count <= 0)
             {
                 GDSKit.kingdom_leadership gds = GDSKit.kingdom_leadership.GetInstance((int)rp.capitalPosition);
@@ -1582,6 +1619,7 @@ public class BuffDataProxy:Proxy,EventKit.IEventListener
 
         if (rp != null && rp.campPosition != 0)
         {
+            RemoveCampPositionBuff();
             if (camp_position_buff_list.Count <= 0)
             {
                 GDSKit.camp_leadership gds = GDSKit.camp_leadership.GetInstance((int)rp.campPosition);
@@ -1720,6 +1758,7 @@ public class BuffDataProxy:Proxy,EventKit.IEventListener
     {
         if (city_destroy_debuff != null)
         {
+            city_destroy_debuff_list.Clear();
             if (GDSKit.parameter.HasInstance("exile_punish_debuff"))
             {
                 string exile_punish_debuff = GDSKit.parameter.GetInstance("exile_punish_debuff").parameter_value;
