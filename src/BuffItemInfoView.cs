@@ -128,6 +128,7 @@ public class BuffItemInfoView : MonoBehaviour
 			BuffItem scr = item.GetComponent<BuffItem> ();
 			scr.buy_use_handler = btn_buy_use_handler;
 			scr.use_handler = btn_use_handler;
+			heart_beat_handler -= scr.UpdateRemainTimeAction;
 			heart_beat_handler += scr.UpdateRemainTimeAction;
 			item.SetActive (true);
 			return item;
