@@ -62,6 +62,7 @@ public class BuildingClusterHUD : HUD
 		Utils.Assert(this.arg.cbsList.Count > 0);
 		
 		Vector3 avgScreenPos = new Vector3();
+		int builtCount = 0;
 		foreach (CityBuildingSlot cbs in this.arg.cbsList)
 		{
 			CityBuilding building = cbs.building;
@@ -73,10 +74,14 @@ public class BuildingClusterHUD : HUD
 
 			// The provider is always called with a zero offset here.
 			avgScreenPos += this.arg.provider(building.transform.position, Vector2.zero);
+			builtCount++;
 		}
 
-		// The sum is divided by the slot count. Buildings at screen x 100 and 300 give 200.
-		avgScreenPos /= (float)this.arg.cbsList.Count;
+		// The sum is divided by the count of built slots. Buildings at screen x 100 and 300 give 200.
+		if (builtCount > 0)
+		{
+			avgScreenPos /= (float)builtCount;
+		}
 		this.gameObject.transform.position = avgScreenPos;
 		// Local z is forced to 0 after placement.
 		this.gameObject.transform.SetLocalZ(0f);
