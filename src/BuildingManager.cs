@@ -132,15 +132,17 @@ public class BuildingManager
 	}
 
 	private int nHandledCount = 0;
+	private int nRequestedCount = 0;
 
 	public void Update()
 	{
-		// The index moves only when nHandledCount is incremented, either in a load callback or in
-		// the branch where the pool already holds enough objects. Failed loads count as handled
-		// too, so OnLoadBuildFinish still runs once the count reaches the queue length.
-		while (tobeLoadPrefabNameList.Count > 0 && nHandledCount < tobeLoadPrefabNameList.Count)
+		// Each queued prefab is requested once, as nRequestedCount moves on. nHandledCount is
+		// incremented in a load callback or in the branch where the pool already holds enough
+		// objects. Failed loads count as handled too, so OnLoadBuildFinish still runs once the count
+		// reaches the queue length.
+		while (tobeLoadPrefabNameList.Count > 0 && nRequestedCount < tobeLoadPrefabNameList.Count)
 		{
-			LoadData data = tobeLoadPrefabNameList[nHandledCount];
+			LoadData data = tobeLoadPrefabNameList[nRequestedCount++];
 			int goGetCount = App.GameObjectPool.GetGoCount(data.prefabName);
 			if (goGetCount == 0)
 			{
@@ -526,7 +528,7 @@ public class BuildingManager
 			proto_structs.Building bdVO = kv.Value;
 			CityBuildingSlot slot = GetSlot((int)slotId);
 			string prefabName = GetBuildingPrefabName(bdVO.name, bdVO.level, slot.buildingIndex, App.ProxyMgr.CityProxy.GetBuildingStatus(slotId));
-            var prefabTask = App.ResMgr.LoadAsync<GameObject>(this, prefabName, (obj) =>
+            var prefabTask = App.ResMgr.LoadAsync<GameObject>(this, GetBuildingCompletedPrefabName(bdVO.name, slot.buildingIndex), (obj) =>
             {
                 GameObject inst = GameObject.Instantiate(obj) as GameObject;
                 // Load errors are logged and the loop moves on to the next slot.
