@@ -27,6 +27,8 @@ public class CampPositionAppointDialog : GUIDialog {
 
 	private List<proto_structs.CampPositionSuitableRole> candidate_list;
 	private Queue<GameObject> pool = new Queue<GameObject>();
+	// The selected player's cell, kept out of the pool while its row is out of view.
+	private GameObject held_item;
 
 	private RpCampPositionSuitableRoles roles;
 
@@ -48,6 +50,10 @@ public class CampPositionAppointDialog : GUIDialog {
 		grid_view.getItemCountHandler = () => (candidate_list != null ? candidate_list.Count : 0);
 		grid_view.getItemHandler = ( row, col ) => {
 			GameObject ret = null;
+			if ( held_item != null && (now_select == null || held_item != now_select.gameObject) ) {
+				pool.Enqueue(held_item);
+				held_item = null;
+			}
 			if ( pool.Count > 0 ) {
 				ret = pool.Dequeue();
 			}else{
@@ -66,12 +72,24 @@ public class CampPositionAppointDialog : GUIDialog {
 		grid_view.updateItemDataHandler = ( item, row, col ) => {
 			var candidate = candidate_list[ grid_view.RowColToIndex(row,col) ];
 			CampPositionCandidateItem component = item.GetComponent<CampPositionCandidateItem>();
-			// Restores the tick when a pooled cell is reused for the selected player's row.
-			component.SetData( candidate, (now_select == null ? false : now_select.ID.Equals(candidate.playerId)));
+			// Restores the tick when a pooled cell is reused for the selected player's row, and the
+			// selection moves to that cell, so a later pick clears the tick it shows.
+			bool selected = (now_select == null ? false : now_select.ID.Equals(candidate.playerId));
+			if ( selected ) {
+				now_select = component;
+			}
+			component.SetData( candidate, selected );
 		};
 		
 		grid_view.returnItemHandler = ( item, row, col ) => {
 			Utils.SetActive( item, false );
+			if ( now_select != null && item == now_select.gameObject ) {
+				if ( held_item != null && held_item != item ) {
+					pool.Enqueue(held_item);
+				}
+				held_item = item;
+				return;
+			}
 			pool.Enqueue(item);
 		};
 		
