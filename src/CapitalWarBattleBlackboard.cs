@@ -69,7 +69,7 @@ public class CapitalWarBattleBlackboard : MonoBehaviour
 	private void RecycleItems()
 	{
 		foreach (var item in visibleItems) {
-			Utils.SetActive(pfbLogItem.gameObject, false);
+			Utils.SetActive(item.gameObject, false);
 			App.GameObjectPool.RecycleGo(pfbLogItem.gameObject.name, item.gameObject);
 		}
 	}
