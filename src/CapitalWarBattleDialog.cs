@@ -125,6 +125,7 @@ public class CapitalWarBattleDialog : GUIDialog
 		}
 
 		sprDefenseCamp.spriteName = CapitalWarProxy.CampSpriteName(detail.defCamp);
+		Utils.SetActive(sprDefenseCamp.gameObject, voState == CapitalBuildingState.WAITING || voState == CapitalBuildingState.FIGHTING);
 
 		var attackerCampList = CapitalWarProxy.GetAttackCampList(detail.attacker);
 		// Only 1 to 3 attacking camps have a layout. Any other count hides all three layouts and
