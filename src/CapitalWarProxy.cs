@@ -150,7 +150,6 @@ public class CapitalWarProxy : Proxy
 		rq.bid = GarrisionArtilleryInfo.bid;
 		rq.TargetX = targetX;
 		rq.TargetY = targetY;
-		App.EventMgr.PostLuaEvent ("ArtilleryUseSuccess");
 		App.SocketMgr.SendProto (RequestId.H_POST_BOMB_TARGET, rq.rqData.seqNum, rq, false,
 			() => {
 				App.EventMgr.PostLuaEvent ("ArtilleryUseSuccess");
