@@ -88,6 +88,8 @@ public class CapitarWarMainDialogFortressItem : MonoBehaviour
 
 			occupy_complete_time = info.takenAt;
 
+			occupy_total_time = (int)occupy_complete_time-(int)App.ProxyMgr.ApplicationProxy.CurrentServerTime;
+
 			UpdateTime();
 
 
