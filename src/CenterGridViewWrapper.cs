@@ -50,6 +50,7 @@ public class CenterGridViewWrapper
 		for (int i = 0, cnt = mChildList.Count; i < cnt; ++i)
 		{
 			// Destroy takes effect at the end of the frame; the lists are emptied right away.
+			this.mChildList[i].transform.parent = null;
 			GameObject.Destroy(this.mChildList[i].gameObject);
 		}
 		this.mDataList.Clear();
