@@ -27,7 +27,7 @@ public class ChatUtil {
     /// </summary>
     public static bool IsMine(RpChatMessage proto)
     {
-        return !proto.isSystem && proto.senderPlayerInfo.playerId == App.ProxyMgr.PlayerProxy.playerId;
+        return !IsSystem(proto) && proto.senderPlayerInfo.playerId == App.ProxyMgr.PlayerProxy.playerId;
     }
     
     /// <summary>
@@ -227,10 +227,14 @@ public class VoiceTalkPlayMgr : MonoBehaviour
     //播放语音消息
     public void PlayVoiceTalk(int msgIdx, Action sucessStartPlayCb = null)
     {
-        // Unlike the overload above, an earlier request is not stopped first.
+        // As in the overload above, an earlier request is stopped first.
         SimpleVoiceData data = App.ProxyMgr.ChatProxy.GetVoiceData(msgIdx);
         if (data !=null)
         {
+            if (isPlayState)
+            {
+                StopPlayVoice();
+            }
             currChatIdx = msgIdx;
             currMsgId = data.serverId;
             callBackDic[currMsgId] = sucessStartPlayCb;
