@@ -52,9 +52,12 @@ public class CityBuildingWall : MonoBehaviour
 
     public static void InitSingleTower(GameObject tower, int index, int factionID = 1)
     {
-        // Placed in the battle view's actor root, with world position, scale and rotation then set
-        // explicitly.
-        tower.transform.SetParent(BattleV3.BattleViewNew.Instance.ActorRoot.transform, true);
+        // Placed in the battle view's actor root when one exists, with world position, scale and
+        // rotation then set explicitly.
+        if (BattleV3.BattleViewNew.Instance != null)
+        {
+            tower.transform.SetParent(BattleV3.BattleViewNew.Instance.ActorRoot.transform, true);
+        }
         // Index must be 0–23, or the array lookup throws.
         tower.transform.position = ARROW_POS_LIST[index];
         tower.transform.localScale = towerLocalSacle;
