@@ -385,9 +385,9 @@ public class CityProxy:Proxy, EventKit.IEventListener
         if (rp_auto_building_status_.enabled && rp_auto_building_status_.leftTime > 0)
         {
             auto_build_status_timer = TimerManager.Instance().DelayCallFunc((float dt) => {
-                App.EventMgr.Post(EventId.AutoBuildingStatusReceived);
                 rp_auto_building_status_.enabled = false;
                 rp_auto_building_status_.leftTime = 0;
+                App.EventMgr.Post(EventId.AutoBuildingStatusReceived);
             }, rp_auto_building_status_.leftTime);
         }
         else if (auto_build_status_timer > 0)
