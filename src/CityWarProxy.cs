@@ -254,7 +254,7 @@ public class CityWarProxy : Proxy
                 }
             }
         }
-        else
+        else if (!string.IsNullOrEmpty(alliance_id))
         {
             if (null != list_city)
             {
