@@ -57,6 +57,7 @@ public class CommonRewardCollectDialog : GUIDialog
 
     public void SetData(Reward[] rewards)
     {
+        voList.Clear();
         for (int i = 0; i < rewards.Length; ++i)
         {
             // Each reward becomes a drop item with its count shown under the icon.
