@@ -849,9 +849,10 @@ public class ConsoleMenuMediator : Mediator<ConsoleMenu>
         var marches = new Dictionary<string, MarchVO>(App.ProxyMgr.MarchProxy.Marches);
         foreach (var march in marches)
         {
-            if (march.Value.MarchInfo.marchStatus == MarchStatus.MARCH_STATUS_WAITING)
+            if (march.Value.MarchInfo.marchStatus == MarchStatus.MARCH_STATUS_WAITING && march.Value.IsMine())
             {
                 MarchTeam teamInfo = App.ProxyMgr.MarchTeamProxy.GetMarchTeamById(march.Value.MarchInfo.marchTeamId);
+                if (teamInfo == null) continue;
                 GameObject go = View.marchTeamMenu.items[(int)teamInfo.position];
                 ConsoleNavigationTeamMenuItem menuItem = go.GetComponent<ConsoleNavigationTeamMenuItem>();
                 menuItem.UpdateWaitingDesc(march.Value.MarchInfo.battleOrder);
