@@ -400,6 +400,7 @@ public class DropItem : MonoBehaviour
                     break;
                 case DropItemVO.DropStyle.CountBesidesIcon:
                 case DropItemVO.DropStyle.CountBesidesIconNoScale:
+                case DropItemVO.DropStyle.SmallIconWithCountAtRight:
                     lblCountBesides.text = countStr;
                     lblCountBesides.color = count_color;
                     Utils.SetActive(lblCountBesides.gameObject, true);
