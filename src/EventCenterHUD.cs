@@ -257,6 +257,10 @@ public class EventCenterHUD : BuildingSingleHUD, IEventListener
 		// zero below.
 		if (!internalVisible || null == App.ProxyMgr || App.ProxyMgr.ApplicationProxy == null)
 		{
+			if (!internalVisible)
+			{
+				SyncFinalVisible();
+			}
 			return;
 		}
 		// Uses server time so every client shows the same badge. Example: interval 10 with 3
