@@ -84,14 +84,17 @@ public class EventListener : IEventListener
 			}
 
 			_router.Clear ();
-			// After this, AddListener, RmListener, HasListener and OnEvent all throw because the
-			// router is null. The object cannot be reused after Destroy.
+			// After this, AddListener, RmListener and HasListener all throw because the
+			// router is null, and OnEvent ignores events. The object cannot be reused after Destroy.
 			_router = null;
 		}
 	}
 
 	public virtual void OnEvent (EventId eventId, object param)
 	{
+		if (null == _router) {
+			return;
+		}
 		if (_router.ContainsKey (eventId)) {
 			_router [eventId] (param);
 		} else {
