@@ -210,7 +210,7 @@ public class FTEStepNPCSpeak : FTEStepBase
                     }
                 }
                 else
-                    yield break;
+                    continue;
             }
             
         }
