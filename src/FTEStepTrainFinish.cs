@@ -24,7 +24,7 @@ public class FTEStepTrainFinish : FTEStepBase
         }
         if (!npcHide)
         {
-            SingleInstanceComponent<FTEMask>.Get().NPCHide(FTEMask.Position.RightBottom);
+            SingleInstanceComponent<FTEMask>.Get().NPCHide(FTEMask.Position.LeftBottom);
         }
     }
 
