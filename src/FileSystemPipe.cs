@@ -127,6 +127,16 @@ public class FileSystemPipe : IStoragePipe
             + "-" + fileIndex
             + fileFullPath.Substring(dotIndex);
         // 输出到文件中
-        File.AppendAllText(fileFile, str);
+        try
+        {
+            File.AppendAllText(fileFile, str);
+        }
+        catch (IOException)
+        {
+            // A batch that cannot be written is dropped so the worker keeps running.
+        }
+        catch (UnauthorizedAccessException)
+        {
+        }
     }
 }
