@@ -80,7 +80,7 @@ public class FortressBattleLogBlackboard : MonoBehaviour
     {
         foreach (FortressBattleLogItem item in visibleItems)
         {
-            Utils.SetActive(pfbLogItem.gameObject, false);
+            Utils.SetActive(item.gameObject, false);
             App.GameObjectPool.RecycleGo(pfbLogItem.gameObject.name, item.gameObject);
         }
     }
