@@ -464,6 +464,24 @@ public class GStatusStartUp : GStatus
         ApplicationProxy.GetServerResponseVO responseVO = JsonConvert.DeserializeObject<ApplicationProxy.GetServerResponseVO>(jsonString);
         App.TaskMgr.AddMainThreadTasks(() =>
         {
+            if (responseVO.blocked)
+            {
+                EnterStatus(StartUpStatusId.NotInServerWhiteList, responseVO.blockedcontent);
+                return;
+            }
+            if (!responseVO.status)
+            {
+                if (responseVO.serverMaintenanced)
+                {
+                    EnterStatus(StartUpStatusId.ServerMaintenance);
+                }
+                else
+                {
+                    App.ProxyMgr.LoadingLogProxy.PostLoginLog(LoadingLogProxy.LoginLogStep.GetServerNotOpen);
+                    EnterStatus(StartUpStatusId.ServerClose, responseVO.msg);
+                }
+                return;
+            }
 
             App.ProxyMgr.LoadingLogProxy.PostLoginLog(LoadingLogProxy.LoginLogStep.GetServerOpen);
 
