@@ -23,6 +23,7 @@ public abstract class AndroidUtils : IUtilsProvider
         public string cancelStr;
         public Action cancelCallback;
         public int tagId;
+        private static readonly System.Random sTagRandom = new System.Random();
         public NativeAlertDlgParam(string t, string m, int confirmType, string cs, Action cc, string cas, Action cac)
         {
             title = t;
@@ -34,7 +35,7 @@ public abstract class AndroidUtils : IUtilsProvider
             cancelCallback = cac;
             // The id is a non-negative int below int.MaxValue; it goes to Java as text and comes
             // back in OnConfirmationResult to find this entry.
-            tagId = new System.Random().Next(int.MaxValue);
+            tagId = sTagRandom.Next(int.MaxValue);
         }
     }
     private System.Collections.Generic.Dictionary<int, NativeAlertDlgParam> mNativeAlerts = new System.Collections.Generic.Dictionary<int, NativeAlertDlgParam>();
