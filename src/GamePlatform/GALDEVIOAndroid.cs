@@ -163,7 +163,10 @@ public class GALDEVIOAndroidPlatformCallback : AndroidJavaProxy
 		}
 			break;
 		case "cancel":
-			mPlatformSDK.Login ();
+			App.TaskMgr.AddMainThreadTasks (() =>
+			{
+				mPlatformSDK.Login ();
+			});
 			break;
 		default:
 			break;
