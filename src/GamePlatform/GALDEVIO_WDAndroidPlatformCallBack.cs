@@ -68,7 +68,7 @@ namespace GamePlatform
 				}); 
 				break;
 			case "cancel":
-				mPlatformSDK.Login (); 
+				App.TaskMgr.AddMainThreadTasks(() => { mPlatformSDK.Login(); });
 				break;
 			default:
 				break;
