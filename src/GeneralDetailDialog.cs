@@ -256,7 +256,7 @@ public class GeneralDetailMediator : Mediator<GeneralDetailDialog>
             // A field-by-field copy is passed instead of the shared info. Fields not copied here,
             // such as score, keep whatever a new instance starts with.
             GeneralProxy.GeneralFinalInfo tmpInfo = new GeneralProxy.GeneralFinalInfo();
-            tmpInfo.name = generalFinalInfo.name;
+            tmpInfo.name = general_info.general_icon;
             tmpInfo.avatar = generalFinalInfo.avatar;
             tmpInfo.quality = generalFinalInfo.quality;
             tmpInfo.recommendedTroop = generalFinalInfo.recommendedTroop;
