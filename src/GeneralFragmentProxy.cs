@@ -76,7 +76,7 @@ public class GeneralFragmentProxy : Proxy
 	public void Composite(String fragmentName, int universalFragmentNumber, SocketMgr.SuccessCallback sc) {		
 		var rq_data = RequestVO.Create<RqCompositeGeneral>();
 		rq_data.type = fragmentName;
-		rq_data.uniFragQty = 0;
+		rq_data.uniFragQty = universalFragmentNumber;
 		
 		App.SocketMgr.SendProto(common.RequestId.H_PUT_COMPOSITE_GENERAL, rq_data.rqData.seqNum, rq_data, true, sc);
 	}
