@@ -39,6 +39,7 @@ public class GeneralHeadInUI : Draggable
     public void Init(SquadDisplayVO vo, Color color)
     {
         mGeneralName = vo.generalName;
+        isAttacker = vo.isAttacker;
         head.spriteName = "gnr_icon_" + general_stats.GetInstance(mGeneralName).general_icon.ToLower();
         sprFrame.color = Utils.getQualityColor(general_stats.GetInstance(vo.generalName).general_quality);
         lblLevel.text = vo.generalLevel.ToString();
