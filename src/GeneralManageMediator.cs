@@ -109,6 +109,10 @@ public class GeneralManageMediator : Mediator<GeneralManageView>
 
     public void OnCityRefresh(object param)
     {
+        if (_curGeneral == null)
+        {
+            return;
+        }
         var dict = App.ProxyMgr.GeneralProxy.GeneralFinalInfos;
         GeneralProxy.GeneralFinalInfo info = dict.ContainsKey(_curGeneral.name) ? dict[_curGeneral.name] : null;
         if(info != null)
