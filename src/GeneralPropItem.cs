@@ -38,7 +38,7 @@ public class GeneralPropItem : MonoBehaviour
 			nextValue = Math.Round((double)(nextValue-currentValue), 4)*100;
 			currentValue = Math.Round((double)currentValue, 4)*100;
 			lblPropValue.text = currentValue.ToString() + "%";
-			if(nextPropVal > currentValue)
+			if(nextPropVal > propVal)
 			{
 				lblNextPropValue.text = "+ " + nextValue.ToString() + "%";
                 isChange = true;
