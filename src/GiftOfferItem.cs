@@ -71,7 +71,7 @@ public class GiftOfferItem : MonoBehaviour
 
     private void InitGridView()
     {
-        // The count includes the alliance gift entry that InitRewardList always appends last.
+        // The count includes the alliance gift entry that InitRewardList appends last when a payment entry exists.
         grid_view.getItemCountHandler = () => { return reward_list.Count; };
         grid_view.getItemHandler = (row, col) =>
         {
@@ -144,18 +144,20 @@ public class GiftOfferItem : MonoBehaviour
     private void InitRewardList()
     {
         reward_list.Clear();
-        // Offer rewards come first, in server order, followed by exactly one alliance gift entry.
+        // Offer rewards come first, in server order, followed by one alliance gift entry when a payment entry exists.
         for (int i = 0; i < offer_info.rewards.Count; i++)
         {
             OfferRewardListItem reward = new OfferRewardListItem(true, DropItemVO.CreatDropItemVO(offer_info.rewards[i], DropItemVO.DropStyle.CountBelowIcon, true));
             reward_list.Add(reward);
         }
-        // A payment entry for offerPrice must exist here, because pay is dereferenced without a
-        // check.
+        // With no payment entry for offerPrice, no alliance gift entry is added.
         payment pay = payment.GetInstance(offer_info.offerPrice);
-        string alliance_gift_name = pay.alliance_gift_name;
-        OfferRewardListItem alliance_gift = new OfferRewardListItem(false, null, payment.GetInstance(offer_info.offerPrice));
-        reward_list.Add(alliance_gift);
+        if (pay != null)
+        {
+            string alliance_gift_name = pay.alliance_gift_name;
+            OfferRewardListItem alliance_gift = new OfferRewardListItem(false, null, payment.GetInstance(offer_info.offerPrice));
+            reward_list.Add(alliance_gift);
+        }
 
         // Reload, then reset, so the grid shows the new list from its start.
         grid_view.ReloadData();
