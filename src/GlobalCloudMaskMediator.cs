@@ -12,6 +12,7 @@ public class GlobalCloudMaskMediator : Mediator<GlobalCloudMask>
 
     bool isRunning = false;
     List<EventId> pendingUncoverEvts = new List<EventId>();
+    bool lastUncoverRejected = false;
 
     public override void OnRegister()
     {
@@ -64,6 +65,10 @@ public class GlobalCloudMaskMediator : Mediator<GlobalCloudMask>
                     pred = null;
                     View.EndMask();
                 }
+                else
+                {
+                    lastUncoverRejected = true;
+                }
             });
         }
     }
@@ -89,11 +94,12 @@ public class GlobalCloudMaskMediator : Mediator<GlobalCloudMask>
         }
 
         // Each uncover event is listened to once; its listener and pending entry are dropped after
-        // it fires.
-        if (pendingUncoverEvts.Contains(eventId))
+        // it fires, unless the predicate rejected the last pending one.
+        if (pendingUncoverEvts.Contains(eventId) && !lastUncoverRejected)
         {
             RmListener(eventId);
             pendingUncoverEvts.Remove(eventId);
         }
+        lastUncoverRejected = false;
     }
 }
