@@ -252,6 +252,7 @@ public class HUDMediator : Mediator<HUDView>
 		// outer-city labels.
 		View.ClearAllBuildingHUD();
 		setOutCityBuildingHUD();
+		View.SetDragging(isShowDraggingHUD);
 	}
 
 	public void onSceneWillExit(object param)
