@@ -90,7 +90,7 @@ public class InstantFinishMediator : Mediator<InstantFinishDialog>
             return;
         }
 
-        // Captured once. UpdateSelf compares later updates against it and closes on a mismatch.
+        // Captured here or in OnJobAdded. UpdateSelf compares later updates against it and closes on a mismatch.
         jobType = vo.Type;
         View.SetData(vo.JobID, GetJobInfo(vo), GetFinishInfo(vo), showJobFull);
 
@@ -108,6 +108,7 @@ public class InstantFinishMediator : Mediator<InstantFinishDialog>
         JobVO vo = App.ProxyMgr.JobProxy.GetJobByJobID(jobId);
         if (vo != null)
         {
+            jobType = vo.Type;
             View.ShowSelf();
             View.SetData(vo.JobID, GetJobInfo(vo), GetFinishInfo(vo), showJobFull);
 
