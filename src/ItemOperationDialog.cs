@@ -100,6 +100,7 @@ public class ItemOperationDialog : GUIDialog
     {
         System.Text.StringBuilder sb = new System.Text.StringBuilder(text);
         sb.Append(addedChar);
+        int previousCount = sliderCount;
         try
         {
             sliderCount = Convert.ToInt32(sb.ToString());
@@ -111,6 +112,7 @@ public class ItemOperationDialog : GUIDialog
 
         if (sliderCount < 1 || sliderCount > sliderMaxCount)
         {
+            sliderCount = previousCount;
             return '\0';
         }
 
@@ -240,6 +242,7 @@ public class ItemOperationDialog : GUIDialog
         sprGrowthPoint.gameObject.SetActive(priceType == ItemPriceType.GrowthPoint);
         sprIntegral.gameObject.SetActive(priceType == ItemPriceType.ArenaIntegral);
         sprSoul.gameObject.SetActive(priceType == ItemPriceType.Soul);
+        lblPrice.gameObject.SetActive(true);
 
         // When the discount differs, the full total is struck through and the discounted total
         // follows it. For example, price 100, discount 80 and count 3 show 300 struck through,
