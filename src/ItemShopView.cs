@@ -103,6 +103,8 @@ public class ItemShopView : GUIView
         if (!hasSelected)
             return;
 
+        mSelectType = curType;
+
         if (hdlBtnFilterTypeSelected != null)
             hdlBtnFilterTypeSelected(curType);
     }
