@@ -36,7 +36,7 @@ public class LoginRewardMenu : ChromeIconsMenu, ITopLeftIconMenu
         if (updategradeHintFlag)
         {
             // With a notification the effect icon shows and the callback returns true. Without
-            // one, both the effect icon and the normal icon are hidden and it returns false.
+            // one, the effect icon is hidden, the normal icon shows and it returns false.
             updategradeHintFlag.hdlActive = () =>
             {
                 if (hasNotify)
@@ -47,7 +47,7 @@ public class LoginRewardMenu : ChromeIconsMenu, ITopLeftIconMenu
                 else
                 {
                     rewardEffectObj.SetActive(false);
-                    rewardNormalObj.SetActive(false);
+                    rewardNormalObj.SetActive(true);
                     return false;
                 }
             };
