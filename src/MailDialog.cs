@@ -45,6 +45,7 @@ public class MailDialog : GUIDialog
 	public UILabel lblAttachment;
 
 	public GameObject allianceBannerTemplate;
+	private GameObject mAllianceBanner;
 	private List<DropItem> dropItemCache = new List<DropItem>();
 	private int attachmentItemHeight = 175;
 
@@ -201,6 +202,7 @@ public class MailDialog : GUIDialog
 			allianceName.gameObject.SetActive(false);
 			campFlag.spriteName = "console_mail";
 			senderLv.gameObject.SetActive(false);
+			allianceBannerAnchor.SetActive(false);
 
 			btnReply.isEnabled = false;
 		}
@@ -221,7 +223,11 @@ public class MailDialog : GUIDialog
 				// Shown as tag in brackets followed by the name, e.g. "[ABC]Knights".
 				allianceName.text = "[" + mVO.senderInfo.allianceTag + "]" + mVO.senderInfo.allianceName;
 
-				GameObject banner = Utils.AddPrefab(allianceBannerTemplate, allianceBannerAnchor, Vector3.zero);
+				if (mAllianceBanner == null)
+				{
+					mAllianceBanner = Utils.AddPrefab(allianceBannerTemplate, allianceBannerAnchor, Vector3.zero);
+				}
+				GameObject banner = mAllianceBanner;
 				AllianceBanner ab = banner.GetComponent<AllianceBanner>();
 				ab.SetFlagStr(mVO.senderInfo.allianceFlag);
 			}

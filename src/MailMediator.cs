@@ -41,8 +41,7 @@ public class MailMediator : Mediator<MailDialog>
                 GUIMgr.GUIDialogWaitOption.WaitUntilAllClosed);
         };
         AddListener(EventId.CollectAllRewardReceived, param1 => View.Refresh());
-        // A mail shown before its content came is not shown again: each showing adds its sender's
-        // banner.
+        // A mail shown before its content came is not shown again.
         AddListener(EventId.MailContentReceived, param1 =>
         {
             bool shown = _vo.MailContent != null || !_vo.HasAttachment();
