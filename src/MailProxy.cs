@@ -430,11 +430,11 @@ public class MailProxy : Proxy
             MailSummary mail = dr.mailList[i];
             if (!mail_list_data_.ContainsKey(mail.id)) {
                 mail_list_data_[mail.id] = mail;
-                if (kUnreadMailTypeToMailCategory[mail.mailType] == MailCategory.MAIL_CATEGORY_MAILS)
+                if (mail.readAt == 0 && kUnreadMailTypeToMailCategory[mail.mailType] == MailCategory.MAIL_CATEGORY_MAILS)
 				{
 					unread_mail_count_ ++;
                 }
-				else if (kUnreadMailTypeToMailCategory[mail.mailType] == MailCategory.MAIL_CATEGORY_REPORTS)
+				else if (mail.readAt == 0 && kUnreadMailTypeToMailCategory[mail.mailType] == MailCategory.MAIL_CATEGORY_REPORTS)
 				{
 					unread_report_count_ ++;
                 }
