@@ -140,6 +140,13 @@ public class MailRewardToaster : Toaster
 		isShowingEffect = true;
 		mask.SetActive(true);
 
+		foreach (GameObject oldItem in reward_item_list)
+		{
+			Object.Destroy(oldItem);
+		}
+		reward_item_list.Clear();
+		created_items.Clear();
+
 		MailAttachmentToasterInfo info = _toasterInfo as MailAttachmentToasterInfo;
 
 		// for performance
