@@ -323,10 +323,9 @@ public class MapBlockStylePainter : MapEditorPainter
             Coord l1_1 = new Coord(x, y + 3);
             Coord l1_2 = new Coord(x, y + 2);
             Coord l1_3 = new Coord(x - 1, y + 1);
-            // l_y has the same offset as l1_2, (x, y+2). Group B first writes Forest with camp1 1
-            // there. Group D runs later and turns it into a Mountain with camp1 2, so D's values
-            // are what remain on odd rows.
-            Coord l_y = new Coord(x, y + 2);
+            // l_y is (x, y+1), the odd-row counterpart of the even-row l5. Group D turns it into
+            // a Mountain with camp1 2.
+            Coord l_y = new Coord(x, y + 1);
             Coord l_x = new Coord(x + 1, y);
             Coord l_y1 = new Coord(x, y - 1);
             Coord l_x1 = new Coord(x - 1, y - 1);
@@ -889,10 +888,9 @@ public class MapBlockStylePainter : MapEditorPainter
             Coord x10 = new Coord(x + 1, y);
             Coord x11 = new Coord(x - 1, y - 1);
             Coord x12 = new Coord(x, y - 1);
-            // x13 repeats x12's offset, (x, y-1). Group b first writes Forest with camp1 0 there,
-            // then group f turns it into a Mountain with camp1 2, so on even rows f's values
-            // remain.
-            Coord x13 = new Coord(x, y - 1);
+            // x13 is (x+1, y-1), the even-row counterpart of the odd-row y13. Group b writes
+            // Forest with camp1 0 there.
+            Coord x13 = new Coord(x + 1, y - 1);
             Coord x14 = new Coord(x, y - 2);
             l_a.Add(l1);
             l_a.Add(x11);
@@ -1095,9 +1093,9 @@ public class MapBlockStylePainter : MapEditorPainter
             l_b.Add(y11);
             l_c.Add(y3);
             l_b.Add(y9);
-            l_d.Add(y8);
+            l_d.Add(y6);
             l_e.Add(y7);
-            l_e.Add(y6);
+            l_e.Add(y8);
             l_e.Add(y12);
             l_e.Add(y4);
         }
@@ -1197,7 +1195,7 @@ public class MapBlockStylePainter : MapEditorPainter
             Coord x6 = new Coord(x, y + 1);
             Coord x7 = new Coord(x + 1, y + 1);
             Coord x8 = new Coord(x + 2, y + 1);
-            Coord x9 = new Coord(x + 3, y + 2);
+            Coord x9 = new Coord(x + 3, y + 1);
             Coord x10 = new Coord(x - 1, y);
             Coord x11 = new Coord(x + 1, y);
             Coord x12 = new Coord(x, y - 1);
@@ -1375,7 +1373,7 @@ public class MapBlockStylePainter : MapEditorPainter
             Coord y2 = new Coord(x, y + 3);
             Coord y3 = new Coord(x + 1, y + 3);
             Coord y4 = new Coord(x - 2, y + 2);
-            Coord y5 = new Coord(x - 3, y + 2);
+            Coord y5 = new Coord(x - 3, y + 1);
             Coord y6 = new Coord(x - 1, y + 1);
             Coord y7 = new Coord(x, y + 1);
             Coord y8 = new Coord(x - 1, y);
