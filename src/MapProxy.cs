@@ -23,8 +23,8 @@ public class MapProxy : Proxy
         // ld.
         var lt = GetStrongholdTile(proto_structs.CampType.CAMP_TYPE_N, proto_structs.CampType.CAMP_TYPE_W);
         var rt = GetStrongholdTile(proto_structs.CampType.CAMP_TYPE_W, proto_structs.CampType.CAMP_TYPE_S);
-        var rd = GetStrongholdTile(proto_structs.CampType.CAMP_TYPE_E, proto_structs.CampType.CAMP_TYPE_N);
-        var ld = GetStrongholdTile(proto_structs.CampType.CAMP_TYPE_S, proto_structs.CampType.CAMP_TYPE_E);
+        var rd = GetStrongholdTile(proto_structs.CampType.CAMP_TYPE_S, proto_structs.CampType.CAMP_TYPE_E);
+        var ld = GetStrongholdTile(proto_structs.CampType.CAMP_TYPE_E, proto_structs.CampType.CAMP_TYPE_N);
         return new Coord[] {lt, rt, rd, ld};
     }
 
