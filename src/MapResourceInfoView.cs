@@ -84,6 +84,7 @@ public class MapResourceInfoView : GUIView, ICityInfoView {
     {
         // Called from SetInfo and from the load callback. Whichever runs second applies the flag;
         // nothing is drawn until both the component and a non-empty flag exist.
+        bannerRoot.SetActive(!string.IsNullOrEmpty(_bannerFlag));
         if (bannerComponent == null || string.IsNullOrEmpty(_bannerFlag))
         {
             return;
@@ -124,6 +125,7 @@ public class MapResourceInfoView : GUIView, ICityInfoView {
 
             // 战盟信息
             sprPlayCampIcon.spriteName = PlayerInfoProxy.GetCampSmallIcon(mapResource.owner.playerCamp);
+            sprPlayCampIcon.gameObject.SetActive(true);
             lblPlayerLevel.text = mapResource.owner.playerLevel.ToString();
             lblPlayerLevel.GetComponent<GUIAnchor>().SetDirty();
 
