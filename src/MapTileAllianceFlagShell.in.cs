@@ -212,6 +212,7 @@ public class MapTileAllianceFlagShell: MapAllianceBuildingShellBase, EventKit.IE
             var terr = App.ProxyMgr.AllianceTerritoryProxy.GetTerritoryStausBuyId(terrData.id);
             if (terr == null)
             {
+                isInBattle = false;
                 return;
             }
 
