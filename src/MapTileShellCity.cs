@@ -131,6 +131,7 @@ public class MapTileShellCity : MapTileShellBase
     {
         this.gameObject.SetActive(true);
         cityStatus = CityStatus.Fine;
+        ClearCityStatusEffect();
 
         // UpdateSatellite and the protect and defense steps below read mcityData, so it must be
         // assigned first.
@@ -423,6 +424,11 @@ public class MapTileShellCity : MapTileShellBase
         if (cityCurDefense >= mcityData.maxCityDefenceVal)
         {
             Utils.SetActive(defenseRoot, false);
+            if (cityStatus == CityStatus.Damage || cityStatus == CityStatus.DamageHeavy)
+            {
+                cityStatus = CityStatus.Fine;
+                ClearCityStatusEffect();
+            }
             return;//满血的就隐藏掉血条
         }
         Utils.SetActive(defenseRoot, true);
