@@ -187,6 +187,11 @@ public class MapTileShellPVEBoss : MapTileShellBase
     private void ShowLifeDecreased(float value)
     {
         hurt.text = Utils.ToFloatString(value * 100);
+        if (mLifeDecreasedTimerId > 0)
+        {
+            TimerManager.Instance().DestroyTimer(mLifeDecreasedTimerId);
+            mLifeDecreasedTimerId = -1;
+        }
         float curTime = 0;
         float stateOneTime = 0.5f;
         float totalTime = 3.0f;
@@ -245,6 +250,7 @@ public class MapTileShellPVEBoss : MapTileShellBase
             {
                 //收尾操作，隐藏文本
                 hurtBg.gameObject.SetActive(false);
+                mLifeDecreasedTimerId = -1;
             })
         );
     }
@@ -321,7 +327,7 @@ public class MapTileShellPVEBoss : MapTileShellBase
     private void SetSelfPart(uint level)
     {
         uint key = MapPrefabDef.GetPveBossPartKey(level);
-        if (PartKey != 0 && PartKey == level)
+        if (PartKey != 0 && PartKey != key)
         {
             RecyclePart();
         }
