@@ -69,7 +69,10 @@ public class MapTileShellSuperPVE : MapTileShellBase
         // Called directly so the label has text at once rather than after the first invoke.
         this.UpdateCooldown();
 
-        ShowRuinEffect();
+        if (this.coolDowning)
+        {
+            ShowRuinEffect();
+        }
     }
 
     public void HideCooldown()
