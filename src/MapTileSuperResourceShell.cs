@@ -32,7 +32,7 @@ public class MapTileSuperResourceShell : MapTileShellBase
         this.coord = c;
         MapTileVO vo = App.ProxyMgr.MapProxy.GetTile(this.coord, null);
         this.tileVo = vo;
-        if (vo != null && this.mapData != null)
+        if (mapData != null)
         {
             this.sprLevelBg.color =  getLevelBgColor(mapData.resourceType);
         }
