@@ -378,6 +378,7 @@ public class MapTileTerritoryShell : MapAllianceBuildingShellBase, EventKit.IEve
                         AllianceTerritory terr = App.ProxyMgr.AllianceTerritoryProxy.GetTerritoryStausBuyId(this.terrData.id);
                         if (terr == null)
                         {
+                            isInBattle = false;
                             return;
                         }
                         isFinishConstruction = App.ProxyMgr.AllianceTerritoryProxy.IsFinishConstruction(terr, buildingData);
