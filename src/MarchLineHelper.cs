@@ -145,11 +145,11 @@ public class MarchLineHelper
 				uvs.Add(new Vector2(len, 1));
 
 				indices.Add(newindex + 2);
-				indices.Add(newindex);
-				indices.Add(newindex + 3);
 				indices.Add(newindex + 3);
 				indices.Add(newindex);
+				indices.Add(newindex + 3);
 				indices.Add(newindex + 1);
+				indices.Add(newindex);
 				newindex += 2;
 
 				if (len < MAX_SEGMENT - MIN_START_END_SEGMENT_DISTANCE)
@@ -158,6 +158,20 @@ public class MarchLineHelper
 				}
 
 			}
+		}
+		else
+		{
+			len = (corners[1] - corners[0]).magnitude / (halfWidth * 2);
+			vertices.Add(left + (corners[1] - corners[0]));
+			vertices.Add(right + (corners[1] - corners[0]));
+			uvs.Add(new Vector2(len, 0));
+			uvs.Add(new Vector2(len, 1));
+			indices.Add(newindex);
+			indices.Add(newindex + 2);
+			indices.Add(newindex + 1);
+			indices.Add(newindex + 1);
+			indices.Add(newindex + 2);
+			indices.Add(newindex + 3);
 		}
 
 		var mesh = new Mesh();
@@ -291,10 +305,11 @@ public class MarchLineHelper
 		temp.Add(old);
 		for (int i = 1; i < count; ++i)
 		{
-			if (corners[i] != old)
+			var flat = corners[i];
+			flat.y = 0;
+			if (flat != old)
 			{
-				old = corners[i];
-				old.y = 0;
+				old = flat;
 				temp.Add(old);
 			}
 		}
