@@ -109,8 +109,6 @@ public partial class MarchProxy : Proxy, IEventListener
 
             if (!marchVo.HasMarchLine()) continue;
 
-            if (!NeedCalcNewPath(marchVo.MarchInfo)) continue;
-
             MarchInfo data = marchVo.MarchInfo;
 
             // A mass member that is marching or recalled with the mass gets no path of its own
@@ -121,6 +119,8 @@ public partial class MarchProxy : Proxy, IEventListener
             {
                 continue;
             }
+
+            if (!NeedCalcNewPath(marchVo.MarchInfo)) continue;
             // Data is reset before the new path request, so the march does not keep an old path
             // while the request runs.
             marchVo.ResetData();
@@ -601,7 +601,10 @@ public partial class MarchProxy : Proxy, IEventListener
                 if (tileData.resourceData != null)
                 {
                     //这个时候需要掉服务器接口去查询
-                    RequestFortressLevel(tileData.resourceData.owner.playerId);
+                    if (tileData.resourceData.owner != null)
+                    {
+                        RequestFortressLevel(tileData.resourceData.owner.playerId);
+                    }
                 }
                 else if (tileData.treasureData != null)
                 {
@@ -1050,13 +1053,13 @@ public partial class MarchProxy : Proxy, IEventListener
     private void OnRpUpdateMarchesInBlocks(object vo)
     {
         RpUpdateMarchesInBlock data = vo as RpUpdateMarchesInBlock;
-        // Only the first march in an update is registered in the block index, before illegal
+        // Only the first march in an update is registered in the block index, after illegal
         // entries are filtered out.
+        data.marchList.RemoveAll(_marchInfo => IsMarchIllegal(_marchInfo));
         if (data.marchList.Count > 0 && !_blockMarchesSet.Contains(data.marchList[0].id))
         {
             _blockMarchesSet.Add(data.marchList[0].id);
         }
-        data.marchList.RemoveAll(_marchInfo => IsMarchIllegal(_marchInfo));
         UpdateMarchesInfo(data.marchList);
         UpdateTileMarches();
 
