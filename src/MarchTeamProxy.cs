@@ -978,9 +978,8 @@ public class MarchTeamProxy : Proxy
     public static bool IsTeamInFighting(MarchTeamStatus teamStatus)
     {
         bool res = false;
-        // Only the statuses listed here are accepted. The mass statuses are not listed, so they
-        // reach the default branch and throw. A status added to MarchTeamStatus must be added to
-        // all five of these switches.
+        // Only the statuses listed here are accepted. The mass statuses count as not fighting.
+        // A status added to MarchTeamStatus must be added to all five of these switches.
         switch (teamStatus)
         {
             case MarchTeamStatus.TEAM_LOCKED:
@@ -989,6 +988,9 @@ public class MarchTeamProxy : Proxy
             case MarchTeamStatus.TEAM_MINING:
             case MarchTeamStatus.TEAM_REINFORCE:
             case MarchTeamStatus.TEAM_RETREAT:
+            case MarchTeamStatus.TEAM_WAIT_MASS:
+            case MarchTeamStatus.TEAM_JOIN_MASS:
+            case MarchTeamStatus.TEAM_RECALL_MASS:
                 res = false;
                 break;
             case MarchTeamStatus.TEAM_BATTLE:
