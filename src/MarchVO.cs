@@ -610,6 +610,7 @@ public class MarchVO
             case proto_structs.MarchType.ALLIANCE_TERRITORY_MARCH:
             case proto_structs.MarchType.ALLIANCE_TERRITORY_TRANS_TROOP_MARCH:
 			case proto_structs.MarchType.PVE_BOSS:
+            case proto_structs.MarchType.CAPITAL_MARCH:
             case proto_structs.MarchType.CITY_WAR_MARCH:
                 result = false;//无主城被攻打
                 break;
@@ -623,8 +624,8 @@ public class MarchVO
     //是否是敌意的军队
     public bool IsHostileMarch()
     {
-        // Decided by march type alone, whoever owns the march. Attack, mining, treasure, territory
-        // and city war marches count as hostile.
+        // Decided by march type alone, whoever owns the march. Attack, mining, treasure, territory,
+        // capital and city war marches count as hostile.
         bool result = false;
         switch (MarchInfo.marchType)
         {
@@ -632,6 +633,7 @@ public class MarchVO
             case proto_structs.MarchType.MINING_MARCH:
             case proto_structs.MarchType.TREASURE_MARCH:
             case proto_structs.MarchType.ALLIANCE_TERRITORY_MARCH:
+            case proto_structs.MarchType.CAPITAL_MARCH:
             case proto_structs.MarchType.CITY_WAR_MARCH:
                 result = true;
                 break;
