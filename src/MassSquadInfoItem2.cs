@@ -74,6 +74,7 @@ public class MassSquadInfoItem2 : MonoBehaviour
 	}
 	public void OnGeneralClick()
 	{
+		if (general == null) return;
 		onClickHdl(general);
 	}
 	private void onClickHdl(General ge)
