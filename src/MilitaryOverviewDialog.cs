@@ -119,7 +119,7 @@ public class ArmyOverviewItem : MonoBehaviour
             parentDialog.ChangeTimeAction();
         }
 
-        UISlider.value = (float)cntBeforeChange / (float)this.maxLoad;
+        UISlider.value = cntBeforeChange == 0 ? 0 : (float)cntBeforeChange / (float)this.maxLoad;
     }
 
     public void OnLongClickAdd(bool isPressed)
