@@ -26,6 +26,7 @@ namespace NewFileSystem
         private string mDownloadFileName;
         private DownloadState mState = DownloadState.Freed;
         private byte[] mData;
+        private string mServerListMd5;
 
         public RunTimeDownloadTask()
         {
@@ -97,6 +98,7 @@ namespace NewFileSystem
                 // looking up the file in it.
                 if (FileDownloadData.Instance.serverVersionInfo.md5 != serverVersionInfo.md5)
                 {
+                    mServerListMd5 = serverVersionInfo.md5;
                     RequstServerFileList();
                 }
                 else
@@ -131,6 +133,7 @@ namespace NewFileSystem
                 // The whole body of the version file is compared as text against the stored md5.
                 if (FileDownloadData.Instance.serverVersionInfo.md5 != versionStr)
                 {
+                    mServerListMd5 = versionStr;
                     RequstServerFileList();
                 }
                 else
@@ -166,10 +169,10 @@ namespace NewFileSystem
                 }
                 string contents = Encoding.UTF8.GetString(results[0]);
                 string md5Str = Utils.MD5(contents);
-                if (md5Str != FileDownloadData.Instance.serverVersionInfo.md5)
+                if (md5Str != mServerListMd5)
                 {
                     DebugLogger.LogError("运行时下载，文件列表md5值不一致，服务器通知值:"
-                        + FileDownloadData.Instance.serverVersionInfo.md5 + " 实际下载:" + md5Str, DebuggerType.Common);
+                        + mServerListMd5 + " 实际下载:" + md5Str, DebuggerType.Common);
                     IsError = true;
                     return;
                 }
