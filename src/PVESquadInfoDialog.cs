@@ -651,13 +651,18 @@ public class PVESquadInfoDialog : GUIDialog
                 App.ResMgr.LoadAsync<GameObject>(this, "WallInLayout", obj =>
                 {
                     wallTmp = obj;
+                    GameObject loaded = Instantiate(wallTmp) as GameObject;
+                    Utils.AddChildAndReset(wallParent, loaded);
                 }, (err) =>
                 {
                     Debug.LogError("###Load DropItem WallInLayout: " + err);
                 });
             }
-            GameObject prefab = Instantiate(wallTmp) as GameObject;
-            Utils.AddChildAndReset(wallParent, prefab);
+            else
+            {
+                GameObject prefab = Instantiate(wallTmp) as GameObject;
+                Utils.AddChildAndReset(wallParent, prefab);
+            }
         }
     }
     /// <summary>
