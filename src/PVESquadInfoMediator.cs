@@ -339,6 +339,8 @@ public class PVESquadInfoMediator : Mediator<PVESquadInfoDialog>
                 break;
             }
             if (needReRenderBuffs) {
+                // Pending edits no longer match the rebuilt slots, so they are dropped with them.
+                ClearCacheTeamVo();
                 cacheGeneralPos.Clear();
                 for (int i = 0; i < mPlayerTeam.generalList.Count; i++) {
                     cacheGeneralPos.Add(mPlayerTeam.generalList[i].id, mPlayerTeam.generalList[i].teamPosition);
