@@ -20,8 +20,11 @@ public class PatrolPath : MonoBehaviour {
 			PatrolActorAIController actorAIController = childObject.GetComponentInChildren<PatrolActorAIController>();
 			if(actorAIController != null){
 				actorControllerList.Add(actorAIController);
-				actorAIController.SetParentPath(this);
 			}
+		}
+
+		foreach(PatrolActorAIController actorController in actorControllerList){
+			actorController.SetParentPath(this);
 		}
 	}
 	
