@@ -162,6 +162,7 @@ public class PaymentOfferItem : MonoBehaviour
         }
         else
         {
+            Utils.SetActive(lbl_remain_time.gameObject, true);
             lbl_remain_time.text = DI18n.T("dialog.offer.time_left") + TimeFormatter.FormatH2M2S2Trim(Mathf.Max(end - now, 0), -1);
         }
     }
