@@ -1281,9 +1281,12 @@ public partial class PaymentProxy : Proxy, EventKit.IEventListener
     private void OnOfferCompleteReceived(object param)
     {
         proto_structs.RpOfferComplete rp = param as proto_structs.RpOfferComplete;
-        // record_offer must have been set through RecordOfferRewardList before this message
-        // arrives, because its id is read unguarded. A matching id shows the recorded offer's
-        // rewards directly.
+        // record_offer is set through RecordOfferRewardList before this message arrives; without
+        // it nothing is shown. A matching id shows the recorded offer's rewards directly.
+        if (record_offer == null)
+        {
+            return;
+        }
         if (rp.id == record_offer.id) //非续日
         {
             ShowOfferRewardToaster();
