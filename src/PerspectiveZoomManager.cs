@@ -48,7 +48,7 @@ public class PerspectiveZoomManager : MonoBehaviour
                 item.originLocalPosition = t.localPosition;
                 // Targets with zDis 0 never move. With zDis 2, offsetRate 0.5 and x 0.2, the
                 // target shifts 0.2 in x.
-                item.zDis = (transform.worldToLocalMatrix.MultiplyPoint(t.position) - transform.localPosition).z;
+                item.zDis = transform.worldToLocalMatrix.MultiplyPoint(t.position).z;
 
                 items.Add(item);
             }
