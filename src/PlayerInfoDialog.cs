@@ -193,7 +193,7 @@ public class PlayerInfoDialog:GUIDialog
 		}
 
 		lblExp.text = thisLevelExp + "/" + nextLevelExp;
-		proExp.value = 1 - (float)thisLevelExp / (float)nextLevelExp;
+		proExp.value = (float)thisLevelExp / (float)nextLevelExp;
 		lblLevel.text = detailInfo.playerLevel.ToString();
 		
 		//玩家名称
@@ -323,6 +323,13 @@ public class PlayerInfoDialog:GUIDialog
 	{
 		for(int i = 0; i < topFiveGeneralSlots.Count; i++)
 		{
+			foreach (SimpleGeneralHead oldHead in topFiveGeneralSlots[i].GetComponentsInChildren<SimpleGeneralHead>(true))
+			{
+				if (oldHead.gameObject != topGeneralTemplate)
+				{
+					GameObject.Destroy(oldHead.gameObject);
+				}
+			}
 			var generalObj = GameObject.Instantiate(topGeneralTemplate) as GameObject;
 			Utils.SetActive(generalObj, true);
 			Utils.AddChildAndReset(topFiveGeneralSlots[i], generalObj, fitScale: true, resetTransform: true);
