@@ -319,9 +319,13 @@ public class PlayerOperateMediator : Mediator<PlayerOperateDialog>
         playerName.Add("player_name", mPlayerInfo.playerName);
         string confirmContent = DI18n.T("popup.camp_leader.deposal", playerName);
         Action hdlOnOKClick;
-        // The request type depends only on whether the local player is capital leader. The capital
+        // The request type follows the branch that added the button: camp deposal is chosen first when
+        // the local player leads the target's camp and the target holds a camp office. The capital
         // deposal sends the target's capitalPosition, and the camp deposal sends its campPosition.
-        if (App.ProxyMgr.PlayerProxy.player.capitalPosition == CapitalPosition.CAPITAL_POSITION_LEADER)
+        if (!(App.ProxyMgr.CampLeadershipProxy.IsLeader() &&
+              mPlayerInfo.camp == App.ProxyMgr.PlayerProxy.player.campType
+              && CampLeadershipProxy.IsOffice(mPlayerInfo.campPosition))
+            && App.ProxyMgr.PlayerProxy.player.capitalPosition == CapitalPosition.CAPITAL_POSITION_LEADER)
         {
             hdlOnOKClick = () =>
             {
