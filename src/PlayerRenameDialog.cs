@@ -150,7 +150,7 @@ public class PlayerRenameDialog : GUIDialog
 	{
 		inputPlayerName.isSelected = false;
 		string commitStr = Utils.FormatInputFinalString(inputPlayerName.value);
-		commitStr = UIInput.InterceptionByLength(lblPlayerName.text, mCharacterLimit);
+		commitStr = UIInput.InterceptionByLength(commitStr, mCharacterLimit);
 		inputPlayerName.value = commitStr;
 		// Every commit re-runs the check, which disables confirm until a new result arrives.
 		CheckPlayerName();
