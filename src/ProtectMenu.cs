@@ -9,14 +9,14 @@ public class ProtectMenu : ChromeIconsMenu
 
 	/// <summary>
 	/// The label updates on the first call (prev 0) and afterwards only once the time has dropped
-	/// at least 3600 seconds below the last shown value. E.g. after showing 7200, the next update
+	/// at least 3600 seconds below the last shown value, or has risen above it. E.g. after showing 7200, the next update
 	/// is at 3600 or below.
 	/// </summary>
 	public void SetTime(int remain_time)
 	{
 		if (prev_remain_time != 0)
 		{
-			if (prev_remain_time - remain_time >= 3600)
+			if (prev_remain_time - remain_time >= 3600 || remain_time > prev_remain_time)
 				prev_remain_time = remain_time;
 			else
 				return;
