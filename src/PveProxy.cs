@@ -97,8 +97,8 @@ public class PveProxy : Proxy, IEventListener {
 
     private void OnSuperPveLeftAttackTimes(object vo) {
         RpLeftSuperPveAttackTimes rp = vo as RpLeftSuperPveAttackTimes;
-        // The first reply is kept whole. Later replies only overwrite levels already cached, so a
-        // level missing from the first reply is never added.
+        // The first reply is kept whole. Later replies overwrite levels already cached and add
+        // levels not yet cached.
         if (superPveLeftAttackTimes == null) {
             superPveLeftAttackTimes = rp;
         }
@@ -107,11 +107,16 @@ public class PveProxy : Proxy, IEventListener {
             superPveLeftAttackTimes.dayLeft = (vo as RpLeftSuperPveAttackTimes).dayLeft;
             for (int i = 0; i < rp.list.Count; ++i) {
                 SuperPveTime serverTime = rp.list[i];
+                bool found = false;
                 for (int j = 0; j < superPveLeftAttackTimes.list.Count; ++j) {
                     if (superPveLeftAttackTimes.list[j].lv == serverTime.lv) {
                         superPveLeftAttackTimes.list[j] = serverTime;
+                        found = true;
                         break;
                     }
+                }
+                if (!found) {
+                    superPveLeftAttackTimes.list.Add(serverTime);
                 }
             }
         }
@@ -125,7 +130,7 @@ public class PveProxy : Proxy, IEventListener {
             boughtSuperPveTimes = rp;
         }
         else {
-            // Same merge as the attack times, but this reply carries no dayLeft.
+            // Merges by level into the cached list, but this reply carries no dayLeft.
             for (int i = 0; i < rp.list.Count; ++i) {
                 SuperPveTime serverTime = rp.list[i];
                 for (int j = 0; j < boughtSuperPveTimes.list.Count; ++j) {
