@@ -50,10 +50,12 @@ public class ResearchBuildingMediator : CityBuildingMediator
             return;
 
         List<JobVO> jobVOs = App.ProxyMgr.JobProxy.GetJobsByType(JobVO.JobType.Research);
-        // With no research jobs the method returns before the visibility line, so the root keeps
-        // whatever visibility it had.
+        // With no research jobs the root is hidden and the method returns before any loading.
         if (jobVOs.Count <= 0)
+        {
+            Utils.SetActive(researchEffectRoot, false);
             return;
+        }
         // Loading only while the root has no child keeps a second effect from being attached after
         // the first is in place.
         if (researchEffectRoot.transform.childCount == 0)
