@@ -434,9 +434,10 @@ public class RewardToaster : Toaster
 
 				if(!GDSKit.player_level.HasInstance((int)currentLevel + 1))
 				{
-					// At the last level in the table, the setter returns before the labels, bar
-					// and level-up effects are updated.
-					return;
+					// At the last level in the table, the loop stops and the bar shows as full.
+					currentExp -= curLevelExp;
+					expForLevelUp = currentExp;
+					break;
 				}
                  
 				expForLevelUp = (ulong)GDSKit.player_level.GetInstance((int)currentLevel + 1).player_exp - curLevelExp;
@@ -449,7 +450,7 @@ public class RewardToaster : Toaster
 			lblCurLevel.text = currentLevel.ToString();
 			lblCurExp.text = currentExp.ToString() + " / " + expForLevelUp;
 			
-			float v = (float) currentExp / (float) expForLevelUp;
+			float v = expForLevelUp > 0 ? (float) currentExp / (float) expForLevelUp : 1f;
 			pbCurExp.value = 1f - v;
 
 			// The setter runs every tween step. The flag keeps the effects, sound and level-up
