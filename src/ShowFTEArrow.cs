@@ -61,7 +61,6 @@ public class ShowFTEArrow : FTEStepBase
         SingleInstanceComponent<FTEMask>.Get().SetArrowScreenPosition(slot_screen_pos, direction);
         while (block && !recv_clicked)
         {
-            recv_clicked = true;
             yield return null;
         }
 
