@@ -25,7 +25,6 @@ public class SocketWatchModule : Module
     {
         // RpErrorReceived is registered with RpError as its param type.
         proto_structs.RpError rpError = param as proto_structs.RpError;
-        App.EventMgr.Post(EventId.OnShowRestartDialog, null);
         switch ((common.ErrorId)rpError.errorId)
         {
 			// Kick-off and missing-user errors end the session. Closing the confirmation restarts
