@@ -140,13 +140,18 @@ public class StatisticsAgent
                 componentRequest.metrics = componentRequestTemp.metrics;
                 componentHttp.metrics = componentHttpTemp.metrics;
                 componentOperation.metrics = componentOperationTemp.metrics;
+                componentRequestTemp = new StatisticsComponent("RequestsTemp");
+                componentHttpTemp = new StatisticsComponent("HttpTemp");
+                componentOperationTemp = new StatisticsComponent("OperationTemp");
                 startTime = time;
             });
         }
-
-        // reset temp
-        componentRequestTemp.Clear();
-        componentHttpTemp.Clear();
-        componentOperationTemp.Clear();
+        else
+        {
+            // reset temp
+            componentRequestTemp.Clear();
+            componentHttpTemp.Clear();
+            componentOperationTemp.Clear();
+        }
     }
 }
