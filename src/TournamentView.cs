@@ -320,6 +320,11 @@ public class TournamentView : GUIDialog
 		var model = App.ProxyMgr.TournamentProxy;
 		model.RequestTournamentSummary (info.id, info.category, obj => {
 			var summary = obj as RpTournamentSummary;
+			if (currentSelection < 0 || currentSelection >= infos.Count
+				|| infos [currentSelection].id != info.id || infos [currentSelection].category != info.category)
+			{
+				return;
+			}
 
 			// A copy is passed because SetData_RunningOrClosed clears infos before AddRange(vos).
 			// Passing infos itself would leave it empty.
