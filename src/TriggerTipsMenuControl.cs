@@ -421,6 +421,7 @@ public class TriggerTipsMenuControl : EventListener
         }
         else
         {
+            mIsCityDamaged = false;
             newMsgSet.Remove(TriggerTipsMenuControl.UnfoldViewType.CityDefense);
             RemoveUnfoldInfo(TriggerTipsMenuControl.UnfoldViewType.CityDefense);
         }
