@@ -521,4 +521,38 @@ public class BuffItemJobTests : IClassFixture<GameAgainstServerFixture>, System.
         BuffDataItem inForce = ItemJobTests.Find(dialog.buff_data_view.buff_list_view.transform, "BuffDataItem(Clone)").GetComponent<BuffDataItem>();
         Assert.Equal("item_buff.1.name", inForce.lblName.text);
     }
+
+    /// <summary>
+    /// The login after a lost connection sends the buffs in force again: each still counts once.
+    /// </summary>
+    [Fact]
+    public void ABuffInForceCountsOnceAfterTheConnectionIsLostAndTheGameLogsInAgain()
+    {
+        if (!App.ProxyMgr.BuffDataProxy.item_buff_dic.ContainsKey(1))
+        {
+            App.GUIMgr.OpenDialog(GUIDialogId.BuffItemShop);
+            BuffItemDialog dialog = Dialog<BuffItemDialog>(GUIDialogId.BuffItemShop);
+            Tap(ItemJobTests.Find(dialog.buff_item_view.filter_anchor.transform, "filter_item_template(Clone)#2"));
+            Tap(ItemJobTests.Find(dialog.buff_item_view.item_list_view.transform, "buff_item_template(Clone)").GetComponent<BuffItem>().btnUse.gameObject);
+            Assert.True(NetTests.RunUntil(() => App.ProxyMgr.BuffDataProxy.item_buff_dic.ContainsKey(1), 5));
+            App.GUIMgr.CloseAllDialogs();
+        }
+        double gather = App.ProxyMgr.BuffDataProxy.GetResourceGatherSpeedBuff(CityProxy.ResType.FOOD);
+        Assert.True(gather > 0);
+
+        bool relogged = false;
+        EventKit.EventMgr.PostDelegate seen = (id, param) => relogged |= id == EventId.ReloginSuccess;
+        App.EventMgr.PostHandler += seen;
+        try
+        {
+            App.SocketMgr.Close();
+            Assert.True(NetTests.RunUntil(() => relogged, 30));
+            EngineHost.RunFor(2f);
+        }
+        finally
+        {
+            App.EventMgr.PostHandler -= seen;
+        }
+        Assert.Equal(gather, App.ProxyMgr.BuffDataProxy.GetResourceGatherSpeedBuff(CityProxy.ResType.FOOD));
+    }
 }
