@@ -144,6 +144,25 @@ public class CityJobTests : IClassFixture<GameAgainstServerFixture>, IDisposable
         Assert.Contains(RequestId.H_FREE_UPGRADE_BUILDING, mRequests);
     }
 
+    /// <summary>
+    /// The home built on its block stands as one model: what plays beside it as it stands is the
+    /// completion effect, not a copy of its model.
+    /// </summary>
+    [Fact]
+    public void TheHomeBuiltOnItsBlockStandsAsOneModel()
+    {
+        Assert.Equal(0u, App.ProxyMgr.CityProxy.GetBuilding(30).level);
+        Tap(Detail(30).btnUpgrade.gameObject);
+        Assert.True(NetTests.RunUntil(() => Standing(30) != null && Standing(30).building.level == 1, 5));
+
+        int models = 0;
+        foreach (Transform child in Slot(30).transform)
+            models += child.name == "building_home_1_1(Clone)" ? 1 : 0;
+        Assert.Equal(1, models);
+        Assert.NotNull(Slot(30).transform.Find("cpef_Small(Clone)"));
+        Assert.True(NetTests.RunUntil(() => App.ProxyMgr.JobProxy.GetBuildingJob().Count == 0, 5));
+    }
+
     [Fact]
     public void TheFarmsInfoShowsItsLevelAndItsUpgradeAfterTheFortresssRaisesIt()
     {
