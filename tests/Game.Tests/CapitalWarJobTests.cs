@@ -132,6 +132,8 @@ public class CapitalWarJobTests : IClassFixture<GameAgainstServerFixture>, Syste
             CapitalWarMainDialog hall = Dialog<CapitalWarMainDialog>(GUIDialogId.CapitalWarMain);
             Assert.True(NetTests.RunUntil(() => hall.fortress_list.Count == 7 && hall.fortress_list[3].spr_camp_flag.gameObject.activeSelf, 5));
             Assert.Equal("1", hall.lbl_camp_rank.text);
+            // The fortress's bar drains as its occupy time runs.
+            Assert.True(NetTests.RunUntil(() => hall.fortress_list[3].progress_bar.value < 1, 5));
             Tap(hall.transform.Find("btnCheckReward").gameObject);
             CapitalWarRankDialog ranking = Dialog<CapitalWarRankDialog>(GUIDialogId.CapitalWarRankReward);
             Assert.True(NetTests.RunUntil(() => ranking.GetComponentInChildren<CapitalWarRankItem>() != null, 5));
