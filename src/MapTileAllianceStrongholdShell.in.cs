@@ -241,6 +241,7 @@ public class MapTileAllianceStrongholdShell: MapAllianceBuildingShellBase, Event
             var terr = App.ProxyMgr.AllianceTerritoryProxy.GetTerritoryStausBuyId(terrData.id);
             if (terr == null)
             {
+                isInBattle = false;
                 return;
             }
 
