@@ -63,7 +63,10 @@ public class MapTileShellPVE : MapTileShellBase
         // The direct call fills the label right away.
         UpdateCooldown();
 
-        ShowRuinEffect();
+        if (coolDowning)
+        {
+            ShowRuinEffect();
+        }
     }
 
     public void HideCooldown()
