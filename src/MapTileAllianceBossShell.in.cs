@@ -121,7 +121,10 @@ public class MapTileAllianceBossShell : MapTileShellBase
         lblCooldown.gameObject.SetActive(true);
         InvokeRepeating("UpdateCooldown", 0, 1);
         UpdateCooldown();
-        ShowRuinEffect();
+        if (coolDowning)
+        {
+            ShowRuinEffect();
+        }
     }
 
     public void HideCooldown()
