@@ -109,6 +109,45 @@ public class SocialJobTests : IClassFixture<GameAgainstServerFixture>, IDisposab
     }
 
     /// <summary>
+    /// A mail read in the mail box is not counted unread when the game starts anew: the console's
+    /// mail tab counts only the mails the player has not read.
+    /// </summary>
+    [Fact]
+    public void AMailReadInTheMailBoxIsNotCountedUnreadWhenTheGameStartsAnew()
+    {
+        OtherDevice.Play(mGame.Server, "social-read-sender", (RequestId.H_SEND_PLAYER_MESSAGE,
+            new RqSendPlayerMail { recipientId = mGame.Player.player.id, recipientName = mGame.Player.player.name, subject = "Read me", content = "once" }));
+        MailVo vo = Listed(mGame, "Read me");
+        ConsoleMenu console = App.GUIMgr.MainChrome.consoleMenu;
+        Tap(console.leftButton);
+        Tap(MailTab(console));
+        MailboxView box = Shown(() => UnityEngine.Object.FindObjectOfType<MailboxView>());
+        Tap(Array.Find(box.GetComponentsInChildren<MailItem>(), i => i.VO.id == vo.id));
+        MailSummary read = mGame.Player.mails.mailList.Find(m => m.id == vo.id);
+        Assert.True(NetTests.RunUntil(() => read.readAt != 0, 5));
+
+        App.OnApplicationQuit();
+        TestSupport.StartGame(System.IO.Directory.CreateTempSubdirectory("social-tests-").FullName);
+        PlayerPrefs.SetString("EmptyPlatformDeviceId", GameAgainstServerFixture.DEVICE_ID);
+        AppEnv.LoginBot = true;
+        Assert.True(NetTests.RunUntil(() => GStatusMgr.Instant.CurrentStatus == GStatusId.Playing && CityView.Current != null
+            && CityView.Current.buildingManager != null && CityView.Current.buildingManager.BuildingGameObjects.Count > 0, 60));
+        AppEnv.LoginBot = false;
+        EngineHost.RunFor(3f);
+
+        int unread = mGame.Player.mails.mailList.FindAll(m => m.readAt == 0 && MailProxy.kMailTypeToMailCategory[m.mailType] == MailCategory.MAIL_CATEGORY_MAILS).Count;
+        console = App.GUIMgr.MainChrome.consoleMenu;
+        Tap(console.leftButton);
+        Assert.Equal(unread.ToString(), MailTab(console).lblCount.text);
+        Tap(console.leftButton);
+    }
+
+    private static ConsoleNavigationChatMenuItem MailTab(ConsoleMenu console)
+    {
+        return Array.Find(console.chatMenu.GetComponentsInChildren<ConsoleNavigationChatMenuItem>(), i => i.menuState == ConsoleMenuMediator.ChatMenuState.Mail);
+    }
+
+    /// <summary>
     /// The console's reports tab tapped twice shows one report list, the second in the first's place.
     /// </summary>
     [Fact]
