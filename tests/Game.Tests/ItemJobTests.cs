@@ -383,6 +383,24 @@ public class ItemJobTests : IClassFixture<GameAgainstServerFixture>, System.IDis
     }
 
     /// <summary>
+    /// A name typed with spaces around it is checked, and shown to be sent, without them.
+    /// </summary>
+    [Fact]
+    public void TheRenameChecksTheTypedNameWithoutItsSurroundingSpaces()
+    {
+        Tap(Chrome("PlayerInfoMenu(Clone)/playerHead"));
+        PlayerInfoDialog info = Dialog<PlayerInfoDialog>(GUIDialogId.PlayerInfo);
+        Assert.True(NetTests.RunUntil(() => info.lblPlayerName.text == mGame.Player.player.name, 5));
+        Tap(info.btnRename.gameObject);
+        PlayerRenameDialog rename = Dialog<PlayerRenameDialog>(GUIDialogId.PlayerRename);
+        EngineHost.RunFor(1f);
+        rename.inputPlayerName.value = "  Spaced  ";
+        rename.inputPlayerName.Submit();
+        Assert.True(NetTests.RunUntil(() => rename.btnRename.isEnabled, 5));
+        Assert.Equal("Spaced", rename.lblPlayerName.text);
+    }
+
+    /// <summary>
     /// The combat centre's next game level, challenged, plays its battle to the result; won, it
     /// completes the chapter, and the game level quest becomes claimable from the quest menu. Its
     /// claim opens the build quest, done (the farm stands), claimed from the quest view, its reward
