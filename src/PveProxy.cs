@@ -133,11 +133,16 @@ public class PveProxy : Proxy, IEventListener {
             // Merges by level into the cached list, but this reply carries no dayLeft.
             for (int i = 0; i < rp.list.Count; ++i) {
                 SuperPveTime serverTime = rp.list[i];
+                bool found = false;
                 for (int j = 0; j < boughtSuperPveTimes.list.Count; ++j) {
                     if (boughtSuperPveTimes.list[j].lv == serverTime.lv) {
                         boughtSuperPveTimes.list[j] = serverTime;
+                        found = true;
                         break;
                     }
+                }
+                if (!found) {
+                    boughtSuperPveTimes.list.Add(serverTime);
                 }
             }
         }
