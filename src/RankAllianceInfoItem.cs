@@ -69,9 +69,9 @@ public class RankAllianceInfoItem : MonoBehaviour
         // camp is used directly as an index into CampIcon.
         sprCampIcon.spriteName = RankListProxy.CampIcon[vo.camp];
         objFlag.SetFlagStr(vo.flag);
-        // Ranks above 2000 show the out-of-leaderboard text, 4 to 2000 show the number, and 1 to 3
+        // Ranks above 2000 or below 1 show the out-of-leaderboard text, 4 to 2000 show the number, and 1 to 3
         // use the medal sprite at index rank - 1.
-        if (vo.rank > 2000)
+        if (vo.rank > 2000 || vo.rank < 1)
         {
             lblRank.gameObject.SetActive(true);
             sprRankRoot.gameObject.SetActive(false);
