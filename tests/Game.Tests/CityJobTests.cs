@@ -285,12 +285,16 @@ public class CityJobTests : IClassFixture<GameAgainstServerFixture>, IDisposable
         // The research lasts its minute; as that is within the free time, its free finish ends it.
         Assert.True(NetTests.RunUntil(() => App.GUIMgr.GetDialog(GUIDialogId.ResearchInfo) == null, 3));
         Assert.Equal(0, App.ProxyMgr.ResearchProxy.GetResearchLevel("research_1"));
+        // The centre shows its research effect while a research runs, and hides it once none does.
+        GameObject effect = Utils.FindChild(Slot(2).GetComponentInChildren<ResearchBuildingMediator>().gameObject, "effect_root");
+        Assert.True(NetTests.RunUntil(() => effect.activeSelf, 3));
         Tap(view.slotGrid.GetComponentInChildren<ResearchSlotItem>().gameObject);
         Tap(Dialog<ResearchInfoDialog>(GUIDialogId.ResearchInfo).buttonFree.gameObject);
         Tap(Dialog<InstantFinishDialog>(GUIDialogId.InstantFinish).btnFree.gameObject);
 
         Assert.True(NetTests.RunUntil(() => App.ProxyMgr.ResearchProxy.GetResearchLevel("research_1") == 1, 5));
         Assert.Equal("1/3", view.slotGrid.GetComponentInChildren<ResearchSlotItem>().lblLevel.text);
+        Assert.True(NetTests.RunUntil(() => !effect.activeSelf, 3));
     }
 
     /// <summary>
