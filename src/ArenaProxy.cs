@@ -106,7 +106,7 @@ public class ArenaProxy : Proxy
             return 0;
         }
         long cd = long.Parse(GDSKit.parameter.GetInstance("arena_challenge_cd").parameter_value);
-        long remain = ArenaInfo.LastFightAt + cd - (long)App.ProxyMgr.ApplicationProxy.CurrentServerTime;
+        long remain = ArenaInfo.LastFightAt + cd - App.ProxyMgr.ApplicationProxy.CurrentServerTime;
         return remain > 0 ? (int)remain : 0;
     }
 

@@ -11,7 +11,7 @@ public class BuffDataItem : MonoBehaviour
     public void SetData(proto_structs.PlayerItemBuffInfo buff)
     {
         lblName.text = DI18n.T("item_buff." + buff.buffid + ".name");
-        long left = buff.startat + buff.duration - (long)App.ProxyMgr.ApplicationProxy.CurrentServerTime;
+        long left = buff.startat + buff.duration - App.ProxyMgr.ApplicationProxy.CurrentServerTime;
         lblTime.text = TimeFormatter.FormatH2M2S2Colon((int)System.Math.Max(0, left));
     }
 }

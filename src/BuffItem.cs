@@ -51,7 +51,7 @@ public class BuffItem : MonoBehaviour
         {
             if (buff.buffid == mVO.item.parameter_1)
             {
-                left = Math.Max(left, buff.startat + buff.duration - (long)App.ProxyMgr.ApplicationProxy.CurrentServerTime);
+                left = Math.Max(left, buff.startat + buff.duration - App.ProxyMgr.ApplicationProxy.CurrentServerTime);
             }
         }
         lblRemainTime.gameObject.SetActive(left > 0);

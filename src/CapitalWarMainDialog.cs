@@ -107,7 +107,7 @@ public class CapitalWarMainDialog : GUIDialog
         if (App.ProxyMgr.CapitalWarProxy.ActivityInfo.openAt != -1)
         {
             open_time = App.ProxyMgr.CapitalWarProxy.ActivityInfo.openAt;
-            is_open = open_time <= (long)App.ProxyMgr.ApplicationProxy.CurrentServerTime;
+            is_open = open_time <= App.ProxyMgr.ApplicationProxy.CurrentServerTime;
         }
         else
         {
@@ -193,7 +193,7 @@ public class CapitalWarMainDialog : GUIDialog
             {
                 int index = (int)camp;
                 long last_time = capital_war_taken_time.AccTime[index];
-                long taken_time = App.ProxyMgr.CapitalWarProxy.GetCapitalTakenTime() - (long)App.ProxyMgr.ApplicationProxy.CurrentServerTime;
+                long taken_time = App.ProxyMgr.CapitalWarProxy.GetCapitalTakenTime() - App.ProxyMgr.ApplicationProxy.CurrentServerTime;
                 // pass_time is MAX_TAKEN_TIME minus the occupation time still remaining. The bar
                 // value is 1 minus its share of MAX. For example, MAX 3600 with 600 remaining
                 // gives pass 3000 and a bar of about 0.17.

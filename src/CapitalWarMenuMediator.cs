@@ -29,13 +29,13 @@ public class CapitalWarMenuMediator : Mediator<CapitalWarMenu>
         }
 
         // 已开启时间
-        if (active_info.openAt <= (long)App.ProxyMgr.ApplicationProxy.CurrentServerTime)
+        if (active_info.openAt <= App.ProxyMgr.ApplicationProxy.CurrentServerTime)
         {
             Utils.SetActive(View.eff_notice_time, false);
             Utils.SetActive(View.eff_fight_time, true);
         }
         // 开始时间前一天之内
-        else if(active_info.openAt - 86400L <= (long)App.ProxyMgr.ApplicationProxy.CurrentServerTime)
+        else if(active_info.openAt - 86400L <= App.ProxyMgr.ApplicationProxy.CurrentServerTime)
         {
             Utils.SetActive(View.eff_notice_time, true);
             Utils.SetActive(View.eff_fight_time, false);

@@ -139,7 +139,7 @@ public class CapitarWarMainDialogFortressItem : MonoBehaviour
 
 	{
 
-		if (occupy_complete_time <= (long)App.ProxyMgr.ApplicationProxy.CurrentServerTime)
+		if (occupy_complete_time <= App.ProxyMgr.ApplicationProxy.CurrentServerTime)
 
 		{
 

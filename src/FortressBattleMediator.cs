@@ -25,7 +25,7 @@ public class FortressBattleMediator : Mediator<FortressBattleDialog>
         // after the dialog is gone.
         App.UpdateMgr.AddUpdate(DoUpdate);
         // Starting the timestamp here makes the first WAITING-state poll wait a full interval.
-        timestamp = (long)App.ProxyMgr.ApplicationProxy.CurrentServerTime;
+        timestamp = App.ProxyMgr.ApplicationProxy.CurrentServerTime;
     }
 
     public override void OnOpen(object param)
@@ -103,7 +103,7 @@ public class FortressBattleMediator : Mediator<FortressBattleDialog>
                 }
                 else if (state == FortressState.WAITING || state == FortressState.UNKNOWN)
                 {
-                    long curtime = (long)App.ProxyMgr.ApplicationProxy.CurrentServerTime;
+                    long curtime = App.ProxyMgr.ApplicationProxy.CurrentServerTime;
                     // With intervalNoMatch 5 and timestamp 100, the next request goes out once the
                     // server time exceeds 105.
                     if (curtime > intervalNoMatch + timestamp)
@@ -115,7 +115,7 @@ public class FortressBattleMediator : Mediator<FortressBattleDialog>
                 else if (state == FortressState.FIGHTING)
                 {
                     // 如果前线要塞数据因为cache时间超过interval，则发送给server merge battle event 
-                    long curtime = (long)App.ProxyMgr.ApplicationProxy.CurrentServerTime;
+                    long curtime = App.ProxyMgr.ApplicationProxy.CurrentServerTime;
                     // The staleness is measured from detail.lastMatchAt rather than from
                     // timestamp. The request therefore repeats whenever the flag clears and the
                     // data is still older than the interval.

@@ -244,7 +244,7 @@ public class FortressInfoView : GUIView, ICityInfoView
 
 
 
-                int currOccTime = Math.Abs((int)((long)App.ProxyMgr.ApplicationProxy.CurrentServerTime - fortress.ffTakenAt));
+                int currOccTime = Math.Abs((int)(App.ProxyMgr.ApplicationProxy.CurrentServerTime - fortress.ffTakenAt));
                 // The bar shows held time as a fraction of the full hold time. For example, 600
                 // seconds held out of 1200 gives 0.5.
                 progressBar.value = currOccTime / (float)maxOccTime;
@@ -389,7 +389,7 @@ public class FortressInfoView : GUIView, ICityInfoView
                     string endLeftTimeStr = TimeFormatter.FormatH2M2S2Trim(endLeftTime);
                     endLeftTimeStr = Utils.Color2NGUIPrefix(timeStrColor) + endLeftTimeStr;
                 
-                    int currOccTime = Math.Abs((int)((long)App.ProxyMgr.ApplicationProxy.CurrentServerTime - fortressInfo.ffTakenAt));
+                    int currOccTime = Math.Abs((int)(App.ProxyMgr.ApplicationProxy.CurrentServerTime - fortressInfo.ffTakenAt));
                     progressBar.value = currOccTime / (float)maxOccTime;
                     lbOccCurrTime.text = TimeFormatter.FormatH2M2S2Trim(currOccTime);
 

@@ -218,6 +218,6 @@ public class LuaUtils
     /// </summary>
     public static string TimeLeft(long at)
     {
-        return TimeFormatter.FormatH2M2S2Trim((int)System.Math.Max(0, at - (long)App.ProxyMgr.ApplicationProxy.CurrentServerTime));
+        return TimeFormatter.FormatH2M2S2Trim((int)System.Math.Max(0, at - App.ProxyMgr.ApplicationProxy.CurrentServerTime));
     }
 }

@@ -41,7 +41,7 @@ public class MarchInfoMediator : Mediator<MarchInfoDialog>
     /// </summary>
     public static string ArrivalText(MarchInfo march)
     {
-        long left = march.jobParams != null ? (long)march.jobParams.endAt - (long)App.ProxyMgr.ApplicationProxy.CurrentServerTime : 0;
+        long left = march.jobParams != null ? (long)march.jobParams.endAt - App.ProxyMgr.ApplicationProxy.CurrentServerTime : 0;
         return TimeFormatter.FormatH2M2S2Colon((int)System.Math.Max(0, left));
     }
 }
