@@ -61,7 +61,7 @@ public class AllianceTerritoryProxy : Proxy
 
     public string GetAllianceBuildingNameByCoord(Coord coord)
     {
-        AllianceTerritory territory = GetTerritoryAt((int)coord.x, (int)coord.y);
+        AllianceTerritory territory = GetTerritoryAt(coord.x, coord.y);
         return territory == null ? string.Empty : GetAllianceBuildingName(territory.type);
     }
 

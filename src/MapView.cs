@@ -570,7 +570,7 @@ public class MapView : MonoBehaviour
         line.InitMarchLine(vo, GetMarchCorners(vo), vo.Paths.Count > 2);
         proto_structs.RpPlayerInfo owner = vo.MarchInfo.playerInfo.rpPlayerInfo;
         line.setRelation(TempRelationFunc.GetRelation(owner.playerId, owner.allianceId, owner.camp), vo.MarchInfo);
-        line.UpdateMarchState(vo.MarchInfo.jobParams.endAt, (ulong)vo.MarchInfo.jobParams.duration, vo.MarchInfo.effectName);
+        line.UpdateMarchState(vo.MarchInfo.jobParams.endAt, vo.MarchInfo.jobParams.duration, vo.MarchInfo.effectName);
         mMarchLines[id] = line;
     }
 

@@ -21,7 +21,7 @@ namespace BattleV3
                 return;
             }
             ulong now = App.ProxyMgr.ApplicationProxy.CurrentServerTimeMS;
-            ulong begin = (ulong)mBattle.startedAt * 1000;
+            ulong begin = mBattle.startedAt * 1000;
             playTime = now > begin ? (now - begin) / 1000f : 0f;
         }
     }
