@@ -231,7 +231,7 @@ public class CityView : MonoBehaviour, EventKit.IEventListener
                     // The flag is set before posting, so "firstEnterCity" is posted only while the
                     // flag is still false.
                     App.ProxyMgr.ApplicationProxy.isFirstLoginFinish = true;
-                    object[] parameters = new object[] { true, 1, "string" };
+                    object[] parameters = new object[] { true, (int)GarroNo.LuaDataType.BOOLEAN, "string" };
                     App.EventMgr.PostLuaEvent("firstEnterCity", parameters);
                 }
             }, true);
