@@ -81,7 +81,7 @@ public class ChatShareDialog : GUIDialog
             // shareId packs the coordinate as x * 10000 + y, so y must stay below 10000. For
             // example, 1230456 gives (123, 456).
             int codeValue = Convert.ToInt32(shareInfo.shareId);
-            Coord c = new Coord(Mathf.FloorToInt(codeValue / 10000f), (int)Mathf.FloorToInt(codeValue % 10000));
+            Coord c = new Coord(Mathf.FloorToInt(codeValue / 10000f), Mathf.FloorToInt(codeValue % 10000));
             MapTileVO tile = App.ProxyMgr.MapProxy.GetTile(c, null);
 
             TileData data = App.ProxyMgr.MapProxy.GetTileData(c);

@@ -243,7 +243,7 @@ public class ItemOperationMediator : Mediator<ItemOperationDialog>
 				case (int)PlayerItemType.TROOP_TRAIN:
 					
 					var trainedTroopCount = App.ProxyMgr.TroopProxy.OwnedAllTroopCount;
-					var troopTraining = (ulong)System.Convert.ToUInt64(App.ProxyMgr.JobProxy.TrainingTroopNumber);
+					var troopTraining = System.Convert.ToUInt64(App.ProxyMgr.JobProxy.TrainingTroopNumber);
 					var troopC_limit = App.ProxyMgr.TroopProxy.TroopCapacity;
 					// The incoming troop count is itemCount × parameter_2, for example 5 × 100 =
 					// 500. It is added to owned and in-training troops and compared against

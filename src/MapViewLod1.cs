@@ -182,7 +182,7 @@ public class MapViewLod1 : MonoBehaviour {
 			GameObject flag = null;
 			if (old_stuff.Count > 0)
 			{
-				flag = old_stuff.Dequeue() as GameObject;
+				flag = old_stuff.Dequeue();
 			}
 			else
 			{
@@ -199,7 +199,7 @@ public class MapViewLod1 : MonoBehaviour {
 		}
 		while (old_stuff.Count > 0)
 		{
-			GameObject toDel = (GameObject)old_stuff.Dequeue();
+			GameObject toDel = old_stuff.Dequeue();
 			GameObject.Destroy(toDel);
 		}
 	}
@@ -216,7 +216,7 @@ public class MapViewLod1 : MonoBehaviour {
 			GameObject wns = null;
 			if (old_stuff.Count > 0)
 			{
-				wns = old_stuff.Dequeue() as GameObject;
+				wns = old_stuff.Dequeue();
 			}
 			else
 			{
@@ -233,7 +233,7 @@ public class MapViewLod1 : MonoBehaviour {
 		}
 		while (old_stuff.Count > 0)
 		{
-			GameObject toDel = (GameObject)old_stuff.Dequeue();
+			GameObject toDel = old_stuff.Dequeue();
 			GameObject.Destroy(toDel);
 		}
 	}
@@ -291,7 +291,7 @@ public class MapViewLod1 : MonoBehaviour {
 			GameObject gameObject = null;
 			if (old_stuff.Count > 0)
 			{
-				gameObject = old_stuff.Dequeue() as GameObject;
+				gameObject = old_stuff.Dequeue();
 			}
 			else
 			{
@@ -351,7 +351,7 @@ public class MapViewLod1 : MonoBehaviour {
 
 		while (old_stuff.Count > 0)
 		{
-			GameObject toDel = (GameObject)old_stuff.Dequeue();
+			GameObject toDel = old_stuff.Dequeue();
 			GameObject.Destroy(toDel);
 		}
 

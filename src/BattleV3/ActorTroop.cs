@@ -114,7 +114,7 @@ namespace BattleV3
             {
                 // aspect2d is in radians. Adding pi turns the dust to face opposite the unit's
                 // heading, then the sum is converted to degrees.
-                mDustEffect.SetRotation( Quaternion.Euler( 0, 0, (aspect2d + (float)Mathf.PI) * Mathf.Rad2Deg ) );
+                mDustEffect.SetRotation( Quaternion.Euler( 0, 0, (aspect2d + Mathf.PI) * Mathf.Rad2Deg ) );
             }
         }
 
