@@ -418,7 +418,7 @@ public class GuiDialogTests : IDisposable
     public void ATapOutsideTheTriggerTipsMenuFoldsItsListUnlessTheTapListenerIsOff()
     {
         // Registered as the main chrome attaches it; opening it would read the chrome's tips.
-        GameObject menu = GameObject.Instantiate(App.ResMgr.LoadSync<GameObject>("TriggerTipsMenu")) as GameObject;
+        GameObject menu = GameObject.Instantiate(App.ResMgr.LoadSync<GameObject>("TriggerTipsMenu"));
         TriggerTipsMenu view = menu.GetComponent<TriggerTipsMenu>();
         menu.AddComponent<TriggerTipsMenuMediator>().OnRegister();
         GameObject elsewhere = new GameObject("elsewhere");

@@ -127,7 +127,7 @@ class OtherDevice : IDisposable
     public void Gather(uint troops)
     {
         RqMap map = new RqMap();
-        map.blockIds.Add((uint)MapBlockData.TileCoord2BlockId((int)Player.city.x, (int)Player.city.y));
+        map.blockIds.Add(MapBlockData.TileCoord2BlockId((int)Player.city.x, (int)Player.city.y));
         MapResource field = Send<RpMap>(RequestId.H_GET_MAP, map, ResponseId.MAP).mapResources[0];
         March(Team(troops), field.x, field.y, true);
     }

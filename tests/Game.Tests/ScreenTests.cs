@@ -54,7 +54,7 @@ public class ScreenTests : IDisposable
         App.SocketMgr.FakeDispatch(common.ResponseId.OFFER_LIST, new proto_structs.RpOfferList { offerList = { new proto_structs.Offer { id = "offer", startTime = 0, endTime = DateTimeOffset.UtcNow.ToUnixTimeSeconds() + 86400, offerType = 1, offerPrice = "gift_offer_1", giftName = "offer.name", discribe = "offer.desc", bigBgImage = "" } } });
         App.SocketMgr.FakeDispatch(common.ResponseId.MAP, new proto_structs.RpMap { blockId = MapBlockData.TileCoord2BlockId(10, 10), mapCities = { new proto_structs.MapCity { x = 10, y = 10 } } });
         // The capital war under way since now, as the server announces it.
-        App.SocketMgr.FakeDispatch(common.ResponseId.CAPITAL_WAR_EVENT_INFO, new proto_structs.RpCapitalWarEventInfo { isOpen = true, openAt = (long)App.ProxyMgr.ApplicationProxy.CurrentServerTime });
+        App.SocketMgr.FakeDispatch(common.ResponseId.CAPITAL_WAR_EVENT_INFO, new proto_structs.RpCapitalWarEventInfo { isOpen = true, openAt = App.ProxyMgr.ApplicationProxy.CurrentServerTime });
         Application.logMessageReceived += OnLog;
     }
 

@@ -82,7 +82,7 @@ static class TestSupport
         App.Init();
         App.ResMgr = GameObjectMgr.CreateComponent<ResMgr>("ResMgr", App.MainGo.transform);
         App.ResMgr.InitResources();
-        UnityEngine.GameObject go = UnityEngine.Object.Instantiate(App.ResMgr.LoadSync<UnityEngine.GameObject>("GUIMgr")) as UnityEngine.GameObject;
+        UnityEngine.GameObject go = UnityEngine.Object.Instantiate(App.ResMgr.LoadSync<UnityEngine.GameObject>("GUIMgr"));
         UnityEngine.Object.DontDestroyOnLoad(go);
         App.GUIMgr = go.GetComponent<GUIMgr>();
         return App.GUIMgr;

@@ -9,7 +9,7 @@ public static class NGUITools
     // Instantiates the prefab under the parent, keeping the parent's layer and a unit transform.
     public static GameObject AddChild(GameObject parent, GameObject prefab)
     {
-        GameObject go = (GameObject)Object.Instantiate(prefab);
+        GameObject go = Object.Instantiate(prefab);
         if (go != null && parent != null)
         {
             Transform t = go.transform;
