@@ -134,7 +134,7 @@ public class AllianceCityWarView : GUIView {
             float buff_value = 0;
             bool is_precent_typ;
 
-            bool is_the_alliance = !string.IsNullOrEmpty(App.ProxyMgr.PlayerProxy.player.allianceId) && proto_list[i].allianceId == App.ProxyMgr.PlayerProxy.player.allianceId;
+            bool is_the_alliance = App.ProxyMgr.AllianceProxy.IsSameAlliance(proto_list[i].allianceId);
             
 			if(city_data.city_skill_buff_id.type == 1)
 			{

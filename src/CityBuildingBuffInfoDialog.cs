@@ -55,7 +55,7 @@ public class CityBuildingBuffInfoDialog:GUIDialog
         float sum = 0;
         for (int i = 0; i < city_list.Count;i++)
         {
-            if (!string.IsNullOrEmpty(App.ProxyMgr.PlayerProxy.player.allianceId) && city_list[i].allianceId.Equals(App.ProxyMgr.PlayerProxy.player.allianceId))
+            if (App.ProxyMgr.AllianceProxy.IsSameAlliance(city_list[i].allianceId))
             {
                 city_war c = city_war.GetInstance((int)city_list[i].cityId);
                 if (c.city_skill_buff_id.type == 1)
