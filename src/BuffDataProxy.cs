@@ -1438,23 +1438,31 @@ public class BuffDataProxy:Proxy,EventKit.IEventListener
     {
         foreach (int key in camp_skill_dic.Keys)
         {
-            GDSKit.camp_skill gds = GDSKit.camp_skill.GetInstance(key);
-            if (is_capital_skill_typ)
-            {
-                if (gds.kingdom_skill_buff[0].buff_type == 2)
-                {
-                    EndGDSBuffItemBuff(fortressCluster, string.Empty, GDSKit.buff_table.GetInstance(gds.kingdom_skill_buff[0].buff_id));
-                }
-            }
-            else if (gds.camp_skill_buff[0].buff_type == 2)
-            {
-                EndGDSBuffItemBuff(fortressCluster, string.Empty, GDSKit.buff_table.GetInstance(gds.camp_skill_buff[0].buff_id));
-            }
+            EndCampSkillBuff(GDSKit.camp_skill.GetInstance(key));
         }
         camp_skill_dic.Clear();
         shortest_camp_buff_start_time = 0;
         shortest_camp_buff_duration = 0;
         is_shortest_time_inited = false;
+    }
+
+    /// <summary>
+    /// Takes away the entry that was added for the skill under the current skill type, and only
+    /// when its buff_type is 2.
+    /// </summary>
+    private void EndCampSkillBuff(GDSKit.camp_skill gds)
+    {
+        if (is_capital_skill_typ)
+        {
+            if (gds.kingdom_skill_buff[0].buff_type == 2)
+            {
+                EndGDSBuffItemBuff(fortressCluster, string.Empty, GDSKit.buff_table.GetInstance(gds.kingdom_skill_buff[0].buff_id));
+            }
+        }
+        else if (gds.camp_skill_buff[0].buff_type == 2)
+        {
+            EndGDSBuffItemBuff(fortressCluster, string.Empty, GDSKit.buff_table.GetInstance(gds.camp_skill_buff[0].buff_id));
+        }
     }
 
     private void AddFortressBuffWithDic()
@@ -1534,20 +1542,7 @@ public class BuffDataProxy:Proxy,EventKit.IEventListener
                 for (int i = 0; i < keyList.Count; i++)
                 {
                     camp_skill_dic.Remove(keyList[i]);
-                    GDSKit.camp_skill gds = GDSKit.camp_skill.GetInstance(keyList[i]);
-                    // Expiry takes away the same entry that was added for the current skill type,
-                    // and only when its buff_type is 2.
-                    if (is_capital_skill_typ)
-                    {
-                        if (gds.kingdom_skill_buff[0].buff_type == 2)
-                        {
-                            EndGDSBuffItemBuff(fortressCluster, string.Empty, GDSKit.buff_table.GetInstance(gds.kingdom_skill_buff[0].buff_id));
-                        }
-                    }
-                    else if (gds.camp_skill_buff[0].buff_type == 2)
-                    {
-                        EndGDSBuffItemBuff(fortressCluster, string.Empty, GDSKit.buff_table.GetInstance(gds.camp_skill_buff[0].buff_id));
-                    }
+                    EndCampSkillBuff(GDSKit.camp_skill.GetInstance(keyList[i]));
                 }
                 is_time_over = true;
                 // The minimum is found again from the skills that are left, so the next heartbeat
