@@ -37,14 +37,7 @@ public class CityDefenceJobTests : IClassFixture<GameAgainstServerFixture>, Syst
     /// </summary>
     private void LogInAs(string device)
     {
-        App.OnApplicationQuit();
-        TestSupport.StartGame(System.IO.Directory.CreateTempSubdirectory("defence-tests-").FullName, OnLog);
-        PlayerPrefs.SetString("EmptyPlatformDeviceId", device);
-        AppEnv.LoginBot = true;
-        Assert.True(NetTests.RunUntil(() => GStatusMgr.Instant.CurrentStatus == GStatusId.Playing && CityView.Current != null
-            && CityView.Current.buildingManager != null && CityView.Current.buildingManager.BuildingGameObjects.Count > 0, 60));
-        AppEnv.LoginBot = false;
-        EngineHost.RunFor(3f);
+        TestSupport.LogInAs(device, OnLog);
     }
 
     /// <summary>

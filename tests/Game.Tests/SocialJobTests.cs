@@ -126,14 +126,7 @@ public class SocialJobTests : IClassFixture<GameAgainstServerFixture>, IDisposab
         MailSummary read = mGame.Player.mails.mailList.Find(m => m.id == vo.id);
         Assert.True(NetTests.RunUntil(() => read.readAt != 0, 5));
 
-        App.OnApplicationQuit();
-        TestSupport.StartGame(System.IO.Directory.CreateTempSubdirectory("social-tests-").FullName);
-        PlayerPrefs.SetString("EmptyPlatformDeviceId", GameAgainstServerFixture.DEVICE_ID);
-        AppEnv.LoginBot = true;
-        Assert.True(NetTests.RunUntil(() => GStatusMgr.Instant.CurrentStatus == GStatusId.Playing && CityView.Current != null
-            && CityView.Current.buildingManager != null && CityView.Current.buildingManager.BuildingGameObjects.Count > 0, 60));
-        AppEnv.LoginBot = false;
-        EngineHost.RunFor(3f);
+        TestSupport.LogInAs(GameAgainstServerFixture.DEVICE_ID);
 
         int unread = mGame.Player.mails.mailList.FindAll(m => m.readAt == 0 && MailProxy.kMailTypeToMailCategory[m.mailType] == MailCategory.MAIL_CATEGORY_MAILS).Count;
         console = App.GUIMgr.MainChrome.consoleMenu;

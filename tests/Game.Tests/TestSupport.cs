@@ -61,6 +61,22 @@ static class TestSupport
     }
 
     /// <summary>
+    /// The game quits and starts anew, and the device logs in to its city, as a player who opens
+    /// the game again does; a log callback given hears the log from the boot on.
+    /// </summary>
+    public static void LogInAs(string device, UnityEngine.Application.LogCallback log = null)
+    {
+        App.OnApplicationQuit();
+        StartGame(Directory.CreateTempSubdirectory("login-tests-").FullName, log);
+        UnityEngine.PlayerPrefs.SetString("EmptyPlatformDeviceId", device);
+        AppEnv.LoginBot = true;
+        Assert.True(NetTests.RunUntil(() => GStatusMgr.Instant.CurrentStatus == GStatusId.Playing && CityView.Current != null
+            && CityView.Current.buildingManager != null && CityView.Current.buildingManager.BuildingGameObjects.Count > 0, 60));
+        AppEnv.LoginBot = false;
+        UnityEngine.EngineHost.RunFor(3f);
+    }
+
+    /// <summary>
     /// No tutorial or guide running, as in a fresh process: a test before may have left one.
     /// </summary>
     static void NoTutorial()
