@@ -105,20 +105,7 @@ public class PveProxy : Proxy, IEventListener {
         else {
             // dayLeft is taken from every reply, even when no level entry matches.
             superPveLeftAttackTimes.dayLeft = (vo as RpLeftSuperPveAttackTimes).dayLeft;
-            for (int i = 0; i < rp.list.Count; ++i) {
-                SuperPveTime serverTime = rp.list[i];
-                bool found = false;
-                for (int j = 0; j < superPveLeftAttackTimes.list.Count; ++j) {
-                    if (superPveLeftAttackTimes.list[j].lv == serverTime.lv) {
-                        superPveLeftAttackTimes.list[j] = serverTime;
-                        found = true;
-                        break;
-                    }
-                }
-                if (!found) {
-                    superPveLeftAttackTimes.list.Add(serverTime);
-                }
-            }
+            MergeByLevel(superPveLeftAttackTimes.list, rp.list);
         }
 
         App.EventMgr.Post(EventId.SuperPveLeftAttackTImesUpdated, null);
@@ -131,22 +118,30 @@ public class PveProxy : Proxy, IEventListener {
         }
         else {
             // Merges by level into the cached list, but this reply carries no dayLeft.
-            for (int i = 0; i < rp.list.Count; ++i) {
-                SuperPveTime serverTime = rp.list[i];
-                bool found = false;
-                for (int j = 0; j < boughtSuperPveTimes.list.Count; ++j) {
-                    if (boughtSuperPveTimes.list[j].lv == serverTime.lv) {
-                        boughtSuperPveTimes.list[j] = serverTime;
-                        found = true;
-                        break;
-                    }
-                }
-                if (!found) {
-                    boughtSuperPveTimes.list.Add(serverTime);
-                }
-            }
+            MergeByLevel(boughtSuperPveTimes.list, rp.list);
         }
         App.EventMgr.Post(EventId.SuperPveBoughtTImesUpdated, null);
+    }
+
+    /// <summary>
+    /// Each entry of the reply overwrites the cached entry of its level, or is added when that
+    /// level is not cached yet.
+    /// </summary>
+    private static void MergeByLevel(List<SuperPveTime> cached, List<SuperPveTime> reply) {
+        for (int i = 0; i < reply.Count; ++i) {
+            SuperPveTime serverTime = reply[i];
+            bool found = false;
+            for (int j = 0; j < cached.Count; ++j) {
+                if (cached[j].lv == serverTime.lv) {
+                    cached[j] = serverTime;
+                    found = true;
+                    break;
+                }
+            }
+            if (!found) {
+                cached.Add(serverTime);
+            }
+        }
     }
 
     /// <summary>
