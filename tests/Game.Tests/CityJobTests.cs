@@ -242,7 +242,8 @@ public class CityJobTests : IClassFixture<GameAgainstServerFixture>, IDisposable
         Assert.True(NetTests.RunUntil(() => view.btnSpeedUp.gameObject.activeSelf, 3));
         Assert.Equal(before.ToString(), view.lblOwn.text);
         Assert.True(NetTests.RunUntil(() => view.lblOwn.text == (before + 3).ToString(), 10));
-        Assert.False(view.btnSpeedUp.gameObject.activeSelf);
+        // The troops' list comes before the job's end, which may be read a frame later.
+        Assert.True(NetTests.RunUntil(() => !view.btnSpeedUp.gameObject.activeSelf, 3));
         App.GUIMgr.MainChrome.CloseEventMenu(null);
         EngineHost.RunFor(1f);
 
