@@ -491,8 +491,14 @@ public class GeneralManageMediator : Mediator<GeneralManageView>
             return;
         }
 
-        // For an arena member, confirming first removes it from the arena team and then opens the
-        // rebirth dialog. This path returns before the Rebornable check.
+        if (!App.ProxyMgr.GeneralProxy.Rebornable(info.generalName))
+        {
+            App.GUIMgr.ShowTextToaster(DI18n.T("dialog.general.reborn.misscondition1"));
+            return;
+        }
+
+        // For an arena member that can be reborn, confirming first removes it from the arena team
+        // and then opens the rebirth dialog.
         if (App.ProxyMgr.ArenaProxy.IsGeneralInArenaTeam(_curGeneral.name))
         {
             App.GUIMgr.OpenDialog(GUIDialogId.DoubleConfirm, 
@@ -503,12 +509,6 @@ public class GeneralManageMediator : Mediator<GeneralManageView>
                             App.GUIMgr.OpenDialog(GUIDialogId.GeneralReBirth, info);
                         }));
 
-            return;
-        }
-
-        if (!App.ProxyMgr.GeneralProxy.Rebornable(info.generalName))
-        {
-            App.GUIMgr.ShowTextToaster(DI18n.T("dialog.general.reborn.misscondition1"));
             return;
         }
 

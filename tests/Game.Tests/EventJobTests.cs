@@ -281,7 +281,7 @@ public class EventJobTests : IClassFixture<GameAgainstServerFixture>, System.IDi
     /// The team dialog the tap opens, once the saved team it asks for has come (its answer lays the
     /// toggles again): its first general's toggle, off, is tapped on and the team saved.
     /// </summary>
-    private static void SaveArenaTeam(GameObject opener)
+    internal static void SaveArenaTeam(GameObject opener)
     {
         bool received = false;
         EventKit.EventMgr.PostDelegate seen = (id, param) => received |= id == EventId.ArenaTeamReceived;

@@ -89,17 +89,23 @@ public class GeneralJobTests : IClassFixture<GameAgainstServerFixture>, IDisposa
     }
 
     /// <summary>
-    /// A general not grown is not reborn. Enhanced in his team for the new player's growth points,
-    /// he evolves, which unlocks his second skill; the skill is levelled. In his team he is not
-    /// reborn; taken out of it, he is for general_reborn's gold, evolves and enhancements undone,
-    /// most of the growth back.
+    /// A general not grown is not reborn, and stays in the arena team. Enhanced in his team for the
+    /// new player's growth points, he evolves, which unlocks his second skill; the skill is
+    /// levelled. In his team he is not reborn; taken out of it, he is for general_reborn's gold,
+    /// once confirmed off the arena team, evolves and enhancements undone, most of the growth back.
     /// </summary>
     [Fact]
     public void AGeneralEnhancedInATeamEvolvesHisSkillIsLevelledAndTakenOutOfTheTeamHeIsReborn()
     {
+        EngineHost.Tap(CityView.Current.transform.Find("BuildingsRoot/Slot_111").gameObject);
+        EventJobTests.SaveArenaTeam(Dialog<ArenaDialog>(GUIDialogId.Arena).btnSquad.gameObject);
+        Assert.True(App.ProxyMgr.ArenaProxy.IsGeneralInArenaTeam("general_1"));
+        CloseAll();
         Tap(GeneralView("general_info").generalStatus.btnRebirth.gameObject);
         Assert.Equal(DI18n.T("dialog.general.reborn.misscondition1"), App.GUIMgr.toasterContainer.GetComponentInChildren<TextToaster>().lblDesc.text);
+        Assert.Null(App.GUIMgr.GetDialog(GUIDialogId.DoubleConfirm));
         Assert.Null(App.GUIMgr.GetDialog(GUIDialogId.GeneralReBirth));
+        Assert.True(App.ProxyMgr.ArenaProxy.IsGeneralInArenaTeam("general_1"));
         InSquadCentre(squad => Tap(squad.generalItemGrid.GetComponentInChildren<GeneralItem>().gameObject));
         Assert.True(NetTests.RunUntil(() => General1().teamPosition >= 0, 5));
 
@@ -126,6 +132,8 @@ public class GeneralJobTests : IClassFixture<GameAgainstServerFixture>, IDisposa
 
         view = GeneralView("general_info");
         Tap(view.generalStatus.btnRebirth.gameObject);
+        Tap(Dialog<DoubleConfirmDialogTemp>(GUIDialogId.DoubleConfirm).btnConfirm.gameObject);
+        Assert.True(NetTests.RunUntil(() => !App.ProxyMgr.ArenaProxy.IsGeneralInArenaTeam("general_1"), 5));
         ulong gold = App.ProxyMgr.PlayerProxy.player.gold;
         Tap(Dialog<GeneralReBirthDialog>(GUIDialogId.GeneralReBirth).btnReBirth.gameObject);
         Tap(Dialog<DoubleConfirmDialogTemp>(GUIDialogId.DoubleConfirm).btnConfirm.gameObject);
