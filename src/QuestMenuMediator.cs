@@ -127,7 +127,7 @@ public class QuestMenuMediator : Mediator<QuestMenu>
                 }
                 else
                 {
-                    all_drop_contents.Add(key, drop_content);
+                    all_drop_contents.Add(key, new GDSKit.quest.composed_drop_content { drop_type = drop_content.drop_type, drop_name = drop_content.drop_name, drop_quantity = drop_content.drop_quantity });
                 }
             }
 

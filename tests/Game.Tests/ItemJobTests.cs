@@ -434,6 +434,32 @@ public class ItemJobTests : IClassFixture<GameAgainstServerFixture>, System.IDis
         Assert.True(NetTests.RunUntil(() => App.GUIMgr.toasterContainer.GetComponentInChildren<RewardToaster>() == null, 5));
     }
 
+    /// <summary>
+    /// The quest menu's claim with three quests done claims all the server has done at once: here
+    /// the story's three build quests giving 100 wood each, whose rows still give their own 100
+    /// after the toaster. (The menu counts no story quest, and the table's others open one at a
+    /// time: the list it counts is pushed.)
+    /// </summary>
+    [Fact]
+    public void AOneTapClaimOfQuestsSharingADropLeavesEachQuestsRewardItsOwn()
+    {
+        // The fortress and the wall at level 2, the sentry built.
+        foreach (var (slot, level) in new[] { (1u, 2u), ((uint)BuildingManager.CITY_WALL_SLOT_ID, 2u), (3u, 1u) })
+            if (App.ProxyMgr.CityProxy.GetBuilding(slot).level < level)
+                CityJobTests.Upgrade(slot);
+        // The player has had the guides, of which a level-up starts the first he has not had.
+        foreach (TriggerFTE met in System.Enum.GetValues<TriggerFTE>())
+            App.ProxyMgr.ApplicationProxy.SaveTriggerFTE(met.ToString());
+        RpQuests done = new RpQuests();
+        done.completedQuests.AddRange(new uint[] { 4, 5, 6 });
+        Push(ResponseId.QUESTS, done);
+        Tap(Chrome("QuestMenu(Clone)/btnClaim"));
+        Assert.True(NetTests.RunUntil(() => App.GUIMgr.toasterContainer.GetComponentInChildren<RewardToaster>() != null, 5));
+        SocialJobTests.TapToasters();
+        foreach (int quest in new[] { 103, 105, 106 })
+            Assert.Equal(100, GDSKit.quest.GetInstance(quest).drop_content[0].drop_quantity);
+    }
+
     [Fact]
     public void TheQuestViewOpenedWithNoQuestShowsAnEmptyList()
     {
