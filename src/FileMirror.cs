@@ -810,8 +810,10 @@ public class FileMirror
     private IEnumerator SyncDescriptor()
     {
         SafeSwitchStage(SyncStage.DESCRIPTOR_GATHERING);
+        int downloading = 0;
         foreach (var bd in this.ctx)
         {
+            ++downloading;
             App.DownloadMgr.HttpDownloader.Download(new Network.DownloadConfig()
             {
                 maxConcurrent = 1,
@@ -819,6 +821,7 @@ public class FileMirror
                 taskUrls = new List<string>() { bd.remoteInfo.url },
                 successCallback = delegate (DownloadConfig cfg, List<byte[]> results)
                 {
+                    --downloading;
                     var downloadedContent = Encoding.UTF8.GetString(results[0]);
                     var prefix = DescriptorPrefix(bd.remoteInfo.category, bd.remoteInfo.realmId);
                     var md5 = Utils.MD5(downloadedContent);
@@ -841,9 +844,14 @@ public class FileMirror
                 },
                 failCallback = delegate(DownloadConfig cfg)
                 {
+                    --downloading;
                     this.OnError(FileMirrorDef.FileSyncErrorCode.DOWNLOAD_DESCRIPTOR_FAILED, bd.remoteInfo.url);
                 },
             });
+        }
+        while (downloading > 0)
+        {
+            yield return null;
         }
 
         SafeSwitchStage(SyncStage.DESCRIPTOR_GATHERED);

@@ -8,9 +8,8 @@ namespace Network
 {
     /// <summary>
     /// Fetches the addresses of a DownloadConfig over HTTP in turn, trying each failed address again
-    /// up to retryTimes. The callbacks run before Download returns (FileMirror reads the results
-    /// right after the call): progress as bytes arrive, then success with every body, or failure
-    /// once one address has failed all its tries.
+    /// up to retryTimes. The callbacks run before Download returns: progress as bytes arrive, then
+    /// success with every body, or failure once one address has failed all its tries.
     /// </summary>
     public class HttpDownloader
     {
