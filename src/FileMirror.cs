@@ -897,11 +897,13 @@ public class FileMirror
     private IEnumerator SyncStorage()
     {
         SafeSwitchStage(SyncStage.STORAGE_SYNCING);
+        int downloading = 0;
         foreach (var bd in this.ctx)
         {
             foreach (var updateEntry in bd.needUpdateThumbs)
             {
                 FileMirror.RemoteFileThumb e = updateEntry;
+                ++downloading;
                 App.DownloadMgr.HttpDownloader.Download(new Network.DownloadConfig()
                 {
                     maxConcurrent = 1,
@@ -909,6 +911,7 @@ public class FileMirror
                     taskUrls = new System.Collections.Generic.List<string>() { updateEntry.url },
                     successCallback = delegate (DownloadConfig cfg, List<byte[]> results)
                     {
+                        --downloading;
                         byte[] buffer = results[0];
                         if (e.size != buffer.Length)
                         {
@@ -932,10 +935,15 @@ public class FileMirror
                     },
                     failCallback = delegate (DownloadConfig cfg)
                     {
+                        --downloading;
                         OnError(FileMirrorDef.FileSyncErrorCode.DOWNLOAD_STORAGE_FAILED, updateEntry.storageName);
                     },
                 });
             }
+        }
+        while (downloading > 0)
+        {
+            yield return null;
         }
 
         SafeSwitchStage(SyncStage.STORAGE_SYNCED);
