@@ -318,7 +318,10 @@ public class FileMirror
             // 如果RAW中的不完整，需要强制从SteamingAssets导入
             if (!this.CheckDescripterIntegrity(descriptor))
             {
-                this.SearchDescriptor(true, category, realmID, out md5, out content);
+                if (!this.SearchDescriptor(true, category, realmID, out md5, out content))
+                {
+                    continue;
+                }
                 descriptor = this.CreateDescriptor(category, realmID, content);
                 if (AppEnv.IsDebug)
                     Utils.Assert(this.CheckDescripterIntegrity(descriptor));
