@@ -843,6 +843,7 @@ public class FileMirror
                             fileMgr.WriteTextFile(pathResolver.DescriptorFilePath(hashName), bd.remoteContent);
                         }, bd.remoteInfo);
                     }
+                    App.TaskMgr.Exec(this.DeleteObsoleteDescriptor(prefix, hashName));
                     this.ParseDescriptorContent(bd);
                 },
                 failCallback = delegate(DownloadConfig cfg)
@@ -1008,8 +1009,7 @@ public class FileMirror
         foreach (var fi in fileMgr.GetDirectoryInfo(pathResolver.DescriptorPath).GetFiles())
         {
             var name = System.IO.Path.GetFileName(fi.Name);
-            var parts = name.Split(FILE_NAME_SEPERATOR);
-            var cur = parts[0] + FILE_NAME_SEPERATOR + parts[1];
+            var cur = name.Substring(0, name.LastIndexOf(FILE_NAME_SEPERATOR));
             if (cur != prefix)
             {
                 // 不同的领域直接忽略（最常见的是RealmID不同）

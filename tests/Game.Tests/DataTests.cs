@@ -58,6 +58,44 @@ public class DataTests
     }
 
     [Fact]
+    public void AStartAfterTheServersTablesChangedKeepsOnlyTheirNewDescriptor()
+    {
+        // The second server's vip table has a blank line more: the same rows, a new descriptor.
+        string data = Directory.CreateTempSubdirectory("datatests-data-").FullName;
+        Directory.CreateDirectory(Path.Combine(data, "gds"));
+        foreach (string file in Directory.GetFiles(Path.Combine(TestSupport.DataFolder(), "gds")))
+            File.Copy(file, Path.Combine(data, "gds", Path.GetFileName(file)));
+        File.Copy(Path.Combine(TestSupport.DataFolder(), "mapuint16.bytes"), Path.Combine(data, "mapuint16.bytes"));
+        File.AppendAllText(Path.Combine(data, "gds", "vip.csv"), "\n");
+        string persistent = Directory.CreateTempSubdirectory("datatests-restart-").FullName;
+        try
+        {
+            AppEnv.LoginBot = true;
+            foreach (string folder in new[] { TestSupport.DataFolder(), data })
+            {
+                var server = new GameServer.GameServer(folder);
+                server.Start(0);
+                Environment.SetEnvironmentVariable(ApplicationProxy.SERVER_SETTING, "127.0.0.1:" + server.Port);
+                TestSupport.StartGame(persistent);
+                // A device the server doesn't know goes into the tutorial once the download and load are done.
+                bool loaded = NetTests.RunUntil(() => GStatusMgr.Instant.CurrentStatus == GStatusId.Fte, 60);
+                App.OnApplicationQuit();
+                server.Stop();
+                Assert.True(loaded);
+            }
+            string gds = FileMirror.DescriptorPrefix(FileMirrorDef.FileCategory.GDS, "1");
+            Assert.Single(Directory.GetFiles(Path.Combine(persistent, "mirror", "descriptor"), gds + "_*"));
+        }
+        finally
+        {
+            AppEnv.LoginBot = false;
+            Environment.SetEnvironmentVariable(ApplicationProxy.SERVER_SETTING, null);
+            Directory.Delete(persistent, true);
+            Directory.Delete(data, true);
+        }
+    }
+
+    [Fact]
     public void TableRowsAreFoundByTheirKeyAndComposedCellsSplitIntoEntries()
     {
         LoadTable("city_building");
