@@ -37,9 +37,10 @@ public class MapMenu : ChromeIconsMenu
     {
         base.InitMenu(chrome);
 
-        // Applies the button layout for the scene already loaded; later scene changes arrive
-        // through the mediator's SceneSwitched listener.
-        SetState(new Tupple<SceneId, object>(App.SceneMgr.CurrentSceneId, null));
+        // Applies the button layout for the scene already loaded, with the argument it was entered
+        // with; later scene changes arrive through the mediator's SceneSwitched listener.
+        SetState(new Tupple<SceneId, object>(App.SceneMgr.CurrentSceneId,
+            App.SceneMgr.CurrentScene == null ? null : App.SceneMgr.CurrentScene.EnterArg));
 
         var anchor = this.GetComponent<GUIAnchor>();
         // Slides in from one anchor height below its resting position and back out by the same
