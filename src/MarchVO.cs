@@ -256,8 +256,13 @@ public class MarchVO
                             key = "dialog.march.city_war";
                             break;
                         }
+                    case proto_structs.MarchType.SPY_MARCH:
+                        {
+                            key = "button.spy";
+                            break;
+                        }
                     default:
-                        // Every march type not listed above throws, and SPY_MARCH is among them.
+                        // Every march type not listed above throws.
                         throw new NotImplementedException(MarchInfo.marchType.ToString());
 	            }
 			}
