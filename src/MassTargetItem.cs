@@ -25,14 +25,14 @@ public class MassTargetItem : MonoBehaviour
     {
         string iconSpr = App.ProxyMgr.PlayerInfoProxy.GetPlayerIconSpriteName(PlayerIconType.Head,info.playerIcon);
         UpdateIcon(sprPlayerIcon.gameObject, iconSpr);
-        UpdateTargetInfo(info.playerName, (int)info.playerLevel, info.camp, info.allianceId, info.allianceTag, info.allianceFlag);
+        UpdateTargetInfo(info.playerName, (int)info.playerLevel, info.camp, info.allianceId, info.allianceTag, info.allianceName, info.allianceFlag);
         UpdateCoord((int)info.cityX, (int)info.cityY);
     }
     public void SetData(MapCity info)
     {
         string iconSpr = App.ProxyMgr.PlayerInfoProxy.GetPlayerIconSpriteName(PlayerIconType.Head, info.playerIcon);
         UpdateIcon(sprPlayerIcon.gameObject, iconSpr);
-        UpdateTargetInfo(info.playerName, (int)info.playerLevel,info.camp, info.allianceId, info.allianceTag, info.allianceFlag);
+        UpdateTargetInfo(info.playerName, (int)info.playerLevel,info.camp, info.allianceId, info.allianceTag, info.allianceName, info.allianceFlag);
         UpdateCoord((int)info.x, (int)info.y);
     }
     /// <summary>
@@ -44,7 +44,7 @@ public class MassTargetItem : MonoBehaviour
         string bossName = DI18n.T("pvetile." + gds.world_boss_name + ".name");
         string iconSpr = App.ProxyMgr.PveBossProxy.GetBossIcon(gds.model_name);
         UpdateIcon(sprPlayerIcon.gameObject, iconSpr);
-        UpdateTargetInfo(bossName, gds.world_boss_level,CampType.CAMP_TYPE_NEUTRAL, string.Empty, string.Empty, string.Empty);
+        UpdateTargetInfo(bossName, gds.world_boss_level,CampType.CAMP_TYPE_NEUTRAL, string.Empty, string.Empty, string.Empty, string.Empty);
         UpdateCoord((int)info.x, (int)info.y);
     }
     /// <summary>
@@ -55,7 +55,7 @@ public class MassTargetItem : MonoBehaviour
         string building = AllianceTerritoryProxy.GetAllianceBuildingName(info.terr.type);
         string iconSpr = AllianceTerritoryProxy.GetAllianceBuildingIconName(info.terr.type);
         UpdateIcon(texBuildingIcon.gameObject, iconSpr);
-        UpdateTargetInfo(building, 0,info.campType, info.allianceId, info.allianceTag, info.allianceFlag);
+        UpdateTargetInfo(building, 0,info.campType, info.allianceId, info.allianceTag, info.allianceName, info.allianceFlag);
         UpdateCoord((int)info.terr.x, (int)info.terr.y);
     }
     /// <summary>
@@ -68,7 +68,7 @@ public class MassTargetItem : MonoBehaviour
         string resourceName = DI18n.T("super_resource_tile." + gds.super_resource_tile_name + ".name");
         string iconSpr = MapPrefabDef.GetResourceTileIcon(info.resourceType);
         UpdateIcon(sprResourceIcon.gameObject, iconSpr);
-        UpdateTargetInfo(resourceName, (int)info.resourceLevel, CampType.CAMP_TYPE_NEUTRAL, info.allianceId, info.allianceTag, info.allianceFlag);
+        UpdateTargetInfo(resourceName, (int)info.resourceLevel, CampType.CAMP_TYPE_NEUTRAL, info.allianceId, info.allianceTag, info.allianceName, info.allianceFlag);
         UpdateCoord((int)info.x, (int)info.y);
     }
     /// <summary>
@@ -107,14 +107,14 @@ public class MassTargetItem : MonoBehaviour
             tileName = CityWarProxy.SpliceTownKey(gds.city_war_id) + " " + CityWarProxy.SpliceTownUnitKey(gds.city_type, vo.index);
             UpdateIcon(texBuildingIcon.gameObject, AllianceCityWarView.GetCityTextureName(gds));
         }
-        UpdateTargetInfo(tileName, 0,CampType.CAMP_TYPE_NEUTRAL,string.Empty, string.Empty,string.Empty);
+        UpdateTargetInfo(tileName, 0,CampType.CAMP_TYPE_NEUTRAL,string.Empty, string.Empty, string.Empty,string.Empty);
         UpdateCoord(vo.coord.x, vo.coord.y);
     }
     public void SetData(int x, int y)
     {
         string name = DI18n.T("common.center_tile_name");
         UpdateIcon(texBuildingIcon.gameObject, "empty_tile");
-        UpdateTargetInfo(name, 0,CampType.CAMP_TYPE_NEUTRAL, string.Empty, string.Empty, string.Empty);
+        UpdateTargetInfo(name, 0,CampType.CAMP_TYPE_NEUTRAL, string.Empty, string.Empty, string.Empty, string.Empty);
         UpdateCoord(x, y);
     }
 
@@ -140,7 +140,7 @@ public class MassTargetItem : MonoBehaviour
             texBuildingIcon.spriteName = icon;
         }
     }
-    private void UpdateTargetInfo(string name, int level, CampType camp, string allianceID, string allianceTag, string allianceFlag)
+    private void UpdateTargetInfo(string name, int level, CampType camp, string allianceID, string allianceTag, string allianceName, string allianceFlag)
     {
         lblName.text = name;
         bool isShowLevel = level > 0;
@@ -154,7 +154,7 @@ public class MassTargetItem : MonoBehaviour
         Utils.SetActive(lblAllianceName.gameObject, isShowAlliance);
         if (isShowAlliance)
         {
-            lblAllianceName.text = "[" + allianceTag + "]" + allianceTag;
+            lblAllianceName.text = "[" + allianceTag + "]" + allianceName;
             // Loaded once and reused; a load failure is logged and leaves no banner.
             if (mAlliBanner == null)
             {

@@ -56,6 +56,36 @@ public partial class MapJobTests
     }
 
     /// <summary>
+    /// Another alliance's stronghold offers the mass, whose time dialog names the target's alliance
+    /// by its tag and its name.
+    /// </summary>
+    [Fact]
+    public void AnotherAlliancesStrongholdsMassNamesItsAlliance()
+    {
+        InAlliance(AllianceTitle.ALLIANCE_TITLE_MEMBER);
+        try
+        {
+            EnterMap();
+            MakeTeam();
+            Coord tile = App.ProxyMgr.CityProxy.city.Coord();
+            do
+            {
+                tile = new Coord(tile.x + 1, tile.y);
+            } while (tile.x - App.ProxyMgr.CityProxy.city.x < 3 || App.ProxyMgr.MapProxy.GetTileData(tile) != null);
+            OtherDevice.Play(mGame.Server, "lands-rival", (common.RequestId.H_CREATE_ALLIANCE, new RqCreateAlliance { name = "Rivals", tag = "RVL" }),
+                (common.RequestId.H_POST_CREATE_ALLIANCE_TERRITORY, new RqCreateAllianceTerritory { type = "stronghold", x = (uint)tile.x, y = (uint)tile.y }));
+            Assert.True(NetTests.RunUntil(() => App.ProxyMgr.MapProxy.GetTileData(tile) != null && App.ProxyMgr.MapProxy.GetTileData(tile).allianceTerritoryData != null, 5));
+            Tap(System.Array.Find(TileMenu<MapTerritoryView>(tile), m => m.lblMenu.text == "button.mass").btnMenu.gameObject);
+            Assert.Equal("[RVL]Rivals", Dialog<MassTimeSelectDialog>(GUIDialogId.MassTimeSelect).targetItem.lblAllianceName.text);
+        }
+        finally
+        {
+            App.GUIMgr.CloseAllDialogs();
+            LeaveMap();
+        }
+    }
+
+    /// <summary>
     /// The alliance's boss is summoned beside its built stronghold by the boss tab's call, and the
     /// tab's page counts it open; the attack its tile offers sends the team, whose 10 troops beat
     /// its 5, so the page names the next boss; the tab's ranking lists the player with the 5 troops
