@@ -244,6 +244,11 @@ namespace GameServer
                 {
                     return;
                 }
+                catch (InvalidOperationException)
+                {
+                    // Stop came between the loop's check and the accept.
+                    return;
+                }
                 lock (mClients)
                 {
                     mClients.Add(client);
