@@ -67,11 +67,7 @@ public partial class MapJobTests
         {
             EnterMap();
             MakeTeam();
-            Coord tile = App.ProxyMgr.CityProxy.city.Coord();
-            do
-            {
-                tile = new Coord(tile.x + 1, tile.y);
-            } while (tile.x - App.ProxyMgr.CityProxy.city.x < 3 || App.ProxyMgr.MapProxy.GetTileData(tile) != null);
+            Coord tile = OpenTileEastOfCity();
             OtherDevice.Play(mGame.Server, "lands-rival", (common.RequestId.H_CREATE_ALLIANCE, new RqCreateAlliance { name = "Rivals", tag = "RVL" }),
                 (common.RequestId.H_POST_CREATE_ALLIANCE_TERRITORY, new RqCreateAllianceTerritory { type = "stronghold", x = (uint)tile.x, y = (uint)tile.y }));
             Assert.True(NetTests.RunUntil(() => App.ProxyMgr.MapProxy.GetTileData(tile) != null && App.ProxyMgr.MapProxy.GetTileData(tile).allianceTerritoryData != null, 5));
@@ -185,16 +181,25 @@ public partial class MapJobTests
     }
 
     /// <summary>
-    /// The alliance's stronghold on the first open tile east of the city, built by the team's march
-    /// there, which stays in it; its tile's info left open.
+    /// The first open tile east of the city, three tiles out or more.
     /// </summary>
-    private Coord BuildStronghold(MarchTeam team)
+    private static Coord OpenTileEastOfCity()
     {
         Coord tile = App.ProxyMgr.CityProxy.city.Coord();
         do
         {
             tile = new Coord(tile.x + 1, tile.y);
         } while (tile.x - App.ProxyMgr.CityProxy.city.x < 3 || App.ProxyMgr.MapProxy.GetTileData(tile) != null);
+        return tile;
+    }
+
+    /// <summary>
+    /// The alliance's stronghold on the first open tile east of the city, built by the team's march
+    /// there, which stays in it; its tile's info left open.
+    /// </summary>
+    private Coord BuildStronghold(MarchTeam team)
+    {
+        Coord tile = OpenTileEastOfCity();
         CityInfoMenuItem build = TileMenu<MapOpenSpaceInfoView>(tile)[0];
         Assert.Equal("button.alliance_building", build.lblMenu.text);
         Tap(build.btnMenu.gameObject);
